@@ -1,0 +1,628 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+
+public sealed partial class DocumentEntryForm : XtraForm {
+    /// <summary>
+    /// Returns 0 when the save may go on and 1 when it must stop. With no mismatches it always
+    /// returns 0 and shows nothing. With askToContinue the user can accept the mismatches with Yes.
+    /// </summary>
+    private int ValidateLineCounts(bool askToContinue) {
+        string message;
+        int quantity;
+        string itemCode = string.Empty;
+        message = string.Empty;
+        int errorCount;
+        string unit = string.Empty;
+        int result, actualCount;
+        string lineCode = string.Empty;
+        decimal factor;
+        factor = 0m;
+        result = 0;
+        actualCount = 0;
+        quantity = 0;
+        errorCount = 0;
+        int parentQuantity = 0;
+        // Without a header table there is nothing to check, and 0 means the caller may continue.
+        if (aftl == null) {
+            return 0;
+        }
+        message = StringResolver.sen(-1292191987);
+        // Each header is checked against its own detail rows. When its type matches the value
+        // below, its components are also checked against the detail rows found by their second
+        // code.
+        foreach (System.Data.DataRow header in aftl.Rows) {
+            quantity = 0;
+            parentQuantity = 0;
+            lineCode = DataHelper.aqkc(header[StringResolver.sen(-1292813052)]);
+            quantity = DataHelper.aqkf(header[StringResolver.sen(-1292803198)]);
+            itemCode = DataHelper.aqkc(header[StringResolver.sen(-1292764032)]);
+            unit = DataHelper.aqkc(header[StringResolver.sen(-1292763996)]);
+            factor = afth.sew(itemCode, unit, 1m);
+            // Convert.ToInt32 on a decimal rounds to the nearest integer, with ties going to the
+            // even number. So a factor of 2.5 becomes 2, and fractional factors do not scale
+            // exactly. Worked number: quantity 3 with factor 12 expects 36 detail rows.
+            quantity *= System.Convert.ToInt32(factor);
+            // The scaled header quantity is kept here because `quantity` is reset and reused for
+            // every component inside the inner loop.
+            parentQuantity = quantity;
+            if (DataHelper.aqkc(header[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780))) {
+                actualCount = CountDetailsByCode(lineCode);
+                if (quantity != actualCount) {
+                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(header[StringResolver.sen(-1292782629)]) + StringResolver.sen(
+                       -1292192566);
+                    errorCount++;
+                }
+            }
+            if (DataHelper.aqkc(header[StringResolver.sen(-1292819850)]).Equals(StringResolver.sen(-1292827420))) {
+                if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy)) {
+                    foreach (DataRow line in afto.Rows) {
+                        quantity = 0;
+                        if (DataHelper.aqkc(line[StringResolver.sen(-1292233167)]).Equals(lineCode) && DataHelper.aqkc(line[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(
+                           -1292826780))) {
+                            quantity = DataHelper.aqkf(line[StringResolver.sen(-1292803198)]);
+                            itemCode = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
+                            unit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
+                            actualCount = CountDetailsBySecondCode(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]));
+                            factor = afth.sew(itemCode, unit, 1m);
+                            // The expected detail count for a component is its quantity times its
+                            // own rounded factor times the scaled parent quantity. Worked number:
+                            // component 2 × factor 1 × parent 3 = 6 rows with that second code.
+                            if (quantity * (Convert.ToInt32(factor)) * parentQuantity != actualCount) {
+                                message = message + StringResolver.sen(-1291996248) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(line[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                                errorCount++;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        // The closing text is appended even when there are no errors. It matters only because the
+        // message is shown only when errorCount is above zero.
+        message += StringResolver.sen(-1292192557);
+        if (askToContinue) {
+            message += StringResolver.sen(-1292192607);
+        }
+        if (errorCount > 0) {
+            if (!askToContinue) {
+                // In draft mode the warning is not shown, but the result is still 1, so the caller
+                // stops all the same.
+                if (!isDraft) {
+                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+                result = 1;
+            } else if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) ==
+                       DialogResult.Yes) {
+                result = 0;
+            } else {
+                result = 1;
+            }
+        }
+        return result;
+    }
+    /// <summary>
+    /// Linear scan of detailsTable. It returns 0 when no row carries the code, and each matching
+    /// duplicate row counts once.
+    /// </summary>
+    private int CountDetailsByCode(string code) {
+        int count = 0;
+        foreach (var row in detailsTable.Rows) {
+            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(code)) {
+                count++;
+            }
+        }
+        return count;
+    }
+    /// <summary>
+    /// Same as CountDetailsByCode, but it matches the second code column. Each component row is
+    /// compared against this count.
+    /// </summary>
+    private int CountDetailsBySecondCode(string code) {
+        int count = 0;
+        foreach (var row in detailsTable.Rows) {
+            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292234194)]).Equals(code)) {
+                count++;
+            }
+        }
+        return count;
+    }
+    /// <summary>
+    /// Queues one Execute statement with three parameters: the amount, the code and the item code.
+    /// Nothing runs until the batch itself is executed.
+    /// </summary>
+    private void InsertCostRecord(ref BatchWriter batch, string code, string itemCode, decimal amount) {
+        string sql = string.Empty;
+        sql = StringResolver.sen(-1291996330);
+        batch.mdu(BatchWriter.BatchOperation.Execute, StringResolver.sen(-1292820105));
+        batch.mdu(sql);
+        batch.mdv(StringResolver.sen(-1291996976), amount);
+        batch.mdv(StringResolver.sen(-1292791929), code);
+        batch.mdv(StringResolver.sen(-1292764193), itemCode);
+        batch.mdx();
+    }
+    private void PostDetails(ref BatchWriter batch) {
+        string documentCode = string.Empty;
+        string detailId = string.Empty;
+        string secondCode;
+        string firstCode = string.Empty;
+        secondCode = string.Empty;
+        // When summaries are included, the summary rows are deleted for every detail id first. The
+        // rows rebuilt later in the same batch then do not sit beside stale ones.
+        if (includeSummaries) {
+            foreach (var item in detailsTable.Rows) {
+                detailId = DataHelper.aqkc(((DataRow)item)[StringResolver.sen(-1292149093)]);
+                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), detailId, StringResolver.sen(-1292827653));
+                batch.mdx();
+            }
+        }
+        // In edit mode the document's earlier postings are reversed before the new ones are
+        // queued. Average mode also undoes each detail's recorded costs first, so the
+        // recalculation starts from the stock as it was before this document.
+        if (editMode == DataHelper.EditMode.Edit) {
+            documentCode = afua;
+            if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                ReverseDocumentDetails(documentCode, ref batch);
+            }
+            afth.sfb(documentCode, afty, StringResolver.sen(-1292826780), ref batch);
+        }
+        foreach (System.Data.DataRow row in detailsTable.Rows) {
+            // The document code is reread from the edit box for every row. This replaces `afua`,
+            // which was used only for the reversal above.
+            documentCode = codeEdit.Text.Trim();
+            detailId = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
+                // New rows get the document code as a prefix on their codes. Rows that already
+                // exist keep their stored codes unchanged.
+                firstCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                    secondCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+                }
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    decimal cost;
+                    cost = 0m;
+                    // Cost is calculated against the second code when the row has one, and
+                    // otherwise against the first code.
+                    if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                        cost = afth.sew(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    } else {
+                        cost = afth.sew(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    }
+                    afth.sew(detailId, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                        StringResolver.sen(-1292826692), ref batch);
+                    // The cost record is keyed by the second code. The same cost is written
+                    // whichever code it was calculated from.
+                    InsertCostRecord(ref batch, secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), cost);
+                }
+            } else {
+                // Existing rows already hold full codes, so no prefix is added here.
+                firstCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                secondCode = DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    decimal cost;
+                    cost = 0m;
+                    if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                        cost = afth.sew(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    } else {
+                        cost = afth.sew(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    }
+                    afth.sew(detailId, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                        StringResolver.sen(-1292826692), ref batch);
+                    InsertCostRecord(ref batch, secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), cost);
+                }
+            }
+        }
+    }
+    private void ReverseDocumentDetails(string documentCode, ref BatchWriter batch) {
+        string detailId;
+        string sql = string.Empty;
+        detailId = string.Empty;
+        sql = StringResolver.sen(-1292027411);
+        System.Data.DataTable table = null;
+        batch.mdu(BatchWriter.BatchOperation.Select);
+        batch.mdu(sql);
+        batch.mdv(StringResolver.sen(-1292027432), documentCode);
+        // A return value above zero from the select is treated as failure. The table is then not
+        // read, and nothing is reversed.
+        if (batch.mdu(ref table) > 0) {
+            return;
+        }
+        foreach (System.Data.DataRow row in table.Rows) {
+            detailId = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            string firstCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            string secondCode = DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+            // Each stored detail is reversed twice: once under detail id, separator and first
+            // code, and once more with the second code.
+            afth.sey(detailId + StringResolver.sen(-1292815795) + firstCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                ref batch);
+            afth.sey(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                ref batch);
+        }
+    }
+    /// <summary>
+    /// Two passes. The first removes stored lines that no longer appear in `afto` and returns their
+    /// stock. The second inserts or updates every current line according to its state. The removals
+    /// are queued first so they are not applied after the new figures.
+    /// </summary>
+    private void SyncDetailLines(ref BatchWriter batch, string documentCode, System.DateTime date) {
+        decimal factor;
+        string lineCode;
+        string code = string.Empty;
+        lineCode = string.Empty;
+        string costSource;
+        System.Data.DataRow storedRow;
+        decimal cost, newCost;
+        System.Data.DataRow existingRow;
+        decimal otherCost;
+        string unitName;
+        System.Data.DataTable storedTable;
+        System.Data.DataRow removedRow;
+        string newLineCode, lineState, lineType;
+        decimal lineRate;
+        string newLineType;
+        decimal newLineRate;
+        string otherLineType;
+        decimal otherLineRate;
+        string sql = string.Empty;
+        factor = 0m;
+        unitName = string.Empty;
+        code = documentCode;
+        sql = StringResolver.sen(-1291996955);
+        storedTable = null;
+        batch.mdu(BatchWriter.BatchOperation.Select);
+        batch.mdu(sql);
+        batch.mdv(StringResolver.sen(-1292813033), code);
+        // When the stored lines cannot be read, the method returns before any removal or update is
+        // queued.
+        if (batch.mdu(ref storedTable) > 0) {
+            return;
+        }
+        string storedUnit, lineUnit;
+        decimal storedQuantity, lineQuantity, storedFactor;
+        string newParentCode, newItemCode, newUnit;
+        decimal newQuantity, changedRate, changedCost;
+        string otherStoredUnit, otherUnit;
+        decimal otherStoredQuantity, otherQuantity, otherStoredFactor;
+        foreach (System.Data.DataRow storedLine in storedTable.Rows) {
+            lineCode = DataHelper.aqkc(storedLine[StringResolver.sen(-1292813052)]);
+            string previousItemCode = DataHelper.aqkc(storedLine[StringResolver.sen(-1292658218)]);
+            string previousUnit = DataHelper.aqkc(storedLine[StringResolver.sen(-1292763996)]);
+            string previousType = DataHelper.aqkc(storedLine[StringResolver.sen(-1292033226)]);
+            decimal previousRate = DataHelper.aqke(storedLine[StringResolver.sen(-1292534219)]);
+            // A result of -1 means the stored line is missing from the grid, so it has been
+            // removed by the user.
+            if (DataHelper.ajtl(afto, StringResolver.sen(-1292813052), lineCode) == -1) {
+                removedRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
+                decimal removedQuantity = DataHelper.aqke(removedRow[StringResolver.sen(-1292803198)]);
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    // The stored quantity times the stored factor gives the amount to restore.
+                    // Worked number: 4 units × factor 6 = 24 base units.
+                    afth.sex(previousItemCode, afub, previousUnit, DataHelper.aqke(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)])),
+                        previousRate, previousType, true, ref batch);
+                    afth.sew(lineCode, DataHelper.aqkc(storedLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(storedLine[StringResolver.sen(-1292658218)]), ref batch);
+                } else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                    string removedItemCode = DataHelper.aqkc(removedRow[StringResolver.sen(-1292658218)]);
+                    string removedUnit = DataHelper.aqkc(removedRow[StringResolver.sen(-1292763996)]);
+                    decimal removedPrice = DataHelper.aqke(removedRow[StringResolver.sen(-1292338307)]);
+                    // FIFO mode hands back the removed quantity, scaled the same way, together
+                    // with its stored price.
+                    afth.sew(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
+                }
+                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.mdx();
+            }
+        }
+        // From here on `code` is the text in the edit box rather than the documentCode argument,
+        // and all rows written below use it.
+        code = codeEdit.Text.Trim();
+        foreach (System.Data.DataRow line in afto.Rows) {
+            lineCode = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+            string parentCode = DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+            // The factor and unit name come from the parent line in `aftl`. So every component is
+            // scaled by its parent's factor and stores that factor, not its own.
+            Messages.vbe(aftl, parentCode, ref factor, ref unitName);
+            costSource = DataHelper.aqkc(line[StringResolver.sen(-1292801657)]);
+            lineState = DataHelper.aqkc(line[StringResolver.sen(-1292789343)]);
+            // In this branch the line already exists in storage. Its stored figures are compared
+            // with the edited ones, so the old quantity can be reversed and the new one applied.
+            if (lineState.Equals(StringResolver.sen(-1292793913))) {
+                storedRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
+                string storedItem = DataHelper.aqkc(storedRow[StringResolver.sen(-1292658218)]);
+                string lineItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
+                storedUnit = DataHelper.aqkc(storedRow[StringResolver.sen(-1292763996)]);
+                lineUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
+                storedQuantity = DataHelper.aqke(storedRow[StringResolver.sen(-1292803198)]);
+                lineQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                lineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                string lineStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                storedFactor = DataHelper.aqke(storedRow[StringResolver.sen(-1292025940)]);
+                decimal storedLineRate = DataHelper.aqke(storedRow[StringResolver.sen(-1292534219)]);
+                lineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                cost = 0m;
+                // Cost is calculated only for lines with this status, and every other status
+                // stores zero.
+                if (lineStatus.Equals(StringResolver.sen(-1292826732))) {
+                    // For these two cost sources the cost is the line's own price, not a
+                    // calculated one. Worked number: 4.50 × factor 12 × quantity 2 = 108.
+                    if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
+                        cost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                        cost = afth.appj(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), code, date, afty, lineType,
+                            categoryCombo2.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), lineRate, ref batch);
+                    }
+                }
+                else {
+                    cost = 0m;
+                }
+                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]));
+                batch.mdv(StringResolver.sen(-1292233167), DataHelper.aqkc(line[StringResolver.sen(-1292233167)]));
+                batch.mdv(StringResolver.sen(-1292813033), code);
+                batch.mdv(StringResolver.sen(-1292819850), afty);
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292025940), factor);
+                batch.mdv(StringResolver.sen(-1292025924), unitName);
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                // The modified time is the local clock at the moment of queuing, not the document
+                // date.
+                batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
+                batch.mdv(StringResolver.sen(-1292033223), costSource);
+                batch.mdv(StringResolver.sen(-1291996731), cost);
+                batch.mdv(StringResolver.sen(-1292534219), lineRate);
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.mdx();
+                // The stored quantity is added back while the new quantity is taken out: MinusOne
+                // negates it. Worked number: stored 5 × 1 and new 3 × 1 give a net change of +2.
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    afth.sex(storedItem, afub, storedUnit, (storedQuantity * (storedFactor)), storedLineRate, categoryCombo2.Text, lineUnit,
+                        (decimal.MinusOne * lineQuantity * factor), lineRate, lineType, true, ref batch);
+                }
+                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                    decimal storedPrice = DataHelper.aqke(storedRow[StringResolver.sen(-1292338307)]);
+                    afth.sew(lineCode, code, lineItem, lineType, afub, (storedQuantity * (storedFactor)), storedUnit, storedPrice, categoryCombo2.EditValue.ToString(),
+                        (lineQuantity * factor), lineUnit, ref batch);
+                    // The FIFO cost can be read only after the movement above has been queued. A
+                    // second update then overwrites the cost column written a moment ago.
+                    cost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    cost = cost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.mdv(StringResolver.sen(-1291996731), cost);
+                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                    batch.mdx();
+                }
+            } else if (lineState.Equals(StringResolver.sen(-1292793909))) {
+                // New lines get the document code as a prefix, matching the codes used for new
+                // detail rows.
+                newLineCode = code + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                newParentCode = code + DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+                string parentState = DataHelper.aqkc(line[StringResolver.sen(-1292005421)]);
+                // When editing, a new component under a parent that already existed keeps the
+                // parent's stored code. That code already carries its prefix.
+                if (editMode == DataHelper.EditMode.Edit && !parentState.Equals(StringResolver.sen(-1292793909))) {
+                    newParentCode = DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+                }
+                newItemCode = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
+                newUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
+                newQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                newLineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                string newLineStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                newLineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                newCost = 0m;
+                if (newLineStatus.Equals(StringResolver.sen(-1292826732))) {
+                    if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
+                        newCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                        newCost = afth.appj(newLineCode, code, date, afty, newLineType, categoryCombo2.EditValue.ToString(),
+                            DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), newLineRate, ref batch);
+                    }
+                }
+                else {
+                    newCost = 0m;
+                }
+                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1291997143));
+                batch.mdv(StringResolver.sen(-1292813052), newLineCode);
+                batch.mdv(StringResolver.sen(-1292233167), newParentCode);
+                batch.mdv(StringResolver.sen(-1292813033), code);
+                batch.mdv(StringResolver.sen(-1292819850), afty);
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292025940), factor);
+                batch.mdv(StringResolver.sen(-1292025924), unitName);
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
+                batch.mdv(StringResolver.sen(-1292033223), costSource);
+                batch.mdv(StringResolver.sen(-1291996731), newCost);
+                batch.mdv(StringResolver.sen(-1292534219), newLineRate);
+                batch.mdx();
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    // A new line has no stored quantity to restore, so only the negative new
+                    // quantity is applied.
+                    afth.sex(newItemCode, categoryCombo2.Text, newUnit, (decimal.MinusOne * newQuantity * factor), newLineRate, newLineType, true, ref batch);
+                }
+                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                    afth.sew(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
+                    newCost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    newCost = newCost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.mdv(StringResolver.sen(-1291996731), newCost);
+                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), newLineCode, string.Empty);
+                    batch.mdx();
+                }
+            } else if (lineState.Equals(StringResolver.sen(-1292127580))) {
+                string changedCode = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+                string changedItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
+                string changedUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
+                decimal changedQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                string changedType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                string changedStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                changedRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                changedCost = 0m;
+                if (changedStatus.Equals(StringResolver.sen(-1292826732))) {
+                    if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
+                        changedCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    }
+                    else {
+                        // Here the cost is calculated whatever the calculation mode, unlike the
+                        // other states.
+                        changedCost = afth.appj(changedCode, code, date, afty, changedType, categoryCombo2.EditValue.ToString(),
+                            changedItem, (changedQuantity * factor), changedUnit, changedRate, ref batch);
+                    }
+                }
+                else {
+                    changedCost = 0m;
+                }
+                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.mdv(StringResolver.sen(-1292025940), factor);
+                batch.mdv(StringResolver.sen(-1292025924), unitName);
+                batch.mdv(StringResolver.sen(-1291996731), changedCost);
+                batch.mdv(StringResolver.sen(-1292534219), changedRate);
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.mdx();
+            }
+            else {
+                // Every other state is handled like an existing line: the stored row is looked up
+                // and its quantity reversed against the new one.
+                existingRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
+                string otherStoredItem = DataHelper.aqkc(existingRow[StringResolver.sen(-1292658218)]);
+                string otherItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
+                otherStoredUnit = DataHelper.aqkc(existingRow[StringResolver.sen(-1292763996)]);
+                otherUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
+                otherStoredQuantity = DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]);
+                otherQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                otherLineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                string otherStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                otherStoredFactor = DataHelper.aqke(existingRow[StringResolver.sen(-1292025940)]);
+                decimal otherStoredRate = DataHelper.aqke(existingRow[StringResolver.sen(-1292534219)]);
+                otherLineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                otherCost = 0m;
+                if (otherStatus.Equals(StringResolver.sen(-1292826732))) {
+                    if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
+                        otherCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                        otherCost = afth.appj(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), code, date, afty, otherLineType,
+                            categoryCombo2.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), otherLineRate, ref batch);
+                    }
+                }
+                else {
+                    otherCost = 0m;
+                }
+                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.mdv(StringResolver.sen(-1292025940), factor);
+                batch.mdv(StringResolver.sen(-1292025924), unitName);
+                batch.mdv(StringResolver.sen(-1291996731), otherCost);
+                batch.mdv(StringResolver.sen(-1292534219), otherLineRate);
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.mdx();
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    afth.sex(otherStoredItem, afub, otherStoredUnit, (otherStoredQuantity * (otherStoredFactor)), otherStoredRate, categoryCombo2.Text, otherUnit,
+                        (decimal.MinusOne * otherQuantity * factor), otherLineRate, otherLineType, true, ref batch);
+                }
+                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                    decimal otherStoredPrice = DataHelper.aqke(existingRow[StringResolver.sen(-1292338307)]);
+                    afth.sew(lineCode, code, otherItem, otherLineType, afub, (otherStoredQuantity * (otherStoredFactor)), otherStoredUnit, otherStoredPrice, categoryCombo2.EditValue.ToString(),
+                        (otherQuantity * factor), otherUnit, ref batch);
+                    otherCost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    otherCost = otherCost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.mdv(StringResolver.sen(-1291996731), otherCost);
+                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                    batch.mdx();
+                }
+            }
+        }
+    }
+    /// <summary>
+    /// Reads one amount and one account per row from the table chosen by entryType, and posts a
+    /// ledger entry for each positive amount.
+    /// </summary>
+    private void PostAccountEntries(ref BatchWriter batch, string reference, string entryType, string description, DateTime date) {
+        string tableName, columnName;
+        string code = string.Empty;
+        decimal amount;
+        string accountCode;
+        string sql = string.Empty;
+        amount = 0m;
+        accountCode = string.Empty;
+        tableName = string.Empty;
+        columnName = string.Empty;
+        // Each entry type chooses the source table and amount column that go into the query. An
+        // unmatched type leaves both names empty.
+        if (entryType.Equals(StringResolver.sen(-1292804116))) {
+            tableName = StringResolver.sen(-1292507306);
+            columnName = StringResolver.sen(-1292507295);
+        } else if (entryType.Equals(StringResolver.sen(-1292813270))) {
+            tableName = StringResolver.sen(-1292507277);
+            columnName = StringResolver.sen(-1292507295);
+        } else if (entryType.Equals(StringResolver.sen(-1292507371))) {
+            tableName = StringResolver.sen(-1292507368);
+            columnName = StringResolver.sen(-1292507334);
+        } else if (entryType.Equals(StringResolver.sen(-1292507960))) {
+            tableName = StringResolver.sen(-1292507937);
+            columnName = StringResolver.sen(-1292507913);
+        } else if (entryType.Equals(StringResolver.sen(-1292507907))) {
+            tableName = StringResolver.sen(-1292508018);
+            columnName = StringResolver.sen(-1292507986);
+        }
+        code = codeEdit.Text.Trim();
+        sql = StringResolver.sen(-1291996720) + tableName + StringResolver.sen(-1292207232) + columnName + StringResolver.sen(-1292207301) + tableName;
+        decimal computedAmount;
+        System.Data.DataTable table = null;
+        batch.mdu(BatchWriter.BatchOperation.Select);
+        batch.mdu(sql);
+        batch.mdv(StringResolver.sen(-1292813033), code);
+        // When the select fails, no entries are posted and the counter is unchanged.
+        if (batch.mdu(ref table) > 0) {
+            return;
+        }
+        computedAmount = 0m;
+        foreach (System.Data.DataRow row in table.Rows) {
+            amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+            // Rounded to `AppSettings.ajll` decimals, with halves going away from zero. Worked
+            // number: 2.345 at 2 decimals gives 2.35, and -2.345 gives -2.35.
+            amount = System.Math.Round(amount, AppSettings.ajll, System.MidpointRounding.AwayFromZero);
+            accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            // For these two types the amount is recalculated from the account and `afxe`, and the
+            // rounded row amount is not used.
+            if (entryType.Equals(StringResolver.sen(-1292804116)) || entryType.Equals(StringResolver.sen(-1292813270))) {
+                computedAmount = afth.sew(code, categoryCombo.Text, System.Convert.ToDecimal(afxe.EditValue), accountCode, entryType, ref batch);
+                // Zero and negative amounts are skipped, and they do not use up a counter value.
+                if (computedAmount > 0m) {
+                    // The counter is raised before posting, so the entries are numbered in order
+                    // across every call on this form.
+                    entryCounter++;
+                    afte.aeyl(accountCode, computedAmount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
+                        System.Convert.ToString(accountEdit.EditValue),
+                        System.Convert.ToString(categoryCombo.EditValue), System.Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk,
+                        string.Empty, ref batch);
+                }
+            } else if (amount > 0m) {
+                entryCounter++;
+                afte.aeyl(accountCode, amount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
+                    System.Convert.ToString(accountEdit.EditValue),
+                    System.Convert.ToString(categoryCombo.EditValue), System.Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk,
+                    string.Empty, ref batch);
+            }
+        }
+    }
+}

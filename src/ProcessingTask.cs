@@ -1,0 +1,192 @@
+using DevExpress.XtraEditors;
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+internal sealed partial class ProcessingTask
+{
+    /// <summary>
+    /// Keeps the form to marshal every progress update onto the UI thread, since Execute is meant
+    /// to run off that thread.
+    /// </summary>
+    public ProcessingTask(Connection connection, XtraForm form, DataContext dataContext, string filePath)
+    {
+        this.form = form;
+        this.dataContext = dataContext;
+        this.filePath = filePath;
+        this.connection = connection;
+    }
+
+    public void SetActive(bool active)
+    {
+        this.active = active;
+    }
+
+    public void SetPendingItems(ArrayList items)
+    {
+        this.pendingItems = items;
+    }
+
+    /// <summary>
+    /// Runs the whole import on the calling thread and blocks on form.Invoke at each stage, so the
+    /// form must have a live handle until Execute returns.
+    /// </summary>
+    public void Execute()
+    {
+        ProcessingTask.ProgressState progress = new ProcessingTask.ProgressState();
+        progress.owner = this;
+        progress.resultMessage = string.Empty;
+        progress.statusText = string.Empty;
+        int result = 0;
+        int failures = 0;
+        progress.processed = 0.0;
+        progress.total = 0.0;
+        // Total is the count of chosen tables, so pendingItems must be set before Execute or this
+        // throws on null.
+        progress.total = (double)this.pendingItems.Count;
+        int phase = 0;
+        progress.phase = phase;
+        this.form.Invoke(new ProcessingTask.UiCallback(progress.efc));
+        string readError = string.Empty;
+        ProfileValidator validator = new ProfileValidator(this.connection);
+        // A nonzero result from either check stops the import before any database work, with the
+        // form told through a different callback for each case.
+        if (validator.SubmitValue(this.filePath) != 0)
+        {
+            progress.resultMessage = "Error in validating Excel file, aborting import";
+            this.form.Invoke(new ProcessingTask.UiCallback(progress.efd));
+            return;
+        }
+        if (validator.ValidateBasic(out readError) != 0)
+        {
+            progress.resultMessage = "Error in reading Excel file, aborting import " + readError;
+            this.form.Invoke(new ProcessingTask.UiCallback(progress.efe));
+            return;
+        }
+        progress.statusText = "Excel file Read";
+        this.form.Invoke(new ProcessingTask.UiCallback(progress.eff));
+        // The validator is released only on the success path; both early returns leave it
+        // unreleased.
+        validator.Release();
+        validator = null;
+        DataContext context = new DataContext(this.filePath);
+        context.gda(this.filePath);
+        context.gda();
+        context.apag();
+        afd importer = new afd(this.connection, context);
+        string errors = string.Empty;
+        // This first insert runs once for the table named in settings, ahead of and apart from the
+        // chosen tables.
+        progress.statusText = importer.agsj(AppSettings.ajlf, string.Empty, out result);
+        if (result > 0)
+        {
+            failures++;
+        }
+        if (!progress.statusText.Equals(string.Empty))
+        {
+            errors = errors + "\nLast why Excel insert failed: " + progress.statusText;
+        }
+        // The error text gathered above is discarded here, so each table's report starts empty.
+        errors = string.Empty;
+        progress.processed = 0.0;
+        // Each chosen table gets three steps in a row; every step that returns above zero adds one
+        // failure, so one table can add up to three.
+        foreach (string item in this.pendingItems)
+        {
+            progress.statusText = importer.agsj(item, out result);
+            if (result > 0)
+            {
+                failures++;
+            }
+            if (!progress.statusText.Equals(string.Empty))
+            {
+                errors = errors + "\nLast why Excel insert failed: " + progress.statusText;
+            }
+            progress.statusText = importer.agsk(item, out result);
+            if (result > 0)
+            {
+                failures++;
+            }
+            if (!progress.statusText.Equals(string.Empty))
+            {
+                errors = errors + "\nLast why Excel insert failed: " + progress.statusText;
+            }
+            progress.statusText = importer.agsl(item, out result);
+            if (result > 0)
+            {
+                failures++;
+            }
+            if (!progress.statusText.Equals(string.Empty))
+            {
+                errors = errors + "\nLast why Excel insert failed: " + progress.statusText;
+            }
+            progress.processed += 1.0;
+            // Errors are never reset inside the loop, so once a table fails, every later table is
+            // also reported as completed with errors.
+            if (errors.Trim().Equals(string.Empty))
+            {
+                progress.statusText = "Processing " + progress.processed.ToString() + " of " + item + " successfully completed";
+            }
+            else
+            {
+                progress.statusText = "Processing " + progress.processed.ToString() + " of " + item + " completed with error(s)" + errors;
+            }
+            // The callback is built on first use and then reused for every later table.
+            this.form.Invoke(progress.progressCallback ?? (progress.progressCallback = new ProcessingTask.UiCallback(progress.efg)));
+        }
+        context.gde();
+        context = null;
+        this.connection.apyd(true);
+        // The file's location is logged only when no step in any table failed.
+        if (failures == 0)
+        {
+            progress.resultMessage = "Process successfully completed with files in the folder(s) disposed by the program. Click on 'Tables Export' button to process remaining files, if any.";
+            this.filePath.Substring(0, this.filePath.LastIndexOf("\\"));
+            LogWriter logWriter = new LogWriter();
+            logWriter.apnj();
+            logWriter.apnl("Terminal mode directory", this.filePath);
+            logWriter.rdh();
+        }
+        else
+        {
+            progress.resultMessage = "Process completed with some error(s)";
+        }
+        // Clearing the list means a second Execute reports zero tables until SetPendingItems is
+        // called again.
+        this.pendingItems.Clear();
+        this.form.Invoke(new ProcessingTask.UiCallback(progress.efh));
+    }
+
+    private XtraForm form;
+
+    private Connection connection;
+
+    private ArrayList pendingItems;
+
+    private bool active;
+
+    private string filePath = string.Empty;
+
+    private DataContext dataContext = new DataContext();
+
+    private sealed partial class ProgressState
+    {
+        public ProcessingTask owner;
+
+        public double processed;
+
+        public double total;
+
+        public int phase;
+
+        public string resultMessage;
+
+        public string statusText;
+
+        public ProcessingTask.UiCallback progressCallback;
+    }
+
+    private delegate void UiCallback();
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Data;
+
+
+internal sealed class ReportDataLoader
+{
+    DataAccess dataAccess;
+	string id = string.Empty;
+	DataSet dataSet = new DataSet(StringResolver.sen(-1292817225));
+	public ReportDataLoader(string ID)
+	{
+		this.dataAccess = new DataAccess(AppContext.CurrentUser);
+		this.id = ID;
+	}
+	public DataSet BuildDataSet()
+	{
+		// Relations are cleared before tables because a table that takes part in a relation cannot
+		// be removed while the relation exists.
+		this.dataSet.Relations.Clear();
+		this.dataSet.Tables.Clear();
+		DataTableBuilder builder;
+		System.Data.DataTable dataTable;
+		string sQL = StringResolver.sen(-1292581714);
+		this.dataAccess.ajgr(sQL);
+		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		dataTable = null;
+		// A positive return from this call is treated as failure, so the whole load returns null
+		// and any tables already added stay in the data set until the next call clears it.
+		if (this.dataAccess.ajgr(StringResolver.sen(-1292577099), ref dataTable, true) > 0)
+		{
+			return null;
+		}
+		WordsConverter.AddWordsColumn(dataTable, StringResolver.sen(-1292511523));
+		Messages.vbe(dataTable);
+		this.dataSet.Tables.Add(dataTable);
+		// Each query loads into a fresh table reference, since a table can belong to only one data
+		// set.
+		dataTable = null;
+		sQL = StringResolver.sen(-1292582267);
+		this.dataAccess.ajgr(sQL);
+		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		dataTable = null;
+		if (this.dataAccess.ajgr(StringResolver.sen(-1292576840), ref dataTable, true) > 0)
+		{
+			return null;
+		}
+		this.dataSet.Tables.Add(dataTable);
+		dataTable = null;
+		System.Data.DataRelation dataRelation;
+		// The relation needs both tables added first, and both must carry the same-named key
+		// column or the lookup yields null.
+		System.Data.DataColumn parentColumn = this.dataSet.Tables[StringResolver.sen(-1292577099)].Columns[StringResolver.sen(-1292817311)];
+		System.Data.DataColumn childColumn = this.dataSet.Tables[StringResolver.sen(-1292576840)].Columns[StringResolver.sen(-1292817311)];
+		dataRelation = new System.Data.DataRelation(StringResolver.sen(-1292576938), parentColumn, childColumn);
+		this.dataSet.Relations.Add(dataRelation);
+		dataTable = null;
+		builder = new DataTableBuilder();
+		if (AppSettings.ajqm)
+		{
+			builder.acgx(StringResolver.sen(-1292806229), AppSettings.ajsq);
+		}
+		else
+		{
+			builder.acgx(StringResolver.sen(-1292806229), DateHelper.aihz(StringResolver.sen(-1292806332)));
+		}
+		// When this flag is off, a fourth header field is added that the settings branch leaves
+		// out.
+		if (AppSettings.ajql)
+		{
+			builder.acgx(StringResolver.sen(-1292806313), AppSettings.ajsn);
+			builder.acgx(StringResolver.sen(-1292806311), AppSettings.ajso);
+			builder.acgx(StringResolver.sen(-1292806293), AppSettings.ajsp);
+		}
+		else
+		{
+			builder.acgx(StringResolver.sen(-1292806313), DateHelper.aihz(StringResolver.sen(-1292806287)));
+			builder.acgx(StringResolver.sen(-1292806385), DateHelper.aihz(StringResolver.sen(-1292806383)));
+			builder.acgx(StringResolver.sen(-1292806311), DateHelper.aihz(StringResolver.sen(-1292806353)));
+			builder.acgx(StringResolver.sen(-1292806293), DateHelper.aihz(StringResolver.sen(-1292806338)));
+		}
+		builder.acgx(StringResolver.sen(-1292806976), DateHelper.aihz(StringResolver.sen(-1292806953)));
+		builder.acgx(StringResolver.sen(-1292806938), DateHelper.aihz(StringResolver.sen(-1292806932)));
+		dataTable = builder.aqax();
+		this.dataSet.Tables.Add(dataTable);
+		return this.dataSet;
+	}
+
+}
