@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Security.Cryptography;
 
@@ -43,7 +44,7 @@ internal sealed class HashEngine
     public int apna(byte[] output, int offset)
     {
         byte[] digest = this.sha1.ComputeHash(this.fed.GetBuffer(), 0, (int)this.fed.Length);
-        System.Array.Copy(digest, 0, output, offset, DigestBytes);
+        Array.Copy(digest, 0, output, offset, DigestBytes);
         this.apmz();
         return DigestBytes;
     }
