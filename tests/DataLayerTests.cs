@@ -1,0 +1,110 @@
+using System;
+using System.Data;
+using Xunit;
+
+/// <summary>DataAccess and BatchWriter against the local server, on a scratch table of their own.</summary>
+public class DataLayerTests : IDisposable
+{
+    private const string Table = "test_data_layer";
+
+    public DataLayerTests()
+    {
+        Program.LoadSettings();
+        Run("DROP TABLE IF EXISTS " + Table);
+        Run("CREATE TABLE " + Table + " (code varchar(20) PRIMARY KEY, name text, qty integer)");
+    }
+
+    public void Dispose()
+    {
+        Run("DROP TABLE IF EXISTS " + Table);
+    }
+
+    private static void Run(string sql)
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.SetQuery(sql);
+        access.ExecuteCommand();
+    }
+
+    private static DataTable Rows()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.ajgr("SELECT code, name, qty FROM " + Table + " WHERE qty >= @min ORDER BY code");
+        access.ajgr("min", "0");
+        DataTable table = null;
+        Assert.Equal(0, access.ajgr("rows", ref table, true));
+        return table;
+    }
+
+    [Fact]
+    public void QueryRowsReachTheDataTable()
+    {
+        Run("INSERT INTO " + Table + " VALUES ('A', 'one', 1), ('B', 'two', 2)");
+
+        DataTable table = Rows();
+
+        Assert.Equal("rows", table.TableName);
+        Assert.Equal(2, table.Rows.Count);
+        Assert.Equal("two", table.Rows[1]["name"]);
+        Assert.Equal(1, new DataAccess(AppContext.CurrentUser).RecordExists(Table, "code", "B"));
+    }
+
+    [Fact]
+    public void BuiltInsertAndUpdateKeepQuotesInValues()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Insert, Table);
+        access.AddInsertValue("code", "Q'1");
+        access.AddInsertValue("name", "O'Brien");
+        access.AddInsertValue("qty", "5");
+        Assert.Equal(0, access.ajgt());
+
+        access.BeginCommand(DataAccess.CommandKind.Update, Table);
+        access.AddUpdateValue("name", "say \"it's\"; --");
+        access.AddWhere("code", "=", "Q'1", string.Empty);
+        Assert.Equal(0, access.ajgt());
+
+        DataRow row = Rows().Rows[0];
+        Assert.Equal("Q'1", row["code"]);
+        Assert.Equal("say \"it's\"; --", row["name"]);
+        Assert.Equal(5, row["qty"]);
+    }
+
+    [Fact]
+    public void BatchCommitsAsAWhole()
+    {
+        BatchWriter batch = new BatchWriter();
+        batch.mdv();
+        batch.mdu(BatchWriter.BatchOperation.Insert, Table);
+        batch.mdv("code", "A");
+        batch.mdv("qty", 1);
+        batch.mdx();
+        batch.mdu(BatchWriter.BatchOperation.Update, Table);
+        batch.mdv("qty", 7);
+        batch.mdu("code", "=", "A", string.Empty);
+        batch.mdx();
+
+        string error;
+        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(string.Empty, error);
+        Assert.Equal(7, Rows().Rows[0]["qty"]);
+    }
+
+    [Fact]
+    public void FailingStatementRollsTheBatchBackAndReportsIt()
+    {
+        BatchWriter batch = new BatchWriter();
+        batch.Begin(BatchOperation.Insert, Table);
+        batch.AddValue("code", "A");
+        batch.EndStatement();
+        batch.Begin(BatchOperation.Insert, Table);
+        batch.AddValue("code", "A");
+        batch.EndStatement();
+
+        string error;
+        Assert.Equal(1, batch.Commit(out error));
+        Assert.Contains("23505", error);
+        Assert.Contains("INSERT INTO " + Table + " (code) VALUES (@p0)", error);
+        Assert.Equal(0, Rows().Rows.Count);
+    }
+}
