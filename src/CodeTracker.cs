@@ -8,7 +8,7 @@ using System.Security.Cryptography;
 /// Holds one stored setting scoped to the connection key passed in and to AppSettings.ajlf; every
 /// query below filters on both.
 /// </summary>
-internal sealed class CodeTracker
+internal sealed partial class CodeTracker
 {
     DataAccess dataAccess;
     DataHelper helper = new DataHelper();

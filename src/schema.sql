@@ -3,4 +3,19 @@
 
 -- == Data layer ==
 
+-- Open items that settlement and payment documents work off (DocumentValidator): what of each
+-- item documents have used, settled, paid or discounted, and the document that has taken it.
+CREATE TABLE IF NOT EXISTS open_item (
+    item_code varchar(50) NOT NULL,
+    item_type varchar(20) NOT NULL,
+    used_quantity numeric(18,4) NOT NULL DEFAULT 0,
+    used_amount numeric(18,4) NOT NULL DEFAULT 0,
+    settled_quantity numeric(18,4) NOT NULL DEFAULT 0,
+    settled_amount numeric(18,4) NOT NULL DEFAULT 0,
+    paid_amount numeric(18,4) NOT NULL DEFAULT 0,
+    discount_amount numeric(18,4) NOT NULL DEFAULT 0,
+    taken_by varchar(50),
+    PRIMARY KEY (item_code, item_type)
+);
+
 -- == Settings, access and audit ==

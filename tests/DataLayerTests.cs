@@ -108,3 +108,41 @@ public class DataLayerTests : IDisposable
         Assert.Equal(0, Rows().Rows.Count);
     }
 }
+
+/// <summary>DocumentValidator's open items, on codes of the test's own that it removes again.</summary>
+public class DocumentValidatorTests : IDisposable
+{
+    private const string Code = "test-validator-1";
+
+    public DocumentValidatorTests()
+    {
+        Program.LoadSettings();
+        this.Dispose();
+    }
+
+    public void Dispose()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Delete, "open_item");
+        access.AddWhere("item_code", "=", Code, string.Empty);
+        access.ExecuteCommand();
+    }
+
+    [Fact]
+    public void PostedMovementMakesTheItemInUseUntilItIsReversed()
+    {
+        DocumentValidator validator = new DocumentValidator();
+        Assert.Equal(0, validator.CheckUsage(Code, false));
+
+        BatchWriter batch = new BatchWriter();
+        validator.PostMovement(Code, "INV", 2m, 150m, ref batch);
+        validator.PostMovement(Code, "INV", 1m, 50m, ref batch);
+        string error;
+        Assert.Equal(0, batch.Commit(out error));
+        Assert.Equal(2, validator.pup(Code, false));
+
+        validator.PostMovement(Code, "INV", -3m, -200m, ref batch);
+        Assert.Equal(0, batch.Commit(out error));
+        Assert.Equal(0, validator.CheckUsage(Code, false));
+    }
+}
