@@ -18,4 +18,11 @@ CREATE TABLE IF NOT EXISTS open_item (
     PRIMARY KEY (item_code, item_type)
 );
 
+-- The price levels that an item has (CodeLookup2).
+CREATE TABLE IF NOT EXISTS price_level (
+    item_code varchar(50) NOT NULL,
+    level_code varchar(20) NOT NULL,
+    PRIMARY KEY (item_code, level_code)
+);
+
 -- == Settings, access and audit ==

@@ -146,3 +146,39 @@ public class DocumentValidatorTests : IDisposable
         Assert.Equal(0, validator.CheckUsage(Code, false));
     }
 }
+
+/// <summary>CodeLookup2 on a price level of the test's own, removed again afterwards.</summary>
+public class CodeLookupTests : IDisposable
+{
+    public CodeLookupTests()
+    {
+        Program.LoadSettings();
+        this.Dispose();
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Insert, "price_level");
+        access.AddInsertValue("item_code", "test-item");
+        access.AddInsertValue("level_code", "L2");
+        access.ExecuteCommand();
+    }
+
+    public void Dispose()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Delete, "price_level");
+        access.AddWhere("item_code", "=", "test-item", string.Empty);
+        access.ExecuteCommand();
+    }
+
+    [Fact]
+    public void KnownLevelIsKeptAndUnknownOneFallsBackToTheDefaultPrice()
+    {
+        CodeLookup2 lookup = new CodeLookup2("test-item");
+        lookup.atz("L2");
+        Assert.Equal(CodeLookup2.f.i, lookup.aoti());
+        Assert.Equal("L2", lookup.atz());
+
+        lookup.UnitCode("L9");
+        Assert.Equal(LookupStatus.Found, lookup.Find());
+        Assert.Equal(string.Empty, lookup.UnitCode());
+    }
+}
