@@ -50,6 +50,19 @@ public class DataLayerTests : IDisposable
     }
 
     [Fact]
+    public void QueryListNamesTheServersDatabases()
+    {
+        Npgsql.NpgsqlConnectionStringBuilder settings = new Npgsql.NpgsqlConnectionStringBuilder(AppContext.ConnectionString);
+        System.Collections.ArrayList names;
+        string message;
+
+        Assert.Equal(0, Connection.QueryList("SELECT datname FROM pg_database", settings.Port, settings.Username, settings.Password, out names, out message));
+        Assert.Contains(settings.Database, names.ToArray());
+        Assert.Equal(1, Connection.QueryList("SELECT datname FROM pg_database", settings.Port, settings.Username, "wrong", out names, out message));
+        Assert.NotEqual(string.Empty, message);
+    }
+
+    [Fact]
     public void BuiltInsertAndUpdateKeepQuotesInValues()
     {
         DataAccess access = new DataAccess(AppContext.CurrentUser);
