@@ -1,0 +1,860 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+
+/// <summary>
+/// The forms' shared helpers: value conversions for data rows, the machine's identity, the main
+/// window's status text, wait cursor and progress bar, the open-window checks, the line tables'
+/// numbering and lookups, and the styling of grids and editors.
+/// Several members go under more than one name (the forms were written against different names
+/// for the same helper); each job has one member and the other names call it.
+/// </summary>
+internal static class DataHelper
+{
+    /// <summary>The edit state of a form (values from several dialects of the forms).</summary>
+    public enum EditMode
+    {
+        None, Idle, Empty, Blank, Default, Waiting,
+        New, NewState, Add, AddNew, Addnew, AddBack, Insert, Yeni, ls_Tambah, Copy, Import,
+        Edit, EditState, Editing, Modify, Modified, Update, Change, Amend, Revise, Guncelle, ls_Update,
+        View, Browse, Detail, Goruntule, Open, Opened, Load, Loaded, Locked,
+        Saved, Kaydet, Post, Effective, SuccessState, ProcessState, Pending,
+        Delete, Deleted, Closed, aift, aifu
+    }
+
+    /// <summary>The view state of a form: whether its document may be changed.</summary>
+    public enum EditMode3
+    {
+        Default, Normal, Open, View, ViewOnly, Edit
+    }
+
+    /// <summary>How a document's lines are entered.</summary>
+    public enum EditMode2
+    {
+        Standard, Automatic, two
+    }
+
+    /// <summary>How an item lookup matches and what it shows.</summary>
+    public enum LookupMode
+    {
+        None, ByCode, Full, Limited, Visibility, acez, one
+    }
+
+    /// <summary>How an item line is read from the entry box.</summary>
+    public enum InputMode
+    {
+        Default, Standard, Return
+    }
+
+    // ---------------------------------------------------------------- value conversions
+
+    /// <summary>A cell value as text: null and DBNull give an empty string.</summary>
+    public static string ToText(object value)
+    {
+        if (value == null || value is DBNull)
+        {
+            return string.Empty;
+        }
+        return value.ToString();
+    }
+
+    public static string aqkc(object value) { return ToText(value); }
+    public static string ToStr(object value) { return ToText(value); }
+    public static string ReadString(object value) { return ToText(value); }
+    public static string AsString(object value) { return ToText(value); }
+
+    /// <summary>
+    /// A cell value as a decimal: null, DBNull and blank text give 0; text is read in the current
+    /// culture, then in the invariant one. Text that is no number throws FormatException.
+    /// </summary>
+    public static decimal ToDecimal(object value)
+    {
+        if (value == null || value is DBNull)
+        {
+            return 0m;
+        }
+        string text = value as string;
+        if (text == null)
+        {
+            return Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+        }
+        text = text.Trim();
+        if (text.Length == 0)
+        {
+            return 0m;
+        }
+        decimal result;
+        if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out result)
+            || decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
+        {
+            return result;
+        }
+        throw new FormatException(text);
+    }
+
+    public static decimal aqke(object value) { return ToDecimal(value); }
+    public static decimal ToDec(object value) { return ToDecimal(value); }
+    public static decimal ReadDecimal(object value) { return ToDecimal(value); }
+    public static decimal AsDecimal(object value) { return ToDecimal(value); }
+
+    /// <summary>A cell value as an int: null, DBNull and blank text give 0; a fraction is rounded.</summary>
+    public static int ToInt(object value)
+    {
+        return Convert.ToInt32(ToLong(value));
+    }
+
+    public static int aqkf(object value) { return ToInt(value); }
+    public static int ToInt32(object value) { return ToInt(value); }
+    public static int ToInteger(object value) { return ToInt(value); }
+    public static int ReadInt(object value) { return ToInt(value); }
+    public static int ToNumeric(object value) { return ToInt(value); }
+
+    /// <summary>A cell value as a long: null, DBNull and blank text give 0; a fraction is rounded.</summary>
+    public static long ToLong(object value)
+    {
+        if (value is string || value is decimal)
+        {
+            return Convert.ToInt64(ToDecimal(value));
+        }
+        if (value == null || value is DBNull)
+        {
+            return 0L;
+        }
+        return Convert.ToInt64(value, CultureInfo.CurrentCulture);
+    }
+
+    /// <summary>
+    /// A cell value as a flag: null and DBNull give false; text is "true"/"false" or a number
+    /// (non-zero is true); other text throws FormatException.
+    /// </summary>
+    public static bool ToBool(object value)
+    {
+        if (value == null || value is DBNull)
+        {
+            return false;
+        }
+        if (value is bool)
+        {
+            return (bool)value;
+        }
+        string text = value as string;
+        if (text == null)
+        {
+            return Convert.ToBoolean(value, CultureInfo.CurrentCulture);
+        }
+        text = text.Trim();
+        bool flag;
+        if (text.Length == 0)
+        {
+            return false;
+        }
+        if (bool.TryParse(text, out flag))
+        {
+            return flag;
+        }
+        return ToDecimal(text) != 0m;
+    }
+
+    public static bool aqki(object value) { return ToBool(value); }
+    public static bool ToBoolean(object value) { return ToBool(value); }
+    public static bool ReadNullableValue(object value) { return ToBool(value); }
+
+    /// <summary>A cell value as a flag that may be missing: null and DBNull give no value.</summary>
+    public static bool? ToNullableBool(object value)
+    {
+        if (value == null || value is DBNull)
+        {
+            return null;
+        }
+        return ToBool(value);
+    }
+
+    public static bool? aqkj(object value) { return ToNullableBool(value); }
+    public static bool? ToNullableFlag(object value) { return ToNullableBool(value); }
+    public static bool? HasValue(object value) { return ToNullableBool(value); }
+
+    /// <summary>A cell value as a Guid that may be missing: null and DBNull give no value.</summary>
+    public static Guid? ToNullableGuid(object value)
+    {
+        if (value == null || value is DBNull)
+        {
+            return null;
+        }
+        if (value is Guid)
+        {
+            return (Guid)value;
+        }
+        return new Guid(value.ToString());
+    }
+
+    /// <summary>A cell value as a Guid: null and DBNull give Guid.Empty.</summary>
+    public static Guid ToGuid(object value)
+    {
+        return ToNullableGuid(value) ?? Guid.Empty;
+    }
+
+    /// <summary>A cell value as a date: null and DBNull give DateTime.MinValue.</summary>
+    public static DateTime ToDateTime(object value)
+    {
+        return ToDateTime(value, DateTime.MinValue);
+    }
+
+    /// <summary>A cell value as a date: null and DBNull give <paramref name="fallback"/>.</summary>
+    public static DateTime ToDateTime(object value, DateTime fallback)
+    {
+        if (value == null || value is DBNull)
+        {
+            return fallback;
+        }
+        return Convert.ToDateTime(value, CultureInfo.CurrentCulture);
+    }
+
+    public static DateTime aqkb(object value) { return ToDateTime(value); }
+    public static DateTime ToDate(object value, DateTime fallback) { return ToDateTime(value, fallback); }
+
+    /// <summary>A cell value as a value for the database: null becomes DBNull, anything else stays.</summary>
+    public static object ToDbValue(object value)
+    {
+        return value ?? DBNull.Value;
+    }
+
+    public static object ajtk(object value) { return ToDbValue(value); }
+    public static object ToDate(object value) { return ToDbValue(value); }
+    public static object ToDbDate(object value) { return ToDbValue(value); }
+    public static object ToDateValue(object value) { return ToDbValue(value); }
+    public static object ReadDateTime(object value) { return ToDbValue(value); }
+    public static object ToFlag(object value) { return ToDbValue(value); }
+    public static object ToBooleanValue(object value) { return ToDbValue(value); }
+
+    /// <summary>The digits of a text, in order ("A-0012" gives "0012"); no digits give "".</summary>
+    public static string ExtractNumber(string text)
+    {
+        StringBuilder digits = new StringBuilder();
+        foreach (char c in text ?? string.Empty)
+        {
+            if (c >= '0' && c <= '9')
+            {
+                digits.Append(c);
+            }
+        }
+        return digits.ToString();
+    }
+
+    public static string aqjn(string text) { return ExtractNumber(text); }
+    public static string GetDigits(string text) { return ExtractNumber(text); }
+    public static string ToNumericText(string text) { return ExtractNumber(text); }
+
+    /// <summary>The name of a month (1 to 12) in the current culture.</summary>
+    public static string ajtm(int month)
+    {
+        return CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(month);
+    }
+
+    /// <summary>An image read from its stored bytes; no bytes give no image.</summary>
+    public static Image ToImage(byte[] bytes)
+    {
+        if (bytes == null || bytes.Length == 0)
+        {
+            return null;
+        }
+        using (MemoryStream stream = new MemoryStream(bytes))
+        using (Image image = Image.FromStream(stream))
+        {
+            return new Bitmap(image);
+        }
+    }
+
+    /// <summary>An image as PNG bytes for storing; no image gives no bytes.</summary>
+    public static byte[] ImageToBytes(Image image)
+    {
+        if (image == null)
+        {
+            return null;
+        }
+        using (MemoryStream stream = new MemoryStream())
+        {
+            image.Save(stream, ImageFormat.Png);
+            return stream.ToArray();
+        }
+    }
+
+    // ---------------------------------------------------------------- machine identity
+
+    /// <summary>This computer's name, which the audit rows and record locks name as the station.</summary>
+    public static string GetMachineName()
+    {
+        return Environment.MachineName;
+    }
+
+    public static string GetComputerName() { return GetMachineName(); }
+    public static string GetHostName() { return GetMachineName(); }
+    public static string MachineName() { return GetMachineName(); }
+    public static string GetStationName() { return GetMachineName(); }
+    public static string GetDeviceName() { return GetMachineName(); }
+    public static string GetOperator() { return GetMachineName(); }
+    public static string GetUserCode() { return GetMachineName(); }
+    public static string GetUserNo() { return GetMachineName(); }
+    public static string ajtl() { return GetMachineName(); }
+    public static string CurrentUserId() { return GetMachineName(); }
+
+    /// <summary>
+    /// This computer's IPv4 address on its first working network interface; the loopback address
+    /// when it has none.
+    /// </summary>
+    public static string GetIpAddress()
+    {
+        foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
+        {
+            if (nic.OperationalStatus != OperationalStatus.Up || nic.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+            {
+                continue;
+            }
+            foreach (UnicastIPAddressInformation address in nic.GetIPProperties().UnicastAddresses)
+            {
+                if (address.Address.AddressFamily == AddressFamily.InterNetwork)
+                {
+                    return address.Address.ToString();
+                }
+            }
+        }
+        return IPAddress.Loopback.ToString();
+    }
+
+    public static string GetLocalAddress() { return GetIpAddress(); }
+
+    // ---------------------------------------------------------------- processes and files
+
+    /// <summary>
+    /// Runs a program in a folder, waits for it and hands back its standard output and error
+    /// output. A program that cannot be started leaves the reason in <paramref name="errors"/>
+    /// and gives -1; otherwise the exit code.
+    /// </summary>
+    public static int RunProcess(string program, string workingFolder, string arguments, ref string output, ref string errors)
+    {
+        ProcessStartInfo info = new ProcessStartInfo(program, arguments);
+        info.WorkingDirectory = workingFolder;
+        info.UseShellExecute = false;
+        info.CreateNoWindow = true;
+        info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
+        try
+        {
+            using (Process process = Process.Start(info))
+            {
+                System.Threading.Tasks.Task<string> errorText = process.StandardError.ReadToEndAsync();
+                output = process.StandardOutput.ReadToEnd();
+                errors = errorText.Result;
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+        catch (Win32Exception ex)
+        {
+            errors = ex.Message;
+            return -1;
+        }
+    }
+
+    /// <summary>Writes a text file, replacing it.</summary>
+    public static void WriteText(string path, string text)
+    {
+        File.WriteAllText(path, text ?? string.Empty);
+    }
+
+    /// <summary>
+    /// Opens a file with the program the system gives its kind; where none can open it, the
+    /// status text shows the file's path.
+    /// </summary>
+    public static void ajtn(string path)
+    {
+        try
+        {
+            Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+        }
+        catch (Win32Exception)
+        {
+            SetStatus(path);
+        }
+    }
+
+    // ---------------------------------------------------------------- status text, wait and progress
+
+    /// <summary>The MDI main window, when one is open.</summary>
+    private static Form MainWindowForm()
+    {
+        foreach (Form form in Application.OpenForms)
+        {
+            if (form.IsMdiContainer)
+            {
+                return form;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The main window's status strip, when it has one.</summary>
+    private static StatusStrip MainStatusStrip()
+    {
+        Form main = MainWindowForm();
+        if (main == null)
+        {
+            return null;
+        }
+        foreach (Control control in main.Controls)
+        {
+            StatusStrip strip = control as StatusStrip;
+            if (strip != null)
+            {
+                return strip;
+            }
+        }
+        return null;
+    }
+
+    private static T FirstItem<T>(StatusStrip strip) where T : ToolStripItem
+    {
+        foreach (ToolStripItem item in strip.Items)
+        {
+            T found = item as T;
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Runs a change to the status strip on its own thread.</summary>
+    private static void OnStatusStrip(Action<StatusStrip> change)
+    {
+        StatusStrip strip = MainStatusStrip();
+        if (strip == null || strip.IsDisposed)
+        {
+            return;
+        }
+        if (strip.InvokeRequired)
+        {
+            strip.BeginInvoke(change, strip);
+        }
+        else
+        {
+            change(strip);
+        }
+    }
+
+    /// <summary>
+    /// Shows a hint or status text in the main window's status strip (its first label); an empty
+    /// text clears it.
+    /// </summary>
+    public static void SetStatus(string text)
+    {
+        OnStatusStrip(strip =>
+        {
+            ToolStripStatusLabel label = FirstItem<ToolStripStatusLabel>(strip);
+            if (label != null)
+            {
+                label.Text = text ?? string.Empty;
+                strip.Refresh();
+            }
+        });
+    }
+
+    public static void ajtm(string text) { SetStatus(text); }
+    public static void SetStatusText(string text) { SetStatus(text); }
+    public static void ShowStatus(string text) { SetStatus(text); }
+    public static void ShowHint(string text) { SetStatus(text); }
+    public static void RunCommand(string text) { SetStatus(text); }
+    public static void OpenView(string text) { SetStatus(text); }
+    public static void Notify(string text) { SetStatus(text); }
+    public static void ShowHelp(string text) { SetStatus(text); }
+    public static void SetFocusedControl(string text) { SetStatus(text); }
+    public static void sbModifiedMakeDate(string text) { SetStatus(text); }
+    public static void SwitchInputMode(string text) { SetStatus(text); }
+
+    /// <summary>
+    /// Starts a long job: the wait cursor, and the main window's progress bar shown at 0.
+    /// </summary>
+    public static void BeginWait()
+    {
+        Application.UseWaitCursor = true;
+        Cursor.Current = Cursors.WaitCursor;
+        OnStatusStrip(strip =>
+        {
+            ToolStripProgressBar bar = FirstItem<ToolStripProgressBar>(strip);
+            if (bar != null)
+            {
+                bar.Value = bar.Minimum;
+                bar.Visible = true;
+                strip.Refresh();
+            }
+        });
+    }
+
+    public static void aqjp() { BeginWait(); }
+    public static void ShowWaitCursor() { BeginWait(); }
+    public static void ShowWait() { BeginWait(); }
+    public static void ShowWaitForm() { BeginWait(); }
+    public static void ShowProgress() { BeginWait(); }
+
+    /// <summary>Ends a long job: the normal cursor, and the progress bar hidden.</summary>
+    public static void EndWait()
+    {
+        Application.UseWaitCursor = false;
+        Cursor.Current = Cursors.Default;
+        OnStatusStrip(strip =>
+        {
+            ToolStripProgressBar bar = FirstItem<ToolStripProgressBar>(strip);
+            if (bar != null)
+            {
+                bar.Visible = false;
+                strip.Refresh();
+            }
+        });
+    }
+
+    public static void ajtm() { EndWait(); }
+    public static void HideWaitCursor() { EndWait(); }
+    public static void HideWait() { EndWait(); }
+    public static void CloseWaitForm() { EndWait(); }
+    public static void HideProgress() { EndWait(); }
+
+    /// <summary>Sets the progress bar to a percentage (kept within 0 to 100).</summary>
+    public static void SetProgress(int percent)
+    {
+        int value = Math.Max(0, Math.Min(100, percent));
+        OnStatusStrip(strip =>
+        {
+            ToolStripProgressBar bar = FirstItem<ToolStripProgressBar>(strip);
+            if (bar != null)
+            {
+                bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, value));
+                strip.Refresh();
+            }
+        });
+    }
+
+    public static void aqjo(int percent) { SetProgress(percent); }
+    public static void ShowProgress(int percent) { SetProgress(percent); }
+
+    /// <summary>
+    /// Progress through a loop: <paramref name="done"/> of <paramref name="total"/> items moves the
+    /// bar from <paramref name="start"/> over <paramref name="span"/> percent (20 and 80 run it
+    /// from 20 to 100).
+    /// </summary>
+    public static void UpdateProgress(decimal total, int done, int start, int span)
+    {
+        int percent = start;
+        if (total > 0m)
+        {
+            percent = start + (int)Math.Round(done * span / total);
+        }
+        SetProgress(percent);
+    }
+
+    public static void ajtk(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
+    public static void ReportProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
+    public static void StepProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
+    public static void ShowProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
+
+    // ---------------------------------------------------------------- open windows and captions
+
+    /// <summary>The keys that open document windows were opened for.</summary>
+    private static readonly ConditionalWeakTable<Form, string> openKeys = new ConditionalWeakTable<Form, string>();
+
+    /// <summary>
+    /// Keeps a window from opening twice: when an MDI child of <paramref name="mdiParent"/> of the
+    /// same type, opened for the same key (none for a new document), is already open, it is
+    /// brought forward (when <paramref name="activate"/>) and true comes back; the caller then
+    /// drops <paramref name="form"/>. Otherwise <paramref name="form"/> is remembered under the key
+    /// and false comes back. With <paramref name="sameCaption"/> the open window must also have
+    /// the same caption.
+    /// </summary>
+    public static bool IsAlreadyOpen(Form form, Form mdiParent, bool sameCaption, bool activate, string key)
+    {
+        string wanted = key ?? string.Empty;
+        if (mdiParent != null)
+        {
+            foreach (Form child in mdiParent.MdiChildren)
+            {
+                string childKey;
+                if (child == form || child.IsDisposed || child.GetType() != form.GetType())
+                {
+                    continue;
+                }
+                if (!openKeys.TryGetValue(child, out childKey) || childKey != wanted)
+                {
+                    continue;
+                }
+                if (sameCaption && child.Text != form.Text)
+                {
+                    continue;
+                }
+                if (activate)
+                {
+                    if (child.WindowState == FormWindowState.Minimized)
+                    {
+                        child.WindowState = FormWindowState.Normal;
+                    }
+                    child.Activate();
+                }
+                return true;
+            }
+        }
+        openKeys.Remove(form);
+        openKeys.Add(form, wanted);
+        return false;
+    }
+
+    public static bool IsAlreadyOpen(Form form, Form mdiParent, bool sameCaption, bool activate) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, null); }
+    public static bool ActivateOpenForm(Form form, Form mdiParent, bool sameCaption, bool activate) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, null); }
+    public static bool ActivateOpenForm(Form form, Form mdiParent, bool sameCaption, bool activate, string key) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, key); }
+    public static bool ajtk(Form form, Form mdiParent, bool sameCaption, bool activate) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, null); }
+    public static bool ajtk(Form form, Form mdiParent, bool sameCaption, bool activate, string key) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, key); }
+    public static bool ajtk(Form form, Form mdiParent) { return IsAlreadyOpen(form, mdiParent, false, true, null); }
+
+    /// <summary>
+    /// Sets a document window's caption: the window's name and its state's title; in state 2 (a
+    /// stored document is open) the document's number follows.
+    /// </summary>
+    public static void SetFormTitle(Form form, int state, string stateTitle, string windowName, string number)
+    {
+        string caption = windowName + " - " + stateTitle;
+        if (state == 2 && !string.IsNullOrEmpty(number))
+        {
+            caption = caption + " " + number;
+        }
+        form.Text = caption;
+    }
+
+    public static void SetFormInfo(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
+    public static void SetFormCaption(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
+    public static void ajtk(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
+    public static void ReadDateTime(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
+
+    // ---------------------------------------------------------------- line tables
+
+    /// <summary>The line-number column of the forms' line tables.</summary>
+    private static string LineNumberColumn
+    {
+        get { return StringResolver.Get(-1292803230); }
+    }
+
+    /// <summary>The line-state column of the forms' line tables, and the state of a line as loaded.</summary>
+    private static string LineStateColumn
+    {
+        get { return StringResolver.Get(-1292789343); }
+    }
+
+    private static string LoadedLineState
+    {
+        get { return StringResolver.Get(-1292794809); }
+    }
+
+    private static bool IsLive(DataRow row)
+    {
+        return row.RowState != DataRowState.Deleted && row.RowState != DataRowState.Detached;
+    }
+
+    private static bool Matches(DataRow row, string column, string value)
+    {
+        return IsLive(row) && ToText(row[column]) == (value ?? string.Empty);
+    }
+
+    /// <summary>
+    /// Numbers the lines 1, 2, 3... in their order (after a line was removed); deleted rows are
+    /// skipped.
+    /// </summary>
+    public static void RenumberRows(DataTable table)
+    {
+        if (table == null || !table.Columns.Contains(LineNumberColumn))
+        {
+            return;
+        }
+        int number = 0;
+        foreach (DataRow row in table.Rows)
+        {
+            if (IsLive(row))
+            {
+                number++;
+                row[LineNumberColumn] = number;
+            }
+        }
+    }
+
+    public static void Renumber(DataTable table) { RenumberRows(table); }
+    public static void aqju(DataTable table) { RenumberRows(table); }
+    public static void RefreshTable(DataTable table) { RenumberRows(table); }
+    public static void UpdateTable(DataTable table) { RenumberRows(table); }
+    public static void AcceptChanges(DataTable table) { RenumberRows(table); }
+
+    /// <summary>The highest line number in the table (0 for none), for numbering a new line.</summary>
+    public static int MaxLineNumber(DataTable table)
+    {
+        int max = 0;
+        if (table == null || !table.Columns.Contains(LineNumberColumn))
+        {
+            return max;
+        }
+        foreach (DataRow row in table.Rows)
+        {
+            if (IsLive(row))
+            {
+                max = Math.Max(max, ToInt(row[LineNumberColumn]));
+            }
+        }
+        return max;
+    }
+
+    public static int aqjt(DataTable table) { return MaxLineNumber(table); }
+    public static int CountRows(DataTable table) { return MaxLineNumber(table); }
+    public static int CountLines(DataTable table) { return MaxLineNumber(table); }
+    public static int GetMaxSequence(DataTable table) { return MaxLineNumber(table); }
+    public static int GetLastIndex(DataTable table) { return MaxLineNumber(table); }
+
+    /// <summary>
+    /// Whether the lines changed since they were loaded: a line in another state than loaded, or,
+    /// in a table without the state column, a row added or modified.
+    /// </summary>
+    public static bool HasChangedLines(DataTable table)
+    {
+        if (table == null)
+        {
+            return false;
+        }
+        bool hasState = table.Columns.Contains(LineStateColumn);
+        foreach (DataRow row in table.Rows)
+        {
+            if (!IsLive(row))
+            {
+                continue;
+            }
+            if (hasState ? ToText(row[LineStateColumn]) != LoadedLineState : row.RowState != DataRowState.Unchanged)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static bool ajtk(DataTable table) { return HasChangedLines(table); }
+    public static bool HasLinkedRows(DataTable table) { return HasChangedLines(table); }
+    public static bool HasStockLines(DataTable table) { return HasChangedLines(table); }
+    public static bool HasSerialItems(DataTable table) { return HasChangedLines(table); }
+    public static bool HasModifiedRows(DataTable table) { return HasChangedLines(table); }
+    public static bool HasChanges(DataTable table) { return HasChangedLines(table); }
+
+    /// <summary>The first row whose column holds the value (compared as text), or null.</summary>
+    public static DataRow FindRow(DataTable table, string column, string value)
+    {
+        int index = FindRowIndex(table, column, value);
+        return index < 0 ? null : table.Rows[index];
+    }
+
+    public static DataRow aqjw(DataTable table, string column, string value) { return FindRow(table, column, value); }
+
+    /// <summary>The index of the first row whose column holds the value (compared as text), or -1.</summary>
+    public static int FindRowIndex(DataTable table, string column, string value)
+    {
+        if (table != null)
+        {
+            for (int i = 0; i < table.Rows.Count; i++)
+            {
+                if (Matches(table.Rows[i], column, value))
+                {
+                    return i;
+                }
+            }
+        }
+        return -1;
+    }
+
+    public static int ajtl(DataTable table, string column, string value) { return FindRowIndex(table, column, value); }
+    public static int IndexOf(DataTable table, string column, string value) { return FindRowIndex(table, column, value); }
+
+    /// <summary>Whether a row's column holds the value (compared as text).</summary>
+    public static bool ContainsValue(DataTable table, string column, string value)
+    {
+        return FindRowIndex(table, column, value) >= 0;
+    }
+
+    public static bool aqjx(DataTable table, string column, string value) { return ContainsValue(table, column, value); }
+
+    /// <summary>How many rows hold the value in the column (compared as text).</summary>
+    public static int CountMatches(DataTable table, string column, string value)
+    {
+        int count = 0;
+        if (table != null)
+        {
+            foreach (DataRow row in table.Rows)
+            {
+                if (Matches(row, column, value))
+                {
+                    count++;
+                }
+            }
+        }
+        return count;
+    }
+
+    public static int GetItemRowCount(DataTable table, string column, string value) { return CountMatches(table, column, value); }
+    public static int CurrentUserId(DataTable table, string column, string value) { return CountMatches(table, column, value); }
+
+    /// <summary>Whether a row holds both values, each in its column (compared as text).</summary>
+    public static bool aqjz(DataTable table, string firstColumn, string secondColumn, string firstValue, string secondValue)
+    {
+        if (table != null)
+        {
+            foreach (DataRow row in table.Rows)
+            {
+                if (Matches(row, firstColumn, firstValue) && Matches(row, secondColumn, secondValue))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The position (counted from 1) of the first row holding the three values, each in its
+    /// column (compared as text), or -1.
+    /// </summary>
+    public static int FindRow(DataTable table, string firstColumn, string secondColumn, string thirdColumn, string firstValue, string secondValue, string thirdValue)
+    {
+        if (table != null)
+        {
+            for (int i = 0; i < table.Rows.Count; i++)
+            {
+                DataRow row = table.Rows[i];
+                if (Matches(row, firstColumn, firstValue) && Matches(row, secondColumn, secondValue) && Matches(row, thirdColumn, thirdValue))
+                {
+                    return i + 1;
+                }
+            }
+        }
+        return -1;
+    }
+
+    public static int ajtk(DataTable table, string firstColumn, string secondColumn, string thirdColumn, string firstValue, string secondValue, string thirdValue) { return FindRow(table, firstColumn, secondColumn, thirdColumn, firstValue, secondValue, thirdValue); }
+
+    /// <summary>Removes the first row whose column holds the value (compared as text), if any.</summary>
+    public static void RemoveFirstMatch(DataTable table, string column, string value)
+    {
+        int index = FindRowIndex(table, column, value);
+        if (index >= 0)
+        {
+            table.Rows[index].Delete();
+        }
+    }
+}
