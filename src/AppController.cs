@@ -59,5 +59,4 @@ internal sealed class AppController
     }
 
     public void amsv() { this.Initialize(); }
-
 }
