@@ -4,3 +4,51 @@
 -- == Data layer ==
 
 -- == Settings, access and audit ==
+
+SET client_min_messages = warning;
+
+CREATE EXTENSION IF NOT EXISTS pgcrypto;
+
+-- The program's users. The login checks a name and its password against password_hash (bcrypt,
+-- made with pgcrypto's crypt). An administrator holds every right.
+CREATE TABLE IF NOT EXISTS users (
+    id serial PRIMARY KEY,
+    name text NOT NULL UNIQUE,
+    password_hash text NOT NULL,
+    is_admin boolean NOT NULL DEFAULT false
+);
+
+-- The seeded administrator: name admin, password admin.
+INSERT INTO users (name, password_hash, is_admin)
+VALUES ('admin', crypt('admin', gen_salt('bf')), true)
+ON CONFLICT (name) DO NOTHING;
+
+-- A user's rights: a right is a key (the key of a window or function, or a document table) and a
+-- level on it (View, Add, Edit, Delete..., or a document kind); the level All grants every level
+-- on the key.
+CREATE TABLE IF NOT EXISTS user_rights (
+    user_id integer NOT NULL REFERENCES users (id) ON DELETE CASCADE,
+    right_key text NOT NULL,
+    access_level text NOT NULL,
+    PRIMARY KEY (user_id, right_key, access_level)
+);
+
+-- What was done, by whom and where: one row per AuditLog.Write.
+CREATE TABLE IF NOT EXISTS audit_log (
+    id bigserial PRIMARY KEY,
+    logged_at timestamp NOT NULL,
+    module text NOT NULL,
+    action text NOT NULL,
+    subject text,
+    description text,
+    reference text,
+    document_no text,
+    detail text,
+    user_id text,
+    account text,
+    station text,
+    place text,
+    program text,
+    version text,
+    note text
+);
