@@ -1,0 +1,31 @@
+// Stand-in for DevExpress: the namespaces that the program's files only import (`using`) and from
+// which they name no type. Each holds one internal marker class so that the `using` compiles.
+namespace DevExpress { internal static class NamespaceMarker { } }
+namespace DevExpress.BonusSkins { internal static class NamespaceMarker { } }
+namespace DevExpress.Data.Filtering { internal static class NamespaceMarker { } }
+namespace DevExpress.LookAndFeel { internal static class NamespaceMarker { } }
+namespace DevExpress.Skins { internal static class NamespaceMarker { } }
+namespace DevExpress.UserSkins { internal static class NamespaceMarker { } }
+namespace DevExpress.Utils.Menu { internal static class NamespaceMarker { } }
+namespace DevExpress.Utils.Paint { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.DXErrorProvider { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Drawing { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Editors { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Menu { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Layout { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraLayout.Utils { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraPrinting { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraPrinting.Drawing { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraPrinting.Export.Pdf { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraReports { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraReports.Parameters { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraReports.UI { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraReports.UserDesigner { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraSplashScreen { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraTreeList { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraTreeList.Nodes { internal static class NamespaceMarker { } }
