@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Combo }
+    public enum ButtonPredefines { Default, Combo }
 
     public enum BorderStyles { Default, NoBorder }
 
@@ -20,6 +20,10 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A button shown at the side of an editor (the drop-down arrow of a combo).</summary>
     public class EditorButton
     {
+        public EditorButton()
+        {
+        }
+
         public EditorButton(ButtonPredefines kind)
         {
             this.Kind = kind;
