@@ -25,6 +25,18 @@ CREATE TABLE IF NOT EXISTS price_level (
     PRIMARY KEY (item_code, level_code)
 );
 
+-- The items that lines are entered with (DetailSource): found by code or barcode.
+CREATE TABLE IF NOT EXISTS item (
+    code text PRIMARY KEY,
+    barcode text,
+    name text NOT NULL DEFAULT '',
+    unit text NOT NULL DEFAULT '',
+    item_type text NOT NULL DEFAULT '',
+    category text NOT NULL DEFAULT '',
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    picture bytea
+);
+
 -- == Settings, access and audit ==
 
 SET client_min_messages = warning;

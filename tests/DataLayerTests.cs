@@ -195,3 +195,39 @@ public class CodeLookupTests : IDisposable
         Assert.Equal(string.Empty, lookup.UnitCode());
     }
 }
+
+/// <summary>DetailSource on an item of the test's own, removed again afterwards.</summary>
+public class DetailSourceTests : IDisposable
+{
+    public DetailSourceTests()
+    {
+        Program.LoadSettings();
+        this.Dispose();
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.SetQuery("INSERT INTO item (code, barcode, name, unit, item_type, price) VALUES ('test-item', '8991', 'Tea', 'BOX', 'GOODS', 12.5)");
+        access.ExecuteCommand();
+    }
+
+    public void Dispose()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Delete, "item");
+        access.AddWhere("code", "=", "test-item", string.Empty);
+        access.ExecuteCommand();
+    }
+
+    [Fact]
+    public void ItemIsFoundByCodeOrByBarcodeAndUnknownInputIsNot()
+    {
+        DetailSource source = new DetailSource(AppContext.CurrentUser);
+        string code = "", second = "", name = "", unit = "", type = "", category = "";
+        decimal price = 0;
+
+        Assert.Equal(1, source.FindItem("8991", true, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal("test-item", code);
+        Assert.Equal(12.5m, price);
+        Assert.Equal(0, source.FindItem("test-item", "GOODS", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(-1, source.FindItem("test-item", "SERVICE", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(-1, source.FindItem("8991", true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+    }
+}
