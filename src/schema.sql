@@ -37,6 +37,36 @@ CREATE TABLE IF NOT EXISTS item (
     picture bytea
 );
 
+-- Currencies and their exchange rates (ComboBinder): an amount is multiplied by the rate, or
+-- divided by it when operation is '/'.
+CREATE TABLE IF NOT EXISTS currency (
+    code text PRIMARY KEY,
+    rate numeric(18,6) NOT NULL DEFAULT 1,
+    operation varchar(1) NOT NULL DEFAULT '*'
+);
+
+-- Warehouses and locations that stock is posted to (ComboBinder); a closed one takes no postings.
+CREATE TABLE IF NOT EXISTS warehouse (
+    code text PRIMARY KEY,
+    name text NOT NULL DEFAULT '',
+    is_open boolean NOT NULL DEFAULT true
+);
+
+-- Closed periods: documents dated up to closed_until fall in a closed period (ComboBinder).
+CREATE TABLE IF NOT EXISTS period_close (
+    closed_until date PRIMARY KEY
+);
+
+-- Documents that a user holds open for editing, and where (ComboBinder).
+CREATE TABLE IF NOT EXISTS document_lock (
+    table_name text NOT NULL,
+    document_code text NOT NULL,
+    station text NOT NULL DEFAULT '',
+    user_id text NOT NULL DEFAULT '',
+    locked_at timestamp NOT NULL DEFAULT now(),
+    PRIMARY KEY (table_name, document_code)
+);
+
 -- == Settings, access and audit ==
 
 SET client_min_messages = warning;

@@ -5,21 +5,33 @@ using Xunit;
 /// <summary>DataAccess and BatchWriter against the local server, on a scratch table of their own.</summary>
 public class DataLayerTests : IDisposable
 {
-    private const string Table = "test_data_layer";
+    /// <summary>Unique to this run, so that runs from other work trees on the same server do not meet.</summary>
+    internal static readonly string Run = "_" + System.Diagnostics.Process.GetCurrentProcess().Id;
+
+    private static readonly string Table = "test_data_layer" + Run;
 
     public DataLayerTests()
     {
         Program.LoadSettings();
-        Run("DROP TABLE IF EXISTS " + Table);
-        Run("CREATE TABLE " + Table + " (code varchar(20) PRIMARY KEY, name text, qty integer)");
+        Execute("DROP TABLE IF EXISTS " + Table);
+        Execute("CREATE TABLE " + Table + " (code varchar(20) PRIMARY KEY, name text, qty integer)");
     }
 
     public void Dispose()
     {
-        Run("DROP TABLE IF EXISTS " + Table);
+        Execute("DROP TABLE IF EXISTS " + Table);
     }
 
-    private static void Run(string sql)
+    /// <summary>Deletes the rows of the table whose column holds the value.</summary>
+    internal static void Remove(string table, string column, object value)
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Delete, table);
+        access.AddWhere(column, "=", value, string.Empty);
+        access.ExecuteCommand();
+    }
+
+    private static void Execute(string sql)
     {
         DataAccess access = new DataAccess(AppContext.CurrentUser);
         access.SetQuery(sql);
@@ -39,7 +51,7 @@ public class DataLayerTests : IDisposable
     [Fact]
     public void QueryRowsReachTheDataTable()
     {
-        Run("INSERT INTO " + Table + " VALUES ('A', 'one', 1), ('B', 'two', 2)");
+        Execute("INSERT INTO " + Table + " VALUES ('A', 'one', 1), ('B', 'two', 2)");
 
         DataTable table = Rows();
 
@@ -125,7 +137,7 @@ public class DataLayerTests : IDisposable
 /// <summary>DocumentValidator's open items, on codes of the test's own that it removes again.</summary>
 public class DocumentValidatorTests : IDisposable
 {
-    private const string Code = "test-validator-1";
+    private static readonly string Code = "test-validator" + DataLayerTests.Run;
 
     public DocumentValidatorTests()
     {
@@ -135,10 +147,7 @@ public class DocumentValidatorTests : IDisposable
 
     public void Dispose()
     {
-        DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.BeginCommand(DataAccess.CommandKind.Delete, "open_item");
-        access.AddWhere("item_code", "=", Code, string.Empty);
-        access.ExecuteCommand();
+        DataLayerTests.Remove("open_item", "item_code", Code);
     }
 
     [Fact]
@@ -163,29 +172,28 @@ public class DocumentValidatorTests : IDisposable
 /// <summary>CodeLookup2 on a price level of the test's own, removed again afterwards.</summary>
 public class CodeLookupTests : IDisposable
 {
+    private static readonly string Item = "test-item" + DataLayerTests.Run;
+
     public CodeLookupTests()
     {
         Program.LoadSettings();
         this.Dispose();
         DataAccess access = new DataAccess(AppContext.CurrentUser);
         access.BeginCommand(DataAccess.CommandKind.Insert, "price_level");
-        access.AddInsertValue("item_code", "test-item");
+        access.AddInsertValue("item_code", Item);
         access.AddInsertValue("level_code", "L2");
         access.ExecuteCommand();
     }
 
     public void Dispose()
     {
-        DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.BeginCommand(DataAccess.CommandKind.Delete, "price_level");
-        access.AddWhere("item_code", "=", "test-item", string.Empty);
-        access.ExecuteCommand();
+        DataLayerTests.Remove("price_level", "item_code", Item);
     }
 
     [Fact]
     public void KnownLevelIsKeptAndUnknownOneFallsBackToTheDefaultPrice()
     {
-        CodeLookup2 lookup = new CodeLookup2("test-item");
+        CodeLookup2 lookup = new CodeLookup2(Item);
         lookup.atz("L2");
         Assert.Equal(CodeLookup2.f.i, lookup.aoti());
         Assert.Equal("L2", lookup.atz());
@@ -199,21 +207,26 @@ public class CodeLookupTests : IDisposable
 /// <summary>DetailSource on an item of the test's own, removed again afterwards.</summary>
 public class DetailSourceTests : IDisposable
 {
+    private static readonly string Item = "test-item" + DataLayerTests.Run;
+    private static readonly string Barcode = "8991" + DataLayerTests.Run;
+
     public DetailSourceTests()
     {
         Program.LoadSettings();
         this.Dispose();
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.SetQuery("INSERT INTO item (code, barcode, name, unit, item_type, price) VALUES ('test-item', '8991', 'Tea', 'BOX', 'GOODS', 12.5)");
+        access.BeginCommand(DataAccess.CommandKind.Insert, "item");
+        access.AddInsertValue("code", Item);
+        access.AddInsertValue("barcode", Barcode);
+        access.AddInsertValue("name", "Tea");
+        access.AddInsertValue("item_type", "GOODS");
+        access.AddInsertValue("price", 12.5m);
         access.ExecuteCommand();
     }
 
     public void Dispose()
     {
-        DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.BeginCommand(DataAccess.CommandKind.Delete, "item");
-        access.AddWhere("code", "=", "test-item", string.Empty);
-        access.ExecuteCommand();
+        DataLayerTests.Remove("item", "code", Item);
     }
 
     [Fact]
@@ -223,11 +236,59 @@ public class DetailSourceTests : IDisposable
         string code = "", second = "", name = "", unit = "", type = "", category = "";
         decimal price = 0;
 
-        Assert.Equal(1, source.FindItem("8991", true, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
-        Assert.Equal("test-item", code);
+        Assert.Equal(1, source.FindItem(Barcode, true, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(Item, code);
         Assert.Equal(12.5m, price);
-        Assert.Equal(0, source.FindItem("test-item", "GOODS", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
-        Assert.Equal(-1, source.FindItem("test-item", "SERVICE", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
-        Assert.Equal(-1, source.FindItem("8991", true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(0, source.FindItem(Item, "GOODS", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(-1, source.FindItem(Item, "SERVICE", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+        Assert.Equal(-1, source.FindItem(Barcode, true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+    }
+}
+
+/// <summary>ComboBinder's checks on rows of the test's own, removed again afterwards.</summary>
+public class ComboBinderTests : IDisposable
+{
+    private static readonly string Table = "test_doc" + DataLayerTests.Run;
+    private static readonly string Currency = "T" + DataLayerTests.Run;
+
+    public ComboBinderTests()
+    {
+        Program.LoadSettings();
+        this.Dispose();
+    }
+
+    public void Dispose()
+    {
+        DataLayerTests.Remove("document_lock", "table_name", Table);
+        DataLayerTests.Remove("currency", "code", Currency);
+    }
+
+    [Fact]
+    public void DocumentHeldByAnotherUserIsReportedUntilItIsFreed()
+    {
+        ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
+        binder.SetLock("D-1", Table, true, "PC1", "anna");
+
+        Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC1", "anna"));
+        Assert.Equal("anna / PC1", binder.aoxd("D-1", Table, "PC2", "ben"));
+        binder.SetLock("D-1", Table, false, string.Empty, string.Empty);
+        Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC2", "ben"));
+    }
+
+    [Fact]
+    public void AmountsConvertWithTheCurrencysStoredRate()
+    {
+        ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
+        Assert.Equal(1m, binder.aown(Currency));
+        binder.RegisterCurrency(Currency);
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Update, "currency");
+        access.AddUpdateValue("rate", 4m);
+        access.AddUpdateValue("operation", "/");
+        access.AddWhere("code", "=", Currency, string.Empty);
+        access.ExecuteCommand();
+
+        Assert.Equal(4m, binder.GetRate(Currency));
+        Assert.Equal(25m, binder.ebb(binder.ebf(Currency), binder.GetExchangeRate(Currency), 100m));
     }
 }

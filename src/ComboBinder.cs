@@ -1,0 +1,198 @@
+using System;
+using System.Data;
+
+/// <summary>
+/// Fills the forms' pick lists and answers the small checks they make while a document is entered:
+/// exchange rates (table currency), open warehouses (warehouse), closed periods (period_close),
+/// documents held open by a user (document_lock) and item names. Values go in as parameters.
+/// </summary>
+internal sealed class ComboBinder
+{
+    private readonly Connection connection;
+
+    public ComboBinder(Connection connection)
+    {
+        this.connection = connection;
+    }
+
+    public ComboBinder(string connectionString)
+        : this(new Connection(connectionString))
+    {
+    }
+
+    /// <summary>The first row of the query's result, or null when it has none or cannot be read.</summary>
+    private DataRow First(string sql, params object[] namesAndValues)
+    {
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery(sql);
+        for (int i = 0; i < namesAndValues.Length; i += 2)
+        {
+            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
+        }
+        DataTable rows = null;
+        if (access.Fill(string.Empty, ref rows, true) > 0 || rows.Rows.Count == 0)
+        {
+            return null;
+        }
+        return rows.Rows[0];
+    }
+
+    /// <summary>Runs a statement of the binder's own; a failure comes back as its text.</summary>
+    private string Run(string sql, params object[] namesAndValues)
+    {
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery(sql);
+        for (int i = 0; i < namesAndValues.Length; i += 2)
+        {
+            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
+        }
+        string error;
+        access.Execute(true, out error);
+        return error;
+    }
+
+    // ---- currencies ----
+
+    /// <summary>The exchange rate of the currency; 1 for a currency with no rate stored (the home currency).</summary>
+    public decimal GetRate(string currency)
+    {
+        DataRow row = this.First("SELECT rate FROM currency WHERE code = @code", "code", currency);
+        return row == null ? 1m : DataHelper.ToDecimal(row["rate"]);
+    }
+
+    public decimal aown(string currency) { return this.GetRate(currency); }
+    public decimal GetExchangeRate(string currency) { return this.GetRate(currency); }
+
+    /// <summary>How an amount in the currency is converted with its rate: "*" (multiplied) or "/" (divided).</summary>
+    public string ebf(string currency)
+    {
+        DataRow row = this.First("SELECT operation FROM currency WHERE code = @code", "code", currency);
+        return row == null ? "*" : DataHelper.ToText(row["operation"]);
+    }
+
+    /// <summary>The amount converted with the rate: divided for "/", multiplied otherwise; a zero rate leaves it as it is.</summary>
+    public decimal ebb(string operation, decimal rate, decimal amount)
+    {
+        if (rate == 0m)
+        {
+            return amount;
+        }
+        return operation == "/" ? amount / rate : amount * rate;
+    }
+
+    /// <summary>Adds a currency met on a document to the currency list (rate 1) when it is not in it yet.</summary>
+    public void RegisterCurrency(string currency)
+    {
+        if (!string.IsNullOrEmpty(currency))
+        {
+            this.Run("INSERT INTO currency (code) VALUES (@code) ON CONFLICT (code) DO NOTHING", "code", currency);
+        }
+    }
+
+    // ---- warehouses ----
+
+    /// <summary>Whether the warehouse (or location) exists and is open for postings.</summary>
+    public bool IsWarehouseOpen(string warehouse)
+    {
+        DataRow row = this.First("SELECT is_open FROM warehouse WHERE code = @code", "code", warehouse);
+        return row != null && DataHelper.ToBoolean(row["is_open"]);
+    }
+
+    public bool aowx(string warehouse) { return this.IsWarehouseOpen(warehouse); }
+    public bool IsValid(string warehouse) { return this.IsWarehouseOpen(warehouse); }
+
+    // ---- closed periods ----
+
+    /// <summary>
+    /// Empty when the date lies after the last closed period; otherwise the date up to which the
+    /// books are closed, as the notice that the forms add to their message.
+    /// </summary>
+    public string GetPeriodNotice(DateTime date)
+    {
+        DataRow row = this.First("SELECT max(closed_until) AS closed_until FROM period_close WHERE closed_until >= @date", "date", date.Date);
+        if (row == null || row["closed_until"] == DBNull.Value)
+        {
+            return string.Empty;
+        }
+        return ((DateTime)row["closed_until"]).ToShortDateString();
+    }
+
+    public string GetDateWarning(DateTime date) { return this.GetPeriodNotice(date); }
+    public string GetDateNotice(DateTime date) { return this.GetPeriodNotice(date); }
+    public string ebb(DateTime date) { return this.GetPeriodNotice(date); }
+
+    /// <summary>Whether the document dated so may still be changed: empty, or the closed period's notice.</summary>
+    public string CheckEditable(string document, DateTime date, string documentType)
+    {
+        return this.GetPeriodNotice(date);
+    }
+
+    public string ebb(string document, DateTime date, string documentType) { return this.CheckEditable(document, date, documentType); }
+
+    // ---- documents held open ----
+
+    /// <summary>Marks the document of the table as held by the user at the station, or frees it (hold false).</summary>
+    public void SetLock(string document, string table, bool hold, string station, string userId)
+    {
+        if (hold)
+        {
+            this.Run("INSERT INTO document_lock (table_name, document_code, station, user_id) VALUES (@table, @document, @station, @user) " +
+                "ON CONFLICT (table_name, document_code) DO UPDATE SET station = EXCLUDED.station, user_id = EXCLUDED.user_id, locked_at = now()",
+                "table", table, "document", document, "station", station, "user", userId);
+        }
+        else
+        {
+            this.Run("DELETE FROM document_lock WHERE table_name = @table AND document_code = @document", "table", table, "document", document);
+        }
+    }
+
+    public void ebb(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+    public void RegisterAccess(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+
+    /// <summary>
+    /// Empty when nobody else holds the document; otherwise who holds it ("user / station"), or the
+    /// error when the holds cannot be read.
+    /// </summary>
+    public string CheckLocked(string document, string table, string station, string userId)
+    {
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery("SELECT user_id, station FROM document_lock WHERE table_name = @table AND document_code = @document " +
+            "AND NOT (station = @station AND user_id = @user)");
+        access.AddParameter("table", table);
+        access.AddParameter("document", document);
+        access.AddParameter("station", station);
+        access.AddParameter("user", userId);
+        DataTable rows = null;
+        string error;
+        if (access.Fill("document_lock", ref rows, out error, true) > 0)
+        {
+            return error;
+        }
+        if (rows.Rows.Count == 0)
+        {
+            return string.Empty;
+        }
+        return DataHelper.ToText(rows.Rows[0]["user_id"]) + " / " + DataHelper.ToText(rows.Rows[0]["station"]);
+    }
+
+    public string aoxd(string document, string table, string station, string userId) { return this.CheckLocked(document, table, station, userId); }
+    public string ebb(string document, string table, string station, string userId) { return this.CheckLocked(document, table, station, userId); }
+
+    // ---- item names ----
+
+    /// <summary>The item's name, empty when there is no such item.</summary>
+    public string GetName(string itemCode)
+    {
+        DataRow row = this.First("SELECT name FROM item WHERE code = @code", "code", itemCode);
+        return row == null ? string.Empty : DataHelper.ToText(row["name"]);
+    }
+
+    public string ebb(string itemCode) { return this.GetName(itemCode); }
+
+    /// <summary>The item's base unit, empty when there is no such item.</summary>
+    public string GetUnit(string itemCode)
+    {
+        DataRow row = this.First("SELECT unit FROM item WHERE code = @code", "code", itemCode);
+        return row == null ? string.Empty : DataHelper.ToText(row["unit"]);
+    }
+}
