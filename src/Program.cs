@@ -32,5 +32,6 @@ internal static class Program
             Password = settings["DbPassword"] ?? string.Empty
         };
         AppContext.ConnectionString = builder.ConnectionString;
+        AppSettings.Load();
     }
 }
