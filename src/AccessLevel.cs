@@ -1,6 +1,3 @@
-/// <summary>The level of a permission check that the pieces name unqualified: view or edit.</summary>
-internal enum AccessLevel
-{
-    View,
-    Edit
-}
+// The permission level that some pieces name unqualified (AccessLevel.View, AccessLevel.Edit) is the
+// level of AccessChecker's checks, which those pieces pass it to.
+global using AccessLevel = AccessChecker.AccessLevel;

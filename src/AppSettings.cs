@@ -1,6 +1,3 @@
-global using AccessMode = AppSettings.AccessMode;
-global using CalculationMode = AppSettings.CalculationMode;
-
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
@@ -50,7 +47,7 @@ internal static class AppSettings
     /// <summary>
     /// The session's access mode: what kind of station this is and what its user may do. The
     /// sign-in sets it; the forms compare it to show, hide or refuse actions. It is also the
-    /// global AccessMode (see the alias at the top of this file).
+    /// global AccessMode (see AccessMode.cs).
     /// </summary>
     public enum AccessMode
     {

@@ -74,3 +74,42 @@ CREATE TABLE IF NOT EXISTS audit_log (
     version text,
     note text
 );
+
+-- Options by key (DefaultOptions.aeym, ConfigReader2): default values and default accounts; an
+-- account option's key is AccountTypes.acez of the type, warehouse or payment kind.
+CREATE TABLE IF NOT EXISTS app_option (
+    key text PRIMARY KEY,
+    value text NOT NULL DEFAULT ''
+);
+
+-- The chart of accounts as DefaultOptions reads it: an account's name, currency and default flag.
+CREATE TABLE IF NOT EXISTS account (
+    code text PRIMARY KEY,
+    name text NOT NULL DEFAULT '',
+    currency text NOT NULL DEFAULT '',
+    is_default boolean NOT NULL DEFAULT false
+);
+
+-- The journal lines that documents post (DefaultOptions): per document and line, the account or
+-- party, the side code and its debit or credit, and what the document gave with them.
+CREATE TABLE IF NOT EXISTS journal (
+    id bigserial PRIMARY KEY,
+    document_no text NOT NULL,
+    line_no integer NOT NULL,
+    posting_date date NOT NULL,
+    account text NOT NULL,
+    party text NOT NULL,
+    side text NOT NULL,
+    debit numeric(18,4) NOT NULL,
+    credit numeric(18,4) NOT NULL,
+    description text NOT NULL,
+    branch text NOT NULL,
+    currency text NOT NULL,
+    rate numeric(18,6) NOT NULL,
+    journal_type text NOT NULL,
+    status text NOT NULL,
+    posting text NOT NULL,
+    reference text NOT NULL
+);
+CREATE INDEX IF NOT EXISTS journal_document ON journal (document_no);
+CREATE INDEX IF NOT EXISTS journal_account ON journal (account, posting_date);

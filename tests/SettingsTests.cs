@@ -45,4 +45,17 @@ public class SettingsTests
         Assert.Equal(243m, Messages.CalculateNet(3m, 100m, 10m, 10m, 0m, 0m));
         Assert.Equal(81m, Messages.CalculateCost(3m, 100m, 10m, 10m, 0m, 0m));
     }
+
+    [Fact]
+    public void TheFinancialYearStartsInTheMonthTheBooksWereOpened()
+    {
+        AppSettings.ajmc = 4;
+        DateTime start, end;
+        DateHelper.aihz(new DateTime(2024, 3, 1), out start, out end);
+        Assert.Equal(new DateTime(2023, 4, 1), start);
+        Assert.Equal(new DateTime(2024, 3, 31), end);
+        DateHelper.aihz(new DateTime(2024, 4, 1), out start, out end);
+        Assert.Equal(new DateTime(2024, 4, 1), start);
+        AppSettings.ajmc = 1;
+    }
 }

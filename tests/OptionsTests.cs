@@ -1,0 +1,34 @@
+using System;
+using System.Data;
+using Xunit;
+
+/// <summary>DefaultOptions' journal against the local server, on documents and accounts unique to the run.</summary>
+public class OptionsTests
+{
+    [Fact]
+    public void APaymentPostsBalancedLinesThatTheBalanceFollowsUntilTheJournalIsDeleted()
+    {
+        Program.LoadSettings();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 8);
+        string document = "doc" + run, cash = "cash" + run, discount = "disc" + run, customer = "cust" + run;
+        DefaultOptions options = new DefaultOptions();
+        BatchWriter batch = new BatchWriter();
+        int line = 0;
+        // The cash and discount accounts take the payment; the customer's account is settled by both.
+        options.PostEntry(document, DateTime.Today, cash, discount, 90m, 10m, "note", "b1", DefaultOptions.EntryKind, "kind", "cash", ref batch, ref line);
+        options.PostEntry(document, DateTime.Today, customer, 10m, 90m, "note", "b1", DefaultOptions.EntryKind, "kind", "cash", ref batch, ref line);
+        // An empty second account and a zero amount post nothing.
+        options.PostEntry(document, DateTime.Today, cash, string.Empty, 0m, 5m, "note", "b1", DefaultOptions.EntryKind, "kind", "cash", ref batch, ref line);
+        string error;
+        Assert.Equal(0, batch.Commit(out error));
+        Assert.Equal(3, line);
+        Assert.Equal(90m, options.aeyl(DateTime.Today, cash));
+        Assert.Equal(10m, options.aeyl(DateTime.Today, discount));
+        Assert.Equal(-100m, options.aeyl(DateTime.Today, customer));
+        Assert.Equal(0m, options.aeyl(DateTime.Today.AddDays(-1), cash));
+
+        options.DeleteJournal(document, ref batch);
+        Assert.Equal(0, batch.Commit(out error));
+        Assert.Equal(0m, options.aeyl(DateTime.Today, customer));
+    }
+}
