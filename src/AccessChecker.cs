@@ -20,17 +20,15 @@ internal sealed class AccessChecker
         bcf, beow, beox, a, b, c, d
     }
 
-    private static string userId;
-
     public AccessChecker()
     {
     }
 
-    /// <summary>The id (login name) of the user logged in to this session; the login sets it.</summary>
+    /// <summary>The id (login name) of the user logged in to this session (AppContext.UserId, which the login sets).</summary>
     public static string AccessLevel2
     {
-        get { return userId; }
-        set { userId = value; }
+        get { return AppContext.UserId; }
+        set { AppContext.UserId = value; }
     }
 
     public static string aol { get { return AccessLevel2; } set { AccessLevel2 = value; } }
@@ -52,7 +50,7 @@ internal sealed class AccessChecker
     /// </summary>
     public bool aop(string key, AccessLevel level, bool showMessage, out string reason)
     {
-        return Decide(userId, key, level.ToString(), showMessage, out reason);
+        return Decide(AccessLevel2, key, level.ToString(), showMessage, out reason);
     }
 
     public bool aop(string key, AccessLevel level, bool showMessage) { string reason; return this.aop(key, level, showMessage, out reason); }
@@ -109,18 +107,19 @@ internal sealed class AccessChecker
             user, key ?? string.Empty, level);
     }
 
-    /// <summary>Runs a yes/no query with its values as parameters @p0, @p1...</summary>
+    /// <summary>Runs a yes/no query on the session's database with its values as parameters @p0, @p1...</summary>
     private static bool Ask(string sql, params object[] values)
     {
-        using (NpgsqlConnection db = new NpgsqlConnection(AppContext.ConnectionString))
-        using (NpgsqlCommand command = new NpgsqlCommand(sql, db))
+        return AppContext.Connection.Use(db =>
         {
-            for (int i = 0; i < values.Length; i++)
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, db))
             {
-                command.Parameters.AddWithValue("p" + i, values[i]);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("p" + i, values[i]);
+                }
+                return (bool)command.ExecuteScalar();
             }
-            db.Open();
-            return (bool)command.ExecuteScalar();
-        }
+        });
     }
 }

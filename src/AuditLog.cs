@@ -1,5 +1,4 @@
 using System;
-using Npgsql;
 
 /// <summary>
 /// The audit trail: each Write puts one row into the audit_log table, naming what was done (the
@@ -62,25 +61,20 @@ internal static class AuditLog
     public static void Write(Enum module, string subject, string description, string reference, string documentNo, string detail, Enum action,
         string userId, string account, string station, string place, DateTime at, string program, string version, string note)
     {
+        string[] columns = { "logged_at", "module", "action", "subject", "description", "reference", "document_no", "detail",
+            "user_id", "account", "station", "place", "program", "version", "note" };
         object[] values = { at, module.ToString(), action.ToString(), subject, description, reference, documentNo, detail,
             userId, account, station, place, program, version, note };
-        try
+        DataAccess insert = new DataAccess(AppContext.Connection);
+        insert.BeginCommand(DataAccess.CommandKind.Insert, "audit_log");
+        for (int i = 0; i < columns.Length; i++)
         {
-            using (NpgsqlConnection db = new NpgsqlConnection(AppContext.ConnectionString))
-            using (NpgsqlCommand command = new NpgsqlCommand("INSERT INTO audit_log (logged_at, module, action, subject, description, reference, document_no, detail, "
-                + "user_id, account, station, place, program, version, note) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14)", db))
-            {
-                for (int i = 0; i < values.Length; i++)
-                {
-                    command.Parameters.AddWithValue("p" + i, values[i] ?? DBNull.Value);
-                }
-                db.Open();
-                command.ExecuteNonQuery();
-            }
+            insert.AddParameter(columns[i], values[i] ?? DBNull.Value);
         }
-        catch (NpgsqlException ex)
+        string error;
+        if (insert.Execute(true, out error) != 0)
         {
-            DataHelper.SetStatus(ex.Message);
+            DataHelper.SetStatus(error);
         }
     }
 
