@@ -74,3 +74,30 @@ CREATE TABLE IF NOT EXISTS audit_log (
     version text,
     note text
 );
+
+-- The units an item is counted in, each with the number of base units one of it holds; the base
+-- unit has factor 1 (PriceCalculator's conversions).
+CREATE TABLE IF NOT EXISTS item_unit (
+    item_code text NOT NULL,
+    unit text NOT NULL,
+    factor numeric(18,6) NOT NULL DEFAULT 1,
+    PRIMARY KEY (item_code, unit)
+);
+
+-- An item's selling price per unit and price level, from a minimum quantity on.
+CREATE TABLE IF NOT EXISTS item_price (
+    item_code text NOT NULL,
+    unit text NOT NULL,
+    price_level text NOT NULL,
+    min_quantity numeric(18,4) NOT NULL DEFAULT 0,
+    price numeric(18,4) NOT NULL,
+    PRIMARY KEY (item_code, unit, price_level, min_quantity)
+);
+
+-- The stock on hand of an item at a location, in base units; PriceCalculator posts the movements.
+CREATE TABLE IF NOT EXISTS stock_on_hand (
+    item_code text NOT NULL,
+    location text NOT NULL,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (item_code, location)
+);
