@@ -101,3 +101,77 @@ CREATE TABLE IF NOT EXISTS stock_on_hand (
     quantity numeric(18,4) NOT NULL DEFAULT 0,
     PRIMARY KEY (item_code, location)
 );
+
+-- The average cost of an item at a location, kept with its stock (average costing).
+ALTER TABLE stock_on_hand ADD COLUMN IF NOT EXISTS average_cost numeric(18,4) NOT NULL DEFAULT 0;
+
+-- A document line's stock card: what the line moved, at which price and cost; state is 'posted'
+-- or the flag a later posting gave it ('Reverse'...).
+CREATE TABLE IF NOT EXISTS stock_card (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    doc_type text NOT NULL,
+    entry_date timestamp,
+    location text,
+    item_code text,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    unit text,
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    cost numeric(18,4) NOT NULL DEFAULT 0,
+    tax numeric(18,4) NOT NULL DEFAULT 0,
+    extra numeric(18,4) NOT NULL DEFAULT 0,
+    state text NOT NULL DEFAULT 'posted'
+);
+
+-- The cost layers of received goods (FIFO): what a line brought in, at which cost, and how much of
+-- it later lines have not yet used.
+CREATE TABLE IF NOT EXISTS cost_layer (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    entry_date timestamp,
+    user_name text,
+    category text,
+    location text,
+    item_code text,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    remaining numeric(18,4) NOT NULL DEFAULT 0,
+    unit text,
+    cost numeric(18,4) NOT NULL DEFAULT 0
+);
+
+-- Serial numbers' movements: a document line takes a serial in (direction 'in') or out ('out').
+CREATE TABLE IF NOT EXISTS serial_entry (
+    serial_no text NOT NULL,
+    item_code text,
+    line_id text,
+    document_no text,
+    doc_type text,
+    location text,
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    direction text NOT NULL
+);
+
+-- Payments and credit entries of documents for a customer, and the customers' credit limits.
+CREATE TABLE IF NOT EXISTS payment (
+    document_no text NOT NULL,
+    doc_type text NOT NULL,
+    account text,
+    entry_date timestamp,
+    amount numeric(18,4) NOT NULL DEFAULT 0,
+    customer_code text,
+    branch text,
+    note text
+);
+
+CREATE TABLE IF NOT EXISTS customer_credit (
+    customer_code text NOT NULL,
+    branch text NOT NULL,
+    credit_limit numeric(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (customer_code, branch)
+);
+
+-- The balance of each cash fund.
+CREATE TABLE IF NOT EXISTS fund_balance (
+    fund_code text PRIMARY KEY,
+    amount numeric(18,4) NOT NULL DEFAULT 0
+);

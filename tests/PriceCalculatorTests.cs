@@ -18,7 +18,7 @@ public class PriceCalculatorTests : IDisposable
     public void Dispose()
     {
         Sql("DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
-            + "DELETE FROM stock_on_hand WHERE item_code = @p0", this.item);
+            + "DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM cost_layer WHERE document_no = @p0", this.item);
     }
 
     private static void Sql(string sql, string item)
@@ -57,5 +57,19 @@ public class PriceCalculatorTests : IDisposable
 
         Assert.Equal(20m, this.calculator.GetStock(this.item, "W1"));
         Assert.True(this.calculator.CheckStock(this.item, 2m, "BOX", "W1", string.Empty, DataHelper.EditMode.Edit, 4m));
+    }
+
+    [Fact]
+    public void ADocumentWhoseGoodsLaterLinesUsedCannotBeTakenBack()
+    {
+        var batch = new BatchWriter();
+        this.calculator.PostCostLayer("L1", this.item, DateTime.Now, "u", "c", "W1", this.item, 1m, "BOX", 60m, ref batch);
+        string error;
+        Assert.Equal(0, batch.Commit(out error));
+        Assert.Equal(1, this.calculator.GetPostingState(this.item, "T"));
+
+        Sql("UPDATE cost_layer SET remaining = remaining - 1 WHERE document_no = @p0", this.item);
+
+        Assert.Equal(2, this.calculator.GetPostingState(this.item, "T"));
     }
 }
