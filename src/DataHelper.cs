@@ -642,6 +642,37 @@ internal sealed class DataHelper
     public static void ajtk(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void ReadDateTime(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
 
+    // ---------------------------------------------------------------- keyboard
+
+    /// <summary>
+    /// Arrow keys move between a window's controls in their order: Up to the one before, Down to
+    /// the one after (search box, grid, buttons).
+    /// </summary>
+    public static void MoveFocus(Keys key, Control previous, Control next)
+    {
+        if (key == Keys.Up)
+        {
+            previous.Focus();
+        }
+        else if (key == Keys.Down)
+        {
+            next.Focus();
+        }
+    }
+
+    public static void ajtk(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+    public static void HandleGridShortcut(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+    public static void HandleNavigationKey(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+
+    /// <summary>Up from a grid's first row goes back to the control before it (the search box).</summary>
+    public static void ajtl(Keys key, Control previous)
+    {
+        if (key == Keys.Up)
+        {
+            previous.Focus();
+        }
+    }
+
     // ---------------------------------------------------------------- line tables
 
     /// <summary>The line-number column of the forms' line tables.</summary>
