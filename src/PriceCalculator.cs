@@ -131,6 +131,24 @@ internal sealed class PriceCalculator
     }
 
     public decimal GetUnitPrice(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
+    public decimal sey(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
+
+    /// <summary>
+    /// A line's price for a customer: the item's price at the price kind for the quantity, or the
+    /// reference value when the price list has none.
+    /// </summary>
+    public decimal Calculate(string item, string customer, string unit, decimal quantity, string priceKind, decimal reference)
+    {
+        decimal price = this.GetPrice(item, unit, priceKind, quantity);
+        return price != 0m ? price : reference;
+    }
+
+    /// <summary>The item's tax rate (0 when it has none), and the note on it.</summary>
+    public decimal sew(string item, out string note)
+    {
+        note = this.Ask("SELECT note FROM item_tax WHERE item_code = @p0", string.Empty, item);
+        return this.Ask("SELECT rate FROM item_tax WHERE item_code = @p0", 0m, item);
+    }
 
     // ---------------------------------------------------------------- stock on hand
 

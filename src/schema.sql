@@ -175,3 +175,10 @@ CREATE TABLE IF NOT EXISTS fund_balance (
     fund_code text PRIMARY KEY,
     amount numeric(18,4) NOT NULL DEFAULT 0
 );
+
+-- An item's tax rate, with a note on it (PriceCalculator).
+CREATE TABLE IF NOT EXISTS item_tax (
+    item_code text PRIMARY KEY,
+    rate numeric(9,4) NOT NULL DEFAULT 0,
+    note text
+);
