@@ -20,7 +20,7 @@ using System.Windows.Forms;
 /// Several members go under more than one name (the forms were written against different names
 /// for the same helper); each job has one member and the other names call it.
 /// </summary>
-internal static class DataHelper
+internal sealed class DataHelper
 {
     /// <summary>The edit state of a form (values from several dialects of the forms).</summary>
     public enum EditMode
@@ -641,6 +641,37 @@ internal static class DataHelper
     public static void SetFormCaption(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void ajtk(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void ReadDateTime(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
+
+    // ---------------------------------------------------------------- keyboard
+
+    /// <summary>
+    /// Arrow keys move between a window's controls in their order: Up to the one before, Down to
+    /// the one after (search box, grid, buttons).
+    /// </summary>
+    public static void MoveFocus(Keys key, Control previous, Control next)
+    {
+        if (key == Keys.Up)
+        {
+            previous.Focus();
+        }
+        else if (key == Keys.Down)
+        {
+            next.Focus();
+        }
+    }
+
+    public static void ajtk(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+    public static void HandleGridShortcut(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+    public static void HandleNavigationKey(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
+
+    /// <summary>Up from a grid's first row goes back to the control before it (the search box).</summary>
+    public static void ajtl(Keys key, Control previous)
+    {
+        if (key == Keys.Up)
+        {
+            previous.Focus();
+        }
+    }
 
     // ---------------------------------------------------------------- line tables
 
