@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using Xunit;
 
@@ -55,6 +56,63 @@ public class DialogTests
         Assert.Equal(2, result);
         Assert.Equal("first", note);
         Assert.Equal("first", dialog.GetValue());
+    }
+
+    [Fact]
+    public void FilterDialogHandsBackTheFlagAsLowerCaseTextAndTheText()
+    {
+        string shippingFlag = "False";
+        string reason = "old";
+        FilterDialog dialog = new FilterDialog(true);
+        dialog.vey(shippingFlag);
+        dialog.vez(reason);
+        Action type = () =>
+        {
+            Find<CheckBox>(dialog, "optionCheck").Checked = true;
+            Find<TextBox>(dialog, "textEdit").Text = "damaged";
+        };
+        if (Drive(dialog, type, "okButton", dialog.apti) == 1)
+        {
+            shippingFlag = dialog.aptj();
+            reason = dialog.vez();
+        }
+        Assert.Equal("true", shippingFlag);
+        Assert.Equal("damaged", reason);
+    }
+
+    [Fact]
+    public void FilterDialogKeepsALockedFlagAsGiven()
+    {
+        FilterDialog dialog = new FilterDialog(false);
+        dialog.SetUnit("INV-0042");
+        dialog.vey(false);
+        Assert.Equal(1, Drive(dialog, () => Assert.False(Find<CheckBox>(dialog, "optionCheck").Enabled), "okButton", dialog.ShowFilter));
+        Assert.Equal("INV-0042", dialog.GetUnit());
+    }
+
+    [Fact]
+    public void EntryDialogWritesTheTypedSerialsOfTheLineIntoTheCallersTableUpToTheQuantity()
+    {
+        DataTable serials = new DataTable();
+        foreach (int key in new[] { -1292813052, -1292234194, -1292789343, -1292764032, -1292149093, -1292764141 })
+        {
+            serials.Columns.Add(StringResolver.sen(key));
+        }
+        EntryDialog dialog = new EntryDialog("ITEM-1", "LINE-1", null, 2m, "kind", StringResolver.sen(-1292793909), 7.5m, serials);
+        Action type = () =>
+        {
+            foreach (string serial in new[] { "S1", "S1", "S2", "S3" })
+            {
+                Find<TextBox>(dialog, "serialEdit").Text = serial;
+                Find<Button>(dialog, "addButton").PerformClick();
+            }
+        };
+        Drive(dialog, type, "okButton", () => (int)dialog.ShowDialog());
+        Assert.True(dialog.aptt());
+        Assert.Equal(2, serials.Rows.Count);
+        Assert.Equal("S1", serials.Rows[0][StringResolver.sen(-1292149093)]);
+        Assert.Equal("S2", serials.Rows[1][StringResolver.sen(-1292149093)]);
+        Assert.Equal("LINE-1", serials.Rows[1][StringResolver.sen(-1292813052)]);
     }
 
     /// <summary>
