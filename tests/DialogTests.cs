@@ -115,6 +115,31 @@ public class DialogTests
         Assert.Equal("LINE-1", serials.Rows[1][StringResolver.sen(-1292813052)]);
     }
 
+    [Fact]
+    public void LineItemEditorRefusesLinesAboveTheAmountAndHandsBackAnEditedCopy()
+    {
+        DataTable lines = new DataTable();
+        lines.Columns.Add(StringResolver.sen(-1292165310), typeof(string));
+        lines.Columns.Add(StringResolver.sen(-1292165291), typeof(decimal));
+        lines.Columns.Add(StringResolver.sen(-1292165277), typeof(decimal));
+        lines.Rows.Add("1100", 30m, 30m);
+        LineItemEditor editor = new LineItemEditor(lines, StringResolver.sen(-1292184756), DataHelper.EditMode.Edit, "B1", "W1");
+        editor.qig(50m);
+        Action type = () =>
+        {
+            DataTable shown = (DataTable)Find<DataGridView>(editor, "linesGrid").DataSource;
+            shown.Rows.Add("4200", 25m, 0m);
+            Find<Button>(editor, "okButton").PerformClick();
+            Assert.NotEqual(string.Empty, Find<Label>(editor, "statusLabel").Text);
+            shown.Rows[1][StringResolver.sen(-1292165291)] = 20m;
+        };
+        Assert.Equal(1, Drive(editor, type, "okButton", editor.aplq));
+        Assert.Single(lines.Rows);
+        DataTable edited = editor.aplp();
+        Assert.Equal(2, edited.Rows.Count);
+        Assert.Equal(20m, edited.Rows[1][StringResolver.sen(-1292165291)]);
+    }
+
     /// <summary>
     /// Shows the dialog through <paramref name="show"/> and answers it once it is on screen: runs
     /// <paramref name="fill"/>, then clicks the named button. A failing answer closes the dialog
