@@ -59,6 +59,23 @@ public class DialogTests
     }
 
     [Fact]
+    public void ConfirmDialogsAnswerDecidesWhetherTheChangeGoesOn()
+    {
+        Func<string, bool> deleteDocument = button =>
+        {
+            ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
+            Func<int> ask = () => (int)approval.RequestApproval(null, "-1292037678", DataHelper.EditMode.Delete, "DOC-7");
+            if (Drive(approval, () => { }, button, ask) == (int)ConfirmDialog.ApprovalResult.Denied)
+            {
+                return false;
+            }
+            return true;
+        };
+        Assert.False(deleteDocument("cancelButton"));
+        Assert.True(deleteDocument("okButton"));
+    }
+
+    [Fact]
     public void FilterDialogHandsBackTheFlagAsLowerCaseTextAndTheText()
     {
         string shippingFlag = "False";
