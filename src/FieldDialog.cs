@@ -41,6 +41,8 @@ internal class FieldDialog : Form
         this.cancelButton.Name = "cancelButton";
         this.cancelButton.Text = "Cancel";
         this.cancelButton.DialogResult = DialogResult.Cancel;
+        this.okButton.Click += new EventHandler(this.CloseWhenModeless);
+        this.cancelButton.Click += new EventHandler(this.CloseWhenModeless);
         buttonPanel.Name = "buttonPanel";
         buttonPanel.FlowDirection = FlowDirection.RightToLeft;
         buttonPanel.Dock = DockStyle.Bottom;
@@ -127,6 +129,15 @@ internal class FieldDialog : Form
     protected int ShowModal()
     {
         return this.ShowDialog() == DialogResult.OK ? Confirmed : Cancelled;
+    }
+
+    /// <summary>A button's DialogResult closes only a modal window; shown as a child window it closes here.</summary>
+    private void CloseWhenModeless(object sender, EventArgs e)
+    {
+        if (!this.Modal)
+        {
+            this.Close();
+        }
     }
 
     private void AddField(string name, string label, Control editor)
