@@ -23,4 +23,21 @@ internal sealed class AppBootstrap {
     public static void InitializeHandlers() {
         Runtime2.GetInstance().Execute(Runtime2.GetModule(), "jh\\pS_ns7[", (object[])null);
     }
+    /// <summary>
+    /// Name of the symmetric algorithm that DataCipher uses when none is given (set by Load).
+    /// </summary>
+    public static string DefaultCipher = string.Empty;
+    /// <summary>
+    /// Chaining mode that the first-run wizard sets on the cipher it uses for user passwords.
+    /// </summary>
+    public static System.Security.Cryptography.CipherMode CipherMode = System.Security.Cryptography.CipherMode.CBC;
+    /// <summary>
+    /// Loads the start-up values that the first-run wizard reads before it builds a cipher. Safe to
+    /// call more than once; the protected start-up handler is not run from here.
+    /// </summary>
+    public static void Load() {
+        if (DefaultCipher.Length == 0) {
+            DefaultCipher = "Rijndael";
+        }
+    }
 }
