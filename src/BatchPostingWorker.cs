@@ -131,19 +131,19 @@ sealed partial class BatchPostingWorker
         if (profile.SubmitValue(sourcePath) != 0)
         {
             state.Summary = StringResolver.sen(-1292227885);
-            ((FormHost)form_asal).Invoke(new ProgressCallback(state.abvb));
+            ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvb));
             return;
         }
 
         if (profile.ValidateStandard(out validationMessage) != 0)
         {
             state.Summary = StringResolver.sen(-1292227846) + validationMessage;
-            ((FormHost)form_asal).Invoke(new ProgressCallback(state.abvc));
+            ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvc));
             return;
         }
 
         state.Message = StringResolver.sen(-1292217086);
-        ((FormHost)form_asal).Invoke(new ProgressCallback(state.abvd));
+        ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvd));
         // The profile is released before a DataContext is opened on the same path.
         profile.Release();
         profile = null;
@@ -180,7 +180,7 @@ sealed partial class BatchPostingWorker
         else
             state.Message = StringResolver.sen(-1292217690) + pesan;
 
-        ((FormHost)form_asal).Invoke(new ProgressCallback(state.abve));
+        ((MainForm)form_asal).Invoke(new ProgressCallback(state.abve));
 
         // Package-level messages are dropped here, but pesan is not reset inside the loop, so each
         // item's message carries every error collected up to that item.
@@ -218,7 +218,7 @@ sealed partial class BatchPostingWorker
             else
                 state.Message = StringResolver.sen(-1292228015) + state.ProcessedCount.ToString() + StringResolver.sen(-1292217671) + item + StringResolver.sen(-1292236842) + pesan;
 
-            ((FormHost)form_asal).Invoke(new ProgressCallback(state.abvf));
+            ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvf));
         }
 
         // The context is closed before the connection call that follows.
@@ -246,7 +246,7 @@ sealed partial class BatchPostingWorker
         // Reached after both outcomes, so the next Run needs a fresh list; the early returns above
         // skip this.
         pendingItems.Clear();
-        ((FormHost)form_asal).Invoke(new ProgressCallback(state.abvg));
+        ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvg));
         #endregion
     }
     #endregion

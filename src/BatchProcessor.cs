@@ -139,7 +139,7 @@ internal sealed partial class BatchProcessor {
         } else {
             state.Message = StringResolver.Get(-1292217690) + errors;
         }
-        ((MainForm3)(object)_form).Invoke(new BatchProcessor.UiCallback(state.ShowCheckResult));
+        ((MainForm)(object)_form).Invoke(new BatchProcessor.UiCallback(state.ShowCheckResult));
         errors = string.Empty;
         state.Current = 0d;
         // errors is reset for each key, so each item message carries only that key's problems.
@@ -244,7 +244,7 @@ internal sealed partial class BatchProcessor {
             } else {
                 state.Message = StringResolver.Get(-1292228015) + state.Current.ToString() + StringResolver.Get(-1292228007) + key + StringResolver.Get(-1292236842) + errors;
             }
-            ((MainForm3)(object)_form).Invoke(state.Callback ?? (state.Callback = new BatchProcessor.UiCallback(state.ShowItemResult)));
+            ((MainForm)(object)_form).Invoke(state.Callback ?? (state.Callback = new BatchProcessor.UiCallback(state.ShowItemResult)));
         }
         context.Close();
         context = null;

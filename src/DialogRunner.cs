@@ -161,8 +161,8 @@ internal sealed class DialogRunner
         if (actionCode.Equals(AccountTypes.acdo) || actionCode.Equals(AccountTypes.acdp))
         {
             DocumentEditForm3 editForm = new DocumentEditForm3(userName, actionCode);
-            editForm.aacy();
-            result = editForm.aacy(out message);
+            editForm.autoSave();
+            result = editForm._Edit(out message);
             editForm.Close();
             editForm.Dispose();
             return result;
