@@ -2,8 +2,9 @@ using System;
 using System.Data;
 
 /// <summary>
-/// Resolves the price level of an item (table price_level): the level code set on it is kept when
-/// the item has that level, and becomes empty, the item's default price, when it has not.
+/// Resolves the price level of an item (the levels of its prices, table item_price): the level code
+/// set on it is kept when the item has prices of that level, and becomes empty, the item's default
+/// price, when it has not.
 /// </summary>
 internal sealed class CodeLookup2
 {
@@ -40,16 +41,14 @@ internal sealed class CodeLookup2
     /// </summary>
     public LookupStatus Find()
     {
-        DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.SetQuery("SELECT level_code FROM price_level WHERE item_code = @item AND level_code = @level");
-        access.AddParameter("item", this.itemCode);
-        access.AddParameter("level", this.code);
-        DataTable levels = null;
-        if (access.Fill("price_level", ref levels, true) > 0)
+        DataRow level = DataAccess.FirstRow(AppContext.CurrentUser,
+            "SELECT count(*) FILTER (WHERE price_level = @level) AS has_level FROM item_price WHERE item_code = @item",
+            "item", this.itemCode, "level", this.code);
+        if (level == null)
         {
             return LookupStatus.Failed;
         }
-        if (levels.Rows.Count == 0)
+        if (Convert.ToInt64(level["has_level"]) == 0)
         {
             this.code = string.Empty;
         }

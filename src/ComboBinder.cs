@@ -20,21 +20,9 @@ internal sealed class ComboBinder
     {
     }
 
-    /// <summary>The first row of the query's result, or null when it has none or cannot be read.</summary>
     private DataRow First(string sql, params object[] namesAndValues)
     {
-        DataAccess access = new DataAccess(this.connection);
-        access.SetQuery(sql);
-        for (int i = 0; i < namesAndValues.Length; i += 2)
-        {
-            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
-        }
-        DataTable rows = null;
-        if (access.Fill(string.Empty, ref rows, true) > 0 || rows.Rows.Count == 0)
-        {
-            return null;
-        }
-        return rows.Rows[0];
+        return DataAccess.FirstRow(this.connection, sql, namesAndValues);
     }
 
     /// <summary>Runs a statement of the binder's own; a failure comes back as its text.</summary>

@@ -296,6 +296,22 @@ internal sealed class DataAccess
     public DataTable aqix(string table, string field, object value) { return this.GetRows(table, field, value); }
     public DataTable GetRecord(string table, string field, object value) { return this.GetRows(table, field, value); }
 
+    /// <summary>
+    /// The first row that the SQL reads with the parameters given as name, value, name, value...;
+    /// null when it reads no row or fails.
+    /// </summary>
+    internal static DataRow FirstRow(Connection connection, string sql, params object[] namesAndValues)
+    {
+        DataAccess access = new DataAccess(connection);
+        access.SetQuery(sql);
+        for (int i = 0; i < namesAndValues.Length; i += 2)
+        {
+            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
+        }
+        DataTable rows = null;
+        return access.Fill(string.Empty, ref rows, true) > 0 || rows.Rows.Count == 0 ? null : rows.Rows[0];
+    }
+
     /// <summary>The statement being built; a text statement is started when there is none.</summary>
     private SqlStatement Current
     {

@@ -18,13 +18,6 @@ CREATE TABLE IF NOT EXISTS open_item (
     PRIMARY KEY (item_code, item_type)
 );
 
--- The price levels that an item has (CodeLookup2).
-CREATE TABLE IF NOT EXISTS price_level (
-    item_code varchar(50) NOT NULL,
-    level_code varchar(20) NOT NULL,
-    PRIMARY KEY (item_code, level_code)
-);
-
 -- The items that lines are entered with (DetailSource): found by code or barcode.
 CREATE TABLE IF NOT EXISTS item (
     code text PRIMARY KEY,

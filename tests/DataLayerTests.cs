@@ -179,15 +179,17 @@ public class CodeLookupTests : IDisposable
         Program.LoadSettings();
         this.Dispose();
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.BeginCommand(DataAccess.CommandKind.Insert, "price_level");
+        access.BeginCommand(DataAccess.CommandKind.Insert, "item_price");
         access.AddInsertValue("item_code", Item);
-        access.AddInsertValue("level_code", "L2");
+        access.AddInsertValue("unit", "PCS");
+        access.AddInsertValue("price_level", "L2");
+        access.AddInsertValue("price", 10m);
         access.ExecuteCommand();
     }
 
     public void Dispose()
     {
-        DataLayerTests.Remove("price_level", "item_code", Item);
+        DataLayerTests.Remove("item_price", "item_code", Item);
     }
 
     [Fact]
@@ -290,5 +292,20 @@ public class ComboBinderTests : IDisposable
 
         Assert.Equal(4m, binder.GetRate(Currency));
         Assert.Equal(25m, binder.ebb(binder.ebf(Currency), binder.GetExchangeRate(Currency), 100m));
+    }
+}
+
+public class CodeTrackerTests
+{
+    [Fact]
+    public void RenumberingIsQueuedInTheCallersBatchAndItsHiddenTableFailsThere()
+    {
+        Program.LoadSettings();
+        BatchWriter batch = new BatchWriter();
+        new CodeTracker("DOC").RenameDocument("A-1", "A-2", ref batch);
+
+        string error;
+        Assert.Equal(1, batch.Commit(out error));
+        Assert.Contains("UPDATE " + StringResolver.sen(-1292613724) + " SET", error);
     }
 }
