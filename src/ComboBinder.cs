@@ -1,8 +1,11 @@
 using System;
 using System.Data;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 /// <summary>
-/// Fills the forms' pick lists and answers the small checks they make while a document is entered:
+/// Fills the forms' pick lists (units of an item from item_unit, warehouses, currencies, look-ups
+/// from a given query) and answers the small checks they make while a document is entered:
 /// exchange rates (table currency), open warehouses (warehouse), closed periods (period_close),
 /// documents held open by a user (document_lock) and item names. Values go in as parameters.
 /// </summary>
@@ -183,4 +186,94 @@ internal sealed class ComboBinder
         DataRow row = this.First("SELECT unit FROM item WHERE code = @code", "code", itemCode);
         return row == null ? string.Empty : DataHelper.ToText(row["unit"]);
     }
+    // ---- pick lists ----
+
+    /// <summary>The first column of every row that the SQL reads with the parameters; empty when it fails.</summary>
+    private object[] List(string sql, params object[] namesAndValues)
+    {
+        DataTable rows = DataAccess.ReadRows(this.connection, sql, namesAndValues);
+        object[] values = new object[rows == null ? 0 : rows.Rows.Count];
+        for (int i = 0; i < values.Length; i++)
+        {
+            values[i] = rows.Rows[i][0];
+        }
+        return values;
+    }
+
+    private static void Fill(RepositoryItemComboBox properties, object[] values, bool withEmpty)
+    {
+        properties.Items.Clear();
+        if (withEmpty)
+        {
+            properties.Items.Add(string.Empty);
+        }
+        properties.Items.AddRange(values);
+    }
+
+    /// <summary>Lists the units the item is counted in.</summary>
+    public void FillUnits(RepositoryItemComboBox units, string itemCode)
+    {
+        Fill(units, this.List("SELECT unit FROM item_unit WHERE item_code = @item ORDER BY factor, unit", "item", itemCode), false);
+    }
+
+    public void BindUnits(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
+    public void ebb(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
+
+    /// <summary>Lists the warehouses (branches, locations); withEmpty puts an empty entry first, for "all".</summary>
+    public void BindBranches(ComboBoxEdit combo, bool withEmpty)
+    {
+        Fill(combo.Properties, this.List("SELECT code FROM warehouse ORDER BY code"), withEmpty);
+    }
+
+    public void Bind(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
+    public void ebb(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
+    public void ebc(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
+    public void ebd(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
+    public void ebc(ComboBoxEdit combo) { this.BindBranches(combo, false); }
+
+    public void ebc(RepositoryItemComboBox locations)
+    {
+        Fill(locations, this.List("SELECT code FROM warehouse ORDER BY code"), false);
+    }
+
+    /// <summary>
+    /// Lists the open warehouses for a document. locked tells whether its warehouse is fixed: it is
+    /// for a document that is no longer new, whose stock has been posted there.
+    /// </summary>
+    public void FillWarehouses(ComboBoxEdit combo, DataHelper.EditMode mode, out bool locked)
+    {
+        Fill(combo.Properties, this.List("SELECT code FROM warehouse WHERE is_open ORDER BY code"), false);
+        locked = !(mode == DataHelper.EditMode.New || mode == DataHelper.EditMode.NewState || mode == DataHelper.EditMode.Add
+            || mode == DataHelper.EditMode.AddNew || mode == DataHelper.EditMode.Addnew || mode == DataHelper.EditMode.Insert);
+    }
+
+    public void ebb(ComboBoxEdit combo, DataHelper.EditMode mode, out bool locked) { this.FillWarehouses(combo, mode, out locked); }
+
+    /// <summary>The warehouse can be changed only while it is not fixed and the document has no lines yet.</summary>
+    public static void UpdateWarehouseState(ComboBoxEdit combo, bool locked, int lineCount)
+    {
+        combo.Enabled = !locked && lineCount == 0;
+    }
+
+    /// <summary>Lists the currencies.</summary>
+    public void ebh(ComboBoxEdit combo)
+    {
+        Fill(combo.Properties, this.List("SELECT code FROM currency ORDER BY code"), false);
+    }
+
+    /// <summary>
+    /// Gives the look-up the rows that the query reads: the first column is the value, the second
+    /// (when there is one) is shown. A query that fails leaves the look-up empty.
+    /// </summary>
+    public void Bind(LookUpEdit lookup, string sql)
+    {
+        DataTable rows = DataAccess.ReadRows(this.connection, sql);
+        lookup.Properties.ValueMember = rows == null || rows.Columns.Count == 0 ? string.Empty : rows.Columns[0].ColumnName;
+        lookup.Properties.DisplayMember = rows == null || rows.Columns.Count == 0 ? string.Empty : rows.Columns[Math.Min(1, rows.Columns.Count - 1)].ColumnName;
+        lookup.Properties.DataSource = rows;
+    }
+
+    public void BindLookup(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
+    public void BindCustomers(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
+    public void ebb(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
 }

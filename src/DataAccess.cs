@@ -297,10 +297,10 @@ internal sealed class DataAccess
     public DataTable GetRecord(string table, string field, object value) { return this.GetRows(table, field, value); }
 
     /// <summary>
-    /// The first row that the SQL reads with the parameters given as name, value, name, value...;
-    /// null when it reads no row or fails.
+    /// The rows that the SQL reads with the parameters given as name, value, name, value...; null
+    /// when the read fails.
     /// </summary>
-    internal static DataRow FirstRow(Connection connection, string sql, params object[] namesAndValues)
+    internal static DataTable ReadRows(Connection connection, string sql, params object[] namesAndValues)
     {
         DataAccess access = new DataAccess(connection);
         access.SetQuery(sql);
@@ -309,7 +309,14 @@ internal sealed class DataAccess
             access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
         }
         DataTable rows = null;
-        return access.Fill(string.Empty, ref rows, true) > 0 || rows.Rows.Count == 0 ? null : rows.Rows[0];
+        return access.Fill(string.Empty, ref rows, true) > 0 ? null : rows;
+    }
+
+    /// <summary>The first row that ReadRows reads; null when it reads no row or fails.</summary>
+    internal static DataRow FirstRow(Connection connection, string sql, params object[] namesAndValues)
+    {
+        DataTable rows = ReadRows(connection, sql, namesAndValues);
+        return rows == null || rows.Rows.Count == 0 ? null : rows.Rows[0];
     }
 
     /// <summary>The statement being built; a text statement is started when there is none.</summary>

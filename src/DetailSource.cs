@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.IO;
+using DevExpress.XtraEditors;
 
 /// <summary>
 /// Looks up the item that is typed into a line (table item): by its code, or else by its barcode.
@@ -47,16 +50,12 @@ internal sealed class DetailSource
     private Item Find(string input, bool byCode, bool byBarcode, string type)
     {
         Item item = new Item();
-        DataAccess access = new DataAccess(this.connection);
-        access.SetQuery("SELECT code, barcode, name, unit, price, item_type, category, picture, code = @input AS by_code FROM item " +
+        DataTable rows = DataAccess.ReadRows(this.connection,
+            "SELECT code, barcode, name, unit, price, item_type, category, picture, code = @input AS by_code FROM item " +
             "WHERE ((@byCode AND code = @input) OR (@byBarcode AND barcode = @input)) AND (@type = '' OR item_type = @type) " +
-            "ORDER BY by_code DESC LIMIT 1");
-        access.AddParameter("input", input ?? string.Empty);
-        access.AddParameter("byCode", byCode);
-        access.AddParameter("byBarcode", byBarcode);
-        access.AddParameter("type", type ?? string.Empty);
-        DataTable rows = null;
-        if (access.Fill("item", ref rows, true) > 0)
+            "ORDER BY by_code DESC LIMIT 1",
+            "input", input ?? string.Empty, "byCode", byCode, "byBarcode", byBarcode, "type", type ?? string.Empty);
+        if (rows == null)
         {
             item.Result = -2;
             return item;
@@ -115,5 +114,51 @@ internal sealed class DetailSource
     public int uxx(string input, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, DataHelper.InputMode mode)
     {
         return this.FindItem(input, true, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+    }
+    /// <summary>Shows the found item's picture and name; a lookup that found nothing clears both.</summary>
+    private static void Show(Item item, PictureEdit picture, LabelControl label)
+    {
+        bool found = item.Result == 0 || item.Result == 1;
+        Image image = null;
+        if (found && item.Picture != null)
+        {
+            using (MemoryStream stream = new MemoryStream(item.Picture))
+            {
+                image = new Bitmap(Image.FromStream(stream));
+            }
+        }
+        picture.EditValue = image;
+        label.Text = found ? item.Name : string.Empty;
+    }
+
+    /// <summary>Shows the picture and the name of the item with this code.</summary>
+    public void ShowPicture(string itemCode, PictureEdit picture, LabelControl label)
+    {
+        Show(this.Find(itemCode, true, false, null), picture, label);
+    }
+
+    public void uxx(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
+
+    /// <summary>
+    /// Looks the input up by code or barcode, shows the item's picture and name, and hands its values
+    /// back; tax and unitGroup, which the item table does not hold, come back empty.
+    /// </summary>
+    public int Lookup(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, ref string tax, ref string unitGroup)
+    {
+        return this.uxx(input, picture, label, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+    }
+
+    /// <summary>As Lookup; with byBarcode false the input is matched by code only.</summary>
+    public int uxx(string input, PictureEdit picture, LabelControl label, bool byBarcode, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, ref string extra1, ref string extra2)
+    {
+        Item item = this.Find(input, true, byBarcode, null);
+        Show(item, picture, label);
+        int result = Give(item, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        if (result == 0 || result == 1)
+        {
+            extra1 = string.Empty;
+            extra2 = string.Empty;
+        }
+        return result;
     }
 }

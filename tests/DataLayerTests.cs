@@ -244,6 +244,10 @@ public class DetailSourceTests : IDisposable
         Assert.Equal(0, source.FindItem(Item, "GOODS", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
         Assert.Equal(-1, source.FindItem(Item, "SERVICE", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
         Assert.Equal(-1, source.FindItem(Barcode, true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+
+        DevExpress.XtraEditors.LabelControl label = new DevExpress.XtraEditors.LabelControl();
+        source.ShowPicture(Item, new DevExpress.XtraEditors.PictureEdit(), label);
+        Assert.Equal("Tea", label.Text);
     }
 }
 
@@ -263,6 +267,27 @@ public class ComboBinderTests : IDisposable
     {
         DataLayerTests.Remove("document_lock", "table_name", Table);
         DataLayerTests.Remove("currency", "code", Currency);
+        DataLayerTests.Remove("item_unit", "item_code", Table);
+    }
+
+    [Fact]
+    public void EditorsAreFilledFromTheTablesAndFromAGivenQuery()
+    {
+        ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.SetQuery("INSERT INTO item_unit (item_code, unit, factor) VALUES (@item, 'BOX', 12), (@item, 'PCS', 1)");
+        access.AddParameter("item", Table);
+        access.ExecuteCommand();
+
+        DevExpress.XtraEditors.Repository.RepositoryItemComboBox units = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+        binder.FillUnits(units, Table);
+        Assert.Equal(new object[] { "PCS", "BOX" }, units.Items);
+
+        DevExpress.XtraEditors.LookUpEdit lookup = new DevExpress.XtraEditors.LookUpEdit();
+        binder.BindLookup(lookup, "SELECT 'C1' AS code, 'Anna' AS name");
+        Assert.Equal("code", lookup.Properties.ValueMember);
+        Assert.Equal("name", lookup.Properties.DisplayMember);
+        Assert.Equal(1, ((DataTable)lookup.Properties.DataSource).Rows.Count);
     }
 
     [Fact]
