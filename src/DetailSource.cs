@@ -110,6 +110,12 @@ internal sealed class DetailSource
         return this.FindItem(input, byCode, byBarcode, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
     }
 
+    /// <summary>Looks the input up by its code only (InputMode.ByCode).</summary>
+    public int LookupItem(string input, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, InputMode mode)
+    {
+        return this.FindItem(input, true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+    }
+
     /// <summary>Looks the input up by code or barcode (the entry mode does not narrow it).</summary>
     public int uxx(string input, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, DataHelper.InputMode mode)
     {
