@@ -12,6 +12,14 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 
 /// <summary>
 /// The forms' shared helpers: value conversions for data rows, the machine's identity, the main
@@ -222,6 +230,7 @@ internal sealed class DataHelper
 
     public static DateTime aqkb(object value) { return ToDateTime(value); }
     public static DateTime ToDate(object value, DateTime fallback) { return ToDateTime(value, fallback); }
+    public static DateTime ajtk(object value, DateTime fallback) { return ToDateTime(value, fallback); }
 
     /// <summary>A cell value as a value for the database: null becomes DBNull, anything else stays.</summary>
     public static object ToDbValue(object value)
@@ -642,6 +651,231 @@ internal sealed class DataHelper
     public static void ajtk(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void ReadDateTime(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
 
+    // ---------------------------------------------------------------- grids and editors
+
+    /// <summary>The numeric display format with the given decimals (the forms' format key followed by the count).</summary>
+    private static string NumberFormat(int decimals)
+    {
+        return StringResolver.Get(-1292826732) + decimals.ToString(CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Shows and edits an editor's numbers with the decimals, right-aligned.</summary>
+    private static void FormatNumbers(RepositoryItemTextEdit properties, int decimals)
+    {
+        string format = NumberFormat(decimals);
+        properties.DisplayFormat.FormatType = FormatType.Numeric;
+        properties.DisplayFormat.FormatString = format;
+        properties.EditFormat.FormatType = FormatType.Numeric;
+        properties.EditFormat.FormatString = format;
+        properties.Mask.MaskType = MaskType.Numeric;
+        properties.Mask.EditMask = format;
+        properties.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
+        properties.Appearance.Options.UseTextOptions = true;
+    }
+
+    /// <summary>Shows a column's numbers with the decimals, right-aligned.</summary>
+    private static void FormatNumbers(GridColumn column, int decimals)
+    {
+        column.DisplayFormat.FormatType = FormatType.Numeric;
+        column.DisplayFormat.FormatString = NumberFormat(decimals);
+        column.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+        column.AppearanceCell.Options.UseTextOptions = true;
+    }
+
+    /// <summary>An amount column (price, total, debit, credit): the amount decimals.</summary>
+    public static void FormatAmountColumn(GridColumn column) { FormatNumbers(column, AppSettings.DecimalPlaces); }
+    public static void ajtn(GridColumn column) { FormatAmountColumn(column); }
+    public static void ajtm(GridColumn column) { FormatAmountColumn(column); }
+    public static void ApplyNumberFormat(GridColumn column) { FormatAmountColumn(column); }
+    public static void FormatNumberColumn(GridColumn column) { FormatAmountColumn(column); }
+    public static void InitializeColCurrency(GridColumn column) { FormatAmountColumn(column); }
+
+    /// <summary>A quantity column: the quantity decimals.</summary>
+    public static void FormatQuantityColumn(GridColumn column) { FormatNumbers(column, AppSettings.QuantityDecimals); }
+    public static void ajtp(GridColumn column) { FormatQuantityColumn(column); }
+    public static void InitializeColNumbering(GridColumn column) { FormatQuantityColumn(column); }
+
+    /// <summary>A rate column (exchange or tax rate, discount percent): the amount decimals.</summary>
+    public static void FormatRateColumn(GridColumn column) { FormatNumbers(column, AppSettings.DecimalPlaces); }
+    public static void ajto(GridColumn column) { FormatRateColumn(column); }
+    public static void ajtl(GridColumn column) { FormatRateColumn(column); }
+
+    /// <summary>An amount cell editor.</summary>
+    public static void FormatAmountItem(RepositoryItemTextEdit editor) { FormatNumbers(editor, AppSettings.DecimalPlaces); }
+    public static void ajtn(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
+    public static void ajtm(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
+    public static void FormatAmountEditor(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
+    public static void FormatNumberEditor(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
+    public static void InitializeReposStyles_Pengurang(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
+
+    /// <summary>A quantity cell editor.</summary>
+    public static void FormatQuantityItem(RepositoryItemTextEdit editor) { FormatNumbers(editor, AppSettings.QuantityDecimals); }
+    public static void CurrentUserId(RepositoryItemTextEdit editor) { FormatQuantityItem(editor); }
+    public static void ApplyEditorStyle(RepositoryItemTextEdit editor) { FormatQuantityItem(editor); }
+    public static void InitializeReposOrderText(RepositoryItemTextEdit editor) { FormatQuantityItem(editor); }
+
+    /// <summary>A rate cell editor.</summary>
+    public static void FormatRateItem(RepositoryItemTextEdit editor) { FormatNumbers(editor, AppSettings.DecimalPlaces); }
+    public static void ajto(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
+    public static void ajtp(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
+
+    /// <summary>An amount box (a total with <paramref name="readOnly"/>).</summary>
+    public static void FormatAmountEdit(TextEdit edit, bool readOnly)
+    {
+        FormatNumbers(edit.Properties, AppSettings.DecimalPlaces);
+        edit.Properties.ReadOnly = readOnly;
+    }
+
+    public static void ajtk(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+    public static void ReadDateTime(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+    public static void StyleNumberBox(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+    public static void SetNumericFormat(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+    public static void InitializeTextCurrency(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+
+    /// <summary>A quantity box (a total with <paramref name="readOnly"/>).</summary>
+    public static void FormatQuantityEdit(TextEdit edit, bool readOnly)
+    {
+        FormatNumbers(edit.Properties, AppSettings.QuantityDecimals);
+        edit.Properties.ReadOnly = readOnly;
+    }
+
+    public static void ajtl(TextEdit edit, bool readOnly) { FormatQuantityEdit(edit, readOnly); }
+    public static void ajtl(RepositoryItemTextEdit editor) { FormatQuantityItem(editor); }
+    public static void CurrentUserId(TextEdit edit, bool readOnly) { FormatQuantityEdit(edit, readOnly); }
+
+    /// <summary>A rate box (exchange rate, discount percent).</summary>
+    public static void FormatRateEdit(TextEdit edit) { FormatNumbers(edit.Properties, AppSettings.DecimalPlaces); }
+    public static void ajto(TextEdit edit) { FormatRateEdit(edit); }
+    public static void FormatNumberBox(TextEdit edit) { FormatRateEdit(edit); }
+
+    /// <summary>
+    /// The common look of a list column: its header centred, and no filter row or filter menu on
+    /// it.
+    /// </summary>
+    public static void ApplyColumnStyle(GridColumn column)
+    {
+        column.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
+        column.AppearanceHeader.Options.UseTextOptions = true;
+        column.OptionsFilter.AllowFilter = false;
+        column.OptionsFilter.AllowAutoFilter = false;
+    }
+
+    public static void ajtq(GridColumn column) { ApplyColumnStyle(column); }
+    public static void StyleColumn(GridColumn column) { ApplyColumnStyle(column); }
+
+    /// <summary>The common look of a list grid: no group panel, no highlighted cell in the focused row.</summary>
+    public static void ApplyGridStyle(GridView view)
+    {
+        view.OptionsView.ShowGroupPanel = false;
+        view.OptionsSelection.EnableAppearanceFocusedCell = false;
+    }
+
+    public static void StyleGrid(GridView view) { ApplyGridStyle(view); }
+    public static void ajtl(GridView view) { ApplyGridStyle(view); }
+    public static void CurrentUserId(GridView view) { ApplyGridStyle(view); }
+
+    /// <summary>
+    /// Adds a column to a list grid: its caption, field and name, width, whether it may be
+    /// edited, its display format (numeric for the number format key, else a date), whether it
+    /// shows and where.
+    /// </summary>
+    public static GridColumn AddGridColumn(GridView view, string caption, string fieldName, string name, int width, bool editable, string format, bool visible, int visibleIndex)
+    {
+        GridColumn column = new GridColumn();
+        column.Caption = caption;
+        column.FieldName = fieldName;
+        column.Name = name;
+        column.Width = width;
+        column.OptionsColumn.AllowEdit = editable;
+        if (!string.IsNullOrEmpty(format))
+        {
+            column.DisplayFormat.FormatType = format.StartsWith(StringResolver.Get(-1292826732), StringComparison.Ordinal) ? FormatType.Numeric : FormatType.DateTime;
+            column.DisplayFormat.FormatString = format;
+        }
+        ApplyColumnStyle(column);
+        view.Columns.Add(column);
+        column.VisibleIndex = visible ? visibleIndex : -1;
+        return column;
+    }
+
+    public static GridColumn AddColumn(GridView view, string caption, string fieldName, string name, int width, bool editable, string format, bool visible, int visibleIndex) { return AddGridColumn(view, caption, fieldName, name, width, editable, format, visible, visibleIndex); }
+    public static GridColumn ajtk(GridView view, string caption, string fieldName, string name, int width, bool editable, string format, bool visible, int visibleIndex) { return AddGridColumn(view, caption, fieldName, name, width, editable, format, visible, visibleIndex); }
+
+    /// <summary>A command button's look: the hand cursor over it.</summary>
+    public static void StyleControl(SimpleButton button)
+    {
+        button.Cursor = Cursors.Hand;
+    }
+
+    public static void ApplyStyle(SimpleButton button) { StyleControl(button); }
+    public static void ajtk(SimpleButton button) { StyleControl(button); }
+    public static void ReadDateTime(SimpleButton button) { StyleControl(button); }
+
+    /// <summary>A button bar's look: a panel without a border.</summary>
+    public static void StyleControl(PanelControl panel)
+    {
+        panel.BorderStyle = BorderStyles.NoBorder;
+    }
+
+    public static void ApplyStyle(PanelControl panel) { StyleControl(panel); }
+    public static void ajtk(PanelControl panel) { StyleControl(panel); }
+    public static void ReadDateTime(PanelControl panel) { StyleControl(panel); }
+
+    /// <summary>A date box that shows a set date: read-only.</summary>
+    public static void StyleControl(DateEdit edit)
+    {
+        edit.Properties.ReadOnly = true;
+    }
+
+    public static void ajtk(DateEdit edit) { StyleControl(edit); }
+
+    /// <summary>A date box the user picks the date in: editable.</summary>
+    public static void StyleEditableControl(DateEdit edit)
+    {
+        edit.Properties.ReadOnly = false;
+    }
+
+    public static void ajtl(DateEdit edit) { StyleEditableControl(edit); }
+    public static void CurrentUserId(DateEdit edit) { StyleEditableControl(edit); }
+
+    /// <summary>A date box showing date and time (the forms' date-time format).</summary>
+    public static void ShowDateTime(DateEdit edit)
+    {
+        FormatDate(edit, StringResolver.Get(-1292633952));
+    }
+
+    public static void FormatDateTimeEdit(DateEdit edit) { ShowDateTime(edit); }
+
+    /// <summary>A date box showing the date only (the culture's short date).</summary>
+    public static void ShowDateOnly(DateEdit edit)
+    {
+        FormatDate(edit, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern);
+    }
+
+    public static void FormatDateEdit(DateEdit edit) { ShowDateOnly(edit); }
+
+    private static void FormatDate(DateEdit edit, string format)
+    {
+        edit.Properties.DisplayFormat.FormatType = FormatType.DateTime;
+        edit.Properties.DisplayFormat.FormatString = format;
+        edit.Properties.EditFormat.FormatType = FormatType.DateTime;
+        edit.Properties.EditFormat.FormatString = format;
+        edit.Properties.Mask.EditMask = format;
+    }
+
+    /// <summary>Whether a list box already holds the text.</summary>
+    public static bool ajtk(ListBoxControl list, string text)
+    {
+        foreach (object item in list.Items)
+        {
+            if (Convert.ToString(item, CultureInfo.CurrentCulture) == text)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     // ---------------------------------------------------------------- keyboard
 
     /// <summary>
@@ -840,6 +1074,7 @@ internal sealed class DataHelper
 
     public static int GetItemRowCount(DataTable table, string column, string value) { return CountMatches(table, column, value); }
     public static int CurrentUserId(DataTable table, string column, string value) { return CountMatches(table, column, value); }
+    public static int ajtk(DataTable table, string column, string value) { return CountMatches(table, column, value); }
 
     /// <summary>Whether a row holds both values, each in its column (compared as text).</summary>
     public static bool aqjz(DataTable table, string firstColumn, string secondColumn, string firstValue, string secondValue)

@@ -443,12 +443,15 @@ internal sealed class PriceCalculator
     }
 
     public void sew(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
+    public void sey(string serial, string item, string lineId, string docType, string documentNo, string group, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
 
     /// <summary>A document line takes a serial number in (the argument order of the document entry forms).</summary>
     public void PostSerialEntry(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch)
     {
         this.AddStockIn(serial, item, lineId, documentNo, string.Empty, location, price, ref batch);
     }
+
+    public void sew(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch) { this.PostSerialEntry(serial, lineId, documentNo, date, user, location, item, price, ref batch); }
 
     /// <summary>A document line takes a serial number out.</summary>
     public void AddStockOut(string serial, string item, string lineId, string reference, string location, string documentNo, string docType, string kind, ref BatchWriter batch)
