@@ -1,3 +1,4 @@
+using DevExpress.XtraEditors;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ using System.Windows.Forms;
 /// new PreviewForm(documentType, documentCode, this).jes(printTable); // the rows given
 /// </code>
 /// </summary>
-public class PreviewForm : Form
+public class PreviewForm : XtraForm
 {
     private readonly TabControl tableTabs;
     private readonly Label noteLabel;
@@ -46,6 +47,15 @@ public class PreviewForm : Form
         this.ResumeLayout(false);
     }
 
+    /// <summary>Shows the document's report rows.</summary>
+    public void ShowPreview()
+    {
+        this.SetRows(LoadDocumentRows(this.documentCode));
+        this.ShowDialog(this.ownerForm);
+    }
+
+    public void jeu() { this.ShowPreview(); }
+
     /// <summary>Shows the given rows, for example the codes of the rows a save has just written.</summary>
     public void jes(DataTable rows)
     {
@@ -60,6 +70,15 @@ public class PreviewForm : Form
 
     /// <summary>The tables now shown.</summary>
     public DataSet Rows { get; private set; }
+
+    /// <summary>
+    /// The report data set of the document (its header and lines, with the company block), as the
+    /// program's ReportDataLoader builds it; null when it cannot be read.
+    /// </summary>
+    protected static DataSet LoadDocumentRows(string documentCode)
+    {
+        return new ReportDataLoader(documentCode).BuildDataSet();
+    }
 
     /// <summary>
     /// Shows every table of the set in its own read-only grid; an empty or missing set shows a note
@@ -83,7 +102,7 @@ public class PreviewForm : Form
             page.Controls.Add(grid);
             this.tableTabs.TabPages.Add(page);
         }
-        this.noteLabel.Text = this.Rows.Tables.Count == 0 ? "There are no rows to show." : string.Empty;
+        this.noteLabel.Text = rows == null ? "The report rows could not be read." : this.Rows.Tables.Count == 0 ? "There are no rows to show." : string.Empty;
         this.noteLabel.Visible = this.Rows.Tables.Count == 0;
     }
 }
