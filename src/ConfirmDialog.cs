@@ -4,7 +4,9 @@ using System.Windows.Forms;
 /// <summary>
 /// The approval step of a change to a saved document. Before a form edits, posts or deletes a
 /// saved document it asks for approval, and the answer decides whether it goes on; after the
-/// change is committed it records the approval in the audit trail:
+/// change is committed it records the approval in the audit trail. Approval is asked only when the
+/// session's access mode calls for it (Approval, RequireApproval or Supervised); in any other mode
+/// the change is approved without a question.
 /// <code>
 /// ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
 /// if (approval.RequestApproval(this, module, editMode, code) == ConfirmDialog.ApprovalResult.Cancelled) { return; }
@@ -44,17 +46,31 @@ internal sealed class ConfirmDialog : FieldDialog
         this.userEdit = this.AddReadOnlyField("userEdit", "User", string.Empty);
     }
 
+    /// <summary>Whether the session's access mode makes a change to a saved document wait for approval.</summary>
+    public static bool ApprovalRequired
+    {
+        get
+        {
+            AccessMode mode = AppSettings.CurrentAccessMode;
+            return mode == AccessMode.Approval || mode == AccessMode.RequireApproval || mode == AccessMode.Supervised;
+        }
+    }
+
     /// <summary>
     /// Asks the user, over <paramref name="owner"/>, to approve <paramref name="mode"/> on the
     /// document <paramref name="documentCode"/> of <paramref name="module"/>. OK approves; Cancel
-    /// or the close box refuses.
+    /// or the close box refuses. Approved at once when the access mode asks for no approval.
     /// </summary>
     public ApprovalResult RequestApproval(Form owner, string module, DataHelper.EditMode mode, string documentCode)
     {
+        if (!ApprovalRequired)
+        {
+            return ApprovalResult.Approved;
+        }
         this.moduleEdit.Text = module ?? string.Empty;
         this.actionEdit.Text = mode.ToString();
         this.documentEdit.Text = documentCode ?? string.Empty;
-        this.userEdit.Text = AccessChecker.UserId ?? string.Empty;
+        this.userEdit.Text = AppSettings.UserName;
         return this.ShowDialog(owner) == DialogResult.OK ? ApprovalResult.Approved : ApprovalResult.Cancelled;
     }
 
@@ -65,8 +81,8 @@ internal sealed class ConfirmDialog : FieldDialog
     public void RecordApproval(string module, DataHelper.EditMode mode, string documentCode, string newCode)
     {
         AuditLog.Write(AuditLog.AuditAction.ApprovedConfirm, module, mode.ToString(), documentCode, newCode,
-            AuditLog.AuditSource.Document, AccessChecker.UserId, null, DataHelper.GetMachineName(), null,
-            DateTime.Now, Application.ProductName, Application.ProductVersion, null);
+            AuditLog.AuditSource.Document, AccessChecker.AccessLevel2, AppSettings.TerminalId, DataHelper.GetMachineName(), AppSettings.BranchId,
+            DateTime.Now, AppInfo.ProductName, Application.ProductVersion, null);
     }
 
     public ApprovalResult xxg(Form owner, string module, DataHelper.EditMode mode, string documentCode) { return this.RequestApproval(owner, module, mode, documentCode); }

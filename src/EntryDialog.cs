@@ -1,3 +1,4 @@
+using DevExpress.XtraEditors;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,7 +15,7 @@ using System.Windows.Forms;
 /// if (dialog.HasCommitted()) { /* the line's serials in detailTable changed */ }
 /// </code>
 /// </summary>
-public sealed partial class EntryDialog : Form
+public sealed partial class EntryDialog : XtraForm
 {
     private readonly string itemCode;
     private readonly string documentKey;

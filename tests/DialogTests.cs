@@ -61,6 +61,7 @@ public class DialogTests
     [Fact]
     public void ConfirmDialogsAnswerDecidesWhetherTheChangeGoesOn()
     {
+        AppSettings.CurrentAccessMode = AppSettings.AccessMode.Approval;
         Func<string, bool> deleteDocument = button =>
         {
             ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
@@ -71,8 +72,16 @@ public class DialogTests
             }
             return true;
         };
-        Assert.False(deleteDocument("cancelButton"));
-        Assert.True(deleteDocument("okButton"));
+        try
+        {
+            Assert.False(deleteDocument("cancelButton"));
+            Assert.True(deleteDocument("okButton"));
+        }
+        finally
+        {
+            AppSettings.CurrentAccessMode = AppSettings.AccessMode.Default;
+        }
+        Assert.Equal(ConfirmDialog.ApprovalResult.Approved, new ConfirmDialog(AppContext.CurrentUser).RequestApproval(null, "-1292037678", DataHelper.EditMode.Edit, "DOC-7"));
     }
 
     [Fact]
@@ -155,6 +164,33 @@ public class DialogTests
         DataTable edited = editor.aplp();
         Assert.Equal(2, edited.Rows.Count);
         Assert.Equal(20m, edited.Rows[1][StringResolver.sen(-1292165291)]);
+    }
+
+    [Fact]
+    public void DetailForm3ShowsTheItemRecordOfTheLinesCode()
+    {
+        Program.LoadSettings();
+        string code = "t" + Guid.NewGuid().ToString("N");
+        Func<string, int> sql = text => AppContext.Connection.Use(db =>
+        {
+            using (var command = new Npgsql.NpgsqlCommand(text, db))
+            {
+                command.Parameters.AddWithValue("p0", code);
+                return command.ExecuteNonQuery();
+            }
+        });
+        sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Bolt M6', 'PCS', 2.5)");
+        try
+        {
+            DetailForm3 form = new DetailForm3(code);
+            string name = null;
+            Drive(form, () => name = Find<TextBox>(form, "nameEdit").Text, "okButton", () => (int)form.ShowDialog());
+            Assert.Equal("Bolt M6", name);
+        }
+        finally
+        {
+            sql("DELETE FROM item WHERE code = @p0");
+        }
     }
 
     /// <summary>
