@@ -95,6 +95,26 @@ namespace DevExpress.XtraGrid
         {
             base.DataSource = rows;
         }
+
+        /// <summary>
+        /// Every move of the current cell passes here: a move to another row first saves the
+        /// edited cell, then lets the view validate and save the row it leaves (or refuse the move).
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            int leaving = this.CurrentCellAddress.Y;
+            if (leaving >= 0 && rowIndex != leaving && this.mainView != null)
+            {
+                if (this.IsCurrentCellInEditMode && !this.EndEdit())
+                    return false;
+                if (!this.mainView.LeaveRow(leaving))
+                    return false;
+            }
+            bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            if (moved && leaving >= 0 && rowIndex != leaving && this.mainView != null)
+                this.mainView.AfterRowChange();
+            return moved;
+        }
     }
 
     /// <summary>The views a grid owns.</summary>

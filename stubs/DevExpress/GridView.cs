@@ -28,6 +28,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal abstract void OnDataSourceChanged();
 
+        /// <summary>The focus is about to leave the grid row at the index; false keeps it there.</summary>
+        internal abstract bool LeaveRow(int rowIndex);
+
+        /// <summary>The focus has moved to another row.</summary>
+        internal abstract void AfterRowChange();
+
         public abstract void BeginInit();
 
         public abstract void EndInit();
@@ -80,6 +86,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         bool hasValidatedValue;
         object validatedValue;
         Control cellEditor;
+        DataRowView newItemRow;
+        bool newItemRowEdited;
 
         public GridView()
         {
@@ -195,7 +203,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (this.rows[i].IsNew)
                         return i;
                 }
-                return this.grid.AllowUserToAddRows ? this.grid.Rows.Count - 1 : -1;
+                return -1;
             }
             return rowHandle >= 0 && rowHandle < this.rows.Count ? rowHandle : -1;
         }
@@ -288,6 +296,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataRowView row = this.RowOf(rowHandle);
             if (row == null || fieldName == null || !row.Row.Table.Columns.Contains(fieldName))
                 return;
+            if (row == this.newItemRow)
+                this.StartNewItemRow();
             object stored = value ?? DBNull.Value;
             object old = row.Row[fieldName];
             if (object.Equals(old, stored) || (old is DBNull && stored is DBNull))
@@ -373,12 +383,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     row.CancelEdit();
                     this.rowDirty = false;
+                    this.newItemRow = null;
                 }
                 else
                 {
                     row.Delete();
                 }
             }
+            this.EnsureNewItemRow();
         }
 
         /// <summary>The index in the data source's table of the focused row (-1 for none).</summary>
@@ -474,8 +486,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             bool editable = this.OptionsBehavior.Editable;
             this.grid.ReadOnly = !editable;
-            this.grid.AllowUserToAddRows = editable && this.OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom
-                && this.rows != null && this.rows.AllowNew;
+            this.EnsureNewItemRow();
             this.grid.MultiSelect = this.MultiSelect;
             this.grid.SelectionMode = this.FocusRectStyle == DrawFocusRectStyle.RowFocus
                 || (this.MultiSelect && this.OptionsSelection.MultiSelectMode == GridMultiSelectMode.RowSelect)
@@ -661,9 +672,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellParsing += this.OnCellParsing;
             grid.CellValueChanged += this.OnCellValueChanged;
             grid.CurrentCellDirtyStateChanged += this.OnCurrentCellDirtyStateChanged;
-            grid.RowValidating += this.OnRowValidating;
-            grid.RowValidated += this.OnRowValidated;
-            grid.UserAddedRow += this.OnUserAddedRow;
             grid.CellFormatting += this.OnCellFormatting;
             grid.CellClick += this.OnCellClick;
             grid.MouseDown += this.OnGridMouseDown;
@@ -687,9 +695,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellParsing -= this.OnCellParsing;
             grid.CellValueChanged -= this.OnCellValueChanged;
             grid.CurrentCellDirtyStateChanged -= this.OnCurrentCellDirtyStateChanged;
-            grid.RowValidating -= this.OnRowValidating;
-            grid.RowValidated -= this.OnRowValidated;
-            grid.UserAddedRow -= this.OnUserAddedRow;
             grid.CellFormatting -= this.OnCellFormatting;
             grid.CellClick -= this.OnCellClick;
             grid.MouseDown -= this.OnGridMouseDown;
@@ -704,6 +709,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (this.grid == null || this.hookedGrid != this.grid)
                 return;
+            if (this.newItemRow != null && this.newItemRow.IsNew)
+                this.newItemRow.CancelEdit();
+            this.newItemRow = null;
             this.rows = this.grid.DataViewOf();
             this.rowDirty = false;
             this.detachedFocus = GridControl.InvalidRowHandle;
@@ -783,6 +791,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn column = this.ColumnAt(e.ColumnIndex);
             if (column == null)
                 return;
+            if (e.RowIndex < this.rows.Count && this.rows[e.RowIndex] == this.newItemRow)
+                this.StartNewItemRow();
             int handle = this.HandleOf(e.RowIndex);
             if (this.CustomRowCellEdit != null)
                 this.CustomRowCellEdit(this, new CustomRowCellEditEventArgs(handle, column, this.GetRowCellValue(handle, column), column.ColumnEdit));
@@ -848,7 +858,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         void OnCellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             this.hasValidatedValue = false;
-            if (!this.grid.IsCurrentCellInEditMode || !this.grid.IsCurrentCellDirty)
+            IDataGridViewEditingControl editor = this.grid.EditingControl as IDataGridViewEditingControl;
+            if (!this.grid.IsCurrentCellInEditMode || !(this.grid.IsCurrentCellDirty || (editor != null && editor.EditingControlValueChanged)))
                 return;
             DataGridViewCell cell = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
             object value = e.FormattedValue;
@@ -925,75 +936,153 @@ namespace DevExpress.XtraGrid.Views.Grid
                 this.CellValueChanged(this, new CellValueChangedEventArgs(handle, column, this.GetRowCellValue(handle, column)));
         }
 
-        void OnUserAddedRow(object sender, DataGridViewRowEventArgs e)
+        bool WantsNewItemRow
         {
+            get
+            {
+                return this.OptionsBehavior.Editable && this.OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom
+                    && this.rows != null && this.rows.AllowNew;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the empty row at the bottom where a new row is typed: a row added to the DataView
+        /// but not to its table until it is left with its values valid.
+        /// </summary>
+        void EnsureNewItemRow()
+        {
+            if (this.newItemRow != null && this.newItemRow.IsNew && this.newItemRow.DataView == this.rows && this.WantsNewItemRow)
+                return;
+            if (this.newItemRow != null && this.newItemRow.IsNew)
+                this.newItemRow.CancelEdit();
+            this.newItemRow = null;
+            this.newItemRowEdited = false;
+            if (!this.WantsNewItemRow || this.grid == null || this.initDepth > 0)
+                return;
+            this.quiet++;
+            try
+            {
+                this.newItemRow = this.rows.AddNew();
+            }
+            finally
+            {
+                this.quiet--;
+            }
+            int index = this.IndexOf(GridControl.NewItemRowHandle);
+            if (index >= 0 && index < this.grid.Rows.Count)
+                this.grid.Rows[index].HeaderCell.Value = "*";
+        }
+
+        /// <summary>The new item row gets its first value: InitNewRow is raised once for it.</summary>
+        void StartNewItemRow()
+        {
+            if (this.newItemRow == null || this.newItemRowEdited)
+                return;
+            this.newItemRowEdited = true;
             this.rowDirty = true;
             if (this.InitNewRow != null)
                 this.InitNewRow(this, new InitNewRowEventArgs(GridControl.NewItemRowHandle));
         }
 
-        /// <summary>Raises ValidateRow for a changed row that is being left; see InvalidRowExceptionEventArgs.</summary>
-        void OnRowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        /// <summary>After the focus moved: a new item row that was saved or dropped is replaced.</summary>
+        internal override void AfterRowChange()
         {
-            if (this.quiet > 0 || this.rows == null || e.RowIndex >= this.rows.Count)
+            if (this.quiet > 0)
                 return;
-            DataRowView row = this.rows[e.RowIndex];
-            if (!this.rowDirty && !row.IsNew)
+            this.EnsureNewItemRow();
+            this.SyncRows();
+        }
+
+        /// <summary>
+        /// Shows the DataView's rows anew when the grid's row count has drifted from it (as a
+        /// DataGridView may when a pending new row is saved), keeping the focused cell.
+        /// </summary>
+        void SyncRows()
+        {
+            if (this.grid == null || this.rows == null || this.grid.Rows.Count == this.rows.Count)
                 return;
-            int handle = this.HandleOf(e.RowIndex);
-            ValidateRowEventArgs args = new ValidateRowEventArgs(handle, row);
-            if (this.ValidateRow != null)
-                this.ValidateRow(this, args);
-            DataGridViewRow gridRow = this.grid.Rows[e.RowIndex];
-            if (args.Valid)
+            CurrencyManager manager = this.grid.BindingContext != null ? this.grid.BindingContext[this.rows] as CurrencyManager : null;
+            if (manager == null)
+                return;
+            Point cell = this.grid.CurrentCellAddress;
+            this.quiet++;
+            try
             {
-                gridRow.ErrorText = string.Empty;
-                return;
+                manager.Refresh();
+                if (cell.Y >= 0 && cell.Y < this.grid.Rows.Count && cell.X >= 0 && this.grid.Columns[cell.X].Visible)
+                    this.grid.CurrentCell = this.grid.Rows[cell.Y].Cells[cell.X];
+                int index = this.IndexOf(GridControl.NewItemRowHandle);
+                if (index >= 0 && index < this.grid.Rows.Count)
+                    this.grid.Rows[index].HeaderCell.Value = "*";
             }
-            InvalidRowExceptionEventArgs failure = new InvalidRowExceptionEventArgs(handle, row, args.ErrorText);
-            if (this.InvalidRowException != null)
-                this.InvalidRowException(this, failure);
-            switch (failure.ExceptionMode)
+            finally
             {
-                case ExceptionMode.Ignore:
-                    gridRow.ErrorText = string.Empty;
-                    this.grid.CancelEdit();
-                    row.CancelEdit();
-                    this.rowDirty = false;
-                    break;
-                case ExceptionMode.NoAction:
-                    gridRow.ErrorText = failure.ErrorText ?? string.Empty;
-                    e.Cancel = true;
-                    break;
-                default:
-                    gridRow.ErrorText = failure.ErrorText ?? string.Empty;
-                    MessageBox.Show(this.grid.FindForm(), failure.ErrorText, this.grid.FindForm() != null ? this.grid.FindForm().Text : string.Empty,
-                        MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    e.Cancel = true;
-                    break;
+                this.quiet--;
             }
         }
 
-        /// <summary>Saves a changed row that passed ValidateRow and raises RowUpdated.</summary>
-        void OnRowValidated(object sender, DataGridViewCellEventArgs e)
+        /// <summary>
+        /// Raises ValidateRow for a changed row that is being left (see InvalidRowExceptionEventArgs
+        /// for what a failure does); a valid row is saved and RowUpdated raised.
+        /// </summary>
+        internal override bool LeaveRow(int rowIndex)
         {
-            if (!this.rowDirty || this.quiet > 0 || this.rows == null || e.RowIndex >= this.rows.Count)
-                return;
+            if (this.quiet > 0 || this.rows == null || rowIndex >= this.rows.Count)
+                return true;
+            DataRowView row = this.rows[rowIndex];
+            if (row == this.newItemRow && !this.newItemRowEdited)
+                return true;
+            if (!this.rowDirty && !row.IsNew)
+                return true;
+            int handle = this.HandleOf(rowIndex);
+            ValidateRowEventArgs args = new ValidateRowEventArgs(handle, row);
+            if (this.ValidateRow != null)
+                this.ValidateRow(this, args);
+            DataGridViewRow gridRow = this.grid.Rows[rowIndex];
+            if (!args.Valid)
+            {
+                InvalidRowExceptionEventArgs failure = new InvalidRowExceptionEventArgs(handle, row, args.ErrorText);
+                if (this.InvalidRowException != null)
+                    this.InvalidRowException(this, failure);
+                if (failure.ExceptionMode != ExceptionMode.Ignore)
+                {
+                    gridRow.ErrorText = failure.ErrorText ?? string.Empty;
+                    if (failure.ExceptionMode == ExceptionMode.DisplayError)
+                    {
+                        Form form = this.grid.FindForm();
+                        MessageBox.Show(form, failure.ErrorText, form != null ? form.Text : string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    return false;
+                }
+                gridRow.ErrorText = string.Empty;
+                this.grid.CancelEdit();
+                row.CancelEdit();
+                this.rowDirty = false;
+                if (row == this.newItemRow)
+                    this.newItemRow = null;
+                return true;
+            }
+            gridRow.ErrorText = string.Empty;
             this.rowDirty = false;
-            DataRowView row = this.rows[e.RowIndex];
             CurrencyManager manager = this.grid.BindingContext != null ? this.grid.BindingContext[this.rows] as CurrencyManager : null;
-            if (manager != null)
+            if (manager != null && manager.Position == rowIndex)
                 manager.EndCurrentEdit();
             else
                 row.EndEdit();
-            int handle = -1;
-            for (int i = 0; i < this.rows.Count && handle < 0; i++)
+            if (row == this.newItemRow)
+            {
+                row.EndEdit();
+                this.newItemRow = null;
+            }
+            int saved = -1;
+            for (int i = 0; i < this.rows.Count && saved < 0; i++)
             {
                 if (this.rows[i].Row == row.Row)
-                    handle = i;
+                    saved = i;
             }
-            if (handle >= 0 && this.RowUpdated != null)
-                this.RowUpdated(this, new RowObjectEventArgs(handle, row));
+            if (saved >= 0 && this.RowUpdated != null)
+                this.RowUpdated(this, new RowObjectEventArgs(saved, row));
+            return true;
         }
 
         void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
