@@ -501,14 +501,17 @@ internal static class AppSettings
 
     // == Menus and queries ==
 
-    /// <summary>The values a list's context menu passes back for add, edit and delete.</summary>
-    public static string MenuAdd { get; set; } = "Add";
-    public static string MenuEdit { get; set; } = "Edit";
-    public static string MenuDelete { get; set; } = "Delete";
+    /// <summary>
+    /// The captions a list's context menu passes back for add, edit and delete: the string-table
+    /// entries that the other list windows compare the picked item with.
+    /// </summary>
+    public static string MenuAdd => StringResolver.Get(-1292807187);
+    public static string MenuEdit => StringResolver.Get(-1292807181);
+    public static string MenuDelete => StringResolver.Get(-1292807290);
 
     /// <summary>The permission key of the bank list.</summary>
-    public static string BankMenuKey { get; set; } = "Bank";
+    public static string BankMenuKey { get; set; } = nameof(BankMenuKey);
 
-    /// <summary>The equality operator of a query condition.</summary>
-    public const string OpEqual = "=";
+    /// <summary>The equality operator of a query condition, as the string table gives it to the other conditions.</summary>
+    public static string OpEqual => StringResolver.Get(-1292828373);
 }

@@ -374,6 +374,47 @@ internal static class Messages
         return DBNull.Value;
     }
 
+    // ---- code lists (table code_list): payment kinds, document types and detail kinds ----
+
+    const string PaymentList = "payment";
+    const string TypeList = "type";
+    const string DetailList = "detail";
+
+    /// <summary>
+    /// The other side of a list entry: the name of a code (<paramref name="byName"/> false) or the code
+    /// of a name. A value the list does not hold comes back as it is, so a code already stored stays.
+    /// </summary>
+    static string Look(string list, string value, bool byName)
+    {
+        DataAccess access = new DataAccess(AppContext.Connection);
+        access.SetQuery(byName ? "SELECT code AS found FROM code_list WHERE list = @list AND name = @value"
+                               : "SELECT name AS found FROM code_list WHERE list = @list AND code = @value");
+        access.AddParameter("list", list);
+        access.AddParameter("value", value ?? string.Empty);
+        DataTable rows = null;
+        return access.Fill(string.Empty, ref rows, true) > 0 || rows.Rows.Count == 0 ? value : Convert.ToString(rows.Rows[0]["found"]);
+    }
+
+    /// <summary>The code of a payment kind shown by its name.</summary>
+    public static string ToPaymentCode(string name) => Look(PaymentList, name, true);
+    public static string vbj(string name) => ToPaymentCode(name);
+
+    /// <summary>The name a payment kind's code is shown by.</summary>
+    public static string ToPaymentName(string code) => Look(PaymentList, code, false);
+    public static string vbk(string code) => ToPaymentName(code);
+
+    /// <summary>The code of a document type shown by its name.</summary>
+    public static string ToCode(string name) => Look(TypeList, name, true);
+    public static string vbn(string name) => ToCode(name);
+
+    /// <summary>The name a document type's code is shown by.</summary>
+    public static string Translate(string code) => Look(TypeList, code, false);
+    public static string vbo(string code) => Translate(code);
+
+    /// <summary>The name a detail line's kind is shown by, and the kind of a name shown.</summary>
+    public static string vbs(string code) => Look(DetailList, code, false);
+    public static string vbt(string name) => Look(DetailList, name, true);
+
     /// <summary>The hints of the value editors that the forms open (tax, phone, unit, payment, region).</summary>
     public static string vbe() => nameof(vbe);
     public static string UnitPrompt() => nameof(UnitPrompt);

@@ -113,3 +113,13 @@ CREATE TABLE IF NOT EXISTS journal (
 );
 CREATE INDEX IF NOT EXISTS journal_document ON journal (document_no);
 CREATE INDEX IF NOT EXISTS journal_account ON journal (account, posting_date);
+
+-- The short lists whose entries the forms store by code and show by name (Messages): payment kinds
+-- ("payment"), document types ("type") and detail kinds ("detail"), in their order of showing.
+CREATE TABLE IF NOT EXISTS code_list (
+    list text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL,
+    position integer NOT NULL DEFAULT 0,
+    PRIMARY KEY (list, code)
+);

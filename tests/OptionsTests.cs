@@ -31,4 +31,29 @@ public class OptionsTests
         Assert.Equal(0, batch.Commit(out error));
         Assert.Equal(0m, options.aeyl(DateTime.Today, customer));
     }
+
+    [Fact]
+    public void PaymentKindsAreStoredByCodeAndShownByName()
+    {
+        Program.LoadSettings();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 8);
+        DataAccess access = new DataAccess(AppContext.Connection);
+        access.SetQuery("INSERT INTO code_list (list, code, name) VALUES ('payment', @code, @name)");
+        access.AddParameter("code", "c" + run);
+        access.AddParameter("name", "n" + run);
+        access.ExecuteCommand();
+        try
+        {
+            Assert.Equal("c" + run, Messages.ToPaymentCode("n" + run));
+            Assert.Equal("n" + run, Messages.ToPaymentName("c" + run));
+            // A value the list does not hold is kept as it is.
+            Assert.Equal("x" + run, Messages.ToPaymentCode("x" + run));
+        }
+        finally
+        {
+            access.SetQuery("DELETE FROM code_list WHERE code = @code");
+            access.AddParameter("code", "c" + run);
+            access.ExecuteCommand();
+        }
+    }
 }
