@@ -28,8 +28,8 @@ internal sealed class ComboBinder
         return DataAccess.FirstRow(this.connection, sql, namesAndValues);
     }
 
-    /// <summary>Runs a statement of the binder's own; a failure comes back as its text.</summary>
-    private string Run(string sql, params object[] namesAndValues)
+    /// <summary>Runs a statement of the binder's own. Its callers report nothing: a hold or a currency that could not be stored is simply not there when it is read.</summary>
+    private void Run(string sql, params object[] namesAndValues)
     {
         DataAccess access = new DataAccess(this.connection);
         access.SetQuery(sql);
@@ -39,7 +39,6 @@ internal sealed class ComboBinder
         }
         string error;
         access.Execute(true, out error);
-        return error;
     }
 
     // ---- currencies ----
