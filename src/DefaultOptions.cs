@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 /// <summary>
 /// The posting defaults and the journal: the options that hold default values and accounts (table
@@ -75,6 +77,51 @@ internal sealed class DefaultOptions
         DataRow row = First(this.connection, "SELECT " + column + " FROM account WHERE code = @code", "code", code);
         return row == null ? null : row[column];
     }
+
+    /// <summary>
+    /// Offers the chart's accounts in a pick list, by name, with the code as the value: those whose
+    /// code starts with <paramref name="prefix"/> (all for an empty one), with an empty first entry
+    /// when <paramref name="withBlank"/>, and only the accounts of the session's branch (and those of
+    /// every branch) when <paramref name="branchOnly"/> - for a station that is not joined to one
+    /// database of its own.
+    /// </summary>
+    public void BindAccounts(RepositoryItemLookUpEditBase list, string prefix, bool withBlank, bool branchOnly)
+    {
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery("SELECT code, name FROM account WHERE code LIKE @prefix || '%'"
+            + (branchOnly ? " AND branch IN ('', @branch)" : string.Empty) + " ORDER BY code");
+        access.AddParameter("prefix", prefix ?? string.Empty);
+        if (branchOnly)
+        {
+            access.AddParameter("branch", AppSettings.BranchCode);
+        }
+        DataTable accounts = null;
+        if (access.Fill("account", ref accounts, true) > 0)
+        {
+            accounts = new DataTable("account");
+            accounts.Columns.Add("code");
+            accounts.Columns.Add("name");
+        }
+        if (withBlank)
+        {
+            DataRow blank = accounts.NewRow();
+            blank["code"] = string.Empty;
+            blank["name"] = string.Empty;
+            accounts.Rows.InsertAt(blank, 0);
+        }
+        list.ValueMember = "code";
+        list.DisplayMember = "name";
+        list.DataSource = accounts;
+    }
+
+    public void BindAccounts(LookUpEdit editor, string prefix, bool withBlank, bool branchOnly) => this.BindAccounts(editor.Properties, prefix, withBlank, branchOnly);
+    public void FillAccounts(LookUpEdit editor, string prefix, bool withBlank, bool branchOnly) => this.BindAccounts(editor.Properties, prefix, withBlank, branchOnly);
+    public void aeyl(LookUpEdit editor, string prefix, bool withBlank, bool branchOnly) => this.BindAccounts(editor.Properties, prefix, withBlank, branchOnly);
+    public void aeyl(SearchLookUpEdit editor, string prefix, bool withBlank, bool branchOnly) => this.BindAccounts(editor.Properties, prefix, withBlank, branchOnly);
+    public void aeyl(LookUpEdit editor, string prefix, bool withBlank) => this.BindAccounts(editor.Properties, prefix, withBlank, false);
+    public void aeyl(RepositoryItemLookUpEditBase list, string prefix) => this.BindAccounts(list, prefix, true, false);
+    public void aeyl(RepositoryItemLookUpEditBase list) => this.BindAccounts(list, string.Empty, true, false);
+    public void aeyl(SearchLookUpEdit editor) => this.BindAccounts(editor.Properties, string.Empty, true, false);
 
     /// <summary>An account's balance on a day: its debits less its credits up to that day; 0 when it cannot be read.</summary>
     public decimal aeyl(DateTime date, string account)

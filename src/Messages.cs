@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 /// <summary>
 /// The message and hint codes that the forms show (status-bar hints, column errors, message boxes)
@@ -255,20 +257,28 @@ internal static class Messages
 
     /// <summary>
     /// Whether a document may be dated <paramref name="date"/>: not when the date is empty, nor when it
-    /// falls before the first day of the working period (AppSettings.PeriodYear and PeriodMonth), which
-    /// is closed. The refusal's code comes back in <paramref name="message"/>, and is shown in a
-    /// message box when <paramref name="show"/> is set.
+    /// falls in a closed period: before the first day of the working period (AppSettings.PeriodYear and
+    /// PeriodMonth), or up to the end of a period the books were closed for (ComboBinder). The refusal
+    /// comes back in <paramref name="message"/> as its code and the date the books are closed up to,
+    /// and is shown in a message box when <paramref name="show"/> is set.
     /// </summary>
     public static bool CheckPeriod(DateTime date, bool show, out string message)
     {
         message = string.Empty;
+        DateTime periodStart = new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1);
         if (date == DateTime.MinValue)
         {
             message = InvalidDate;
         }
-        else if (date.Date < new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1))
+        else
         {
-            message = ClosedPeriod;
+            string closedUntil = date.Date < periodStart
+                ? periodStart.AddDays(-1).ToShortDateString()
+                : new ComboBinder(AppContext.Connection).GetPeriodNotice(date);
+            if (closedUntil.Length > 0)
+            {
+                message = ClosedPeriod + " " + closedUntil;
+            }
         }
         if (message.Length > 0 && show)
         {
@@ -414,6 +424,65 @@ internal static class Messages
     /// <summary>The name a detail line's kind is shown by, and the kind of a name shown.</summary>
     public static string vbs(string code) => Look(DetailList, code, false);
     public static string vbt(string name) => Look(DetailList, name, true);
+
+    /// <summary>The currency when its amounts are converted (it has a rate other than 1 stored); empty for the home currency.</summary>
+    public static string vbu(string currency)
+    {
+        return Rate(currency) == 1m ? string.Empty : currency;
+    }
+
+    /// <summary>An amount in the currency, converted at its stored rate.</summary>
+    public static decimal vbe(string currency, decimal amount)
+    {
+        return amount * Rate(currency);
+    }
+
+    static decimal Rate(string currency) => new ComboBinder(AppContext.Connection).GetRate(currency ?? string.Empty);
+
+    // ---- pick lists and buttons ----
+
+    const string MarkHint = nameof(MarkHint);
+
+    /// <summary>Lists the names of a code list, in their order, as the items of a combo.</summary>
+    static void Fill(ComboBoxItemCollection items, string list)
+    {
+        DataAccess access = new DataAccess(AppContext.Connection);
+        access.SetQuery("SELECT name FROM code_list WHERE list = @list ORDER BY position, code");
+        access.AddParameter("list", list);
+        DataTable rows = null;
+        items.Clear();
+        if (access.Fill(string.Empty, ref rows, true) == 0)
+        {
+            foreach (DataRow row in rows.Rows)
+            {
+                items.Add(Convert.ToString(row["name"]));
+            }
+        }
+    }
+
+    /// <summary>Offers the payment kinds in the combo and shows <paramref name="selected"/> in it.</summary>
+    public static void FillPaymentTypes(ComboBoxEdit combo, string selected)
+    {
+        Fill(combo.Properties.Items, PaymentList);
+        combo.EditValue = selected;
+    }
+
+    public static void vbe(ComboBoxEdit combo, string selected) => FillPaymentTypes(combo, selected);
+
+    /// <summary>Offers the document types in a combo, or in a grid column's combo.</summary>
+    public static void vbh(ComboBoxEdit combo) => Fill(combo.Properties.Items, TypeList);
+    public static void vbh(RepositoryItemComboBox combo) => Fill(combo.Items, TypeList);
+    public static void vbe(ComboBoxEdit combo) => vbh(combo);
+    public static void LoadStatusItems(RepositoryItemComboBox combo) => vbh(combo);
+
+    /// <summary>Gives a list's mark button its hint.</summary>
+    public static void SetMarkHint(DropDownButton button)
+    {
+        button.ToolTip = MarkHint;
+    }
+
+    public static void ApplyMarkMenu(DropDownButton button) => SetMarkHint(button);
+    public static void vbe(DropDownButton button) => SetMarkHint(button);
 
     /// <summary>The hints of the value editors that the forms open (tax, phone, unit, payment, region).</summary>
     public static string vbe() => nameof(vbe);

@@ -124,12 +124,14 @@ CREATE TABLE IF NOT EXISTS app_option (
     value text NOT NULL DEFAULT ''
 );
 
--- The chart of accounts as DefaultOptions reads it: an account's name, currency and default flag.
+-- The chart of accounts as DefaultOptions reads it: an account's name, currency, default flag and
+-- branch (empty: every branch's).
 CREATE TABLE IF NOT EXISTS account (
     code text PRIMARY KEY,
     name text NOT NULL DEFAULT '',
     currency text NOT NULL DEFAULT '',
-    is_default boolean NOT NULL DEFAULT false
+    is_default boolean NOT NULL DEFAULT false,
+    branch text NOT NULL DEFAULT ''
 );
 
 -- The journal lines that documents post (DefaultOptions): per document and line, the account or

@@ -56,4 +56,34 @@ public class OptionsTests
             access.ExecuteCommand();
         }
     }
+
+    [Fact]
+    public void AnAccountListOffersTheAccountsOfThePrefixAndOfTheBranch()
+    {
+        Program.LoadSettings();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 8);
+        DataAccess access = new DataAccess(AppContext.Connection);
+        access.SetQuery("INSERT INTO account (code, name, branch) VALUES (@p || '1', 'a', ''), (@p || '2', 'b', 'here'), (@p || '3', 'c', 'there')");
+        access.AddParameter("p", run);
+        access.ExecuteCommand();
+        try
+        {
+            AppSettings.BranchCode = "here";
+            var list = new DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit();
+            new DefaultOptions().BindAccounts(list, run, true, true);
+            DataTable accounts = (DataTable)list.DataSource;
+            // The empty first entry, the account of every branch and the one of this branch.
+            Assert.Equal(new[] { "", run + "1", run + "2" }, new[] { accounts.Rows[0]["code"], accounts.Rows[1]["code"], accounts.Rows[2]["code"] });
+            Assert.Equal(3, accounts.Rows.Count);
+            new DefaultOptions().BindAccounts(list, run, false, false);
+            Assert.Equal(3, ((DataTable)list.DataSource).Rows.Count);
+        }
+        finally
+        {
+            AppSettings.BranchCode = string.Empty;
+            access.SetQuery("DELETE FROM account WHERE code LIKE @p || '%'");
+            access.AddParameter("p", run);
+            access.ExecuteCommand();
+        }
+    }
 }
