@@ -103,7 +103,7 @@ namespace DevExpress.XtraGrid
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             int leaving = this.CurrentCellAddress.Y;
-            if (leaving >= 0 && rowIndex != leaving && this.mainView != null)
+            if (leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && leaving < this.Rows.Count && this.mainView != null)
             {
                 if (this.IsCurrentCellInEditMode && !this.EndEdit())
                     return false;
@@ -111,7 +111,7 @@ namespace DevExpress.XtraGrid
                     return false;
             }
             bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-            if (moved && leaving >= 0 && rowIndex != leaving && this.mainView != null)
+            if (moved && leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && this.mainView != null)
                 this.mainView.AfterRowChange();
             return moved;
         }

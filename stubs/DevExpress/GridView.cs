@@ -391,6 +391,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
             }
             this.EnsureNewItemRow();
+            this.SyncRows();
         }
 
         /// <summary>The index in the data source's table of the focused row (-1 for none).</summary>
@@ -612,6 +613,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 this.grid.CancelEdit();
+                if (this.grid.CurrentCell != null)
+                    this.grid.CurrentCell = null;
                 this.grid.Columns.Clear();
                 List<GridColumn> ordered = new List<GridColumn>(this.Columns);
                 ordered.Sort(delegate(GridColumn a, GridColumn b)
@@ -675,6 +678,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellFormatting += this.OnCellFormatting;
             grid.CellClick += this.OnCellClick;
             grid.MouseDown += this.OnGridMouseDown;
+            grid.Enter += this.OnGridEnter;
             grid.MouseUp += this.OnGridMouseUp;
             grid.KeyDown += this.OnGridKeyDown;
             grid.ColumnDisplayIndexChanged += this.OnColumnDisplayIndexChanged;
@@ -698,6 +702,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellFormatting -= this.OnCellFormatting;
             grid.CellClick -= this.OnCellClick;
             grid.MouseDown -= this.OnGridMouseDown;
+            grid.Enter -= this.OnGridEnter;
             grid.MouseUp -= this.OnGridMouseUp;
             grid.KeyDown -= this.OnGridKeyDown;
             grid.ColumnDisplayIndexChanged -= this.OnColumnDisplayIndexChanged;
@@ -1027,7 +1032,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         internal override bool LeaveRow(int rowIndex)
         {
-            if (this.quiet > 0 || this.rows == null || rowIndex >= this.rows.Count)
+            if (this.quiet > 0 || this.rows == null || rowIndex >= this.rows.Count || rowIndex >= this.grid.Rows.Count)
                 return true;
             DataRowView row = this.rows[rowIndex];
             if (row == this.newItemRow && !this.newItemRowEdited)
@@ -1119,8 +1124,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                 link.PerformClick(this);
         }
 
+        /// <summary>A reload of the rows drops the new item row; it is back when the grid is used.</summary>
+        void OnGridEnter(object sender, EventArgs e)
+        {
+            this.AfterRowChange();
+        }
+
         void OnGridMouseDown(object sender, MouseEventArgs e)
         {
+            this.AfterRowChange();
             if (e.Button != MouseButtons.Right)
                 return;
             DataGridView.HitTestInfo hit = this.grid.HitTest(e.X, e.Y);

@@ -59,7 +59,7 @@ namespace DevExpress.Utils
         }
 
         /// <summary>The WinForms content alignment that these options describe.</summary>
-        public ContentAlignment ToContentAlignment(ContentAlignment fallback)
+        internal ContentAlignment ToContentAlignment(ContentAlignment fallback)
         {
             int column;
             switch (this.hAlignment)
@@ -140,23 +140,12 @@ namespace DevExpress.Utils
         }
     }
 
-    /// <summary>A display or edit format: how a value is turned into text.</summary>
+    /// <summary>A display or edit format: how a value is turned into text (grid cells show their column's).</summary>
     public class FormatInfo
     {
         public FormatType FormatType { get; set; }
 
         public string FormatString { get; set; }
-
-        /// <summary>The value as text in this format (plain text when no format applies).</summary>
-        public string Format(object value)
-        {
-            if (value == null || value is DBNull)
-                return string.Empty;
-            IFormattable formattable = value as IFormattable;
-            if (this.FormatType != FormatType.None && !string.IsNullOrEmpty(this.FormatString) && formattable != null)
-                return formattable.ToString(this.FormatString, null);
-            return Convert.ToString(value);
-        }
     }
 }
 
