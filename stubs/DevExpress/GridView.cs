@@ -225,7 +225,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return this.HandleOf(this.grid.CurrentCell.RowIndex);
                 if (this.rows == null || this.rows.Count == 0)
                     return GridControl.InvalidRowHandle;
-                return this.detachedFocus >= 0 && this.detachedFocus < this.rows.Count ? this.detachedFocus : 0;
+                int index = this.detachedFocus >= 0 && this.detachedFocus < this.rows.Count ? this.detachedFocus : 0;
+                return this.rows[index].IsNew ? GridControl.NewItemRowHandle : index;
             }
             set
             {
@@ -1006,14 +1007,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (this.grid == null || this.rows == null || this.grid.Rows.Count == this.rows.Count)
                 return;
-            CurrencyManager manager = this.grid.BindingContext != null ? this.grid.BindingContext[this.rows] as CurrencyManager : null;
-            if (manager == null)
-                return;
             Point cell = this.grid.CurrentCellAddress;
             this.quiet++;
             try
             {
-                manager.Refresh();
+                this.grid.CurrentCell = null;
+                this.grid.BindRows(null);
+                this.grid.BindRows(this.rows);
                 if (cell.Y >= 0 && cell.Y < this.grid.Rows.Count && cell.X >= 0 && this.grid.Columns[cell.X].Visible)
                     this.grid.CurrentCell = this.grid.Rows[cell.Y].Cells[cell.X];
                 int index = this.IndexOf(GridControl.NewItemRowHandle);
