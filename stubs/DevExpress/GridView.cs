@@ -225,7 +225,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return this.HandleOf(this.grid.CurrentCell.RowIndex);
                 if (this.rows == null || this.rows.Count == 0)
                     return GridControl.InvalidRowHandle;
-                return this.detachedFocus >= 0 && this.detachedFocus < this.rows.Count ? this.detachedFocus : 0;
+                int index = this.detachedFocus >= 0 && this.detachedFocus < this.rows.Count ? this.detachedFocus : 0;
+                return this.rows[index].IsNew ? GridControl.NewItemRowHandle : index;
             }
             set
             {
@@ -391,6 +392,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
             }
             this.EnsureNewItemRow();
+            this.SyncRows();
         }
 
         /// <summary>The index in the data source's table of the focused row (-1 for none).</summary>
@@ -612,6 +614,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 this.grid.CancelEdit();
+                if (this.grid.CurrentCell != null)
+                    this.grid.CurrentCell = null;
                 this.grid.Columns.Clear();
                 List<GridColumn> ordered = new List<GridColumn>(this.Columns);
                 ordered.Sort(delegate(GridColumn a, GridColumn b)
@@ -675,6 +679,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellFormatting += this.OnCellFormatting;
             grid.CellClick += this.OnCellClick;
             grid.MouseDown += this.OnGridMouseDown;
+            grid.Enter += this.OnGridEnter;
             grid.MouseUp += this.OnGridMouseUp;
             grid.KeyDown += this.OnGridKeyDown;
             grid.ColumnDisplayIndexChanged += this.OnColumnDisplayIndexChanged;
@@ -698,6 +703,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellFormatting -= this.OnCellFormatting;
             grid.CellClick -= this.OnCellClick;
             grid.MouseDown -= this.OnGridMouseDown;
+            grid.Enter -= this.OnGridEnter;
             grid.MouseUp -= this.OnGridMouseUp;
             grid.KeyDown -= this.OnGridKeyDown;
             grid.ColumnDisplayIndexChanged -= this.OnColumnDisplayIndexChanged;
@@ -1001,14 +1007,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (this.grid == null || this.rows == null || this.grid.Rows.Count == this.rows.Count)
                 return;
-            CurrencyManager manager = this.grid.BindingContext != null ? this.grid.BindingContext[this.rows] as CurrencyManager : null;
-            if (manager == null)
-                return;
             Point cell = this.grid.CurrentCellAddress;
             this.quiet++;
             try
             {
-                manager.Refresh();
+                this.grid.CurrentCell = null;
+                this.grid.BindRows(null);
+                this.grid.BindRows(this.rows);
                 if (cell.Y >= 0 && cell.Y < this.grid.Rows.Count && cell.X >= 0 && this.grid.Columns[cell.X].Visible)
                     this.grid.CurrentCell = this.grid.Rows[cell.Y].Cells[cell.X];
                 int index = this.IndexOf(GridControl.NewItemRowHandle);
@@ -1027,7 +1032,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         internal override bool LeaveRow(int rowIndex)
         {
-            if (this.quiet > 0 || this.rows == null || rowIndex >= this.rows.Count)
+            if (this.quiet > 0 || this.rows == null || rowIndex >= this.rows.Count || rowIndex >= this.grid.Rows.Count)
                 return true;
             DataRowView row = this.rows[rowIndex];
             if (row == this.newItemRow && !this.newItemRowEdited)
@@ -1119,8 +1124,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                 link.PerformClick(this);
         }
 
+        /// <summary>A reload of the rows drops the new item row; it is back when the grid is used.</summary>
+        void OnGridEnter(object sender, EventArgs e)
+        {
+            this.AfterRowChange();
+        }
+
         void OnGridMouseDown(object sender, MouseEventArgs e)
         {
+            this.AfterRowChange();
             if (e.Button != MouseButtons.Right)
                 return;
             DataGridView.HitTestInfo hit = this.grid.HitTest(e.X, e.Y);
