@@ -40,7 +40,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		int result = -1;
 		// Edits need an extra authorization unless messages are suppressed or the document is a
 		// return. The granted code is stored on the header and passed to the audit log.
-		if (editMode == DataHelper.EditMode.Edit && !suppressMessages && !isReturn && !authorizer.Authorize(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.Edit, true, out authorizationCode)) {
+		if (editMode == DataHelper.EditMode.EditState && !suppressMessages && !isReturn && !authorizer.Authorize(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.Edit, true, out authorizationCode)) {
 			return result;
 		}
 		AccessChecker2 checker = new AccessChecker2(AppContext.UserId, moduleCode);
@@ -119,7 +119,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			return result;
 		}
 		if (!suppressMessages) {
-			if (editMode == DataHelper.EditMode.Edit) {
+			if (editMode == DataHelper.EditMode.EditState) {
 				// In edit mode, the category's active state is checked only when the category
 				// differs from the one loaded with the document. An existing document can
 				// therefore be saved under a category that has since become inactive.
@@ -147,11 +147,11 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		total = default(decimal);
 		entryDate = DateTime.Now;
 		int processed = 0;
-		if (editMode == DataHelper.EditMode.New) {
+		if (editMode == DataHelper.EditMode.NewState) {
 			// A reference equal to the placeholder text, compared without regard to case, asks for
 			// a generated code. The duplicate checks below then run against the generated code.
 			if ((referenceEdit.Text.Trim()).ToUpper() == StringResolver.Get(-1292803582)) {
-				GenerateCode();
+				ApplyNextNumber();
 				code = referenceEdit.Text.Trim();
 			}
 			// The code must be free in both the main table and the secondary table. A RecordExists
@@ -224,7 +224,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				cost = default(decimal);
 				lineTotal = default(decimal);
 				price = default(decimal);
-				cost = GetItemCost(ref insertBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
+				cost = LookupAmount(ref insertBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
 				decimal addedCost, addedTax;
 				addedCost = default(decimal);
 				addedTax = default(decimal);
@@ -301,7 +301,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			noteText = (noteEdit.Text);
 			string errorText;
 			journalTotal = total;
-			AddNoteEntry(ref insertBatch, noteText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826764), entryDate);
+			PostLedgerEntries(ref insertBatch, noteText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826764), entryDate);
 			journal.AddEntry(string.Empty, 0, string.Empty, ref entryCount, ledgerAccount, journalTotal, StringResolver.Get(-1292826844), 0, string.Empty, 0, string.Empty, 0, unitName, string.Empty, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, code, StringResolver.Get(-1292826708), entryDate, StringResolver.Get(-1292814171), noteText, Convert.ToString(codePrefixEdit.EditValue), Convert.ToString(rateCombo.EditValue), Convert.ToDecimal(exchangeRateEdit.EditValue), DefaultOptions.ProjectCode, accountType, ref insertBatch);
 			// The entry counter that journal.AddEntry advances is reset once the entries are
 			// queued, so the next save starts again from zero.
@@ -333,9 +333,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 					}
 					MessageBox.Show(text, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
-				editMode = DataHelper.EditMode.View;
-				ApplyEditMode();
-				RefreshList();
+				editMode = DataHelper.EditMode.ProcessState;
+				ApplyModeState();
+				RefreshOpenViews();
 				if (!suppressMessages) {
 					DataHelper.SetStatus(Messages.Ready);
 				}
@@ -343,7 +343,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				// A status of -2 from Execute switches the form to Edit mode. This happens only in
 				// the new-document path.
 				if (status == -2) {
-					editMode = DataHelper.EditMode.Edit;
+					editMode = DataHelper.EditMode.EditState;
 				}
 				result = 1;
 				message = errorText;
@@ -352,7 +352,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 					DialogLauncher.ShowMessageDialog(text, errorText);
 				}
 			}
-		} else if (editMode == DataHelper.EditMode.Edit) {
+		} else if (editMode == DataHelper.EditMode.EditState) {
 			// An existing document cannot take the placeholder code. In that case the warning is
 			// shown only when messages are not suppressed, but the message text is always
 			// returned.
@@ -371,8 +371,8 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			if (status == 0) {
 				text = string.Format(StringResolver.Get(-1292803927), documentId);
 				MessageBox.Show(text, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				editMode = DataHelper.EditMode.Deleted;
-				ApplyEditMode();
+				editMode = DataHelper.EditMode.SuccessState;
+				ApplyModeState();
 				return result;
 			}
 			// The duplicate check runs only when the code is being renamed. Keeping the same code
@@ -530,7 +530,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 						lineTotal = default(decimal);
 						decimal unitPrice;
 						unitPrice = default(decimal);
-						cost = GetItemCost(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
+						cost = LookupAmount(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
 						decimal addedCost, addedTax;
 						addedCost = default(decimal);
 						addedTax = default(decimal);
@@ -610,7 +610,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 						decimal unitPrice;
 						lineTotal = default(decimal);
 						unitPrice = default(decimal);
-						cost = GetItemCost(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
+						cost = LookupAmount(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
 						decimal addedCost, addedTax;
 						addedCost = default(decimal);
 						addedTax = default(decimal);
@@ -655,7 +655,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 						lineTotal = default(decimal);
 						decimal unitPrice;
 						unitPrice = default(decimal);
-						cost = GetItemCost(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
+						cost = LookupAmount(ref updateBatch, DataHelper.ToText(row[StringResolver.Get(-1292202913)]), codeEdit.Text.Trim(), DataHelper.ToText(row[StringResolver.Get(-1292764193)]));
 						decimal addedCost, addedTax;
 						addedCost = default(decimal);
 						addedTax = default(decimal);
@@ -711,7 +711,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			noteText = (noteEdit.Text);
 			string errorText;
 			journalTotal = total;
-			AddNoteEntry(ref updateBatch, noteText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826764), entryDate);
+			PostLedgerEntries(ref updateBatch, noteText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826764), entryDate);
 			journal.AddEntry(string.Empty, 0, string.Empty, ref entryCount, ledgerAccount, journalTotal, StringResolver.Get(-1292826844), 0, string.Empty, 0, string.Empty, 0, unitName, string.Empty, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, string.Empty, 0, code, StringResolver.Get(-1292826708), entryDate, StringResolver.Get(-1292814171), noteText, Convert.ToString(codePrefixEdit.EditValue), Convert.ToString(rateCombo.EditValue), Convert.ToDecimal(exchangeRateEdit.EditValue), DefaultOptions.ProjectCode, accountType, ref updateBatch);
 			entryCount = 0;
 			status = updateBatch.Execute(out errorText);
@@ -737,12 +737,12 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 					}
 					MessageBox.Show(text, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
-				editMode = DataHelper.EditMode.View;
-				ApplyEditMode();
+				editMode = DataHelper.EditMode.ProcessState;
+				ApplyModeState();
 				if (!suppressMessages) {
 					// Unlike the new-document path, RefreshList runs here only when messages are
 					// not suppressed, and the progress bar is set to 100.
-					RefreshList();
+					RefreshOpenViews();
 					DataHelper.SetStatus(Messages.Ready);
 					DataHelper.ShowProgress(100);
 				}

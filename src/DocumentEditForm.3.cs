@@ -192,7 +192,7 @@ public sealed partial class DocumentEditForm : XtraForm
         // RecalculateLines return early instead of repricing loaded lines.
         isLoaded = false;
 
-        pcn();
+        LoadNewRecord();
         if (header != null && 0 < header.Rows.Count)
         {
             referenceEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292813033)]);
@@ -245,9 +245,9 @@ public sealed partial class DocumentEditForm : XtraForm
             // form is still in its previous state.
             LoadLines(id);
 
-            editMode = DataHelper.EditMode.Update;
+            editMode = DataHelper.EditMode.ProcessState;
 
-            pcm();
+            ApplyModeState();
 
             decimal paidAmount, settledAmount;
             paidAmount = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292511947)]);
@@ -291,7 +291,7 @@ public sealed partial class DocumentEditForm : XtraForm
         table = null;
         if (database.ajgr(selectCommand, ref table, true) > 0) { return; }
 
-        pck();
+        CreateItemsTable();
         if (table != null)
         {
             for (int index = 0; index < table.Rows.Count; index++)
@@ -341,7 +341,7 @@ public sealed partial class DocumentEditForm : XtraForm
             }
         }
         gridControl.DataSource = lineRows;
-        pct();
+        RecalculateTotals();
         table = null;
     }
 
@@ -377,7 +377,7 @@ public sealed partial class DocumentEditForm : XtraForm
         DataTable table = null;
         if (database.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
 
-        pck();
+        CreateItemsTable();
         if (table != null)
         {
             for (int index = 0; index < table.Rows.Count; index++)
@@ -431,7 +431,7 @@ public sealed partial class DocumentEditForm : XtraForm
             }
         }
         gridControl.DataSource = lineRows;
-        pct();
+        RecalculateTotals();
         table = null;
     }
 
@@ -466,7 +466,7 @@ public sealed partial class DocumentEditForm : XtraForm
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
         }
 
-        pct();
+        RecalculateTotals();
     }
 
     private void ApplyTaxMode()
@@ -509,7 +509,7 @@ public sealed partial class DocumentEditForm : XtraForm
             row.EndEdit();
         }
 
-        pct();
+        RecalculateTotals();
     }
 
     private void UpdateQuantityState()
@@ -530,7 +530,7 @@ public sealed partial class DocumentEditForm : XtraForm
     {
         // The permission check uses Insert level for both insert and update. Account types outside
         // the two pairs skip the check entirely.
-        if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+        if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.ProcessState)
         {
             if (accountType.Equals(AccountTypes.accn) || accountType.Equals(AccountTypes.acco))
             {
@@ -580,11 +580,11 @@ public sealed partial class DocumentEditForm : XtraForm
         if (validator.pup(id, confirm) == 2) { return; }
         if (confirm)
         {
-            if (editMode == DataHelper.EditMode.None)
+            if (editMode == DataHelper.EditMode.NewState)
             {
                 message = string.Format(StringResolver.sen(-1292190026), code);
             }
-            else if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+            else if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.ProcessState)
             {
                 message = string.Format(StringResolver.sen(-1292665953), code);
             }
@@ -593,16 +593,16 @@ public sealed partial class DocumentEditForm : XtraForm
 
         // With no pending edit, committing only refreshes the receipts and switches the form to
         // Load; nothing is written.
-        if (editMode == DataHelper.EditMode.None)
+        if (editMode == DataHelper.EditMode.NewState)
         {
             DataHelper.aqjo(50);
             if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
-            editMode = DataHelper.EditMode.Load;
-            pcm();
+            editMode = DataHelper.EditMode.SuccessState;
+            ApplyModeState();
             DataHelper.aqjo(100);
             return;
         }
-        else if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+        else if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.ProcessState)
         {
             DataHelper.aqjo(30);
 
@@ -643,10 +643,10 @@ public sealed partial class DocumentEditForm : XtraForm
                     // The audit entry is skipped when messages are suppressed.
                     AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
                 }
-                pcq();
+                RefreshOpenViews();
                 if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
-                editMode = DataHelper.EditMode.Load;
-                pcm();
+                editMode = DataHelper.EditMode.SuccessState;
+                ApplyModeState();
                 DataHelper.aqjo(100);
                 return;
             }
@@ -723,15 +723,15 @@ public sealed partial class DocumentEditForm : XtraForm
         }
 
         // Refused while inserting or with nothing pending. A message is shown and nothing changes.
-        if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.None)
+        if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.NewState)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292800457), referenceEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
-        editMode = DataHelper.EditMode.None;
-        pcn();
-        pcm();
-        pcs();
+        editMode = DataHelper.EditMode.NewState;
+        LoadNewRecord();
+        ApplyModeState();
+        ApplyDefaultNumber();
     }
 
     private void OnCommitClick(object sender, EventArgs e)
@@ -789,7 +789,7 @@ public sealed partial class DocumentEditForm : XtraForm
             // validation stays consistent.
             Messages.vbf(historyRows, lineKey);
             DataHelper.aqju((DataTable)gridControl.DataSource);
-            pct();
+            RecalculateTotals();
         }
     }
 }

@@ -86,7 +86,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // changes leaves the grid untouched.
         if (dialog.aptt() == true)
         {
-            pcp();
+            ResetToEditMode();
         }
 	}
 	
@@ -126,7 +126,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		// change and then cleared.
 		if (refreshPending == true)
 		{
-			pct();
+			RecalculateTotals();
 			refreshPending = false;
 		}
 
@@ -482,7 +482,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		// Totals are refreshed now, and the pending flag makes the next selection change refresh
 		// them again after any follow-up edits.
 		refreshPending = true;
-		pct();
+		RecalculateTotals();
 	}
 	/// <summary>
 	/// 编辑格值变动
@@ -535,7 +535,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			decimal unitFactor = calculator.sew(itemCode, unit, 1m);
 			((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitFactor);
 		}
-		pct();
+		RecalculateTotals();
 	}
 	/// <summary>
 	/// grid validate
@@ -603,7 +603,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         quantity = System.Math.Abs(quantity);
         ((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
 
-        pci(true);
+        SetColumnFocus(true);
 
         // Leaving a new-item row opens the editable column again for the next new entry.
         if (e.RowHandle < 0)
@@ -781,7 +781,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 	/// <param name="e"></param>
 	private void RefreshTotals(object sender, System.EventArgs e)
 	{
-		pct();
+		RecalculateTotals();
 	}
 	/// <summary>
 	/// 更新時間欄

@@ -15,7 +15,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ConfirmFormClosing(object sender, FormClosingEventArgs e)
     {
-        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Add)
+        if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.NewState)
         {
             DialogResult answer = MessageBox.Show(string.Format(StringResolver.Get(-1292800074), referenceEdit.EditValue), AppInfo.Title, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
@@ -37,9 +37,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 
             // Only a new entry needs discarding on No. An existing entry in edit mode keeps its
             // stored state and is not touched.
-            if (answer == DialogResult.No && editMode == DataHelper.EditMode.Add)
+            if (answer == DialogResult.No && editMode == DataHelper.EditMode.NewState)
             {
-                DiscardEntry(false);
+                CommitEntry(false);
             }
         }
 
@@ -116,7 +116,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         if (!result.Trim().Equals(string.Empty))
         {
             codeEdit.EditValue = result;
-            LoadItem(result);
+            LoadFromSource(result);
         }
     }
 
@@ -219,7 +219,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         {
             case Keys.F9:
                 if (!acceptButton.Enabled) return;
-                OnAcceptClick(null, null);
+                OnNewClick(null, null);
                 break;
             case Keys.F11:
                 // Focus is moved away first so that a pending edit is committed before the cancel
@@ -229,12 +229,12 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 noteEdit.Focus();
 
                 if (!cancelButton.Enabled) return;
-                OnCancelClick(null, null);
+                OnSaveClick(null, null);
                 break;
             case Keys.F12:
                 e.Handled = true;
                 if (!refreshButton.Enabled) return;
-                OnRefreshClick(null, null);
+                OnCommitClick(null, null);
                 break;
             case Keys.P:
                 // Ctrl+P is allowed only while the delete button is enabled, and it opens the
@@ -279,7 +279,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
     {
         if (e.KeyCode == Keys.Delete)
         {
-            OnDeleteRowClick(null, null);
+            OnDeleteLineClick(null, null);
         }
         else
         {

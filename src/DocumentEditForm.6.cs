@@ -216,7 +216,7 @@ public sealed partial class DocumentEditForm : XtraForm
         this.printButton.TabIndex = 0;
         this.printButton.TabStop = false;
         this.printButton.Text = StringResolver.GetString(-1292794826);
-        this.printButton.Click += new EventHandler(this.OnPrintButtonClick);
+        this.printButton.Click += new EventHandler(this.OnDeleteLineClick);
         this.printButton.Enter += new EventHandler(this.OpenMenuItemSixteen);
         this.totalLabel.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
         this.totalLabel.AutoSizeMode = LabelAutoSizeMode.None;
@@ -662,7 +662,7 @@ public sealed partial class DocumentEditForm : XtraForm
         this.acceptButton.Size = new Size(84, 24);
         this.acceptButton.TabIndex = 0;
         this.acceptButton.Text = StringResolver.GetString(-1292800610);
-        this.acceptButton.Click += new EventHandler(this.OnAcceptButtonClick);
+        this.acceptButton.Click += new EventHandler(this.OnNewClick);
         this.acceptButton.Enter += new EventHandler(this.ClearNavigationOne);
         this.deleteButton.Image = (Image)componentResourceManager.GetObject(StringResolver.GetString(-1292806706));
         this.deleteButton.Location = new Point(277, 6);
@@ -678,7 +678,7 @@ public sealed partial class DocumentEditForm : XtraForm
         this.refreshButton.Size = new Size(84, 24);
         this.refreshButton.TabIndex = 2;
         this.refreshButton.Text = StringResolver.GetString(-1292816689);
-        this.refreshButton.Click += new EventHandler(this.OnRefreshButtonClick);
+        this.refreshButton.Click += new EventHandler(this.OnCommitClick);
         this.refreshButton.Enter += new EventHandler(this.ClearNavigationThree);
         this.headerPanel.Controls.Add(this.closeButton);
         this.headerPanel.Dock = DockStyle.Right;
@@ -700,7 +700,7 @@ public sealed partial class DocumentEditForm : XtraForm
         this.cancelButton.Size = new Size(84, 24);
         this.cancelButton.TabIndex = 1;
         this.cancelButton.Text = StringResolver.GetString(-1292825494);
-        this.cancelButton.Click += new EventHandler(this.OnCancelButtonClick);
+        this.cancelButton.Click += new EventHandler(this.OnSaveClick);
         this.cancelButton.Enter += new EventHandler(this.ClearNavigationTwo);
         this.paymentsView.FocusRectStyle = DrawFocusRectStyle.CellFocus;
         this.paymentsView.Name = StringResolver.GetString(-1292800600);
@@ -1012,6 +1012,7 @@ public sealed partial class DocumentEditForm : XtraForm
         ((ISupportInitialize)this.adjustmentEdit.Properties).EndInit();
         this.taxPanel.ResumeLayout(false);
         this.taxPanel.PerformLayout();
+        this.InitializeAddedComponents();
         base.ResumeLayout(false);
     }
 }

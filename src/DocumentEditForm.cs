@@ -93,7 +93,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
     private DevExpress.XtraEditors.LabelControl previewLabel;
     private System.Windows.Forms.Panel bodyPanel;
     private DevExpress.XtraEditors.LabelControl dateLabel;
-    private DevExpress.XtraEditors.LabelControl captionLabel;
+    private DevExpress.XtraEditors.LabelControl sourceLabel;
     private DevExpress.XtraEditors.LabelControl numberLabel;
     private DevExpress.XtraEditors.LabelControl rateLabel;
     private DevExpress.XtraEditors.LabelControl currencyLabel;
@@ -464,7 +464,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         this.memoEdit.Text = string.Empty;
         DataHelper.ajtm(Messages.uzh);
         this.comboBinder.ebh(this.rateCombo);
-        this.captionLabel.Text = rb.sen(-1292802206);
+        this.sourceLabel.Text = rb.sen(-1292802206);
         this.customerLabel.Text = rb.sen(-1292811468);
         this.comboBinder.ebb(this.categoryLookup, rb.sen(-1292802192));
         this.noteColumn.Caption = rb.sen(-1292608127);
