@@ -5,7 +5,8 @@ using DevExpress.XtraEditors;
 
 public sealed partial class DocumentEditForm2 : XtraForm
 {
-
+#if REPEATED_MEMBER
+	// The same ValidateAndSave stands in DocumentEditForm2.cs; that copy is built.
 	/// <summary>
 	/// Validates the form and saves the document with its lines. In New mode everything goes in one
 	/// insert batch; in Edit mode it is one update batch. Any failed check shows a message and
@@ -749,4 +750,5 @@ public sealed partial class DocumentEditForm2 : XtraForm
 			}
 		}
 	}
+#endif
 }

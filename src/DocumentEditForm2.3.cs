@@ -677,7 +677,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                     approval.xxg(documentType, DataHelper.EditMode.Delete, currentCode, string.Empty);
                 }
 
-                ResetForm();
+                ClearFields();
                 if (documentCodeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
                 {
                     notifier.WriteValue(documentCode);

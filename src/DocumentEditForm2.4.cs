@@ -41,10 +41,10 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 			MessageBox.Show(string.Format(StringResolver.Get(-1292800457), this.documentCodeEdit.EditValue), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Question);
 			return;
 		}
-		this.ClearForm();
+		this.ClearFields();
 		this.editMode = DataHelper.EditMode.New;
 		this.LoadDefaults();
-		this.UpdateButtons();
+		this.UpdateControls();
 	}
 
 	private void RefreshEntries(object @as, EventArgs by)
@@ -105,7 +105,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 			// The grid's table is written back before totals are recalculated, so the totals
 			// reflect the row that was just removed.
 			DataHelper.UpdateTable((DataTable)this.gridControl.DataSource);
-			this.RecalculateTotals();
+			this.UpdateTotals();
 		}
 	}
 
@@ -164,7 +164,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 		// then the flag is cleared.
 		if (this.isInitialized)
 		{
-			this.RecalculateTotals();
+			this.UpdateTotals();
 			this.isInitialized = false;
 		}
 		if (text.Equals(string.Empty))

@@ -640,7 +640,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
         if (AppSettings.CustomerPriceMode.Equals(StringResolver.Get(-1292827428)) &&
             !accountLookup.EditValue.ToString().Trim().Equals(selectedCustomer.Trim()))
         {
-            ApplyCustomerDefaults();
+            RecalculateLineTotals();
             selectedCustomer = accountLookup.EditValue.ToString().Trim();
         }
         RefreshPricing();
@@ -736,7 +736,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
             case Keys.F7:
                 if (holdButton.Enabled)
-                    OnHoldClicked(null, null);
+                    OnEmptyHandler(null, null);
                 break;
 
             // Page Down toggles focus between the grid and the value date.
@@ -882,7 +882,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
     private void OnTenthActionClicked(object sender, EventArgs e)
     {
         DataHelper.SetStatusText(Messages.TenthActionHint);
-        HandleActionShortcut(sender, e);
+        OnEmptyHandler(sender, e);
     }
 
     private void OnEleventhActionClicked(object sender, EventArgs e)

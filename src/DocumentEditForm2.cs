@@ -435,7 +435,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					}
 					MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					this.editMode = DataHelper.EditMode.View;
-					this.ApplyEditMode();
+					this.UpdateControls();
 					this.ResetEntry();
 					DataHelper.SetStatus(Messages.Saved);
 				}
@@ -476,7 +476,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 						message = string.Format(StringResolver.Get(-1292803927), this.currentId);
 						MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						this.editMode = DataHelper.EditMode.Closed;
-						this.ApplyEditMode();
+						this.UpdateControls();
 						return;
 					}
 					// Uniqueness is checked again only when the user changed the code.
@@ -761,7 +761,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 						}
 						MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						this.editMode = DataHelper.EditMode.View;
-						this.ApplyEditMode();
+						this.UpdateControls();
 						this.ResetEntry();
 						DataHelper.SetStatus(Messages.Saved);
 					}

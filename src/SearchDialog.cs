@@ -20,7 +20,7 @@ internal sealed class SearchDialog : XtraForm
 
     private readonly string itemType;
 
-    private readonly ViewModes mode;
+    private readonly string mode;
 
     private string result = string.Empty;
 
@@ -38,7 +38,7 @@ internal sealed class SearchDialog : XtraForm
 
     private Label errorLabel;
 
-    public SearchDialog(string itemType, ViewModes mode)
+    public SearchDialog(string itemType, string mode)
     {
         this.itemType = itemType ?? string.Empty;
         this.mode = mode;
@@ -180,7 +180,7 @@ internal sealed class SearchDialog : XtraForm
         this.MinimizeBox = false;
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterParent;
-        this.Text = this.mode.ToString() + ": " + this.itemType;
+        this.Text = this.mode + ": " + this.itemType;
         this.ResumeLayout(false);
     }
 }
