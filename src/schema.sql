@@ -25,6 +25,48 @@ CREATE TABLE IF NOT EXISTS price_level (
     PRIMARY KEY (item_code, level_code)
 );
 
+-- The items that lines are entered with (DetailSource): found by code or barcode.
+CREATE TABLE IF NOT EXISTS item (
+    code text PRIMARY KEY,
+    barcode text,
+    name text NOT NULL DEFAULT '',
+    unit text NOT NULL DEFAULT '',
+    item_type text NOT NULL DEFAULT '',
+    category text NOT NULL DEFAULT '',
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    picture bytea
+);
+
+-- Currencies and their exchange rates (ComboBinder): an amount is multiplied by the rate, or
+-- divided by it when operation is '/'.
+CREATE TABLE IF NOT EXISTS currency (
+    code text PRIMARY KEY,
+    rate numeric(18,6) NOT NULL DEFAULT 1,
+    operation varchar(1) NOT NULL DEFAULT '*'
+);
+
+-- Warehouses and locations that stock is posted to (ComboBinder); a closed one takes no postings.
+CREATE TABLE IF NOT EXISTS warehouse (
+    code text PRIMARY KEY,
+    name text NOT NULL DEFAULT '',
+    is_open boolean NOT NULL DEFAULT true
+);
+
+-- Closed periods: documents dated up to closed_until fall in a closed period (ComboBinder).
+CREATE TABLE IF NOT EXISTS period_close (
+    closed_until date PRIMARY KEY
+);
+
+-- Documents that a user holds open for editing, and where (ComboBinder).
+CREATE TABLE IF NOT EXISTS document_lock (
+    table_name text NOT NULL,
+    document_code text NOT NULL,
+    station text NOT NULL DEFAULT '',
+    user_id text NOT NULL DEFAULT '',
+    locked_at timestamp NOT NULL DEFAULT now(),
+    PRIMARY KEY (table_name, document_code)
+);
+
 -- == Settings, access and audit ==
 
 SET client_min_messages = warning;
@@ -72,5 +114,151 @@ CREATE TABLE IF NOT EXISTS audit_log (
     place text,
     program text,
     version text,
+    note text
+);
+
+-- Options by key (DefaultOptions.aeym, ConfigReader2): default values and default accounts; an
+-- account option's key is AccountTypes.acez of the type, warehouse or payment kind.
+CREATE TABLE IF NOT EXISTS app_option (
+    key text PRIMARY KEY,
+    value text NOT NULL DEFAULT ''
+);
+
+-- The chart of accounts as DefaultOptions reads it: an account's name, currency and default flag.
+CREATE TABLE IF NOT EXISTS account (
+    code text PRIMARY KEY,
+    name text NOT NULL DEFAULT '',
+    currency text NOT NULL DEFAULT '',
+    is_default boolean NOT NULL DEFAULT false
+);
+
+-- The journal lines that documents post (DefaultOptions): per document and line, the account or
+-- party, the side code and its debit or credit, and what the document gave with them.
+CREATE TABLE IF NOT EXISTS journal (
+    id bigserial PRIMARY KEY,
+    document_no text NOT NULL,
+    line_no integer NOT NULL,
+    posting_date date NOT NULL,
+    account text NOT NULL,
+    party text NOT NULL,
+    side text NOT NULL,
+    debit numeric(18,4) NOT NULL,
+    credit numeric(18,4) NOT NULL,
+    description text NOT NULL,
+    branch text NOT NULL,
+    currency text NOT NULL,
+    rate numeric(18,6) NOT NULL,
+    journal_type text NOT NULL,
+    status text NOT NULL,
+    posting text NOT NULL,
+    reference text NOT NULL
+);
+CREATE INDEX IF NOT EXISTS journal_document ON journal (document_no);
+CREATE INDEX IF NOT EXISTS journal_account ON journal (account, posting_date);
+-- The units an item is counted in, each with the number of base units one of it holds; the base
+-- unit has factor 1 (PriceCalculator's conversions).
+CREATE TABLE IF NOT EXISTS item_unit (
+    item_code text NOT NULL,
+    unit text NOT NULL,
+    factor numeric(18,6) NOT NULL DEFAULT 1,
+    PRIMARY KEY (item_code, unit)
+);
+
+-- An item's selling price per unit and price level, from a minimum quantity on.
+CREATE TABLE IF NOT EXISTS item_price (
+    item_code text NOT NULL,
+    unit text NOT NULL,
+    price_level text NOT NULL,
+    min_quantity numeric(18,4) NOT NULL DEFAULT 0,
+    price numeric(18,4) NOT NULL,
+    PRIMARY KEY (item_code, unit, price_level, min_quantity)
+);
+
+-- The stock on hand of an item at a location, in base units; PriceCalculator posts the movements.
+CREATE TABLE IF NOT EXISTS stock_on_hand (
+    item_code text NOT NULL,
+    location text NOT NULL,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (item_code, location)
+);
+
+-- The average cost of an item at a location, kept with its stock (average costing).
+ALTER TABLE stock_on_hand ADD COLUMN IF NOT EXISTS average_cost numeric(18,4) NOT NULL DEFAULT 0;
+
+-- A document line's stock card: what the line moved, at which price and cost; state is 'posted'
+-- or the flag a later posting gave it ('Reverse'...).
+CREATE TABLE IF NOT EXISTS stock_card (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    doc_type text NOT NULL,
+    entry_date timestamp,
+    location text,
+    item_code text,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    unit text,
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    cost numeric(18,4) NOT NULL DEFAULT 0,
+    tax numeric(18,4) NOT NULL DEFAULT 0,
+    extra numeric(18,4) NOT NULL DEFAULT 0,
+    state text NOT NULL DEFAULT 'posted'
+);
+
+-- The cost layers of received goods (FIFO): what a line brought in, at which cost, and how much of
+-- it later lines have not yet used.
+CREATE TABLE IF NOT EXISTS cost_layer (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    entry_date timestamp,
+    user_name text,
+    category text,
+    location text,
+    item_code text,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    remaining numeric(18,4) NOT NULL DEFAULT 0,
+    unit text,
+    cost numeric(18,4) NOT NULL DEFAULT 0
+);
+
+-- Serial numbers' movements: a document line takes a serial in (direction 'in') or out ('out').
+CREATE TABLE IF NOT EXISTS serial_entry (
+    serial_no text NOT NULL,
+    item_code text,
+    line_id text,
+    document_no text,
+    doc_type text,
+    location text,
+    price numeric(18,4) NOT NULL DEFAULT 0,
+    direction text NOT NULL
+);
+
+-- Payments and credit entries of documents for a customer, and the customers' credit limits.
+CREATE TABLE IF NOT EXISTS payment (
+    document_no text NOT NULL,
+    doc_type text NOT NULL,
+    account text,
+    entry_date timestamp,
+    amount numeric(18,4) NOT NULL DEFAULT 0,
+    customer_code text,
+    branch text,
+    note text
+);
+
+CREATE TABLE IF NOT EXISTS customer_credit (
+    customer_code text NOT NULL,
+    branch text NOT NULL,
+    credit_limit numeric(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (customer_code, branch)
+);
+
+-- The balance of each cash fund.
+CREATE TABLE IF NOT EXISTS fund_balance (
+    fund_code text PRIMARY KEY,
+    amount numeric(18,4) NOT NULL DEFAULT 0
+);
+
+-- An item's tax rate, with a note on it (PriceCalculator).
+CREATE TABLE IF NOT EXISTS item_tax (
+    item_code text PRIMARY KEY,
+    rate numeric(9,4) NOT NULL DEFAULT 0,
     note text
 );
