@@ -12,7 +12,7 @@ using System.Windows.Forms;
 /// new PreviewForm(documentType, documentCode, this).jes(printTable); // the rows given
 /// </code>
 /// </summary>
-public class PreviewForm : Form
+public partial class PreviewForm : Form
 {
     private readonly TabControl tableTabs;
     private readonly Label noteLabel;

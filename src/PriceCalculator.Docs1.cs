@@ -1,0 +1,64 @@
+using System.Data;
+
+/// <summary>
+/// The document forms' settlement reversals (the invoices a receipt or payment settled get their
+/// paid amount and discount back, on the open items DocumentValidator keeps), the serial moves of a
+/// re-posted or renumbered usage document, and a document's stock value.
+/// </summary>
+internal sealed partial class PriceCalculator
+{
+    /// <summary>
+    /// A settlement line of a payable (ledger) document is reversed: the invoice it settled gets the
+    /// discount and paid amount back. The location and the last amount are not part of the balance.
+    /// </summary>
+    public void UpdateLedger(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch)
+    {
+        new DocumentValidator().UpdateBalance(invoice, ViewModes.Ledger, -discount, -paid, ref batch);
+    }
+
+    public void sew(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch) { this.UpdateLedger(invoice, fund, location, discount, paid, extra, ref batch); }
+
+    /// <summary>The same reversal for a receivable (detail) document's settlement line.</summary>
+    public void UpdateDetail(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch)
+    {
+        new DocumentValidator().UpdateBalance(invoice, ViewModes.Detail, -discount, -paid, ref batch);
+    }
+
+    public void sex(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch) { this.UpdateDetail(invoice, fund, location, discount, paid, extra, ref batch); }
+
+    /// <summary>
+    /// A serial that a document line took in moves with the document: to its new number, kind,
+    /// location and price.
+    /// </summary>
+    public void MoveStockIn(string serial, string item, string lineId, string oldNumber, string newNumber, string docType, string location, decimal price, ref BatchWriter batch)
+    {
+        Queue(batch, "UPDATE serial_entry SET document_no = @new, doc_type = @type, location = @location, price = @price "
+            + "WHERE serial_no = @serial AND item_code = @item AND line_id = @line AND document_no = @old AND direction = 'in'",
+            "new", newNumber, "type", docType, "location", location, "price", price, "serial", serial, "item", item, "line", lineId, "old", oldNumber);
+    }
+
+    public void sey(string serial, string item, string lineId, string oldNumber, string newNumber, string docType, string location, decimal price, ref BatchWriter batch) { this.MoveStockIn(serial, item, lineId, oldNumber, newNumber, docType, location, price, ref batch); }
+
+    /// <summary>
+    /// After a serial is taken in again by a re-posted line, the document keeps only that line's
+    /// record of it: other lines' in-records of the serial in the document are removed.
+    /// </summary>
+    public void KeepStockIn(string lineId, string serial, string item, string documentNo, ref BatchWriter batch)
+    {
+        Queue(batch, "DELETE FROM serial_entry WHERE serial_no = @serial AND item_code = @item AND document_no = @document "
+            + "AND direction = 'in' AND line_id <> @line",
+            "serial", serial, "item", item, "document", documentNo, "line", lineId);
+    }
+
+    public void sfc(string lineId, string serial, string item, string documentNo, ref BatchWriter batch) { this.KeepStockIn(lineId, serial, item, documentNo, ref batch); }
+
+    /// <summary>
+    /// The stored value of a document's stock card lines (quantity × price, times the sign; lines of
+    /// the item and location only when those are given). The batch's queued statements have not run.
+    /// </summary>
+    public decimal GetDocumentTotal(string documentNo, string docType, int sign, string item, string location, ref BatchWriter batch)
+    {
+        return sign * this.Ask("SELECT COALESCE(SUM(quantity * price), 0) FROM stock_card WHERE document_no = @p0 AND doc_type = @p1 "
+            + "AND (@p2 = '' OR item_code = @p2) AND (@p3 = '' OR location = @p3)", 0m, documentNo, docType, item ?? string.Empty, location ?? string.Empty);
+    }
+}
