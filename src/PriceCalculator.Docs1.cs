@@ -27,19 +27,6 @@ internal sealed partial class PriceCalculator
     public void sex(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch) { this.UpdateDetail(invoice, fund, location, discount, paid, extra, ref batch); }
 
     /// <summary>
-    /// A serial that a document line took in moves with the document: to its new number, kind,
-    /// location and price.
-    /// </summary>
-    public void MoveStockIn(string serial, string item, string lineId, string oldNumber, string newNumber, string docType, string location, decimal price, ref BatchWriter batch)
-    {
-        Queue(batch, "UPDATE serial_entry SET document_no = @new, doc_type = @type, location = @location, price = @price "
-            + "WHERE serial_no = @serial AND item_code = @item AND line_id = @line AND document_no = @old AND direction = 'in'",
-            "new", newNumber, "type", docType, "location", location, "price", price, "serial", serial, "item", item, "line", lineId, "old", oldNumber);
-    }
-
-    public void sey(string serial, string item, string lineId, string oldNumber, string newNumber, string docType, string location, decimal price, ref BatchWriter batch) { this.MoveStockIn(serial, item, lineId, oldNumber, newNumber, docType, location, price, ref batch); }
-
-    /// <summary>
     /// After a serial is taken in again by a re-posted line, the document keeps only that line's
     /// record of it: other lines' in-records of the serial in the document are removed.
     /// </summary>
