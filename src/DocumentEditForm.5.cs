@@ -368,7 +368,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 
     private void OpenMenuItemEight(object sender, EventArgs e)
     {
-        DataHelper.SetStatusText(Messages.RegionHint);
+        DataHelper.SetStatusText(Messages.RegionHint());
     }
 
     private void OpenMenuItemNine(object sender, EventArgs e)

@@ -715,7 +715,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         NoOpStep();
         ResetToEditMode();
         // The row count is passed along, so zero rows is a distinct case for the category combo.
-        ComboBinder.ebb(categoryEdit, lookupFlag, i);
+        ComboBinder.UpdateWarehouseState(categoryEdit, lookupFlag, i);
     }
 
     private void NoOpInit()

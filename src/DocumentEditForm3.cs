@@ -494,7 +494,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _tbTotalQty.EditValue = _totalQty;
         _tbSubTot.EditValue = nTotal;
         // The location may be locked depending on how many lines exist.
-        ComboBinder.ebb(_cbGCType, fLocationFixed, nCount);
+        ComboBinder.UpdateWarehouseState(_cbGCType, fLocationFixed, nCount);
         _switchToEdit();
     }
 
