@@ -75,4 +75,39 @@ internal sealed partial class ComboBinder
             + "- COUNT(*) FILTER (WHERE direction = 'out') FROM serial_entry WHERE serial_no = s.code) " + stockTest, "codes", codes.ToArray());
         return string.Join(", ", found);
     }
+
+    /// <summary>Whether the owner (an account, party or group code of a voucher) stands in the chart of accounts.</summary>
+    public bool IsOwnerActive(string code)
+    {
+        return this.Values("SELECT code FROM account WHERE code = @code", "code", code ?? string.Empty).Count > 0;
+    }
+
+    /// <summary>
+    /// The next number of the table's number column: one above the highest stored, "1" for an empty
+    /// table; empty when the table cannot be read.
+    /// </summary>
+    public string NextNumber(string table, string column)
+    {
+        List<string> highest = this.Values("SELECT (COALESCE(MAX(CAST(" + column + " AS numeric)), 0) + 1)::text FROM " + table);
+        return highest.Count == 0 ? string.Empty : highest[0];
+    }
+
+    /// <summary>
+    /// What a voucher takes from its account: the account's code, name and currency from the chart.
+    /// The chart holds none of the other defaults, which come back empty or 0.
+    /// </summary>
+    public void Process(string account, out string code, out string name, out string currency, out string taxAction, out string defaultItem,
+        out int position, out decimal opening, out string entryMode, out decimal baseAmount, out string secondaryMode, out string defaultUnit)
+    {
+        code = name = currency = taxAction = defaultItem = entryMode = secondaryMode = defaultUnit = string.Empty;
+        position = 0;
+        opening = baseAmount = 0m;
+        DataRow row = this.First("SELECT code, name, currency FROM account WHERE code = @code", "code", account ?? string.Empty);
+        if (row != null)
+        {
+            code = DataHelper.ToText(row["code"]);
+            name = DataHelper.ToText(row["name"]);
+            currency = DataHelper.ToText(row["currency"]);
+        }
+    }
 }

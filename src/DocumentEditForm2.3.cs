@@ -412,11 +412,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 {
                     // Lines without a promotion code use the overload without one, so promotion
                     // pricing applies only when the code is non-empty.
-                    price = priceCalculator.sew(itemCode, accountLookup.EditValue.ToString(), unitCode, quantity, statusComboBox.Text, Convert.ToDecimal(amountEdit.EditValue));
+                    price = priceCalculator.Calculate(itemCode, accountLookup.EditValue.ToString(), unitCode, quantity, statusComboBox.Text, Convert.ToDecimal(amountEdit.EditValue));
                 }
                 else
                 {
-                    price = priceCalculator.sew(itemCode, accountLookup.EditValue.ToString(), unitCode, quantity, statusComboBox.Text, Convert.ToDecimal(amountEdit.EditValue), promoCode);
+                    price = priceCalculator.Calculate(itemCode, accountLookup.EditValue.ToString(), unitCode, quantity, statusComboBox.Text, Convert.ToDecimal(amountEdit.EditValue), promoCode);
                 }
             }
 
@@ -478,7 +478,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 else if (entryMode.Equals(StringResolver.sen(-1292827420)))
                 {
                     string foundCode;
-                    taxRate = priceCalculator.sex(descriptionEdit.Text, out foundCode);
+                    taxRate = priceCalculator.sew(descriptionEdit.Text, out foundCode);
                     taxCode = foundCode;
                     lineTax = priceCalculator.sex(lineAmount, taxRate, taxCode);
                 }
@@ -530,7 +530,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             string accountCode = accountLookup.EditValue.ToString();
             decimal quantity = DataHelper.aqke(component[StringResolver.sen(-1292803198)]);
             decimal amountValue = Convert.ToDecimal(amountEdit.EditValue);
-            decimal price = priceCalculator.sew(componentCode, accountCode, unitCode, quantity, statusComboBox.Text, amountValue);
+            decimal price = priceCalculator.Calculate(componentCode, accountCode, unitCode, quantity, statusComboBox.Text, amountValue);
             price = Math.Round(price, AppSettings.ajll);
             // The amount is quantity times the rounded price, with no discount. The product itself
             // is not rounded again.

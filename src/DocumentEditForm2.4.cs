@@ -19,19 +19,19 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 		// skip the check.
 		if (this.documentType.Equals(AccountTypes.CashReceipt) || this.documentType.Equals(AccountTypes.BankReceipt))
 		{
-			if (!this.accessChecker.CheckPermission(StringResolver.Get(-1292017070), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
+			if (!this.accessChecker.Authorize(StringResolver.Get(-1292017070), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
 			{
 				return;
 			}
 		}
 		else if (this.documentType.Equals(AccountTypes.CashPayment) || this.documentType.Equals(AccountTypes.BankPayment))
 		{
-			if (!this.accessChecker.CheckPermission(StringResolver.Get(-1292013577), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
+			if (!this.accessChecker.Authorize(StringResolver.Get(-1292013577), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
 			{
 				return;
 			}
 		}
-		else if ((this.documentType.Equals(AccountTypes.CashAdvance) || this.documentType.Equals(AccountTypes.BankAdvance)) && !this.accessChecker.CheckPermission(StringResolver.Get(-1292013696), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
+		else if ((this.documentType.Equals(AccountTypes.CashAdvance) || this.documentType.Equals(AccountTypes.BankAdvance)) && !this.accessChecker.Authorize(StringResolver.Get(-1292013696), AccessChecker.AccessLevel.Add, true, out this.SelectedValue))
 		{
 			return;
 		}
@@ -190,7 +190,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 		this.amount = d;
 		this.lastDiscountRate = num2;
 		this.lastItemCode = text2;
-		this.lineRepository.ShowItemPreview(text, this.previewPicture, this.captionLabel);
-		this.auditLog.BindItems(this.categoryComboBox, text);
+		this.lineRepository.ShowPicture(text, this.previewPicture, this.captionLabel);
+		this.auditLog.FillUnits(this.categoryComboBox, text);
 	}
 }

@@ -59,9 +59,9 @@ public sealed partial class DocumentEditForm2 : XtraForm
         decimal quantity = Convert.ToDecimal(amountEdit.EditValue);
         if (priceLevel == null)
         {
-            return priceCalculator.CalculatePrice(itemId, account, unit, factor, status, quantity);
+            return priceCalculator.Calculate(itemId, account, unit, factor, status, quantity);
         }
-        return priceCalculator.CalculatePrice(itemId, account, unit, factor, status, quantity, priceLevel);
+        return priceCalculator.Calculate(itemId, account, unit, factor, status, quantity, priceLevel);
     }
 
     /// <summary>
@@ -151,12 +151,12 @@ public sealed partial class DocumentEditForm2 : XtraForm
             decimal lineQty = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292790349)));
             decimal lineValue = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292875567)));
             string lineType = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292745024)));
-            decimal lineTotal = priceCalculator.CalculateLineTotal(lineQty, lineValue, lineType);
+            decimal lineTotal = priceCalculator.Percent(lineQty, lineValue);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292725084), lineTotal);
 
             // This uses the three-argument overload with a quantity of one, so the stored value is
             // the price of a single unit, independent of the row quantity.
-            decimal unitPrice = priceCalculator.CalculatePrice(stId, satuan, decimal.One);
+            decimal unitPrice = priceCalculator.ConvertQuantity(stId, satuan, decimal.One);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292202894), unitPrice);
         }
     }
@@ -238,7 +238,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
             // This call is made before every code lookup, using the current group selection. The
             // type-specific lookup that follows depends on it.
-            lineRepository.LookupItem(groupComboBox.EditValue.ToString());
+            lineRepository.SetBranch(groupComboBox.EditValue.ToString());
             if (documentType.Equals(StringResolver.Get(-1292813469)))
             {
                 rslt = lineRepository.LookupItem(vcode, previewPicture, captionLabel, ref val2, ref valBarcode, ref valRp, ref satuan,
@@ -578,7 +578,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
         }
 
-        auditLog.Process(currentId, insertActionName, false, string.Empty, string.Empty);
+        auditLog.SetLock(currentId, insertActionName, false, string.Empty, string.Empty);
         DataHelper.SetStatusText(Messages.FormClosed);
     }
 
@@ -592,7 +592,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
     private void ApplyNameLookup(object sender, EventArgs e)
     {
-        amountEdit.EditValue = auditLog.ParseAmount(statusComboBox.Text);
+        amountEdit.EditValue = auditLog.GetRate(statusComboBox.Text);
         RecalculateLineTotals();
     }
 
@@ -773,9 +773,9 @@ public sealed partial class DocumentEditForm2 : XtraForm
         LookupDialog f = new LookupDialog();
         if (f.ShowPicker() == 1)
         {
-            auditLog.Process(accountLookup, StringResolver.Get(-1292802192));
+            auditLog.Bind(accountLookup, StringResolver.Get(-1292802192));
             accountLookup.EditValue = f.GetSelectedResult();
-            statusComboBox.EditValue = auditLog.GetPriceLevel(f.GetSelectedResult());
+            statusComboBox.EditValue = documentLoader.aeyo(f.GetSelectedResult());
             RefreshPricing();
         }
         else

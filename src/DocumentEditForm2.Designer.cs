@@ -165,7 +165,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             q.Define(StringResolver.Resolve(-1292771887), StringResolver.Resolve(-1292828373), this.documentNumber, StringResolver.Resolve(-1292827653));
             q.Flush();
         }
-        if (!this.auditLog.Exists(stdDate) || (this.editMode == DataHelper.EditMode.New))
+        if ((this.dataGateway.Exists(StringResolver.Resolve(-1292880809), StringResolver.Resolve(-1292880829), stdDate) <= 0) || (this.editMode == DataHelper.EditMode.New))
         {
             q.Define(BatchWriter.BatchOperation.Insert, StringResolver.Resolve(-1292880809));
             q.Field(StringResolver.Resolve(-1292880829), stdDate);

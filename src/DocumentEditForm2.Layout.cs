@@ -298,7 +298,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         this.documentCodeEdit.EditValue = StringResolver.Get(-1292803582);
         this.documentDateEdit.EditValue = this.documentDateEdit.Properties.ReadOnly ? this.priceCalculator.GetServerTime() : DateTime.Now;
         this.valueDateEdit.EditValue = this.documentDateEdit.EditValue;
-        this.auditLog.Process(this.accountLookup, StringResolver.Get(-1292802192));
+        this.documentLoader.FillAccounts(this.accountLookup, string.Empty, true, true);
         this.amountEdit.EditValue = 1m;
         this.isInitialized = true;
     }

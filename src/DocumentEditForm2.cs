@@ -134,7 +134,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 			{
 				// In Edit mode, the group is only rechecked when it has changed from the stored
 				// value. An unchanged, inactive group can still be saved.
-				if (this.currency != string.Empty && this.groupComboBox.EditValue.ToString() != this.currency && !this.auditLog.IsGroupActive(this.groupComboBox.EditValue.ToString()))
+				if (this.currency != string.Empty && this.groupComboBox.EditValue.ToString() != this.currency && !this.auditLog.IsWarehouseOpen(this.groupComboBox.EditValue.ToString()))
 				{
 					message = StringResolver.Get(-1292202740) + this.groupComboBox.EditValue.ToString() + StringResolver.Get(-1292203314);
 					MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -178,7 +178,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 			{
 				// In New mode, the group and every non-empty original owner value must be active,
 				// whether or not anything changed.
-				bool groupActive = this.auditLog.IsGroupActive(this.groupComboBox.EditValue.ToString());
+				bool groupActive = this.auditLog.IsWarehouseOpen(this.groupComboBox.EditValue.ToString());
 				message = string.Empty;
 				if (!groupActive)
 				{
@@ -402,14 +402,14 @@ public sealed partial class DocumentEditForm2 : XtraForm
 				// References are moved to the new code inside the same batch.
 				if (!this.currentId.Equals(code))
 				{
-					this.notifier.UpdateReferences(this.currentId, code, ref insertBatch);
+					this.notifier.RenameDocument(this.currentId, code, ref insertBatch);
 				}
 				// A tax posting is added only when the tax value is positive, and it uses the same
 				// document date as the header.
 				if (taxValue > 0m)
 				{
 					int postingNumber = 0;
-					this.documentLoader.Post(this.notes, taxValue, StringResolver.Get(-1292826844), ref postingNumber, string.Empty, 0m, string.Empty, 0, this.counterAccount, 0m, StringResolver.Get(-1292826844), 0, this.paymentMethod, this.attachmentPath, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, this.reference, taxValue, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, code, StringResolver.Get(-1292826708), documentDate, StringResolver.Get(-1292814171), this.remarksEdit.Text, Convert.ToString(this.descriptionEdit.EditValue), Convert.ToString(this.statusComboBox.EditValue), Convert.ToDecimal(this.amountEdit.EditValue), DefaultOptions.PostingOption, this.documentType, ref insertBatch);
+					this.documentLoader.AddEntry(this.notes, taxValue, StringResolver.Get(-1292826844), ref postingNumber, string.Empty, 0m, string.Empty, 0, this.counterAccount, 0m, StringResolver.Get(-1292826844), 0, this.paymentMethod, this.attachmentPath, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, this.reference, taxValue, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, code, StringResolver.Get(-1292826708), documentDate, StringResolver.Get(-1292814171), this.remarksEdit.Text, Convert.ToString(this.descriptionEdit.EditValue), Convert.ToString(this.statusComboBox.EditValue), Convert.ToDecimal(this.amountEdit.EditValue), DefaultOptions.PostingOption, this.documentType, ref insertBatch);
 				}
 				// All queued commands commit together. A result of 0 means success, and errorText
 				// holds the failure reason.
@@ -730,15 +730,15 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					savedLines = null;
 					if (!this.currentId.Equals(code))
 					{
-						this.notifier.UpdateReferences(this.currentId, code, ref updateBatch);
+						this.notifier.RenameDocument(this.currentId, code, ref updateBatch);
 					}
 					// Earlier postings for currentId are cleared before the tax posting is queued
 					// again, so they are not posted twice.
-					this.documentLoader.Clear(this.currentId, ref updateBatch);
+					this.documentLoader.DeleteJournal(this.currentId, ref updateBatch);
 					if (taxValue > 0m)
 					{
 						int postingNumber = 0;
-						this.documentLoader.Post(this.notes, taxValue, StringResolver.Get(-1292826844), ref postingNumber, string.Empty, 0m, string.Empty, 0, this.counterAccount, 0m, StringResolver.Get(-1292826844), 0, this.paymentMethod, this.attachmentPath, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, this.reference, taxValue, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, code, StringResolver.Get(-1292826708), documentDate, StringResolver.Get(-1292814171), this.remarksEdit.Text, Convert.ToString(this.descriptionEdit.EditValue), Convert.ToString(this.statusComboBox.EditValue), Convert.ToDecimal(this.amountEdit.EditValue), DefaultOptions.PostingOption, this.documentType, ref updateBatch);
+						this.documentLoader.AddEntry(this.notes, taxValue, StringResolver.Get(-1292826844), ref postingNumber, string.Empty, 0m, string.Empty, 0, this.counterAccount, 0m, StringResolver.Get(-1292826844), 0, this.paymentMethod, this.attachmentPath, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, this.reference, taxValue, StringResolver.Get(-1292826764), 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, string.Empty, 0m, string.Empty, 0, code, StringResolver.Get(-1292826708), documentDate, StringResolver.Get(-1292814171), this.remarksEdit.Text, Convert.ToString(this.descriptionEdit.EditValue), Convert.ToString(this.statusComboBox.EditValue), Convert.ToDecimal(this.amountEdit.EditValue), DefaultOptions.PostingOption, this.documentType, ref updateBatch);
 					}
 					result = updateBatch.Commit(out errorText);
 					updateBatch = null;

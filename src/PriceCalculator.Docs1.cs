@@ -48,4 +48,23 @@ internal sealed partial class PriceCalculator
         return sign * this.Ask("SELECT COALESCE(SUM(quantity * price), 0) FROM stock_card WHERE document_no = @p0 AND doc_type = @p1 "
             + "AND (@p2 = '' OR item_code = @p2) AND (@p3 = '' OR location = @p3)", 0m, documentNo, docType, item ?? string.Empty, location ?? string.Empty);
     }
+
+    /// <summary>
+    /// A line's price at the line's own price level (as CodeLookup2 resolved it) for the quantity,
+    /// or the reference value when the price list has none at that level.
+    /// </summary>
+    public decimal Calculate(string item, string customer, string unit, decimal quantity, string priceKind, decimal reference, string level)
+    {
+        decimal price = this.GetPrice(item, unit, level, quantity);
+        return price != 0m ? price : reference;
+    }
+
+    /// <summary>
+    /// How much of the document's open item is settled or paid already (kind 1: settled and paid
+    /// together); 0 when none is, or it cannot be read.
+    /// </summary>
+    public decimal GetSettledAmount(string documentNo, int kind)
+    {
+        return this.Ask("SELECT COALESCE(SUM(settled_amount + paid_amount), 0) FROM open_item WHERE item_code = @p0", 0m, documentNo);
+    }
 }

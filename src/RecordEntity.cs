@@ -10,7 +10,7 @@ using System.Windows.Forms;
 /// The obfuscated setters eio..eiy keep one value per name and argument type (a text and a
 /// number); the getter of a number is named one letter before its setter (eio() gives what eip(decimal) set).
 /// </summary>
-internal sealed class RecordEntity
+internal sealed partial class RecordEntity
 {
     /// <summary>The editor's result as aoxi gives it: t when the line was accepted.</summary>
     public enum a

@@ -272,3 +272,19 @@ CREATE TABLE IF NOT EXISTS code_list (
     position integer NOT NULL DEFAULT 0,
     PRIMARY KEY (list, code)
 );
+
+-- == Document forms, part 1 ==
+
+-- The components an item is made of (DetailSource.GetComponents): each with its type, unit, how
+-- many go into one item, whether it takes per-unit details, and its name, in their order.
+CREATE TABLE IF NOT EXISTS item_component (
+    item_code text NOT NULL,
+    position integer NOT NULL DEFAULT 0,
+    component_code text NOT NULL,
+    component_type text NOT NULL DEFAULT '',
+    unit text NOT NULL DEFAULT '',
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    detail_flag text NOT NULL DEFAULT '',
+    name text NOT NULL DEFAULT '',
+    PRIMARY KEY (item_code, component_code)
+);
