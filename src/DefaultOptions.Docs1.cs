@@ -1,7 +1,7 @@
 using System.Data;
 using DevExpress.XtraEditors;
 
-/// <summary>The account pick list of the document forms' account field.</summary>
+/// <summary>The account pick list of the document forms' account field, and DocumentEditForm2's journal posting.</summary>
 internal sealed partial class DefaultOptions
 {
     /// <summary>
@@ -36,4 +36,35 @@ internal sealed partial class DefaultOptions
     }
 
     public void aeyl(LookUpEdit lookup, string currency, bool withBlank, bool allAccounts) { this.FillAccounts(lookup, currency, withBlank, allAccounts); }
+
+    /// <summary>
+    /// DocumentEditForm2's posting: eleven (account, amount, side) groups, the fourth a text one with
+    /// no amount, queued as journal lines of the document numbered on from line, as AddEntry does.
+    /// </summary>
+    public void Post(
+        string account1, decimal amount1, string side1, ref int line, string account2, decimal amount2,
+        string side2, int number2, string account3, decimal amount3, string side3, int number3, string text4,
+        string account4, string side4, int number4, string account5, decimal amount5, string side5,
+        int number5, string account6, decimal amount6, string side6, int number6, string account7,
+        decimal amount7, string side7, int number7, string account8, decimal amount8, string side8,
+        int number8, string account9, decimal amount9, string side9, int number9, string account10,
+        decimal amount10, string side10, int number10, string account11, decimal amount11, string side11,
+        int number11, string documentNo, string journalType, System.DateTime date, string status,
+        string description, string branch, string currency, decimal rate, string posting, string reference,
+        ref BatchWriter batch)
+    {
+        this.PostGroups(ref line, new[]
+        {
+            Group(account1, amount1, side1),
+            Group(account2, amount2, side2),
+            Group(account3, amount3, side3),
+            Group(account5, amount5, side5),
+            Group(account6, amount6, side6),
+            Group(account7, amount7, side7),
+            Group(account8, amount8, side8),
+            Group(account9, amount9, side9),
+            Group(account10, amount10, side10),
+            Group(account11, amount11, side11),
+        }, new Head(documentNo, journalType, date, status, description, branch, currency, rate, posting, reference), ref batch);
+    }
 }
