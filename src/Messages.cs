@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 /// and the removal of a line's linked rows. Each code is the member's own name; a code named twice
 /// (CommandVap and vap, HintDate and DateHint...) is one code under an alias.
 /// </summary>
-internal static partial class Messages
+internal static class Messages
 {
     public const string AccountView = nameof(AccountView);
     public const string AddNewRowFirst = nameof(AddNewRowFirst);
