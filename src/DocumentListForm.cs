@@ -280,11 +280,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Only one party column is added, chosen by the document type pair, to match the column
         // DeleteDocument reads.
-        if (this.documentMode.Equals(AccountTypes.acdo) || this.documentMode.Equals(AccountTypes.acdp))
+        if (this.documentMode.Equals(ViewModes.ahdz))
         {
             DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199470), StringResolver.sen(-1292490902), StringResolver.sen(-1292490902), 65, false, string.Empty, true, 1);
         }
-        else if (this.documentMode.Equals(AccountTypes.acdq) || this.documentMode.Equals(AccountTypes.acdr))
+        else if (this.documentMode.Equals(ViewModes.ahea))
         {
             DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199874), StringResolver.sen(-1292426256), StringResolver.sen(-1292426256), 65, false, string.Empty, true, 1);
         }
@@ -879,14 +879,14 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         string type;
         string reason = string.Empty;
 
-        if (mode.Equals(AccountTypes.acdo) || mode.Equals(AccountTypes.acdp))
+        if (mode.Equals(ViewModes.ahdz))
         {
             if (!this.accessChecker.aop(StringResolver.sen(-1291988250), AccessChecker.AccessLevel.Delete, true, out reason))
             {
                 return;
             }
         }
-        else if (mode.Equals(AccountTypes.acdq) || mode.Equals(AccountTypes.acdr))
+        else if (mode.Equals(ViewModes.ahea))
         {
             if (!this.accessChecker.aop(StringResolver.sen(-1291985372), AccessChecker.AccessLevel.Delete, true, out reason))
             {
@@ -933,11 +933,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
             // The party code comes from a different column for each pair of types, the same
             // columns InitializeGrid adds for each mode.
-            if (this.documentMode.Equals(AccountTypes.acdo) || this.documentMode.Equals(AccountTypes.acdp))
+            if (this.documentMode.Equals(ViewModes.ahdz))
             {
                 partyCode = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292490902)).ToString();
             }
-            else if (this.documentMode.Equals(AccountTypes.acdq) || this.documentMode.Equals(AccountTypes.acdr))
+            else if (this.documentMode.Equals(ViewModes.ahea))
             {
                 partyCode = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292426256)).ToString();
             }
