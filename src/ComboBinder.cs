@@ -6,7 +6,7 @@ using System.Data;
 /// exchange rates (table currency), open warehouses (warehouse), closed periods (period_close),
 /// documents held open by a user (document_lock) and item names. Values go in as parameters.
 /// </summary>
-internal sealed class ComboBinder
+internal sealed partial class ComboBinder
 {
     private readonly Connection connection;
 

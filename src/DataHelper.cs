@@ -20,7 +20,7 @@ using System.Windows.Forms;
 /// Several members go under more than one name (the forms were written against different names
 /// for the same helper); each job has one member and the other names call it.
 /// </summary>
-internal sealed class DataHelper
+internal sealed partial class DataHelper
 {
     /// <summary>The edit state of a form (values from several dialects of the forms).</summary>
     public enum EditMode

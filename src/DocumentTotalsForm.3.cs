@@ -380,9 +380,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         this.Close();
     }
 
+#if REPEATED_MEMBER
+    // The copy built is OnRefreshClick in DocumentTotalsForm.5.cs.
     private void OnRefreshClick(object sender, EventArgs e)
     {
     }
+#endif
 
     private void OnRemoveItemClick(object sender, EventArgs e)
     { // Remove product

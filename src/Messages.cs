@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// and the removal of a line's linked rows. Each code is the member's own name; a code named twice
 /// (CommandVap and vap, HintDate and DateHint...) is one code under an alias.
 /// </summary>
-internal static class Messages
+internal static partial class Messages
 {
     public const string AccountView = nameof(AccountView);
     public const string AddNewRowFirst = nameof(AddNewRowFirst);

@@ -262,3 +262,23 @@ CREATE TABLE IF NOT EXISTS item_tax (
     rate numeric(9,4) NOT NULL DEFAULT 0,
     note text
 );
+
+-- == Document forms, part 2 ==
+
+-- Customers and suppliers as their edit windows keep them (DetailForm5, RecordEditForm2): one row
+-- a party, by kind ('customer' or 'supplier') and code.
+CREATE TABLE IF NOT EXISTS party (
+    kind text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL DEFAULT '',
+    address text NOT NULL DEFAULT '',
+    phone text NOT NULL DEFAULT '',
+    PRIMARY KEY (kind, code)
+);
+
+-- The company's branches that the document lists filter by (ComboBinder.BindBranches); the
+-- session's own branch (from the settings) is always offered too.
+CREATE TABLE IF NOT EXISTS branch (
+    code text PRIMARY KEY,
+    name text NOT NULL DEFAULT ''
+);
