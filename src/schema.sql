@@ -263,6 +263,16 @@ CREATE TABLE IF NOT EXISTS item_tax (
     note text
 );
 
+-- The short lists whose entries the forms store by code and show by name (Messages): payment kinds
+-- ("payment"), document types ("type") and detail kinds ("detail"), in their order of showing.
+CREATE TABLE IF NOT EXISTS code_list (
+    list text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL,
+    position integer NOT NULL DEFAULT 0,
+    PRIMARY KEY (list, code)
+);
+
 -- == Document forms, part 2 ==
 
 -- Customers and suppliers as their edit windows keep them (DetailForm5, RecordEditForm2): one row
