@@ -28,7 +28,7 @@ using DevExpress.XtraGrid.Views.Grid;
 /// Several members go under more than one name (the forms were written against different names
 /// for the same helper); each job has one member and the other names call it.
 /// </summary>
-internal sealed partial class DataHelper
+internal sealed class DataHelper
 {
     /// <summary>The edit state of a form (values from several dialects of the forms).</summary>
     public enum EditMode

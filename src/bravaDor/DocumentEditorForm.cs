@@ -7,8 +7,8 @@ using DevExpress.XtraTab;
 using System.Data;
 using System.Windows.Forms;
 
-namespace bravaDor
-{
+// This piece sat in namespace bravaDor; it is a piece of the global DocumentEditorForm (the
+// pieces call each other's members), so it is joined to that class.
     public sealed partial class DocumentEditorForm : XtraForm
     {
         /// <summary>
@@ -809,4 +809,3 @@ namespace bravaDor
             base.Dispose(disposing);
         }
     }
-}
