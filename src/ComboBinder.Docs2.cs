@@ -1,7 +1,13 @@
+using System;
 using System.Data;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
-/// <summary>The branch pick list of the document lists (document forms, part 2).</summary>
+/// <summary>
+/// The branch pick list of the document lists, and the invoice editor's lookups (document forms,
+/// part 2): its account (a customer or supplier of the party table), the units of a line's item,
+/// and the names under which it calls the binder's location, period and hold checks.
+/// </summary>
 internal sealed partial class ComboBinder
 {
     /// <summary>
@@ -29,5 +35,99 @@ internal sealed partial class ComboBinder
             }
         }
         combo.EditValue = AppSettings.BranchCode;
+    }
+
+    public bool Exists(string location) { return this.IsWarehouseOpen(location); }
+    public string GetReminder(DateTime date) { return this.GetPeriodNotice(date); }
+    public string CheckDateLocked(string document, DateTime date) { return this.GetPeriodNotice(date); }
+    public string CheckDocumentLocked(string document, DateTime date, string documentType) { return this.CheckEditable(document, date, documentType); }
+    public void SetDocumentLock(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+
+    /// <summary>Whether a line's price may go into its item's price list: empty when the item exists, else why not.</summary>
+    public string ebk(string itemCode)
+    {
+        return this.First("SELECT 1 FROM item WHERE code = @code", "code", itemCode) == null ? Messages.ItemNotFound + ": " + itemCode : string.Empty;
+    }
+
+    /// <summary>Fills a line's unit list with the units of its item (its base unit first).</summary>
+    public void ebb(RepositoryItemComboBox units, string itemCode)
+    {
+        units.Items.Clear();
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery("SELECT unit FROM item WHERE code = @code UNION SELECT unit FROM item_unit WHERE item_code = @code");
+        access.AddParameter("code", itemCode);
+        DataTable rows = null;
+        if (access.Fill("item_unit", ref rows, true) > 0)
+        {
+            return;
+        }
+        string baseUnit = this.GetUnit(itemCode);
+        if (baseUnit.Length > 0)
+        {
+            units.Items.Add(baseUnit);
+        }
+        foreach (DataRow row in rows.Rows)
+        {
+            string unit = DataHelper.ToText(row[0]);
+            if (unit.Length > 0 && unit != baseUnit)
+            {
+                units.Items.Add(unit);
+            }
+        }
+    }
+
+    /// <summary>Shows the account's code in the format of its kind of party (a customer's or a supplier's).</summary>
+    public void ApplyLookupFormat(TextEdit editor, string format)
+    {
+        editor.Properties.DisplayFormat.FormatString = format;
+        editor.Properties.EditFormat.FormatString = format;
+    }
+
+    /// <summary>The account's name (a customer or supplier of that code); empty when there is none.</summary>
+    public string GetAccountName(string code)
+    {
+        DataRow row = this.First("SELECT name FROM party WHERE code = @code ORDER BY kind LIMIT 1", "code", code);
+        return row == null ? string.Empty : DataHelper.ToText(row["name"]);
+    }
+
+    /// <summary>
+    /// The defaults of the party of that name: its price level, section and region; values the
+    /// party does not hold (and the two texts) are left as they are.
+    /// </summary>
+    public void GetAccountDefaults(string name, ref decimal priceLevel, ref string section, ref string text, ref string region, ref string secondText)
+    {
+        DataRow row = this.First("SELECT price_level, section, region FROM party WHERE name = @name ORDER BY kind, code LIMIT 1", "name", name);
+        if (row == null)
+        {
+            return;
+        }
+        priceLevel = DataHelper.ToDecimal(row["price_level"]);
+        section = DataHelper.ToText(row["section"]);
+        region = DataHelper.ToText(row["region"]);
+    }
+
+    /// <summary>
+    /// What an invoice takes from its account: the party's code as reference, its address and phone
+    /// as the account's line, its name, payment method and credit days, and its credit limit at the
+    /// session's branch. The party table keeps no carried balances or terms: those come back empty.
+    /// </summary>
+    public void GetAccountInfo(string account, out string reference, out string info, out string name, out string method, out string extra,
+        out int days, out decimal limit, out decimal carriedBase, out decimal carriedAmount, out decimal carriedTax, out string terms)
+    {
+        reference = info = name = method = extra = terms = string.Empty;
+        days = 0;
+        limit = carriedBase = carriedAmount = carriedTax = 0m;
+        DataRow row = this.First("SELECT code, name, address, phone, payment_method, credit_days FROM party WHERE code = @code ORDER BY kind LIMIT 1", "code", account);
+        if (row == null)
+        {
+            return;
+        }
+        reference = DataHelper.ToText(row["code"]);
+        name = DataHelper.ToText(row["name"]);
+        info = (DataHelper.ToText(row["address"]) + " " + DataHelper.ToText(row["phone"])).Trim();
+        method = DataHelper.ToText(row["payment_method"]);
+        days = DataHelper.ToInt(row["credit_days"]);
+        DataRow credit = this.First("SELECT credit_limit FROM customer_credit WHERE customer_code = @code AND branch = @branch", "code", account, "branch", AppSettings.BranchCode);
+        limit = credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
     }
 }

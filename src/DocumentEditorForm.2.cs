@@ -424,7 +424,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 accountLookUp.Properties.ReadOnly = true;
                 addLineButton.Enabled = false;
             }
-            afia(null, (DevExpress.Data.SelectionChangedEventArgs)null);
+            HandleSelectionChanged(null, (DevExpress.Data.SelectionChangedEventArgs)null);
             afip();
         }
         isLoaded = true;

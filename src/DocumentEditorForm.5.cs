@@ -57,7 +57,7 @@ decimal tax = CostCalculator.CalculateTax(quantity, rate, taxType);
 decimal factor = CostCalculator.ConvertQuantity(itemCode, unit, 1m);
 gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292202894), factor);
 }
-Recalculate();
+RecalculateTotals2(null, null);
 	}
 
 	/// <summary>
@@ -267,13 +267,13 @@ break;
 	{
 // Edit values are kept non-negative; a typed -5 is stored as 5 before totals are rebuilt.
 otherAmountEdit.EditValue = System.Math.Abs(System.Convert.ToDecimal(otherAmountEdit.EditValue));
-Recalculate();
+RecalculateTotals2(null, null);
 	}
 
 	private void NormalizeQuantityEdit(object sender, System.EventArgs e)
 	{
 amountEdit.EditValue = System.Math.Abs(System.Convert.ToDecimal(amountEdit.EditValue));
-Recalculate();
+RecalculateTotals2(null, null);
 UpdateSummaryVisibility();
 	}
 
@@ -297,7 +297,7 @@ else
 taxAmountEdit.EditValue = new decimal(0);
 percentAmountEdit.EditValue = new decimal(0);
 }
-Recalculate();
+RecalculateTotals2(null, null);
 	}
 
 	private void RefreshBalance(object sender, System.EventArgs e)
@@ -314,7 +314,7 @@ UpdateSummaryVisibility();
 taxAmountEdit.EditValue = System.Math.Abs(System.Convert.ToDecimal(taxAmountEdit.EditValue));
 decimal percentAmount = System.Convert.ToDecimal(taxAmountEdit.EditValue) / 100m * System.Convert.ToDecimal(priceEdit.EditValue);
 percentAmountEdit.EditValue = System.Math.Round(percentAmount, AppSettings.DecimalPlaces);
-Recalculate();
+RecalculateTotals2(null, null);
 	}
 
 	private void ShowCurrentDateTime(object sender, System.EventArgs e)
@@ -352,7 +352,7 @@ case System.Windows.Forms.DialogResult.No:
 if (editMode == DataHelper.EditMode.New)
 {
 // An unsaved new document is discarded so that nothing remains from an abandoned entry.
-DiscardDocument(false);
+DeleteEntry(false);
 }
 break;
 }
@@ -509,7 +509,7 @@ string text = string.Empty;
 // amount, section and region are used.
 BalanceService.GetAccountDefaults(accountNameEdit.Text, ref amount, ref sectionCode, ref text, ref regionCode, ref text);
 amountEdit2.EditValue = amount;
-RefreshPrices();
+RecalculatePrices();
 }
 	}
 
@@ -556,7 +556,7 @@ if (System.Convert.ToDecimal(amountEdit2.EditValue) <= decimal.Zero)
 {
 amountEdit2.EditValue = 1m;
 }
-RefreshPrices();
+RecalculatePrices();
 UpdateTotals();
 	}
 
@@ -593,7 +593,7 @@ switch (e.KeyCode)
 case System.Windows.Forms.Keys.F9:
 if (saveButton.Enabled)
 {
-SaveClicked(null, null);
+HandleSaveClick(null, null);
 }
 break;
 case System.Windows.Forms.Keys.F10:
@@ -603,14 +603,14 @@ e.Handled = true;
 firstFocusEdit.Focus();
 if (newButton.Enabled)
 {
-NewClicked(null, null);
+HandleNewClick(null, null);
 }
 break;
 case System.Windows.Forms.Keys.F12:
 e.Handled = true;
 if (closeButton.Enabled)
 {
-CloseClicked(null, null);
+HandleDeleteClick(null, null);
 }
 break;
 case System.Windows.Forms.Keys.P:
@@ -622,7 +622,7 @@ break;
 case System.Windows.Forms.Keys.End:
 if (e.Control)
 {
-JumpToEndClicked(null, null);
+HandleCloseClick(null, null);
 }
 else if (taxAmountEdit.Enabled)
 {
@@ -667,7 +667,7 @@ LookupByCode(null, null);
 	{
 if (e.KeyCode == System.Windows.Forms.Keys.Delete)
 {
-DeleteRowClicked(null, null);
+HandleRemoveRowClick(null, null);
 }
 else
 {
@@ -721,7 +721,7 @@ KeyPreview = true;
 // Recalculation held back during grid editing runs once, when leaving the grid.
 if (pendingRefresh)
 {
-Recalculate();
+RecalculateTotals2(null, null);
 pendingRefresh = false;
 }
 	}
@@ -949,7 +949,7 @@ dueDateEdit.Focus();
 
 	private void HandleRowObjectChanged(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e)
 	{
-Recalculate();
+RecalculateTotals2(null, null);
 	}
 
 	private void RecalculateTotals(object sender, System.EventArgs e)
@@ -966,7 +966,7 @@ if (dialog.ShowFilter() == 1)
 {
 typeName = dialog.GetTypeName();
 alternateCode = dialog.GetAlternateCode();
-Recalculate();
+RecalculateTotals2(null, null);
 UpdateTotals();
 }
 	}

@@ -29,7 +29,7 @@ public sealed partial class DocumentEditorForm : XtraForm
                 // Sales can bypass this prompt through auditSuppressed or skipAccessCheck; returns
                 // below cannot. permissionReason is filled here and later written into the header
                 // and the audit record.
-                if (!auditSuppressed && !skipAccessCheck && !accessControl.RequestPermission(StringResolver.Get(-1292202544), AccessChecker.AccessLevel.Edit, true, out permissionReason))
+                if (!auditSuppressed && !skipAccessCheck && !accessControl.HasPermission(StringResolver.Get(-1292202544), AccessChecker.AccessLevel.Edit, true, out permissionReason))
                 {
                     return result;
                 }
@@ -37,7 +37,7 @@ public sealed partial class DocumentEditorForm : XtraForm
         }
         else if (accountType.Equals(AccountTypes.CashReturn) || accountType.Equals(AccountTypes.CreditReturn))
         {
-            if (editMode == DataHelper.EditMode.Edit && !accessControl.RequestPermission(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.Edit, true, out permissionReason))
+            if (editMode == DataHelper.EditMode.Edit && !accessControl.HasPermission(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.Edit, true, out permissionReason))
             {
                 return result;
             }
@@ -604,7 +604,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 
                 editMode = DataHelper.EditMode.View;
                 SetControlState();
-                RefreshTotals();
+                RefreshTotals(null, null);
 
                 if (!auditSuppressed)
                 {
@@ -1268,7 +1268,7 @@ public sealed partial class DocumentEditorForm : XtraForm
                 SetControlState();
                 if (!auditSuppressed)
                 {
-                    RefreshTotals();
+                    RefreshTotals(null, null);
                 }
 
                 if (!auditSuppressed)

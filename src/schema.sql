@@ -276,13 +276,19 @@ CREATE TABLE IF NOT EXISTS code_list (
 -- == Document forms, part 2 ==
 
 -- Customers and suppliers as their edit windows keep them (DetailForm5, RecordEditForm2): one row
--- a party, by kind ('customer' or 'supplier') and code.
+-- a party, by kind ('customer' or 'supplier') and code, with the defaults an invoice takes from it
+-- (ComboBinder.GetAccountInfo and GetAccountDefaults).
 CREATE TABLE IF NOT EXISTS party (
     kind text NOT NULL,
     code text NOT NULL,
     name text NOT NULL DEFAULT '',
     address text NOT NULL DEFAULT '',
     phone text NOT NULL DEFAULT '',
+    payment_method text NOT NULL DEFAULT '',
+    credit_days integer NOT NULL DEFAULT 0,
+    price_level numeric(18,4) NOT NULL DEFAULT 1,
+    region text NOT NULL DEFAULT '',
+    section text NOT NULL DEFAULT '',
     PRIMARY KEY (kind, code)
 );
 

@@ -196,7 +196,7 @@ using System.Windows.Forms;
             // recalculates as normal.
             if (!suspendColumnUpdate)
             {
-                RecalculateLines();
+                ApplyMethodToRows();
             }
             else
             {
@@ -207,7 +207,7 @@ using System.Windows.Forms;
         private void ReloadAll(object sender, EventArgs e)
         {
             UpdateTotals();
-            RefreshView();
+            UpdateTotals();
         }
 
         private void CheckSearchText(object sender, EventArgs e)
@@ -333,7 +333,7 @@ using System.Windows.Forms;
             if (dialog.hkt() == 1)
             {
                 branchCode = dialog.apbg();
-                RefreshView();
+                UpdateTotals();
                 isDirty = true;
             }
         }
@@ -423,7 +423,7 @@ using System.Windows.Forms;
             if (dialog.aktg() == 1)
             {
                 costCenter = dialog.aqlg();
-                RefreshView();
+                UpdateTotals();
             }
         }
 
@@ -437,13 +437,13 @@ using System.Windows.Forms;
             {
                 generatedCode = codeSequence.ReadValue();
                 generatedCodeEdit.Text = generatedCode;
-                RefreshView();
+                UpdateTotals();
             }
         }
 
         private void OnRefreshClicked(object sender, EventArgs e)
         {
-            RefreshView();
+            UpdateTotals();
         }
 
         private void HandleFormClosed(object sender, FormClosedEventArgs e)

@@ -1,0 +1,34 @@
+using System.Globalization;
+
+/// <summary>
+/// The invoice editor's names for the item buffer (document forms, part 2), and the discount the
+/// item's lookup gives a line, with its note.
+/// </summary>
+internal sealed partial class DataAccess2
+{
+    private decimal discount;
+    private string discountNote = string.Empty;
+
+    public void SetCode(string value) { this.SetItemCode(value); }
+    public void SetGroup(string value) { this.SetItemType(value); }
+    public void SetBarcode(string value) { this.SetItemId(value); }
+    public void SetTaxType(string value) { this.SetTax(value); }
+
+    /// <summary>The line discount the item's lookup gives.</summary>
+    public void SetDiscount(decimal value)
+    {
+        this.discount = value;
+    }
+
+    /// <summary>The discount as the lookup writes it; a text that is no number gives no discount.</summary>
+    public void SetDiscount(string value)
+    {
+        decimal parsed;
+        this.SetDiscount(decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out parsed) ? parsed : 0m);
+    }
+
+    public decimal apcy() { return this.discount; }
+
+    public void SetDiscountNote(string value) { this.discountNote = value ?? string.Empty; }
+    public string jnf() { return this.discountNote; }
+}
