@@ -18,13 +18,6 @@ CREATE TABLE IF NOT EXISTS open_item (
     PRIMARY KEY (item_code, item_type)
 );
 
--- The price levels that an item has (CodeLookup2).
-CREATE TABLE IF NOT EXISTS price_level (
-    item_code varchar(50) NOT NULL,
-    level_code varchar(20) NOT NULL,
-    PRIMARY KEY (item_code, level_code)
-);
-
 -- The items that lines are entered with (DetailSource): found by code or barcode.
 CREATE TABLE IF NOT EXISTS item (
     code text PRIMARY KEY,
@@ -124,12 +117,14 @@ CREATE TABLE IF NOT EXISTS app_option (
     value text NOT NULL DEFAULT ''
 );
 
--- The chart of accounts as DefaultOptions reads it: an account's name, currency and default flag.
+-- The chart of accounts as DefaultOptions reads it: an account's name, currency, default flag and
+-- branch (empty: every branch's).
 CREATE TABLE IF NOT EXISTS account (
     code text PRIMARY KEY,
     name text NOT NULL DEFAULT '',
     currency text NOT NULL DEFAULT '',
-    is_default boolean NOT NULL DEFAULT false
+    is_default boolean NOT NULL DEFAULT false,
+    branch text NOT NULL DEFAULT ''
 );
 
 -- The journal lines that documents post (DefaultOptions): per document and line, the account or

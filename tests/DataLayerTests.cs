@@ -179,15 +179,17 @@ public class CodeLookupTests : IDisposable
         Program.LoadSettings();
         this.Dispose();
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.BeginCommand(DataAccess.CommandKind.Insert, "price_level");
+        access.BeginCommand(DataAccess.CommandKind.Insert, "item_price");
         access.AddInsertValue("item_code", Item);
-        access.AddInsertValue("level_code", "L2");
+        access.AddInsertValue("unit", "PCS");
+        access.AddInsertValue("price_level", "L2");
+        access.AddInsertValue("price", 10m);
         access.ExecuteCommand();
     }
 
     public void Dispose()
     {
-        DataLayerTests.Remove("price_level", "item_code", Item);
+        DataLayerTests.Remove("item_price", "item_code", Item);
     }
 
     [Fact]
@@ -242,6 +244,10 @@ public class DetailSourceTests : IDisposable
         Assert.Equal(0, source.FindItem(Item, "GOODS", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
         Assert.Equal(-1, source.FindItem(Item, "SERVICE", ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
         Assert.Equal(-1, source.FindItem(Barcode, true, false, ref code, ref second, ref name, ref unit, ref price, ref type, ref category));
+
+        DevExpress.XtraEditors.LabelControl label = new DevExpress.XtraEditors.LabelControl();
+        source.ShowPicture(Item, new DevExpress.XtraEditors.PictureEdit(), label);
+        Assert.Equal("Tea", label.Text);
     }
 }
 
@@ -261,6 +267,27 @@ public class ComboBinderTests : IDisposable
     {
         DataLayerTests.Remove("document_lock", "table_name", Table);
         DataLayerTests.Remove("currency", "code", Currency);
+        DataLayerTests.Remove("item_unit", "item_code", Table);
+    }
+
+    [Fact]
+    public void EditorsAreFilledFromTheTablesAndFromAGivenQuery()
+    {
+        ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.SetQuery("INSERT INTO item_unit (item_code, unit, factor) VALUES (@item, 'BOX', 12), (@item, 'PCS', 1)");
+        access.AddParameter("item", Table);
+        access.ExecuteCommand();
+
+        DevExpress.XtraEditors.Repository.RepositoryItemComboBox units = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+        binder.FillUnits(units, Table);
+        Assert.Equal(new object[] { "PCS", "BOX" }, units.Items);
+
+        DevExpress.XtraEditors.LookUpEdit lookup = new DevExpress.XtraEditors.LookUpEdit();
+        binder.BindLookup(lookup, "SELECT 'C1' AS code, 'Anna' AS name");
+        Assert.Equal("code", lookup.Properties.ValueMember);
+        Assert.Equal("name", lookup.Properties.DisplayMember);
+        Assert.Equal(1, ((DataTable)lookup.Properties.DataSource).Rows.Count);
     }
 
     [Fact]
@@ -290,5 +317,20 @@ public class ComboBinderTests : IDisposable
 
         Assert.Equal(4m, binder.GetRate(Currency));
         Assert.Equal(25m, binder.ebb(binder.ebf(Currency), binder.GetExchangeRate(Currency), 100m));
+    }
+}
+
+public class CodeTrackerTests
+{
+    [Fact]
+    public void RenumberingIsQueuedInTheCallersBatchAndItsHiddenTableFailsThere()
+    {
+        Program.LoadSettings();
+        BatchWriter batch = new BatchWriter();
+        new CodeTracker("DOC").RenameDocument("A-1", "A-2", ref batch);
+
+        string error;
+        Assert.Equal(1, batch.Commit(out error));
+        Assert.Contains("UPDATE " + StringResolver.sen(-1292613724) + " SET", error);
     }
 }
