@@ -4,39 +4,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
 /// <summary>
-/// The branch pick list of the document lists, and the invoice editor's lookups (document forms,
-/// part 2): its account (a customer or supplier of the party table), the units of a line's item,
-/// and the names under which it calls the binder's location, period and hold checks.
+/// The invoice editor's lookups (document forms,
+/// part 2): its account (a customer or supplier of the party table), and the names under which it calls the binder's location, period and hold checks.
 /// </summary>
 internal sealed partial class ComboBinder
 {
-    /// <summary>
-    /// Fills a branch pick list with the branches (table branch) and the session's own branch,
-    /// first an empty entry (all branches) when <paramref name="withAll"/>, and picks the
-    /// session's branch. A list that cannot be read leaves only those entries.
-    /// </summary>
-    public void BindBranches(ComboBoxEdit combo, bool withAll)
-    {
-        combo.Properties.Items.Clear();
-        if (withAll)
-        {
-            combo.Properties.Items.Add(string.Empty);
-        }
-        combo.Properties.Items.Add(AppSettings.BranchCode);
-        DataAccess access = new DataAccess(this.connection);
-        access.SetQuery("SELECT code FROM branch WHERE code <> @own ORDER BY code");
-        access.AddParameter("own", AppSettings.BranchCode);
-        DataTable rows = null;
-        if (access.Fill("branch", ref rows, true) == 0)
-        {
-            foreach (DataRow row in rows.Rows)
-            {
-                combo.Properties.Items.Add(DataHelper.ToText(row[0]));
-            }
-        }
-        combo.EditValue = AppSettings.BranchCode;
-    }
-
     public bool Exists(string location) { return this.IsWarehouseOpen(location); }
     public string GetReminder(DateTime date) { return this.GetPeriodNotice(date); }
     public string CheckDateLocked(string document, DateTime date) { return this.GetPeriodNotice(date); }
@@ -47,33 +19,6 @@ internal sealed partial class ComboBinder
     public string ebk(string itemCode)
     {
         return this.First("SELECT 1 FROM item WHERE code = @code", "code", itemCode) == null ? Messages.ItemNotFound + ": " + itemCode : string.Empty;
-    }
-
-    /// <summary>Fills a line's unit list with the units of its item (its base unit first).</summary>
-    public void ebb(RepositoryItemComboBox units, string itemCode)
-    {
-        units.Items.Clear();
-        DataAccess access = new DataAccess(this.connection);
-        access.SetQuery("SELECT unit FROM item WHERE code = @code UNION SELECT unit FROM item_unit WHERE item_code = @code");
-        access.AddParameter("code", itemCode);
-        DataTable rows = null;
-        if (access.Fill("item_unit", ref rows, true) > 0)
-        {
-            return;
-        }
-        string baseUnit = this.GetUnit(itemCode);
-        if (baseUnit.Length > 0)
-        {
-            units.Items.Add(baseUnit);
-        }
-        foreach (DataRow row in rows.Rows)
-        {
-            string unit = DataHelper.ToText(row[0]);
-            if (unit.Length > 0 && unit != baseUnit)
-            {
-                units.Items.Add(unit);
-            }
-        }
     }
 
     /// <summary>Shows the account's code in the format of its kind of party (a customer's or a supplier's).</summary>

@@ -1,8 +1,6 @@
-using DevExpress.XtraEditors;
-
 /// <summary>
 /// The invoice editor's item lookups (document forms, part 2): an item typed into a line with the
-/// price of the document's price level, and the item's picture beside the lines.
+/// price of the document's price level.
 /// </summary>
 internal sealed partial class DetailSource
 {
@@ -48,13 +46,5 @@ internal sealed partial class DetailSource
         string discountNote = string.Empty;
         return this.LookupItem(itemType, input, warehouse, priceLevel, ref code, ref name, ref unit, ref category, ref price, ref group, account,
             ref barcode, mode, branch, ref taxType, ref discountText, ref discount, ref discountNote);
-    }
-
-    /// <summary>Shows the item's picture (empty when it has none) and its name.</summary>
-    public void uxx(string itemCode, PictureEdit picture, LabelControl label)
-    {
-        Item item = this.Find(itemCode, true, false, null);
-        picture.Image = item.Picture == null ? null : DataHelper.ToImage(item.Picture);
-        label.Text = item.Name;
     }
 }

@@ -286,10 +286,3 @@ CREATE TABLE IF NOT EXISTS party (
     section text NOT NULL DEFAULT '',
     PRIMARY KEY (kind, code)
 );
-
--- The company's branches that the document lists filter by (ComboBinder.BindBranches); the
--- session's own branch (from the settings) is always offered too.
-CREATE TABLE IF NOT EXISTS branch (
-    code text PRIMARY KEY,
-    name text NOT NULL DEFAULT ''
-);
