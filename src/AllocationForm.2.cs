@@ -202,7 +202,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             DataHelper.aqjo(10);
         }
 
-        if (connection == DataHelper.EditMode.Add)
+        // New is the mode ResetEntry gives a blank document (Add was never set, so a new one never saved).
+        if (connection == DataHelper.EditMode.New)
         {
             // When the code field holds the placeholder value compared here, a fresh reference
             // number is loaded first, so the duplicate checks below test the number that will

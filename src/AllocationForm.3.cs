@@ -158,7 +158,8 @@ public sealed partial class AllocationForm : XtraForm
         }
         // Only a new document posts the header entry. That entry is keyed by currencyCode rather
         // than the code field, and its journal lines are filled only in server calculation mode.
-        if (connection == DataHelper.EditMode.Add)
+        // New is the mode ResetEntry gives a blank document (Add was never set, so a new one never saved).
+        if (connection == DataHelper.EditMode.New)
         {
             code = currencyCode;
             if (AppSettings.ajsx == AppSettings.CalculationMode.Server)

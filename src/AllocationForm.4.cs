@@ -210,11 +210,11 @@ public sealed partial class AllocationForm : XtraForm
             // The posting journal and the summary journal are each queued as an update keyed by
             // the document number and an empty second value.
             writer.mdu(BatchWriter.BatchOperation.Update, this.postingJournal);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), new object[] { documentNo, string.Empty });
+            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
             writer.mdx();
             DataHelper.aqjo(80);
             writer.mdu(BatchWriter.BatchOperation.Update, this.summaryJournal);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), new object[] { documentNo, string.Empty });
+            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
             writer.mdx();
             // Zero is the only result treated as success. The audit entry, the form refresh, the
             // code write and the switch to View happen only then. Any other result leaves the mode

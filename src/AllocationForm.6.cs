@@ -704,7 +704,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
 
     void OnReloadClick(object sender, EventArgs e)
     {
-        LoadEntries();
+        RecalculateTotals();
         UpdateInfoPanel();
     }
 

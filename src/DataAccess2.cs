@@ -3,7 +3,7 @@
 /// price, category, two extra texts and the tax rate) until the cell-change handler writes it into
 /// the row. Each value has a setter and a getter; the other names the forms use are aliases.
 /// </summary>
-internal sealed class DataAccess2
+internal sealed partial class DataAccess2
 {
     private string code = string.Empty;
     private string secondCode = string.Empty;

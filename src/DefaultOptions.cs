@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.Repository;
 /// credit amount with the second). Values go in as parameters.
 /// The obfuscated and alternative names that the forms use are one-line aliases of these members.
 /// </summary>
-internal sealed class DefaultOptions
+internal sealed partial class DefaultOptions
 {
     /// <summary>The posting code a document writes on its journal lines: the program's own posting.</summary>
     public const string DefaultPosting = nameof(DefaultPosting);

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// The Post/Update members queue their change into the caller's batch, so it is saved or dropped
 /// with the document; the checks read the table at once.
 /// </summary>
-internal sealed class DocumentValidator
+internal sealed partial class DocumentValidator
 {
     private const string AddTotals =
         "INSERT INTO open_item (item_code, item_type, {0}, {1}) VALUES (@code, @type, @first, @second) " +

@@ -10,7 +10,7 @@ using Npgsql;
 /// Several members go under more than one name (sew, sex, sey are the obfuscated ones); each job
 /// has one member and the other names call it.
 /// </summary>
-internal sealed class PriceCalculator
+internal sealed partial class PriceCalculator
 {
     /// <summary>How a posting treats what is already posted.</summary>
     public enum PostingFlag

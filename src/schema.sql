@@ -267,3 +267,15 @@ CREATE TABLE IF NOT EXISTS code_list (
     position integer NOT NULL DEFAULT 0,
     PRIMARY KEY (list, code)
 );
+
+-- == Costing and allocation ==
+
+-- What a line that took goods out FIFO took of each cost layer (PriceCalculator), so that a changed
+-- or removed line gives exactly that back.
+CREATE TABLE IF NOT EXISTS cost_use (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    layer_line text NOT NULL,
+    layer_document text NOT NULL,
+    quantity numeric(18,4) NOT NULL
+);
