@@ -302,3 +302,15 @@ CREATE TABLE IF NOT EXISTS party (
     section text NOT NULL DEFAULT '',
     PRIMARY KEY (kind, code)
 );
+
+-- == Costing and allocation ==
+
+-- What a line that took goods out FIFO took of each cost layer (PriceCalculator), so that a changed
+-- or removed line gives exactly that back.
+CREATE TABLE IF NOT EXISTS cost_use (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    layer_line text NOT NULL,
+    layer_document text NOT NULL,
+    quantity numeric(18,4) NOT NULL
+);
