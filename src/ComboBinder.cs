@@ -9,7 +9,7 @@ using DevExpress.XtraEditors.Repository;
 /// exchange rates (table currency), open warehouses (warehouse), closed periods (period_close),
 /// documents held open by a user (document_lock) and item names. Values go in as parameters.
 /// </summary>
-internal sealed class ComboBinder
+internal sealed partial class ComboBinder
 {
     private readonly Connection connection;
 

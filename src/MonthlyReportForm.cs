@@ -135,6 +135,9 @@ public sealed class MonthlyReportForm : XtraForm
                 d1 = DataHelper.aqke(dataRow["total_serial_qty"]);
                 d2 = DataHelper.aqke(dataRow["total_return_serial_qty"]);
                 DataHelper.aqkc(dataRow["salesman_initial"]);
+                // Reset per row: a salesman outside the credit area has no amount, rather than the
+                // previous salesman's.
+                d3 = 0m;
                 if (str.Equals("y"))
                 {
                     d3 = d1 - d2;
@@ -384,7 +387,8 @@ public sealed class MonthlyReportForm : XtraForm
         cmdPreview.Name = "cmdPreview";
         cmdPreview.Size = new System.Drawing.Size(84, 24);
         cmdPreview.TabIndex = 2;
-        cmdPreview.Text = "&Excel";
+        // The two buttons' captions were swapped: "Excel" ran the preview and "Preview" the export.
+        cmdPreview.Text = "&Preview";
         cmdPreview.Click += new System.EventHandler(cmdPreview_Click);
         // 
         //   ComdPdfExcel
@@ -394,7 +398,7 @@ public sealed class MonthlyReportForm : XtraForm
         ComdPdfExcel.Name = "ComdPdfExcel";
         ComdPdfExcel.Size = new System.Drawing.Size(84, 24);
         ComdPdfExcel.TabIndex = 1;
-        ComdPdfExcel.Text = "&Preview";
+        ComdPdfExcel.Text = "&Excel";
         ComdPdfExcel.Click += new System.EventHandler(ExportToExcel);
         // 
         //   cmdClose
