@@ -552,8 +552,8 @@ public sealed partial class InvoiceForm : XtraForm
             this.thirdLookUp.Enabled = false;
             this.mxv.Enabled = false;
             this.muv.OptionsColumn.AllowEdit = false;
-            // Only the first mode calls naa, after all the controls above are set.
-            this.naa();
+            // Only the first mode sets the list columns, after all the controls above are set.
+            this.UpdateColumnVisibility();
         }
         else if (this.myw.EditValue.ToString().Equals(StringResolver.sen(-1292827420)))
         {

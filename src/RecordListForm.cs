@@ -57,9 +57,8 @@ public sealed class RecordListForm : XtraForm
 		pm = new GridHelper(this);
 		pm.SelectConnectMode(true, true);
 		pm.SetConnectMode(true, true, true, false, false);
-		// LoadData is registered as GridHelper's refresh handler, so every refresh rebuilds the
-		// GridHelper and the DataAccess instance from the start.
-		pm.SetDisplayData(new GridHelper.RefreshHandler(LoadData));
+		// The right-click menu's picks go to gcPopDatalog_Click, which runs add, edit or delete.
+		pm.SetDisplayData(new GridHelper.RefreshHandler(gcPopDatalog_Click));
 
 		oDev = new DataAccess(AppContext.CurrentUser);
 		oDev.jtOpenQuery(StringResolver.sen(-1292735801));
@@ -249,7 +248,7 @@ public sealed class RecordListForm : XtraForm
 
 		// show form
 		LookupEditForm oShow = new LookupEditForm() {
-			Sequence = vsSequence
+			auditNote = vsSequence
 		};
 		oShow.ShowDialog();
 
@@ -288,7 +287,7 @@ public sealed class RecordListForm : XtraForm
 		// ประมวลผลหน้าจอ
 		LookupEditForm oDataLog = new LookupEditForm(vsDataLog)
 		{
-			Sequence = vsSequence
+			auditNote = vsSequence
 		};
 		oDataLog.ShowDialog();
 

@@ -314,3 +314,19 @@ CREATE TABLE IF NOT EXISTS cost_use (
     layer_document text NOT NULL,
     quantity numeric(18,4) NOT NULL
 );
+
+-- == Item forms ==
+
+-- MainForm4's list, under the names that form gives it: a name and its list text (EditRecordForm
+-- adds and edits the rows, ComboBinder.LoadUnits lists the names).
+CREATE TABLE IF NOT EXISTS TTHDR (
+    mg_key_fname text PRIMARY KEY,
+    mg_key_list text NOT NULL DEFAULT ''
+);
+
+-- ItemListForm's list of host-related entries, under the names that form's own SQL gives it.
+CREATE TABLE IF NOT EXISTS w_kclb (
+    ID text,
+    JBMC text,
+    MXMC text
+);

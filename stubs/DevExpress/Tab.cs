@@ -11,7 +11,7 @@ namespace DevExpress.XtraTab
 {
     public enum TabHeaderLocation { Top, Right, Bottom }
 
-    public class XtraTabPage : TabPage
+    public partial class XtraTabPage : TabPage
     {
     }
 

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using DevExpress.XtraEditors;
+
+/// <summary>
+/// The item forms' piece of ComboBinder: the date check of a payment's invoice rows, and the two
+/// lists that the item forms reload after their list windows close (RecordListForm's codes and
+/// names, MainForm4's names of table TTHDR).
+/// </summary>
+internal sealed partial class ComboBinder
+{
+    /// <summary>
+    /// Empty when no row of the table has a date (column <paramref name="dateColumn"/>) after the
+    /// document's date; otherwise those dates, comma separated, as the notice the form shows.
+    /// A table without that column has nothing to check.
+    /// </summary>
+    public string CheckDueDates(DataTable rows, DateTime date, string dateColumn)
+    {
+        List<string> late = new List<string>();
+        if (rows != null && rows.Columns.Contains(dateColumn))
+        {
+            foreach (DataRow row in rows.Rows)
+            {
+                if (row[dateColumn] is DateTime && ((DateTime)row[dateColumn]).Date > date.Date)
+                {
+                    late.Add(((DateTime)row[dateColumn]).ToShortDateString());
+                }
+            }
+        }
+        return string.Join(", ", late);
+    }
+
+    /// <summary>
+    /// Gives the look-up the codes and names that RecordListForm keeps (its table and columns, as
+    /// that window names them).
+    /// </summary>
+    public void LoadCategories(LookUpEdit lookup)
+    {
+        this.Bind(lookup, "SELECT " + StringResolver.sen(-1292825454) + ", " + StringResolver.sen(-1292735180) +
+            " FROM " + StringResolver.sen(-1292885273));
+    }
+
+    public void ebo(LookUpEdit lookup) { this.LoadCategories(lookup); }
+    public void LoadPeriods(LookUpEdit lookup) { this.LoadCategories(lookup); }
+
+    /// <summary>Gives the look-up the names that MainForm4 keeps (table TTHDR).</summary>
+    public void LoadUnits(LookUpEdit lookup)
+    {
+        this.Bind(lookup, "SELECT mg_key_fname FROM TTHDR ORDER BY mg_key_fname");
+    }
+
+    public void ebn(LookUpEdit lookup) { this.LoadUnits(lookup); }
+    public void LoadStatuses(LookUpEdit lookup) { this.LoadUnits(lookup); }
+}

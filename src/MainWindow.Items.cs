@@ -1,0 +1,15 @@
+/// <summary>The menu items of the item forms (the lead wires AddItemFormsItems into AddItems).</summary>
+internal partial class MainWindow
+{
+    /// <summary>
+    /// The item forms that nothing else opens. The list windows they open (RecordListForm with
+    /// LookupEditForm, MainForm4 with EditRecordForm, RecordEditForm5 from ItemListForm, the item
+    /// report) open from them.
+    /// </summary>
+    internal void AddItemFormsItems()
+    {
+        AddItem(itemsMenu, "ItemListForm", () => new ItemListForm());
+        AddItem(itemsMenu, "ItemPickerForm", () => new ItemPickerForm());
+        AddItem(itemsMenu, "InvoiceForm", () => new InvoiceForm());
+    }
+}

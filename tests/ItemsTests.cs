@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The item forms and the list windows they open, driven the way the program joins them: each form
+/// is made as its opener makes it and its jobs are run through its own handlers, on rows the test
+/// makes. Every modal window a job opens (message boxes, the error dialog, list windows) is
+/// answered by <see cref="Modals"/>.
+/// </summary>
+public class ItemsTests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+
+    private readonly List<object[]> inserted = new List<object[]>();
+
+    public ItemsTests()
+    {
+        Program.LoadSettings();
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (object[] row in this.inserted)
+        {
+            DataLayerTests.Remove((string)row[0], (string)row[1], row[2]);
+        }
+        DataLayerTests.Remove("w_kclb", "JBMC", "host" + Run);
+        DataLayerTests.Remove("TTHDR", "mg_key_fname", "unit" + Run);
+        DataLayerTests.Remove("TTHDR", "mg_key_fname", "box" + Run);
+    }
+
+    [Fact]
+    public void EditRecordFormAddsAndRenamesARowOfMainForm4sList()
+    {
+        EditRecordForm add = new EditRecordForm();
+        Modals.Run(() => add.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(add, "nameEdit").Text = "unit" + Run;
+        Field<DevExpress.XtraEditors.TextEdit>(add, "listEdit").Text = "pieces";
+        Assert.Empty(Modals.Run(() => Click(add, "saveButton")));
+
+        EditRecordForm edit = new EditRecordForm("unit" + Run);
+        Modals.Run(() => edit.Show());
+        Assert.Equal("pieces", Field<DevExpress.XtraEditors.TextEdit>(edit, "listEdit").Text);
+        Field<DevExpress.XtraEditors.TextEdit>(edit, "nameEdit").Text = "box" + Run;
+        Modals.Run(() => Click(edit, "saveButton"));
+        DataTable rows = new DataAccess(AppContext.CurrentUser).GetRows("TTHDR", "mg_key_fname", "box" + Run);
+        Assert.Equal("pieces", rows.Rows[0]["mg_key_list"]);
+        Assert.Empty(new DataAccess(AppContext.CurrentUser).GetRows("TTHDR", "mg_key_fname", "unit" + Run).Rows);
+    }
+
+    [Fact]
+    public void EditRecordFormRefusesAnEmptyName()
+    {
+        EditRecordForm add = new EditRecordForm();
+        Modals.Run(() => add.Show());
+        List<string> shown = Modals.Run(() => Click(add, "saveButton"));
+        Assert.Equal(new[] { StringResolver.sen(-1292660357) }, shown);
+        Assert.True(add.Visible);
+        add.Close();
+    }
+
+    [Fact]
+    public void LookupEditFormsSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        LookupEditForm add = new LookupEditForm();
+        Modals.Run(() => add.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(add, "codeEdit").Text = "C1";
+        Field<DevExpress.XtraEditors.TextEdit>(add, "nameEdit").Text = "first";
+        // The table is named by the string table, so the server refuses the insert; the form's
+        // error dialog says so, titled with the code.
+        Assert.Equal(new[] { StringResolver.Resolve(-1292735604) }, Modals.Run(() => Click(add, "saveButton")));
+        Assert.Equal(new[] { StringResolver.Resolve(-1292735548) }, Modals.Run(() =>
+        {
+            Field<DevExpress.XtraEditors.TextEdit>(add, "nameEdit").Text = " ";
+            Click(add, "saveButton");
+        }));
+        add.Close();
+    }
+
+    [Fact]
+    public void RecordListFormsMenuRunsItsAddAndItsEditAsksForARow()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        RecordListForm list = new RecordListForm();
+        Modals.Run(() => list.Show());
+        ToolStripMenuItem[] menu = Field<ToolStripMenuItem[]>(Field<GridHelper>(list, "pm"), "items");
+        // Add opens the lookup editor; Edit with no row picked asks for one.
+        Assert.Equal(new[] { new LookupEditForm().Text }, Modals.Run(() => menu[0].PerformClick()));
+        Assert.Equal(new[] { StringResolver.sen(-1292786070) }, Modals.Run(() => menu[1].PerformClick()));
+        list.Close();
+    }
+
+    [Fact]
+    public void MainForm4sAddOpensTheRecordEditorOnlyWithTheRight()
+    {
+        MainForm4 list = new MainForm4();
+        Modals.Run(() => list.Show());
+        List<string> refused = Modals.Run(() => Click(list, "mg_bt_create"));
+        Assert.Single(refused);
+        Assert.Contains(StringResolver.sen(-1292664735), refused[0]);
+        AccessChecker.AccessLevel2 = "admin";
+        Assert.Equal(new[] { new EditRecordForm().Text }, Modals.Run(() => Click(list, "mg_bt_create")));
+        list.Close();
+    }
+
+    [Fact]
+    public void ItemListFormShowsTheStoredEntriesAndItsAddOpensTheEntryCard()
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Insert, "w_kclb");
+        access.AddParameter("ID", "host" + Run);
+        access.AddParameter("JBMC", "host" + Run);
+        access.AddParameter("MXMC", "rack 2");
+        access.ExecuteCommand();
+        AccessChecker.AccessLevel2 = "admin";
+        ItemListForm list = new ItemListForm();
+        Modals.Run(() => list.Show());
+        DataTable shown = (DataTable)Field<DevExpress.XtraGrid.GridControl>(list, "gridControl1").DataSource;
+        Assert.Contains(shown.Rows.Cast<DataRow>(), row => "rack 2".Equals(row["MXMC"]) && ("host" + Run).Equals(row["JBMC"]));
+        Assert.Equal(new[] { "Nhân viên" }, Modals.Run(() => Click(list, "btnAdd")));
+        list.Close();
+    }
+
+    [Fact]
+    public void RecordEditForm5RefusesAnEmptyCode()
+    {
+        RecordEditForm5 card = new RecordEditForm5();
+        Modals.Run(() => card.Show());
+        Assert.Equal(new[] { StringResolver.sen(-1292780973) }, Modals.Run(() => Click(card, "btn_Function")));
+        card.Close();
+    }
+
+    [Fact]
+    public void ItemPickerFormTakesTheNameOfThePickedAccountAndHandsItsRowsBack()
+    {
+        Insert("account", "code", "acc" + Run, "name", "Cash " + Run);
+        ItemPickerForm picker = new ItemPickerForm();
+        picker.AddRow("k1", "ITEM-1", string.Empty, string.Empty, "note");
+        int result = 0;
+        Modals.Run(() => result = picker.ShowPicker(), form =>
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvwSatuan");
+            Invoke(form, "gvwSatuan_CellValueChanging", view, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(0,
+                view.Columns[StringResolver.sen(-1292819468)], "acc" + Run));
+            Field<DevExpress.XtraEditors.SimpleButton>(form, "btnSimpan").PerformClick();
+        });
+        Assert.Equal(1, result);
+        Assert.Equal("Cash " + Run, picker.GetResultTable().Rows[0][StringResolver.sen(-1292813240)]);
+    }
+
+    [Fact]
+    public void InvoiceFormPricesAnItemLineAndSumsItIntoTheSummary()
+    {
+        Insert("item_price", "item_code", "IT" + Run, "unit", "pc", "price_level", AppSettings.ajlh, "min_quantity", 0m, "price", 2.5m);
+        InvoiceForm sheet = new InvoiceForm();
+        Modals.Run(() => sheet.Show());
+        DataTable items = Field<DataTable>(sheet, "itemTable");
+        DataRow line = items.NewRow();
+        line[StringResolver.sen(-1292658218)] = "IT" + Run;
+        line[StringResolver.sen(-1292763996)] = "pc";
+        items.Rows.Add(line);
+        Field<DevExpress.XtraGrid.Views.Grid.GridView>(sheet, "itemGridView").SetRowCellValue(0, StringResolver.sen(-1292803198), -3m);
+        Assert.Equal(7.5m, line[StringResolver.sen(-1292790349)]);
+        DataRow total = Field<DataTable>(sheet, "mqm").Rows[0];
+        Assert.Equal(new object[] { "IT" + Run, "pc", 3m, 7.5m, 2.5m }, new[] { total[2], total[3], total[6], total[7], total[8] });
+        sheet.Close();
+    }
+
+    // ---- helpers
+
+    private static void Click(Form form, string button)
+    {
+        MethodInfo handler = form.GetType().GetMethod(button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+        handler.Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    private static void Invoke(object form, string method, params object[] arguments)
+    {
+        form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments);
+    }
+
+    /// <summary>Adds a row of the given columns and values (name, value, ...); Dispose takes it away by its first value.</summary>
+    private void Insert(string table, params object[] namesAndValues)
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Insert, table);
+        for (int i = 0; i < namesAndValues.Length; i += 2)
+        {
+            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
+        }
+        access.ExecuteCommand();
+        this.inserted.Add(new object[] { table, namesAndValues[0], namesAndValues[1] });
+    }
+
+    internal static T Field<T>(object form, string name)
+    {
+        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+}
+
+/// <summary>
+/// Answers the modal windows that a job opens: while the job runs, a timer finds each new modal
+/// window, notes its message (a message box's text, else its caption) and closes it with the
+/// answer given (Cancel unless told otherwise; a Yes/No question gets the answer given for it).
+/// </summary>
+internal static class Modals
+{
+    public static List<string> Run(Action job, DialogResult answer = DialogResult.Cancel)
+    {
+        return Run(job, form => form.DialogResult = answer);
+    }
+
+    /// <summary>Runs the job; each modal window it opens is handed to <paramref name="answer"/>, which must close it.</summary>
+    public static List<string> Run(Action job, Action<Form> answer)
+    {
+        List<string> seen = new List<string>();
+        HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        using (Timer timer = new Timer())
+        {
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!before.Contains(form) && form.Modal && form.Visible && !form.IsDisposed)
+                    {
+                        before.Add(form);
+                        seen.Add(MessageOf(form));
+                        answer(form);
+                    }
+                }
+            };
+            timer.Start();
+            job();
+            Application.DoEvents();
+        }
+        return seen;
+    }
+
+    private static string MessageOf(Form form)
+    {
+        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        return text != null ? Convert.ToString(text.GetValue(form)) : form.Text;
+    }
+}
