@@ -7,7 +7,7 @@ using Npgsql;
 /// user_rights tables: a check names a key (the window's or function's key) and a level. Asked to,
 /// a check shows the refusal; it hands the refusal's reason back.
 /// </summary>
-internal sealed class AccessChecker
+internal sealed partial class AccessChecker
 {
     /// <summary>What a right allows on its key.</summary>
     public enum AccessLevel

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 /// <summary>
 /// The item forms' piece of ComboBinder: the date check of a payment's invoice rows, and the two
 /// lists that the item forms reload after their list windows close (RecordListForm's codes and
-/// names, MainForm4's names of table TTHDR).
+/// names, MainForm4's names of table TTHDR), a warehouse's account, and the movement form's checks.
 /// </summary>
 internal sealed partial class ComboBinder
 {
@@ -52,4 +52,22 @@ internal sealed partial class ComboBinder
 
     public void ebn(LookUpEdit lookup) { this.LoadUnits(lookup); }
     public void LoadStatuses(LookUpEdit lookup) { this.LoadUnits(lookup); }
+
+    /// <summary>The account that a warehouse's movements post to: its default account option.</summary>
+    public string ebl(string warehouse)
+    {
+        return DefaultOptions.aeym(AccountTypes.acez(warehouse));
+    }
+
+    /// <summary>
+    /// Before a movement's serials leave the source warehouse: empty when all of them are in stock,
+    /// else those that are not (ebd).
+    /// </summary>
+    public string CheckClosedPeriod(DataTable serials, DateTime date) { return this.ebd(serials, date); }
+
+    /// <summary>Before a saved movement is changed to this date: empty, or the closed period's notice (CheckEditable).</summary>
+    public string CheckLockedPeriod(DataTable serials, DateTime date) { return this.CheckEditable(string.Empty, date, string.Empty); }
+
+    /// <summary>Whether the saved document may still be changed at this date (CheckEditable).</summary>
+    public string CheckDocumentLock(string document, DateTime date, string documentType) { return this.CheckEditable(document, date, documentType); }
 }

@@ -193,8 +193,8 @@ internal sealed class DialogRunner
         if (actionCode.Equals(AccountTypes.accj) || actionCode.Equals(AccountTypes.acck) || actionCode.Equals(AccountTypes.accl))
         {
             ItemEditForm itemEditForm = new ItemEditForm(userName, actionCode);
-            itemEditForm.dhj();
-            result = itemEditForm.dhi(out message);
+            itemEditForm.LoadSilently();
+            result = itemEditForm.SaveSilently(out message);
             itemEditForm.Close();
             itemEditForm.Dispose();
             return result;

@@ -355,7 +355,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // View mode is set only after every table has loaded.
             closeAction = DataHelper.EditMode.View;
             dho();
-            dhi(null, (SelectionChangedEventArgs)null);
+            GridView_SelectionChanged(null, (SelectionChangedEventArgs)null);
         }
     }
 
@@ -655,7 +655,7 @@ public sealed partial class ItemEditForm : XtraForm {
     private void SaveButton_Click(object sender, EventArgs e) {
         DataHelper.aqjp();
         string result = string.Empty;
-        dhi(true, out result);
+        SaveDocument(true, out result);
         DataHelper.ajtm();
     }
 

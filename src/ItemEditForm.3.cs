@@ -425,8 +425,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			DataHelper.ajtm(Messages.uzh);
 			return;
 		}
-		// A return of 1 from aovd keeps the form open.
-		if (aovd(true) == 1) {
+		// A return of 1 from CheckPriceCounts keeps the form open.
+		if (CheckPriceCounts(true) == 1) {
 			e.Cancel = true;
 			return;
 		}
@@ -436,7 +436,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				string message = string.Empty;
 				// Choosing Yes saves but still cancels this close, so the form stays open after
 				// saving.
-				dhi(true, out message);
+				SaveDocument(true, out message);
 				e.Cancel = true;
 				return;
 			}
@@ -444,9 +444,9 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				e.Cancel = true;
 				return;
 			}
-			// Choosing No on a new document calls dhk(false) before the form closes.
+			// Choosing No on a new document calls DeleteRecord(false) before the form closes.
 			if (answer == System.Windows.Forms.DialogResult.No && closeAction == DataHelper.EditMode.Add) {
-				dhk(false);
+				DeleteRecord(false);
 			}
 		}
 		auditLogger.ebb(ownerCode, originalCode, false, string.Empty, string.Empty);
@@ -480,7 +480,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	}
 
 	private void ResetOnChange(object sender, System.EventArgs e) {
-		dhl(null);
+		LoadAuxRows(null);
 		dhr();
 	}
 
@@ -509,20 +509,20 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		switch (e.KeyCode) {
 		case System.Windows.Forms.Keys.F9:
 			if (deleteButton.Enabled) {
-				dhk(null, null);
+				DeleteButton_Click(null, null);
 			}
 			break;
 		case System.Windows.Forms.Keys.F11:
 			e.Handled = true;
 			nameEdit2.Focus();
 			if (addButton.Enabled) {
-				dhj(null, null);
+				NewButton_Click(null, null);
 			}
 			break;
 		case System.Windows.Forms.Keys.F12:
 			e.Handled = true;
 			if (saveButton.Enabled) {
-				dhl(null, null);
+				SaveButton_Click(null, null);
 			}
 			break;
 		case System.Windows.Forms.Keys.P:
@@ -534,7 +534,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			break;
 		case System.Windows.Forms.Keys.End:
 			if (e.Control) {
-				dhm(null, null);
+				CloseButton_Click(null, null);
 			}
 			break;
 		case System.Windows.Forms.Keys.Next:
@@ -556,7 +556,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	/// </summary>
 	private void GridControl_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
 		if (e.KeyCode == System.Windows.Forms.Keys.Delete) {
-			dhn(null, null);
+			DeleteRowButton_Click(null, null);
 			return;
 		}
 		ItemEditForm_KeyDown(sender, e);

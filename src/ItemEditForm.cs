@@ -15,14 +15,14 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         // In update mode a reason is asked for before any check, so a cancelled reason prompt
         // stops the save without touching the data. runReference is filled here and later written
         // to the header and the audit entry.
-        if (closeAction == DataHelper.EditMode.Guncelle) {
+        if (closeAction == DataHelper.EditMode.Edit) {
             string reasonText;
             reasonText = string.Empty;
             // Only these kinds get a reason text; any other kind passes an empty reason to the
             // prompt.
-            if (itemKind.Equals(AccountTypes.Alis)) {
+            if (itemKind.Equals(AccountTypes.accj)) {
                 reasonText = StringResolver.Get(-1291999458);
-            } else if (itemKind.Equals(AccountTypes.Satis) || itemKind.Equals(AccountTypes.KDVSatis)) {
+            } else if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.acck)) {
                 reasonText = StringResolver.Get(-1291999446);
             }
             // The prompt is skipped in silent mode or when authorization is skipped, and
@@ -71,7 +71,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         }
         // Only these two kinds need an account. A null EditValue here would throw rather than show
         // the warning.
-        if (itemKind.Equals(AccountTypes.Satis) || itemKind.Equals(AccountTypes.Iade)) {
+        if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.accm)) {
             if (accountLookUp.EditValue.ToString().Equals(string.Empty)) {
                 text = StringResolver.Get(-1292000108);
                 System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
@@ -109,7 +109,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         }
         // This kind needs a sub-category, and it is checked by the editor text rather than by
         // EditValue.
-        if (itemKind.Equals(AccountTypes.Iade) && subCategoryComboBox.Text.Equals(string.Empty)) {
+        if (itemKind.Equals(AccountTypes.accm) && subCategoryComboBox.Text.Equals(string.Empty)) {
             text = StringResolver.Get(-1292000207);
             System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                 System.Windows.Forms.MessageBoxIcon.Warning);
@@ -134,7 +134,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         // differs from the one last saved (typeCode / targetTypeCode), so a document that keeps an
         // inactive category can still be saved.
         if (silentMode == false) {
-            if (closeAction == DataHelper.EditMode.Guncelle) {
+            if (closeAction == DataHelper.EditMode.Edit) {
                 if (typeCode != string.Empty && categoryEdit.EditValue.ToString() != typeCode) {
                     bool sourceActive;
                     sourceActive = auditLogger.IsActive(categoryEdit.EditValue.ToString());
@@ -199,7 +199,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         }
         // A result of 1 from the detail validation aborts the save. Only the silent caller gets a
         // message here; interactive feedback is left to the validator.
-        status = ValidateDetails(false);
+        status = CheckPriceCounts(false);
         if (status == 1) {
             if (silentMode) {
                 text = StringResolver.Get(-1292203864);
@@ -213,7 +213,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
         progressIndex = 0;
         // Insert path. A code equal to the marker asks for an automatic code, and code must be
         // re-read after GenerateCode so that the uniqueness checks and the rows use the new value.
-        if (closeAction == DataHelper.EditMode.Kaydet) {
+        if (closeAction == DataHelper.EditMode.Add) {
             if (codeEdit.Text.Trim().ToUpper() == StringResolver.Get(-1292803582)) {
                 GenerateCode();
                 code = codeEdit.Text.Trim();
@@ -282,18 +282,18 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             batch.Add(StringResolver.Get(-1292802013), false);
             // This column is false for this kind and null for the others, so later reads can tell
             // the kinds apart.
-            if (itemKind.Equals(AccountTypes.Iade)) {
+            if (itemKind.Equals(AccountTypes.accm)) {
                 batch.Add(StringResolver.Get(-1291999884), false);
             } else {
                 batch.Add(StringResolver.Get(-1291999884), null);
             }
             // The account column takes the chosen account for these two kinds and the target group
             // for the other kind when groups are on. Otherwise it is not written.
-            if (itemKind.Equals(AccountTypes.Satis)) {
+            if (itemKind.Equals(AccountTypes.accl)) {
                 batch.Add(StringResolver.Get(-1292785645), accountLookUp.EditValue);
-            } else if (itemKind.Equals(AccountTypes.Iade)) {
+            } else if (itemKind.Equals(AccountTypes.accm)) {
                 batch.Add(StringResolver.Get(-1292785645), accountLookUp.EditValue);
-            } else if (itemKind.Equals(AccountTypes.Alis) && AppSettings.UseGroups) {
+            } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.UseGroups) {
                 batch.Add(StringResolver.Get(-1292785645), targetGroup);
             }
             if (!string.IsNullOrEmpty(runReference)) {
@@ -333,14 +333,14 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                     batch.Add(StringResolver.Get(-1292820357), System.DateTime.Now);
                     batch.Add(StringResolver.Get(-1292534219), price);
                     batch.Add(StringResolver.Get(-1292219442), DataHelper.ToText(row[StringResolver.Get(-1292219442)]));
-                    batch.Add(StringResolver.Get(-1292744732), DataHelper.ToBoolean(row[StringResolver.Get(-1292744732)]));
+                    batch.Add(StringResolver.Get(-1292744732), DataHelper.ToDbValue(row[StringResolver.Get(-1292744732)]));
                     batch.Add(StringResolver.Get(-1292660283), DataHelper.ToText(row[StringResolver.Get(-1292660283)]));
                     batch.Queue();
                     // Mode Yok moves the quantity out of the source category (negative) and into
                     // the target (positive) at the same price, then posts cost only for flagged
                     // rows. Mode Var posts an average cost instead. Other kinds get no stock
                     // posting.
-                    if (itemKind.Equals(AccountTypes.Alis)) {
+                    if (itemKind.Equals(AccountTypes.accj)) {
                         if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                             calculator.MoveStock(itemCode, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price, true,
                                 categoryComboBox.Text, unitCode, quantity, price, rowKind, false, ref batch);
@@ -352,7 +352,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                             calculator.PostAverageCost(lineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(),
                                 itemCode, quantity, unitCode, ref batch);
                         }
-                    } else if (itemKind.Equals(AccountTypes.Satis)) {
+                    } else if (itemKind.Equals(AccountTypes.accl)) {
                         if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                             calculator.MoveStock(itemCode, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price, true,
                                 categoryComboBox.Text, unitCode, quantity, price, rowKind, false, ref batch);
@@ -377,12 +377,12 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             if (ownerCode.Equals(code) == false) {
                 voucherService.RenameDocument(ownerCode, code, ref batch);
             }
-            AddExtraStatements(ref batch);
+            SavePriceRows(ref batch);
             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                 // On insert the same code is passed as both the new code and the old code.
-                AddStockStatements(code, code, string.Empty, ref batch);
+                PostCountRows(code, code, string.Empty, ref batch);
             }
-            if (itemKind.Equals(AccountTypes.Alis)) {
+            if (itemKind.Equals(AccountTypes.accj)) {
                 if (AppSettings.UseGroups) {
                     decimal total;
                     // The journal is written only when the document total is positive, so a zero
@@ -394,8 +394,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         string account;
                         description = nameEdit2.Text;
                         account = targetGroup;
-                        AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                        editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
+                        PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                        editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
                             string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, false, string.Empty,
                             string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
                             decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0,
@@ -406,15 +406,15 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                             DefaultOptions.DefaultPosting, itemKind, ref batch);
                     }
                 }
-            } else if (itemKind.Equals(AccountTypes.Satis)) {
+            } else if (itemKind.Equals(AccountTypes.accl)) {
                 // Here the chosen account is posted against the total instead of the group.
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
                     string description;
                     description = nameEdit2.Text;
-                    AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                    editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty,
+                    PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                    editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty,
                         decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty,
                         0, false, string.Empty, string.Empty, 0, string.Empty, decimal.Zero,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
@@ -425,14 +425,14 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         Convert.ToString(nameEdit.EditValue), StringResolver.Get(-1292814154), decimal.One,
                         DefaultOptions.DefaultPosting, itemKind, ref batch);
                 }
-            } else if (itemKind.Equals(AccountTypes.Iade)) {
+            } else if (itemKind.Equals(AccountTypes.accm)) {
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
                     string description;
                     description = nameEdit2.Text;
-                    AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                    editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
+                    PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                    editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, false, string.Empty,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
                         decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0,
@@ -450,17 +450,17 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 if (silentMode == false) {
                     // The audit entry is written only interactively and only after a successful
                     // execute.
-                    if (itemKind.Equals(AccountTypes.Alis)) {
+                    if (itemKind.Equals(AccountTypes.accj)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1291999998), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
                             System.Windows.Forms.Application.ProductVersion, runReference);
-                    } else if (itemKind.Equals(AccountTypes.Satis)) {
+                    } else if (itemKind.Equals(AccountTypes.accl)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1291999966), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
                             System.Windows.Forms.Application.ProductVersion, runReference);
-                    } else if (itemKind.Equals(AccountTypes.Iade)) {
+                    } else if (itemKind.Equals(AccountTypes.accm)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1292000563), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
@@ -473,7 +473,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 typeCode = categoryEdit.Text;
                 lastDate = dateEdit.DateTime;
                 targetTypeCode = categoryComboBox.Text;
-                LoadDocument(code);
+                LoadRecord(code);
                 text = string.Format(StringResolver.Get(-1292803327), code);
                 message = text;
                 if (showMessages) {
@@ -489,7 +489,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 }
                 // After a save the form switches to view mode and the journal sequence starts
                 // again from 0.
-                closeAction = DataHelper.EditMode.Goruntule;
+                closeAction = DataHelper.EditMode.View;
                 UpdateControlState();
                 RefreshDocumentList();
                 if (silentMode == false) {
@@ -501,7 +501,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 // -2 from Execute switches the form to update mode, so that a retry updates the
                 // document instead of inserting it again. The method still returns 1.
                 if (status == -2) {
-                    closeAction = DataHelper.EditMode.Guncelle;
+                    closeAction = DataHelper.EditMode.Edit;
                 }
                 result = 1;
                 text = string.Format(StringResolver.Get(-1292203743), code);
@@ -510,7 +510,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 }
                 message = errorText;
             }
-        } else if (closeAction == DataHelper.EditMode.Guncelle) {
+        } else if (closeAction == DataHelper.EditMode.Edit) {
             if (codeEdit.Text.Trim().ToUpper() == StringResolver.Get(-1292803582)) {
                 text = string.Format(StringResolver.Get(-1292803850), code);
                 message = text;
@@ -528,7 +528,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 text = string.Format(StringResolver.Get(-1292803927), ownerCode);
                 System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Warning);
-                closeAction = DataHelper.EditMode.Yeni;
+                closeAction = DataHelper.EditMode.Add;
                 UpdateControlState();
                 return -1;
             }
@@ -622,18 +622,18 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             }
             batch.Add(StringResolver.Get(-1292803173), AppSettings.UserCode);
             // For kinds other than this one the sub-category and the flag are cleared to null.
-            if (itemKind.Equals(AccountTypes.Iade)) {
+            if (itemKind.Equals(AccountTypes.accm)) {
                 batch.Add(StringResolver.Get(-1291999911), subCategoryComboBox.EditValue);
                 batch.Add(StringResolver.Get(-1291999884), false);
             } else {
                 batch.Add(StringResolver.Get(-1291999911), null);
                 batch.Add(StringResolver.Get(-1291999884), null);
             }
-            if (itemKind.Equals(AccountTypes.Satis)) {
+            if (itemKind.Equals(AccountTypes.accl)) {
                 batch.Add(StringResolver.Get(-1292785645), accountLookUp.EditValue);
-            } else if (itemKind.Equals(AccountTypes.Iade)) {
+            } else if (itemKind.Equals(AccountTypes.accm)) {
                 batch.Add(StringResolver.Get(-1292785645), accountLookUp.EditValue);
-            } else if (itemKind.Equals(AccountTypes.Alis) && AppSettings.UseGroups) {
+            } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.UseGroups) {
                 batch.Add(StringResolver.Get(-1292785645), targetGroup);
             }
             if (!string.IsNullOrEmpty(runReference)) {
@@ -680,7 +680,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         // In mode Yok this kind returns the quantity to the source category and
                         // takes it back out of the target, then drops the cost and stock records.
                         // In mode Var the average cost is posted with a negated quantity.
-                        if (itemKind.Equals(AccountTypes.Alis)) {
+                        if (itemKind.Equals(AccountTypes.accj)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, typeCode, unitCode, quantity, price, false, targetTypeCode, unitCode, decimal.MinusOne * quantity,
                                     price, rowKind, false, ref batch);
@@ -691,7 +691,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(oldLineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode,
                                     quantity * decimal.MinusOne, unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.KDVSatis)) {
+                        } else if (itemKind.Equals(AccountTypes.acck)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.RemoveStock(oldLineCode, DataHelper.ToText(oldRow[StringResolver.Get(-1292813033)]), itemKind,
                                     PriceCalculator.PostingFlag.Tum, ref batch);
@@ -700,7 +700,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(oldLineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode,
                                     quantity * decimal.MinusOne, unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Satis)) {
+                        } else if (itemKind.Equals(AccountTypes.accl)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.RemoveCost(oldLineCode, DataHelper.ToText(oldRow[StringResolver.Get(-1292813033)]), itemCode, ref batch);
                                 calculator.RemoveStock(oldLineCode, DataHelper.ToText(oldRow[StringResolver.Get(-1292813033)]), itemKind,
@@ -710,7 +710,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(oldLineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode,
                                     quantity * decimal.MinusOne, unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Iade)) {
+                        } else if (itemKind.Equals(AccountTypes.accm)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.RemoveStockEntry(oldLineCode, DataHelper.ToText(oldRow[StringResolver.Get(-1292813033)]), itemCode, ref batch);
                                 calculator.PostStock(itemCode, typeCode, unitCode, decimal.MinusOne * quantity, price, rowKind, false, ref batch);
@@ -774,11 +774,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         batch.Add(StringResolver.Get(-1292820357), System.DateTime.Now);
                         batch.Add(StringResolver.Get(-1292534219), price);
                         batch.Add(StringResolver.Get(-1292219442), DataHelper.ToText(row[StringResolver.Get(-1292219442)]));
-                        batch.Add(StringResolver.Get(-1292744732), DataHelper.ToBoolean(row[StringResolver.Get(-1292744732)]));
+                        batch.Add(StringResolver.Get(-1292744732), DataHelper.ToDbValue(row[StringResolver.Get(-1292744732)]));
                         batch.Add(StringResolver.Get(-1292660283), DataHelper.ToText(row[StringResolver.Get(-1292660283)]));
                         batch.Where(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineCode, string.Empty);
                         batch.Queue();
-                        if (itemKind.Equals(AccountTypes.Alis)) {
+                        if (itemKind.Equals(AccountTypes.accj)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 // A change is posted as two moves that each reverse the old values
                                 // and apply the new ones, one for the source side and one for the
@@ -802,7 +802,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(lineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode, quantity,
                                     unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Satis)) {
+                        } else if (itemKind.Equals(AccountTypes.accl)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, typeCode, oldUnitCode, oldQuantity, oldPrice, false, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price,
                                     rowKind, true, ref batch);
@@ -819,7 +819,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(lineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode, quantity,
                                     unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Iade)) {
+                        } else if (itemKind.Equals(AccountTypes.accm)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, typeCode, oldUnitCode, oldQuantity, oldPrice, false, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price,
                                     rowKind, true, ref batch);
@@ -864,10 +864,10 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         batch.Add(StringResolver.Get(-1292820357), System.DateTime.Now);
                         batch.Add(StringResolver.Get(-1292534219), price);
                         batch.Add(StringResolver.Get(-1292219442), DataHelper.ToText(row[StringResolver.Get(-1292219442)]));
-                        batch.Add(StringResolver.Get(-1292744732), DataHelper.ToBoolean(row[StringResolver.Get(-1292744732)]));
+                        batch.Add(StringResolver.Get(-1292744732), DataHelper.ToDbValue(row[StringResolver.Get(-1292744732)]));
                         batch.Add(StringResolver.Get(-1292660283), DataHelper.ToText(row[StringResolver.Get(-1292660283)]));
                         batch.Queue();
-                        if (itemKind.Equals(AccountTypes.Alis)) {
+                        if (itemKind.Equals(AccountTypes.accj)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price, true, categoryComboBox.Text, unitCode, quantity,
                                     price, rowKind, false, ref batch);
@@ -880,7 +880,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(lineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode,
                                     quantity, unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Satis)) {
+                        } else if (itemKind.Equals(AccountTypes.accl)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price, true, categoryComboBox.Text, unitCode, quantity,
                                     price, rowKind, false, ref batch);
@@ -892,7 +892,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                                 calculator.PostAverageCost(lineCode, code, categoryEdit.EditValue.ToString(), categoryComboBox.EditValue.ToString(), itemCode,
                                     quantity, unitCode, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Iade)) {
+                        } else if (itemKind.Equals(AccountTypes.accm)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                                 calculator.MoveStock(itemCode, categoryEdit.Text, unitCode, decimal.MinusOne * quantity, price, true, categoryComboBox.Text, unitCode, quantity,
                                     price, rowKind, false, ref batch);
@@ -922,18 +922,18 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         costFlag = DataHelper.ToText(row[StringResolver.Get(-1292658103)]);
                         costPrice = DataHelper.ToDecimal(row[StringResolver.Get(-1292202894)]);
                         rowLineCode = DataHelper.ToText(row[StringResolver.Get(-1292813052)]);
-                        if (itemKind.Equals(AccountTypes.Alis)) {
+                        if (itemKind.Equals(AccountTypes.accj)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok && costFlag.Equals(StringResolver.Get(-1292826732))) {
                                 calculator.PostCost(rowLineCode, code, documentDate, itemKind, rowKind, categoryEdit.EditValue.ToString(),
                                     DataHelper.ToText(row[StringResolver.Get(-1292764032)]), quantity,
                                     DataHelper.ToText(row[StringResolver.Get(-1292763996)]), costPrice, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Satis) || itemKind.Equals(AccountTypes.KDVSatis)) {
+                        } else if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.acck)) {
                             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok && costFlag.Equals(StringResolver.Get(-1292826732))) {
                                 calculator.PostCost(rowLineCode, code, documentDate, itemKind, rowKind, categoryEdit.EditValue.ToString(), itemCode, quantity,
                                     unitCode, costPrice, ref batch);
                             }
-                        } else if (itemKind.Equals(AccountTypes.Iade) && AppSettings.Calculation == AppSettings.CalculationMode.Yok &&
+                        } else if (itemKind.Equals(AccountTypes.accm) && AppSettings.Calculation == AppSettings.CalculationMode.Yok &&
                             costFlag.Equals(StringResolver.Get(-1292826732))) {
                             calculator.PostReturnCost(rowLineCode, code, documentDate, itemKind, rowKind, categoryEdit.EditValue.ToString(), itemCode, quantity,
                                 unitCode, costPrice, ref batch);
@@ -976,13 +976,13 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             if (ownerCode.Equals(code) == false) {
                 voucherService.RenameDocument(ownerCode, code, ref batch);
             }
-            AddExtraStatements(ref batch);
+            SavePriceRows(ref batch);
             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                 // The new code and the old code both go to the stock statements, so that records
                 // keyed on the old code can be moved.
-                AddStockStatements(code, ownerCode, string.Empty, ref batch);
+                PostCountRows(code, ownerCode, string.Empty, ref batch);
             }
-            if (itemKind.Equals(AccountTypes.Alis)) {
+            if (itemKind.Equals(AccountTypes.accj)) {
                 // The old journal, keyed on the old code, is deleted before the new one is posted.
                 // If the total is zero, the document keeps no journal after the update.
                 editStateHelper.DeleteJournal(ownerCode, ref batch);
@@ -994,8 +994,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         string account;
                         description = nameEdit2.Text;
                         account = targetGroup;
-                        AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                        editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
+                        PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                        editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
                             string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, false, string.Empty,
                             string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
                             decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0,
@@ -1006,15 +1006,15 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                             DefaultOptions.DefaultPosting, itemKind, ref batch);
                     }
                 }
-            } else if (itemKind.Equals(AccountTypes.Satis)) {
+            } else if (itemKind.Equals(AccountTypes.accl)) {
                 editStateHelper.DeleteJournal(ownerCode, ref batch);
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
                     string description;
                     description = nameEdit2.Text;
-                    AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                    editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty,
+                    PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                    editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty,
                         decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty,
                         0, false, string.Empty, string.Empty, 0, string.Empty, decimal.Zero,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
@@ -1025,15 +1025,15 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         Convert.ToString(nameEdit.EditValue), StringResolver.Get(-1292814154), decimal.One,
                         DefaultOptions.DefaultPosting, itemKind, ref batch);
                 }
-            } else if (itemKind.Equals(AccountTypes.Iade)) {
+            } else if (itemKind.Equals(AccountTypes.accm)) {
                 editStateHelper.DeleteJournal(ownerCode, ref batch);
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
                     string description;
                     description = nameEdit2.Text;
-                    AddJournalHeader(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
-                    editStateHelper.PostJournal(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
+                    PostStockEntries(ref batch, description, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), documentDate);
+                    editStateHelper.aeyl(string.Empty, decimal.Zero, string.Empty, ref sequenceNumber, string.Empty, decimal.Zero,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, false, string.Empty,
                         string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0, string.Empty,
                         decimal.Zero, string.Empty, 0, string.Empty, decimal.Zero, string.Empty, 0,
@@ -1049,17 +1049,17 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             batch = null;
             if (status == 0) {
                 if (silentMode == false) {
-                    if (itemKind.Equals(AccountTypes.Alis)) {
+                    if (itemKind.Equals(AccountTypes.accj)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1292000306), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
                             System.Windows.Forms.Application.ProductVersion, runReference);
-                    } else if (itemKind.Equals(AccountTypes.Satis)) {
+                    } else if (itemKind.Equals(AccountTypes.accl)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1292000288), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
                             System.Windows.Forms.Application.ProductVersion, runReference);
-                    } else if (itemKind.Equals(AccountTypes.Iade)) {
+                    } else if (itemKind.Equals(AccountTypes.accm)) {
                         AuditLog.Write(AuditLog.AuditAction.Faturalar, itemKind, StringResolver.Get(-1292000371), string.Empty, code,
                             AuditLog.AuditSource.Yok, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(),
                             AppSettings.DatabaseName, DateTime.Now, AppInfo.ProductName,
@@ -1073,7 +1073,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 targetTypeCode = categoryComboBox.Text;
                 lastDate = dateEdit.DateTime;
                 if (silentMode == false) {
-                    LoadDocument(code);
+                    LoadRecord(code);
                 }
                 text = string.Format(StringResolver.Get(-1292803327), code);
                 message = text;
@@ -1088,7 +1088,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                     System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Information);
                 }
-                closeAction = DataHelper.EditMode.Goruntule;
+                closeAction = DataHelper.EditMode.View;
                 UpdateControlState();
                 if (silentMode == false) {
                     RefreshDocumentList();

@@ -2,7 +2,8 @@
 internal partial class MainWindow
 {
     /// <summary>
-    /// The item forms that nothing else opens. The list windows they open (RecordListForm with
+    /// The item forms that nothing else opens; the item movement (ItemEditForm), which only
+    /// DialogRunner makes, gets one item a movement kind. The list windows they open (RecordListForm with
     /// LookupEditForm, MainForm4 with EditRecordForm, RecordEditForm5 from ItemListForm, the item
     /// report) open from them.
     /// </summary>
@@ -11,5 +12,10 @@ internal partial class MainWindow
         AddItem(itemsMenu, "ItemListForm", () => new ItemListForm());
         AddItem(itemsMenu, "ItemPickerForm", () => new ItemPickerForm());
         AddItem(itemsMenu, "InvoiceForm", () => new InvoiceForm());
+        foreach (string type in new string[] { AccountTypes.accj, AccountTypes.acck, AccountTypes.accl, AccountTypes.accm })
+        {
+            string kind = type;
+            AddItem(itemsMenu, "ItemEditForm (" + kind + ")", () => new ItemEditForm(string.Empty, kind));
+        }
     }
 }

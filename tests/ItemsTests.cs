@@ -172,11 +172,89 @@ public class ItemsTests : IDisposable
         sheet.Close();
     }
 
+    [Fact]
+    public void ItemEditFormRefusesAMovementIntoTheWarehouseItLeaves()
+    {
+        ItemEditForm movement = this.NewMovement();
+        List<string> shown = Modals.Run(() => Click(movement, "SaveButton_Click"));
+        Assert.Equal(new[] { StringResolver.Get(-1292000173) }, shown);
+        movement.Close();
+    }
+
+    [Fact]
+    public void ItemEditFormFillsALineFromTheTypedItemCode()
+    {
+        Insert("item", "code", "IT" + Run, "name", "Widget " + Run, "unit", "pc", "item_type", "goods");
+        ItemEditForm movement = this.NewMovement();
+        DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(movement, "gridControl");
+        Modals.Run(() => Type(grid, 0, "IT" + Run));
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(movement, "gridView");
+        int handle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+        Assert.Equal("Widget " + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292782629)));
+        Assert.Equal("pc", view.GetRowCellValue(handle, StringResolver.sen(-1292763996)));
+        Assert.Equal(1m, view.GetRowCellValue(handle, StringResolver.sen(-1292803198)));
+        movement.Close();
+    }
+
+    [Fact]
+    public void ItemEditFormsSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        ItemEditForm movement = this.NewMovement();
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryComboBox").EditValue = "w2" + Run;
+        DataTable lines = Field<DataTable>(movement, "countTable");
+        DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "1";
+        line[StringResolver.sen(-1292764032)] = "IT" + Run;
+        line[StringResolver.sen(-1292803198)] = 2m;
+        lines.Rows.Add(line);
+        // The document table is named by the string table, so the server refuses the header; the
+        // form's error dialog says so.
+        Assert.Equal(new[] { StringResolver.Get(-1292203743) }, Modals.Run(() => Click(movement, "SaveButton_Click")));
+        Assert.Equal(DataHelper.EditMode.Add, Field<DataHelper.EditMode>(movement, "closeAction"));
+        movement.Close();
+    }
+
+    [Fact]
+    public void ItemEditFormDiscardsANewMovementOnDelete()
+    {
+        ItemEditForm movement = this.NewMovement();
+        Assert.Single(Modals.Run(() => Click(movement, "DeleteButton_Click"), DialogResult.Yes));
+        Assert.Equal(DataHelper.EditMode.None, Field<DataHelper.EditMode>(movement, "closeAction"));
+        Assert.False(Field<DevExpress.XtraEditors.SimpleButton>(movement, "saveButton").Enabled);
+        movement.Close();
+    }
+
+    /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
+    private ItemEditForm NewMovement()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        Insert("warehouse", "code", "w1" + Run, "is_open", true);
+        Insert("warehouse", "code", "w2" + Run, "is_open", true);
+        ItemEditForm movement = new ItemEditForm(string.Empty, AccountTypes.accj);
+        Modals.Run(() => movement.Show());
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryEdit").EditValue = "w1" + Run;
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryComboBox").EditValue = "w1" + Run;
+        return movement;
+    }
+
+    /// <summary>Types the text into the first column of the grid's new row and leaves the cell, as the user does.</summary>
+    private static void Type(DataGridView grid, int column, string text)
+    {
+        grid.Focus();
+        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[column];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.NotifyCurrentCellDirty(true);
+        grid.EndEdit();
+        Application.DoEvents();
+    }
+
     // ---- helpers
 
     private static void Click(Form form, string button)
     {
-        MethodInfo handler = form.GetType().GetMethod(button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+        string name = button.EndsWith("_Click") ? button : button + "_Click";
+        MethodInfo handler = form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance);
         handler.Invoke(form, new object[] { null, EventArgs.Empty });
     }
 

@@ -1,0 +1,6 @@
+/// <summary>The item forms' names for DefaultOptions' members.</summary>
+internal sealed partial class DefaultOptions
+{
+    /// <summary>The account that a warehouse's movements post to (its default account option, aeyp).</summary>
+    public string GetGroupCode(string warehouse) => this.aeyp(warehouse);
+}

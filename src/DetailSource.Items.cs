@@ -1,0 +1,12 @@
+using DevExpress.XtraEditors;
+
+/// <summary>The item forms' piece of DetailSource: the line lookup in the argument order of the movement form.</summary>
+internal sealed partial class DetailSource
+{
+    /// <summary>As Lookup, by code or barcode (the entry mode does not narrow it), showing the item's picture and name.</summary>
+    public int uxx(string input, DataHelper.InputMode mode, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name,
+        ref string unit, ref decimal price, ref string type, ref string category, ref string extra1, ref string extra2)
+    {
+        return this.uxx(input, picture, label, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref extra1, ref extra2);
+    }
+}
