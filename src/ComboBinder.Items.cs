@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 /// <summary>
 /// The item forms' piece of ComboBinder: the date check of a payment's invoice rows, and the two
@@ -70,4 +71,15 @@ internal sealed partial class ComboBinder
 
     /// <summary>Whether the saved document may still be changed at this date (CheckEditable).</summary>
     public string CheckDocumentLock(string document, DateTime date, string documentType) { return this.CheckEditable(document, date, documentType); }
+
+    /// <summary>Lists the units the item is counted in (FillUnits).</summary>
+    public void LoadUnits(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
+
+    /// <summary>Lists every unit that an item is counted in (table item_unit).</summary>
+    public void ebf(RepositoryItemComboBox units)
+    {
+        Fill(units, this.List("SELECT DISTINCT unit FROM item_unit ORDER BY unit"), false);
+    }
+
+    public void ebm(ComboBoxEdit combo) { this.ebf(combo.Properties); }
 }

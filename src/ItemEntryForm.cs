@@ -145,9 +145,9 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             foreach (var savedRow in savedRows.Rows)
             {
                 string savedId = DataHelper.ToText(((DataRow)savedRow)[StringResolver.Resolve(-1292813052)]);
-                // FindRow returns -1 when the stored key is absent from the in-memory table, which
+                // FindRowIndex returns -1 when the stored key is absent from the in-memory table, which
                 // marks the stored line as removed by the user.
-                if (DataHelper.FindRow(source, StringResolver.Resolve(-1292813052), savedId) == -1)
+                if (DataHelper.FindRowIndex(source, StringResolver.Resolve(-1292813052), savedId) == -1)
                 {
                     batch.Begin(BatchOperation.Delete, StringResolver.Resolve(-1292884491));
                     batch.AddCondition(StringResolver.Resolve(-1292813052), StringResolver.Resolve(-1292828373), savedId, string.Empty);
@@ -288,7 +288,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnDeleteDocumentClick(object sender, EventArgs e)
     {
         if (MessageBox.Show(String.Format(StringResolver.Resolve(-1292664798)), AppInfo.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
-        if (mode == EditMode.New)
+        if (mode == DataHelper.EditMode.New)
         {
             NotifyTotalsChanged();
         }
@@ -427,10 +427,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.Resolve(-1292658218)))
         {
             itemCode = e.Value.ToString();
-            itemCode = ItemDefaults.GetItemCode();
-            itemName = ItemDefaults.GetItemName();
-            unit = ItemDefaults.GetUnit();
-            price = ItemDefaults.GetPrice();
+            itemCode = itemData.GetItemCode();
+            itemName = itemData.GetItemName();
+            unit = itemData.GetUnit();
+            price = itemData.GetPrice();
             quantity = 1;
             try
             {
@@ -439,7 +439,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             }
             catch (Exception) { }
             // The price is looked up with quantity 1 and the grid quantity is not passed in.
-            price = PriceCalculator2.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
+            price = priceCalculator.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
 
             string newId = string.Empty;
             // A row without a positive line number is treated as unsaved: its state is set to new
@@ -474,7 +474,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
                 // Negative quantities are taken as their absolute value. Example: quantity -3 at
                 // price 2.50 gives amount 7.50.
                 quantity = System.Math.Abs(System.Convert.ToDecimal(newValue));
-                price = PriceCalculator2.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
+                price = priceCalculator.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
                 // Price is fetched again for the row's item and unit, so an entered price is
                 // replaced when the quantity changes.
                 amount = price * quantity;
@@ -524,7 +524,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (focusedField.Equals(StringResolver.Resolve(-1292763996)))
         {
             unit = e.Value.ToString();
-            price = PriceCalculator2.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
+            price = priceCalculator.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
             detailGridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292764141), price);
             RecalculateTotals();
         }

@@ -4,14 +4,15 @@ internal partial class MainWindow
     /// <summary>
     /// The item forms that nothing else opens; the item movement (ItemEditForm), which only
     /// DialogRunner makes, gets one item a movement kind. The list windows they open (RecordListForm with
-    /// LookupEditForm, MainForm4 with EditRecordForm, RecordEditForm5 from ItemListForm, the item
-    /// report) open from them.
+    /// LookupEditForm, MainForm4 with EditRecordForm, RecordEditForm5 from ItemListForm, DetailForm4,
+    /// the item report) open from them.
     /// </summary>
     internal void AddItemFormsItems()
     {
         AddItem(itemsMenu, "ItemListForm", () => new ItemListForm());
         AddItem(itemsMenu, "ItemPickerForm", () => new ItemPickerForm());
         AddItem(itemsMenu, "InvoiceForm", () => new InvoiceForm());
+        AddItem(itemsMenu, "ItemEntryForm", () => new ItemEntryForm());
         foreach (string type in new string[] { AccountTypes.accj, AccountTypes.acck, AccountTypes.accl, AccountTypes.accm })
         {
             string kind = type;

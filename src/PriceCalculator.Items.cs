@@ -92,4 +92,33 @@ internal sealed partial class PriceCalculator
     /// <summary>A line takes a serial in (PostSerialEntry, AddStockIn), in the movement form's orders.</summary>
     public void sex(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch) { this.PostSerialEntry(serial, lineId, documentNo, date, user, location, item, price, ref batch); }
     public void sez(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
+
+    /// <summary>
+    /// Whether a package item's unit may change from its old one: 1 while no stock card holds the
+    /// item, else 0 (shown when asked).
+    /// </summary>
+    public int sex(string item, string oldUnit, bool showMessage)
+    {
+        return this.Allowed(item, this.Ask("SELECT count(*)::numeric FROM stock_card WHERE item_code = @p0", 0m, item), showMessage);
+    }
+
+    /// <summary>Whether an item may be set inactive: 1 while none of it is in stock, else 0 (shown when asked).</summary>
+    public int sew(string item, bool showMessage)
+    {
+        return this.Allowed(item, this.Ask("SELECT COALESCE(sum(quantity), 0) FROM stock_on_hand WHERE item_code = @p0", 0m, item), showMessage);
+    }
+
+    private int Allowed(string item, decimal held, bool showMessage)
+    {
+        if (held == 0m)
+        {
+            return 1;
+        }
+        if (showMessage)
+        {
+            System.Windows.Forms.MessageBox.Show(item + ": " + held.ToString("n", System.Globalization.CultureInfo.CurrentCulture),
+                System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+        }
+        return 0;
+    }
 }

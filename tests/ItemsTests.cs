@@ -224,6 +224,78 @@ public class ItemsTests : IDisposable
         movement.Close();
     }
 
+    [Fact]
+    public void ItemEntryFormPricesATypedItemOfThePackageAndTotalsTheSections()
+    {
+        Insert("item", "code", "PK" + Run, "name", "Part " + Run, "unit", "pc", "item_type", "goods");
+        Insert("item_price", "item_code", "PK" + Run, "unit", "pc", "price_level", AppSettings.PriceGroup, "min_quantity", 0m, "price", 4m);
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        DevExpress.XtraGrid.Views.Grid.GridView lines = Field<DevExpress.XtraGrid.Views.Grid.GridView>(package, "detailGridView");
+        Modals.Run(() => Type((DataGridView)lines.GridControl, 3, "PK" + Run));
+        int handle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+        Assert.Equal("Part " + Run, lines.GetRowCellValue(handle, StringResolver.Resolve(-1292782629)));
+        Assert.Equal(4m, lines.GetRowCellValue(handle, StringResolver.Resolve(-1292764141)));
+        Close(package);
+    }
+
+    [Fact]
+    public void ItemEntryFormsSaveStopsWhenItCannotReadWhatWasStoredUnderTheOldName()
+    {
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(package, "nameEdit").Text = "bundle" + Run;
+        // The rows stored under the previous name are read by the string table's query, which the
+        // server refuses; SaveDocument then stops the save before the batch runs.
+        Assert.Empty(Modals.Run(() => Click(package, "OnSaveClick")));
+        Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(package, "mode"));
+        Close(package);
+    }
+
+    [Fact]
+    public void ItemEntryFormAsksBeforeRemovingALine()
+    {
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        Assert.Equal(new[] { StringResolver.Resolve(-1292664476) }, Modals.Run(() => Click(package, "OnRemoveItemClick"), DialogResult.No));
+        Close(package);
+    }
+
+    [Fact]
+    public void DetailForm4SavesAnEditedItemForTheApprovedUser()
+    {
+        Insert("item", "code", "DF" + Run, "name", "old", "unit", "pc");
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        List<string> opened = Modals.Run(() => Click(package, "OpenDetailDialog"), form =>
+        {
+            DataTable items = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "grid").DataSource;
+            items.Select("code = 'DF" + Run + "'")[0]["name"] = "new";
+            Field<DevExpress.XtraEditors.SimpleButton>(form, "saveButton").PerformClick();
+            form.Close();
+        });
+        Assert.Equal(new[] { "item" }, opened);
+        Assert.Equal("new", new DataAccess(AppContext.CurrentUser).GetRows("item", "code", "DF" + Run).Rows[0]["name"]);
+        Close(package);
+    }
+
+    [Fact]
+    public void ImageResizerKeepsThePicturesProportionsWithinTheSize()
+    {
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "picture" + Run + ".png");
+        using (System.Drawing.Bitmap wide = new System.Drawing.Bitmap(600, 300))
+        {
+            wide.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+        }
+        string error;
+        System.Drawing.Image picture = new ImageResizer().ResizeFromFile(file, 300, out error);
+        Assert.Equal(new System.Drawing.Size(300, 150), picture.Size);
+        Assert.Null(new ImageResizer().ResizeFromFile(file + ".missing", 300, out error));
+        Assert.NotEmpty(error);
+        System.IO.File.Delete(file);
+    }
+
     /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
     private ItemEditForm NewMovement()
     {
@@ -253,9 +325,15 @@ public class ItemsTests : IDisposable
 
     private static void Click(Form form, string button)
     {
-        string name = button.EndsWith("_Click") ? button : button + "_Click";
-        MethodInfo handler = form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance);
+        MethodInfo handler = form.GetType().GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance)
+            ?? form.GetType().GetMethod(button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance);
         handler.Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    /// <summary>Closes the form, answering No to a question about unsaved work.</summary>
+    private static void Close(Form form)
+    {
+        Modals.Run(() => form.Close(), DialogResult.No);
     }
 
     private static void Invoke(object form, string method, params object[] arguments)
