@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 /// <summary>
 /// The login: a user name and password checked against the users table (the password against its
 /// bcrypt hash, on the server). A wrong or empty one is refused with a message; the right one
-/// starts the session (AccessChecker's user, AppContext's user id, AppSettings' user and role).
+/// starts the session (AccessChecker's user, AppSettings' user name, id and role).
 /// Shown as a window, OK signs in; DialogRunner signs in without one through ucy.
 /// </summary>
 public sealed class LoginDialog : XtraForm
@@ -71,18 +71,16 @@ public sealed class LoginDialog : XtraForm
     }
 
     /// <summary>
-    /// Sets the session's values from the signed-in user's row: the user's name (the rights'
-    /// user) and id, and the role mode (Administrator for an administrator). The branch stays the
-    /// station's, from the settings.
+    /// Sets the session's values from the signed-in user's row: the user's name (the session's
+    /// user of the rights and the audit) and id, and the role mode (Administrator for an
+    /// administrator). The branch stays the station's, from the settings.
     /// </summary>
     private static void StartSession(DataRow user)
     {
         string name = (string)user["name"];
-        string id = user["id"].ToString();
         AccessChecker.AccessLevel2 = name;
-        AppContext.UserId = id;
         AppSettings.UserName = name;
-        AppSettings.UserId = id;
+        AppSettings.UserId = user["id"].ToString();
         AppSettings.CurrentAccessMode = (bool)user["is_admin"] ? AccessMode.Administrator : AccessMode.Default;
     }
 

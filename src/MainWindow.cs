@@ -37,7 +37,6 @@ internal partial class MainWindow : Form
             child.Close();
         }
         AccessChecker.AccessLevel2 = null;
-        AppContext.UserId = null;
         this.sessionLabel.Text = "Signed out (" + reason + ")";
         using (LoginDialog login = new LoginDialog())
         {
