@@ -18,13 +18,6 @@ CREATE TABLE IF NOT EXISTS open_item (
     PRIMARY KEY (item_code, item_type)
 );
 
--- The price levels that an item has (CodeLookup2).
-CREATE TABLE IF NOT EXISTS price_level (
-    item_code varchar(50) NOT NULL,
-    level_code varchar(20) NOT NULL,
-    PRIMARY KEY (item_code, level_code)
-);
-
 -- The items that lines are entered with (DetailSource): found by code or barcode.
 CREATE TABLE IF NOT EXISTS item (
     code text PRIMARY KEY,
@@ -124,12 +117,14 @@ CREATE TABLE IF NOT EXISTS app_option (
     value text NOT NULL DEFAULT ''
 );
 
--- The chart of accounts as DefaultOptions reads it: an account's name, currency and default flag.
+-- The chart of accounts as DefaultOptions reads it: an account's name, currency, default flag and
+-- branch (empty: every branch's).
 CREATE TABLE IF NOT EXISTS account (
     code text PRIMARY KEY,
     name text NOT NULL DEFAULT '',
     currency text NOT NULL DEFAULT '',
-    is_default boolean NOT NULL DEFAULT false
+    is_default boolean NOT NULL DEFAULT false,
+    branch text NOT NULL DEFAULT ''
 );
 
 -- The journal lines that documents post (DefaultOptions): per document and line, the account or
@@ -261,4 +256,61 @@ CREATE TABLE IF NOT EXISTS item_tax (
     item_code text PRIMARY KEY,
     rate numeric(9,4) NOT NULL DEFAULT 0,
     note text
+);
+
+-- The short lists whose entries the forms store by code and show by name (Messages): payment kinds
+-- ("payment"), document types ("type") and detail kinds ("detail"), in their order of showing.
+CREATE TABLE IF NOT EXISTS code_list (
+    list text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL,
+    position integer NOT NULL DEFAULT 0,
+    PRIMARY KEY (list, code)
+);
+
+-- == Document forms, part 1 ==
+
+-- The components an item is made of (DetailSource.GetComponents): each with its type, unit, how
+-- many go into one item, whether it takes per-unit details, and its name, in their order.
+CREATE TABLE IF NOT EXISTS item_component (
+    item_code text NOT NULL,
+    position integer NOT NULL DEFAULT 0,
+    component_code text NOT NULL,
+    component_type text NOT NULL DEFAULT '',
+    unit text NOT NULL DEFAULT '',
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    detail_flag text NOT NULL DEFAULT '',
+    name text NOT NULL DEFAULT '',
+    PRIMARY KEY (item_code, component_code)
+);
+
+-- == Document forms, part 2 ==
+
+-- Customers and suppliers as their edit windows keep them (DetailForm5, RecordEditForm2): one row
+-- a party, by kind ('customer' or 'supplier') and code, with the defaults an invoice takes from it
+-- (ComboBinder.GetAccountInfo and GetAccountDefaults).
+CREATE TABLE IF NOT EXISTS party (
+    kind text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL DEFAULT '',
+    address text NOT NULL DEFAULT '',
+    phone text NOT NULL DEFAULT '',
+    payment_method text NOT NULL DEFAULT '',
+    credit_days integer NOT NULL DEFAULT 0,
+    price_level numeric(18,4) NOT NULL DEFAULT 1,
+    region text NOT NULL DEFAULT '',
+    section text NOT NULL DEFAULT '',
+    PRIMARY KEY (kind, code)
+);
+
+-- == Costing and allocation ==
+
+-- What a line that took goods out FIFO took of each cost layer (PriceCalculator), so that a changed
+-- or removed line gives exactly that back.
+CREATE TABLE IF NOT EXISTS cost_use (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    layer_line text NOT NULL,
+    layer_document text NOT NULL,
+    quantity numeric(18,4) NOT NULL
 );

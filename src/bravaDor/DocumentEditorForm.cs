@@ -7,8 +7,8 @@ using DevExpress.XtraTab;
 using System.Data;
 using System.Windows.Forms;
 
-namespace bravaDor
-{
+// This piece sat in namespace bravaDor; it is a piece of the global DocumentEditorForm (the
+// pieces call each other's members), so it is joined to that class.
     public sealed partial class DocumentEditorForm : XtraForm
     {
         /// <summary>
@@ -196,7 +196,7 @@ namespace bravaDor
             // recalculates as normal.
             if (!suspendColumnUpdate)
             {
-                RecalculateLines();
+                ApplyMethodToRows();
             }
             else
             {
@@ -207,7 +207,7 @@ namespace bravaDor
         private void ReloadAll(object sender, EventArgs e)
         {
             UpdateTotals();
-            RefreshView();
+            UpdateTotals();
         }
 
         private void CheckSearchText(object sender, EventArgs e)
@@ -333,7 +333,7 @@ namespace bravaDor
             if (dialog.hkt() == 1)
             {
                 branchCode = dialog.apbg();
-                RefreshView();
+                UpdateTotals();
                 isDirty = true;
             }
         }
@@ -423,7 +423,7 @@ namespace bravaDor
             if (dialog.aktg() == 1)
             {
                 costCenter = dialog.aqlg();
-                RefreshView();
+                UpdateTotals();
             }
         }
 
@@ -437,13 +437,13 @@ namespace bravaDor
             {
                 generatedCode = codeSequence.ReadValue();
                 generatedCodeEdit.Text = generatedCode;
-                RefreshView();
+                UpdateTotals();
             }
         }
 
         private void OnRefreshClicked(object sender, EventArgs e)
         {
-            RefreshView();
+            UpdateTotals();
         }
 
         private void HandleFormClosed(object sender, FormClosedEventArgs e)
@@ -809,4 +809,3 @@ namespace bravaDor
             base.Dispose(disposing);
         }
     }
-}
