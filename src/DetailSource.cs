@@ -11,7 +11,7 @@ using DevExpress.XtraEditors;
 /// values come back through the ref arguments, in the order code, second code (barcode), name,
 /// unit, price, type, category; values the item table does not hold come back empty.
 /// </summary>
-internal sealed class DetailSource
+internal sealed partial class DetailSource
 {
     /// <summary>An item as the lookup found it.</summary>
     private sealed class Item
