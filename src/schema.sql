@@ -283,3 +283,34 @@ CREATE TABLE IF NOT EXISTS item_component (
     name text NOT NULL DEFAULT '',
     PRIMARY KEY (item_code, component_code)
 );
+
+-- == Document forms, part 2 ==
+
+-- Customers and suppliers as their edit windows keep them (DetailForm5, RecordEditForm2): one row
+-- a party, by kind ('customer' or 'supplier') and code, with the defaults an invoice takes from it
+-- (ComboBinder.GetAccountInfo and GetAccountDefaults).
+CREATE TABLE IF NOT EXISTS party (
+    kind text NOT NULL,
+    code text NOT NULL,
+    name text NOT NULL DEFAULT '',
+    address text NOT NULL DEFAULT '',
+    phone text NOT NULL DEFAULT '',
+    payment_method text NOT NULL DEFAULT '',
+    credit_days integer NOT NULL DEFAULT 0,
+    price_level numeric(18,4) NOT NULL DEFAULT 1,
+    region text NOT NULL DEFAULT '',
+    section text NOT NULL DEFAULT '',
+    PRIMARY KEY (kind, code)
+);
+
+-- == Costing and allocation ==
+
+-- What a line that took goods out FIFO took of each cost layer (PriceCalculator), so that a changed
+-- or removed line gives exactly that back.
+CREATE TABLE IF NOT EXISTS cost_use (
+    line_id text NOT NULL,
+    document_no text NOT NULL,
+    layer_line text NOT NULL,
+    layer_document text NOT NULL,
+    quantity numeric(18,4) NOT NULL
+);
