@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Xunit;
+
+/// <summary>
+/// The document forms of part 1 (DocumentEditForm, DocumentEditForm2, DocumentEditForm3,
+/// DocumentListForm, DocumentEntryForm2, EntrySearchForm), driven through their buttons as the
+/// program opens them, signed in as the seeded administrator. Every message box or dialog that a
+/// job opens is answered by the test's own timer (Modal.Answer), so none stays open. The forms'
+/// own SQL is hidden (key text) and fails at the server; where a job reaches it, the test checks
+/// the code's error path.
+/// </summary>
+public class Docs1Tests : IDisposable
+{
+    readonly string branch = AppSettings.BranchCode;
+
+    public Docs1Tests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+    }
+
+    public void Dispose()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.StartsWith("Document") || f.GetType().Name == "EntrySearchForm").ToList())
+        {
+            form.Dispose();
+        }
+        Sql("DELETE FROM warehouse WHERE code = @p0", Warehouse);
+        Sql("DELETE FROM open_item WHERE item_code LIKE 'docs1-%'");
+        AppSettings.BranchCode = this.branch;
+        AccessChecker.AccessLevel2 = "admin";
+    }
+
+    const string Warehouse = "docs1-W1";
+
+    /// <summary>Runs a statement of the test's own on the program's database.</summary>
+    static int Sql(string text, params object[] values)
+    {
+        return AppContext.Connection.Use(db =>
+        {
+            using (var command = new Npgsql.NpgsqlCommand(text, db))
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("p" + i, values[i]);
+                }
+                return command.ExecuteNonQuery();
+            }
+        });
+    }
+
+    /// <summary>The session's branch is an open warehouse, which the stock forms take as the document's own.</summary>
+    static void WorkInWarehouse()
+    {
+        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'Docs1') ON CONFLICT (code) DO NOTHING", Warehouse);
+        AppSettings.BranchCode = Warehouse;
+    }
+
+    static bool IsOpen<T>() where T : Form
+    {
+        return Application.OpenForms.OfType<T>().Any(f => f.Visible);
+    }
+
+    T Open<T>(T form) where T : Form
+    {
+        Modal.Answer(() => form.Show());
+        return form;
+    }
+
+    /// <summary>
+    /// DialogRunner's way: reload a document that cannot be read, then save it unattended; the save
+    /// stops at the empty number with -1 and the code still shows its message.
+    /// </summary>
+    static void UnattendedSaveStopsAtTheEmptyNumber(Action reload, Func<int> save)
+    {
+        int result = 0;
+        List<string> shown = Modal.Answer(() =>
+        {
+            reload();
+            result = save();
+        });
+        Assert.Equal(-1, result);
+        Assert.Equal(new[] { "-1292802673" }, shown);
+    }
+
+    static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    // ---------------------------------------------------------------- DocumentEditForm3
+
+    [Fact]
+    public void DocumentEditForm3RefusesToSaveWithoutAnAccount()
+    {
+        DocumentEditForm3 form = Open(new DocumentEditForm3());
+        Assert.Equal(new[] { "-1292000108" }, Modal.Answer(() => Field<SimpleButton>(form, "_SBsimpan").PerformClick()));
+    }
+
+    [Fact]
+    public void DocumentEditForm3ClosingANewDocumentWithNoDropsIt()
+    {
+        WorkInWarehouse();
+        DocumentEditForm3 form = Open(new DocumentEditForm3());
+        Assert.Equal(Warehouse, Field<ComboBoxEdit>(form, "_cbGCType").EditValue);
+        Assert.Equal(new[] { "-1292800074" }, Modal.Answer(() => form.Close(), DialogResult.No));
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void DocumentEditForm3UnattendedResaveSaysWhyItFails()
+    {
+        DocumentEditForm3 form = new DocumentEditForm3("docs1-NONE", AccountTypes.Usage);
+        UnattendedSaveStopsAtTheEmptyNumber(form.autoSave, () => form._Edit(out string message));
+    }
+
+    // ---------------------------------------------------------------- DocumentEntryForm2
+
+    [Fact]
+    public void DocumentEntryForm2RefusesToSaveWithoutAnAccount()
+    {
+        DocumentEntryForm2 form = Open(new DocumentEntryForm2());
+        Assert.Equal(new[] { "-1292000108" }, Modal.Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
+    }
+
+    [Fact]
+    public void DocumentEntryForm2DropsTheNewDocumentWhenDeleted()
+    {
+        WorkInWarehouse();
+        DocumentEntryForm2 form = Open(new DocumentEntryForm2());
+        Assert.Equal(new[] { "-1292190026" }, Modal.Answer(() => Field<SimpleButton>(form, "deleteButton").PerformClick(), DialogResult.Yes));
+        Assert.Empty(Modal.Answer(() => form.Close()));
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void DocumentEntryForm2SilentSaveSaysWhyItFails()
+    {
+        DocumentEntryForm2 form = new DocumentEntryForm2("docs1-NONE", "admin");
+        UnattendedSaveStopsAtTheEmptyNumber(form.ReloadForced, () => form.SaveSilently(out string message));
+    }
+
+    // ---------------------------------------------------------------- DocumentListForm
+
+    [Fact]
+    public void DocumentListFormShowsNoRowsWhenItsQueryFails()
+    {
+        DocumentListForm list = Open(new DocumentListForm(ViewModes.ahdz));
+        Assert.Null(Field<DevExpress.XtraGrid.GridControl>(list, "gridDocuments").DataSource);
+    }
+
+    [Fact]
+    public void DocumentListFormOpensANewDocumentOnlyForAUserWithTheRight()
+    {
+        DocumentListForm list = Open(new DocumentListForm(ViewModes.ahea));
+        AccessChecker.AccessLevel2 = "docs1-nobody";
+        Assert.Equal(new[] { "docs1-nobody: -1291985372 (Add)" }, Modal.Answer(() => Field<SimpleButton>(list, "btnNew").PerformClick()));
+        Assert.False(IsOpen<DocumentEntryForm2>());
+        AccessChecker.AccessLevel2 = "admin";
+        Modal.Answer(() => Field<SimpleButton>(list, "btnNew").PerformClick());
+        Assert.True(IsOpen<DocumentEntryForm2>());
+    }
+
+    [Fact]
+    public void DocumentListFormAsksForARowToEditOrDelete()
+    {
+        DocumentListForm list = Open(new DocumentListForm(ViewModes.ahdz));
+        Assert.Equal(new[] { "-1292807696" }, Modal.Answer(() => Field<SimpleButton>(list, "btnEdit").PerformClick()));
+        Assert.Equal(new[] { "-1292632852" }, Modal.Answer(() => Field<SimpleButton>(list, "btnDelete").PerformClick()));
+    }
+
+    [Fact]
+    public void DocumentListFormDeletesOnlyWithTheDeleteRightOfItsMode()
+    {
+        DocumentListForm list = Open(new DocumentListForm(ViewModes.ahdz));
+        AccessChecker.AccessLevel2 = "docs1-nobody";
+        Assert.Equal(new[] { "docs1-nobody: -1291988250 (Delete)" }, Modal.Answer(() => Field<SimpleButton>(list, "btnDelete").PerformClick()));
+    }
+
+}
+
+/// <summary>Answers the modal windows a job opens, from a timer on the test's own thread.</summary>
+static class Modal
+{
+    /// <summary>
+    /// Runs the job; each message box it shows meanwhile is answered with the next of the answers
+    /// (Cancel when they run out) and its text is handed back; any other modal window is closed and
+    /// its type name handed back.
+    /// </summary>
+    public static List<string> Answer(Action job, params DialogResult[] answers)
+    {
+        return Answer(job, null, answers);
+    }
+
+    /// <summary>The same, with <paramref name="dialog"/> answering a modal window that is no message box.</summary>
+    public static List<string> Answer(Action job, Action<Form> dialog, params DialogResult[] answers)
+    {
+        List<string> shown = new List<string>();
+        Queue<DialogResult> next = new Queue<DialogResult>(answers);
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            {
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                shown.Add(text != null ? (string)text.GetValue(form) : form.GetType().Name);
+                if (text == null && dialog != null)
+                {
+                    dialog(form);
+                }
+                if (form.Visible)
+                {
+                    form.DialogResult = text != null && next.Count > 0 ? next.Dequeue() : DialogResult.Cancel;
+                    form.Close();
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            job();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        return shown;
+    }
+}
