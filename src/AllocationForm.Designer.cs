@@ -337,8 +337,8 @@ public sealed partial class AllocationForm : XtraForm
         this.zpx();
         this.zpy();
         this.summaryTable = new DataTable();
-        AddColumns(this.summaryTable, typeof(string), -1292165310);
-        AddColumns(this.summaryTable, typeof(decimal), -1292127650);
+        LineFormLayout.AddColumns(this.summaryTable, typeof(string), -1292165310);
+        LineFormLayout.AddColumns(this.summaryTable, typeof(decimal), -1292127650);
         this.itemsGrid.DataSource = this.entryTable;
         this.saveButton.Enabled = true;
         this.rateTypeCombo.Enabled = true;
@@ -351,21 +351,21 @@ public sealed partial class AllocationForm : XtraForm
     private void zpv()
     {
         this.entryTable = new DataTable(StringResolver.sen(-1292789348));
-        AddColumns(this.entryTable, typeof(string), -1292813052, -1292789343, -1292658103, -1292819850);
-        AddColumns(this.entryTable, typeof(int), -1292803230);
-        AddColumns(this.entryTable, typeof(string), -1292764032, -1292782629, -1292801657, -1292763991);
-        AddColumns(this.entryTable, typeof(decimal), -1292803198, -1292202819);
-        AddColumns(this.entryTable, typeof(string), -1292763996);
-        AddColumns(this.entryTable, typeof(decimal), -1292764141, -1292874886, -1292790349, -1292875567);
-        AddColumns(this.entryTable, typeof(string), -1292202913, -1292149384, -1292219442, -1292764251, -1292825454);
-        AddColumns(this.entryTable, typeof(decimal), -1292725084);
-        AddColumns(this.entryTable, typeof(string), -1292127566);
-        AddColumns(this.entryTable, typeof(decimal), -1292194179);
-        AddColumns(this.entryTable, typeof(string), -1292194294);
-        AddColumns(this.entryTable, typeof(decimal), -1292194277, -1292127633, -1292127617, -1292202894, -1292127650);
-        AddColumns(this.entryTable, typeof(DateTime), -1292744732);
-        AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
-        AddColumns(this.entryTable, typeof(decimal), -1292203008);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292813052, -1292789343, -1292658103, -1292819850);
+        LineFormLayout.AddColumns(this.entryTable, typeof(int), -1292803230);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292764032, -1292782629, -1292801657, -1292763991);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292803198, -1292202819);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292763996);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292764141, -1292874886, -1292790349, -1292875567);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292202913, -1292149384, -1292219442, -1292764251, -1292825454);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292725084);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292127566);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292194179);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292194294);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292194277, -1292127633, -1292127617, -1292202894, -1292127650);
+        LineFormLayout.AddColumns(this.entryTable, typeof(DateTime), -1292744732);
+        LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292203008);
         this.entryCounter = 0;
     }
 
@@ -373,35 +373,27 @@ public sealed partial class AllocationForm : XtraForm
     private void zpw()
     {
         this.lookupTable = new DataTable(StringResolver.sen(-1292638781));
-        AddColumns(this.lookupTable, typeof(string), -1292813052, -1292194248, -1292193834, -1292789343, -1292764032,
+        LineFormLayout.AddColumns(this.lookupTable, typeof(string), -1292813052, -1292194248, -1292193834, -1292789343, -1292764032,
             -1292149093);
-        AddColumns(this.lookupTable, typeof(decimal), -1292764141);
-        AddColumns(this.lookupTable, typeof(string), -1292193831);
+        LineFormLayout.AddColumns(this.lookupTable, typeof(decimal), -1292764141);
+        LineFormLayout.AddColumns(this.lookupTable, typeof(string), -1292193831);
     }
 
     /// <summary>A new table of the lines' item rows (LoadLines).</summary>
     private void zpx()
     {
         this.itemsTable = new DataTable(StringResolver.sen(-1292638781));
-        AddColumns(this.itemsTable, typeof(string), -1292813052, -1292149384, -1292789343, -1292764032, -1292149093,
+        LineFormLayout.AddColumns(this.itemsTable, typeof(string), -1292813052, -1292149384, -1292789343, -1292764032, -1292149093,
             -1292193815, -1292234194);
-        AddColumns(this.itemsTable, typeof(decimal), -1292764141);
+        LineFormLayout.AddColumns(this.itemsTable, typeof(decimal), -1292764141);
     }
 
     /// <summary>A new allocation table (LoadBalances): account, amount and the amount as loaded.</summary>
     private void zpy()
     {
         this.lineTable = new DataTable(StringResolver.sen(-1292184756));
-        AddColumns(this.lineTable, typeof(string), -1292165310);
-        AddColumns(this.lineTable, typeof(decimal), -1292165291, -1292165277);
-    }
-
-    private static void AddColumns(DataTable table, Type type, params int[] keys)
-    {
-        foreach (int key in keys)
-        {
-            table.Columns.Add(StringResolver.sen(key), type);
-        }
+        LineFormLayout.AddColumns(this.lineTable, typeof(string), -1292165310);
+        LineFormLayout.AddColumns(this.lineTable, typeof(decimal), -1292165291, -1292165277);
     }
 
     private void InitializeComponent()
@@ -479,13 +471,10 @@ public sealed partial class AllocationForm : XtraForm
             this.lookupButton, this.statusCombo, this.amountEdit2, this.rateTypeCombo, this.codeEdit2, this.modeCombo,
             this.amountEdit, this.importButton, this.discountButton, this.addressButton, this.phoneButton, this.emailButton,
             this.taxButton, this.contactButton, this.reasonButton, this.noteTextButton };
-        for (int i = 0; i < header.Length; i++)
-        {
-            header[i].Location = new Point(8 + (i % 3) * 196, 8 + (i / 3) * 26);
-            header[i].Size = new Size(188, 20);
-            header[i].TabIndex = i;
-            this.headerPanel.Controls.Add(header[i]);
-        }
+        string[] tips = { "codeEdit", "dateEdit", "customerLookup", "Customer...", "nameEdit", "Look up...", "statusCombo",
+            "amountEdit2", "rateTypeCombo", "codeEdit2", "modeCombo", "amountEdit", "Import...", "Discount...", "Address...",
+            "Phone...", "Email...", "Tax...", "Contact...", "Reason...", "Note..." };
+        this.headerPanel.Height = LineFormLayout.PlaceInRows(this.headerPanel, header, tips, 3, 188);
         this.notesEdit.Location = new Point(600, 8);
         this.notesEdit.Size = new Size(180, 60);
         this.remarkEdit.Location = new Point(600, 72);
@@ -498,18 +487,6 @@ public sealed partial class AllocationForm : XtraForm
         this.timeLabel.Size = new Size(180, 20);
         this.headerPanel.Controls.AddRange(new Control[] { this.notesEdit, this.remarkEdit, this.photoBox, this.infoLabel, this.timeLabel });
         this.headerPanel.Dock = DockStyle.Top;
-        this.headerPanel.Height = 8 + ((header.Length + 2) / 3) * 26 + 8;
-        string[] tips = { "codeEdit", "dateEdit", "customerLookup", "Customer...", "nameEdit", "Look up...", "statusCombo",
-            "amountEdit2", "rateTypeCombo", "codeEdit2", "modeCombo", "amountEdit", "Import...", "Discount...", "Address...",
-            "Phone...", "Email...", "Tax...", "Contact...", "Reason...", "Note..." };
-        for (int i = 0; i < header.Length; i++)
-        {
-            header[i].Name = header[i] is SimpleButton ? "button" + i : tips[i];
-            if (header[i] is SimpleButton)
-            {
-                header[i].Text = tips[i];
-            }
-        }
         this.amountEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
         this.amountEdit2.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
 
@@ -518,15 +495,7 @@ public sealed partial class AllocationForm : XtraForm
             this.shippingEdit, this.payableEdit, this.paidEdit, this.advanceEdit, this.changeEdit };
         string[] totalNames = { "subtotalEdit", "quantityEdit", "discountEdit", "netEdit", "taxAmountEdit", "shippingEdit",
             "payableEdit", "paidEdit", "advanceEdit", "changeEdit" };
-        for (int i = 0; i < totals.Length; i++)
-        {
-            totals[i].Location = new Point(8, 8 + i * 26);
-            totals[i].Size = new Size(160, 20);
-            totals[i].TabIndex = 100 + i;
-            totals[i].Name = totalNames[i];
-            totals[i].Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
-            this.sidePanel.Controls.Add(totals[i]);
-        }
+        LineFormLayout.PlaceTotals(this.sidePanel, totals, totalNames);
         this.subtotalEdit.Properties.ReadOnly = true;
         this.quantityEdit.Properties.ReadOnly = true;
         this.taxAmountEdit.Properties.ReadOnly = true;
@@ -548,42 +517,14 @@ public sealed partial class AllocationForm : XtraForm
             this.noteButton, this.recalculateButton, this.refreshButton, this.reloadLinesButton, this.helpButton, this.closeButton };
         string[] captions = { "New (F9)", "Save (F11)", "Void (F12)", "Details...", "Delete line", "Notes (Ctrl+P)",
             "Recalculate", "Refresh", "Totals", "Help", "Close" };
-        for (int i = 0; i < buttons.Length; i++)
-        {
-            buttons[i].Location = new Point(8 + i * 84, 58);
-            buttons[i].Size = new Size(80, 24);
-            buttons[i].TabIndex = 200 + i;
-            buttons[i].Text = captions[i];
-            this.bottomPanel.Controls.Add(buttons[i]);
-        }
+        LineFormLayout.PlaceButtons(this.bottomPanel, buttons, captions, 58);
         this.bottomPanel.Dock = DockStyle.Bottom;
         this.bottomPanel.Height = 88;
 
         // the lines; the tax column (extraColumn) shows only in the first tax mode
         GridColumn[] columns = { this.allowEditColumn, this.nameColumn, this.quantityColumn, this.unitColumn, this.priceColumn,
             this.discountColumn, this.anchorColumn, this.extraColumn, this.taxColumn };
-        int[] fields = { -1292764032, -1292782629, -1292803198, -1292763996, -1292764141, -1292874886, -1292790349,
-            -1292875567, -1292725084 };
-        for (int i = 0; i < columns.Length; i++)
-        {
-            columns[i].FieldName = StringResolver.sen(fields[i]);
-            columns[i].Caption = columns[i].FieldName;
-            columns[i].VisibleIndex = i;
-        }
-        this.nameColumn.OptionsColumn.AllowEdit = false;
-        this.anchorColumn.OptionsColumn.AllowEdit = false;
-        this.taxColumn.OptionsColumn.AllowEdit = false;
-        this.extraColumn.Visible = false;
-        this.unitColumn.ColumnEdit = this.comboRepository;
-        this.itemsGrid.RepositoryItems.AddRange(new RepositoryItem[] { this.comboRepository });
-        this.gridView.Columns.AddRange(columns);
-        this.gridView.GridControl = this.itemsGrid;
-        this.gridView.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-        this.gridView.OptionsView.ShowGroupPanel = false;
-        this.itemsGrid.MainView = this.gridView;
-        this.itemsGrid.ViewCollection.AddRange(new BaseView[] { this.gridView });
-        this.itemsGrid.Dock = DockStyle.Fill;
-        this.itemsGrid.TabIndex = 50;
+        LineFormLayout.SetUpLines(this.itemsGrid, this.gridView, columns, this.comboRepository);
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
 /// <summary>
-/// The allocation form's pick lists and customer facts under the names it calls them by: the
+/// The allocation and sale forms' pick lists and checks under the names they call them by: the
 /// customer look-up, an item's units, the warehouse lock, the document hold, a customer's currency,
-/// credit limit and name (chart of accounts, customer_credit), a currency's rate, and the serials a
-/// sale takes out that are not in stock.
+/// credit limit and name (chart of accounts, customer_credit), a currency's rate, the serials a
+/// sale takes out that are not in stock, a line's tax breakdown, the batches (cost layers) it can
+/// take from, the minimum-price warning, and the sale's next header number.
 /// </summary>
 internal sealed partial class ComboBinder
 {
@@ -35,28 +37,59 @@ internal sealed partial class ComboBinder
     }
 
     /// <summary>
-    /// What a sale takes from its customer: the name and currency of his account and his credit
-    /// limit at the session's branch. The chart holds none of the other defaults (memo, tax mode,
-    /// address, tax rule and rate, terms, tax code), which come back empty or 0.
+    /// What a sale takes from its customer (the allocation form's order): the name and currency of his
+    /// account and his credit limit at the session's branch. The chart holds none of the other
+    /// defaults (memo, tax mode, address, tax rule and rate, terms, tax code), which come back empty or 0.
     /// </summary>
     public void ReadRecord(string customer, out string name, out string memo, out string currency, out string taxMode, out string address,
         out int count, out decimal creditLimit, out string taxRule, out decimal taxRate, out string terms, out string taxCode)
     {
-        name = memo = currency = taxMode = address = taxRule = terms = taxCode = string.Empty;
+        memo = taxMode = address = taxRule = terms = taxCode = string.Empty;
         count = 0;
-        creditLimit = taxRate = 0m;
+        taxRate = 0m;
+        this.CustomerFacts(customer, out name, out currency, out creditLimit);
+    }
+
+    /// <summary>
+    /// What a sale takes from its customer (the sale voucher's order): his account's currency, name
+    /// and his credit limit. The chart holds none of the other defaults (address, contact, tax mode,
+    /// account, credit days, tax rule and rate, company, carrier, tax code), which come back empty or 0.
+    /// </summary>
+    public void ebb(string customer, out string address, out string contact, out string currency, out string taxMode, out string account,
+        out int creditDays, out decimal creditLimit, out string taxRule, out decimal taxRate, out string name, out string company,
+        out string carrier, out string taxCode)
+    {
+        address = contact = taxMode = account = taxRule = company = carrier = taxCode = string.Empty;
+        creditDays = 0;
+        taxRate = 0m;
+        this.CustomerFacts(customer, out name, out currency, out creditLimit);
+    }
+
+    /// <summary>The customer's name and currency (chart of accounts) and his credit limit at the session's branch.</summary>
+    private void CustomerFacts(string customer, out string name, out string currency, out decimal creditLimit)
+    {
+        name = currency = string.Empty;
         DataRow row = this.First("SELECT name, currency FROM account WHERE code = @code", "code", customer ?? string.Empty);
         if (row != null)
         {
             name = DataHelper.ToText(row["name"]);
             currency = DataHelper.ToText(row["currency"]);
         }
+        creditLimit = this.aoww(customer);
+    }
+
+    /// <summary>The customer's credit limit at the session's branch; 0 (no limit) when none is set.</summary>
+    public decimal aoww(string customer)
+    {
         DataRow credit = this.First("SELECT credit_limit FROM customer_credit WHERE customer_code = @code AND branch = @branch",
             "code", customer ?? string.Empty, "branch", AppSettings.ajlf);
-        if (credit != null)
-        {
-            creditLimit = DataHelper.ToDecimal(credit["credit_limit"]);
-        }
+        return credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
+    }
+
+    /// <summary>Whether the account stands in the chart of accounts.</summary>
+    public bool aowv(string account)
+    {
+        return this.First("SELECT code FROM account WHERE code = @code", "code", account ?? string.Empty) != null;
     }
 
     /// <summary>
@@ -84,5 +117,104 @@ internal sealed partial class ComboBinder
         object[] missing = this.List("SELECT s.code FROM unnest(@codes) AS s(code) WHERE (SELECT count(*) FILTER (WHERE direction = 'in') "
             + "- count(*) FILTER (WHERE direction = 'out') FROM serial_entry WHERE serial_no = s.code) <= 0", "codes", codes.ToArray());
         return string.Join(", ", missing);
+    }
+
+    /// <summary>
+    /// The customer's discount on the item: there is no table of customer discounts, so the mode is
+    /// empty and every amount 0.
+    /// </summary>
+    public void ebb(string customer, string item, out string mode, out decimal discount, out decimal taxBase, out decimal tax, out decimal luxuryTax)
+    {
+        mode = string.Empty;
+        discount = taxBase = tax = luxuryTax = 0m;
+    }
+
+    /// <summary>
+    /// A line's price broken down for its tax: the tax base is the price less the discount, the tax
+    /// the item's rate (item_tax) of the base; no luxury tax is kept. The discount stays as given.
+    /// </summary>
+    public void GetCostBreakdown(string item, string company, string unit, string warehouse, decimal price, ref decimal discount,
+        ref decimal taxBase, ref decimal tax, ref decimal luxuryTax, string postingMethod)
+    {
+        string note;
+        decimal rate = new PriceCalculator(this.connection).sew(item, out note);
+        taxBase = price - discount;
+        tax = Math.Round(taxBase * rate / 100m, AppSettings.ajll);
+        luxuryTax = 0m;
+    }
+
+    public void ebb(string item, string company, string unit, string warehouse, decimal price, ref decimal discount,
+        ref decimal taxBase, ref decimal tax, ref decimal luxuryTax, string postingMethod)
+    {
+        this.GetCostBreakdown(item, company, unit, warehouse, price, ref discount, ref taxBase, ref tax, ref luxuryTax, postingMethod);
+    }
+
+    /// <summary>
+    /// The batches a line can take the item from at the warehouse: the cost layers (FIFO) that still
+    /// hold some of it, oldest first, as rows of receipt, line, quantity left (in the line's unit),
+    /// included flag and cost. With one batch its values come back at once; with several the mode
+    /// asks for a pick (StringResolver -1292827428) and the table holds them; with none all stays empty.
+    /// </summary>
+    public void GetTransactionOptions(string item, string unit, string warehouse, decimal quantity, ref decimal amount, ref string code,
+        ref string name, ref bool included, ref decimal cost, ref string mode, ref DataTable batches)
+    {
+        DataTable rows = DataAccess.ReadRows(this.connection, "SELECT document_no, line_id, remaining, false AS included, cost FROM cost_layer "
+            + "WHERE item_code = @item AND location = @location AND remaining > 0 ORDER BY entry_date, document_no, line_id",
+            "item", item ?? string.Empty, "location", warehouse ?? string.Empty);
+        mode = string.Empty;
+        batches = null;
+        if (rows == null || rows.Rows.Count == 0)
+        {
+            return;
+        }
+        decimal factor = new PriceCalculator(this.connection).sey(item, unit);
+        foreach (DataRow row in rows.Rows)
+        {
+            row[2] = factor == 0m ? DataHelper.ToDecimal(row[2]) : DataHelper.ToDecimal(row[2]) / factor;
+        }
+        if (rows.Rows.Count > 1)
+        {
+            mode = StringResolver.sen(-1292827428);
+            batches = rows;
+            return;
+        }
+        code = DataHelper.ToText(rows.Rows[0][0]);
+        name = DataHelper.ToText(rows.Rows[0][1]);
+        amount = DataHelper.ToDecimal(rows.Rows[0][2]);
+        included = false;
+        cost = DataHelper.ToDecimal(rows.Rows[0][4]);
+    }
+
+    public void ebb(string item, string unit, string warehouse, decimal quantity, ref decimal amount, ref string code,
+        ref string name, ref bool included, ref decimal cost, ref string mode, ref DataTable batches)
+    {
+        this.GetTransactionOptions(item, unit, warehouse, quantity, ref amount, ref code, ref name, ref included, ref cost, ref mode, ref batches);
+    }
+
+    /// <summary>
+    /// A warning when a line's price is under the minimum price (at it too, unless strict); empty when
+    /// it is not, or when there is no minimum.
+    /// </summary>
+    public string ebb(decimal price, decimal minimum, bool strict)
+    {
+        if (minimum <= 0m || price > minimum || (strict && price == minimum))
+        {
+            return string.Empty;
+        }
+        return price.ToString("n", CultureInfo.CurrentCulture) + " / " + minimum.ToString("n", CultureInfo.CurrentCulture);
+    }
+
+    /// <summary>Whether the sale's detail row is stored for the document (the table and column the sale writes it under).</summary>
+    public bool Exists(string documentNo)
+    {
+        return this.First("SELECT 1 AS found FROM " + StringResolver.sen(-1292880809) + " WHERE " + StringResolver.sen(-1292880829) + " = @code",
+            "code", documentNo ?? string.Empty) != null;
+    }
+
+    /// <summary>The next number of the table's number column: one above the highest stored; empty when the table cannot be read.</summary>
+    public string NextCode(string table, string column)
+    {
+        object[] next = this.List("SELECT (COALESCE(MAX(CAST(" + column + " AS numeric)), 0) + 1)::text FROM " + table);
+        return next.Length == 0 ? string.Empty : DataHelper.ToText(next[0]);
     }
 }

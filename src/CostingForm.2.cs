@@ -173,7 +173,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
         // When editing, the lines posted earlier under documentNumber are released (in stock mode
         // 0), and the document status is set to "P" before the lines are posted again below.
-        if (editMode == EditMode.Edit)
+        if (editMode == DataHelper.EditMode.Edit)
         {
             documentCode = documentNumber;
             if ((int)AppSettings.StockMode == 0)
@@ -197,7 +197,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             {
                 // Commands already added to batch above, including return deletes already
                 // executed, are not undone by this early return.
-                if (editMode == EditMode.New)
+                if (editMode == DataHelper.EditMode.New)
                 {
                     MessageBox.Show(StringResolver.GetString(-1292023524), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return -1;
@@ -460,7 +460,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
         // The detail row is inserted when it does not exist yet or the form is in New mode, and
         // the method ends after the insert.
-        if (!comboFiller.Exists(detailCode) || editMode == EditMode.New)
+        if (!comboFiller.Exists(detailCode) || editMode == DataHelper.EditMode.New)
         {
             batch.Command(BatchOperation.INSERT, StringResolver.GetString(-1292880809));
             batch.AddParameter(StringResolver.GetString(-1292880829), detailCode);
@@ -486,7 +486,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         batch.AddParameter(StringResolver.GetString(-1292880925), headerCode);
         batch.AddParameter(StringResolver.GetString(-1292431137), detailType);
         // In Edit mode a negative count falls back to the count read when the record was loaded.
-        if (editMode == EditMode.Edit && detailCount < 0)
+        if (editMode == DataHelper.EditMode.Edit && detailCount < 0)
         {
             batch.AddParameter(StringResolver.GetString(-1292430556), originalDetailCount);
         }
@@ -738,12 +738,12 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             // summary, group and item rows are loaded.
             RecalculateTotals();
             sourceId = DataHelper.ReadString(row[StringResolver.GetString(-1292430117)]);
-            LoadSourceDetails();
+            LoadLedgerRows(sourceId);
             LoadHeader(code);
             LoadSummaryRows(code);
             LoadGroupRows(code);
             LoadItems(code);
-            editMode = EditMode.View;
+            editMode = DataHelper.EditMode.View;
             ApplyEditMode();
 
             decimal paidAmount = DataHelper.ReadDecimal(row[StringResolver.GetString(-1292511947)]);

@@ -167,6 +167,8 @@ private void LoadGroupRows(string documentKey)
     }
     dataTable = null;
 }
+#if REPEATED_MEMBER
+// LoadHeader(String) of CostingForm.2.cs is built; LoadRecord there already fills these editors.
 private void LoadHeader(string documentKey)
 {
     this.SqlExecutor.SetCommand(StringResolver.Get(-1292032693));
@@ -210,6 +212,7 @@ private void LoadHeader(string documentKey)
         this.amountFour = DataHelper.ToDecimal(dataTable.Rows[0][StringResolver.Get(-1292027274)]);
     }
 }
+#endif
 private void LoadLedgerRows(string documentKey)
 {
     this.SqlExecutor.SetCommand(StringResolver.Get(-1292033052));
@@ -479,7 +482,7 @@ private void SaveRecord(bool askConfirmation)
         this.JournalService.AppendDeleteCommands(text, ref batchWriter);
         if (AppSettings.CalcMode == AppSettings.CalculationMode.Standard)
         {
-            this.AddDetailRows(text, ref batchWriter);
+            this.ReleaseDeliveryItems(text, ref batchWriter);
         }
         this.PricingCalculator.AppendStockCommands(text, this.companyCode2, ref batchWriter);
         this.PricingCalculator.AppendStatusCommands(text, this.companyCode2, StringResolver.Get(-1292826780), ref batchWriter);
@@ -650,6 +653,8 @@ private void OnNewClick(object sender, EventArgs e)
     // Approve check when editing.
     if (!this.AccessControl.HasAccess(StringResolver.Get(-1292021534), AccessChecker.AccessLevel.Save, true, out this.authorizationReference))
     {
+        // The wait cursor is ended on a refusal too; it stayed on before.
+        DataHelper.EndWait();
         return;
     }
     this.SaveRecord(true);

@@ -20,7 +20,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         // In this edit mode a second access check is needed unless the current key matches the
         // resolved value. The out value from whichever check ran last is what the audit record
         // receives.
-        if (editMode == DataHelper.EditMode.aift && !currentKey.Equals(StringResolver.sen(-1292021670)) && AccessControl.aop(StringResolver.sen(-1292035396), AccessChecker.AccessLevel.beox, true, out @for) == false)
+        if (editMode == DataHelper.EditMode.Edit && !currentKey.Equals(StringResolver.sen(-1292021670)) && AccessControl.aop(StringResolver.sen(-1292035396), AccessChecker.AccessLevel.beox, true, out @for) == false)
         {
             return;
         }
@@ -114,7 +114,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             // No audit record is written in this edit mode. In every other mode the deletion is
             // logged with the reference built from the entry's first column.
-            if (editMode != DataHelper.EditMode.aifu)
+            if (editMode != DataHelper.EditMode.New)
             {
                 string @get = string.Format(StringResolver.sen(-1292012991), @if);
 

@@ -172,7 +172,7 @@ public sealed partial class CostingForm : XtraForm
             // Amount and cost parts are read only in Edit or Add mode. In any other mode they stay
             // zero, and the branch at the end of this method does not use them.
             qty = Convert.ToDecimal(this.gridView.GetRowCellValue(index, StringResolver.GetString(-1292025861)));
-            if (this.editMode == EditMode.Edit || this.editMode == EditMode.Add)
+            if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.New)
             {
                 amt = Convert.ToDecimal(this.gridView.GetRowCellValue(index, StringResolver.GetString(-1292764141)));
                 txamt = Convert.ToDecimal(this.gridView.GetRowCellValue(index, StringResolver.GetString(-1292874886)));
@@ -334,7 +334,7 @@ public sealed partial class CostingForm : XtraForm
         this.hasPendingEdits = true;
         // The values copied here are the row's values from before this edit, not the new editor
         // value. In other modes, amt and the others are zero and nothing is stored.
-        if (this.editMode == EditMode.Edit || this.editMode == EditMode.Add)
+        if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.New)
         {
             this.amountPaid = amt;
             this.savedUnitPrice = txamt;

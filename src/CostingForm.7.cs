@@ -30,7 +30,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   // afterwards stops repeated change events from reloading the same customer.
   if (AppSettings.ajqt.Equals(StringResolver.sen(-1292827428)) && !itemLookup.EditValue.ToString().Trim().Equals(lastCustomer.Trim()))
   {
-   ReloadCustomerItems();
+   RecalculateRows();
    lastCustomer = itemLookup.EditValue.ToString().Trim();
   }
   LoadCustomerDefaults(itemLookup.EditValue.ToString().Trim());
@@ -206,7 +206,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   RefreshDisplay();
  }
  private void OnTabChanged(object o, TabPageChangedEventArgs e) {
-  UpdateTabState();
+  RefreshModeVisibility(null, null);
  }
  private void LoadSavedLayout(object o, EventArgs e) {
   if (AccessControl.aop(StringResolver.sen(-1292026080), AccessLevel.Edit, true))
@@ -396,7 +396,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
 
    if (finish)
    {
-    FinishOrderLoad();
+    OnCancelClick(null, null);
    }
   }
   return lc;
@@ -426,7 +426,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   // A balance that cannot be converted is treated as zero, which takes the percent branch.
   try { pm = Convert.ToDecimal(balanceEdit.EditValue); } catch { }
   // The hold path runs only when a hold reason exists and the balance is positive.
-  if (!string.IsNullOrEmpty(holdReason) && pm > 0) { OnHoldClick(null, null); } else { OnPercentEditChanged(null, null); }
+  if (!string.IsNullOrEmpty(holdReason) && pm > 0) { PostAdjustment(null, null); } else { OnPercentEditChanged(null, null); }
  }
  private void EditTagSelection(object o, EventArgs e) {
   FilterDialog pc = new FilterDialog(true); pc.vey(tagSelection); pc.vez(tagFilter);

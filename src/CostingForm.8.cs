@@ -455,7 +455,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
 
                 // When SaveAllRows fails, the method returns -1 before the commit, so nothing in
                 // the batch is written.
-                if (this.SaveAllRows(ref insertBatch) == -1)
+                if (this.WriteReleaseOrder(ref insertBatch) == -1)
                 {
                     return result;
                 }
@@ -504,10 +504,10 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                 subAccount = string.Empty;
                 journalText = StringResolver.Get(-1292013537) + code + StringResolver.Get(-1292503569) + this.focusEdit.Text;
 
-                this.AddAmountLines(ref insertBatch, journalText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), postDate);
-                this.AddAmountLines(ref insertBatch, journalText, StringResolver.Get(-1292804116), StringResolver.Get(-1292826764), postDate);
-                this.AddAmountLines(ref insertBatch, journalText, StringResolver.Get(-1292507960), StringResolver.Get(-1292826844), postDate);
-                this.AddAmountLines(ref insertBatch, journalText, StringResolver.Get(-1292507371), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref insertBatch, journalText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref insertBatch, journalText, StringResolver.Get(-1292804116), StringResolver.Get(-1292826764), postDate);
+                this.PostAdjustmentEntries(ref insertBatch, journalText, StringResolver.Get(-1292507960), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref insertBatch, journalText, StringResolver.Get(-1292507371), StringResolver.Get(-1292826844), postDate);
 
                 // The journal lines are numbered through lineCounter, which is passed by
                 // reference. The lines that follow increment it first, so every entry gets its own
@@ -597,7 +597,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                         AuditLog.Write(AuditLog.AuditAction.Invoice, this.originalKey, StringResolver.Get(-1292013514), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.BranchId, DataHelper.GetDeviceName(), AppSettings.UserName, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, this.authorizationReference);
                     }
 
-                    this.LoadRecordDetails(code);
+                    this.LoadRecord(code);
 
                     text = string.Format(StringResolver.Get(-1292803327), code);
                     message = text;
@@ -1164,7 +1164,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                     this.StatusReporter.Rename(this.documentNumber, code, ref updateBatch);
                 }
 
-                if (this.SaveAllRows(ref updateBatch) == -1)
+                if (this.WriteReleaseOrder(ref updateBatch) == -1)
                 {
                     return result;
                 }
@@ -1217,10 +1217,10 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                 editSubAccount = string.Empty;
                 editJournalText = StringResolver.Get(-1292013537) + code + StringResolver.Get(-1292503569) + this.focusEdit.Text;
 
-                this.AddAmountLines(ref updateBatch, editJournalText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), postDate);
-                this.AddAmountLines(ref updateBatch, editJournalText, StringResolver.Get(-1292804116), StringResolver.Get(-1292826764), postDate);
-                this.AddAmountLines(ref updateBatch, editJournalText, StringResolver.Get(-1292507960), StringResolver.Get(-1292826844), postDate);
-                this.AddAmountLines(ref updateBatch, editJournalText, StringResolver.Get(-1292507371), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref updateBatch, editJournalText, StringResolver.Get(-1292813270), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref updateBatch, editJournalText, StringResolver.Get(-1292804116), StringResolver.Get(-1292826764), postDate);
+                this.PostAdjustmentEntries(ref updateBatch, editJournalText, StringResolver.Get(-1292507960), StringResolver.Get(-1292826844), postDate);
+                this.PostAdjustmentEntries(ref updateBatch, editJournalText, StringResolver.Get(-1292507371), StringResolver.Get(-1292826844), postDate);
 
                 this.JournalService.PostLines(string.Empty, 0m, string.Empty, ref this.lineCounter, this.categoryFilter, totalValue, StringResolver.Get(-1292826844), 0, this.brandFilter, markupValue, StringResolver.Get(-1292826844), 0, this.tagSelection, this.tagFilter, StringResolver.Get(-1292826764), 0, this.regionFilter, balanceValue, StringResolver.Get(-1292826764), 0, this.channelFilter, editCreditAmount, StringResolver.Get(-1292826764), 0, this.termsCode, this.subtotalC, StringResolver.Get(-1292826764), 0, this.taxCode, this.subtotalD, StringResolver.Get(-1292826764), 0, this.priceList, this.subtotalE, StringResolver.Get(-1292826764), 0, this.shipMethod, this.subtotalB, StringResolver.Get(-1292826764), 0, this.markupAccount, markupValue, StringResolver.Get(-1292826844), 0, this.markupOffsetAccount, markupValue, string.Empty, 0, code, StringResolver.Get(-1292826708), postDate, StringResolver.Get(-1292814171), editJournalText, Convert.ToString(this.descriptionEdit.EditValue), Convert.ToString(this.typeCombo.EditValue), Convert.ToDecimal(this.rateEdit.EditValue), DefaultOptions.BaseCurrency, this.companyCode2, ref updateBatch);
                 this.lineCounter++;
@@ -1298,7 +1298,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                         AuditLog.Write(AuditLog.AuditAction.Invoice, this.originalKey, StringResolver.Get(-1292009777), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.BranchId, DataHelper.GetDeviceName(), AppSettings.UserName, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, this.authorizationReference);
                     }
 
-                    this.LoadRecordDetails(code);
+                    this.LoadRecord(code);
 
                     text = string.Format(StringResolver.Get(-1292803327), code);
                     message = text;

@@ -89,7 +89,7 @@ public sealed partial class CostingForm : XtraForm
         }
         // When a record is being edited or added, the user is asked before a different one is
         // opened. Answering No stops here; answering Yes goes on.
-        if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Add)
+        if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.New)
         {
             DialogResult dialogResult = MessageBox.Show(string.Format(StringResolver.Resolve(-1292009859), this.codeEdit.EditValue), AppInfo.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
             if (dialogResult == DialogResult.Yes)
@@ -97,7 +97,7 @@ public sealed partial class CostingForm : XtraForm
                 // Only Add mode asks a second question, and answering No to it cancels the open.
                 // Yes saves the pending record before the picker opens, so a new record is not
                 // lost. In Edit mode a Yes goes straight on without saving.
-                if (this.editMode == DataHelper.EditMode.Add)
+                if (this.editMode == DataHelper.EditMode.New)
                 {
                     if (MessageBox.Show(StringResolver.Resolve(-1292009533), AppInfo.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1) == DialogResult.No)
                     {
@@ -134,7 +134,7 @@ public sealed partial class CostingForm : XtraForm
             return;
         }
         this.ResetForm(false);
-        this.LoadRecordDetails(text);
+        this.LoadRecord(text);
         this.documentNumber = text;
         this.RefreshDisplay();
     }

@@ -430,7 +430,7 @@ public sealed partial class CostingForm : XtraForm
         // A status of 1 from ValidateEntries stops the save. Only imports get a message back,
         // because interactive callers are expected to have been shown the problem inside that
         // call.
-        status = ValidateEntries(false);
+        status = CheckUnscannedItems(false);
 
         if (status == 1)
         {
@@ -465,7 +465,8 @@ public sealed partial class CostingForm : XtraForm
 
         switch (editMode)
         {
-            case DataHelper.EditMode.Add:
+            // New is the mode OnCancelClick gives a blank voucher (Add was never set, so a new one never saved).
+            case DataHelper.EditMode.New:
                 // When the code equals the resolved placeholder value, cnu assigns the real number
                 // into the code box, and documentNo is read again. Every insert below uses that
                 // new number.
@@ -680,7 +681,7 @@ public sealed partial class CostingForm : XtraForm
                 // same batch.
                 if (ccg.Equals(true))
                 {
-                    SaveHeaderRecord(itemLookup.EditValue.ToString(), documentNo, ref insertBatch);
+                    SaveHeader(itemLookup.EditValue.ToString(), documentNo, ref insertBatch);
                 }
 
                 if (!isImport)
@@ -782,7 +783,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // SaveAllRows can veto the save. Returning here means nothing from this batch is
                 // sent.
-                if (SaveAllRows(ref insertBatch) == -1)
+                if (WriteReleaseOrder(ref insertBatch) == -1)
                 {
                     return result;
                 }
@@ -841,14 +842,14 @@ public sealed partial class CostingForm : XtraForm
 
                 // The four amount groups are written in this order, each with its debit or credit
                 // side. WriteAmountTotals is skipped on import.
-                AddAmountLines(ref insertBatch, currencyText, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), postDate);
-                AddAmountLines(ref insertBatch, currencyText, StringResolver.sen(-1292804116), StringResolver.sen(-1292826764), postDate);
-                AddAmountLines(ref insertBatch, currencyText, StringResolver.sen(-1292507960), StringResolver.sen(-1292826844), postDate);
-                AddAmountLines(ref insertBatch, currencyText, StringResolver.sen(-1292507371), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref insertBatch, currencyText, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref insertBatch, currencyText, StringResolver.sen(-1292804116), StringResolver.sen(-1292826764), postDate);
+                PostAdjustmentEntries(ref insertBatch, currencyText, StringResolver.sen(-1292507960), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref insertBatch, currencyText, StringResolver.sen(-1292507371), StringResolver.sen(-1292826844), postDate);
 
                 if (!isImport)
                 {
-                    WriteAmountTotals(ref insertBatch);
+                    UpdateDiscounts(ref insertBatch);
                 }
 
                 // lineCounter is passed by reference and moved forward by this call. Each later
@@ -969,7 +970,7 @@ public sealed partial class CostingForm : XtraForm
 
                     // Details are reloaded only on a successful insert. The edit path does not
                     // reload them.
-                    LoadRecordDetails(documentNo);
+                    LoadRecord(documentNo);
 
                     if (showErrors && !isImport)
                     {
@@ -1338,7 +1339,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (ccg.Equals(true))
                 {
-                    SaveHeaderRecord(itemLookup.EditValue.ToString(), documentNo, ref updateBatch);
+                    SaveHeader(itemLookup.EditValue.ToString(), documentNo, ref updateBatch);
                 }
 
                 // Progress is shown only for interactive edits. The deleted-row pass reuses the 20
@@ -1704,7 +1705,7 @@ public sealed partial class CostingForm : XtraForm
                 // before commit.
                 if (needsSave.Equals(true))
                 {
-                    if (SaveAllRows(ref updateBatch) == -1)
+                    if (WriteReleaseOrder(ref updateBatch) == -1)
                     {
                         return result;
                     }
@@ -1784,14 +1785,14 @@ public sealed partial class CostingForm : XtraForm
                 currencyText = string.Empty;
                 currencyText = focusEdit.Text;
 
-                AddAmountLines(ref updateBatch, currencyText, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), postDate);
-                AddAmountLines(ref updateBatch, currencyText, StringResolver.sen(-1292804116), StringResolver.sen(-1292826764), postDate);
-                AddAmountLines(ref updateBatch, currencyText, StringResolver.sen(-1292507960), StringResolver.sen(-1292826844), postDate);
-                AddAmountLines(ref updateBatch, currencyText, StringResolver.sen(-1292507371), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref updateBatch, currencyText, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref updateBatch, currencyText, StringResolver.sen(-1292804116), StringResolver.sen(-1292826764), postDate);
+                PostAdjustmentEntries(ref updateBatch, currencyText, StringResolver.sen(-1292507960), StringResolver.sen(-1292826844), postDate);
+                PostAdjustmentEntries(ref updateBatch, currencyText, StringResolver.sen(-1292507371), StringResolver.sen(-1292826844), postDate);
 
                 if (!isImport)
                 {
-                    WriteAmountTotals(ref updateBatch);
+                    UpdateDiscounts(ref updateBatch);
                 }
 
                 JournalService.aeyl(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref updateBatch);

@@ -1,7 +1,8 @@
 /// <summary>
-/// The item values the allocation form's line editor keeps besides the item table's: brand,
-/// location, batch, weight, volume, discount and the price-break values, and its readable getters
-/// of the values held already.
+/// The item values the allocation and sale forms' line editors keep besides the item table's: brand,
+/// location, batch, model, group, remarks, weight, volume, discount and the price-break values, and
+/// their readable names of the values held already (the sale's item lookup hands the unit back as
+/// the item's "description").
 /// </summary>
 internal sealed partial class DataAccess2
 {
@@ -14,6 +15,9 @@ internal sealed partial class DataAccess2
     private decimal volume;
     private decimal secondDiscount;
     private decimal breakQuantity;
+    private string model = string.Empty;
+    private string subGroup = string.Empty;
+    private string remarks = string.Empty;
 
     public string GetGroupCode() { return this.GetUnitGroup(); }
     public string GetCategoryCode() { return this.GetCategory(); }
@@ -46,4 +50,22 @@ internal sealed partial class DataAccess2
 
     /// <summary>The quantity from which the price break holds.</summary>
     public void jmz(decimal value) { this.breakQuantity = value; }
+
+    public void SetCode(string value) { this.SetItemCode(value); }
+    public string GetKey() { return this.GetItemCode(); }
+    public void SetType(string value) { this.SetItemType(value); }
+    public void SetDescription(string value) { this.SetUnit(value); }
+    public string GetDescription() { return this.GetUnit(); }
+    public string jmr() { return this.GetItemId(); }
+    public void SetLocation(string value) { this.jnb(value); }
+    public string GetLocation() { return this.GetLocationCode(); }
+    public void SetBrand(string value) { this.jnc(value); }
+    public string jmz() { return this.GetBrandCode(); }
+    public void SetGroup(string value) { this.subGroup = value ?? string.Empty; }
+    public string jmx() { return this.subGroup; }
+    public void SetModel(string value) { this.model = value ?? string.Empty; }
+    public string jmy() { return this.model; }
+    public void SetRemarks(string value) { this.remarks = value ?? string.Empty; }
+    public void SetTax(decimal value) { this.jmu(value); }
+    public decimal apcy() { return this.apcz(); }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 /// <summary>
 /// The allocation form's postings under the names it calls them by: a document's advance payment,
@@ -63,4 +64,120 @@ internal sealed partial class PriceCalculator
 
     public void sew(string lineId, string documentNo, string reference, string item, string oldLocation, decimal oldQuantity, string oldUnit,
         string location, decimal quantity, string unit, ref BatchWriter batch) { this.ChangeLayerUse(lineId, documentNo, reference, item, oldLocation, oldQuantity, oldUnit, location, quantity, unit, ref batch); }
+
+    // ---------------------------------------------------------------- the sale voucher's names (CostingForm)
+
+    /// <summary>A line's price for the customer in the currency at the rate (the price level given, or the default one).</summary>
+    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
+    /// <summary>A line's price at the price level given for the quantity, or the reference value when the list has none there.</summary>
+    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level)
+    {
+        decimal price = this.GetPrice(item, unit, level, quantity);
+        return price != 0m ? price : rate;
+    }
+
+    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
+    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.GetPrice(item, customer, unit, quantity, currency, rate, level); }
+
+    public decimal GetConversionFactor(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
+    public decimal CalculateCommission(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal CalculateDeduction(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal CalculateTax(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal CalculateTaxAmount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal GetItemCommission(string item, out string note) { return this.sew(item, out note); }
+    public decimal GetCommissionByCode(string code, out string note) { return this.sew(code, out note); }
+    public decimal GetDefaultDiscount(string code, out string note) { return this.sew(code, out note); }
+
+    public bool CheckQuantity(string item, decimal quantity, string unit, string location, string category, DataHelper.EditMode mode, decimal lineBaseQuantity) { return this.CheckStock(item, quantity, unit, location, category, mode, lineBaseQuantity); }
+
+    /// <summary>The price level the item is priced at by default (the first of its price list); empty when it has none.</summary>
+    public string appk(string item)
+    {
+        return this.Ask("SELECT min(price_level) FROM item_price WHERE item_code = @p0", string.Empty, item);
+    }
+
+    /// <summary>
+    /// Whether the goods of a document (of one of its lines, when a line is given) are still its own:
+    /// 0 when no later document has used a cost layer it brought in, else 1, with the item shown
+    /// when <paramref name="showMessage"/>.
+    /// </summary>
+    public int CheckBalance(string lineId, string documentNo, bool showMessage)
+    {
+        string usedItem = this.Ask("SELECT min(item_code) FROM cost_layer WHERE document_no = @p0 AND (@p1 = '' OR line_id = @p1) AND remaining < quantity",
+            string.Empty, documentNo, lineId ?? string.Empty);
+        if (usedItem.Length == 0)
+        {
+            return 0;
+        }
+        if (showMessage)
+        {
+            MessageBox.Show(documentNo + ": " + usedItem, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+        return 1;
+    }
+
+    public int sew(string lineId, string documentNo, bool showMessage) { return this.CheckBalance(lineId, documentNo, showMessage); }
+
+    /// <summary>What a partner's entries come to (payments, credit and approved balance adjustments).</summary>
+    public decimal GetBalance(string partner)
+    {
+        return this.Ask("SELECT sum(amount) FROM payment WHERE customer_code = @p0", 0m, partner);
+    }
+
+    /// <summary>
+    /// The hold a voucher kept is over: the balance adjustments recorded with its reason (filed under
+    /// the partner's own code, AdjustmentRecord) are removed. An empty reason removes nothing.
+    /// </summary>
+    public void ClearHold(string reason)
+    {
+        if (string.IsNullOrEmpty(reason))
+        {
+            return;
+        }
+        BatchWriter batch = new BatchWriter();
+        Queue(batch, "DELETE FROM payment WHERE note = @note AND document_no = customer_code", "note", reason);
+        string error;
+        batch.Commit(out error);
+    }
+
+    /// <summary>Removes a document's payments of one kind (the note they were written with).</summary>
+    public void DeletePayment(string documentNo, string docType, string note, ref BatchWriter batch)
+    {
+        Queue(batch, "DELETE FROM payment WHERE document_no = @document AND doc_type = @type AND note = @note",
+            "document", documentNo, "type", docType, "note", note);
+    }
+
+    public void sfa(string documentNo, string docType, string note, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, note, ref batch); }
+    public void AppendLinkCommands(string documentNo, string docType, string note, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, note, ref batch); }
+    public void DeletePayments(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+    public void AppendStockCommands(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+
+    /// <summary>Removes every payment and credit entry filed under the document, of any kind.</summary>
+    public void AppendPostCommands(string documentNo, ref BatchWriter batch)
+    {
+        Queue(batch, "DELETE FROM payment WHERE document_no = @document", "document", documentNo);
+    }
+
+    /// <summary>What the document's entries of one kind come to, at the currency's rate; the account is the one they are posted to.</summary>
+    public decimal Post(string documentNo, string currency, decimal rate, string account, string kind, ref BatchWriter batch)
+    {
+        return this.Ask("SELECT sum(amount) FROM payment WHERE document_no = @p0 AND doc_type = @p1", 0m, documentNo, kind) * (rate == 0m ? 1m : rate);
+    }
+
+    public void Post(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch) { this.PostSerialEntry(serial, lineId, documentNo, date, user, location, item, price, ref batch); }
+    public void Post(string serial, string item, string lineId, string reference, string location, string documentNo, string docType, string kind, ref BatchWriter batch) { this.AddStockOut(serial, item, lineId, reference, location, documentNo, docType, kind, ref batch); }
+    public void ReleaseItem(string serialAndLine, string documentNo, string item, ref BatchWriter batch) { this.DeleteSerialEntry(serialAndLine, documentNo, item, ref batch); }
+    public void UpdateStatus(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeleteStockCard(documentNo, docType, kind, ref batch); }
+    public void AppendStatusCommands(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeleteStockCard(documentNo, docType, kind, ref batch); }
+    public void AppendEventCommands(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
+    public void DeleteStock(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
+    public void AppendCommissionCommands(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
+    public void TransferStock(string item, string oldLocation, string oldUnit, decimal oldQuantity, decimal oldCost, string newLocation, string newUnit, decimal newQuantity, decimal newCost, string category, bool inUnit, ref BatchWriter batch) { this.AdjustStock(item, oldLocation, oldUnit, oldQuantity, oldCost, newLocation, newUnit, newQuantity, newCost, category, inUnit, ref batch); }
+    public void PostInventoryMovement(string lineId, string documentNo, DateTime date, string user, string category, string location, string item, decimal quantity, string unit, decimal cost, ref BatchWriter batch) { this.PostCostLayer(lineId, documentNo, date, user, category, location, item, quantity, unit, cost, ref batch); }
+    public void PostFifoStock(string lineId, string documentNo, string location, string category, string item, decimal quantity, string unit, ref BatchWriter batch) { this.PostAverageCost(lineId, documentNo, location, category, item, quantity, unit, ref batch); }
+    public void sew(string lineId, string documentNo, string location, string category, string item, decimal quantity, string unit, ref BatchWriter batch) { this.PostAverageCost(lineId, documentNo, location, category, item, quantity, unit, ref batch); }
+    public void ReverseFifoStock(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal price, ref BatchWriter batch) { this.ReverseAverageCost(lineId, documentNo, location, item, quantity, unit, price, ref batch); }
+    public void AppendCommissionEntry(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal price, ref BatchWriter batch) { this.ReverseAverageCost(lineId, documentNo, location, item, quantity, unit, price, ref batch); }
+    public void UpdateFifoStock(string lineId, string documentNo, string item, string category, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, string newLocation, decimal newQuantity, string newUnit, ref BatchWriter batch) { this.AdjustAverageCost(lineId, documentNo, item, category, oldLocation, oldQuantity, oldUnit, oldPrice, newLocation, newQuantity, newUnit, ref batch); }
+    public void sew(string lineId, string documentNo, string item, string category, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, string newLocation, decimal newQuantity, string newUnit, ref BatchWriter batch) { this.AdjustAverageCost(lineId, documentNo, item, category, oldLocation, oldQuantity, oldUnit, oldPrice, newLocation, newQuantity, newUnit, ref batch); }
 }
