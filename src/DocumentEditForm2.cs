@@ -134,7 +134,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 			{
 				// In Edit mode, the group is only rechecked when it has changed from the stored
 				// value. An unchanged, inactive group can still be saved.
-				if (this.currency != string.Empty && this.groupComboBox.EditValue.ToString() != this.currency && !this.auditLog.IsGroupActive(this.groupComboBox.EditValue.ToString()))
+				if (this.currency != string.Empty && this.groupComboBox.EditValue.ToString() != this.currency && !this.auditLog.IsWarehouseOpen(this.groupComboBox.EditValue.ToString()))
 				{
 					message = StringResolver.Get(-1292202740) + this.groupComboBox.EditValue.ToString() + StringResolver.Get(-1292203314);
 					MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -178,7 +178,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 			{
 				// In New mode, the group and every non-empty original owner value must be active,
 				// whether or not anything changed.
-				bool groupActive = this.auditLog.IsGroupActive(this.groupComboBox.EditValue.ToString());
+				bool groupActive = this.auditLog.IsWarehouseOpen(this.groupComboBox.EditValue.ToString());
 				message = string.Empty;
 				if (!groupActive)
 				{
@@ -402,7 +402,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 				// References are moved to the new code inside the same batch.
 				if (!this.currentId.Equals(code))
 				{
-					this.notifier.UpdateReferences(this.currentId, code, ref insertBatch);
+					this.notifier.RenameDocument(this.currentId, code, ref insertBatch);
 				}
 				// A tax posting is added only when the tax value is positive, and it uses the same
 				// document date as the header.
@@ -435,7 +435,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					}
 					MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					this.editMode = DataHelper.EditMode.View;
-					this.ApplyEditMode();
+					this.UpdateControls();
 					this.ResetEntry();
 					DataHelper.SetStatus(Messages.Saved);
 				}
@@ -476,7 +476,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 						message = string.Format(StringResolver.Get(-1292803927), this.currentId);
 						MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						this.editMode = DataHelper.EditMode.Closed;
-						this.ApplyEditMode();
+						this.UpdateControls();
 						return;
 					}
 					// Uniqueness is checked again only when the user changed the code.
@@ -730,11 +730,11 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					savedLines = null;
 					if (!this.currentId.Equals(code))
 					{
-						this.notifier.UpdateReferences(this.currentId, code, ref updateBatch);
+						this.notifier.RenameDocument(this.currentId, code, ref updateBatch);
 					}
 					// Earlier postings for currentId are cleared before the tax posting is queued
 					// again, so they are not posted twice.
-					this.documentLoader.Clear(this.currentId, ref updateBatch);
+					this.documentLoader.DeleteJournal(this.currentId, ref updateBatch);
 					if (taxValue > 0m)
 					{
 						int postingNumber = 0;
@@ -761,7 +761,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 						}
 						MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						this.editMode = DataHelper.EditMode.View;
-						this.ApplyEditMode();
+						this.UpdateControls();
 						this.ResetEntry();
 						DataHelper.SetStatus(Messages.Saved);
 					}

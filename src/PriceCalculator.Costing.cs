@@ -11,9 +11,7 @@ internal sealed partial class PriceCalculator
 {
     public void sew(string documentNo, string account, DateTime date, string docType, decimal amount, string customer, string branch, string note, ref BatchWriter batch) { this.PostPayment(documentNo, account, date, docType, amount, customer, branch, note, ref batch); }
 
-    public void sey(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
 
-    public decimal sex(string code, out string note) { return this.sew(code, out note); }
     public decimal GetTaxRate(string code, out string note) { return this.sew(code, out note); }
     public decimal ComputeTax(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal GetUnitFactor(string item, string unit, int fallback) { return this.GetConversion(item, unit, fallback); }
