@@ -204,13 +204,6 @@ internal sealed partial class ComboBinder
         return price.ToString("n", CultureInfo.CurrentCulture) + " / " + minimum.ToString("n", CultureInfo.CurrentCulture);
     }
 
-    /// <summary>Whether the sale's detail row is stored for the document (the table and column the sale writes it under).</summary>
-    public bool Exists(string documentNo)
-    {
-        return this.First("SELECT 1 AS found FROM " + StringResolver.sen(-1292880809) + " WHERE " + StringResolver.sen(-1292880829) + " = @code",
-            "code", documentNo ?? string.Empty) != null;
-    }
-
     /// <summary>The next number of the table's number column: one above the highest stored; empty when the table cannot be read.</summary>
     public string NextCode(string table, string column)
     {

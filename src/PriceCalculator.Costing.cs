@@ -80,7 +80,6 @@ internal sealed partial class PriceCalculator
     public decimal GetConversionFactor(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
     public decimal CalculateCommission(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateDeduction(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
-    public decimal CalculateTax(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateTaxAmount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal GetItemCommission(string item, out string note) { return this.sew(item, out note); }
     public decimal GetCommissionByCode(string code, out string note) { return this.sew(code, out note); }
