@@ -56,7 +56,7 @@ public sealed class EntryForm : XtraForm
         gridHelper = new GridHelper(this);
         gridHelper.jjn(true, true);
         gridHelper.jjn(true, true, true, false, false);
-        gridHelper.jjn(new GridHelper.RefreshHandler(LoadData));
+        gridHelper.jjn(new GridHelper.RefreshHandler(OnMenuCommand));
         dataAccess = new DataAccess(AppContext.CurrentUser);
         dataAccess.ajgr(StringResolver.sen(-1292660236));
         DataTable table = null;
@@ -208,7 +208,7 @@ public sealed class EntryForm : XtraForm
         if (!accessChecker.aop(StringResolver.sen(-1292660451), AccessChecker.AccessLevel.Insert, true, out reason)) return;
         RecordEditForm3 editor = new RecordEditForm3()
         {
-            aknn = reason
+            CompanyAddress = reason
         };
         editor.ShowDialog();
         AppController controller = new AppController(AppContext.CurrentUser.apyc());
@@ -235,7 +235,7 @@ public sealed class EntryForm : XtraForm
         }
         RecordEditForm3 editor = new RecordEditForm3(code)
         {
-            aknn = reason
+            CompanyAddress = reason
         };
         editor.ShowDialog();
 

@@ -407,7 +407,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
 
-        decimal[] c_mtyps = new decimal[dt.Rows.Count];
+        decimal[] c_mtyps = new decimal[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -426,7 +426,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
 
-        string[] c_mnme = new string[dt.Rows.Count];
+        string[] c_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -445,7 +445,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
 
-        string[] cc_mnme = new string[dt.Rows.Count];
+        string[] cc_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)

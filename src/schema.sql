@@ -314,3 +314,24 @@ CREATE TABLE IF NOT EXISTS cost_use (
     layer_document text NOT NULL,
     quantity numeric(18,4) NOT NULL
 );
+
+-- == Entry forms ==
+
+-- The banks of the bank list (EntryListForm, EntryForm3; bravaDor.Bankobj): the short name is the
+-- key, the full name is shown beside it.
+CREATE TABLE IF NOT EXISTS bank (
+    ธนาคาร text PRIMARY KEY,
+    ชื่อธนาคาร text NOT NULL DEFAULT ''
+);
+
+-- The cashiers' cash funds (DetailsDialog opens one and sets its beginning amount; ComboBinder
+-- finds the open one of a user at a computer; ReviewForm counts the payments since it opened).
+CREATE TABLE IF NOT EXISTS cash_fund (
+    fund_no text PRIMARY KEY,
+    user_id text NOT NULL,
+    station text NOT NULL,
+    user_name text NOT NULL,
+    opened_at timestamp NOT NULL DEFAULT now(),
+    beginning numeric(18,4) NOT NULL DEFAULT 0,
+    is_open boolean NOT NULL DEFAULT true
+);

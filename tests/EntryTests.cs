@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+/// <summary>
+/// The entry forms, driven as the program opens them: each form is shown, its buttons are pressed,
+/// and every modal window it opens (its dialogs and message boxes) is answered from a timer of the
+/// test, which also notes what each one said.
+/// </summary>
+public class EntryTests : IDisposable
+{
+    private readonly string previousUser = AccessChecker.AccessLevel2;
+    private readonly string previousName = AppSettings.UserName;
+
+    public EntryTests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        AppSettings.UserName = "till-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+
+    public void Dispose()
+    {
+        Sql("DELETE FROM cash_fund WHERE user_name = @p0", AppSettings.UserName);
+        AccessChecker.AccessLevel2 = this.previousUser;
+        AppSettings.UserName = this.previousName;
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void SelectionDialogShowsTheAccountsNameAndHandsBackThePickedAccount()
+    {
+        string code = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        Sql("INSERT INTO account (code, name) VALUES (@p0, 'Main till')", code);
+        try
+        {
+            SelectionDialog dialog = new SelectionDialog("from", code, "to", string.Empty);
+            string shownName = null;
+            List<string> said = Answer(() => Assert.Equal(1, dialog.ShowAndGetResult()), form =>
+            {
+                shownName = Field<DevExpress.XtraEditors.TextEdit>(form, "sourcePasskeyText").Text;
+                Field<DevExpress.XtraEditors.SimpleButton>(form, "okButton").PerformClick();
+            });
+            Assert.Single(said);
+            Assert.Equal("Main till", shownName);
+            Assert.Equal(code, dialog.ReadUserValue());
+        }
+        finally
+        {
+            Sql("DELETE FROM account WHERE code = @p0", code);
+        }
+    }
+
+    [Fact]
+    public void BankListAddsABankThroughItsDialogAndListsIt()
+    {
+        string bank = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        EntryListForm list = new EntryListForm();
+        list.Show();
+        try
+        {
+            Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(list, "btnAdd").PerformClick(), form =>
+            {
+                Field<DevExpress.XtraEditors.TextEdit>(form, "nameText").Text = bank;
+                Field<DevExpress.XtraEditors.TextEdit>(form, "fullNameText").Text = "Bank of Tests";
+                Field<DevExpress.XtraEditors.SimpleButton>(form, "saveButton").PerformClick();
+            });
+            Assert.Equal("Bank of Tests", Sql("SELECT ชื่อธนาคาร FROM bank WHERE ธนาคาร = @p0", bank));
+            DataTable shown = (DataTable)Field<DevExpress.XtraGrid.GridControl>(list, "grdData").DataSource;
+            Assert.Contains(shown.Rows.Cast<DataRow>(), row => bank.Equals(row["ธนาคาร"]) && bank.Equals(row["ชุดรายละเอียดธนาคาร"]));
+            Assert.Equal(1L, Sql("SELECT count(*) FROM audit_log WHERE subject = @p0", bank));
+        }
+        finally
+        {
+            Sql("DELETE FROM bank WHERE ธนาคาร = @p0; DELETE FROM audit_log WHERE subject = @p0", bank);
+        }
+    }
+
+    [Fact]
+    public void EntryEditForm2RefusesToSaveARecordWithoutACode()
+    {
+        EntryEditForm2 form = new EntryEditForm2();
+        form.Show();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "saveButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.sen(-1292037658) }, said);
+    }
+
+    [Fact]
+    public void ShiftClosingOpensTheCashiersFundAndShowsIt()
+    {
+        EntryForm4 form = new EntryForm4();
+        form.Show();
+        Assert.Equal(string.Empty, Field<DevExpress.XtraEditors.TextEdit>(form, "txtCashierNo").Text);
+        Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "btnCashFund").PerformClick(), dialog =>
+        {
+            ((NumericUpDown)dialog.Controls.Find("beginningEdit", true)[0]).Value = 250m;
+            dialog.DialogResult = DialogResult.OK;
+        });
+        object fund = Sql("SELECT fund_no FROM cash_fund WHERE user_name = @p0 AND beginning = 250", AppSettings.UserName);
+        Assert.NotNull(fund);
+        Assert.Equal(fund, Field<DevExpress.XtraEditors.TextEdit>(form, "txtCashierNo").Text);
+    }
+
+    [Fact]
+    public void ShiftSlipIsPrintedToThePrinterPathAtTheSlipsWidthEvenWhenTheClosingCannotBeStored()
+    {
+        string printer = Path.GetTempFileName();
+        LogWriter settings = new LogWriter();
+        settings.Open();
+        string[] names = { StringResolver.sen(-1292873510), StringResolver.sen(-1292873599), StringResolver.sen(-1292873700) };
+        string[] kept = names.Select(settings.apnn).ToArray();
+        settings.Write(names[0], printer);
+        settings.Write(names[1], "2");
+        settings.Write(names[2], StringResolver.sen(-1292713286));
+        settings.Save();
+        Sql("INSERT INTO cash_fund (fund_no, user_id, station, user_name, beginning) VALUES (@p0, 'admin', @p1, @p0, 100)",
+            AppSettings.UserName, DataHelper.GetMachineName());
+        try
+        {
+            EntryForm4 form = new EntryForm4();
+            form.Show();
+            List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "btnPrint").PerformClick(), null);
+            // The confirmation, the closing's failure (its SQL is hidden), "printing", "printed".
+            Assert.Equal(4, said.Count);
+            Assert.Contains(StringResolver.sen(-1292046707), said[1]);
+            // The slip's lines end with the line separator, a hidden string like the rest.
+            string[] slip = File.ReadAllText(printer).Split(new[] { StringResolver.sen(-1292826408) }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.True(slip.Length > 10);
+            Assert.All(slip, line => Assert.True(line.Length <= 40));
+            Assert.Contains(slip, line => line.StartsWith(StringResolver.sen(-1292326310)) && line.EndsWith(DataHelper.GetMachineName()));
+            Assert.True(form.IsDisposed);
+        }
+        finally
+        {
+            for (int i = 0; i < names.Length; i++)
+            {
+                settings.Write(names[i], kept[i]);
+            }
+            settings.Save();
+            File.Delete(printer);
+        }
+    }
+
+    [Fact]
+    public void LineEditorHandsTheEditedLinesBackOnOkAndLeavesOtherInvoicesAlone()
+    {
+        Func<int, string> c = key => StringResolver.Resolve(key);
+        DataTable lines = new DataTable();
+        foreach (int key in new[] { -1292813052, -1292233167, -1292658103, -1292789343, -1292005421, -1292819850, -1292764032, -1292658218, -1292782629 })
+        {
+            lines.Columns.Add(c(key));
+        }
+        lines.Columns.Add(c(-1292803198), typeof(decimal));
+        lines.Columns.Add(c(-1292763996));
+        lines.Columns.Add(c(-1292764141), typeof(decimal));
+        lines.Columns.Add(c(-1292790349), typeof(decimal));
+        lines.Columns.Add(c(-1292801657));
+        lines.Columns.Add(c(-1292202894), typeof(decimal));
+        Action<string, string, decimal> add = (key, invoice, amount) =>
+        {
+            DataRow row = lines.NewRow();
+            row[c(-1292813052)] = key;
+            row[c(-1292233167)] = invoice;
+            row[c(-1292801657)] = c(-1292817345);
+            row[c(-1292790349)] = amount;
+            lines.Rows.Add(row);
+        };
+        add("L1", "INV-1", 30m);
+        add("L2", "INV-2", 70m);
+        DataTable details = new DataTable();
+        details.Columns.Add(c(-1292234194));
+        LineEditorDialog editor = new LineEditorDialog(lines, details, details.Clone(), "INV-1", "W1", "REF", "kind", "C1", "retail", 0m, 1m, "K");
+        Assert.Single(lines.Rows);
+        decimal shownTotal = 0m;
+        Answer(() => editor.ShowDialog(), form =>
+        {
+            shownTotal = editor.ReadTotal();
+            DataTable working = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControlDetailPembelian").DataSource;
+            working.Rows[0][c(-1292790349)] = 45m;
+            Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleOK").PerformClick();
+        });
+        Assert.Equal(30m, shownTotal);
+        Assert.Equal(2, lines.Rows.Count);
+        Func<string, object> amountOf = invoice => lines.Rows.Cast<DataRow>().Single(row => invoice.Equals(row[c(-1292233167)]))[c(-1292790349)];
+        Assert.Equal(45m, amountOf("INV-1"));
+        Assert.Equal(70m, amountOf("INV-2"));
+    }
+
+    /// <summary>
+    /// Runs the action while a timer answers each modal window that opens: <paramref name="fill"/>
+    /// answers the first window that is not a message box (the form's own dialog); a message box, or
+    /// any window when there is no fill, is answered with OK. Gives back what each window said:
+    /// a message box's text, a message form's message, or the window's caption.
+    /// </summary>
+    private static List<string> Answer(Action action, Action<Form> fill)
+    {
+        List<string> said = new List<string>();
+        HashSet<Form> seen = new HashSet<Form>();
+        Exception error = null;
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!form.Modal || !form.Visible || !seen.Add(form))
+                {
+                    continue;
+                }
+                bool messageBox = form.GetType().FullName.StartsWith("System.Windows.Forms.MessageBox");
+                said.Add(Said(form));
+                try
+                {
+                    if (fill != null && !messageBox && !(form is MessageForm))
+                    {
+                        Action<Form> answer = fill;
+                        fill = null;
+                        answer(form);
+                    }
+                }
+                catch (Exception answerError)
+                {
+                    error = error ?? answerError;
+                }
+                if (form.Visible && form.Modal && form.DialogResult == DialogResult.None)
+                {
+                    form.DialogResult = DialogResult.OK;
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        if (error != null)
+        {
+            throw new InvalidOperationException("A window could not be answered.", error);
+        }
+        return said;
+    }
+
+    private static string Said(Form form)
+    {
+        if (form is MessageForm)
+        {
+            return form.Text + ": " + form.Controls.Find("messageBox", true)[0].Text;
+        }
+        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        return text == null ? form.Text : (string)text.GetValue(form);
+    }
+
+    /// <summary>A control of the form by the name of its field.</summary>
+    private static T Field<T>(Form form, string name)
+    {
+        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    private static object Sql(string sql, params object[] values)
+    {
+        return AppContext.Connection.Use(db =>
+        {
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, db))
+            {
+                command.Parameters.AddRange(values.Select((value, i) => new NpgsqlParameter("p" + i, value)).ToArray());
+                return command.ExecuteScalar();
+            }
+        });
+    }
+}
