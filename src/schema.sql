@@ -335,3 +335,19 @@ CREATE TABLE IF NOT EXISTS cash_fund (
     beginning numeric(18,4) NOT NULL DEFAULT 0,
     is_open boolean NOT NULL DEFAULT true
 );
+
+-- == Item forms ==
+
+-- MainForm4's list, under the names that form gives it: a name and its list text (EditRecordForm
+-- adds and edits the rows, ComboBinder.LoadUnits lists the names).
+CREATE TABLE IF NOT EXISTS TTHDR (
+    mg_key_fname text PRIMARY KEY,
+    mg_key_list text NOT NULL DEFAULT ''
+);
+
+-- ItemListForm's list of host-related entries, under the names that form's own SQL gives it.
+CREATE TABLE IF NOT EXISTS w_kclb (
+    ID text,
+    JBMC text,
+    MXMC text
+);
