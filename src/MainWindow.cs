@@ -15,6 +15,8 @@ internal partial class MainWindow : Form
     {
         InitializeComponent();
         current = this;
+        // A closed main window is no longer the one the forms open in.
+        this.Disposed += delegate { if (current == this) current = null; };
         this.AddItems();
         this.ShowSession();
     }
