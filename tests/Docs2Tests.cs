@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+/// <summary>
+/// Document forms, part 2, driven as the program joins them: the customer and supplier lists as
+/// pickers and list windows, the records and payments they open. The lists' own SQL is hidden
+/// (key text) and the server refuses it, so the lists stay empty; the tests check what happens
+/// then. Each modal window the code opens is answered from a timer of the test.
+/// </summary>
+public class Docs2Tests : IDisposable
+{
+    private readonly string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 12);
+    private readonly string previousUser = AccessChecker.AccessLevel2;
+    private readonly List<string> messages = new List<string>();
+    private readonly Timer messageCloser = new Timer { Interval = 50 };
+
+    public Docs2Tests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        this.messageCloser.Tick += (sender, e) =>
+        {
+            foreach (Form form in new List<Form>(EnumerateForms()))
+            {
+                if (form.GetType().FullName.Contains("MessageBox"))
+                {
+                    this.messages.Add(MessageText(form));
+                    form.Close();
+                }
+            }
+        };
+        this.messageCloser.Start();
+    }
+
+    public void Dispose()
+    {
+        this.messageCloser.Dispose();
+        AccessChecker.AccessLevel2 = this.previousUser;
+        Sql("DELETE FROM party WHERE code = @p0; DELETE FROM payment WHERE document_no = @p0; DELETE FROM audit_log WHERE subject = @p0", this.code);
+    }
+
+    [Fact]
+    public void TheCustomerListsQueryIsRefusedSoThePickerStaysEmptyAndCloseGivesNothing()
+    {
+        RecordPickerForm picker = new RecordPickerForm();
+        this.WhenShown(f => f == picker, f => { }, f => ((Button)Get<Control>(f, "closeButton")).PerformClick());
+
+        Assert.Equal(2, picker.ShowSelectionDialog());
+        Assert.Equal(string.Empty, picker.GetSelectedValue());
+        Assert.Null(Get<DevExpress.XtraGrid.GridControl>(picker, "gridControl").DataSource);
+    }
+
+    [Fact]
+    public void ACustomerAddedFromThePickerIsSavedAndBecomesItsSearchText()
+    {
+        RecordPickerForm picker = new RecordPickerForm();
+        this.WhenShown(f => f is DetailForm5, f => { Fill(f, "codeEdit", this.code); Fill(f, "nameEdit", "Ana"); }, f => Click(f, "okButton"));
+        this.WhenShown(f => f == picker, f => { }, f =>
+        {
+            ((Button)Get<Control>(f, "addButton")).PerformClick();
+            ((Button)Get<Control>(f, "closeButton")).PerformClick();
+        });
+
+        picker.ShowSelectionDialog();
+
+        Assert.Equal(this.code, Get<Control>(picker, "searchTextEdit").Text);
+        Assert.Equal("customer|Ana", Sql("SELECT kind || '|' || name FROM party WHERE code = @p0", this.code));
+    }
+
+    [Fact]
+    public void ARecordWithoutANameIsNotSavedAndItsWindowStaysOpen()
+    {
+        DetailForm5 record = new DetailForm5();
+        bool stillOpen = false;
+        this.WhenShown(f => f == record, f => Fill(f, "codeEdit", this.code), f =>
+        {
+            Click(f, "okButton");
+            stillOpen = f.Visible;
+            Click(f, "cancelButton");
+        });
+
+        Assert.Equal(string.Empty, record.ynn());
+        Assert.True(stillOpen);
+        Assert.Null(Sql("SELECT name FROM party WHERE code = @p0", this.code));
+    }
+
+    [Fact]
+    public void EditAndDeleteWithNoCustomerSelectedSayNoRowIsSelected()
+    {
+        RecordPickerForm list = new RecordPickerForm();
+        this.WhenShown(f => f == list, f => { }, f =>
+        {
+            ((Button)Get<Control>(f, "editButton")).PerformClick();
+            ((Button)Get<Control>(f, "deleteButton")).PerformClick();
+            f.Close();
+        });
+
+        list.ShowDialog();
+
+        Assert.Equal(new[] { "-1292807696", "-1292632852" }, this.messages.ToArray());
+    }
+
+    [Fact]
+    public void APaymentOpenedFromTheCustomerListIsWrittenForTheBranch()
+    {
+        RecordPickerForm list = new RecordPickerForm();
+        this.WhenShown(f => f is PaymentForm, f =>
+        {
+            Fill(f, "numberEdit", this.code);
+            Fill(f, "customerEdit", "C-1");
+            Fill(f, "accountEdit", "1100");
+            ((NumericUpDown)Get<Control>(f, "amountEdit")).Value = 250m;
+        }, f => Click(f, "okButton"));
+        this.WhenShown(f => f == list, f => { }, f =>
+        {
+            ((Button)Get<Control>(f, "paymentButton")).PerformClick();
+        });
+        this.WhenShown(f => f == list && !OpenForm<PaymentForm>(), f => { }, f => f.Close());
+
+        list.ShowDialog();
+
+        Assert.Equal("C-1|250.0000|" + AppSettings.BranchCode, Sql("SELECT customer_code || '|' || amount || '|' || branch FROM payment WHERE document_no = @p0", this.code));
+    }
+
+    [Fact]
+    public void AUserWithoutTheRightIsRefusedANewCustomer()
+    {
+        AccessChecker.AccessLevel2 = "nobody-" + this.code;
+        RecordPickerForm list = new RecordPickerForm();
+        this.WhenShown(f => f == list, f => { }, f =>
+        {
+            ((Button)Get<Control>(f, "addButton")).PerformClick();
+            f.Close();
+        });
+
+        list.ShowDialog();
+
+        Assert.Single(this.messages);
+        Assert.False(OpenForm<DetailForm5>());
+    }
+
+    [Fact]
+    public void ASupplierAddedFromTheSupplierPickerIsSavedAndBecomesItsSearchText()
+    {
+        RecordBrowserForm2 picker = new RecordBrowserForm2();
+        this.WhenShown(f => f is RecordEditForm2, f => { Fill(f, "codeEdit", this.code); Fill(f, "nameEdit", "Supplies Ltd"); }, f => Click(f, "okButton"));
+        this.WhenShown(f => f == picker, f => { }, f =>
+        {
+            ((Button)Get<Control>(f, "btnAdd")).PerformClick();
+            ((Button)Get<Control>(f, "btnClose")).PerformClick();
+        });
+
+        picker.ShowPicker();
+
+        Assert.Equal(this.code, Get<Control>(picker, "txtKataPencari").Text);
+        Assert.Equal("supplier|Supplies Ltd", Sql("SELECT kind || '|' || name FROM party WHERE code = @p0", this.code));
+    }
+
+    [Fact]
+    public void TheRecordsMenuOpensTheSupplierListWhoseDeleteWithNothingSelectedSaysSo()
+    {
+        using (MainWindow window = new MainWindow())
+        {
+            window.Show();
+            window.AddDocs2Items();
+            ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
+            records.DropDownItems["RecordBrowserForm2"].PerformClick();
+            RecordBrowserForm2 list = (RecordBrowserForm2)window.MdiChildren[0];
+            ((Button)Get<Control>(list, "btnDelete")).PerformClick();
+            Application.DoEvents();
+
+            Assert.Null(Get<DevExpress.XtraGrid.GridControl>(list, "gridControl").DataSource);
+            Assert.Equal(new[] { "-1292632852" }, this.messages.ToArray());
+        }
+    }
+
+    // ---------------------------------------------------------------- helpers
+
+    /// <summary>
+    /// When a window matching <paramref name="match"/> shows (checked from a timer), fills it and
+    /// then acts on it. Message boxes are noted and closed by the test's own closer.
+    /// </summary>
+    private void WhenShown(Func<Form, bool> match, Action<Form> fill, Action<Form> act)
+    {
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in new List<Form>(EnumerateForms()))
+            {
+                if (form.Visible && match(form))
+                {
+                    timer.Stop();
+                    fill(form);
+                    act(form);
+                    return;
+                }
+            }
+        };
+        timer.Start();
+    }
+
+    private static IEnumerable<Form> EnumerateForms()
+    {
+        foreach (Form form in Application.OpenForms)
+        {
+            yield return form;
+        }
+    }
+
+    private static bool OpenForm<T>() where T : Form
+    {
+        foreach (Form form in EnumerateForms())
+        {
+            if (form is T && form.Visible)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>The text of a message box (the label it shows its message in).</summary>
+    private static string MessageText(Form box)
+    {
+        FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+        return field == null ? box.Text : (string)field.GetValue(box);
+    }
+
+    private static T Get<T>(object form, string field) where T : class
+    {
+        for (Type type = form.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (info != null)
+            {
+                return (T)info.GetValue(form);
+            }
+        }
+        Control[] found = ((Control)form).Controls.Find(field, true);
+        return found.Length == 1 ? found[0] as T : null;
+    }
+
+    private static void Fill(Form form, string name, string text)
+    {
+        Get<Control>(form, name).Text = text;
+    }
+
+    private static void Click(Form form, string name)
+    {
+        ((Button)Get<Control>(form, name)).PerformClick();
+    }
+
+    private static object Sql(string sql, params object[] values)
+    {
+        using (NpgsqlConnection db = new NpgsqlConnection(AppContext.ConnectionString))
+        using (NpgsqlCommand command = new NpgsqlCommand(sql, db))
+        {
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.AddWithValue("p" + i, values[i]);
+            }
+            db.Open();
+            object result = command.ExecuteScalar();
+            return result is DBNull ? null : result;
+        }
+    }
+}
