@@ -473,7 +473,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // one closes without it.
                 if ((result1 == System.Windows.Forms.DialogResult.No) && (this.editMode == DataHelper.EditMode.New))
                 {
-                    this.tso(false);
+                    this.ConfirmAndPost(false);
                 }
             }
             // The link for this document is released on every close that is not cancelled.
@@ -577,7 +577,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             string tag = string.Empty;
             this.dataLinker.ebb(((System.Windows.Forms.Control)this.categoryCombo).Text, ref num, ref this.taxCode, ref tag, ref this.unitCode, ref tag);
             ((DevExpress.XtraEditors.BaseEdit)this.unitPriceEdit).EditValue = num;
-            this.ttb();
+            this.RecalculatePrices();
         }
     }
 
@@ -621,7 +621,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             ((DevExpress.XtraEditors.BaseEdit)this.unitPriceEdit).EditValue = 1M;
         }
-        this.ttb();
+        this.RecalculatePrices();
         this.ResetModeToEdit();
     }
 

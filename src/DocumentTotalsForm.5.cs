@@ -32,7 +32,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             case System.Windows.Forms.Keys.F9:
                 if (this.saveButton.Enabled)
                 {
-                    this.SaveClick(null, null);
+                    this.OnSaveClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.F11:
@@ -45,14 +45,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 this.paymentEdit.Focus();
                 if (this.postButton.Enabled)
                 {
-                    this.PostClick(null, null);
+                    this.OnNewClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.F12:
                 e.Handled = true;
                 if (this.finishButton.Enabled)
                 {
-                    this.FinishClick(null, null);
+                    this.OnPostClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.P:
@@ -66,7 +66,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             case System.Windows.Forms.Keys.End:
                 if (e.Control)
                 {
-                    this.SummaryClick(null, null);
+                    this.OnCloseClick(null, null);
                     return;
                 }
                 if (this.marginEdit.Enabled)
@@ -118,7 +118,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     {
         if (e.KeyCode == System.Windows.Forms.Keys.Delete)
         {
-            this.DeleteRowClick(null, null);
+            this.OnRemoveItemClick(null, null);
             return;
         }
         this.HandleKeyDown(sender, e);
@@ -809,7 +809,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             this.discountPercentEdit.Enabled = false;
             this.noteText = string.Empty;
         }
-        this.RecalculateCost();
+        this.RecalculateDiscounts();
     }
     private void RefreshAndSave(object sender, System.EventArgs e)
     {

@@ -597,10 +597,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         RebuildItems(documentKey);
         RebuildSubItems(documentKey);
         RebuildLines(documentKey);
-        tsq(documentKey);
+        LoadAllRows(documentKey);
         editMode = (DataHelper.EditMode) 2;
         tst();
-        tsm
+        OnSelectionChanged
           ( null, (DevExpress.Data.SelectionChangedEventArgs) null );
         if (tms > decimal.Zero)
         {
