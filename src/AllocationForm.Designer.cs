@@ -365,7 +365,7 @@ public sealed partial class AllocationForm : XtraForm
         LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292194277, -1292127633, -1292127617, -1292202894, -1292127650);
         LineFormLayout.AddColumns(this.entryTable, typeof(DateTime), -1292744732);
         LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
-        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292203008);
+        LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292534219);
         this.entryCounter = 0;
     }
 
@@ -525,6 +525,7 @@ public sealed partial class AllocationForm : XtraForm
         GridColumn[] columns = { this.allowEditColumn, this.nameColumn, this.quantityColumn, this.unitColumn, this.priceColumn,
             this.discountColumn, this.anchorColumn, this.extraColumn, this.taxColumn };
         LineFormLayout.SetUpLines(this.itemsGrid, this.gridView, columns, this.comboRepository);
+        this.itemsGrid.Name = "itemsGrid";
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
@@ -633,7 +634,7 @@ public sealed partial class AllocationForm : XtraForm
         this.clockTimer.Interval = 1000;
         this.clockTimer.Tick += new EventHandler(this.ShowCurrentTime);
 
-        this.ClientSize = new Size(980, 560);
+        this.ClientSize = new Size(980, 620);
         this.Controls.Add(this.itemsGrid);
         this.Controls.Add(this.sidePanel);
         this.Controls.Add(this.bottomPanel);

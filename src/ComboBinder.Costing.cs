@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using DevExpress.XtraEditors;
@@ -10,7 +9,8 @@ using DevExpress.XtraEditors.Repository;
 /// customer look-up, an item's units, the warehouse lock, the document hold, a customer's currency,
 /// credit limit and name (chart of accounts, customer_credit), a currency's rate, the serials a
 /// sale takes out that are not in stock, a line's tax breakdown, the batches (cost layers) it can
-/// take from, the minimum-price warning, and the sale's next header number.
+/// take from, the minimum-price warning, and the sale's next header number (its detail row's
+/// Exists is ComboBinder.Docs2's).
 /// </summary>
 internal sealed partial class ComboBinder
 {
@@ -30,11 +30,7 @@ internal sealed partial class ComboBinder
         return currency.Length > 0 ? currency : AppSettings.ajlh;
     }
 
-    /// <summary>The currency's exchange rate (GetRate); the other values are not the currency's and stay as they are.</summary>
-    public void ReadRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth)
-    {
-        rate = this.GetRate(currency);
-    }
+    public void ReadRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth) { this.ParseRate(currency, ref rate, ref first, ref second, ref third, ref fourth); }
 
     /// <summary>
     /// What a sale takes from its customer (the allocation form's order): the name and currency of his
@@ -86,38 +82,9 @@ internal sealed partial class ComboBinder
         return credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
     }
 
-    /// <summary>Whether the account stands in the chart of accounts.</summary>
-    public bool aowv(string account)
-    {
-        return this.First("SELECT code FROM account WHERE code = @code", "code", account ?? string.Empty) != null;
-    }
+    public bool aowv(string account) { return this.IsOwnerActive(account); }
 
-    /// <summary>
-    /// The serials (the table's serial column) that a sale would take out but that are not in stock
-    /// (taken in no more often than out), comma separated; empty when all are.
-    /// </summary>
-    public string ebe(DataTable serials, DateTime date)
-    {
-        string column = StringResolver.sen(-1292149093);
-        List<string> codes = new List<string>();
-        if (serials != null && serials.Columns.Contains(column))
-        {
-            foreach (DataRow row in serials.Rows)
-            {
-                if (row.RowState != DataRowState.Deleted && DataHelper.ToText(row[column]).Length > 0)
-                {
-                    codes.Add(DataHelper.ToText(row[column]));
-                }
-            }
-        }
-        if (codes.Count == 0)
-        {
-            return string.Empty;
-        }
-        object[] missing = this.List("SELECT s.code FROM unnest(@codes) AS s(code) WHERE (SELECT count(*) FILTER (WHERE direction = 'in') "
-            + "- count(*) FILTER (WHERE direction = 'out') FROM serial_entry WHERE serial_no = s.code) <= 0", "codes", codes.ToArray());
-        return string.Join(", ", missing);
-    }
+    public string ebe(DataTable serials, DateTime date) { return this.ebd(serials, date); }
 
     /// <summary>
     /// The customer's discount on the item: there is no table of customer discounts, so the mode is
@@ -204,17 +171,5 @@ internal sealed partial class ComboBinder
         return price.ToString("n", CultureInfo.CurrentCulture) + " / " + minimum.ToString("n", CultureInfo.CurrentCulture);
     }
 
-    /// <summary>Whether the sale's detail row is stored for the document (the table and column the sale writes it under).</summary>
-    public bool Exists(string documentNo)
-    {
-        return this.First("SELECT 1 AS found FROM " + StringResolver.sen(-1292880809) + " WHERE " + StringResolver.sen(-1292880829) + " = @code",
-            "code", documentNo ?? string.Empty) != null;
-    }
-
-    /// <summary>The next number of the table's number column: one above the highest stored; empty when the table cannot be read.</summary>
-    public string NextCode(string table, string column)
-    {
-        object[] next = this.List("SELECT (COALESCE(MAX(CAST(" + column + " AS numeric)), 0) + 1)::text FROM " + table);
-        return next.Length == 0 ? string.Empty : DataHelper.ToText(next[0]);
-    }
+    public string NextCode(string table, string column) { return this.NextNumber(table, column); }
 }

@@ -672,20 +672,34 @@ public sealed partial class CostingForm : XtraForm
     }
 
     /// <summary>
-    /// The code scanned into codeEdit2 becomes a new line, as if typed into the grid's new row: it is
-    /// validated and looked up (OnValidateEditor), then set on the row (the cell handlers fill it).
+    /// The code scanned into codeEdit2 becomes a new line, as if typed into the grid's item cell: it
+    /// is validated and looked up (OnValidateEditor), a line is added and its item cell set, so that
+    /// the cell handlers fill the line, and the line is validated as the grid validates a row it
+    /// leaves (OnValidateRow). A code the lookup refuses adds nothing.
     /// </summary>
     private void AddBarcodeItem()
     {
         string code = this.codeEdit2.Text.Trim();
-        this.gridView.FocusedRowHandle = GridControl.NewItemRowHandle;
         this.isNewRow = true;
         DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs args = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(code);
         this.OnValidateEditor(this.gridView, args);
         if (args.Valid && !string.IsNullOrEmpty(Convert.ToString(args.Value)))
         {
-            this.gridView.SetRowCellValue(GridControl.NewItemRowHandle, this.ciu.FieldName, args.Value);
+            DataRow line = this.cachedRows.NewRow();
+            this.cachedRows.Rows.Add(line);
+            int handle = -1;
+            for (int i = 0; i < this.cachedRows.DefaultView.Count && handle < 0; i++)
+            {
+                if (this.cachedRows.DefaultView[i].Row == line)
+                {
+                    handle = i;
+                }
+            }
+            this.gridView.SetRowCellValue(handle, this.ciu.FieldName, args.Value);
+            this.OnValidateRow(this.gridView, new ValidateRowEventArgs(handle, this.cachedRows.DefaultView[handle]));
+            this.gridView.RefreshData();
         }
+        this.isNewRow = false;
         this.codeEdit2.EditValue = string.Empty;
         this.codeEdit2.Focus();
     }
@@ -695,6 +709,13 @@ public sealed partial class CostingForm : XtraForm
     {
         string path = Convert.ToString(this.codeEdit3.EditValue);
         return Directory.Exists(path) ? path : this.lastFolder;
+    }
+
+    private static T[] Slice<T>(T[] items, int start, int count)
+    {
+        T[] part = new T[count];
+        Array.Copy(items, start, part, 0, count);
+        return part;
     }
 
     private void InitializeComponent()
@@ -828,14 +849,17 @@ public sealed partial class CostingForm : XtraForm
             this.deleteButton, this.closeButton };
         string[] captions = { "New (F9)", "Save (F11)", "Invoice (F5)", "Pay (End)", "Void (F12)", "Open (F6)", "Backup (F2)",
             "Line (F7)", "Print (Ctrl+P)", "Details", "Serials", "Delete line", "Close" };
-        LineFormLayout.PlaceButtons(this.buttonPanel, buttons, captions, 6);
+        // two rows of buttons, seven in the first
+        LineFormLayout.PlaceButtons(this.buttonPanel, Slice(buttons, 0, 7), Slice(captions, 0, 7), 6);
+        LineFormLayout.PlaceButtons(this.buttonPanel, Slice(buttons, 7, buttons.Length - 7), Slice(captions, 7, captions.Length - 7), 34);
         this.buttonPanel.Dock = DockStyle.Bottom;
-        this.buttonPanel.Height = 36;
+        this.buttonPanel.Height = 64;
 
         // the lines; the tax column (extraColumn) shows only in the first tax mode
         GridColumn[] columns = { this.ciu, this.nameColumn, this.quantityColumn, this.unitColumn, this.priceColumn,
             this.discountColumn, this.anchorColumn, this.extraColumn, this.taxColumn };
         LineFormLayout.SetUpLines(this.gridControl, this.gridView, columns, this.gridComboRepository);
+        this.gridControl.Name = "gridControl";
         this.linesTab.Controls.Add(this.gridControl);
         this.linesTab.Text = "linesTab";
         this.detailTab.Text = "detailTab";
@@ -947,7 +971,7 @@ public sealed partial class CostingForm : XtraForm
         this.deleteButton.Click += new EventHandler(this.DeleteSelectedEntry);
         this.closeButton.Click += new EventHandler(this.OnCloseClick);
 
-        this.ClientSize = new Size(1000, 600);
+        this.ClientSize = new Size(1000, 640);
         this.Controls.Add(this.tabControl);
         this.Controls.Add(this.detailPanel);
         this.Controls.Add(this.buttonPanel);

@@ -16,7 +16,6 @@ internal sealed partial class DataAccess2
     private decimal secondDiscount;
     private decimal breakQuantity;
     private string model = string.Empty;
-    private string subGroup = string.Empty;
     private string remarks = string.Empty;
 
     public string GetGroupCode() { return this.GetUnitGroup(); }
@@ -51,7 +50,6 @@ internal sealed partial class DataAccess2
     /// <summary>The quantity from which the price break holds.</summary>
     public void jmz(decimal value) { this.breakQuantity = value; }
 
-    public void SetCode(string value) { this.SetItemCode(value); }
     public string GetKey() { return this.GetItemCode(); }
     public void SetType(string value) { this.SetItemType(value); }
     public void SetDescription(string value) { this.SetUnit(value); }
@@ -61,11 +59,10 @@ internal sealed partial class DataAccess2
     public string GetLocation() { return this.GetLocationCode(); }
     public void SetBrand(string value) { this.jnc(value); }
     public string jmz() { return this.GetBrandCode(); }
-    public void SetGroup(string value) { this.subGroup = value ?? string.Empty; }
-    public string jmx() { return this.subGroup; }
+    /// <summary>The group SetGroup (DataAccess2.Docs2) keeps, in the item type's place.</summary>
+    public string jmx() { return this.GetItemType(); }
     public void SetModel(string value) { this.model = value ?? string.Empty; }
     public string jmy() { return this.model; }
     public void SetRemarks(string value) { this.remarks = value ?? string.Empty; }
     public void SetTax(decimal value) { this.jmu(value); }
-    public decimal apcy() { return this.apcz(); }
 }

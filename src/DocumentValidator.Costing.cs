@@ -23,19 +23,8 @@ internal sealed partial class DocumentValidator
         return new PriceCalculator(AppContext.CurrentUser).CheckCreditLimit(customer, amount, AppSettings.ajlf, true) ? -1 : 0;
     }
 
-    /// <summary>What other documents have settled, paid or discounted of the document's open item; 0 when it has none.</summary>
-    public decimal puq(string documentNo)
-    {
-        DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.SetQuery("SELECT COALESCE(SUM(settled_amount + paid_amount + discount_amount), 0) AS used FROM open_item WHERE item_code = @code");
-        access.AddParameter("code", documentNo ?? string.Empty);
-        DataTable rows = null;
-        if (access.Fill("open_item", ref rows, true) > 0 || rows.Rows.Count == 0)
-        {
-            return 0m;
-        }
-        return DataHelper.ToDecimal(rows.Rows[0]["used"]);
-    }
+    /// <summary>What other documents have settled and paid of the document's open item (PriceCalculator.GetSettledAmount).</summary>
+    public decimal puq(string documentNo) { return new PriceCalculator(AppContext.CurrentUser).GetSettledAmount(documentNo, 1); }
 
     /// <summary>Frees the open items the document had taken, before it is saved again.</summary>
     public void puo(string documentNo, ref BatchWriter batch)

@@ -67,20 +67,13 @@ internal sealed partial class PriceCalculator
 
     /// <summary>A line's price for the customer in the currency at the rate (the price level given, or the default one).</summary>
     public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
-    /// <summary>A line's price at the price level given for the quantity, or the reference value when the list has none there.</summary>
-    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level)
-    {
-        decimal price = this.GetPrice(item, unit, level, quantity);
-        return price != 0m ? price : rate;
-    }
-
+    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.Calculate(item, customer, unit, quantity, currency, rate, level); }
     public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
-    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.GetPrice(item, customer, unit, quantity, currency, rate, level); }
+    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.Calculate(item, customer, unit, quantity, currency, rate, level); }
 
     public decimal GetConversionFactor(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
     public decimal CalculateCommission(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateDeduction(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
-    public decimal CalculateTax(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateTaxAmount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal GetItemCommission(string item, out string note) { return this.sew(item, out note); }
     public decimal GetCommissionByCode(string code, out string note) { return this.sew(code, out note); }

@@ -7,7 +7,7 @@ using DevExpress.XtraEditors;
 /// user, this computer and the time since tracking began, refreshed every second until Release.
 /// DocumentEditForm starts it once its header is loaded and releases it when the form closes.
 /// </summary>
-internal sealed class SessionTracker
+internal sealed partial class SessionTracker
 {
     private readonly LabelControl label;
 
