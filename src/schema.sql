@@ -314,3 +314,40 @@ CREATE TABLE IF NOT EXISTS cost_use (
     layer_document text NOT NULL,
     quantity numeric(18,4) NOT NULL
 );
+
+-- == Entry forms ==
+
+-- The banks of the bank list (EntryListForm, EntryForm3; bravaDor.Bankobj): the short name is the
+-- key, the full name is shown beside it.
+CREATE TABLE IF NOT EXISTS bank (
+    ธนาคาร text PRIMARY KEY,
+    ชื่อธนาคาร text NOT NULL DEFAULT ''
+);
+
+-- The cashiers' cash funds (DetailsDialog opens one and sets its beginning amount; ComboBinder
+-- finds the open one of a user at a computer; ReviewForm counts the payments since it opened).
+CREATE TABLE IF NOT EXISTS cash_fund (
+    fund_no text PRIMARY KEY,
+    user_id text NOT NULL,
+    station text NOT NULL,
+    user_name text NOT NULL,
+    opened_at timestamp NOT NULL DEFAULT now(),
+    beginning numeric(18,4) NOT NULL DEFAULT 0,
+    is_open boolean NOT NULL DEFAULT true
+);
+
+-- == Item forms ==
+
+-- MainForm4's list, under the names that form gives it: a name and its list text (EditRecordForm
+-- adds and edits the rows, ComboBinder.LoadUnits lists the names).
+CREATE TABLE IF NOT EXISTS TTHDR (
+    mg_key_fname text PRIMARY KEY,
+    mg_key_list text NOT NULL DEFAULT ''
+);
+
+-- ItemListForm's list of host-related entries, under the names that form's own SQL gives it.
+CREATE TABLE IF NOT EXISTS w_kclb (
+    ID text,
+    JBMC text,
+    MXMC text
+);
