@@ -16,7 +16,6 @@ internal sealed partial class DataAccess2
     private decimal secondDiscount;
     private decimal breakQuantity;
     private string model = string.Empty;
-    private string subGroup = string.Empty;
     private string remarks = string.Empty;
 
     public string GetGroupCode() { return this.GetUnitGroup(); }
@@ -60,7 +59,8 @@ internal sealed partial class DataAccess2
     public string GetLocation() { return this.GetLocationCode(); }
     public void SetBrand(string value) { this.jnc(value); }
     public string jmz() { return this.GetBrandCode(); }
-    public string jmx() { return this.subGroup; }
+    /// <summary>The group SetGroup (DataAccess2.Docs2) keeps, in the item type's place.</summary>
+    public string jmx() { return this.GetItemType(); }
     public void SetModel(string value) { this.model = value ?? string.Empty; }
     public string jmy() { return this.model; }
     public void SetRemarks(string value) { this.remarks = value ?? string.Empty; }
