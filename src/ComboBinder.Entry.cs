@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 
 /// <summary>
-/// The entry forms' look-ups: the cashier's open cash fund (EntryForm4, DetailsDialog) and the
-/// stock check of a settlement's consumed items (EntryForm2).
+/// The entry forms' look-ups: the cashier's open cash fund (EntryForm4, DetailsDialog), the stock
+/// check of a settlement's consumed items (EntryForm2), and the sale's checks, customer facts,
+/// record hold, receipt mark and distribution of its lines (EntryEditForm5).
 /// </summary>
 internal sealed partial class ComboBinder
 {
@@ -62,4 +64,102 @@ internal sealed partial class ComboBinder
         }
         return string.Join(", ", short_);
     }
+
+    // ---- the sale (EntryEditForm5)
+
+    public bool IsWarehouseActive(string warehouse) { return this.IsWarehouseOpen(warehouse); }
+
+    public bool IsAccountActive(string account) { return this.IsOwnerActive(account); }
+
+    public string CheckDate(DateTime date) { return this.GetPeriodNotice(date); }
+
+    /// <summary>The serials the sale's linked rows take out that are not in stock (empty when all are).</summary>
+    public string CheckDate(DataTable serials, DateTime date) { return this.ebd(serials, date); }
+
+    /// <summary>The closed-period notice of the sale's date (the same for each of its lines).</summary>
+    public string CheckPeriod(DataTable lines, DateTime date, string documentKind) { return this.GetPeriodNotice(date); }
+
+    public void UnlockRecord(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+
+    public void GetRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth) { this.ParseRate(currency, ref rate, ref first, ref second, ref third, ref fourth); }
+
+    /// <summary>The currency the customer is billed in: the party's own, or the base currency when it has none.</summary>
+    public string GetCategory(string customer)
+    {
+        DataRow row = this.First("SELECT currency FROM party WHERE code = @code AND currency <> '' ORDER BY kind LIMIT 1", "code", customer ?? string.Empty);
+        return row == null ? AppSettings.BaseCurrency : DataHelper.ToText(row["currency"]);
+    }
+
+    /// <summary>
+    /// What a sale takes from its customer (GetAccountInfo): code, name, billing currency, payment
+    /// method, credit days and limit. The party table keeps no supplier, price mode, unit rate,
+    /// discount mode or fixed price for a customer: those come back empty.
+    /// </summary>
+    public void GetCustomerInfo(string customer, out string code, out string name, out string currency, out string paymentType, out string supplier,
+        out int days, out decimal limit, out string priceMode, out decimal unitRate, out string discountMode, out string fixedPrice)
+    {
+        string info, extra, terms;
+        decimal carriedBase, carriedAmount, carriedTax;
+        this.GetAccountInfo(customer, out code, out info, out name, out paymentType, out extra, out days, out limit, out carriedBase, out carriedAmount, out carriedTax, out terms);
+        currency = this.GetCategory(customer);
+        supplier = priceMode = discountMode = fixedPrice = string.Empty;
+        unitRate = 0m;
+    }
+
+    /// <summary>Notes that the sale's receipt was printed (again): when, and how many times.</summary>
+    public void MarkPrinted(string documentNo)
+    {
+        this.Run("INSERT INTO receipt_print (document_no) VALUES (@document) " +
+            "ON CONFLICT (document_no) DO UPDATE SET printed_at = now(), times = receipt_print.times + 1", "document", documentNo);
+    }
+
+    /// <summary>
+    /// Spreads the sale's lines over their items into <paramref name="totals"/> (item code, and its
+    /// net amount twice): each live line's amount less the header discount's percent of it. The
+    /// removed rows, the credit left, the data access, payment kind, fixed price and the rounding
+    /// flag take no part in the spread.
+    /// </summary>
+    public static void Distribute(DataTable lines, ref DataTable totals, DataTable removed, decimal percent, decimal left, DataAccess database,
+        string paymentKind, string fixedPrice, bool round)
+    {
+        string codeColumn = StringResolver.Get(-1292165310);
+        string amountColumn = StringResolver.Get(-1292165291);
+        string secondColumn = StringResolver.Get(-1292165277);
+        if (totals == null)
+        {
+            totals = new DataTable(StringResolver.Get(-1292184756));
+            totals.Columns.Add(codeColumn);
+            totals.Columns.Add(amountColumn, typeof(decimal));
+            totals.Columns.Add(secondColumn, typeof(decimal));
+        }
+        totals.Rows.Clear();
+        if (lines == null)
+        {
+            return;
+        }
+        foreach (DataRow line in lines.Rows)
+        {
+            if (line.RowState == DataRowState.Deleted)
+            {
+                continue;
+            }
+            string item = DataHelper.ToText(line[StringResolver.Get(-1292764032)]);
+            decimal amount = DataHelper.ToDecimal(line[StringResolver.Get(-1292790349)]);
+            amount -= amount * percent / 100m;
+            DataRow total = null;
+            foreach (DataRow row in totals.Rows)
+            {
+                if (DataHelper.ToText(row[codeColumn]) == item)
+                {
+                    total = row;
+                }
+            }
+            total = total ?? totals.Rows.Add(item, 0m, 0m);
+            total[amountColumn] = DataHelper.ToDecimal(total[amountColumn]) + amount;
+            total[secondColumn] = total[amountColumn];
+        }
+    }
+
+    public static void ebb(DataTable lines, ref DataTable totals, DataTable removed, decimal percent, decimal left, DataAccess database,
+        string paymentKind, string fixedPrice, bool round) { Distribute(lines, ref totals, removed, percent, left, database, paymentKind, fixedPrice, round); }
 }

@@ -489,7 +489,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
         // The unit summary and the company-level calculator call happen only for new records. The
         // summary also needs the setting ajsx to be 0.
-        if (editMode == DataHelper.EditMode.New )
+        if (editMode == DataHelper.EditMode.Add )
         {
             code = defaultUnit.Trim();
             if ((int)AppSettings.ajsx == 0)

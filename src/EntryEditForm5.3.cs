@@ -24,7 +24,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 string key = DataHelper.ToText(table.Rows[i][StringResolver.Get(-1292149093)]);
                 // Only rows whose key is not already in customersTable are copied, so keys already
                 // held there are not added again.
-                if (DataHelper.FindRow(customersTable, StringResolver.Get(-1292149093), key) == -1)
+                if (DataHelper.FindRowIndex(customersTable, StringResolver.Get(-1292149093), key) == -1)
                 {
                     DataRow row = entryRows.NewRow();
                     row[StringResolver.Get(-1292813052)] = DataHelper.ToText(table.Rows[i][StringResolver.Get(-1292813052)]);
@@ -275,7 +275,7 @@ public sealed partial class EntryEditForm5 : XtraForm
     {
         // For insert or update the user needs delete access, and the name of whoever authorised it
         // is kept in authorizedBy for the audit entry.
-        if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.View)
         {
             if (!permissions.HasAccess(StringResolver.Get(-1292017893), AccessChecker.AccessLevel.Delete, true, out authorizedBy))
             {
@@ -304,11 +304,11 @@ public sealed partial class EntryEditForm5 : XtraForm
         }
         if (confirm)
         {
-            if (editMode == DataHelper.EditMode.None)
+            if (editMode == DataHelper.EditMode.Add)
             {
                 message = string.Format(StringResolver.Get(-1292190026), code);
             }
-            else if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+            else if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.View)
             {
                 message = string.Format(StringResolver.Get(-1292665953), code);
             }
@@ -320,7 +320,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         }
         // With no edit mode only the number sequence is written and the form goes to view mode; no
         // postings are made.
-        if (editMode == DataHelper.EditMode.None)
+        if (editMode == DataHelper.EditMode.Add)
         {
             DataHelper.SetProgress(50);
             if (codeEdit.Text.Trim().ToUpper() != StringResolver.Get(-1292803582))
@@ -332,7 +332,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             DataHelper.SetProgress(100);
             return;
         }
-        if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.Update)
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.View)
         {
             BatchWriter batch = new BatchWriter();
             string error = string.Empty;
@@ -513,12 +513,12 @@ public sealed partial class EntryEditForm5 : XtraForm
             return;
         }
         // Cancel is refused in insert mode and when there is no edit mode at all.
-        if (editMode == DataHelper.EditMode.Insert || editMode == DataHelper.EditMode.None)
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Add)
         {
             MessageBox.Show(string.Format(StringResolver.Get(-1292800457), codeEdit.EditValue), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
-        editMode = DataHelper.EditMode.None;
+        editMode = DataHelper.EditMode.Add;
         ResetForm();
         viewMode = DataHelper.EditMode3.Normal;
         ApplyEditMode();

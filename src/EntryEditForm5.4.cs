@@ -245,7 +245,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         }
         // Runs for every column, including ones no branch handles, so any cell edit marks the form
         // as changed.
-        RefreshEditState();
+        UpdateButtonStates();
         this.hasPendingChanges = true;
     }
 
@@ -532,6 +532,6 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         // Keeps the header amount non-negative; a value that cannot be converted throws here,
         // because this call is not wrapped in a try block.
         this.amountEdit.EditValue = System.Math.Abs(System.Convert.ToDecimal(this.amountEdit.EditValue));
-        this.RefreshEditState();
+        this.UpdateButtonStates();
     }
 }

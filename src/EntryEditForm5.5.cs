@@ -726,10 +726,10 @@ public sealed partial class EntryEditForm5 : XtraForm
 		itemDialog.SetField2(this.supplierName);
 		itemDialog.SetField3(this.supplierAddress);
 		itemDialog.SetField4(this.supplierCity);
-		itemDialog.SetField1(this.shipToName);
-		itemDialog.SetField2(this.shipToAddress);
-		itemDialog.SetField3(this.shipToCity);
-		itemDialog.SetField4(this.shipToPhone);
+		itemDialog.SetField5(this.shipToName);
+		itemDialog.SetField6(this.shipToAddress);
+		itemDialog.SetField7(this.shipToCity);
+		itemDialog.SetField8(this.shipToPhone);
 		if (itemDialog.ShowEditor() == 1)
 		{
 			this.useShipTo = itemDialog.GetOption();
@@ -870,7 +870,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 	{
 		// A tax code already present in the Pajak column is rejected, so each tax code appears at
 		// most once.
-		if (DataHelper.FindRow(this.itemsTable, "Pajak", taxCode) > -1)
+		if (DataHelper.FindRowIndex(this.itemsTable, "Pajak", taxCode) > -1)
 		{
 			MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;

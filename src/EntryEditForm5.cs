@@ -21,7 +21,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         BatchWriter insertBatch;
         int result = -1;
 
-        changeAmount = 0;
+        changeAmount = "0";
 
         // In edit mode, authorization is asked for unless suppressAudit or skipOutstanding is set.
         // The out parameter fills authorizedBy, which is later written to the header and the audit
@@ -561,7 +561,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 insertBatch.Set( StringResolver.Get( -1292534219 ), lineCost );
                 insertBatch.Set( StringResolver.Get( -1292127566 ), DataHelper.ToText( line[StringResolver.Get( -1292127566 )] ) );
                 insertBatch.Set( StringResolver.Get( -1292127334 ), DataHelper.ToDecimal( line[StringResolver.Get( -1292127334 )] ) );
-                insertBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToBoolean( line[StringResolver.Get( -1292744732 )] ) );
+                insertBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToDbValue( line[StringResolver.Get( -1292744732 )] ) );
                 insertBatch.Set( StringResolver.Get( -1292660283 ), DataHelper.ToText( line[StringResolver.Get( -1292660283 )] ) );
 
                 if ( ! string.IsNullOrEmpty( DataHelper.ToText( line[StringResolver.Get( -1292745024 )] ) ) ) {
@@ -1007,7 +1007,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                         updateBatch.Set( StringResolver.Get( -1292534219 ), changedCost );
                         updateBatch.Set( StringResolver.Get( -1292127566 ), DataHelper.ToText( line[StringResolver.Get( -1292127566 )] ) );
                         updateBatch.Set( StringResolver.Get( -1292127334 ), DataHelper.ToDecimal( line[StringResolver.Get( -1292127334 )] ) );
-                        updateBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToBoolean( line[StringResolver.Get( -1292744732 )] ) );
+                        updateBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToDbValue( line[StringResolver.Get( -1292744732 )] ) );
                         updateBatch.Set( StringResolver.Get( -1292660283 ), DataHelper.ToText( line[StringResolver.Get( -1292660283 )] ) );
 
                         if ( ! string.IsNullOrEmpty( DataHelper.ToText( line[StringResolver.Get( -1292745024 )] ) ) ) {
@@ -1075,7 +1075,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                         updateBatch.Set( StringResolver.Get( -1292534219 ), addedCost );
                         updateBatch.Set( StringResolver.Get( -1292127566 ), DataHelper.ToText( line[StringResolver.Get( -1292127566 )] ) );
                         updateBatch.Set( StringResolver.Get( -1292127334 ), DataHelper.ToDecimal( line[StringResolver.Get( -1292127334 )] ) );
-                        updateBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToBoolean( line[StringResolver.Get( -1292744732 )] ) );
+                        updateBatch.Set( StringResolver.Get( -1292744732 ), DataHelper.ToDbValue( line[StringResolver.Get( -1292744732 )] ) );
                         updateBatch.Set( StringResolver.Get( -1292660283 ), DataHelper.ToText( line[StringResolver.Get( -1292660283 )] ) );
 
                         if ( ! string.IsNullOrEmpty( DataHelper.ToText( line[StringResolver.Get( -1292745024 )] ) ) ) {

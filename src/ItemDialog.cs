@@ -11,7 +11,8 @@ using System.Windows.Forms;
 /// dialog.afmq(amount1); ... dialog.afmt(amount4);
 /// if (dialog.aqeq() == 1) { reference = dialog.afmu(); code1 = dialog.aqeo(); amount1 = dialog.aqep(); ... }
 /// </code>
-/// After Cancel every value stays what the caller set.
+/// After Cancel every value stays what the caller set. Four more texts (SetField5..8, GetField5..8)
+/// carry what a caller keeps beside the four codes: the sale's ship-to (EntryEditForm5).
 /// </summary>
 internal sealed class ItemDialog : FieldDialog
 {
@@ -23,6 +24,8 @@ internal sealed class ItemDialog : FieldDialog
     private string reference = string.Empty;
     private readonly string[] codes = { string.Empty, string.Empty, string.Empty, string.Empty };
     private readonly decimal[] amounts = new decimal[LineCount];
+    private readonly TextBox[] textEdits = new TextBox[LineCount];
+    private readonly string[] texts = { string.Empty, string.Empty, string.Empty, string.Empty };
 
     public ItemDialog()
         : base("Coupons")
@@ -34,6 +37,11 @@ internal sealed class ItemDialog : FieldDialog
             this.codeEdits[line] = this.AddTextField("codeEdit" + number, "Code " + number, string.Empty);
             this.amountEdits[line] = this.AddAmountField("amountEdit" + number, "Amount " + number, 0m);
         }
+        for (int line = 0; line < LineCount; line++)
+        {
+            string number = (line + LineCount + 1).ToString();
+            this.textEdits[line] = this.AddTextField("textEdit" + number, "Field " + number, string.Empty);
+        }
     }
 
     /// <summary>Shows the dialog. Returns 1 after OK, when every value takes the typed one; 2 otherwise.</summary>
@@ -44,6 +52,7 @@ internal sealed class ItemDialog : FieldDialog
         {
             this.codeEdits[line].Text = this.codes[line];
             this.amountEdits[line].Value = this.amounts[line];
+            this.textEdits[line].Text = this.texts[line];
         }
         int result = this.ShowModal();
         if (result == Confirmed)
@@ -53,6 +62,7 @@ internal sealed class ItemDialog : FieldDialog
             {
                 this.codes[line] = this.codeEdits[line].Text.Trim();
                 this.amounts[line] = this.amountEdits[line].Value;
+                this.texts[line] = this.textEdits[line].Text.Trim();
             }
         }
         return result;
@@ -152,11 +162,19 @@ internal sealed class ItemDialog : FieldDialog
 
     public string GetField4() { return this.afmt(); }
 
-    public decimal GetField5() { return this.aqep(); }
+    public void SetField5(string text) { this.texts[0] = text ?? string.Empty; }
 
-    public decimal GetField6() { return this.aqes(); }
+    public void SetField6(string text) { this.texts[1] = text ?? string.Empty; }
 
-    public decimal GetField7() { return this.aqeu(); }
+    public void SetField7(string text) { this.texts[2] = text ?? string.Empty; }
 
-    public decimal GetField8() { return this.aqev(); }
+    public void SetField8(string text) { this.texts[3] = text ?? string.Empty; }
+
+    public string GetField5() { return this.texts[0]; }
+
+    public string GetField6() { return this.texts[1]; }
+
+    public string GetField7() { return this.texts[2]; }
+
+    public string GetField8() { return this.texts[3]; }
 }

@@ -1,0 +1,24 @@
+using System;
+using DevExpress.XtraEditors;
+
+/// <summary>The sale's item lookup and picture (EntryEditForm5), in the shapes its pieces call them.</summary>
+internal sealed partial class DetailSource
+{
+    public void ShowItem(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
+
+    /// <summary>
+    /// Looks the input up by code or barcode and shows it (Lookup): code, name, unit, second code,
+    /// price, type and category come back. The item table keeps no tax, colour, size, brand,
+    /// discount, unit levels, account or remark: those stay as they were.
+    /// </summary>
+    public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string name, ref string unit, ref string second,
+        ref decimal price, ref string type, string customer, string paymentKind, ref string category, DataHelper.LookupMode mode, bool showMessage,
+        ref decimal taxRate, ref string colour, ref string size, ref string brand, ref decimal discount, ref decimal level1, ref decimal level2,
+        ref decimal level3, ref decimal level4, DataHelper.EditMode2 entry, string documentKind, string supplier, string first, string second2,
+        DateTime date, ref string account, ref string remark, ref string taxKind)
+    {
+        string tax = string.Empty;
+        string unitGroup = string.Empty;
+        return this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+    }
+}
