@@ -15,6 +15,8 @@ internal partial class MainWindow : Form
     {
         InitializeComponent();
         current = this;
+        // A closed main window is no longer the one the forms open in.
+        this.Disposed += delegate { if (current == this) current = null; };
         this.AddItems();
         this.ShowSession();
     }
@@ -37,7 +39,6 @@ internal partial class MainWindow : Form
             child.Close();
         }
         AccessChecker.AccessLevel2 = null;
-        AppContext.UserId = null;
         this.sessionLabel.Text = "Signed out (" + reason + ")";
         using (LoginDialog login = new LoginDialog())
         {

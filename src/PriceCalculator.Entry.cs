@@ -122,8 +122,6 @@ internal sealed partial class PriceCalculator
 
     public int CheckItemStatus(string documentNo, string item, string lineId, string docType) { return this.GetDetailState(documentNo, item, lineId, docType); }
 
-    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string priceKind, decimal reference) { return this.Calculate(item, customer, unit, quantity, priceKind, reference); }
-
     public decimal ConvertAmount(decimal amount, decimal rate, string kind) { return this.ComputeTax(amount, rate, kind); }
 
     public decimal CalculateDiscount(decimal amount, decimal rate, string kind) { return this.GetDiscount(amount, rate, kind); }

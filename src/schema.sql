@@ -345,3 +345,19 @@ CREATE TABLE IF NOT EXISTS receipt_print (
     printed_at timestamp NOT NULL DEFAULT now(),
     times integer NOT NULL DEFAULT 1
 );
+
+-- == Item forms ==
+
+-- MainForm4's list, under the names that form gives it: a name and its list text (EditRecordForm
+-- adds and edits the rows, ComboBinder.LoadUnits lists the names).
+CREATE TABLE IF NOT EXISTS TTHDR (
+    mg_key_fname text PRIMARY KEY,
+    mg_key_list text NOT NULL DEFAULT ''
+);
+
+-- ItemListForm's list of host-related entries, under the names that form's own SQL gives it.
+CREATE TABLE IF NOT EXISTS w_kclb (
+    ID text,
+    JBMC text,
+    MXMC text
+);
