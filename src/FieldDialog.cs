@@ -10,7 +10,7 @@ using System.Windows.Forms;
 /// with DialogResult.Cancel. Each dialog copies its fields back into the values it hands to its
 /// caller only after OK, so a cancelled dialog gives nothing back.
 /// </summary>
-internal class FieldDialog : XtraForm
+internal partial class FieldDialog : XtraForm
 {
     /// <summary>What the Show methods of the dialogs return after OK.</summary>
     public const int Confirmed = 1;

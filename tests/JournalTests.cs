@@ -1,0 +1,428 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+/// <summary>
+/// The journal, voucher and transaction group's forms, driven as the program opens them. Every
+/// modal window that opens while a test works (a message box, a dialog) is answered by the test's
+/// own <see cref="Answer"/> helper, so none stays open.
+/// </summary>
+public class JournalTests : IDisposable
+{
+    static readonly string LineStatusNew = StringResolver.sen(-1292793909);
+
+    /// <summary>Takes away the rows the test added (their codes end in this run's mark).</summary>
+    public void Dispose()
+    {
+        if (AppContext.ConnectionString != null)
+        {
+            Sql("DELETE FROM account WHERE code LIKE '%' || @p0", Run);
+            Sql("DELETE FROM currency WHERE code = @p0", Currency);
+        }
+    }
+
+    [Fact]
+    public void DetailForm2MovesThePickedUnitIntoTheLinesTableOnOk()
+    {
+        SignIn();
+        DataTable chosen = SerialTable();
+        DataTable available = SerialTable();
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-1", 12.5m);
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-2", 13m);
+        available.Rows.Add(null, null, null, "ITEM-2", "SN-9", 1m);
+        available.AcceptChanges();
+        DetailForm2 form = new DetailForm2("ITEM-1", "LINE-1", "ALT-1", string.Empty, 1m, "kind", LineStatusNew, chosen, available);
+        List<string> shown = Answer(() => form.ShowDialog(), (Action<Form>)(f =>
+        {
+            ListBox list = Field<ListBox>(f, "availableListBox");
+            Assert.Equal(new object[] { "SN-1", "SN-2" }, list.Items.Cast<object>().ToArray());
+            list.SelectedIndex = 1;
+            Field<Button>(f, "addButton").PerformClick();
+            Field<Button>(f, "okButton").PerformClick();
+        }));
+        Assert.Single(shown);
+        Assert.True(form.HasCommitted());
+        DataRow row = chosen.Rows.Cast<DataRow>().Single();
+        Assert.Equal("SN-2", row[StringResolver.sen(-1292149093)]);
+        Assert.Equal("LINE-1", row[StringResolver.sen(-1292813052)]);
+        Assert.Equal(13m, DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
+        Assert.Equal(DataRowState.Deleted, available.Rows[1].RowState);
+    }
+
+    [Fact]
+    public void DetailForm2RefusesAUnitBeyondTheLineQuantity()
+    {
+        SignIn();
+        DataTable chosen = SerialTable();
+        chosen.Rows.Add("LINE-1", null, LineStatusNew, "ITEM-1", "SN-1", 12.5m);
+        DataTable available = SerialTable();
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-2", 13m);
+        DetailForm2 form = new DetailForm2("ITEM-1", "LINE-1", "ALT-1", string.Empty, 1m, "kind", LineStatusNew, chosen, available);
+        List<string> shown = Answer(() => form.ShowDialog(), (Action<Form>)(f =>
+        {
+            Field<ListBox>(f, "availableListBox").SelectedIndex = 0;
+            Field<Button>(f, "addButton").PerformClick();
+            Assert.Equal(1, form.GetChosenCount());
+            Field<Button>(f, "cancelButton").PerformClick();
+        }), "OK");
+        Assert.Equal(2, shown.Count);
+        Assert.Single(chosen.Rows);
+        Assert.Equal(DataRowState.Added, available.Rows[0].RowState);
+    }
+
+    [Fact]
+    public void JournalEntryFormFillsALineFromTheTypedAccount()
+    {
+        With(OpenVoucher(), form =>
+        {
+            GridView view = Field<GridView>(form, "grdvwItms");
+            Type(Field<GridControl>(form, "grdItms"), Field<GridColumn>(form, "grdclAcct"), "L" + Run);
+            Assert.Equal("Rent " + Run, view.GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292813240)));
+            Assert.Equal(Currency, view.GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292812728)));
+            Assert.Equal(LineStatusNew, view.GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292789343)));
+        });
+    }
+
+    [Fact]
+    public void JournalEntryFormRefusesASaveWithoutLines()
+    {
+        With(OpenVoucher(), form =>
+        {
+            Assert.Equal(new[] { StringResolver.sen(-1292782358) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
+    public void JournalEntryFormsSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        With(OpenVoucher(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "grdItms").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "-1";
+            line[StringResolver.sen(-1292789343)] = LineStatusNew;
+            line[StringResolver.sen(-1292803230)] = 1;
+            line[StringResolver.sen(-1292812401)] = "L" + Run;
+            line[StringResolver.sen(-1292812728)] = Currency;
+            line[StringResolver.sen(-1292789326)] = false;
+            line[StringResolver.sen(-1292803073)] = 1m;
+            line[StringResolver.sen(-1292803198)] = 25m;
+            lines.Rows.Add(line);
+            Invoke(form, "fmGetsSums");
+            Field<TextEdit>(form, "txtAmt").EditValue = 25m;
+            Assert.Equal(25m, Convert.ToDecimal(Field<TextEdit>(form, "txtTot").EditValue));
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK");
+            // The voucher's tables are named by the string table, so the server refuses the batch
+            // and the form's failure message (-1292803278) says so; the voucher stays unsaved.
+            Assert.Single(shown);
+            Assert.StartsWith(StringResolver.sen(-1292803278), shown[0]);
+            Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
+        });
+    }
+
+    [Fact]
+    public void JournalEntryFormAsksBeforeClosingAnUnsavedVoucher()
+    {
+        JournalEntryForm form = OpenVoucher();
+        Assert.Equal(new[] { StringResolver.sen(-1292800074) }, Answer(() => form.Close(), "Cancel"));
+        Assert.True(form.Visible);
+        Close(form, "No");
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void VoucherEntryForm2RefusesAVoucherWhoseDebitsAndCreditsDiffer()
+    {
+        With(OpenJournalVoucher(10m, 5m), form =>
+        {
+            Assert.Equal(new[] { StringResolver.sen(-1292794116) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
+    public void VoucherEntryForm2sSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        With(OpenJournalVoucher(10m, 10m), form =>
+        {
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK");
+            // The voucher table is named by the string table, so the server refuses the insert.
+            Assert.Single(shown);
+            Assert.StartsWith(StringResolver.sen(-1292803278), shown[0]);
+            Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
+        });
+    }
+
+    /// <summary>A new journal voucher with a debit line and a credit line of the given amounts.</summary>
+    static VoucherEntryForm2 OpenJournalVoucher(decimal debit, decimal credit)
+    {
+        SignIn();
+        VoucherEntryForm2 form = new VoucherEntryForm2();
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        DataTable lines = (DataTable)Field<GridControl>(form, "gridDetail").DataSource;
+        int line = 0;
+        foreach (decimal[] amounts in new[] { new[] { debit, 0m }, new[] { 0m, credit } })
+        {
+            DataRow row = lines.NewRow();
+            row[StringResolver.sen(-1292813052)] = "-" + (++line);
+            row[StringResolver.sen(-1292789343)] = LineStatusNew;
+            row[StringResolver.sen(-1292803230)] = line;
+            row[StringResolver.sen(-1292812401)] = "A" + line + Run;
+            row[StringResolver.sen(-1292813612)] = amounts[0];
+            row[StringResolver.sen(-1292813608)] = amounts[1];
+            row[StringResolver.sen(-1292813570)] = 1m;
+            row[StringResolver.sen(-1292813691)] = 0m;
+            row[StringResolver.sen(-1292789326)] = false;
+            lines.Rows.Add(row);
+        }
+        Invoke(form, "CalculateTotals");
+        return form;
+    }
+
+    [Fact]
+    public void MonthlyReportFormPreviewsTheYearsReport()
+    {
+        SignIn();
+        MonthlyReportForm form = new MonthlyReportForm();
+        Answer(() => { form.Show(); Application.DoEvents(); });
+        try
+        {
+            DataSet shown = null;
+            Action<Form> look = preview => shown = ((PreviewForm)preview).Rows;
+            // The year's sales come from a stored procedure the database lacks, so the report
+            // holds the company header alone, with the year as its filter.
+            Assert.Single(Answer(() => Field<SimpleButton>(form, "cmdPreview").PerformClick(), look));
+            DataTable header = shown.Tables.Cast<DataTable>().Single();
+            Assert.Equal("org_fin = " + DateTime.Today.Year, header.Rows[0]["hdr9"]);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void MonthlyReportFormExportsTheReportToAWorkbookInTheReportsFolder()
+    {
+        SignIn();
+        string workbook = Path.Combine(Application.StartupPath, "Reports", "CashFlowStatement.xls");
+        File.Delete(workbook);
+        MonthlyReportForm form = new MonthlyReportForm();
+        Answer(() => { form.Show(); Application.DoEvents(); });
+        try
+        {
+            Assert.Empty(Answer(() => Field<SimpleButton>(form, "ComdPdfExcel").PerformClick()));
+            Assert.Contains("org_fin = " + DateTime.Today.Year, File.ReadAllText(workbook));
+        }
+        finally
+        {
+            form.Close();
+            File.Delete(workbook);
+        }
+    }
+
+    [Fact]
+    public void MonthlyReportFormKeepsItsPreviewFromAReadOnlyUser()
+    {
+        SignIn();
+        string viewer = "viewer" + Run;
+        Sql("INSERT INTO users (name, password_hash) VALUES (@p0, 'x')", viewer);
+        Sql("INSERT INTO user_rights (user_id, right_key, access_level) SELECT id, 'CashFlowStatement', 'View' FROM users WHERE name = @p0", viewer);
+        try
+        {
+            AppContext.UserId = viewer;
+            MonthlyReportForm form = new MonthlyReportForm();
+            Answer(() => { form.Show(); Application.DoEvents(); });
+            Assert.False(Field<SimpleButton>(form, "cmdPreview").Enabled);
+            form.Close();
+        }
+        finally
+        {
+            Sql("DELETE FROM users WHERE name = @p0", viewer);
+            AppContext.UserId = "admin";
+        }
+    }
+
+    /// <summary>
+    /// A new payment voucher (AccountTypes.acee) opened by the administrator, with a cash account
+    /// (the header's) and a rent account (a line's) of the test's own in the chart.
+    /// </summary>
+    static JournalEntryForm OpenVoucher()
+    {
+        SignIn();
+        // The currency's operation is blank, so a line's amount counts at its own rate.
+        Sql("INSERT INTO currency (code, operation) VALUES (@p0, '') ON CONFLICT (code) DO NOTHING", Currency);
+        Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", StringResolver.sen(-1292815893) + "C" + Run, "Cash " + Run, Currency);
+        Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", "L" + Run, "Rent " + Run, Currency);
+        JournalEntryForm form = new JournalEntryForm(AccountTypes.acee);
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        Field<SearchLookUpEdit>(form, "lkpAcct").EditValue = StringResolver.sen(-1292815893) + "C" + Run;
+        Field<ComboBoxEdit>(form, "cmbCurr").EditValue = Currency;
+        return form;
+    }
+
+    /// <summary>The serial-number table of document lines, in the columns DetailForm2 reads and writes.</summary>
+    static DataTable SerialTable()
+    {
+        DataTable table = new DataTable();
+        foreach (int key in new[] { -1292813052, -1292234194, -1292789343, -1292764032, -1292149093 })
+        {
+            table.Columns.Add(StringResolver.sen(key));
+        }
+        table.Columns.Add(StringResolver.sen(-1292764141), typeof(decimal));
+        return table;
+    }
+
+    /// <summary>Tells this run's rows apart from those of other runs.</summary>
+    static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    /// <summary>A currency of the test's own.</summary>
+    static readonly string Currency = "U" + Run;
+
+    /// <summary>The session's settings, with the administrator signed in.</summary>
+    static void SignIn()
+    {
+        Program.LoadSettings();
+        AppContext.UserId = "admin";
+    }
+
+    /// <summary>Runs a statement of the test's own, its values as parameters @p0, @p1...</summary>
+    static int Sql(string text, params object[] values)
+    {
+        return AppContext.Connection.Use(db =>
+        {
+            using (Npgsql.NpgsqlCommand command = new Npgsql.NpgsqlCommand(text, db))
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("p" + i, values[i]);
+                }
+                return command.ExecuteNonQuery();
+            }
+        });
+    }
+
+    /// <summary>Types the text into the column's cell of the grid's new row and leaves the cell, as the user does.</summary>
+    static void Type(GridControl grid, GridColumn column, string text)
+    {
+        Answer(() =>
+        {
+            grid.Focus();
+            DataGridViewColumn cellColumn = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == column);
+            grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[cellColumn.Index];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+            Application.DoEvents();
+        });
+    }
+
+    /// <summary>Runs the check on the open form, then closes it, answering its save prompt No.</summary>
+    static void With<T>(T form, Action<T> check) where T : Form
+    {
+        try
+        {
+            check(form);
+        }
+        finally
+        {
+            Close(form, "No");
+        }
+    }
+
+    /// <summary>Closes the form, answering its save prompt.</summary>
+    static void Close(Form form, string answer)
+    {
+        if (!form.IsDisposed)
+        {
+            Answer(() => form.Close(), answer);
+        }
+    }
+
+    /// <summary>Runs one of the form's own methods, as its handlers do.</summary>
+    static void Invoke(object owner, string method, params object[] arguments)
+    {
+        owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
+    }
+
+    /// <summary>
+    /// Runs <paramref name="work"/> and answers, in turn, each modal window that opens meanwhile:
+    /// a string answer clicks the button of that text (a message box's "OK", "Yes", "No"), an
+    /// <c>Action&lt;Form&gt;</c> answer drives the window itself. A window beyond the answers is
+    /// closed and counted. Hands back what every modal window seen says (see TextOf).
+    /// </summary>
+    internal static List<string> Answer(Action work, params object[] answers)
+    {
+        List<string> seen = new List<string>();
+        HashSet<Form> handled = new HashSet<Form>();
+        Exception error = null;
+        EventHandler answerNext = (sender, e) =>
+        {
+            Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
+            if (modal == null)
+            {
+                return;
+            }
+            handled.Add(modal);
+            object answer = seen.Count < answers.Length ? answers[seen.Count] : null;
+            seen.Add(TextOf(modal));
+            // The answer runs as a message of the window's own loop, so that the timer keeps
+            // ticking for a window the answer itself opens.
+            modal.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    if (answer is Action<Form> drive)
+                    {
+                        drive(modal);
+                    }
+                    else if (answer is string text)
+                    {
+                        modal.Controls.OfType<Button>().First(b => b.Text.Replace("&", string.Empty) == text).PerformClick();
+                    }
+                }
+                catch (Exception answerError)
+                {
+                    error = error ?? answerError;
+                }
+                if (modal.Visible)
+                {
+                    modal.Close();
+                }
+            }));
+        };
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += answerNext;
+            timer.Start();
+            work();
+        }
+        if (error != null)
+        {
+            throw new InvalidOperationException("A modal window could not be answered.", error);
+        }
+        return seen;
+    }
+
+    /// <summary>What a modal window says: a message box's text, else the window's type and caption.</summary>
+    static string TextOf(Form modal)
+    {
+        FieldInfo text = modal.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+        return text != null ? (string)text.GetValue(modal) : modal.GetType().Name + ": " + modal.Text;
+    }
+
+    /// <summary>The form's own field of that name (its controls are named by hidden keys).</summary>
+    internal static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+}
