@@ -27,6 +27,8 @@ public class JournalTests : IDisposable
         {
             Sql("DELETE FROM account WHERE code LIKE '%' || @p0", Run);
             Sql("DELETE FROM currency WHERE code = @p0", Currency);
+            Sql("DELETE FROM warehouse WHERE code = @p0", "W" + Run);
+            Sql("DELETE FROM item WHERE code = @p0", "I" + Run);
         }
     }
 
@@ -249,6 +251,133 @@ public class JournalTests : IDisposable
             Sql("DELETE FROM users WHERE name = @p0", viewer);
             AppContext.UserId = "admin";
         }
+    }
+
+    [Fact]
+    public void JournalEntryForm2ShowsTheHistoryOfTheChosenDatesReadOnly()
+    {
+        With(OpenStockCount(), form =>
+        {
+            DateTime from = DateTime.Today.AddDays(-40);
+            Action<Form> pickRange = dialog =>
+            {
+                dialog.Controls.Find("startDate", true).Cast<DateTimePicker>().Single().Value = from;
+                dialog.Controls.Find("okButton", true).Cast<Button>().Single().PerformClick();
+            };
+            Assert.Equal(new[] { "DateRangeDialog: Dates" }, Answer(() => Field<CheckButton>(form, "chkHistory").Checked = true, pickRange));
+            // The history's query is hidden, so the server refuses it and the list stays empty;
+            // the form is in its history mode: no saving, no new line.
+            Assert.Equal(from, Field<DateTime>(form, "rangeStart"));
+            Assert.False(Field<SimpleButton>(form, "btnSave").Enabled);
+            Assert.Equal(NewItemRowPosition.None, Field<GridView>(form, "gridViewEntries").OptionsView.NewItemRowPosition);
+            Assert.Empty(((DataTable)Field<GridControl>(form, "gridEntries").DataSource).Rows);
+        });
+    }
+
+    [Fact]
+    public void JournalEntryForm2RefusesToSaveAnEmptyCount()
+    {
+        With(OpenStockCount(), form =>
+        {
+            Assert.Equal(new[] { StringResolver.Resolve(-1292103001) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
+    public void JournalEntryForm2sSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        With(OpenStockCount(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "gridEntries").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.Resolve(-1292813052)] = "E" + Run;
+            line[StringResolver.Resolve(-1292789343)] = LineStatusNew;
+            line[StringResolver.Resolve(-1292764032)] = "I" + Run;
+            line[StringResolver.Resolve(-1292806155)] = StringResolver.Resolve(-1292812448);
+            line[StringResolver.Resolve(-1292507638)] = 10m;
+            line[StringResolver.Resolve(-1292507621)] = 7m;
+            line[StringResolver.Resolve(-1292507606)] = -3m;
+            lines.Rows.Add(line);
+            // The count's table is named by the string table, so the server refuses the batch and
+            // the form shows the server's reason in its result dialog; the rows are cleared.
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick());
+            Assert.Equal(new[] { "ResultDialog: " + StringResolver.Resolve(-1292102658) }, shown);
+            Assert.Empty(lines.Rows);
+        });
+    }
+
+    [Fact]
+    public void VoucherEntryFormFillsACountLineFromTheTypedItemCode()
+    {
+        With(OpenOpname(), form =>
+        {
+            Type(Field<GridControl>(form, "gridControl"), Field<GridColumn>(form, "colItemCode"), "I" + Run);
+            GridView view = Field<GridView>(form, "gridView");
+            int line = GridControl.NewItemRowHandle;
+            Assert.Equal("Bolt " + Run, view.GetRowCellValue(line, StringResolver.sen(-1292782629)));
+            Assert.Equal("W" + Run, view.GetRowCellValue(line, StringResolver.sen(-1292883443)));
+            Assert.Equal(LineStatusNew, view.GetRowCellValue(line, StringResolver.sen(-1292789343)));
+        });
+    }
+
+    [Fact]
+    public void VoucherEntryFormsImportAsksForTheWarehouseFirst()
+    {
+        With(OpenOpname(), form =>
+        {
+            Field<ComboBoxEdit>(form, "warehouseCombo").EditValue = string.Empty;
+            Assert.Equal(new[] { StringResolver.sen(-1291982599) }, Answer(() => Field<SimpleButton>(form, "importButton").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
+    public void VoucherEntryFormsSaveReachesTheServerAndItsRefusalIsShown()
+    {
+        With(OpenOpname(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "E" + Run;
+            line[StringResolver.sen(-1292789343)] = LineStatusNew;
+            line[StringResolver.sen(-1292764032)] = "I" + Run;
+            line[StringResolver.sen(-1292806155)] = StringResolver.sen(-1292812448);
+            line[StringResolver.sen(-1292507638)] = 10m;
+            line[StringResolver.sen(-1292507621)] = 7m;
+            line[StringResolver.sen(-1292507606)] = -3m;
+            lines.Rows.Add(line);
+            // The count's table is named by the string table, so the server refuses the batch and
+            // the result dialog shows the server's reason; the rows are cleared.
+            Assert.Equal(new[] { "ResultDialog: " + StringResolver.sen(-1292102658) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
+            Assert.Empty(lines.Rows);
+        });
+    }
+
+    /// <summary>A stock count (opname) opened by the administrator on the test's own warehouse and item.</summary>
+    static VoucherEntryForm OpenOpname()
+    {
+        AddWarehouseAndItem();
+        VoucherEntryForm form = new VoucherEntryForm();
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        Field<ComboBoxEdit>(form, "warehouseCombo").EditValue = "W" + Run;
+        return form;
+    }
+
+    /// <summary>A stock count opened by the administrator, on an open warehouse of the test's own, with an item of its own.</summary>
+    static JournalEntryForm2 OpenStockCount()
+    {
+        AddWarehouseAndItem();
+        JournalEntryForm2 form = new JournalEntryForm2();
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        Field<ComboBoxEdit>(form, "cbWarehouse").EditValue = "W" + Run;
+        return form;
+    }
+
+    /// <summary>Signs in and adds an open warehouse and a counted item (bolts, in pieces) of the test's own.</summary>
+    static void AddWarehouseAndItem()
+    {
+        SignIn();
+        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, @p0) ON CONFLICT (code) DO NOTHING", "W" + Run);
+        Sql("INSERT INTO item (code, name, unit, category) VALUES (@p0, @p1, 'PCS', @p2) ON CONFLICT (code) DO NOTHING", "I" + Run, "Bolt " + Run, StringResolver.sen(-1292812448));
     }
 
     /// <summary>
