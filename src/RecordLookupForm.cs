@@ -999,6 +999,8 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                 this.deleteButton.TabIndex = 14;
                 this.deleteButton.Text = StringResolver.sen(-1292791678);
                 this.deleteButton.Click += new System.EventHandler(this.OnDeleteClick);
+                this.deleteButton.Enter += new System.EventHandler(this.OnDefaultEnter);
+                this.deleteButton.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnGridNavigateKeyDown);
                 // 
                 // actionPanel
                 // 

@@ -2932,6 +2932,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         this.buttonPanel.Name = StringResolver.sen(-1292800529);
         this.buttonPanel.Size = new System.Drawing.Size(775, 36);
         this.buttonPanel.TabIndex = 7;
+        this.buttonPanel.Enter += new System.EventHandler(this.OnPanelEnter);
         // 
         // reportButton
         // 

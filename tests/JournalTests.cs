@@ -289,15 +289,7 @@ public class JournalTests : IDisposable
         With(OpenStockCount(), form =>
         {
             DataTable lines = (DataTable)Field<GridControl>(form, "gridEntries").DataSource;
-            DataRow line = lines.NewRow();
-            line[StringResolver.Resolve(-1292813052)] = "E" + Run;
-            line[StringResolver.Resolve(-1292789343)] = LineStatusNew;
-            line[StringResolver.Resolve(-1292764032)] = "I" + Run;
-            line[StringResolver.Resolve(-1292806155)] = StringResolver.Resolve(-1292812448);
-            line[StringResolver.Resolve(-1292507638)] = 10m;
-            line[StringResolver.Resolve(-1292507621)] = 7m;
-            line[StringResolver.Resolve(-1292507606)] = -3m;
-            lines.Rows.Add(line);
+            AddCountLine(lines);
             // The count's table is named by the string table, so the server refuses the batch and
             // the form shows the server's reason in its result dialog; the rows are cleared.
             List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick());
@@ -336,20 +328,29 @@ public class JournalTests : IDisposable
         With(OpenOpname(), form =>
         {
             DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
-            DataRow line = lines.NewRow();
-            line[StringResolver.sen(-1292813052)] = "E" + Run;
-            line[StringResolver.sen(-1292789343)] = LineStatusNew;
-            line[StringResolver.sen(-1292764032)] = "I" + Run;
-            line[StringResolver.sen(-1292806155)] = StringResolver.sen(-1292812448);
-            line[StringResolver.sen(-1292507638)] = 10m;
-            line[StringResolver.sen(-1292507621)] = 7m;
-            line[StringResolver.sen(-1292507606)] = -3m;
-            lines.Rows.Add(line);
+            AddCountLine(lines);
             // The count's table is named by the string table, so the server refuses the batch and
             // the result dialog shows the server's reason; the rows are cleared.
             Assert.Equal(new[] { "ResultDialog: " + StringResolver.sen(-1292102658) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
             Assert.Empty(lines.Rows);
         });
+    }
+
+    /// <summary>
+    /// Adds a new, unsaved count line of the test's item to the count's lines: 10 in the books,
+    /// 7 counted (a shortage of 3), of the one category whose lines the counts write.
+    /// </summary>
+    static void AddCountLine(DataTable lines)
+    {
+        DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "E" + Run;
+        line[StringResolver.sen(-1292789343)] = LineStatusNew;
+        line[StringResolver.sen(-1292764032)] = "I" + Run;
+        line[StringResolver.sen(-1292806155)] = StringResolver.sen(-1292812448);
+        line[StringResolver.sen(-1292507638)] = 10m;
+        line[StringResolver.sen(-1292507621)] = 7m;
+        line[StringResolver.sen(-1292507606)] = -3m;
+        lines.Rows.Add(line);
     }
 
     /// <summary>A stock count (opname) opened by the administrator on the test's own warehouse and item.</summary>
@@ -370,6 +371,184 @@ public class JournalTests : IDisposable
         Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
         Field<ComboBoxEdit>(form, "cbWarehouse").EditValue = "W" + Run;
         return form;
+    }
+
+    [Fact]
+    public void TransactionFormRefusesToSaveAnEmptyDocument()
+    {
+        With(OpenOpeningStock(), form =>
+        {
+            Assert.Equal(new[] { StringResolver.sen(-1292091375) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
+    public void TransactionFormsSaveStopsAtASerialLineWithoutItsOrderRowsAndLogsIt()
+    {
+        With(OpenOpeningStock(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "grid").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "R" + Run;
+            line[StringResolver.sen(-1292789343)] = LineStatusNew;
+            line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
+            line[StringResolver.sen(-1292764032)] = "I" + Run;
+            line[StringResolver.sen(-1292803198)] = 2m;
+            line[StringResolver.sen(-1292202894)] = 1m;
+            lines.Rows.Add(line);
+            // Two serial-tracked units need two order rows; the line has none, so the save stops
+            // with the warning and the mismatches go to the log under the local application data.
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick(), "OK");
+            Assert.Single(shown);
+            Assert.Contains("I" + Run, shown[0]);
+            string log = Field<string>(form, "logFilePath");
+            try
+            {
+                Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), log);
+                Assert.Contains("I" + Run, File.ReadAllText(log));
+            }
+            finally
+            {
+                // The log's name is joined to its folder's without a separator (hidden strings),
+                // so the file lies beside the folder.
+                File.Delete(log);
+                Directory.Delete(Field<string>(form, "logFolder"), true);
+            }
+        });
+    }
+
+    [Fact]
+    public void TransactionFormsDeleteAsksAndShowsTheServersRefusal()
+    {
+        With(OpenOpeningStock(), form =>
+        {
+            // No approval is needed in the default access mode; the reversal's SQL is hidden, so
+            // the server refuses it and DialogLauncher's message says so.
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "deleteButton").PerformClick(), "Yes");
+            Assert.Equal(2, shown.Count);
+            Assert.Equal(StringResolver.sen(-1292087451), shown[0]);
+            Assert.StartsWith("MessageForm: ", shown[1]);
+        });
+    }
+
+    [Fact]
+    public void TransactionFormsReportWindowShowsTheReportOfTheTypedDocument()
+    {
+        With(OpenOpeningStock(), form =>
+        {
+            Action<Form> report = dialog =>
+            {
+                dialog.Controls.Find("documentEdit", true).Single().Text = "OS-1";
+                dialog.Controls.Find("okButton", true).Cast<Button>().Single().PerformClick();
+            };
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "reportButton").PerformClick(), report);
+            Assert.Equal(new[] { "ReportDialog: Report", "PreviewForm: Preview " + StringResolver.sen(-1292788778) + " OS-1" }, shown);
+        });
+    }
+
+    [Fact]
+    public void TransactionFormsUnattendedPostingFailsWhenTheSessionRowsCannotBeRead()
+    {
+        SignIn();
+        // DialogRunner's way: no window, BeginSession, then PostAllEntries. The session's rows are
+        // read by a hidden query that the server refuses; LoadSessionRows then returns before it
+        // makes the line table, and the posting stops on the missing table.
+        using (TransactionForm form = new TransactionForm())
+        {
+            form.BeginSession("1");
+            string message;
+            Assert.Throws<NullReferenceException>(() => form.PostAllEntries(out message));
+        }
+    }
+
+    /// <summary>The opening stock document opened by the administrator.</summary>
+    static TransactionForm OpenOpeningStock()
+    {
+        SignIn();
+        TransactionForm form = new TransactionForm();
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        return form;
+    }
+
+    [Fact]
+    public void LookupDialogAddsACustomerThroughItsRecordWindow()
+    {
+        LookupDialog list = OpenCustomerList();
+        try
+        {
+            Assert.Empty(Answer(() => Field<SimpleButton>(list, "btnAdd").PerformClick()));
+            EntryEditForm3 record = Application.OpenForms.OfType<EntryEditForm3>().Single();
+            record.Controls.Find("codeEdit", true).Single().Text = "K" + Run;
+            record.Controls.Find("nameEdit", true).Single().Text = "Customer " + Run;
+            Answer(() => record.Controls.Find("okButton", true).Cast<Button>().Single().PerformClick());
+            Assert.True(record.IsDisposed);
+            Assert.Equal(1, Sql("UPDATE party SET phone = phone WHERE kind = 'customer' AND code = @p0", "K" + Run));
+        }
+        finally
+        {
+            Sql("DELETE FROM party WHERE code = @p0", "K" + Run);
+            list.Close();
+        }
+    }
+
+    [Fact]
+    public void LookupDialogAsksForARowBeforeEditing()
+    {
+        LookupDialog list = OpenCustomerList();
+        Assert.Equal(new[] { rb.sen(-1292807696) }, Answer(() => Field<SimpleButton>(list, "btnEdit").PerformClick(), "OK"));
+        Assert.Empty(Application.OpenForms.OfType<EntryEditForm3>());
+        list.Close();
+    }
+
+    [Fact]
+    public void LookupDialogsPickerGivesNothingBackWhenClosedWithoutAPick()
+    {
+        SignIn();
+        LookupDialog picker = new LookupDialog();
+        int result = 0;
+        Answer(() => result = picker.ShowPicker(), (Action<Form>)(dialog => Field<SimpleButton>(dialog, "btnClose").PerformClick()));
+        Assert.Equal(2, result);
+        Assert.Equal(string.Empty, picker.GetSelectedResult());
+    }
+
+    [Fact]
+    public void LookupDialogOpensThePaymentReport()
+    {
+        LookupDialog list = OpenCustomerList();
+        Sql("INSERT INTO payment (document_no, doc_type, amount, customer_code) VALUES (@p0, 'in', 12.5, @p1)", "P" + Run, "K" + Run);
+        try
+        {
+            Answer(() => Field<SimpleButton>(list, "btnPayment").PerformClick());
+            ReportForm2 report = Application.OpenForms.OfType<ReportForm2>().Single();
+            Assert.Contains(report.Rows.Tables["payment"].Rows.Cast<DataRow>(), row => (string)row["document_no"] == "P" + Run);
+            report.Close();
+        }
+        finally
+        {
+            Sql("DELETE FROM payment WHERE document_no = @p0", "P" + Run);
+            list.Close();
+        }
+    }
+
+    [Fact]
+    public void RecordLookupFormAsksForARowBeforeDeletingAndClosesWithoutAChoice()
+    {
+        SignIn();
+        RecordLookupForm form = new RecordLookupForm("K" + Run);
+        Answer(() => { form.Show(); Application.DoEvents(); });
+        Assert.Equal(new[] { StringResolver.sen(-1292807696) }, Answer(() => Field<SimpleButton>(form, "deleteButton").PerformClick(), "OK"));
+        Field<SimpleButton>(form, "closeButton").PerformClick();
+        Assert.Equal(2, Field<int>(form, "dialogResultCode"));
+        Assert.True(form.IsDisposed);
+    }
+
+    /// <summary>The customer list as the menu opens it (a list, not a picker), for the administrator.</summary>
+    static LookupDialog OpenCustomerList()
+    {
+        SignIn();
+        LookupDialog list = new LookupDialog();
+        Assert.Empty(Answer(() => { list.Show(); Application.DoEvents(); }));
+        return list;
     }
 
     /// <summary>Signs in and adds an open warehouse and a counted item (bolts, in pieces) of the test's own.</summary>
