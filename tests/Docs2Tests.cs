@@ -17,6 +17,7 @@ public class Docs2Tests : IDisposable
     private readonly string previousUser = AccessChecker.AccessLevel2;
     private readonly List<string> messages = new List<string>();
     private readonly Timer messageCloser = new Timer { Interval = 50 };
+    private DialogResult answer = DialogResult.No;
 
     public Docs2Tests()
     {
@@ -29,7 +30,7 @@ public class Docs2Tests : IDisposable
                 if (form.GetType().FullName.Contains("MessageBox"))
                 {
                     this.messages.Add(MessageText(form));
-                    form.Close();
+                    form.DialogResult = this.answer;
                 }
             }
         };
@@ -175,6 +176,106 @@ public class Docs2Tests : IDisposable
 
             Assert.Null(Get<DevExpress.XtraGrid.GridControl>(list, "gridControl").DataSource);
             Assert.Equal(new[] { "-1292632852" }, this.messages.ToArray());
+        }
+    }
+
+    [Fact]
+    public void ANewInvoiceIsNotSavedWithoutAnAccount()
+    {
+        using (DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn))
+        {
+            editor.Show();
+            Click(editor, "newButton");
+            Assert.Equal("-1292803582", Get<Control>(editor, "codeEdit").Text);
+            Click(editor, "saveButton");
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "-1292202667" }, this.messages.ToArray());
+            Assert.True(Get<Control>(editor, "saveButton").Enabled);
+        }
+    }
+
+    [Fact]
+    public void AnInvoiceWithAnAccountButNoLinesIsNotSaved()
+    {
+        using (DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn))
+        {
+            editor.Show();
+            Click(editor, "newButton");
+            Fill(editor, "accountLookUp", "C-1");
+            Fill(editor, "partyEdit", "P-1");
+            Click(editor, "saveButton");
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "-1292782358" }, this.messages.ToArray());
+        }
+    }
+
+    [Fact]
+    public void DialogRunnersUnattendedSaveOfAnUnreadableInvoiceSavesNothing()
+    {
+        using (DocumentEditorForm editor = new DocumentEditorForm("DOC-" + this.code, AccountTypes.accn))
+        {
+            string message;
+            editor.afia();
+            Assert.Equal(-1, editor.afia(out message));
+            Assert.Equal(string.Empty, Get<Control>(editor, "codeEdit").Text);
+        }
+    }
+
+    [Fact]
+    public void ClosingANewInvoiceAndAnsweringNoDiscardsIt()
+    {
+        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
+        editor.Show();
+        Click(editor, "newButton");
+        editor.Close();
+        Application.DoEvents();
+
+        Assert.True(editor.IsDisposed);
+        Assert.Equal("-1292800074", this.messages[0]);
+    }
+
+    [Fact]
+    public void TheOrderListsNewOpensAnInvoiceWindowBesideIt()
+    {
+        using (MainWindow window = new MainWindow())
+        {
+            window.Show();
+            window.AddDocs2Items();
+            ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
+            records.DropDownItems["RecordBrowserForm (" + ViewModes.Purchase + ")"].PerformClick();
+            RecordBrowserForm list = (RecordBrowserForm)window.MdiChildren[0];
+            Assert.Null(Get<DevExpress.XtraGrid.GridControl>(list, "recordsGrid").DataSource);
+            ((Button)Get<Control>(list, "newButton")).PerformClick();
+            ((Button)Get<Control>(list, "editButton")).PerformClick();
+            Application.DoEvents();
+
+            Assert.Single(window.MdiChildren, f => f is DocumentEditorForm);
+            Assert.Equal(new[] { "-1292807696" }, this.messages.ToArray());
+        }
+    }
+
+    [Fact]
+    public void TheColumnChooserKeepsTheHiddenColumnsOnlyAfterOk()
+    {
+        string before = AppSettings.HiddenColumns;
+        try
+        {
+            RecordBrowserForm list = new RecordBrowserForm(ViewModes.Sales);
+            this.WhenShown(f => f is ColumnChooserForm, f => Fill(f, "columnsEdit", " note, date,note "), f => Click(f, "okButton"));
+            this.WhenShown(f => f == list, f => { }, f =>
+            {
+                ((Button)Get<Control>(f, "columnsButton")).PerformClick();
+                f.Close();
+            });
+            list.ShowDialog();
+
+            Assert.Equal("note,date", AppSettings.HiddenColumns);
+        }
+        finally
+        {
+            AppSettings.HiddenColumns = before;
         }
     }
 
