@@ -172,7 +172,7 @@ public sealed partial class DocumentEditorForm
         // header fields, each under its caption
         headerPanel.Name = "headerPanel";
         headerPanel.Dock = DockStyle.Top;
-        headerPanel.Height = 104;
+        headerPanel.Height = 150;
         FormFieldLayout.AddField(headerPanel, "Number", this.codeEdit, 130);
         this.codeEdit.Name = "codeEdit";
         this.codeEdit.Enter += new EventHandler(this.ShowHelpPage1);
