@@ -61,6 +61,11 @@ internal partial class MainWindow : Form
         AddItem(toolsMenu, "TransferItemForm", () => new TransferItemForm());
         AddItem(toolsMenu, "DetailsForm", () => new DetailsForm(0));
         AddItem(toolsMenu, "ActivationForm", () => new ActivationForm(MacAddress(), AppSettings.Port));
+        this.AddDocs1Items();
+        this.AddDocs2Items();
+        this.AddEntryItems();
+        this.AddItemFormsItems();
+        this.AddJournalItems();
     }
 
     /// <summary>Adds to the menu an item that opens the form that <paramref name="create"/> makes.</summary>
