@@ -97,10 +97,7 @@ public class JournalTests : IDisposable
     [Fact]
     public void JournalEntryFormRefusesASaveWithoutLines()
     {
-        With(OpenVoucher(), form =>
-        {
-            Assert.Equal(new[] { StringResolver.sen(-1292782358) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
-        });
+        With(OpenVoucher(), form => ClickSays(form, "btnSave", StringResolver.sen(-1292782358)));
     }
 
     [Fact]
@@ -277,10 +274,7 @@ public class JournalTests : IDisposable
     [Fact]
     public void JournalEntryForm2RefusesToSaveAnEmptyCount()
     {
-        With(OpenStockCount(), form =>
-        {
-            Assert.Equal(new[] { StringResolver.Resolve(-1292103001) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
-        });
+        With(OpenStockCount(), form => ClickSays(form, "btnSave", StringResolver.Resolve(-1292103001)));
     }
 
     [Fact]
@@ -376,10 +370,7 @@ public class JournalTests : IDisposable
     [Fact]
     public void TransactionFormRefusesToSaveAnEmptyDocument()
     {
-        With(OpenOpeningStock(), form =>
-        {
-            Assert.Equal(new[] { StringResolver.sen(-1292091375) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick(), "OK"));
-        });
+        With(OpenOpeningStock(), form => ClickSays(form, "saveButton", StringResolver.sen(-1292091375)));
     }
 
     [Fact]
@@ -551,6 +542,69 @@ public class JournalTests : IDisposable
         return list;
     }
 
+    [Fact]
+    public void JournalEntryForm3RefusesASettlementWithoutAReference()
+    {
+        With(OpenSettlement(), form => ClickSays(form, "btnSave", StringResolver.sen(-1292202667)));
+    }
+
+    [Fact]
+    public void JournalEntryForm3sBrowseClosedWithoutAPickLeavesTheReferenceEmpty()
+    {
+        With(OpenSettlement(), form =>
+        {
+            Action<Form> closePicker = picker => Field<SimpleButton>(picker, "btnClose").PerformClick();
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "btnBrowse").PerformClick(), closePicker);
+            Assert.StartsWith("RecordBrowserForm2: ", shown.Single());
+            Assert.Equal(string.Empty, Field<LookUpEdit>(form, "lookupRefer").EditValue);
+        });
+    }
+
+    [Fact]
+    public void JournalEntryForm3AsksForARowBeforeRemovingOne()
+    {
+        With(OpenSettlement(), form => ClickSays(form, "btnRemove", StringResolver.sen(-1292632852)));
+    }
+
+    [Fact]
+    public void JournalEntryForm3DiscardsANewSettlementOnDelete()
+    {
+        JournalEntryForm3 form = OpenSettlement();
+        Assert.Equal(new[] { StringResolver.sen(-1292190026) }, Answer(() => Field<SimpleButton>(form, "btnDelete").PerformClick(), "Yes"));
+        Assert.Equal(DataHelper.EditMode.AddBack, Field<DataHelper.EditMode>(form, "editMode"));
+        Assert.False(Field<SimpleButton>(form, "btnSave").Enabled);
+        Assert.True(Field<SimpleButton>(form, "btnNew").Enabled);
+        // Nothing is left unsaved, so the form closes without asking.
+        Assert.Empty(Answer(() => form.Close()));
+        Assert.True(form.IsDisposed);
+    }
+
+    /// <summary>A new receiving settlement as the menu opens it, for the administrator.</summary>
+    static JournalEntryForm3 OpenSettlement()
+    {
+        SignIn();
+        JournalEntryForm3 form = new JournalEntryForm3(StringResolver.sen(-1292174054));
+        Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
+        return form;
+    }
+
+    [Fact]
+    public void TheJournalsMenuOpensTheGroupsFormsAsChildrenOfTheMainWindow()
+    {
+        SignIn();
+        using (MainWindow window = new MainWindow())
+        {
+            window.AddJournalItems();
+            window.Show();
+            ToolStripMenuItem journals = (ToolStripMenuItem)window.MainMenuStrip.Items["journalsMenu"];
+            Assert.Equal(11, journals.DropDownItems.Count);
+            Answer(() => journals.DropDownItems["JournalEntryForm (" + AccountTypes.aceg + ")"].PerformClick());
+            JournalEntryForm voucher = Assert.IsType<JournalEntryForm>(window.MdiChildren.Single());
+            Assert.Equal(AccountTypes.aceg, Field<string>(voucher, "fmKind"));
+            Close(voucher, "No");
+        }
+    }
+
     /// <summary>Signs in and adds an open warehouse and a counted item (bolts, in pieces) of the test's own.</summary>
     static void AddWarehouseAndItem()
     {
@@ -645,6 +699,12 @@ public class JournalTests : IDisposable
         {
             Close(form, "No");
         }
+    }
+
+    /// <summary>Clicks the form's button and checks that it says just the message (answered OK).</summary>
+    static void ClickSays(Form form, string button, string message)
+    {
+        Assert.Equal(new[] { message }, Answer(() => Field<SimpleButton>(form, button).PerformClick(), "OK"));
     }
 
     /// <summary>Closes the form, answering its save prompt.</summary>
