@@ -167,7 +167,6 @@ public class Docs2Tests : IDisposable
         using (MainWindow window = new MainWindow())
         {
             window.Show();
-            window.AddDocs2Items();
             ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
             records.DropDownItems["RecordBrowserForm2"].PerformClick();
             RecordBrowserForm2 list = (RecordBrowserForm2)window.MdiChildren[0];
@@ -242,7 +241,6 @@ public class Docs2Tests : IDisposable
         using (MainWindow window = new MainWindow())
         {
             window.Show();
-            window.AddDocs2Items();
             ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
             records.DropDownItems["RecordBrowserForm (" + ViewModes.Purchase + ")"].PerformClick();
             RecordBrowserForm list = (RecordBrowserForm)window.MdiChildren[0];

@@ -594,7 +594,6 @@ public class JournalTests : IDisposable
         SignIn();
         using (MainWindow window = new MainWindow())
         {
-            window.AddJournalItems();
             window.Show();
             ToolStripMenuItem journals = (ToolStripMenuItem)window.MainMenuStrip.Items["journalsMenu"];
             Assert.Equal(11, journals.DropDownItems.Count);
