@@ -315,6 +315,37 @@ CREATE TABLE IF NOT EXISTS cost_use (
     quantity numeric(18,4) NOT NULL
 );
 
+-- == Entry forms ==
+
+-- The banks of the bank list (EntryListForm, EntryForm3; bravaDor.Bankobj): the short name is the
+-- key, the full name is shown beside it.
+CREATE TABLE IF NOT EXISTS bank (
+    ธนาคาร text PRIMARY KEY,
+    ชื่อธนาคาร text NOT NULL DEFAULT ''
+);
+
+-- The cashiers' cash funds (DetailsDialog opens one and sets its beginning amount; ComboBinder
+-- finds the open one of a user at a computer; ReviewForm counts the payments since it opened).
+CREATE TABLE IF NOT EXISTS cash_fund (
+    fund_no text PRIMARY KEY,
+    user_id text NOT NULL,
+    station text NOT NULL,
+    user_name text NOT NULL,
+    opened_at timestamp NOT NULL DEFAULT now(),
+    beginning numeric(18,4) NOT NULL DEFAULT 0,
+    is_open boolean NOT NULL DEFAULT true
+);
+
+-- The currency a customer is billed in (ComboBinder.GetCategory); empty: the base currency.
+ALTER TABLE party ADD COLUMN IF NOT EXISTS currency text NOT NULL DEFAULT '';
+
+-- The sales whose receipt was printed or exported, when last and how often (ComboBinder.MarkPrinted).
+CREATE TABLE IF NOT EXISTS receipt_print (
+    document_no text PRIMARY KEY,
+    printed_at timestamp NOT NULL DEFAULT now(),
+    times integer NOT NULL DEFAULT 1
+);
+
 -- == Item forms ==
 
 -- MainForm4's list, under the names that form gives it: a name and its list text (EditRecordForm
