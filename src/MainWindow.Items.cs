@@ -3,9 +3,10 @@ internal partial class MainWindow
 {
     /// <summary>
     /// The item forms that nothing else opens; the item movement (ItemEditForm), which only
-    /// DialogRunner makes, gets one item a movement kind. The list windows they open (RecordListForm with
-    /// LookupEditForm, MainForm4 with EditRecordForm, RecordEditForm5 from ItemListForm, DetailForm4,
-    /// the item report) open from them.
+    /// DialogRunner makes, gets one item a movement kind, and the supplier payment (ItemEntryForm3)
+    /// one a payment type. The list windows they open (RecordListForm with LookupEditForm, MainForm4
+    /// with EditRecordForm, RecordEditForm5 from ItemListForm, DetailForm4, the item report) open
+    /// from them.
     /// </summary>
     internal void AddItemFormsItems()
     {
@@ -13,6 +14,8 @@ internal partial class MainWindow
         AddItem(itemsMenu, "ItemPickerForm", () => new ItemPickerForm());
         AddItem(itemsMenu, "InvoiceForm", () => new InvoiceForm());
         AddItem(itemsMenu, "ItemEntryForm", () => new ItemEntryForm());
+        AddItem(itemsMenu, "ItemEntryForm3 (" + AccountTypes.CashPayment + ")", () => new ItemEntryForm3(AccountTypes.CashPayment));
+        AddItem(itemsMenu, "ItemEntryForm3 (" + AccountTypes.BankPayment + ")", () => new ItemEntryForm3(AccountTypes.BankPayment));
         foreach (string type in new string[] { AccountTypes.accj, AccountTypes.acck, AccountTypes.accl, AccountTypes.accm })
         {
             string kind = type;

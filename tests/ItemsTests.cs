@@ -296,6 +296,27 @@ public class ItemsTests : IDisposable
         System.IO.File.Delete(file);
     }
 
+    [Fact]
+    public void ItemEntryForm3RefusesAPaymentWithoutAParty()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm3 payment = new ItemEntryForm3(AccountTypes.CashPayment);
+        Modals.Run(() => payment.Show());
+        Assert.Equal(new[] { StringResolver.Resolve(-1292202667) }, Modals.Run(() => Click(payment, "btnSave_Click")));
+        Close(payment);
+    }
+
+    [Fact]
+    public void ItemEntryForm3PicksThePartyInRecordPickerForm()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm3 payment = new ItemEntryForm3(AccountTypes.CashPayment);
+        Modals.Run(() => payment.Show());
+        Assert.Equal(new[] { new RecordPickerForm().Text }, Modals.Run(() => Click(payment, "btnFindAccount_Click")));
+        Assert.Equal(string.Empty, Field<DevExpress.XtraEditors.LookUpEdit>(payment, "lookupCustomer").EditValue);
+        Close(payment);
+    }
+
     /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
     private ItemEditForm NewMovement()
     {
