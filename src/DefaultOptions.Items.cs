@@ -6,4 +6,6 @@ internal sealed partial class DefaultOptions
 
     /// <summary>An account's name, as the lookups' captions show it (aqeg).</summary>
     public string Format(string account) => this.aqeg(account);
+    public string Resolve(string account) => this.aqeg(account);
+    public string GetNameById(string account) => this.aqeg(account);
 }

@@ -262,23 +262,6 @@ public sealed partial class ItemEntryForm : XtraForm
         this.lastSearchText = string.Empty;
     }
 
-    /// <summary>A grid on its own page of the section tabs, with its view.</summary>
-    private static GridView AddGrid(TabControl pages, string name)
-    {
-        TabPage page = new TabPage(name);
-        GridControl grid = new GridControl();
-        GridView view = new GridView();
-        grid.Name = name;
-        grid.Dock = DockStyle.Fill;
-        grid.MainView = view;
-        view.GridControl = grid;
-        view.OptionsView.ShowGroupPanel = false;
-        view.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-        page.Controls.Add(grid);
-        pages.TabPages.Add(page);
-        return view;
-    }
-
     private static SimpleButton Button(Control parent, string name, string text, int index, EventHandler click)
     {
         SimpleButton button = new SimpleButton();
@@ -386,11 +369,11 @@ public sealed partial class ItemEntryForm : XtraForm
         header.Height = 8 + ((fields.Length + 2) / 3) * 24 + 8;
 
         // the sections of lines, the summary and the removed lines, one page each
-        this.detailGridView = AddGrid(pages, "detailGrid");
-        this.lineGridView = AddGrid(pages, "lineGrid");
-        this.itemGridView = AddGrid(pages, "itemGrid");
-        this.summaryGridView = AddGrid(pages, "summaryGrid");
-        this.aeds = AddGrid(pages, "removedGrid");
+        this.detailGridView = ItemFormGrids.AddPage(pages, "detailGrid", new GridControl());
+        this.lineGridView = ItemFormGrids.AddPage(pages, "lineGrid", new GridControl());
+        this.itemGridView = ItemFormGrids.AddPage(pages, "itemGrid", new GridControl());
+        this.summaryGridView = ItemFormGrids.AddPage(pages, "summaryGrid", new GridControl());
+        this.aeds = ItemFormGrids.AddPage(pages, "removedGrid", new GridControl());
         this.detailGridView.GridControl.RepositoryItems.AddRange(new RepositoryItem[] { this.unitCombo, this.statusCombo });
         this.lineGridView.GridControl.RepositoryItems.AddRange(new RepositoryItem[] { this.kindCombo, this.subtypeCombo });
         this.itemGridView.GridControl.RepositoryItems.Add(this.unitComboEditor);

@@ -94,13 +94,13 @@ public sealed partial class ItemLinesForm : XtraForm
         mainGridView.DeleteRow(intFocusedRowHandle);
         // Totals are recomputed straight away, so they exclude the removed line even when no
         // deleted-line record follows.
-        ComputeNetAmount();
+        RecalculateTotals();
 
 
 
         // A New document has no stored lines, so a removed line has nothing to be recorded
         // against.
-        if (editMode == DataHelper.EditMode.New)
+        if (editMode == DataHelper.EditMode.Add)
         {
             return;
         }
@@ -120,7 +120,7 @@ public sealed partial class ItemLinesForm : XtraForm
         // authorisation never leaves a record behind.
         auditTable.Rows.Add(drNew);
 
-        ComputeNetAmount();
+        RecalculateTotals();
     }
 
     /// <summary>
@@ -134,7 +134,7 @@ public sealed partial class ItemLinesForm : XtraForm
         decValue = System.Math.Abs(decValue);
         this.rateEdit.EditValue = decValue;
         // The net amount is recomputed after normalising, so it always uses the positive rate.
-        ComputeNetAmount();
+        RecalculateTotals();
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public sealed partial class ItemLinesForm : XtraForm
     /// </summary>        
     private void RecalculateTotals(object sender, System.EventArgs e)
     {
-        ComputeNetAmount();
+        RecalculateTotals();
     }
 
     private void DeleteFirstGridRow(object sender, System.EventArgs e)
@@ -1039,7 +1039,7 @@ public sealed partial class ItemLinesForm : XtraForm
         decimal decValue = System.Convert.ToDecimal(this.quantityEdit.EditValue);
         decValue = System.Math.Abs(decValue);
         this.quantityEdit.EditValue = decValue;
-        ComputeNetAmount();
+        RecalculateTotals();
     }
     /// <summary>
     /// Method to set the name from lookup edit
@@ -1049,7 +1049,7 @@ public sealed partial class ItemLinesForm : XtraForm
         // A null EditValue makes ToString throw here. The net amount is recomputed after the label
         // is updated.
         this.sourceLabel.Text = descriptionResolver.GetNameById(this.sourceLookup.EditValue.ToString());
-        ComputeNetAmount();
+        RecalculateTotals();
     }
 
     /// <summary>
@@ -1059,7 +1059,7 @@ public sealed partial class ItemLinesForm : XtraForm
     {
         // The target name is looked up by the selected id before the net amount is recomputed.
         this.targetLabel.Text = descriptionResolver.GetNameById(this.targetLookup.EditValue.ToString());
-        ComputeNetAmount();
+        RecalculateTotals();
     }
 
 

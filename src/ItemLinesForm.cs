@@ -177,9 +177,9 @@ public sealed partial class ItemLinesForm : XtraForm
             {
                 string storedId = DataHelper.ToText(storedRow[keyColumn]);
                 // A stored line whose id is not found in the grid table is queued for deletion. If
-                // lines is null, every stored line of this type is deleted, as long as FindRow
+                // lines is null, every stored line of this type is deleted, as long as FindRowIndex
                 // returns -1 for a null table.
-                if (DataHelper.FindRow(lines, keyColumn, storedId) == -1)
+                if (DataHelper.FindRowIndex(lines, keyColumn, storedId) == -1)
                 {
                     writer.AddOperation(BatchWriter.BatchOperation.Delete, tableName);
                     writer.AddCondition(keyColumn, StringResolver.Get(-1292828373), storedId, string.Empty);

@@ -121,4 +121,16 @@ internal sealed partial class PriceCalculator
         }
         return 0;
     }
+
+    /// <summary>The item's price in the unit at the price level for the quantity (GetPrice), in the item lines form's name.</summary>
+    public decimal GetRate(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
+
+    /// <summary>
+    /// Whether a document's line of the item may be removed: 1 while no stock card of the document
+    /// holds the item, else 0 (shown when asked).
+    /// </summary>
+    public int CheckReceiptItem(string documentNo, string item, bool showMessage)
+    {
+        return this.Allowed(item, this.Ask("SELECT count(*)::numeric FROM stock_card WHERE document_no = @p0 AND item_code = @p1", 0m, documentNo, item), showMessage);
+    }
 }

@@ -317,6 +317,38 @@ public class ItemsTests : IDisposable
         Close(payment);
     }
 
+    [Fact]
+    public void ItemLinesFormTotalsItsThreeLineTables()
+    {
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        string amount = StringResolver.Get(-1292790349);
+        foreach (string table in new[] { "stockInTable", "primaryCodeTable", "secondaryCodeTable" })
+        {
+            DataTable rows = Field<DataTable>(lines, table);
+            DataRow row = rows.NewRow();
+            row[amount] = 2.5m;
+            rows.Rows.Add(row);
+        }
+        Modals.Run(() => ((Button)lines.Controls.Find("Totals", true)[0]).PerformClick());
+        Assert.Equal(7.5m, Field<DevExpress.XtraEditors.TextEdit>(lines, "totalEdit").EditValue);
+        Assert.Equal(7.5m, Field<DevExpress.XtraEditors.TextEdit>(lines, "finalTotalEdit").EditValue);
+        lines.Close();
+    }
+
+    [Fact]
+    public void ItemLinesFormsSearchOpensTheTypedReferenceForEditing()
+    {
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(lines, "referenceEdit").Text = "REF" + Run;
+        Modals.Run(() => Click(lines, "OnSearchClicked"));
+        Assert.Equal(DataHelper.EditMode.Edit, Field<DataHelper.EditMode>(lines, "editMode"));
+        Assert.Equal("REF" + Run, Field<string>(lines, "currentDocNumber"));
+        Assert.False(Field<ToolStripMenuItem>(lines, "addMenuItem").Enabled);
+        lines.Close();
+    }
+
     /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
     private ItemEditForm NewMovement()
     {
