@@ -325,7 +325,7 @@ public sealed partial class CostingForm : XtraForm
         this.findButton.Enabled = open;
         this.lookupButton.Enabled = open;
         this.browseButton.Enabled = open;
-        DataHelper.ajtk(this, (int)this.editMode, this.editMode.ToString(), this.Text, this.codeEdit.Text);
+        DataHelper.ajtk(this, (int)this.editMode, this.editMode.ToString(), StringResolver.sen(-1292035396), this.codeEdit.Text);
     }
 
     private void UpdateControlState() { this.ApplyEditMode(); }

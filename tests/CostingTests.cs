@@ -163,6 +163,7 @@ public class CostingTests : IDisposable
         Button(form, "New (F9)").PerformClick();
 
         Assert.Equal("-1292802568", Find<TextEdit>(form, "codeEdit").Text);
+        Assert.Equal("-1292193941 - New", form.Text);
         Assert.True(Button(form, "Save (F11)").Enabled);
         Assert.False(Button(form, "New (F9)").Enabled);
     }
