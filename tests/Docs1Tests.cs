@@ -67,6 +67,14 @@ public class Docs1Tests : IDisposable
         return Application.OpenForms.OfType<T>().Any(f => f.Visible);
     }
 
+    /// <summary>An open warehouse the document is posted to, picked as the user would.</summary>
+    static void PickWarehouse(ComboBoxEdit combo, Action refill)
+    {
+        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'Docs1') ON CONFLICT (code) DO NOTHING", Warehouse);
+        refill();
+        combo.EditValue = Warehouse;
+    }
+
     T Open<T>(T form) where T : Form
     {
         Modal.Answer(() => form.Show());
@@ -92,6 +100,94 @@ public class Docs1Tests : IDisposable
     static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    // ---------------------------------------------------------------- DocumentEditForm
+
+    [Fact]
+    public void DocumentEditFormOpensANewPaymentReadyToSaveOrDrop()
+    {
+        DocumentEditForm form = Open(new DocumentEditForm(AccountTypes.Payment));
+        Assert.Equal(DataHelper.EditMode.NewState, Field<DataHelper.EditMode>(form, "editMode"));
+        Assert.False(Field<SimpleButton>(form, "acceptButton").Enabled);
+        Assert.True(Field<SimpleButton>(form, "cancelButton").Enabled);
+        Assert.True(Field<SimpleButton>(form, "refreshButton").Enabled);
+        Assert.Contains("admin", Field<LabelControl>(form, "statusLabel").Text);
+    }
+
+    [Fact]
+    public void DocumentEditFormRefusesToSaveWithoutACategory()
+    {
+        DocumentEditForm form = Open(new DocumentEditForm(AccountTypes.Payment));
+        List<string> shown = Modal.Answer(() => Field<SimpleButton>(form, "cancelButton").PerformClick());
+        Assert.Equal(new[] { "-1292026745" }, shown);
+    }
+
+    [Fact]
+    public void DocumentEditFormAsksForACategoryBeforeSearching()
+    {
+        DocumentEditForm form = Open(new DocumentEditForm(AccountTypes.Payment));
+        List<string> shown = Modal.Answer(() => Field<SimpleButton>(form, "browseButton").PerformClick());
+        Assert.Equal(new[] { "-1292030448" }, shown);
+    }
+
+    [Fact]
+    public void DocumentEditFormDropsAnUnsavedDocumentAndOffersANewOne()
+    {
+        DocumentEditForm form = Open(new DocumentEditForm(AccountTypes.Payment));
+        ComboBoxEdit warehouse = Field<ComboBoxEdit>(form, "categoryEdit");
+        PickWarehouse(warehouse, () => Field<ComboBinder>(form, "comboBinder").FillWarehouses(warehouse, DataHelper.EditMode.NewState, out bool locked));
+        List<string> shown = Modal.Answer(() => Field<SimpleButton>(form, "refreshButton").PerformClick(), DialogResult.Yes);
+        Assert.Equal(new[] { "-1292190026" }, shown);
+        Assert.Equal(DataHelper.EditMode.SuccessState, Field<DataHelper.EditMode>(form, "editMode"));
+        Assert.True(Field<SimpleButton>(form, "acceptButton").Enabled);
+        Modal.Answer(() => Field<SimpleButton>(form, "acceptButton").PerformClick());
+        Assert.Equal(DataHelper.EditMode.NewState, Field<DataHelper.EditMode>(form, "editMode"));
+    }
+
+    [Fact]
+    public void DocumentEditFormSearchesTheFreeOpenItemsOfItsCategory()
+    {
+        DocumentEditForm form = Open(new DocumentEditForm(AccountTypes.Payment));
+        Sql("INSERT INTO open_item (item_code, item_type) VALUES ('docs1-INV1', 'docs1-T'), ('docs1-INV2', 'docs1-T')");
+        Sql("UPDATE open_item SET taken_by = 'docs1-PAY' WHERE item_code = 'docs1-INV1'");
+        LookUpEdit category = Field<LookUpEdit>(form, "categoryLookup");
+        DataTable categories = new DataTable();
+        categories.Columns.Add("code");
+        categories.Rows.Add("docs1-T");
+        category.Properties.DataSource = categories;
+        category.Properties.ValueMember = category.Properties.DisplayMember = "code";
+        category.EditValue = "docs1-T";
+        DataTable listed = null;
+        Action<Form> pick = dialog =>
+        {
+            listed = (DataTable)Field<DevExpress.XtraGrid.GridControl>(dialog, "gridControl").DataSource;
+            Field<SimpleButton>(dialog, "okButton").PerformClick();
+        };
+        Assert.Equal(new[] { "SearchDialog" }, Modal.Answer(() => Field<SimpleButton>(form, "browseButton").PerformClick(), pick));
+        Assert.Equal(new[] { "docs1-INV2" }, listed.Rows.Cast<DataRow>().Select(r => (string)r["item_code"]));
+        Assert.Equal("docs1-INV2", Field<TextEdit>(form, "codeEdit").EditValue);
+    }
+
+    // ---------------------------------------------------------------- DocumentEditForm2
+
+    [Fact]
+    public void DocumentEditForm2OpensANewReceiptAndRefusesToSaveItWithoutAnAccount()
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt));
+        Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
+        Assert.False(Field<SimpleButton>(form, "saveButton").Enabled);
+        Assert.Equal(new[] { "-1292026745" }, Modal.Answer(() => Field<SimpleButton>(form, "clearButton").PerformClick()));
+    }
+
+    [Fact]
+    public void DocumentEditForm2DropsTheNewReceiptAndStartsAnother()
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt));
+        Assert.Equal(new[] { "-1292779760" }, Modal.Answer(() => Field<SimpleButton>(form, "refreshButton").PerformClick(), DialogResult.Yes));
+        Assert.Equal(DataHelper.EditMode.View, Field<DataHelper.EditMode>(form, "editMode"));
+        Modal.Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick());
+        Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
     }
 
     // ---------------------------------------------------------------- DocumentEditForm3
@@ -183,6 +279,25 @@ public class Docs1Tests : IDisposable
         Assert.Equal(new[] { "docs1-nobody: -1291988250 (Delete)" }, Modal.Answer(() => Field<SimpleButton>(list, "btnDelete").PerformClick()));
     }
 
+    // ---------------------------------------------------------------- EntrySearchForm
+
+    [Fact]
+    public void EntrySearchFormAddOpensANewPayment()
+    {
+        EntrySearchForm search = Open(new EntrySearchForm(ViewModes.Ledger));
+        Assert.Null(Field<DevExpress.XtraGrid.GridControl>(search, "gridControl").DataSource);
+        Modal.Answer(() => Field<SimpleButton>(search, "addButton").PerformClick());
+        DocumentEditForm opened = Application.OpenForms.OfType<DocumentEditForm>().Single();
+        Assert.Equal(AccountTypes.Payment, Field<string>(opened, "accountType"));
+    }
+
+    [Fact]
+    public void EntrySearchFormAsksForARowToEditOrDelete()
+    {
+        EntrySearchForm search = Open(new EntrySearchForm(ViewModes.Detail));
+        Assert.Equal(new[] { "-1292807696" }, Modal.Answer(() => Field<SimpleButton>(search, "editButton").PerformClick()));
+        Assert.Equal(new[] { "-1292632852" }, Modal.Answer(() => Field<SimpleButton>(search, "deleteButton").PerformClick()));
+    }
 }
 
 /// <summary>Answers the modal windows a job opens, from a timer on the test's own thread.</summary>
