@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Data;
 using DevExpress.XtraEditors;
@@ -74,5 +75,68 @@ internal sealed partial class ComboBinder
         days = DataHelper.ToInt(row["credit_days"]);
         DataRow credit = this.First("SELECT credit_limit FROM customer_credit WHERE customer_code = @code AND branch = @branch", "code", account, "branch", AppSettings.BranchCode);
         limit = credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
+    }
+
+    /// <summary>
+    /// The customer voucher's settlement rows (<paramref name="settled"/>: source document, amount,
+    /// amount again) rebuilt from its lines: each live line's received amount summed under the
+    /// source document it settles. A source whose lines were removed (<paramref name="removed"/>)
+    /// keeps a row with nothing settled, so that its balance is posted back. The margin, the
+    /// percent, the data access and the note take no part in the sums.
+    /// </summary>
+    public static void ebb(DataTable lines, ref DataTable settled, DataTable removed, decimal margin, decimal percent,
+        DataAccess database, string note)
+    {
+        string codeColumn = StringResolver.sen(-1292165310);
+        string amountColumn = StringResolver.sen(-1292165291);
+        string loadedColumn = StringResolver.sen(-1292165277);
+        if (settled == null)
+        {
+            settled = new DataTable();
+            settled.Columns.Add(codeColumn);
+            settled.Columns.Add(amountColumn, typeof(decimal));
+            settled.Columns.Add(loadedColumn, typeof(decimal));
+        }
+        List<string> removedCodes = new List<string>();
+        if (removed != null)
+        {
+            foreach (DataRow row in removed.Rows)
+            {
+                removedCodes.Add(DataHelper.aqkc(row[codeColumn]));
+            }
+        }
+        settled.Rows.Clear();
+        foreach (string code in removedCodes)
+        {
+            settled.Rows.Add(code, 0m, 0m);
+        }
+        if (lines == null)
+        {
+            return;
+        }
+        foreach (DataRow line in lines.Rows)
+        {
+            if (line.RowState == DataRowState.Deleted)
+            {
+                continue;
+            }
+            string code = DataHelper.aqkc(line[StringResolver.sen(-1292127566)]);
+            if (code.Length == 0)
+            {
+                continue;
+            }
+            decimal amount = DataHelper.aqke(line[StringResolver.sen(-1292127633)]);
+            DataRow total = null;
+            foreach (DataRow row in settled.Rows)
+            {
+                if (DataHelper.aqkc(row[codeColumn]) == code)
+                {
+                    total = row;
+                }
+            }
+            total = total ?? settled.Rows.Add(code, 0m, 0m);
+            total[amountColumn] = DataHelper.aqke(total[amountColumn]) + amount;
+            total[loadedColumn] = total[amountColumn];
+        }
     }
 }

@@ -200,7 +200,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // The edit permission check only applies to Edit and Amend. New documents are confirmed
         // without it.
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Amend)
-            if (!tnj.aop(StringResolver.sen(-1292193941), AccessChecker.AccessLevel.Edit, true, out tnv))
+            if (!tnj.aop(StringResolver.sen(-1292193941), AccessChecker.AccessLevel.Edit, true, out authorizerCode))
                 return;
 
         string dbName;
@@ -289,7 +289,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // The audit entry is skipped when suppressClose is set.
                 if (!suppressClose)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, tnv);
+                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
                 }
 
                 CloseOpenChildForms();
@@ -349,7 +349,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void OnNewClick(object sender, EventArgs e)
     {
-        if (!tnj.aop(StringResolver.sen(-1292193941), AccessChecker.AccessLevel.Add, true, out tnv))
+        if (!tnj.aop(StringResolver.sen(-1292193941), AccessChecker.AccessLevel.Add, true, out authorizerCode))
             return;
 
         // A new document cannot start while one is being edited or created. Amend mode is allowed

@@ -142,4 +142,8 @@ internal sealed partial class PriceCalculator
     public void PostExtension(string documentNo, string branch, DateTime date, string docType, decimal amount, string party, string reference, string account, ref BatchWriter batch) { this.PostPayment(documentNo, account, date, docType, amount, party, branch, reference, ref batch); }
     public void RemoveExtension(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
     public void sey(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+
+    // the customer voucher's names for the line tax and the item's tax rate
+    public decimal Calculate(decimal amount, decimal rate, string kind) { return this.sex(amount, rate, kind); }
+    public decimal Calculate(string item, out string note) { return this.sew(item, out note); }
 }

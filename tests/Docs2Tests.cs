@@ -279,6 +279,26 @@ public class Docs2Tests : IDisposable
         }
     }
 
+    [Fact]
+    public void TheVouchersSettlementRowsSumItsLinesPerSourceAndKeepARemovedSourceAtNothing()
+    {
+        System.Data.DataTable lines = new System.Data.DataTable();
+        lines.Columns.Add("-1292127566");
+        lines.Columns.Add("-1292127633", typeof(decimal));
+        lines.Rows.Add("INV-1", 40m);
+        lines.Rows.Add("INV-2", 5m);
+        lines.Rows.Add("INV-1", 2.5m);
+        System.Data.DataTable removed = new System.Data.DataTable();
+        removed.Columns.Add("-1292165310");
+        removed.Rows.Add("INV-3");
+        System.Data.DataTable settled = null;
+
+        ComboBinder.ebb(lines, ref settled, removed, 0m, 0m, null, string.Empty);
+
+        Assert.Equal(new[] { "INV-3=0", "INV-1=42.5", "INV-2=5" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(
+            System.Linq.Enumerable.Cast<System.Data.DataRow>(settled.Rows), r => r["-1292165310"] + "=" + ((decimal)r["-1292165291"]).ToString(System.Globalization.CultureInfo.InvariantCulture))));
+    }
+
     // ---------------------------------------------------------------- helpers
 
     /// <summary>
