@@ -63,6 +63,7 @@ internal partial class MainWindow : Form
         AddItem(toolsMenu, "ActivationForm", () => new ActivationForm(MacAddress(), AppSettings.Port));
         this.AddDocs1Items();
         this.AddDocs2Items();
+        this.AddCostingItems();
         this.AddEntryItems();
         this.AddItemFormsItems();
         this.AddJournalItems();

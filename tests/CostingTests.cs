@@ -25,11 +25,6 @@ public class CostingTests : IDisposable
         Sql("INSERT INTO users (name, password_hash, is_admin) VALUES (@p0, crypt('pw', gen_salt('bf')), true)", this.user);
         AccessChecker.AccessLevel2 = this.user;
         this.window = new MainWindow();
-        // Until the lead wires AddCostingItems into the main window's menu, the test adds the items.
-        if (MenuItem(this.window.MainMenuStrip.Items, "AllocationForm (accv)") == null)
-        {
-            this.window.AddCostingItems();
-        }
         this.window.WindowState = FormWindowState.Normal;
         this.window.Show();
     }
