@@ -139,4 +139,33 @@ internal sealed partial class ComboBinder
             total[loadedColumn] = total[amountColumn];
         }
     }
+
+    // ---- the customer voucher (DocumentTotalsForm)
+
+    /// <summary>The serials the voucher gives out that are not in stock (empty when all are).</summary>
+    public string ebc(DataTable serials, DateTime date) { return this.ebd(serials, date); }
+
+    /// <summary>The closed-period notice of the voucher's date (the same for each of its lines).</summary>
+    public string ebc(DataTable lines, DateTime date, string documentKind) { return this.GetPeriodNotice(date); }
+
+    /// <summary>The currency the customer's documents are kept in.</summary>
+    public string ebg(string customer) { return this.GetStatus(customer); }
+
+    /// <summary>
+    /// The voucher's currency defaults: the currency's rate. The currency table keeps no accounts
+    /// and no tags, so those the caller holds stay as they are.
+    /// </summary>
+    public void ebb(string currency, ref decimal rate, ref string firstAccount, ref string firstTag, ref string secondAccount, ref string secondTag)
+    {
+        rate = this.GetRate(currency);
+    }
+
+    /// <summary>The customer's defaults without the carrier and tax code.</summary>
+    public void ebb(string customer, out string address, out string contact, out string currency, out string taxMode, out string account,
+        out int creditDays, out decimal creditLimit, out string taxRule, out decimal taxRate, out string name, out string company)
+    {
+        string carrier, taxCode;
+        this.ebb(customer, out address, out contact, out currency, out taxMode, out account, out creditDays, out creditLimit, out taxRule,
+            out taxRate, out name, out company, out carrier, out taxCode);
+    }
 }

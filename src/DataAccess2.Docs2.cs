@@ -34,4 +34,25 @@ internal sealed partial class DataAccess2
 
     /// <summary>The line's location, as the customer voucher reads it back.</summary>
     public string jnb() { return this.GetLocationCode(); }
+
+    // ---- the customer voucher's line lookup (DocumentTotalsForm): what it stores, read back by its cell handler
+
+    public void SetRemark(string value) { this.SetRemarks(value); }
+
+    /// <summary>The line's cost (read back under apdb); a text that is no number gives none.</summary>
+    public void SetCost(decimal value) { this.jmx(value); }
+
+    public void SetCost(string value)
+    {
+        decimal parsed;
+        this.SetCost(decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out parsed) ? parsed : 0m);
+    }
+
+    /// <summary>The item's category (read back under jna).</summary>
+    public void SetAttribute1(string value) { this.SetCategory(value); }
+    public void SetAttribute2(string value) { this.jnd(value); }
+    public void SetAttribute3(string value) { this.jnc(value); }
+    public void SetRate1(decimal value) { this.jmw(value); }
+    public void SetRate2(decimal value) { this.jmy(value); }
+    public void SetRate3(decimal value) { this.jmv(value); }
 }

@@ -45,14 +45,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 this.paymentEdit.Focus();
                 if (this.postButton.Enabled)
                 {
-                    this.OnNewClick(null, null);
+                    this.OnPostClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.F12:
                 e.Handled = true;
                 if (this.finishButton.Enabled)
                 {
-                    this.OnPostClick(null, null);
+                    this.OnNewClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.P:
@@ -597,7 +597,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
             newUnit = e.Value.ToString();
-            convertedPrice = this.priceCalculator.ConvertPrice(itemCode, currentUnit, newUnit, currentPrice);
+            convertedPrice = this.priceCalculator.sex(itemCode, currentUnit, newUnit, currentPrice);
             // The converted price is rounded to the configured number of decimal places. For
             // example, with 2 places, 12.345 becomes 12.34, because Math.Round rounds half to even
             // by default.
@@ -608,7 +608,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             string amountNote = System.Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292745024)));
             decimal lineTotal = this.priceCalculator.Calculate(quantity, amount, amountNote);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292725084), lineTotal);
-            decimal unitFactor = this.priceCalculator.ConvertPrice(itemCode, newUnit, decimal.One);
+            decimal unitFactor = this.priceCalculator.Calculate(itemCode, newUnit, decimal.One);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292202894), unitFactor);
         }
     }

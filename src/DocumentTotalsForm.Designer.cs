@@ -136,7 +136,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         }
       }
 
-      if (editMode == (DataHelper.EditMode) 1)
+      if (editMode == DataHelper.EditMode.Edit)
       {
         documentNumber = tmp;
         if (0 == AppSettings.ajsx)
@@ -598,7 +598,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         RebuildSubItems(documentKey);
         RebuildLines(documentKey);
         LoadAllRows(documentKey);
-        editMode = (DataHelper.EditMode) 2;
+        editMode = DataHelper.EditMode.View;
         tst();
         OnSelectionChanged
           ( null, (DevExpress.Data.SelectionChangedEventArgs) null );

@@ -17,7 +17,7 @@ public sealed partial class DocumentTotalsForm
     private DevExpress.XtraEditors.TextEdit documentNumberEdit;
     private DevExpress.XtraEditors.DateEdit documentDateEdit;
     private DevExpress.XtraEditors.TextEdit codePrefixEdit;
-    private DevExpress.XtraEditors.TextEdit customerLookup;
+    private DevExpress.XtraEditors.LookUpEdit customerLookup;
     private DevExpress.XtraEditors.ComboBoxEdit accountCombo;
     private DevExpress.XtraEditors.ComboBoxEdit currencyCombo;
     private DevExpress.XtraEditors.ComboBoxEdit categoryCombo;
@@ -70,7 +70,7 @@ public sealed partial class DocumentTotalsForm
         this.documentNumberEdit = new DevExpress.XtraEditors.TextEdit();
         this.documentDateEdit = new DevExpress.XtraEditors.DateEdit();
         this.codePrefixEdit = new DevExpress.XtraEditors.TextEdit();
-        this.customerLookup = new DevExpress.XtraEditors.TextEdit();
+        this.customerLookup = new DevExpress.XtraEditors.LookUpEdit();
         this.accountCombo = new DevExpress.XtraEditors.ComboBoxEdit();
         this.currencyCombo = new DevExpress.XtraEditors.ComboBoxEdit();
         this.categoryCombo = new DevExpress.XtraEditors.ComboBoxEdit();
@@ -318,9 +318,9 @@ public sealed partial class DocumentTotalsForm
         buttonPanel.Dock = DockStyle.Bottom;
         buttonPanel.Height = 34;
         this.postButton.Name = "postButton";
-        this.postButton.Text = "New";
+        this.postButton.Text = "Post";
         this.postButton.AutoSize = true;
-        this.postButton.Click += new EventHandler(this.OnNewClick);
+        this.postButton.Click += new EventHandler(this.OnPostClick);
         buttonPanel.Controls.Add(this.postButton);
         this.saveButton.Name = "saveButton";
         this.saveButton.Text = "Save";
@@ -328,9 +328,9 @@ public sealed partial class DocumentTotalsForm
         this.saveButton.Click += new EventHandler(this.OnSaveClick);
         buttonPanel.Controls.Add(this.saveButton);
         this.finishButton.Name = "finishButton";
-        this.finishButton.Text = "Void";
+        this.finishButton.Text = "New";
         this.finishButton.AutoSize = true;
-        this.finishButton.Click += new EventHandler(this.OnPostClick);
+        this.finishButton.Click += new EventHandler(this.OnNewClick);
         buttonPanel.Controls.Add(this.finishButton);
         this.lookupButton.Name = "lookupButton";
         this.lookupButton.Text = "Customer";

@@ -4,7 +4,8 @@ internal partial class MainWindow
     /// <summary>
     /// The customer list (RecordPickerForm), the supplier list (RecordBrowserForm2) and the purchase
     /// and sales order lists (RecordBrowserForm) as list windows (the forms open them as pickers
-    /// too), and the invoice editor that only DialogRunner creates, of DialogRunner's type.
+    /// too), the invoice editor that only DialogRunner creates, of DialogRunner's type, and a new customer
+    /// voucher of the kind DialogRunner gives it.
     /// </summary>
     internal void AddDocs2Items()
     {
@@ -13,5 +14,6 @@ internal partial class MainWindow
         AddItem(recordsMenu, "RecordBrowserForm (" + ViewModes.Purchase + ")", () => new RecordBrowserForm(ViewModes.Purchase));
         AddItem(recordsMenu, "RecordBrowserForm (" + ViewModes.Sales + ")", () => new RecordBrowserForm(ViewModes.Sales));
         AddItem(documentsMenu, "DocumentEditorForm", () => new DocumentEditorForm(AccountTypes.accn));
+        AddItem(documentsMenu, "DocumentTotalsForm (" + AccountTypes.accv + ")", () => new DocumentTotalsForm(string.Empty, AccountTypes.accv));
     }
 }

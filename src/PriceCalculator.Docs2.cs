@@ -146,4 +146,29 @@ internal sealed partial class PriceCalculator
     // the customer voucher's names for the line tax and the item's tax rate
     public decimal Calculate(decimal amount, decimal rate, string kind) { return this.sex(amount, rate, kind); }
     public decimal Calculate(string item, out string note) { return this.sew(item, out note); }
+
+    // ---------------------------------------------------------------- the customer voucher's line postings
+
+    /// <summary>The customer voucher's line on its stock card (the goods go out as on a sale), under the voucher's name.</summary>
+    public void sew(string lineId, string documentNo, string parent, string docType, string location, string item, decimal quantity, string unit, decimal cost, ref BatchWriter batch) { this.Post(lineId, documentNo, parent, docType, string.Empty, location, item, quantity, unit, cost, ref batch); }
+
+    /// <summary>Removes the stock card of a voucher line (taken off, changed or voided).</summary>
+    public void sex(string lineId, string documentNo, string parent, string item, ref BatchWriter batch) { this.Post(lineId, documentNo, parent, item, ref batch); }
+
+    /// <summary>A line's discount rate looked up under its item and parent (the parent's when it has one).</summary>
+    public decimal sew(string item, string parent, out string note) { return this.GetSupplierRate(item, parent, out note); }
+
+    /// <summary>The price in <paramref name="unit"/> of what costs <paramref name="baseCost"/> in <paramref name="baseUnit"/>.</summary>
+    public decimal sew(string item, string baseUnit, string unit, decimal baseCost) { return this.sex(item, baseUnit, unit, baseCost); }
+
+    /// <summary>
+    /// The stock card of one serial a voucher line gives out: one unit of the item leaves the
+    /// location at the serial's price (added beside the line's other serials, which keep theirs).
+    /// </summary>
+    public void PostSerialCard(string lineId, string documentNo, string parent, string docType, string location, string item, string serial, decimal price, ref BatchWriter batch)
+    {
+        this.AddStockCard(lineId, documentNo, this.GetServerTime(), docType, location, item, decimal.MinusOne, string.Empty, price, price, 0m, 0m, ref batch);
+    }
+
+    public void sew(string lineId, string documentNo, string parent, string docType, string location, string item, string serial, decimal price, ref BatchWriter batch) { this.PostSerialCard(lineId, documentNo, parent, docType, location, item, serial, price, ref batch); }
 }

@@ -361,3 +361,20 @@ CREATE TABLE IF NOT EXISTS w_kclb (
     JBMC text,
     MXMC text
 );
+
+-- == Document forms, part 2: the customer voucher (DocumentTotalsForm) ==
+
+-- The voucher's header, its lines and the numbers of the vouchers moved to history, under the
+-- names the form gives them (its columns are named by the form's hidden keys).
+CREATE TABLE IF NOT EXISTS voucher_header (
+    document_no text PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS voucher_line (
+    line_id text PRIMARY KEY,
+    document_no text NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS voucher_history (
+    document_no text PRIMARY KEY
+);

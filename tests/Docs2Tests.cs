@@ -297,6 +297,72 @@ public class Docs2Tests : IDisposable
             System.Linq.Enumerable.Cast<System.Data.DataRow>(settled.Rows), r => r["-1292165310"] + "=" + ((decimal)r["-1292165291"]).ToString(System.Globalization.CultureInfo.InvariantCulture))));
     }
 
+    [Fact]
+    public void TheDocumentsMenuOpensANewVoucherWhichIsNotSavedWithoutACustomer()
+    {
+        using (MainWindow window = new MainWindow())
+        {
+            window.Show();
+            ToolStripMenuItem documents = (ToolStripMenuItem)window.MainMenuStrip.Items["documentsMenu"];
+            documents.DropDownItems["DocumentTotalsForm (" + AccountTypes.accv + ")"].PerformClick();
+            DocumentTotalsForm voucher = (DocumentTotalsForm)window.MdiChildren[0];
+            Click(voucher, "finishButton");
+            Click(voucher, "saveButton");
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "-1292202667" }, this.messages.ToArray());
+        }
+    }
+
+    [Fact]
+    public void DialogRunnersUnattendedResaveOfAnUnreadableVoucherIsRefusedForItsEmptyNumber()
+    {
+        using (DocumentTotalsForm voucher = new DocumentTotalsForm("V-" + this.code, AccountTypes.accv))
+        {
+            string message;
+            voucher.tsn();
+            Assert.Equal(-1, voucher.tsm(out message));
+            Assert.Equal(string.Empty, Get<Control>(voucher, "documentNumberEdit").Text);
+            Assert.Equal(new[] { "-1292802673" }, this.messages.ToArray());
+        }
+    }
+
+    [Fact]
+    public void AVoucherLinesStockCardIsWrittenAsGoodsOutAndRemovedWithTheLine()
+    {
+        PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
+        BatchWriter batch = new BatchWriter();
+        batch.mdv();
+        prices.sew("L-" + this.code, this.code, "P", "VT", "W1", "I-1", 3m, string.Empty, 2.5m, ref batch);
+        string error;
+        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal("-3.0000|2.5000", Convert.ToString(Sql("SELECT quantity || '|' || cost FROM stock_card WHERE document_no = @p0", this.code)));
+
+        batch = new BatchWriter();
+        batch.mdv();
+        prices.sex("L-" + this.code, this.code, "P", "I-1", ref batch);
+        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0L, Sql("SELECT count(*) FROM stock_card WHERE document_no = @p0", this.code));
+    }
+
+    [Fact]
+    public void TheVouchersCurrencyGivesItsRate()
+    {
+        Sql("INSERT INTO currency (code, rate) VALUES (@p0, 7.25)", this.code);
+        try
+        {
+            decimal rate = 0m;
+            string account = "A", tag = string.Empty;
+            new ComboBinder(AppContext.CurrentUser).ebb(this.code, ref rate, ref account, ref tag, ref account, ref tag);
+            Assert.Equal(7.25m, rate);
+            Assert.Equal("A", account);
+        }
+        finally
+        {
+            Sql("DELETE FROM currency WHERE code = @p0", this.code);
+        }
+    }
+
     // ---------------------------------------------------------------- helpers
 
     /// <summary>
