@@ -904,13 +904,13 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         LineEditorDialog objEditor = new LineEditorDialog(linesTable, detailsTable, categoryTable, sLineId, sItemCode, sCode, accountType, sCustomer, categoryCombo.Text, nPrice, nBaseQty, sStatus, fLocked);
 
-        objEditor.SetCategory(categoryCombo2.Text);
-        objEditor.SetPrice(nLinePrice);
-        objEditor.SetPriceReadOnly(readOnlyColumn.ReadOnly);
+        objEditor.SetReportTitle(categoryCombo2.Text);
+        objEditor.SetTotal(nLinePrice);
+        objEditor.SetLocked(readOnlyColumn.ReadOnly);
         objEditor.ShowDialog();
 
         // The editor's price is written back even when the dialog was cancelled.
-        nLinePrice = objEditor.GetPrice();
+        nLinePrice = objEditor.ReadTotalValue();
 
         gridView.SetRowCellValue(nRow, StringResolver.Resolve(-1292764141), nLinePrice);
         gridView.RefreshData();

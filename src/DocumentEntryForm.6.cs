@@ -449,13 +449,13 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         LookupDialog frm = new LookupDialog();
 
         // Only a result of 1 applies the pick. Any other result clears the customer.
-        if (frm.apbf() == 1)
+        if (frm.ShowPicker() == 1)
         {
             aftd.ebb(customerLookup, StringResolver.sen(-1292802192));
-            customerLookup.EditValue = frm.gsw();
+            customerLookup.EditValue = frm.GetSelectedResult();
             // The category comes from the picked customer, and totals are refreshed before afzw
             // runs.
-            categoryCombo.EditValue = aftd.ebg(frm.gsw());
+            categoryCombo.EditValue = aftd.ebg(frm.GetSelectedResult());
             RefreshTotals();
             afzw();
             return;

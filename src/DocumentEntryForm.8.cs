@@ -159,9 +159,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.customerLookup.Properties.NullText = "";
         this.customerLookup.Size = new System.Drawing.Size(129, 20);
         this.customerLookup.TabIndex = 3;
-        this.customerLookup.EditValueChanged += new System.EventHandler(this.OnCustomerLookupValueChanged);
-        this.customerLookup.Enter += new System.EventHandler(this.OnCustomerLookupEnter);
-        this.customerLookup.Validated += new System.EventHandler(this.OnCustomerLookupValidated);
+        this.customerLookup.EditValueChanged += new System.EventHandler(this.OnCustomerChanged);
+        this.customerLookup.Enter += new System.EventHandler(this.OnFieldEntered);
+        this.customerLookup.Validated += new System.EventHandler(this.OnCustomerLeave);
         // 
         // cancelButton
         // 
@@ -172,7 +172,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.cancelButton.Size = new System.Drawing.Size(28, 24);
         this.cancelButton.TabIndex = 10;
         this.cancelButton.TabStop = false;
-        this.cancelButton.Click += new System.EventHandler(this.OnCancelButtonClick);
+        this.cancelButton.Click += new System.EventHandler(this.OnPickDescription);
         // 
         // accountEdit
         // 
@@ -190,8 +190,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.descriptionEdit.Properties.ValidateOnEnterKey = true;
         this.descriptionEdit.Size = new System.Drawing.Size(96, 20);
         this.descriptionEdit.TabIndex = 9;
-        this.descriptionEdit.Enter += new System.EventHandler(this.OnDescriptionEnter);
-        this.descriptionEdit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnDescriptionKeyDown);
+        this.descriptionEdit.Enter += new System.EventHandler(this.OnFieldEntered);
+        this.descriptionEdit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnCodePreviewKeyDown);
         // 
         // priceEdit
         // 
@@ -206,8 +206,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.priceEdit.Properties.ValidateOnEnterKey = true;
         this.priceEdit.Size = new System.Drawing.Size(96, 20);
         this.priceEdit.TabIndex = 13;
-        this.priceEdit.EditValueChanged += new System.EventHandler(this.OnPriceEditValueChanged);
-        this.priceEdit.Enter += new System.EventHandler(this.OnPriceEditEnter);
+        this.priceEdit.EditValueChanged += new System.EventHandler(this.OnRateChanged);
+        this.priceEdit.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // imageEdit
         // 
@@ -229,7 +229,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.importButton.TabStop = false;
         this.importButton.Text = StringResolver.GetString(-1292794826);
         this.importButton.Click += new System.EventHandler(this.OnDeleteClicked);
-        this.importButton.Enter += new System.EventHandler(this.OnImportButtonEnter);
+        this.importButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // titleLabel
         // 
@@ -250,7 +250,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.saveButton.Size = new System.Drawing.Size(27, 23);
         this.saveButton.TabIndex = 5;
         this.saveButton.TabStop = false;
-        this.saveButton.Click += new System.EventHandler(this.OnSaveButtonClick);
+        this.saveButton.Click += new System.EventHandler(this.OnCustomerPick);
         // 
         // percentEdit
         // 
@@ -297,8 +297,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.categoryCombo.Properties.ValidateOnEnterKey = true;
         this.categoryCombo.Size = new System.Drawing.Size(96, 20);
         this.categoryCombo.TabIndex = 12;
-        this.categoryCombo.SelectedIndexChanged += new System.EventHandler(this.OnCategorySelectedIndexChanged);
-        this.categoryCombo.Enter += new System.EventHandler(this.OnCategoryEnter);
+        this.categoryCombo.SelectedIndexChanged += new System.EventHandler(this.OnCategoryChanged);
+        this.categoryCombo.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // dateEdit
         // 
@@ -312,8 +312,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         new DevExpress.XtraEditors.Controls.EditorButton()});
         this.dateEdit.Size = new System.Drawing.Size(129, 20);
         this.dateEdit.TabIndex = 2;
-        this.dateEdit.EditValueChanged += new System.EventHandler(this.OnDateEditValueChanged);
-        this.dateEdit.Enter += new System.EventHandler(this.OnDateEditEnter);
+        this.dateEdit.EditValueChanged += new System.EventHandler(this.OnFieldChanged2);
+        this.dateEdit.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // codeEdit
         // 
@@ -323,8 +323,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.codeEdit.Properties.ValidateOnEnterKey = true;
         this.codeEdit.Size = new System.Drawing.Size(129, 20);
         this.codeEdit.TabIndex = 0;
-        this.codeEdit.EditValueChanged += new System.EventHandler(this.OnCodeEditValueChanged);
-        this.codeEdit.Enter += new System.EventHandler(this.OnCodeEditEnter);
+        this.codeEdit.EditValueChanged += new System.EventHandler(this.OnFieldChanged3);
+        this.codeEdit.Enter += new System.EventHandler(this.OnFieldEntered);
         this.codeEdit.Leave += new System.EventHandler(this.OnFilterTextEntered);
         // 
         // gridControl
@@ -347,9 +347,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.gridControl.TabIndex = 1;
         this.gridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
         this.gridView});
-        this.gridControl.Enter += new System.EventHandler(this.OnGridEnter);
+        this.gridControl.Enter += new System.EventHandler(this.OnFieldEntered);
         this.gridControl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnGridKeyDown);
-        this.gridControl.Leave += new System.EventHandler(this.OnGridLeave);
+        this.gridControl.Leave += new System.EventHandler(this.OnTotalsRequested);
         // 
         // gridView
         // 
@@ -394,11 +394,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.gridView.InitNewRow += new DevExpress.XtraGrid.Views.Grid.InitNewRowEventHandler(this.OnInitNewRow);
         this.gridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.OnFocusedRowChanged);
         this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnCellValueChanged);
-        this.gridView.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnCellValueChanging);
+        this.gridView.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnLineValueChanged);
         this.gridView.InvalidRowException += new DevExpress.XtraGrid.Views.Base.InvalidRowExceptionEventHandler(this.OnInvalidRowException);
         this.gridView.ValidateRow += new DevExpress.XtraGrid.Views.Base.ValidateRowEventHandler(this.OnRowValidating);
         this.gridView.RowUpdated += new DevExpress.XtraGrid.Views.Base.RowObjectEventHandler(this.OnRowUpdated);
-        this.gridView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnGridViewKeyDown);
+        this.gridView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnCodeKeyDown);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.OnValidatingEditor);
         // 
         // colPrice
@@ -824,7 +824,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.runButton.TabIndex = 0;
         this.runButton.Text = StringResolver.GetString(-1292800610);
         this.runButton.Click += new System.EventHandler(this.OnNewClicked);
-        this.runButton.Enter += new System.EventHandler(this.OnRunButtonEnter);
+        this.runButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // reportButton
         // 
@@ -834,8 +834,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.reportButton.Size = new System.Drawing.Size(84, 24);
         this.reportButton.TabIndex = 3;
         this.reportButton.Text = StringResolver.GetString(-1292806678);
-        this.reportButton.Click += new System.EventHandler(this.OnReportButtonClick);
-        this.reportButton.Enter += new System.EventHandler(this.OnReportButtonEnter);
+        this.reportButton.Click += new System.EventHandler(this.OnShowDetail);
+        this.reportButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // printButton
         // 
@@ -846,7 +846,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.printButton.TabIndex = 2;
         this.printButton.Text = StringResolver.GetString(-1292816689);
         this.printButton.Click += new System.EventHandler(this.OnSaveClicked);
-        this.printButton.Enter += new System.EventHandler(this.OnPrintButtonEnter);
+        this.printButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // contentPanel
         // 
@@ -866,7 +866,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.closeButton.TabIndex = 0;
         this.closeButton.Text = StringResolver.GetString(-1292806758);
         this.closeButton.Click += new System.EventHandler(this.OnCloseClicked);
-        this.closeButton.Enter += new System.EventHandler(this.OnCloseButtonEnter);
+        this.closeButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // refreshButton
         // 
@@ -877,13 +877,13 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.refreshButton.TabIndex = 1;
         this.refreshButton.Text = StringResolver.GetString(-1292825494);
         this.refreshButton.Click += new System.EventHandler(this.OnRefreshClicked);
-        this.refreshButton.Enter += new System.EventHandler(this.OnRefreshButtonEnter);
+        this.refreshButton.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // refreshTimer
         // 
         this.refreshTimer.Enabled = true;
         this.refreshTimer.Interval = 1000;
-        this.refreshTimer.Tick += new System.EventHandler(this.OnRefreshTimerTick);
+        this.refreshTimer.Tick += new System.EventHandler(this.OnUpdateTimestamp);
         // 
         // headerPanel
         // 
@@ -908,7 +908,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.reportButton2.TabIndex = 102;
         this.reportButton2.TabStop = false;
         this.reportButton2.Text = StringResolver.GetString(-1292196013);
-        this.reportButton2.Click += new System.EventHandler(this.OnReportButton2Click);
+        this.reportButton2.Click += new System.EventHandler(this.OnLineDetailsClicked);
         // 
         // detailsButton
         // 
@@ -926,8 +926,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.noteEdit.Name = StringResolver.GetString(-1292794464);
         this.noteEdit.Size = new System.Drawing.Size(189, 20);
         this.noteEdit.TabIndex = 10;
-        this.noteEdit.EditValueChanged += new System.EventHandler(this.OnNoteEditValueChanged);
-        this.noteEdit.Enter += new System.EventHandler(this.OnNoteEditEnter);
+        this.noteEdit.EditValueChanged += new System.EventHandler(this.OnFieldChanged4);
+        this.noteEdit.Enter += new System.EventHandler(this.OnFieldEntered);
         // 
         // noteCaptionLabel
         // 
@@ -1058,7 +1058,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.categoryCombo2.Properties.ValidateOnEnterKey = true;
         this.categoryCombo2.Size = new System.Drawing.Size(96, 20);
         this.categoryCombo2.TabIndex = 11;
-        this.categoryCombo2.SelectedIndexChanged += new System.EventHandler(this.OnCategory2SelectedIndexChanged);
+        this.categoryCombo2.SelectedIndexChanged += new System.EventHandler(this.OnCategoryReload);
         // 
         // noteLabel
         // 
