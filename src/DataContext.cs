@@ -6,7 +6,7 @@ using System.Data.SQLite;
 /// A local SQLite database file (a package or the program's local profile) that scripts run on:
 /// Connect(path) names the file, Connect() opens it, ExecuteCommand runs a statement, Close closes it.
 /// </summary>
-internal sealed class DataContext
+internal sealed partial class DataContext
 {
     private string path = string.Empty;
     private SQLiteConnection connection;
