@@ -177,7 +177,7 @@ public sealed class RecordEditForm : XtraForm
             Form form = Application.OpenForms[i];
             if (form.Name.Equals(StringResolver.Get(-1292780788)))
             {
-                ((RecordListForm)form).RefreshList();
+                ((RecordListForm)form).LoadData();
             }
         }
     }
