@@ -269,13 +269,13 @@ public sealed class RecordPickerForm2 : XtraForm
         }
         else if ((NAST_iMaxRecords + 1) == 1)
         {
-            AKbtn_Next.Enabled = false;
-            AKbtn_Prev.Enabled = true;
+            AKbtn_Next.Enabled = true;
+            AKbtn_Prev.Enabled = false;
         }
         else if ((NAST_iMaxRecords + 1) == NAST_iMaxPageIndex)
         {
-            AKbtn_Next.Enabled = true;
-            AKbtn_Prev.Enabled = false;
+            AKbtn_Next.Enabled = false;
+            AKbtn_Prev.Enabled = true;
         }
         else
         {
@@ -394,18 +394,18 @@ public sealed class RecordPickerForm2 : XtraForm
 
 
     /// <summary>
-    /// Next moves the page index down by one and Prev moves it up by one. The enable rules in
-    /// RefreshRecords are based on these directions.
+    /// Next moves the page index up by one and Prev moves it down by one (they went the other
+    /// way, Next to the page before, with the enable rules in RefreshRecords to match).
     /// </summary>
     private void btn_Next_Click(object sender, EventArgs e)
     {
-        NAST_iMaxRecords = NAST_iMaxRecords - 1;
+        NAST_iMaxRecords = NAST_iMaxRecords + 1;
         RefreshRecords();
     }
 
     private void btn_Prev_Click(object sender, EventArgs e)
     {
-        NAST_iMaxRecords = NAST_iMaxRecords + 1;
+        NAST_iMaxRecords = NAST_iMaxRecords - 1;
         RefreshRecords();
     }
 

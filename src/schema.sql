@@ -361,3 +361,18 @@ CREATE TABLE IF NOT EXISTS w_kclb (
     JBMC text,
     MXMC text
 );
+
+-- == Record forms ==
+
+-- The cash float masters, under the names CodeEditForm's own SQL gives them (ItemListForm2 lists them).
+CREATE TABLE IF NOT EXISTS listmodal (
+    kmodal text PRIMARY KEY,
+    nmodal text NOT NULL DEFAULT '',
+    nominal numeric NOT NULL DEFAULT 0
+);
+
+-- DesignerForm's partner types, under the names that form's own SQL gives them.
+CREATE TABLE IF NOT EXISTS pos_partner_type (
+    partner_type text PRIMARY KEY,
+    description text NOT NULL DEFAULT ''
+);

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Xunit;
+
+/// <summary>
+/// The record and small forms, made as the records menu makes them (or as the form that opens
+/// them does) and run through their own handlers on values the test types; every modal window a
+/// job opens is answered by <see cref="Modals"/>.
+/// </summary>
+public class RecordsTests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+
+    public RecordsTests()
+    {
+        Program.LoadSettings();
+        AppContext.UserId = "admin";
+    }
+
+    public void Dispose()
+    {
+        DataLayerTests.Remove("listmodal", "kmodal", "M" + Run);
+        DataLayerTests.Remove("pos_partner_type", "partner_type", "P" + Run);
+    }
+
+    [Fact]
+    public void TheRecordsMenuOpensThePartnerTypeListAsAChildOfTheMainWindow()
+    {
+        using (MainWindow window = new MainWindow())
+        {
+            ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
+            if (records.DropDownItems["RecordPickerForm2"] == null)
+            {
+                window.AddRecordsItems();
+            }
+            window.Show();
+            Modals.Run(() => records.DropDownItems["RecordPickerForm2"].PerformClick());
+            Form list = Assert.IsType<RecordPickerForm2>(window.MdiChildren.Single());
+            list.Close();
+        }
+    }
+
+    [Fact]
+    public void RecordEditFormRefusesAnEmptyCodeAndShowsTheServersRefusalOfASave()
+    {
+        RecordEditForm form = new RecordEditForm();
+        Modals.Run(() => form.Show());
+        Assert.Equal(new[] { StringResolver.Get(-1292780973) }, Modals.Run(() => Click(form, "SaveButton")));
+        ItemsTests.Field<TextEdit>(form, "codeEdit").Text = "R" + Run;
+        ItemsTests.Field<TextEdit>(form, "nameEdit").Text = "record";
+        // The table's name is a string-table key, so the server refuses the insert and the
+        // form's error dialog names the code.
+        Assert.Equal(new[] { string.Format(StringResolver.Get(-1292780612), "R" + Run) }, Modals.Run(() => Click(form, "SaveButton")));
+        form.Close();
+    }
+
+    [Fact]
+    public void DesignerFormFromThePartnerTypeListAddsAPartnerType()
+    {
+        DesignerForm form = new DesignerForm();
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<TextEdit>(form, "txtCode").Text = "P" + Run;
+        Assert.Equal(new[] { "Please input description" }, Modals.Run(() => Click(form, "btnSave")));
+        ItemsTests.Field<TextEdit>(form, "txtName").Text = "wholesale";
+        Modals.Run(() => Click(form, "btnSave"));
+        DataTable rows = new DataAccess(AppContext.CurrentUser).GetRows("pos_partner_type", "partner_type", "P" + Run);
+        Assert.Equal("wholesale", rows.Rows[0]["description"]);
+        // The dialog stays open and empty for the next partner type.
+        Assert.Equal(string.Empty, ItemsTests.Field<TextEdit>(form, "txtCode").Text);
+        form.Close();
+    }
+
+    [Fact]
+    public void ThePartnerTypeListsEditWithNoRowSaysSo()
+    {
+        RecordPickerForm2 list = new RecordPickerForm2();
+        Modals.Run(() => list.Show());
+        Assert.Equal(new[] { StringResolver.sen(-1292807696) }, Modals.Run(() => Click(list, "btn_CustomerModify")));
+        list.Close();
+    }
+
+    [Fact]
+    public void TheCodeListsSearchButtonSearchesAndKeepsTheTypedText()
+    {
+        RecordPickerForm3 list = new RecordPickerForm3();
+        Modals.Run(() => list.Show());
+        TextEdit search = ItemsTests.Field<TextEdit>(list, "txtSearch");
+        search.Text = "abc";
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(list, "btnSearch").PerformClick());
+        Assert.Equal("abc", search.Text);
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(list, "btnClear").PerformClick());
+        Assert.Equal(string.Empty, search.Text);
+        list.Close();
+    }
+
+    [Fact]
+    public void SimpleEditFormRefusesAnEmptyNameAndShowsTheServersRefusalOfASave()
+    {
+        SimpleEditForm form = new SimpleEditForm();
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<TextEdit>(form, "codeEdit").Text = "S" + Run;
+        List<string> refused = Modals.Run(() => Click(form, "saveButton"));
+        Assert.Single(refused);
+        ItemsTests.Field<TextEdit>(form, "nameEdit").Text = "simple";
+        List<string> failed = Modals.Run(() => Click(form, "saveButton"));
+        Assert.Single(failed);
+        Assert.NotEqual(refused, failed);
+        form.Close();
+    }
+
+    [Fact]
+    public void CodeEditFormAddsAMasterAndTheOpenMasterListShowsIt()
+    {
+        ItemListForm2 list = new ItemListForm2();
+        Modals.Run(() => list.Show());
+        CodeEditForm form = new CodeEditForm();
+        Modals.Run(() => form.Show());
+        Assert.Equal(new[] { "MODAL masih kosong." }, Modals.Run(() => Click(form, "bSimpan")));
+        ItemsTests.Field<TextEdit>(form, "tKodeModal").Text = "M" + Run;
+        ItemsTests.Field<TextEdit>(form, "tNamaModal").Text = "float";
+        ItemsTests.Field<TextEdit>(form, "tNominalModal").EditValue = 150m;
+        Assert.Equal(new[] { string.Format("MODAL : {0} telah berhasil DITAMBAH.", "M" + Run) }, Modals.Run(() => Click(form, "bSimpan")));
+        DataTable shown = (DataTable)ItemsTests.Field<DevExpress.XtraGrid.GridControl>(list, "gridControl").DataSource;
+        DataRow row = shown.Select("kmodal = 'M" + Run + "'").Single();
+        Assert.Equal(150m, Convert.ToDecimal(row["nominal"]));
+        form.Close();
+        list.Close();
+    }
+
+    [Fact]
+    public void AmountEntryFormsSaveIsRefusedByTheServerSaysSoAndCloses()
+    {
+        AmountEntryForm form = new AmountEntryForm(0m, DateTime.Today);
+        Modals.Run(() => form.Show());
+        List<string> shown = Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "btnSimpan").PerformClick());
+        Assert.Single(shown);
+        Assert.Equal(1, form.GetDialogResult());
+        Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void ANewCashOrderWithoutANumberIsRefused()
+    {
+        RecordEditForm4 form = new RecordEditForm4(AccountTypes.CashPayment);
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<TextEdit>(form, "textNumber").Text = string.Empty;
+        List<string> shown = Modals.Run(() => Click(form, "buttonSave"));
+        Assert.Contains(StringResolver.sen(-1292802673), shown);
+        Modals.Run(() => form.Close(), f => f.DialogResult = DialogResult.No);
+    }
+
+    [Fact]
+    public void ReportDataSetBuilderGivesNothingWhenTheInvoiceCannotBeRead()
+    {
+        Assert.Null(new ReportDataSetBuilder("C" + Run).BuildDataSet());
+    }
+
+    private static void Click(Form form, string button)
+    {
+        string name = button.EndsWith("_Click") ? button : button + "_Click";
+        form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+}
