@@ -67,6 +67,7 @@ internal partial class MainWindow : Form
         this.AddEntryItems();
         this.AddItemFormsItems();
         this.AddJournalItems();
+        this.AddRecordsItems();
     }
 
     /// <summary>Adds to the menu an item that opens the form that <paramref name="create"/> makes.</summary>
