@@ -7,7 +7,8 @@ internal partial class MainWindow
     /// The record group's forms that nothing else opens, with the arguments their constructors
     /// take: the partner type list (it opens DesignerForm), the code and name list (it opens
     /// SimpleEditForm), a new master record, a new cash order (of the cash payment type), the cash
-    /// float masters' list with a new master beside it, and the shift's opening cash for today.
+    /// float masters' list with a new master beside it, the shift's opening cash for today, and the
+    /// settings screen of the stored options.
     /// </summary>
     internal void AddRecordsItems()
     {
@@ -18,5 +19,6 @@ internal partial class MainWindow
         AddItem(recordsMenu, "ItemListForm2", () => new ItemListForm2());
         AddItem(recordsMenu, "CodeEditForm", () => new CodeEditForm());
         AddItem(recordsMenu, "AmountEntryForm", () => new AmountEntryForm(0m, DateTime.Today));
+        AddItem(recordsMenu, "LookupSettingsForm", () => new LookupSettingsForm());
     }
 }

@@ -156,6 +156,37 @@ public class RecordsTests : IDisposable
         Assert.Null(new ReportDataSetBuilder("C" + Run).BuildDataSet());
     }
 
+    [Fact]
+    public void TheSettingsScreenFromTheMenuShowsTheStoredOptionsAndHidesTheTwoPairs()
+    {
+        string key = StringResolver.sen(-1292805554);
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.SetQuery("INSERT INTO app_option (key, value) VALUES (@key, @value) ON CONFLICT (key) DO UPDATE SET value = @value");
+        access.AddParameter("key", key);
+        access.AddParameter("value", "D" + Run);
+        access.ExecuteCommand();
+        try
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                ToolStripMenuItem records = (ToolStripMenuItem)window.MainMenuStrip.Items["recordsMenu"];
+                window.Show();
+                Modals.Run(() => records.DropDownItems["LookupSettingsForm"].PerformClick());
+                LookupSettingsForm form = Assert.IsType<LookupSettingsForm>(window.MdiChildren.Single());
+                Assert.Equal("D" + Run, ItemsTests.Field<ComboBoxEdit>(form, "aeoq").EditValue);
+                Assert.Equal(string.Empty, ItemsTests.Field<ComboBoxEdit>(form, "aeot").EditValue);
+                Assert.False(ItemsTests.Field<ComboBoxEdit>(form, "aewr").Visible);
+                Assert.False(ItemsTests.Field<LabelControl>(form, "aewq").Visible);
+                Assert.True(ItemsTests.Field<ComboBoxEdit>(form, "aeoq").Visible);
+                form.Close();
+            }
+        }
+        finally
+        {
+            DataLayerTests.Remove("app_option", "key", key);
+        }
+    }
+
     private static void Click(Form form, string button)
     {
         string name = button.EndsWith("_Click") ? button : button + "_Click";
