@@ -162,11 +162,11 @@ public sealed partial class PricingForm : XtraForm
 
         // On edit, the previous account lines and journal are reversed under the stored document
         // number before reposting, which may differ from the number now in the text box.
-        if (mode == EditMode.Edit)
+        if (mode == DataHelper.EditMode.Edit)
         {
             number = documentNumber;
 
-            if (AppSettings.ajsx == bf.gpKTVT) PostAccountLines(number, ref batch);
+            if (AppSettings.ajsx == AppSettings.CalculationMode.Serial) PostAccountLines(number, ref batch);
 
             journalPoster.sfb(number, branchCode, StringResolver.sen(-1292826780), ref batch);
         }
@@ -189,7 +189,7 @@ public sealed partial class PricingForm : XtraForm
                     pairKey = number + DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
                 }
 
-                if (AppSettings.ajsx == bf.gpKTVT)
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
                 {
                     // bankEdit.EditValue is dereferenced directly, so a null bank selection throws
                     // here.
@@ -202,7 +202,7 @@ public sealed partial class PricingForm : XtraForm
                 // A new voucher must only contain rows of the expected type; the first other row
                 // shows the expected type and aborts with -1, leaving earlier rows already queued
                 // in the batch.
-                if (mode == EditMode.New)
+                if (mode == DataHelper.EditMode.New)
                 {
                     string expected = string.Empty;
                     if (entryTable != null)
@@ -216,7 +216,7 @@ public sealed partial class PricingForm : XtraForm
 
                 entryKey = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
 
-                if (AppSettings.ajsx == bf.gpKTVT)
+                if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
                 {
                     journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref batch);
                     journalPoster.sew(itemCode, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
@@ -564,7 +564,7 @@ public sealed partial class PricingForm : XtraForm
 
         // Inserts when the number is not yet known or the form is in new mode; otherwise updates
         // the row found by documentNumber, which lets a renumbered voucher overwrite its old row.
-        if (!comboLoader.aowz(number) || mode == EditMode.New)
+        if (!comboLoader.aowz(number) || mode == DataHelper.EditMode.New)
         {
             batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292880809));
             batch.mdv(StringResolver.sen(-1292880829), number);
@@ -590,7 +590,7 @@ public sealed partial class PricingForm : XtraForm
             batch.mdv(StringResolver.sen(-1292880925), documentId);
             batch.mdv(StringResolver.sen(-1292431137), aail);
             // A negative dueDays while editing falls back to the value loaded from the database.
-            if (mode == EditMode.Edit && dueDays < 0)
+            if (mode == DataHelper.EditMode.Edit && dueDays < 0)
             {
                 batch.mdv(StringResolver.sen(-1292430556), aaig);
             }

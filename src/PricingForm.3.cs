@@ -185,7 +185,7 @@ public sealed partial class PricingForm
 			{
 			}
 			// Runs after the due date and the day count are set.
-			this.RefreshSummary();
+			this.RefreshSummary(null, null);
 
 			this.sourceAddress = DataHelper.ToText(table.Rows[0][StringResolver.Resolve(-1292430117)]);
 
@@ -219,7 +219,7 @@ public sealed partial class PricingForm
 			this.BuildAuxiliaryRowsV(documentType);
 			this.BuildAuxiliaryRowsW(documentType);
 			this.BuildDetailRows(documentType);
-			this.mode = EditMode.Edit;
+			this.mode = DataHelper.EditMode.Edit;
 
 			// The locks below run after ApplyEditState, so within this method they have the final
 			// say over those controls.

@@ -128,7 +128,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 		if(((System.Object)((DevExpress.XtraEditors.BaseEdit)this.unitCombo).EditValue) != null &&
 			((System.Object)((DevExpress.XtraEditors.BaseEdit)this.unitCombo).EditValue).ToString() == unit)
 		{
-			this.HandleUnitChanged(null,null);
+			this.ApplyUnitConversion(null,null);
 		}
 
 		// Recalculates lines when the selected account changes under this confirm mode, then
@@ -243,7 +243,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 					this.remarkMemo.Focus();
 					if(this.lineDeleteButton.Enabled == true)
 					{
-						this.OnLineDeleteClicked(null, null);
+						this.OnDeleteClicked(null, null);
 					}
 				}
 				break;
@@ -264,7 +264,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 			case System.Windows.Forms.Keys.F2:
 				if(this.addButton.Enabled == true)
 				{
-					this.OnAddClicked(null, null);
+					this.HandleAddClick(null, null);
 				}
 				break;
 			case System.Windows.Forms.Keys.F4:
@@ -276,7 +276,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 			case System.Windows.Forms.Keys.F7:
 				if(this.findButton.Enabled == true)
 				{
-					this.OnFindClicked(null, null);
+					this.LookupItemCode(null, null);
 				}
 				break;
 			default:
@@ -397,7 +397,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 	private void OpenPaymentView(System.Object sender, System.EventArgs e)
 	{
 		DataHelper.OpenView(Messages.PaymentView);
-		this.OpenPaymentDetails(sender,e);
+		this.OpenSelectionDialog(sender,e);
 	}
 	
 	private void OpenDispatchView(System.Object sender, System.EventArgs e)
@@ -534,7 +534,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 		dialog = new ValueEditorDialog(StringResolver.Resolve(-1292030024),this.fourthNote);
 		// This first ShowInput call's result is ignored. Only the second call decides whether the
 		// note is updated.
-		dialog.ShowInput(Messages.CalculateNet());
+		dialog.ShowInput(Messages.vbe());
 		if(dialog.ShowInput() == 1)
 		{
 			this.fourthNote = dialog.GetValue();
@@ -882,7 +882,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 				this.comboLoader.ApplyDiscounts(itemCode
 					,this.ledgerCode
 					,unitName
-					,this.GetSourceCode()
+					,this.GetPriceLevel()
 					,price
 					,ref discount1
 					,ref discount2
@@ -1049,7 +1049,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 				this.comboLoader.ApplyDiscounts(itemCode
 					,this.ledgerCode
 					,unitName
-					,this.GetSourceCode()
+					,this.GetPriceLevel()
 					,price
 					,ref discount1
 					,ref discount2

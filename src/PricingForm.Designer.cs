@@ -71,7 +71,7 @@ public sealed partial class PricingForm : XtraForm
                 }
                 else if (branchCode2.Equals(StringResolver.sen(-1292827420)))
                 {
-                    taxRate = journalPoster.sex(codeEdit.Text, out var defaultTaxCode);
+                    taxRate = journalPoster.GetDocumentTaxRate(codeEdit.Text, out var defaultTaxCode);
                     taxCode = defaultTaxCode;
                 }
                 else
@@ -160,7 +160,7 @@ public sealed partial class PricingForm : XtraForm
                 discount1 = 0;
             }
 
-            comboLoader.ebb(itemCode, ledgerCode, unit, apyx(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
+            comboLoader.ebb(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
             aajm = true;
             if (aajm)
             {
@@ -846,7 +846,7 @@ public sealed partial class PricingForm : XtraForm
             }
         }
 
-        aark();
+        UpdateTotals();
         needsRefresh = true;
     }
 }

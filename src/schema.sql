@@ -314,3 +314,65 @@ CREATE TABLE IF NOT EXISTS cost_use (
     layer_document text NOT NULL,
     quantity numeric(18,4) NOT NULL
 );
+
+-- == Pricing and handler-host forms ==
+
+-- The rate of each tax code that a document names (PriceCalculator.GetDocumentTaxRate).
+CREATE TABLE IF NOT EXISTS tax_rate (
+    code text PRIMARY KEY,
+    rate numeric(9,4) NOT NULL DEFAULT 0
+);
+
+-- Codes that stand for an item (a pack's barcode): the item, and the quantity and price the code
+-- stands for, 0 when it stands for none (RateProvider).
+CREATE TABLE IF NOT EXISTS item_alias (
+    alias text PRIMARY KEY,
+    item_code text NOT NULL,
+    quantity numeric(18,4) NOT NULL DEFAULT 0,
+    price numeric(18,4) NOT NULL DEFAULT 0
+);
+
+-- A customer's orders at a branch, open until a document closes them (ItemCodeResolver).
+CREATE TABLE IF NOT EXISTS sales_order (
+    order_no text PRIMARY KEY,
+    account_code text NOT NULL,
+    branch text NOT NULL DEFAULT '',
+    order_date date NOT NULL DEFAULT CURRENT_DATE,
+    closed boolean NOT NULL DEFAULT false
+);
+
+-- A customer's discount mode and four discount rates, for an item or (item_code '') for all
+-- (ComboBinder.LookupItemRates).
+CREATE TABLE IF NOT EXISTS customer_discount (
+    customer_code text NOT NULL,
+    item_code text NOT NULL DEFAULT '',
+    mode text NOT NULL DEFAULT '',
+    discount1 numeric(9,4) NOT NULL DEFAULT 0,
+    discount2 numeric(9,4) NOT NULL DEFAULT 0,
+    discount3 numeric(9,4) NOT NULL DEFAULT 0,
+    discount4 numeric(9,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (customer_code, item_code)
+);
+
+-- An item's four discount rates at a price level (ComboBinder.ApplyDiscounts).
+CREATE TABLE IF NOT EXISTS item_discount (
+    item_code text NOT NULL,
+    price_level text NOT NULL,
+    discount1 numeric(9,4) NOT NULL DEFAULT 0,
+    discount2 numeric(9,4) NOT NULL DEFAULT 0,
+    discount3 numeric(9,4) NOT NULL DEFAULT 0,
+    discount4 numeric(9,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (item_code, price_level)
+);
+
+-- The most shipping a customer's documents may carry (ComboBinder.GetShippingLimit).
+CREATE TABLE IF NOT EXISTS shipping_limit (
+    customer_code text PRIMARY KEY,
+    amount numeric(18,4) NOT NULL DEFAULT 0
+);
+
+-- The price that goes with an amount: the fee of the highest band it reaches (Messages.LookupPrice).
+CREATE TABLE IF NOT EXISTS amount_fee (
+    min_amount numeric(18,4) PRIMARY KEY,
+    fee numeric(18,4) NOT NULL DEFAULT 0
+);
