@@ -400,6 +400,13 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ClearFields()
     {
+        // The tables come first: the editors' change handlers below read them.
+        this.maxLineNumber = 0;
+        this.ClearEntryTable();
+        this.ClearItemsTable();
+        this.ClearDetailTable();
+        this.ClearGrid();
+        this.grid.DataSource = this.entryTable;
         foreach (BaseEdit text in new BaseEdit[] { this.numberEdit, this.codeEdit, this.documentEdit, this.filterEdit, this.partnerEdit,
             this.currencyEdit, this.taxCodeEdit, this.paymentTermEdit, this.deliveryEdit, this.referenceEdit, this.extraCodeEdit,
             this.commissionEdit, this.payerNameEdit, this.aama, this.remarkMemo, this.memoEdit, this.accountLookup,
@@ -437,12 +444,6 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         this.dueDays = this.aaig = 0;
         this.flagOne = false;
         this.documentLoaded = this.isDirty = this.hasChanges = this.isNewRow = this.priceChanged = false;
-        this.maxLineNumber = 0;
-        this.ClearEntryTable();
-        this.ClearItemsTable();
-        this.ClearDetailTable();
-        this.ClearGrid();
-        this.grid.DataSource = this.entryTable;
         this.UpdateTotals();
     }
 
@@ -511,7 +512,8 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         AddColumns(this.entryTable, typeof(decimal), -1292202894);
         AddColumns(this.entryTable, typeof(DateTime), -1292744732);
         AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
-        AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292025973);
+        AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292025973, -1292813691, -1292534219);
+        AddColumns(this.entryTable, typeof(string), -1292764272);
         this.maxLineNumber = 0;
         this.aaer = 0;
     }

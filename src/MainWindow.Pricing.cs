@@ -1,0 +1,16 @@
+/// <summary>The menu items of the pricing and handler-host forms (the lead wires AddPricingItems into AddItems).</summary>
+internal partial class MainWindow
+{
+    /// <summary>
+    /// The pricing form, which only DialogRunner opens otherwise, once for each of the two document
+    /// types DialogRunner gives it, entered by the signed-in user.
+    /// </summary>
+    internal void AddPricingItems()
+    {
+        foreach (string type in new string[] { AccountTypes.accz, AccountTypes.acda })
+        {
+            string documentType = type;
+            AddItem(documentsMenu, "PricingForm (" + documentType + ")", () => new PricingForm(AccessChecker.AccessLevel2, documentType));
+        }
+    }
+}
