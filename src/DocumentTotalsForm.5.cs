@@ -32,7 +32,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             case System.Windows.Forms.Keys.F9:
                 if (this.saveButton.Enabled)
                 {
-                    this.SaveClick(null, null);
+                    this.OnSaveClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.F11:
@@ -45,14 +45,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 this.paymentEdit.Focus();
                 if (this.postButton.Enabled)
                 {
-                    this.PostClick(null, null);
+                    this.OnPostClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.F12:
                 e.Handled = true;
                 if (this.finishButton.Enabled)
                 {
-                    this.FinishClick(null, null);
+                    this.OnNewClick(null, null);
                 }
                 return;
             case System.Windows.Forms.Keys.P:
@@ -66,7 +66,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             case System.Windows.Forms.Keys.End:
                 if (e.Control)
                 {
-                    this.SummaryClick(null, null);
+                    this.OnCloseClick(null, null);
                     return;
                 }
                 if (this.marginEdit.Enabled)
@@ -118,7 +118,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     {
         if (e.KeyCode == System.Windows.Forms.Keys.Delete)
         {
-            this.DeleteRowClick(null, null);
+            this.OnRemoveItemClick(null, null);
             return;
         }
         this.HandleKeyDown(sender, e);
@@ -597,7 +597,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
             newUnit = e.Value.ToString();
-            convertedPrice = this.priceCalculator.ConvertPrice(itemCode, currentUnit, newUnit, currentPrice);
+            convertedPrice = this.priceCalculator.sex(itemCode, currentUnit, newUnit, currentPrice);
             // The converted price is rounded to the configured number of decimal places. For
             // example, with 2 places, 12.345 becomes 12.34, because Math.Round rounds half to even
             // by default.
@@ -608,7 +608,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             string amountNote = System.Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292745024)));
             decimal lineTotal = this.priceCalculator.Calculate(quantity, amount, amountNote);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292725084), lineTotal);
-            decimal unitFactor = this.priceCalculator.ConvertPrice(itemCode, newUnit, decimal.One);
+            decimal unitFactor = this.priceCalculator.Calculate(itemCode, newUnit, decimal.One);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292202894), unitFactor);
         }
     }
@@ -809,7 +809,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             this.discountPercentEdit.Enabled = false;
             this.noteText = string.Empty;
         }
-        this.RecalculateCost();
+        this.RecalculateDiscounts();
     }
     private void RefreshAndSave(object sender, System.EventArgs e)
     {

@@ -136,7 +136,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         }
       }
 
-      if (editMode == (DataHelper.EditMode) 1)
+      if (editMode == DataHelper.EditMode.Edit)
       {
         documentNumber = tmp;
         if (0 == AppSettings.ajsx)
@@ -597,10 +597,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         RebuildItems(documentKey);
         RebuildSubItems(documentKey);
         RebuildLines(documentKey);
-        tsq(documentKey);
-        editMode = (DataHelper.EditMode) 2;
+        LoadAllRows(documentKey);
+        editMode = DataHelper.EditMode.View;
         tst();
-        tsm
+        OnSelectionChanged
           ( null, (DevExpress.Data.SelectionChangedEventArgs) null );
         if (tms > decimal.Zero)
         {

@@ -2,10 +2,10 @@
 internal partial class MainWindow
 {
     /// <summary>
-    /// The document lists and searches that nothing else opens, each with the mode its code knows;
-    /// the edit forms open from them (DocumentEditForm3 and DocumentEntryForm2 from DocumentListForm,
-    /// DocumentEditForm from EntrySearchForm). DocumentEditForm2 has no opener, so it gets one item a
-    /// voucher type.
+    /// The document lists and searches that nothing else opens, one item for each mode their code
+    /// knows; the edit forms open from them (DocumentEditForm3 and DocumentEntryForm2 from
+    /// DocumentListForm, DocumentEditForm from EntrySearchForm). DocumentEditForm2 has no opener, so
+    /// it gets one item a voucher type.
     /// </summary>
     internal void AddDocs1Items()
     {
