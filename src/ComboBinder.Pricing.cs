@@ -88,11 +88,6 @@ internal sealed partial class ComboBinder
         discount4 = row == null ? 0m : DataHelper.ToDecimal(row["discount4"]);
     }
 
-    public void ebb(string customer, string item, out string mode, out decimal discount1, out decimal discount2, out decimal discount3, out decimal discount4)
-    {
-        this.LookupItemRates(customer, item, out mode, out discount1, out discount2, out discount3, out discount4);
-    }
-
     /// <summary>
     /// The item's four discounts at the price level (item_discount) take the place of the given
     /// ones; without such discounts the given ones stay. The ledger, unit, price and tax flag do
@@ -119,12 +114,6 @@ internal sealed partial class ComboBinder
         this.ApplyDiscounts(item, ledger, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
     }
 
-    public void ebb(string item, string ledger, string unit, string level, decimal price, ref decimal discount1, ref decimal discount2,
-        ref decimal discount3, ref decimal discount4, string taxFlag)
-    {
-        this.ApplyDiscounts(item, ledger, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
-    }
-
     /// <summary>
     /// Empty when a line's net price reaches the standard price (or there is none); otherwise the
     /// two prices, as the warning the form shows. With <paramref name="ask"/> the text asks whether
@@ -140,11 +129,54 @@ internal sealed partial class ComboBinder
         return ask ? text + " ?" : text;
     }
 
-    public string ebb(decimal netPrice, decimal standardPrice, bool ask) { return this.CheckCost(netPrice, standardPrice, ask); }
 
     /// <summary>The customer's default account option (DefaultOptions.aeyp); empty when none is set.</summary>
     public string FindSourceCode(string customer)
     {
         return new DefaultOptions().aeyp(customer ?? string.Empty) ?? string.Empty;
+    }
+
+    // ---------------------------------------------------------------- the handler-host form (HandlerHostForm)
+
+    public bool IsStoreActive(string warehouse) { return this.IsWarehouseOpen(warehouse); }
+    public string GetPostingReminder(DateTime date) { return this.GetPeriodNotice(date); }
+    public string CheckDetailPeriod(DataTable lines, DateTime date) { return this.CheckStockPeriod(lines, date); }
+    public string CheckHeaderPeriod(DataTable lines, DateTime date) { return this.CheckStockPeriod(lines, date); }
+    public void RegisterOpen(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+    public void BindItems(DevExpress.XtraEditors.Repository.RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
+
+    /// <summary>Whether the staff code (a sales person) stands among the parties.</summary>
+    public bool IsStaffActive(string staff)
+    {
+        return this.First("SELECT 1 FROM party WHERE code = @code", "code", staff ?? string.Empty) != null;
+    }
+
+    /// <summary>The customer's credit limit at the session's branch (customer_credit); 0, no limit, when none is set.</summary>
+    public decimal GetCreditLimit(string customer)
+    {
+        DataRow row = this.First("SELECT credit_limit FROM customer_credit WHERE customer_code = @code AND branch = @branch",
+            "code", customer ?? string.Empty, "branch", AppSettings.BranchCode);
+        return row == null ? 0m : DataHelper.ToDecimal(row["credit_limit"]);
+    }
+
+    /// <summary>The customer's term in days (customer_term); 0 when none is set.</summary>
+    public int aowu(string customer)
+    {
+        DataRow row = this.First("SELECT days FROM customer_term WHERE customer_code = @code", "code", customer ?? string.Empty);
+        return row == null ? 0 : Convert.ToInt32(row["days"]);
+    }
+
+    /// <summary>How often the document has been printed (document_print).</summary>
+    public int aowo(string documentNo)
+    {
+        DataRow row = this.First("SELECT prints FROM document_print WHERE document_no = @document", "document", documentNo ?? string.Empty);
+        return row == null ? 0 : Convert.ToInt32(row["prints"]);
+    }
+
+    /// <summary>The document has been printed once more.</summary>
+    public void aowp(string documentNo)
+    {
+        this.Run("INSERT INTO document_print (document_no, prints) VALUES (@document, 1) "
+            + "ON CONFLICT (document_no) DO UPDATE SET prints = document_print.prints + 1", "document", documentNo ?? string.Empty);
     }
 }

@@ -34,4 +34,48 @@ internal sealed partial class DetailSource
         }
         return result;
     }
+
+    // ---------------------------------------------------------------- the handler-host form (HandlerHostForm)
+
+    public void ShowItemDetail(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
+
+    /// <summary>Whether the code is a known account (the customer list's code): 0 when it is, -1 when not.</summary>
+    public int uxx(string code, string list)
+    {
+        DataAccess access = new DataAccess(this.connection);
+        access.SetQuery("SELECT code FROM account WHERE code = @code");
+        access.AddParameter("code", code ?? string.Empty);
+        System.Data.DataTable rows = null;
+        return access.Fill("account", ref rows, true) > 0 || rows.Rows.Count == 0 ? -1 : 0;
+    }
+
+    /// <summary>
+    /// The grid's item look-up: the item by code or barcode among the items of a type, shown when
+    /// asked; its code, name, group (its type), unit, price, type and category come back. The
+    /// item table holds none of the other values, which stay as they were.
+    /// </summary>
+    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string name, ref string group,
+        ref string unit, ref decimal price, ref string brand, ref string note, ref string specification, ref string extra, ref string type,
+        ref string piecesEach, ref string discountMode, ref decimal discount, bool show)
+    {
+        string category = string.Empty;
+        return this.FindItem(input, itemType, picture, label, ref code, ref name, ref unit, ref group, ref price, ref brand, ref type, ref note,
+            ref specification, ref category, ref extra, ref piecesEach, ref discount, ref discountMode, show);
+    }
+
+    /// <summary>
+    /// The quick entry's item look-up: the item by code or barcode, shown when asked; its code,
+    /// barcode, name, unit, price and description (its category) and type come back.
+    /// </summary>
+    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string barcode, ref string name,
+        ref string unit, ref decimal price, ref string description, ref string type, ref string sequence, ref string extra, ref string remark,
+        ref string alternateCode, ref string alternateUnit, ref decimal discount, ref string discountLabel, bool show)
+    {
+        int result = this.FindItem(input, itemType, ref code, ref barcode, ref name, ref unit, ref price, ref type, ref description);
+        if (show)
+        {
+            this.ShowPicture(code, picture, label);
+        }
+        return result;
+    }
 }

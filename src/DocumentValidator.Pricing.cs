@@ -5,8 +5,6 @@
 /// </summary>
 internal sealed partial class DocumentValidator
 {
-    /// <summary>Whether the document may be voided: 2 when other documents work off it (CheckUsage), 0 when it is free.</summary>
-    public int Validate(string documentNo, bool showMessage, int kind) { return this.CheckUsage(documentNo, showMessage); }
 
     /// <summary>What payments have settled of the document (GetPaidAmount): the shipping paid on it.</summary>
     public decimal GetPaidShipping(string documentNo) { return this.GetPaidAmount(documentNo); }
@@ -31,4 +29,7 @@ internal sealed partial class DocumentValidator
 
     /// <summary>What the document has taken of open items is free again (RemovePostings).</summary>
     public void DeleteAllocations(string documentNo, ref BatchWriter batch) { this.RemovePostings(documentNo, ref batch); }
+
+    /// <summary>What payments have settled of the document (GetPaidAmount): the credit already used on it.</summary>
+    public decimal GetCreditUsed(string documentNo) { return this.GetPaidAmount(documentNo); }
 }

@@ -33,7 +33,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         {
             return;
         }
-        this.ProcessEntry(true);
+        this.ReverseDocument(true);
         DataHelper.EndWait();
     }
 

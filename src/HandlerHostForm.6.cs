@@ -706,7 +706,7 @@ partial class HandlerHostForm
             if (answer == System.Windows.Forms.DialogResult.Yes)
             {
                 string number = string.Empty;
-                abet(out number);
+                SaveEntry(true, out number);
 
                 e.Cancel = true;
                 return;
@@ -720,7 +720,7 @@ partial class HandlerHostForm
             {
                 if (editMode == DataHelper.EditMode.New)
                 {
-                    abeu(false);
+                    ReverseDocument(false);
                 }
             }
         }

@@ -512,7 +512,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnClearClick(object sender, EventArgs e)
 	{
-		this.abew(null);
+		this.LoadLookupRows(null);
 		this.abfc();
 	}
 	private void OnEnterKeyDown(object sender, KeyEventArgs e)
@@ -590,7 +590,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			this.abbx.Focus();
 			if (this.abcx.Enabled)
 			{
-				this.abho(null, null);
+				this.OnDeleteClick(null, null);
 				return;
 			}
 			break;
@@ -616,21 +616,21 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		case Keys.F2:
 			if (this.abdg.Enabled)
 			{
-				this.abhv(null, null);
+				this.CalculateTotal(null, null);
 				return;
 			}
 			break;
 		case Keys.F4:
 			if (this.deleteButton.Enabled)
 			{
-				this.abic(null, null);
+				this.OnEditClick(null, null);
 				return;
 			}
 			break;
 		case Keys.F7:
 			if (this.abdh.Enabled)
 			{
-				this.abhw(null, null);
+				this.OnCheckCostsClick(null, null);
 				return;
 			}
 			break;
@@ -724,7 +724,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	private void OnReportVaiClick(object sender, EventArgs e)
 	{
 		DataHelper.ajtm(Messages.vai);
-		this.abhy(sender, e);
+		this.EditSettings(sender, e);
 	}
 	private void OnReportVakClick(object sender, EventArgs e)
 	{

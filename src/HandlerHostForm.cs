@@ -27,7 +27,7 @@ public sealed partial class HandlerHostForm : XtraForm
 		// In Edit mode the edit permission is checked only for interactive saves that are not
 		// reversals. Authorize also fills SelectedCode, which is later written to the header and
 		// the audit record.
-		if (editMode == EditMode.Edit && !suppressWarnings && !isReversal && !accessGate.Authorize(StringResolver.Get(-1292004797), AccessLevel.Edit, true, out SelectedCode))
+		if (editMode == DataHelper.EditMode.Edit && !suppressWarnings && !isReversal && !accessGate.Authorize(StringResolver.Get(-1292004797), AccessLevel.Edit, true, out SelectedCode))
 		{
 			return result;
 		}
@@ -94,7 +94,7 @@ public sealed partial class HandlerHostForm : XtraForm
 		}
 		if (!suppressWarnings)
 		{
-			if (editMode == EditMode.Edit)
+			if (editMode == DataHelper.EditMode.Edit)
 			{
 				// In Edit mode the store is checked only when it changed from the saved one. An
 				// empty savedStore skips the check.
@@ -254,7 +254,7 @@ public sealed partial class HandlerHostForm : XtraForm
 		}
 		DateTime postingDate = DateTime.Now;
 		int processed = 0;
-		if (editMode == EditMode.New)
+		if (editMode == DataHelper.EditMode.New)
 		{
 			// The placeholder text, compared in upper case, triggers assignment of a real number
 			// before the duplicate check.
@@ -682,7 +682,7 @@ public sealed partial class HandlerHostForm : XtraForm
 					}
 					MessageBox.Show(text, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
-				editMode = EditMode.View;
+				editMode = DataHelper.EditMode.View;
 				UpdateControlState();
 				// After an insert, the entry is always reloaded. The edit path reloads only for
 				// interactive saves.
@@ -699,14 +699,14 @@ public sealed partial class HandlerHostForm : XtraForm
 				{
 					// A status of -2 puts the form into Edit mode. Another attempt then goes
 					// through the update path rather than inserting again.
-					editMode = EditMode.Edit;
+					editMode = DataHelper.EditMode.Edit;
 				}
 				text = string.Format(StringResolver.Get(-1292203743), docNo);
 				DialogLauncher.ShowMessageDialog(text, errorText);
 				result = 1;
 			}
 		}
-		else if (editMode == EditMode.Edit)
+		else if (editMode == DataHelper.EditMode.Edit)
 		{
 			// The placeholder number cannot be saved over an existing entry.
 			if (docNumberEdit.Text.Trim().ToUpper() == StringResolver.Get(-1292803582))
@@ -1422,7 +1422,7 @@ public sealed partial class HandlerHostForm : XtraForm
 					}
 					MessageBox.Show(text, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
-				editMode = EditMode.View;
+				editMode = DataHelper.EditMode.View;
 				UpdateControlState();
 				if (!suppressWarnings)
 				{

@@ -2,8 +2,8 @@
 internal partial class MainWindow
 {
     /// <summary>
-    /// The pricing form, which only DialogRunner opens otherwise, once for each of the two document
-    /// types DialogRunner gives it, entered by the signed-in user.
+    /// The pricing form and the handler-host form, which only DialogRunner opens otherwise, each
+    /// for the document types DialogRunner gives it, entered by the signed-in user.
     /// </summary>
     internal void AddPricingItems()
     {
@@ -12,5 +12,6 @@ internal partial class MainWindow
             string documentType = type;
             AddItem(documentsMenu, "PricingForm (" + documentType + ")", () => new PricingForm(AccessChecker.AccessLevel2, documentType));
         }
+        AddItem(documentsMenu, "HandlerHostForm (" + AccountTypes.acdh + ")", () => new HandlerHostForm(AccessChecker.AccessLevel2, AccountTypes.acdh));
     }
 }

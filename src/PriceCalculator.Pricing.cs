@@ -12,33 +12,11 @@ internal sealed partial class PriceCalculator
 {
     // ---------------------------------------------------------------- prices and taxes
 
-    /// <summary>
-    /// A line's price: the item's price per unit at the document's price level for the quantity,
-    /// in the document's currency (divided by its exchange rate; a rate of 0 or 1 leaves it).
-    /// The customer does not change the price list's price.
-    /// </summary>
-    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string level, decimal rate)
-    {
-        decimal price = this.GetPrice(item, unit, level, quantity);
-        return rate > 0m && rate != 1m ? price / rate : price;
-    }
-
-    /// <summary>The same price at the line's own price level (<paramref name="lineLevel"/>) instead of the document's.</summary>
-    public decimal GetPrice(string item, string customer, string unit, decimal quantity, string level, decimal rate, string lineLevel)
-    {
-        return this.GetPrice(item, customer, unit, quantity, lineLevel, rate);
-    }
-
     public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string level, decimal rate) { return this.GetPrice(item, customer, unit, quantity, level, rate); }
     public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string level, decimal rate, string lineLevel) { return this.GetPrice(item, customer, unit, quantity, level, rate, lineLevel); }
-    public decimal sew(string item, string customer, string unit, decimal quantity, string level, decimal rate) { return this.GetPrice(item, customer, unit, quantity, level, rate); }
-    public decimal sew(string item, string customer, string unit, decimal quantity, string level, decimal rate, string lineLevel) { return this.GetPrice(item, customer, unit, quantity, level, rate, lineLevel); }
 
     /// <summary>The standard price a line's net price is checked against: the price list's price at the level.</summary>
     public decimal GetStandardPrice(string item, string unit, string level, decimal rate) { return this.sey(item, unit, level, rate); }
-
-    /// <summary>A discount amount of a line: the percentage of its gross.</summary>
-    public decimal CalculateDiscount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
 
     /// <summary>The units of one line unit, with the given fallback for a unit the item does not have.</summary>
     public decimal GetUnitFactor(string item, string unit, decimal fallback)
@@ -51,12 +29,6 @@ internal sealed partial class PriceCalculator
     {
         code = taxCode ?? string.Empty;
         return this.Ask("SELECT rate FROM tax_rate WHERE code = @p0", 0m, code);
-    }
-
-    /// <summary>The item's first price level (price_level); empty when it has none.</summary>
-    public string appk(string item)
-    {
-        return this.Ask("SELECT min(level_code) FROM price_level WHERE item_code = @p0", string.Empty, item);
     }
 
     /// <summary>The item's name, category, type and base unit (empty for an unknown item).</summary>
@@ -222,8 +194,6 @@ internal sealed partial class PriceCalculator
 
     public void RemoveLinked(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
 
-    public void DeletePayment(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
-
     /// <summary>All the document's stock cards go.</summary>
     public void RemoveEntries(string documentNo, ref BatchWriter batch)
     {
@@ -248,4 +218,148 @@ internal sealed partial class PriceCalculator
     }
 
     public void CancelBatch(string batchKey) { this.ReleaseBatch(batchKey); }
+
+    // ---------------------------------------------------------------- the handler-host form (HandlerHostForm)
+
+    /// <summary>Whether the location has stock for the line (CheckStock).</summary>
+    public bool sew(string item, decimal quantity, string unit, string location, string category, DataHelper.EditMode mode, decimal lineBaseQuantity)
+    {
+        return this.CheckStock(item, quantity, unit, location, category, mode, lineBaseQuantity);
+    }
+
+    public decimal sex(string documentNo, string currency, decimal rate, string account, string kind, ref BatchWriter batch) { return this.sew(documentNo, currency, rate, account, kind, ref batch); }
+    public void sey(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
+    public decimal ComputeTaxAlt(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal CalculateCostShare(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+    public decimal CalculateCost(decimal price, decimal units) { return this.PerBaseUnit(price, units); }
+    public int GetMutationStatus(string documentNo, string item, string lineId, string docType) { return this.GetDetailState(documentNo, item, lineId, docType); }
+    public int GetDocumentStatus(string documentNo, string docType) { return this.GetPostingState(documentNo, docType); }
+    public int ValidatePosting(string lineId, string documentNo, string docType, string party) { return this.ValidateUsage(lineId, documentNo, false); }
+
+    /// <summary>The item's stock over all its locations, in the given unit.</summary>
+    public decimal GetOpeningStock(string item, string unit)
+    {
+        decimal baseQuantity = this.Ask("SELECT sum(quantity) FROM stock_on_hand WHERE item_code = @p0", 0m, item);
+        return this.PerBaseUnit(baseQuantity, this.sey(item, unit));
+    }
+
+    /// <summary>The rate and kind of a voucher code (table voucher; 0 and empty for an unknown one).</summary>
+    public decimal GetVoucherRate(string code, out string kind)
+    {
+        kind = this.Ask("SELECT kind FROM voucher WHERE code = @p0", string.Empty, code);
+        return this.Ask("SELECT rate FROM voucher WHERE code = @p0", 0m, code);
+    }
+
+    /// <summary>The item's own first discount rate, at no price level (item_discount), and its kind (none).</summary>
+    public decimal GetDiscountRate(string item, out string kind)
+    {
+        kind = string.Empty;
+        return this.Ask("SELECT discount1 FROM item_discount WHERE item_code = @p0 AND price_level = ''", 0m, item);
+    }
+
+    /// <summary>A voucher taken on a document is written as its payment entry (PostPayment).</summary>
+    public void PostVoucher(string documentNo, string account, DateTime date, string docType, decimal amount, string customer, string branch, string note, ref BatchWriter batch)
+    {
+        this.PostPayment(documentNo, account, date, docType, amount, customer, branch, note, ref batch);
+    }
+
+    public void CancelVoucher(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+    public void ReverseTotals(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+    public void ReverseReference(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+    public void ReverseHeader(string documentNo, string docType, ref BatchWriter batch) { this.ReverseStock(documentNo, docType, ref batch); }
+    public void ReverseDetail(string documentNo, string lineId, string docType, string kind, ref BatchWriter batch) { this.RemoveStockOut(documentNo, lineId, docType, kind, ref batch); }
+    public void ReverseReturnLine(string documentNo, string lineId, string docType, string kind, ref BatchWriter batch) { this.RemoveStockOut(documentNo, lineId, docType, kind, ref batch); }
+    public void ReverseSaleLine(string documentNo, string item, string lineId, string docType, ref BatchWriter batch) { this.DeleteStockCard(documentNo, item, lineId, docType, ref batch); }
+    public void DeleteReturnLine(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
+    public void ReleaseSerial(string serialAndLine, string documentNo, string item, ref BatchWriter batch) { this.DeleteSerialEntry(serialAndLine, documentNo, item, ref batch); }
+    public void PostStatus(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
+    public void PostStockMovement(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
+
+    /// <summary>A line taken back by the document's save: its stock card is marked reversed.</summary>
+    public void SetPostingFlag(string lineId, string documentNo, string docType, global::PostingFlag flag, ref BatchWriter batch)
+    {
+        this.MarkStockCard(lineId, documentNo, docType, PostingFlag.Reverse, ref batch);
+    }
+
+    /// <summary>The line's stock card of the document goes.</summary>
+    public void sff(string documentNo, string lineId, string docType, string kind, ref BatchWriter batch)
+    {
+        Queue(batch, "DELETE FROM stock_card WHERE document_no = @document AND line_id = @line AND doc_type = @type",
+            "document", documentNo, "line", lineId, "type", docType);
+    }
+
+    /// <summary>A sale line's stock card: the goods it takes out, its amount and its discounts.</summary>
+    public void PostSaleLine(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit,
+        decimal amount, decimal lineDiscount, decimal discount, decimal netQuantity, ref BatchWriter batch)
+    {
+        this.AddStockCard(lineId, documentNo, date, docType, location, item, -quantity, unit, amount, 0m, 0m, lineDiscount + discount, ref batch);
+    }
+
+    public void PostSaleLineDeferred(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity,
+        string unit, decimal amount, decimal lineDiscount, decimal discount, ref BatchWriter batch)
+    {
+        this.PostSaleLine(lineId, documentNo, date, docType, location, item, quantity, unit, amount, lineDiscount, discount, quantity, ref batch);
+    }
+
+    /// <summary>A changed sale line's stock card, written again.</summary>
+    public void UpdateSaleLine(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit,
+        decimal amount, decimal lineDiscount, decimal discount, decimal netQuantity, ref BatchWriter batch)
+    {
+        this.UpdateStockCard(lineId, documentNo, date, docType, location, item, -quantity, unit, amount, 0m, 0m, lineDiscount + discount, ref batch);
+    }
+
+    /// <summary>A return line's stock card: the goods it brings back.</summary>
+    public void PostReturnLine(string lineId, string documentNo, DateTime date, string docType, string user, string location, string item, decimal quantity,
+        string unit, decimal netQuantity, ref BatchWriter batch)
+    {
+        this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, 0m, 0m, 0m, 0m, ref batch);
+    }
+
+    /// <summary>A return line's goods come back into the location's stock.</summary>
+    public void QueueReturnLine(string lineId, string documentNo, string location, string user, string item, decimal quantity, string place, ref BatchWriter batch)
+    {
+        this.PostStock(item, location, string.Empty, quantity, 0m, place, false, ref batch);
+    }
+
+    /// <summary>A changed return line: its old goods leave the old location again and the new ones come into the new.</summary>
+    public void QueueReturnChange(string lineId, string documentNo, string item, string user, string oldLocation, decimal oldQuantity, string oldPlace,
+        decimal oldBaseQuantity, string newLocation, decimal newQuantity, string newPlace, ref BatchWriter batch)
+    {
+        this.PostStock(item, oldLocation, string.Empty, -oldQuantity, 0m, oldPlace, false, ref batch);
+        this.PostStock(item, newLocation, string.Empty, newQuantity, 0m, newPlace, false, ref batch);
+    }
+
+    /// <summary>A removed return line's goods leave the location again.</summary>
+    public void QueueReturnReversal(string lineId, string documentNo, string location, string item, decimal quantity, string place, decimal baseQuantity, ref BatchWriter batch)
+    {
+        this.PostStock(item, location, string.Empty, -quantity, 0m, place, false, ref batch);
+    }
+
+    /// <summary>A changed sale line: its old goods come back to the old location and the new ones go out of the new.</summary>
+    public void QueueSaleChange(string lineId, string documentNo, string item, string oldLocation, decimal oldQuantity, string oldPlace, decimal oldAmount,
+        decimal oldDiscount, string newLocation, decimal newQuantity, string newPlace, decimal newAmount, decimal newDiscount, ref BatchWriter batch)
+    {
+        this.PostStock(item, oldLocation, string.Empty, oldQuantity, 0m, oldPlace, false, ref batch);
+        this.PostStock(item, newLocation, string.Empty, -newQuantity, 0m, newPlace, false, ref batch);
+    }
+
+    /// <summary>A removed sale line's goods come back to the location (in its unit).</summary>
+    public void QueueSaleReversal(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal amount,
+        decimal discount, ref BatchWriter batch)
+    {
+        this.PostStock(item, location, unit, quantity, 0m, string.Empty, true, ref batch);
+    }
+
+    /// <summary>A purchase line's cost layer under periodic stock (PostCostLayer).</summary>
+    public void PostTransfer(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal batchQuantity, ref BatchWriter batch)
+    {
+        this.PostCostLayer(lineId, documentNo, this.GetServerTime(), string.Empty, string.Empty, location, item, quantity, unit, 0m, ref batch);
+    }
+
+    /// <summary>A voided document's goods come back to the location at their unit cost.</summary>
+    public void PostAverageStock(string location, string documentNo, string batchNumber, string item, decimal quantity, string series, decimal totalCost,
+        decimal unitCost, ref BatchWriter batch)
+    {
+        this.PostStock(item, location, string.Empty, quantity, unitCost, string.Empty, false, ref batch);
+    }
 }

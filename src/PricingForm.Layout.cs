@@ -365,7 +365,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     /// no message and leaves the screen alone (isLocked2), and the form is loaded as for a new
     /// document.
     /// </summary>
-    public void PrepareHeadless()
+    public void aaqt()
     {
         this.isLocked2 = true;
         this.OnFormLoad(null, null);
@@ -375,7 +375,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     /// DialogRunner's save: the form's own save (SaveVoucher) without messages, giving its result
     /// (-1 refused by a check, 0 saved, 1 the database refused it) and its message.
     /// </summary>
-    public int SaveHeadless(out string message)
+    public int aaqs(out string message)
     {
         this.isLocked2 = true;
         return this.SaveVoucher(false, out message);
@@ -499,21 +499,21 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     private void ClearEntryTable()
     {
         this.entryTable = new DataTable(StringResolver.Get(-1292789348));
-        AddColumns(this.entryTable, typeof(string), -1292813052, -1292789343, -1292658103, -1292819850);
-        AddColumns(this.entryTable, typeof(int), -1292803230);
-        AddColumns(this.entryTable, typeof(string), -1292764032, -1292782629);
-        AddColumns(this.entryTable, typeof(decimal), -1292803198, -1292202819, -1292025861, -1292025873, -1292202932);
-        AddColumns(this.entryTable, typeof(string), -1292763996);
-        AddColumns(this.entryTable, typeof(decimal), -1292764141, -1292874886, -1292875628, -1292875691, -1292875758, -1292790349,
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292813052, -1292789343, -1292658103, -1292819850);
+        FormParts.AddColumns(this.entryTable, typeof(int), -1292803230);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292764032, -1292782629);
+        FormParts.AddColumns(this.entryTable, typeof(decimal), -1292803198, -1292202819, -1292025861, -1292025873, -1292202932);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292763996);
+        FormParts.AddColumns(this.entryTable, typeof(decimal), -1292764141, -1292874886, -1292875628, -1292875691, -1292875758, -1292790349,
             -1292875567);
-        AddColumns(this.entryTable, typeof(string), -1292202913, -1292825454, -1292219442, -1292764251);
-        AddColumns(this.entryTable, typeof(decimal), -1292725084);
-        AddColumns(this.entryTable, typeof(string), -1292658063, -1292658086, -1292658165, -1292663351, -1292030348);
-        AddColumns(this.entryTable, typeof(decimal), -1292202894);
-        AddColumns(this.entryTable, typeof(DateTime), -1292744732);
-        AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
-        AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292025973, -1292813691, -1292534219);
-        AddColumns(this.entryTable, typeof(string), -1292764272);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292202913, -1292825454, -1292219442, -1292764251);
+        FormParts.AddColumns(this.entryTable, typeof(decimal), -1292725084);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292658063, -1292658086, -1292658165, -1292663351, -1292030348);
+        FormParts.AddColumns(this.entryTable, typeof(decimal), -1292202894);
+        FormParts.AddColumns(this.entryTable, typeof(DateTime), -1292744732);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
+        FormParts.AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292025973, -1292813691, -1292534219);
+        FormParts.AddColumns(this.entryTable, typeof(string), -1292764272);
         this.maxLineNumber = 0;
         this.aaer = 0;
     }
@@ -522,42 +522,30 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     private void ClearItemsTable()
     {
         this.itemsTable = new DataTable(StringResolver.Get(-1292149093));
-        AddColumns(this.itemsTable, typeof(string), -1292813052, -1292234194, -1292789343, -1292764032, -1292149093, -1292193815);
-        AddColumns(this.itemsTable, typeof(decimal), -1292764141);
+        FormParts.AddColumns(this.itemsTable, typeof(string), -1292813052, -1292234194, -1292789343, -1292764032, -1292149093, -1292193815);
+        FormParts.AddColumns(this.itemsTable, typeof(decimal), -1292764141);
     }
 
     /// <summary>A new table of the serials in stock at the warehouse (DetailForm2's available list).</summary>
     private void ClearDetailTable()
     {
         this.detailTable = new DataTable(StringResolver.Get(-1292534707));
-        AddColumns(this.detailTable, typeof(string), -1292813052, -1292789343, -1292764032, -1292149093);
-        AddColumns(this.detailTable, typeof(decimal), -1292764141);
+        FormParts.AddColumns(this.detailTable, typeof(string), -1292813052, -1292789343, -1292764032, -1292149093);
+        FormParts.AddColumns(this.detailTable, typeof(decimal), -1292764141);
     }
 
     /// <summary>A new table of the components of the lines' packages (LoadEntries, CopyEntries).</summary>
     private void ClearGrid()
     {
         this.gridTable = new DataTable(StringResolver.Get(-1292638781));
-        AddColumns(this.gridTable, typeof(string), -1292813052, -1292233167, -1292789343, -1292658103, -1292819850, -1292764032,
+        FormParts.AddColumns(this.gridTable, typeof(string), -1292813052, -1292233167, -1292789343, -1292658103, -1292819850, -1292764032,
             -1292658218, -1292782629);
-        AddColumns(this.gridTable, typeof(decimal), -1292803198);
-        AddColumns(this.gridTable, typeof(string), -1292763996);
-        AddColumns(this.gridTable, typeof(decimal), -1292025940);
-        AddColumns(this.gridTable, typeof(string), -1292025924);
-        AddColumns(this.gridTable, typeof(decimal), -1292764141, -1292790349);
-        AddColumns(this.gridTable, typeof(string), -1292801657);
-    }
-
-    private static void AddColumns(DataTable table, Type type, params int[] keys)
-    {
-        foreach (int key in keys)
-        {
-            string name = StringResolver.Get(key);
-            if (!table.Columns.Contains(name))
-            {
-                table.Columns.Add(name, type);
-            }
-        }
+        FormParts.AddColumns(this.gridTable, typeof(decimal), -1292803198);
+        FormParts.AddColumns(this.gridTable, typeof(string), -1292763996);
+        FormParts.AddColumns(this.gridTable, typeof(decimal), -1292025940);
+        FormParts.AddColumns(this.gridTable, typeof(string), -1292025924);
+        FormParts.AddColumns(this.gridTable, typeof(decimal), -1292764141, -1292790349);
+        FormParts.AddColumns(this.gridTable, typeof(string), -1292801657);
     }
 
     // ---------------------------------------------------------------- totals and balances
@@ -680,22 +668,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
     /// <summary>Ends the edit open in the grid, so the line table holds what was last typed.</summary>
     private void EndGridEdit()
     {
-        if (this.grid.IsCurrentCellInEditMode)
-        {
-            this.grid.EndEdit();
-        }
-        DataTable table = this.grid.DataSource as DataTable;
-        if (table == null)
-        {
-            return;
-        }
-        foreach (DataRow row in table.Rows)
-        {
-            if (row.RowState != DataRowState.Deleted)
-            {
-                row.EndEdit();
-            }
-        }
+        FormParts.EndEdits(this.grid);
     }
 
     /// <summary>
@@ -892,14 +865,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         this.aaks = this.numberEdit;
         this.headerEdit = this.numberEdit;
         this.voucherEdit = this.numberEdit;
-        foreach (System.Reflection.FieldInfo field in typeof(PricingForm).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-        {
-            Control control = field.GetValue(this) as Control;
-            if (control != null && string.IsNullOrEmpty(control.Name))
-            {
-                control.Name = field.Name;
-            }
-        }
+        FormParts.NameControls(this);
 
         // header: three columns of editors, each named after its field
         Control[] header = { this.numberEdit, this.dateEdit, this.codeEdit, this.accountLookup, this.pickButton, this.loadButton,

@@ -439,3 +439,22 @@ CREATE TABLE IF NOT EXISTS amount_fee (
     min_amount numeric(18,4) PRIMARY KEY,
     fee numeric(18,4) NOT NULL DEFAULT 0
 );
+
+-- Voucher codes a document can take, with their rate and kind (PriceCalculator.GetVoucherRate).
+CREATE TABLE IF NOT EXISTS voucher (
+    code text PRIMARY KEY,
+    rate numeric(9,4) NOT NULL DEFAULT 0,
+    kind text NOT NULL DEFAULT ''
+);
+
+-- A customer's payment term in days (ComboBinder.aowu).
+CREATE TABLE IF NOT EXISTS customer_term (
+    customer_code text PRIMARY KEY,
+    days integer NOT NULL DEFAULT 0
+);
+
+-- How often each document has been printed (ComboBinder.aowo, aowp).
+CREATE TABLE IF NOT EXISTS document_print (
+    document_no text PRIMARY KEY,
+    prints integer NOT NULL DEFAULT 0
+);
