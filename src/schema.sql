@@ -377,6 +377,7 @@ CREATE TABLE IF NOT EXISTS voucher_line (
 
 CREATE TABLE IF NOT EXISTS voucher_history (
     document_no text PRIMARY KEY
+);
 
 -- == Pricing and handler-host forms ==
 
