@@ -1,4 +1,4 @@
-/// <summary>The menu items of the pricing and handler-host forms (the lead wires AddPricingItems into AddItems).</summary>
+/// <summary>The menu items of the pricing and handler-host forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>

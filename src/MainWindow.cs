@@ -64,6 +64,7 @@ internal partial class MainWindow : Form
         this.AddDocs1Items();
         this.AddDocs2Items();
         this.AddCostingItems();
+        this.AddPricingItems();
         this.AddEntryItems();
         this.AddItemFormsItems();
         this.AddJournalItems();

@@ -495,7 +495,6 @@ public class HandlerHostTests : FormDriver
     {
         using (MainWindow window = new MainWindow())
         {
-            window.AddPricingItems();
             window.Show();
             ToolStripMenuItem documents = (ToolStripMenuItem)window.MainMenuStrip.Items["documentsMenu"];
             documents.DropDownItems["PricingForm (" + AccountTypes.accz + ")"].PerformClick();
