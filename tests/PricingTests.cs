@@ -442,8 +442,7 @@ public class HandlerHostTests : FormDriver
         {
             Type(f, "nameEdit", Keys.Return);
             System.Data.DataTable lines = Get<System.Data.DataTable>(f, "entryTable");
-            System.Data.DataRow[] items = lines.Select("[" + StringResolver.Get(-1292764032) + "] <> ''");
-            name = items.Length + " " + items[0][StringResolver.Get(-1292782629)] + " " + items[0][StringResolver.Get(-1292763996)];
+            name = lines.Rows.Count + " " + lines.Rows[0][StringResolver.Get(-1292782629)] + " " + lines.Rows[0][StringResolver.Get(-1292763996)];
             Edit(f, "abab").EditValue = 12.5m;
             InvokeHandler(f, "OnPercentEdited");
             discount = (decimal)Edit(f, "abae").EditValue;

@@ -1036,7 +1036,21 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return true;
             DataRowView row = this.rows[rowIndex];
             if (row == this.newItemRow && !this.newItemRowEdited)
+            {
+                // Left empty it is no line: dropped before the grid's binding moves off it (which
+                // would save it to the table); AfterRowChange puts a new one at the bottom.
+                this.quiet++;
+                try
+                {
+                    this.newItemRow = null;
+                    row.CancelEdit();
+                }
+                finally
+                {
+                    this.quiet--;
+                }
                 return true;
+            }
             if (!this.rowDirty && !row.IsNew)
                 return true;
             int handle = this.HandleOf(rowIndex);
