@@ -83,11 +83,13 @@ internal sealed partial class ComboBinder
 
     public void GetRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth) { this.ParseRate(currency, ref rate, ref first, ref second, ref third, ref fourth); }
 
-    /// <summary>The currency the customer is billed in: the party's own, or the base currency when it has none.</summary>
+    /// <summary>The currency the customer is billed in: his account's, or the base currency when it has none.</summary>
     public string GetCategory(string customer)
     {
-        DataRow row = this.First("SELECT currency FROM party WHERE code = @code AND currency <> '' ORDER BY kind LIMIT 1", "code", customer ?? string.Empty);
-        return row == null ? AppSettings.BaseCurrency : DataHelper.ToText(row["currency"]);
+        string name, currency;
+        decimal limit;
+        this.CustomerFacts(customer, out name, out currency, out limit);
+        return currency.Length > 0 ? currency : AppSettings.BaseCurrency;
     }
 
     /// <summary>
@@ -162,4 +164,24 @@ internal sealed partial class ComboBinder
 
     public static void ebb(DataTable lines, ref DataTable totals, DataTable removed, decimal percent, decimal left, DataAccess database,
         string paymentKind, string fixedPrice, bool round) { Distribute(lines, ref totals, removed, percent, left, database, paymentKind, fixedPrice, round); }
+
+    // ---- the sales invoice (EntryEditForm4)
+
+    /// <summary>Holds the invoice for the user at the station while it is open, or frees it (SetLock).</summary>
+    public void LogView(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+
+    /// <summary>
+    /// What the invoice takes from its customer: his code, his account's name (as the note) and
+    /// currency, and his credit limit. The chart holds none of the other defaults (payment action,
+    /// extra text, count, price mode, fixed amount, category, tax rule), which come back empty or 0.
+    /// </summary>
+    public void ebb(string customer, out string code, out string note, out string currency, out string action, out string extra, out int count,
+        out decimal limit, out string pricingMode, out decimal fixedAmount, out string categoryCode, out string rate)
+    {
+        this.CustomerFacts(customer, out note, out currency, out limit);
+        code = customer ?? string.Empty;
+        action = extra = pricingMode = categoryCode = rate = string.Empty;
+        count = 0;
+        fixedAmount = 0m;
+    }
 }

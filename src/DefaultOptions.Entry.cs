@@ -37,4 +37,7 @@ internal sealed partial class DefaultOptions
 
     /// <summary>Removes the journal of a sale being voided (DeleteJournal).</summary>
     public void WriteDefaults(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
+
+    /// <summary>Removes the journal of an invoice being deleted (DeleteJournal, EntryEditForm4).</summary>
+    public void AddDeleteCommands(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
 }

@@ -21,4 +21,15 @@ internal sealed partial class DetailSource
         string unitGroup = string.Empty;
         return this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
     }
+
+    public void LoadImage(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
+
+    /// <summary>The invoice's item lookup (EntryEditForm4): the typed lookup with a storage place the item table does not keep, which stays as it was.</summary>
+    public int uxx(string itemType, string input, PictureEdit picture, LabelControl label, ref string code, ref string second,
+        ref string name, ref string unit, ref decimal price, ref string type, string filter, ref string specification,
+        DataHelper.LookupMode mode, bool show, ref string storage, ref string category, ref decimal taxRate, ref string location)
+    {
+        return this.uxx(itemType, input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, filter, ref specification,
+            mode, show, ref storage, ref category, ref taxRate);
+    }
 }

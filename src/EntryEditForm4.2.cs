@@ -734,7 +734,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void OnClosingPrompt(object sender, FormClosingEventArgs e)
     {
-        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Insert)
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
             DialogResult answer = MessageBox.Show(string.Format("Jual Faktur {0} Ovy.. ??", this.codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
@@ -749,7 +749,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 e.Cancel = true;
                 return;
             }
-            else if (answer == DialogResult.No && editMode == DataHelper.EditMode.Insert)
+            else if (answer == DialogResult.No && editMode == DataHelper.EditMode.New)
             {
                 SaveRecord(false);
             }
@@ -779,11 +779,11 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
     }
     private void OnFilterChanged(object sender, System.EventArgs e)
     {
-        RefreshItems();
+        ApplyDiscounts();
     }
     private void OnSecondFilterChanged(object sender, System.EventArgs e)
     {
-        RefreshItems();
+        ApplyDiscounts();
     }
     private void OnLoadRecord(object sender, System.EventArgs e)
     {
@@ -804,9 +804,9 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         // called directly to apply it.
         if (actionCombo.EditValue != null && actionCombo.EditValue.ToString().Equals(action))
         {
-            OnActionChanged(null, null);
+            ApplyDiscounts();
         }
 
-        RefreshItems();
+        ApplyDiscounts();
     }
 }

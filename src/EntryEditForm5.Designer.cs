@@ -186,28 +186,28 @@ public sealed partial class EntryEditForm5
 
         // header: one column of labelled editors on the left
         int top = 8;
-        this.PlaceHeader("codeEdit", this.codeEdit, ref top, -1292813033);
-        this.PlaceHeader("codeEdit2", this.codeEdit2, ref top, -1292803106);
-        this.PlaceHeader("dateEdit", this.dateEdit, ref top, -1292807496);
-        this.PlaceHeader("customerLookUp", this.customerLookUp, ref top, -1292803160);
-        this.PlaceButton("customerButton", this.customerButton, this.customerLookUp, "...");
+        EntryLayout.PlaceHeader(this, "codeEdit", this.codeEdit, ref top, -1292813033);
+        EntryLayout.PlaceHeader(this, "codeEdit2", this.codeEdit2, ref top, -1292803106);
+        EntryLayout.PlaceHeader(this, "dateEdit", this.dateEdit, ref top, -1292807496);
+        EntryLayout.PlaceHeader(this, "customerLookUp", this.customerLookUp, ref top, -1292803160);
+        EntryLayout.PlaceButton(this, "customerButton", this.customerButton, this.customerLookUp, "...");
         this.customerNameLabel.Name = "customerNameLabel";
         this.customerNameLabel.Location = new Point(110, top);
         this.customerNameLabel.Size = new Size(300, 16);
         this.Controls.Add(this.customerNameLabel);
         top += 20;
-        this.PlaceHeader("supplierLookUp", this.supplierLookUp, ref top, -1292181257);
-        this.PlaceButton("supplierButton", this.supplierButton, this.supplierLookUp, "...");
-        this.PlaceHeader("typeComboBox", this.typeComboBox, ref top, -1292199483);
-        this.PlaceHeader("typeCombo", this.typeCombo, ref top, -1292812728);
-        this.PlaceHeader("rateEdit", this.rateEdit, ref top, -1292803073);
-        this.PlaceHeader("actionCombo", this.actionCombo, ref top, -1292745119);
-        this.PlaceHeader("orderNumberEdit", this.orderNumberEdit, ref top, -1292185499);
-        this.PlaceButton("orderButton", this.orderButton, this.orderNumberEdit, "...");
-        this.PlaceButton("ledgerButton", this.ledgerButton, this.orderButton, "+");
-        this.PlaceHeader("projectEdit", this.projectEdit, ref top, -1292195147);
-        this.PlaceHeader("userEdit", this.userEdit, ref top, -1292803177);
-        this.PlaceHeader("noteEdit", this.noteEdit, ref top, -1292807592);
+        EntryLayout.PlaceHeader(this, "supplierLookUp", this.supplierLookUp, ref top, -1292181257);
+        EntryLayout.PlaceButton(this, "supplierButton", this.supplierButton, this.supplierLookUp, "...");
+        EntryLayout.PlaceHeader(this, "typeComboBox", this.typeComboBox, ref top, -1292199483);
+        EntryLayout.PlaceHeader(this, "typeCombo", this.typeCombo, ref top, -1292812728);
+        EntryLayout.PlaceHeader(this, "rateEdit", this.rateEdit, ref top, -1292803073);
+        EntryLayout.PlaceHeader(this, "actionCombo", this.actionCombo, ref top, -1292745119);
+        EntryLayout.PlaceHeader(this, "orderNumberEdit", this.orderNumberEdit, ref top, -1292185499);
+        EntryLayout.PlaceButton(this, "orderButton", this.orderButton, this.orderNumberEdit, "...");
+        EntryLayout.PlaceButton(this, "ledgerButton", this.ledgerButton, this.orderButton, "+");
+        EntryLayout.PlaceHeader(this, "projectEdit", this.projectEdit, ref top, -1292195147);
+        EntryLayout.PlaceHeader(this, "userEdit", this.userEdit, ref top, -1292803177);
+        EntryLayout.PlaceHeader(this, "noteEdit", this.noteEdit, ref top, -1292807592);
         this.noteEdit.Height = 40;
         top += 24;
         this.userEdit.Properties.ReadOnly = true;
@@ -236,18 +236,18 @@ public sealed partial class EntryEditForm5
         this.gridView.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
         this.gridView.Columns.AddRange(new GridColumn[] { this.itemColumn, this.nameColumn, this.unitColumn, this.quantityColumn,
             this.priceColumn, this.discountColumn, this.amountColumn, this.taxColumn, this.termColumn, this.remarkColumn });
-        this.PlaceColumn(this.itemColumn, "itemColumn", -1292764032, true);
-        this.PlaceColumn(this.nameColumn, "nameColumn", -1292782629, false);
-        this.PlaceColumn(this.unitColumn, "unitColumn", -1292763996, true);
+        EntryLayout.PlaceColumn(this.itemColumn, "itemColumn", StringResolver.sen(-1292764032), true);
+        EntryLayout.PlaceColumn(this.nameColumn, "nameColumn", StringResolver.sen(-1292782629), false);
+        EntryLayout.PlaceColumn(this.unitColumn, "unitColumn", StringResolver.sen(-1292763996), true);
         this.unitColumn.ColumnEdit = this.categoryRepository;
-        this.PlaceColumn(this.quantityColumn, "quantityColumn", -1292803198, true);
-        this.PlaceColumn(this.priceColumn, "priceColumn", -1292764141, true);
-        this.PlaceColumn(this.discountColumn, "discountColumn", -1292874886, true);
-        this.PlaceColumn(this.amountColumn, "amountColumn", -1292790349, false);
-        this.PlaceColumn(this.taxColumn, "taxColumn", -1292875567, true);
-        this.PlaceColumn(this.termColumn, "termColumn", -1292744732, true);
+        EntryLayout.PlaceColumn(this.quantityColumn, "quantityColumn", StringResolver.sen(-1292803198), true);
+        EntryLayout.PlaceColumn(this.priceColumn, "priceColumn", StringResolver.sen(-1292764141), true);
+        EntryLayout.PlaceColumn(this.discountColumn, "discountColumn", StringResolver.sen(-1292874886), true);
+        EntryLayout.PlaceColumn(this.amountColumn, "amountColumn", StringResolver.sen(-1292790349), false);
+        EntryLayout.PlaceColumn(this.taxColumn, "taxColumn", StringResolver.sen(-1292875567), true);
+        EntryLayout.PlaceColumn(this.termColumn, "termColumn", StringResolver.sen(-1292744732), true);
         this.termColumn.Visible = false;
-        this.PlaceColumn(this.remarkColumn, "remarkColumn", -1292219442, true);
+        EntryLayout.PlaceColumn(this.remarkColumn, "remarkColumn", StringResolver.sen(-1292219442), true);
         this.categoryRepository.Name = "categoryRepository";
         this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnGridCellValueChanged);
         this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.RecalculateRowTotals);
@@ -273,30 +273,11 @@ public sealed partial class EntryEditForm5
         this.sidePanel.Controls.Add(this.picture);
         this.sidePanel.Controls.Add(this.statusLabel);
 
-        // totals and payments: two columns of labelled editors on the payment page
-        int left = 8;
-        int row = 8;
+        // totals and payments: two columns of captioned editors on the payment page
         this.NameAmounts();
-        foreach (TextEdit amount in new TextEdit[] { this.subtotalEdit, this.baseAmountEdit, this.percentEdit, this.percentAmountEdit,
+        EntryLayout.PlaceAmounts(this.paymentPage, new TextEdit[] { this.subtotalEdit, this.baseAmountEdit, this.percentEdit, this.percentAmountEdit,
             this.costEdit, this.discountEdit, this.taxEdit, this.amountEdit, this.totalEdit, this.grossAmountEdit, this.termEdit,
-            this.leftAmountEdit, this.paymentEdit, this.paidEdit, this.cardEdit, this.depositEdit, this.balanceEdit, this.footerEdit })
-        {
-            amount.EditValue = 0m;
-            amount.Location = new Point(left + 110, row);
-            amount.Size = new Size(150, 20);
-            LabelControl caption = new LabelControl();
-            caption.Location = new Point(left, row + 3);
-            caption.Size = new Size(100, 16);
-            caption.Text = amount.Name;
-            this.paymentPage.Controls.Add(caption);
-            this.paymentPage.Controls.Add(amount);
-            row += 24;
-            if (row > 200)
-            {
-                row = 8;
-                left += 280;
-            }
-        }
+            this.leftAmountEdit, this.paymentEdit, this.paidEdit, this.cardEdit, this.depositEdit, this.balanceEdit, this.footerEdit });
         foreach (TextEdit readOnly in new TextEdit[] { this.subtotalEdit, this.baseAmountEdit, this.taxEdit, this.amountEdit,
             this.totalEdit, this.grossAmountEdit, this.balanceEdit })
         {
@@ -430,41 +411,6 @@ public sealed partial class EntryEditForm5
         ((ISupportInitialize)this.gridControl).EndInit();
         this.ResumeLayout(false);
         this.PerformLayout();
-    }
-
-    /// <summary>Adds a header editor under a caption (a column name) at the running top.</summary>
-    private void PlaceHeader(string name, Control editor, ref int top, int caption)
-    {
-        LabelControl label = new LabelControl();
-        label.Location = new Point(8, top + 3);
-        label.Size = new Size(96, 16);
-        label.Text = StringResolver.sen(caption);
-        editor.Name = name;
-        editor.Location = new Point(110, top);
-        editor.Size = new Size(200, 20);
-        this.Controls.Add(label);
-        this.Controls.Add(editor);
-        top += 24;
-    }
-
-    /// <summary>Adds a small button at the right of another control.</summary>
-    private void PlaceButton(string name, SimpleButton button, Control beside, string text)
-    {
-        button.Name = name;
-        button.Text = text;
-        button.Location = new Point(beside.Right + 4, beside.Top);
-        button.Size = new Size(28, 20);
-        this.Controls.Add(button);
-    }
-
-    private void PlaceColumn(GridColumn column, string name, int field, bool editable)
-    {
-        column.Name = name;
-        column.FieldName = StringResolver.sen(field);
-        column.Caption = StringResolver.sen(field);
-        column.OptionsColumn.AllowEdit = editable;
-        column.Visible = true;
-        column.VisibleIndex = this.gridView.Columns.IndexOf(column);
     }
 
     private void NameAmounts()

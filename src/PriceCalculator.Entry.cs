@@ -152,4 +152,13 @@ internal sealed partial class PriceCalculator
             0m, documentNo, (family ?? string.Empty) + "%");
         return rate > 0m ? value / rate : value;
     }
+
+    // ---------------------------------------------------------------- the sales invoice (EntryEditForm4)
+
+    public decimal GetItemTax(string item, out string note) { return this.GetTaxRate(item, out note); }
+
+    /// <summary>The tax rate kept for the party's code (item_tax), with its note.</summary>
+    public decimal GetPartyTax(string party, out string note) { return this.GetTaxRate(party, out note); }
+
+    public decimal GetUnitFactor(string item, string unit, decimal fallback) { return this.GetConversion(item, unit, (int)fallback); }
 }

@@ -336,9 +336,6 @@ CREATE TABLE IF NOT EXISTS cash_fund (
     is_open boolean NOT NULL DEFAULT true
 );
 
--- The currency a customer is billed in (ComboBinder.GetCategory); empty: the base currency.
-ALTER TABLE party ADD COLUMN IF NOT EXISTS currency text NOT NULL DEFAULT '';
-
 -- The sales whose receipt was printed or exported, when last and how often (ComboBinder.MarkPrinted).
 CREATE TABLE IF NOT EXISTS receipt_print (
     document_no text PRIMARY KEY,

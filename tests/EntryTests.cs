@@ -195,6 +195,52 @@ public class EntryTests : IDisposable
         Assert.Equal(70m, amountOf("INV-2"));
     }
 
+    [Fact]
+    public void SalesInvoiceRefusesToSaveWithoutACustomer()
+    {
+        EntryEditForm4 form = OpenNewInvoice();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "clearButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292026745) }, said);
+    }
+
+    [Fact]
+    public void SalesInvoiceAddsUpItsLinesAndTaxLessTheDiscountAndStoresThemInOneBatch()
+    {
+        EntryEditForm4 form = OpenNewInvoice();
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "itemsGrid").DataSource;
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        foreach (decimal price in new[] { 60m, 80m })
+        {
+            DataRow line = lines.NewRow();
+            line["cxidbarang"] = "ITEM-" + price;
+            line["cxhargaper"] = price;
+            line["cxdiskonha"] = 10m;
+            lines.Rows.Add(line);
+        }
+        // Typing a quantity prices the line and its tax, and the header adds them up.
+        view.SetRowCellValue(0, "cxjumlah", 2m);
+        view.SetRowCellValue(1, "cxjumlah", 1m);
+        Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").EditValue = 10m;
+        Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "baseTotalEdit").EditValue);
+        Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "discountAmountEdit").EditValue);
+        Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "unitsEdit").EditValue);
+        Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "balanceEdit").EditValue);
+        Field<DevExpress.XtraEditors.LookUpEdit>(form, "itemLookup").EditValue = "C1";
+        // The invoice's tables are hidden strings, so the batch fails at the server and says why.
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "clearButton").PerformClick(), null);
+        Assert.Single(said);
+        Assert.StartsWith(StringResolver.Get(-1292800505), said[0]);
+        Assert.Equal(2, lines.Rows.Count);
+    }
+
+    private static EntryEditForm4 OpenNewInvoice()
+    {
+        EntryEditForm4 form = new EntryEditForm4();
+        form.Show();
+        Field<DevExpress.XtraEditors.SimpleButton>(form, "newButton").PerformClick();
+        return form;
+    }
+
     /// <summary>
     /// Runs the action while a timer answers each modal window that opens: <paramref name="fill"/>
     /// answers the first window that is not a message box (the form's own dialog); a message box, or
