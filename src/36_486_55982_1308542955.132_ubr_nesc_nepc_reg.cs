@@ -379,7 +379,9 @@ public sealed partial class EntryEditForm : XtraForm
         // The base total equals the factor looked up for the item and rate, times the row price.
         // For example, a factor of 2 and a price of 15 give 30.
         total = alnn.sey(itemCode, rateCode) * price;
-        LineEditorDialog lineEditor = new LineEditorDialog(detailTable, itemTable, itemTable, itemName, itemCode, customerText, formMode, accountCode, alpt.Text, quantity, total, discount, false);
+        // The document's lines are not the dialog's linked tables: handed over, they were emptied
+        // and then put back twice. The dialog gets empty tables of their layout.
+        LineEditorDialog lineEditor = new LineEditorDialog(detailTable, itemTable.Clone(), itemTable.Clone(), itemName, itemCode, customerText, formMode, accountCode, alpt.Text, quantity, total, discount, false);
         lineEditor.SetReportTitle(alro.Text);
         lineEditor.SetAddRowButtonVisible(false);
         lineEditor.SetTotal(amount);

@@ -184,4 +184,36 @@ internal sealed partial class ComboBinder
         count = 0;
         fixedAmount = 0m;
     }
+
+    // ---- the item document (EntryEditForm)
+
+    /// <summary>The currency of the customer's account (empty when the chart holds none).</summary>
+    public string ebg(string customer)
+    {
+        string name, currency;
+        decimal limit;
+        this.CustomerFacts(customer, out name, out currency, out limit);
+        return currency;
+    }
+
+    /// <summary>
+    /// The document's four units: each one's factor to the base unit as the unit table gives it for
+    /// any item (1 for an empty or unknown unit). The unit table keeps no unit options: those stay
+    /// as they were.
+    /// </summary>
+    public void ebb(string unit1, string unit2, string unit3, string unit4, ref decimal factor1, ref decimal factor2, ref decimal factor3,
+        ref decimal factor4, ref int option1, ref int option2, ref int option3, ref int option4, ref int option5, ref int option6,
+        ref int option7, ref int option8)
+    {
+        factor1 = this.UnitFactor(unit1);
+        factor2 = this.UnitFactor(unit2);
+        factor3 = this.UnitFactor(unit3);
+        factor4 = this.UnitFactor(unit4);
+    }
+
+    private decimal UnitFactor(string unit)
+    {
+        DataRow row = string.IsNullOrEmpty(unit) ? null : this.First("SELECT max(factor) AS factor FROM item_unit WHERE unit = @unit", "unit", unit);
+        return row == null || row["factor"] == DBNull.Value ? 1m : DataHelper.ToDecimal(row["factor"]);
+    }
 }

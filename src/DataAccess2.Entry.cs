@@ -1,4 +1,4 @@
-/// <summary>The sale's line lookup (EntryEditForm5): the getters of what its editor stored, under the names its cell handler reads.</summary>
+/// <summary>The sale's and the item document's line lookups (EntryEditForm5, EntryEditForm): the values their editors store and their cell handlers read, under their names.</summary>
 internal sealed partial class DataAccess2
 {
     private decimal listPrice;
@@ -13,4 +13,10 @@ internal sealed partial class DataAccess2
     public decimal apde() { return this.secondDiscount; }
     public string jnc() { return this.GetBrandCode(); }
     public string jnd() { return this.GetBatchCode(); }
+
+    /// <summary>The item document's price, stored under jmp in two of its modes (the price as a number).</summary>
+    public void jmp(decimal value) { this.listPrice = value; }
+
+    /// <summary>The item document's category text (its second discount's place keeps numbers only).</summary>
+    public void jmy(string value) { this.SetCategory(value); }
 }

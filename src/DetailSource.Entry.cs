@@ -32,4 +32,31 @@ internal sealed partial class DetailSource
         return this.uxx(itemType, input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, filter, ref specification,
             mode, show, ref storage, ref category, ref taxRate);
     }
+
+    /// <summary>
+    /// The item document's lookup (EntryEditForm): by code or barcode, shown, with code, second
+    /// code, name, unit, price, type and category, the unit group and the tax code, and the item's
+    /// tax rate. The lookup's mode and one text the item table does not keep leave theirs as they were.
+    /// </summary>
+    public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit,
+        ref decimal price, ref string type, ref string unitGroup, ref string category, DataHelper.LookupMode mode, ref string tax, ref string other,
+        ref decimal taxRate)
+    {
+        int result = this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+        if (result == 0 || result == 1)
+        {
+            string note;
+            taxRate = new PriceCalculator(this.connection).GetTaxRate(code, out note);
+        }
+        return result;
+    }
+
+    /// <summary>The same lookup among the items of a type (any type when empty): the typed lookup of DetailSource.</summary>
+    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name,
+        ref string unit, ref decimal price, ref string type, ref string specification, ref string category, ref string storage, ref string other,
+        ref decimal taxRate)
+    {
+        return this.uxx(itemType, input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, string.Empty, ref specification,
+            DataHelper.LookupMode.Full, true, ref storage, ref category, ref taxRate);
+    }
 }

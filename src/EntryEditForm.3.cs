@@ -81,7 +81,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             // The mode is set after the lock check above, so that check sees the mode the form was
             // opened in.
-            alpc = DataHelper.EditMode.Update;
+            alpc = DataHelper.EditMode.Edit;
             alst();
 
             // Calling the handler with nulls sets column editing and button state for whichever

@@ -543,7 +543,7 @@ public sealed partial class EntryEditForm : XtraForm {
         // Closing only prompts in Edit or Add mode. Yes saves but still cancels the close, so the
         // form stays open after saving. Cancel also keeps it open, and No closes it, calling
         // SaveRecord(false) first for a document being added.
-        if (alpc == DataHelper.EditMode.Edit || alpc == DataHelper.EditMode.Add) {
+        if (alpc == DataHelper.EditMode.Edit || alpc == DataHelper.EditMode.New) {
             _dresult = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), alps.EditValue), AppInfo.acnk,
                 System.Windows.Forms.MessageBoxButtons.YesNoCancel,
                 System.Windows.Forms.MessageBoxIcon.Question);
@@ -555,7 +555,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 by.Cancel = true;
                 return;
             } else if (_dresult == System.Windows.Forms.DialogResult.No) {
-                if (alpc == DataHelper.EditMode.Add) {
+                if (alpc == DataHelper.EditMode.New) {
                     SaveRecord(false);
                 }
             }

@@ -1008,6 +1008,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
 		this.bottomPanel.ResumeLayout(false);
 		this.bottomPanel.PerformLayout();
 		base.ResumeLayout(false);
+		this.JoinFieldSets();
 	}
 
 }

@@ -31,7 +31,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   string.Empty;
 
   private System.ComponentModel.IContainer components;
-  private DevExpress.XtraEditors.PanelControl headerPanel;private System.Windows.Forms.Panel buttonPanel;
+  private DevExpress.XtraEditors.PanelControl headerPanel;private DevExpress.XtraEditors.PanelControl buttonPanel;
   private DevExpress.XtraEditors.SimpleButton actionButton, closeButton, saveButton;
   private DevExpress.XtraGrid.GridControl itemGrid;
   private DevExpress.XtraGrid.Views.Grid.GridView itemView, lookupView, detailView;
