@@ -233,6 +233,95 @@ public class EntryTests : IDisposable
         Assert.Equal(2, lines.Rows.Count);
     }
 
+    [Fact]
+    public void SaleRefusesToSaveWithoutLines()
+    {
+        EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        form.Show();
+        Field<DevExpress.XtraEditors.LookUpEdit>(form, "customerLookUp").EditValue = "C1";
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "refreshButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292782358) }, said);
+    }
+
+    [Fact]
+    public void SaleAddsUpItsLinesTaxAndDiscountAndWhatIsLeftToPay()
+    {
+        EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        form.Show();
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource;
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        foreach (decimal price in new[] { 100m, 50m })
+        {
+            DataRow line = lines.NewRow();
+            line[StringResolver.Get(-1292764032)] = "ITEM-" + price;
+            line[StringResolver.Get(-1292764141)] = price;
+            line[StringResolver.Get(-1292875567)] = 10m;
+            lines.Rows.Add(line);
+        }
+        // Typing the quantities prices the lines and their tax; the payment then adds up the sale.
+        view.SetRowCellValue(0, StringResolver.Get(-1292803198), 2m);
+        view.SetRowCellValue(1, StringResolver.Get(-1292803198), 1m);
+        Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").EditValue = 10m;
+        Field<DevExpress.XtraEditors.TextEdit>(form, "paidEdit").EditValue = 100m;
+        Func<string, object> value = name => Field<DevExpress.XtraEditors.TextEdit>(form, name).EditValue;
+        Assert.Equal(250m, value("subtotalEdit"));
+        Assert.Equal(25m, value("discountEdit"));
+        Assert.Equal(25m, value("taxEdit"));
+        Assert.Equal(250m, value("totalEdit"));
+        Assert.Equal(150m, value("balanceEdit"));
+    }
+
+    [Fact]
+    public void DialogRunnersSaleResaveSaysNothingWhenTheSaleCannotBeRead()
+    {
+        string message = null;
+        int result = 0;
+        // DialogRunner's two calls. The sale is read by hidden SQL, so the unattended run finds
+        // nothing to save and shows nothing.
+        EntryEditForm5 form = new EntryEditForm5("S-1", AccountTypes.acdm);
+        List<string> said = Answer(() =>
+        {
+            form.ojy();
+            result = form.ojx(out message);
+        }, null);
+        Assert.Empty(said);
+        Assert.Equal(-1, result);
+        Assert.Equal(string.Empty, message);
+    }
+
+    [Fact]
+    public void ItemDocumentDeletesTheSelectedLineAndAddsUpTheRest()
+    {
+        EntryEditForm form = new EntryEditForm(string.Empty, AccountTypes.acem);
+        form.Show();
+        Assert.Equal(StringResolver.sen(-1292802568), Field<DevExpress.XtraEditors.TextEdit>(form, "numberEdit").Text);
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "detailGrid").DataSource;
+        foreach (decimal amount in new[] { 70m, 30m })
+        {
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "L" + amount;
+            line[StringResolver.sen(-1292764032)] = "ITEM-" + amount;
+            line[StringResolver.sen(-1292790349)] = amount;
+            line[StringResolver.sen(-1292803198)] = 1m;
+            line[StringResolver.sen(-1292175477)] = 0m;
+            lines.Rows.Add(line);
+        }
+        Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "mainGridView").SelectRow(0);
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "searchButton").PerformClick(), null, DialogResult.Yes);
+        Assert.Equal(new[] { string.Format(StringResolver.sen(-1292794777), "ITEM-70") }, said);
+        Assert.Single(lines.Select());
+        Assert.Equal(30m, Field<DevExpress.XtraEditors.TextEdit>(form, "thirdTotalEdit").EditValue);
+    }
+
+    [Fact]
+    public void ReceiptRefusesToSaveWithoutACustomer()
+    {
+        EntryForm2 form = new EntryForm2(AccountTypes.ReceiptDocument);
+        form.Show();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "saveButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292202667) }, said);
+    }
+
     private static EntryEditForm4 OpenNewInvoice()
     {
         EntryEditForm4 form = new EntryEditForm4();
@@ -248,6 +337,12 @@ public class EntryTests : IDisposable
     /// a message box's text, a message form's message, or the window's caption.
     /// </summary>
     private static List<string> Answer(Action action, Action<Form> fill)
+    {
+        return Answer(action, fill, DialogResult.OK);
+    }
+
+    /// <summary>As Answer, with the button that answers each message box (OK, or Yes to a question).</summary>
+    private static List<string> Answer(Action action, Action<Form> fill, DialogResult boxAnswer)
     {
         List<string> said = new List<string>();
         HashSet<Form> seen = new HashSet<Form>();
@@ -278,7 +373,7 @@ public class EntryTests : IDisposable
                 }
                 if (form.Visible && form.Modal && form.DialogResult == DialogResult.None)
                 {
-                    form.DialogResult = DialogResult.OK;
+                    form.DialogResult = messageBox ? boxAnswer : DialogResult.OK;
                 }
             }
         };
