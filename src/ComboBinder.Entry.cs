@@ -170,31 +170,7 @@ internal sealed partial class ComboBinder
     /// <summary>Holds the invoice for the user at the station while it is open, or frees it (SetLock).</summary>
     public void LogView(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
 
-    /// <summary>
-    /// What the invoice takes from its customer: his code, his account's name (as the note) and
-    /// currency, and his credit limit. The chart holds none of the other defaults (payment action,
-    /// extra text, count, price mode, fixed amount, category, tax rule), which come back empty or 0.
-    /// </summary>
-    public void ebb(string customer, out string code, out string note, out string currency, out string action, out string extra, out int count,
-        out decimal limit, out string pricingMode, out decimal fixedAmount, out string categoryCode, out string rate)
-    {
-        this.CustomerFacts(customer, out note, out currency, out limit);
-        code = customer ?? string.Empty;
-        action = extra = pricingMode = categoryCode = rate = string.Empty;
-        count = 0;
-        fixedAmount = 0m;
-    }
-
     // ---- the item document (EntryEditForm)
-
-    /// <summary>The currency of the customer's account (empty when the chart holds none).</summary>
-    public string ebg(string customer)
-    {
-        string name, currency;
-        decimal limit;
-        this.CustomerFacts(customer, out name, out currency, out limit);
-        return currency;
-    }
 
     /// <summary>
     /// The document's four units: each one's factor to the base unit as the unit table gives it for

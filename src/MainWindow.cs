@@ -63,9 +63,12 @@ internal partial class MainWindow : Form
         AddItem(toolsMenu, "ActivationForm", () => new ActivationForm(MacAddress(), AppSettings.Port));
         this.AddDocs1Items();
         this.AddDocs2Items();
+        this.AddCostingItems();
+        this.AddPricingItems();
         this.AddEntryItems();
         this.AddItemFormsItems();
         this.AddJournalItems();
+        this.AddRecordsItems();
     }
 
     /// <summary>Adds to the menu an item that opens the form that <paramref name="create"/> makes.</summary>

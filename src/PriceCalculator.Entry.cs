@@ -159,6 +159,4 @@ internal sealed partial class PriceCalculator
 
     /// <summary>The tax rate kept for the party's code (item_tax), with its note.</summary>
     public decimal GetPartyTax(string party, out string note) { return this.GetTaxRate(party, out note); }
-
-    public decimal GetUnitFactor(string item, string unit, decimal fallback) { return this.GetConversion(item, unit, (int)fallback); }
 }
