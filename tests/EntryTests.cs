@@ -195,6 +195,141 @@ public class EntryTests : IDisposable
         Assert.Equal(70m, amountOf("INV-2"));
     }
 
+    [Fact]
+    public void SalesInvoiceRefusesToSaveWithoutACustomer()
+    {
+        EntryEditForm4 form = OpenNewInvoice();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "clearButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292026745) }, said);
+    }
+
+    [Fact]
+    public void SalesInvoiceAddsUpItsLinesAndTaxLessTheDiscountAndStoresThemInOneBatch()
+    {
+        EntryEditForm4 form = OpenNewInvoice();
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "itemsGrid").DataSource;
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        foreach (decimal price in new[] { 60m, 80m })
+        {
+            DataRow line = lines.NewRow();
+            line["cxidbarang"] = "ITEM-" + price;
+            line["cxhargaper"] = price;
+            line["cxdiskonha"] = 10m;
+            lines.Rows.Add(line);
+        }
+        // Typing a quantity prices the line and its tax, and the header adds them up.
+        view.SetRowCellValue(0, "cxjumlah", 2m);
+        view.SetRowCellValue(1, "cxjumlah", 1m);
+        Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").EditValue = 10m;
+        Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "baseTotalEdit").EditValue);
+        Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "discountAmountEdit").EditValue);
+        Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "unitsEdit").EditValue);
+        Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "balanceEdit").EditValue);
+        Field<DevExpress.XtraEditors.LookUpEdit>(form, "itemLookup").EditValue = "C1";
+        // The invoice's tables are hidden strings, so the batch fails at the server and says why.
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "clearButton").PerformClick(), null);
+        Assert.Single(said);
+        Assert.StartsWith(StringResolver.Get(-1292800505), said[0]);
+        Assert.Equal(2, lines.Rows.Count);
+    }
+
+    [Fact]
+    public void SaleRefusesToSaveWithoutLines()
+    {
+        EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        form.Show();
+        Field<DevExpress.XtraEditors.LookUpEdit>(form, "customerLookUp").EditValue = "C1";
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "refreshButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292782358) }, said);
+    }
+
+    [Fact]
+    public void SaleAddsUpItsLinesTaxAndDiscountAndWhatIsLeftToPay()
+    {
+        EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        form.Show();
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource;
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        foreach (decimal price in new[] { 100m, 50m })
+        {
+            DataRow line = lines.NewRow();
+            line[StringResolver.Get(-1292764032)] = "ITEM-" + price;
+            line[StringResolver.Get(-1292764141)] = price;
+            line[StringResolver.Get(-1292875567)] = 10m;
+            lines.Rows.Add(line);
+        }
+        // Typing the quantities prices the lines and their tax; the payment then adds up the sale.
+        view.SetRowCellValue(0, StringResolver.Get(-1292803198), 2m);
+        view.SetRowCellValue(1, StringResolver.Get(-1292803198), 1m);
+        Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").EditValue = 10m;
+        Field<DevExpress.XtraEditors.TextEdit>(form, "paidEdit").EditValue = 100m;
+        Func<string, object> value = name => Field<DevExpress.XtraEditors.TextEdit>(form, name).EditValue;
+        Assert.Equal(250m, value("subtotalEdit"));
+        Assert.Equal(25m, value("discountEdit"));
+        Assert.Equal(25m, value("taxEdit"));
+        Assert.Equal(250m, value("totalEdit"));
+        Assert.Equal(150m, value("balanceEdit"));
+    }
+
+    [Fact]
+    public void DialogRunnersSaleResaveSaysNothingWhenTheSaleCannotBeRead()
+    {
+        string message = null;
+        int result = 0;
+        // DialogRunner's two calls. The sale is read by hidden SQL, so the unattended run finds
+        // nothing to save and shows nothing.
+        EntryEditForm5 form = new EntryEditForm5("S-1", AccountTypes.acdm);
+        List<string> said = Answer(() =>
+        {
+            form.ojy();
+            result = form.ojx(out message);
+        }, null);
+        Assert.Empty(said);
+        Assert.Equal(-1, result);
+        Assert.Equal(string.Empty, message);
+    }
+
+    [Fact]
+    public void ItemDocumentDeletesTheSelectedLineAndAddsUpTheRest()
+    {
+        EntryEditForm form = new EntryEditForm(string.Empty, AccountTypes.acem);
+        form.Show();
+        Assert.Equal(StringResolver.sen(-1292802568), Field<DevExpress.XtraEditors.TextEdit>(form, "numberEdit").Text);
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "detailGrid").DataSource;
+        foreach (decimal amount in new[] { 70m, 30m })
+        {
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "L" + amount;
+            line[StringResolver.sen(-1292764032)] = "ITEM-" + amount;
+            line[StringResolver.sen(-1292790349)] = amount;
+            line[StringResolver.sen(-1292803198)] = 1m;
+            line[StringResolver.sen(-1292175477)] = 0m;
+            lines.Rows.Add(line);
+        }
+        Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "mainGridView").SelectRow(0);
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "searchButton").PerformClick(), null, DialogResult.Yes);
+        Assert.Equal(new[] { string.Format(StringResolver.sen(-1292794777), "ITEM-70") }, said);
+        Assert.Single(lines.Select());
+        Assert.Equal(30m, Field<DevExpress.XtraEditors.TextEdit>(form, "thirdTotalEdit").EditValue);
+    }
+
+    [Fact]
+    public void ReceiptRefusesToSaveWithoutACustomer()
+    {
+        EntryForm2 form = new EntryForm2(AccountTypes.ReceiptDocument);
+        form.Show();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "saveButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.Get(-1292202667) }, said);
+    }
+
+    private static EntryEditForm4 OpenNewInvoice()
+    {
+        EntryEditForm4 form = new EntryEditForm4();
+        form.Show();
+        Field<DevExpress.XtraEditors.SimpleButton>(form, "newButton").PerformClick();
+        return form;
+    }
+
     /// <summary>
     /// Runs the action while a timer answers each modal window that opens: <paramref name="fill"/>
     /// answers the first window that is not a message box (the form's own dialog); a message box, or
@@ -202,6 +337,12 @@ public class EntryTests : IDisposable
     /// a message box's text, a message form's message, or the window's caption.
     /// </summary>
     private static List<string> Answer(Action action, Action<Form> fill)
+    {
+        return Answer(action, fill, DialogResult.OK);
+    }
+
+    /// <summary>As Answer, with the button that answers each message box (OK, or Yes to a question).</summary>
+    private static List<string> Answer(Action action, Action<Form> fill, DialogResult boxAnswer)
     {
         List<string> said = new List<string>();
         HashSet<Form> seen = new HashSet<Form>();
@@ -232,7 +373,7 @@ public class EntryTests : IDisposable
                 }
                 if (form.Visible && form.Modal && form.DialogResult == DialogResult.None)
                 {
-                    form.DialogResult = DialogResult.OK;
+                    form.DialogResult = messageBox ? boxAnswer : DialogResult.OK;
                 }
             }
         };
