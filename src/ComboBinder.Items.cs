@@ -75,6 +75,7 @@ internal sealed partial class ComboBinder
     /// <summary>Lists the units the item is counted in (FillUnits).</summary>
     public void LoadUnits(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
     public void LoadItems(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
+    public void SelectItem(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
 
     /// <summary>Lists every unit that an item is counted in (table item_unit).</summary>
     public void ebf(RepositoryItemComboBox units)

@@ -8,4 +8,5 @@ internal sealed partial class DefaultOptions
     public string Format(string account) => this.aqeg(account);
     public string Resolve(string account) => this.aqeg(account);
     public string GetNameById(string account) => this.aqeg(account);
+    public string GetDescription(string account) => this.aqeg(account);
 }

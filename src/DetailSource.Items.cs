@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 
-/// <summary>The item forms' piece of DetailSource: the line lookup in the movement form's argument order and the lines form's name.</summary>
+/// <summary>The item forms' piece of DetailSource: the line lookup in the movement form's argument order and under the other item forms' names.</summary>
 internal sealed partial class DetailSource
 {
     /// <summary>As Lookup, by code or barcode (the entry mode does not narrow it), showing the item's picture and name.</summary>
@@ -12,6 +12,12 @@ internal sealed partial class DetailSource
 
     /// <summary>Looks the input up by code and, or, barcode (FindItem), in the item lines form's name.</summary>
     public int ChkItemDetails(string input, bool byCode, bool byBarcode, ref string code, ref string second, ref string name, ref string unit,
+        ref decimal price, ref string type, ref string category)
+    {
+        return this.FindItem(input, byCode, byBarcode, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+    }
+
+    public int LookupItem(string input, bool byCode, bool byBarcode, ref string code, ref string second, ref string name, ref string unit,
         ref decimal price, ref string type, ref string category)
     {
         return this.FindItem(input, byCode, byBarcode, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);

@@ -290,7 +290,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 			{
 				return;
 			}
-			result = InputParser.uxx(input, true, false, ref codePart, ref secondPart, ref thirdPart, ref fourthPart, ref amountPart, ref fifthPart, ref sixthPart);
+			result = detailSource.uxx(input, true, false, ref codePart, ref secondPart, ref thirdPart, ref fourthPart, ref amountPart, ref fifthPart, ref sixthPart);
 			// Results 0 and 1 both accept the parsed code as the cell value. Any other result
 			// rejects the entry.
 			if (result == 0 || result == 1)
@@ -699,7 +699,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 		DetailForm4 form = new DetailForm4();
 		form.ndo = user;
 		form.ShowDialog();
-		RefreshLookups();
+		SwapEditorValuesOnClick(this, EventArgs.Empty);
 		RecalculateTotals();
 	}
 	private void AbsoluteValueOnChange(object sender, EventArgs e)

@@ -428,6 +428,7 @@ public sealed partial class ItemEntryForm : XtraForm
         this.lineGridView.PopupMenuShowing += this.BlockDetailGridPopup;
         this.lineGridView.GridControl.Enter += this.DisableKeyPreviewLoadKind;
         this.lineGridView.GridControl.Leave += this.EnableKeyPreviewFlushOnLeave;
+        this.lineGridView.GridControl.Leave += this.EnableKeyPreviewForKind;
 
         // the third section (itemGridView, itemTable2)
         this.itemGridView.ValidatingEditor += this.ValidateItemCode;

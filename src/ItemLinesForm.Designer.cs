@@ -167,13 +167,13 @@ public sealed partial class ItemLinesForm : XtraForm
     /// <summary>Empties the editors and the tables for new lines (Add).</summary>
     private void ClearForm()
     {
-        this.stockInTable = this.NewTable(this.itemGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
-        this.primaryCodeTable = this.NewTable(this.firstGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
-        this.secondaryCodeTable = this.NewTable(this.secondGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
-        this.NewTable(this.detailGridView, -1292813052, -1292789343, -1292764032, -1292657191, 0, -1292803198, -1292657176, -1292657153, -1292657278, -1292657271);
-        this.NewTable(this.mainGridView, -1292791929, -1292764193, -1292764272, -1292656447, -1292656398, -1292656392, -1292656498, -1292656492, -1292656486, -1292656480);
+        this.stockInTable = ItemFormGrids.NewTable(this.itemGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
+        this.primaryCodeTable = ItemFormGrids.NewTable(this.firstGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
+        this.secondaryCodeTable = ItemFormGrids.NewTable(this.secondGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
+        ItemFormGrids.NewTable(this.detailGridView, -1292813052, -1292789343, -1292764032, -1292657191, 0, -1292803198, -1292657176, -1292657153, -1292657278, -1292657271);
+        ItemFormGrids.NewTable(this.mainGridView, -1292791929, -1292764193, -1292764272, -1292656447, -1292656398, -1292656392, -1292656498, -1292656492, -1292656486, -1292656480);
         this.paymentTypeEdit.EditValue = StringResolver.Get(-1292827420);
-        this.auditTable = this.NewTable(null, -1292764193, -1292764272, -1292656152, -1292656133, -1292656241, -1292656237, -1292656217, -1292656213, -1292656193);
+        this.auditTable = ItemFormGrids.NewTable(null, -1292764193, -1292764272, -1292656152, -1292656133, -1292656241, -1292656237, -1292656217, -1292656213, -1292656193);
         foreach (TextEdit edit in new TextEdit[] { this.referenceEdit, this.prefixEdit, this.suffixEdit, this.codeEdit, this.barcodeEdit, this.noteEdit })
         {
             edit.EditValue = string.Empty;
@@ -187,30 +187,6 @@ public sealed partial class ItemLinesForm : XtraForm
         this.productPicture.Image = null;
         this.currentDocNumber = string.Empty;
         this.editMode = DataHelper.EditMode.Add;
-    }
-
-    /// <summary>
-    /// A table of the keyed columns, text up to the 0 and decimal after it, bound to the view's grid
-    /// when there is one.
-    /// </summary>
-    private DataTable NewTable(GridView view, params int[] keys)
-    {
-        DataTable table = new DataTable(StringResolver.Get(-1292884491));
-        Type type = typeof(string);
-        foreach (int key in keys)
-        {
-            if (key == 0)
-            {
-                type = typeof(decimal);
-                continue;
-            }
-            table.Columns.Add(StringResolver.Get(key), type);
-        }
-        if (view != null)
-        {
-            view.GridControl.DataSource = table;
-        }
-        return table;
     }
 
     /// <summary>The item lists are read again: categories, units and the item's units.</summary>

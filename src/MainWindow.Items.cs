@@ -15,6 +15,7 @@ internal partial class MainWindow
         AddItem(itemsMenu, "InvoiceForm", () => new InvoiceForm());
         AddItem(itemsMenu, "ItemEntryForm", () => new ItemEntryForm());
         AddItem(itemsMenu, "ItemLinesForm", () => new ItemLinesForm());
+        AddItem(itemsMenu, "ItemEditForm2", () => new ItemEditForm2());
         AddItem(itemsMenu, "ItemEntryForm3 (" + AccountTypes.CashPayment + ")", () => new ItemEntryForm3(AccountTypes.CashPayment));
         AddItem(itemsMenu, "ItemEntryForm3 (" + AccountTypes.BankPayment + ")", () => new ItemEntryForm3(AccountTypes.BankPayment));
         foreach (string type in new string[] { AccountTypes.accj, AccountTypes.acck, AccountTypes.accl, AccountTypes.accm })

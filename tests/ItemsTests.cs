@@ -349,6 +349,41 @@ public class ItemsTests : IDisposable
         lines.Close();
     }
 
+    [Fact]
+    public void ItemEditForm2PricesTheItemFromItsMarkup()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(card, "secondaryEdit").EditValue = 80m;
+        Field<DevExpress.XtraEditors.TextEdit>(card, "niy").EditValue = 25m;
+        Assert.Equal(100m, Field<DevExpress.XtraEditors.TextEdit>(card, "niz").EditValue);
+        card.Close();
+    }
+
+    [Fact]
+    public void ItemEditForm2ShowsThePanelOfTheChosenMode()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(card, "niu").EditValue = StringResolver.sen(-1292826836);
+        Assert.True(Field<DevExpress.XtraGrid.GridControl>(card, "njb").Visible);
+        Assert.False(Field<DevExpress.XtraGrid.GridControl>(card, "njm").Visible);
+        Assert.Equal(StringResolver.sen(-1292660768), Field<DevExpress.XtraEditors.LabelControl>(card, "nlz").Text);
+        card.Close();
+    }
+
+    [Fact]
+    public void ItemEditForm2sSaveAsksFirstThenReachesTheServerAndItsRefusalIsShown()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(card, "nameEdit").Text = "card" + Run;
+        List<string> shown = Modals.Run(() => Click(card, "ConfirmSave"), DialogResult.Yes);
+        Assert.Equal(new[] { StringResolver.sen(-1292664798), StringResolver.Get(-1292203743) }, shown);
+        Assert.Equal(DataHelper.EditMode.Add, Field<DataHelper.EditMode>(card, "syncMode"));
+        Close(card);
+    }
+
     /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
     private ItemEditForm NewMovement()
     {
