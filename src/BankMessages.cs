@@ -1,11 +1,14 @@
-/// <summary>The texts of the bank list (EntryListForm) and its dialog (EntryForm3): audit notes and the empty-name message.</summary>
+/// <summary>
+/// The message codes of the bank list (EntryListForm) and its dialog (EntryForm3): audit notes and the
+/// empty-name message. Like Messages, each is a code (the member's own name), not a sentence.
+/// </summary>
 internal static class BankMessages
 {
-    public static string LogAdd { get { return "Bank added"; } }
+    public const string LogAdd = nameof(LogAdd);
 
-    public static string LogEdit { get { return "Bank changed"; } }
+    public const string LogEdit = nameof(LogEdit);
 
-    public static string LogDelete { get { return "Bank deleted"; } }
+    public const string LogDelete = nameof(LogDelete);
 
-    public static string EmptyBankName { get { return "Enter the bank's name."; } }
+    public const string EmptyBankName = nameof(EmptyBankName);
 }
