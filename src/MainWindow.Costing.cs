@@ -1,4 +1,4 @@
-/// <summary>The menu items of the costing and allocation forms (the lead wires AddCostingItems into AddItems).</summary>
+/// <summary>The menu items of the costing and allocation forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>

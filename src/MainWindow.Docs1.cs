@@ -1,4 +1,4 @@
-/// <summary>The menu items of the document forms, part 1 (the lead wires AddDocs1Items into AddItems).</summary>
+/// <summary>The menu items of the document forms, part 1.</summary>
 internal partial class MainWindow
 {
     /// <summary>

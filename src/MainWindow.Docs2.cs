@@ -1,4 +1,4 @@
-/// <summary>The menu items of the document forms, part 2 (the lead wires AddDocs2Items into AddItems).</summary>
+/// <summary>The menu items of the document forms, part 2.</summary>
 internal partial class MainWindow
 {
     /// <summary>

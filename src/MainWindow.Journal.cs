@@ -1,4 +1,4 @@
-/// <summary>The menu items of the journal, voucher and transaction forms (the lead wires AddJournalItems into AddItems).</summary>
+/// <summary>The menu items of the journal, voucher and transaction forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-/// <summary>The menu items of the record and small forms (the lead wires AddRecordsItems into AddItems).</summary>
+/// <summary>The menu items of the record and small forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>
