@@ -6,7 +6,7 @@ internal partial class MainWindow
     /// bank list, a new coded record (EntryEditForm2 has no list that opens it by key), a new item
     /// document of each kind its lookup knows (EntryEditForm), a new sales invoice (EntryEditForm4),
     /// a new sale of each of DialogRunner's two action codes (EntryEditForm5, which DialogRunner
-    /// otherwise makes only to re-save one), a new receipt (EntryForm2) and the cashier's shift closing.
+    /// otherwise makes only to re-save one), a new receipt (EntryForm2), the cashier's shift closing and the product group list (EntryForm).
     /// </summary>
     internal void AddEntryItems()
     {
@@ -25,5 +25,6 @@ internal partial class MainWindow
         }
         AddItem(entriesMenu, "EntryForm2", () => new EntryForm2(AccountTypes.ReceiptDocument));
         AddItem(entriesMenu, "EntryForm4", () => new EntryForm4());
+        AddItem(entriesMenu, "EntryForm", () => new EntryForm());
     }
 }

@@ -136,9 +136,10 @@ internal sealed class EscPosImageEncoder {
         writer.Flush();
 
         byte[] imageBuffer = outputStream.ToArray();
-        // Encoding.Default is the system ANSI code page, so bytes above 127 in the column data may
-        // not survive the trip to string and back to bytes under another encoding.
-        return imageText + System.Text.Encoding.Default.GetString(imageBuffer); 
+        // Latin-1 (code page 28591) maps every byte to the char of the same value, so the column
+        // data above 127 survives the trip to string and back; Encoding.Default (the system code
+        // page, UTF-8 under Mono) turned those bytes into U+FFFD.
+        return imageText + System.Text.Encoding.GetEncoding(28591).GetString(imageBuffer); 
     }
 
     public BitState ImageToMonoBitmap(Image param1) {

@@ -322,6 +322,41 @@ public class EntryTests : IDisposable
         Assert.Equal(new[] { StringResolver.Get(-1292202667) }, said);
     }
 
+    [Fact]
+    public void TheEntriesMenuOpensTheGroupListWhoseHiddenQueryFailsAtTheServerAndLeavesItEmpty()
+    {
+        using (MainWindow window = new MainWindow())
+        {
+            ToolStripMenuItem entries = window.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
+                .Single(menu => menu.DropDownItems.ContainsKey("EntryForm"));
+            window.Show();
+            List<string> said = Answer(() => entries.DropDownItems["EntryForm"].PerformClick(), null);
+            Assert.Empty(said);
+            EntryForm list = Assert.IsType<EntryForm>(window.MdiChildren.Single());
+            Assert.Null(Field<DevExpress.XtraGrid.GridControl>(list, "gridControl").DataSource);
+            Assert.True(Field<DevExpress.XtraEditors.SimpleButton>(list, "buttonAdd").Visible);
+            list.Close();
+        }
+    }
+
+    [Fact]
+    public void GroupListsEditWithNoRowSaysSo()
+    {
+        EntryForm list = new EntryForm();
+        list.Show();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(list, "buttonEdit").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.sen(-1292786070) }, said);
+    }
+
+    [Fact]
+    public void GroupListsDeleteAsksFirstThenSaysNoRowWasPicked()
+    {
+        EntryForm list = new EntryForm();
+        list.Show();
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(list, "buttonDelete").PerformClick(), null, DialogResult.Yes);
+        Assert.Equal(new[] { string.Format(StringResolver.sen(-1292660433), string.Empty), StringResolver.sen(-1292807696) }, said);
+    }
+
     private static EntryEditForm4 OpenNewInvoice()
     {
         EntryEditForm4 form = new EntryEditForm4();

@@ -187,6 +187,64 @@ public class RecordsTests : IDisposable
         }
     }
 
+    [Fact]
+    public void TheGroupDialogFromTheGroupListsAddRefusesAnEmptyCategoryAndShowsTheServersRefusalOfAnInsert()
+    {
+        string account = "G" + Run;
+        DataAccess insert = new DataAccess(AppContext.CurrentUser);
+        insert.BeginCommand(DataAccess.CommandKind.Insert, "account");
+        insert.AddParameter("code", account);
+        insert.AddParameter("name", "group category");
+        insert.ExecuteCommand();
+        EntryForm list = new EntryForm();
+        list.Show();
+        List<string> refused = null;
+        List<string> failed = null;
+        List<string> said = Modals.Run(() => list.GetType().GetMethod("buttonAdd_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, EventArgs.Empty }), dialog =>
+        {
+            ItemsTests.Field<TextEdit>(dialog, "txt_GroupCode").Text = "G" + Run;
+            ItemsTests.Field<TextEdit>(dialog, "txt_GroupName").Text = "group";
+            refused = Modals.Run(() => Click(dialog, "btnSave"));
+            ItemsTests.Field<LookUpEdit>(dialog, "GET_Category").EditValue = account;
+            failed = Modals.Run(() => Click(dialog, "btnSave"));
+            dialog.DialogResult = DialogResult.Cancel;
+        });
+        Assert.Single(said);
+        Assert.Equal(new[] { "กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน" }, refused);
+        // The table's name is a string-table key, so the server refuses the insert and the
+        // dialog's error window names the code.
+        Assert.Equal(new[] { "การเพิ่ม รหัสสินค้า G" + Run + " มีปัญหา" }, failed);
+        list.Close();
+        DataLayerTests.Remove("account", "code", account);
+    }
+
+    [Fact]
+    public void EscPosImageEncoderPacksEachColumnOfAStripeIntoThreeBytesTopDotFirst()
+    {
+        using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(4, 2))
+        {
+            image.SetPixel(0, 0, System.Drawing.Color.Black);
+            image.SetPixel(0, 1, System.Drawing.Color.Black);
+            image.SetPixel(1, 0, System.Drawing.Color.Red);
+            image.SetPixel(2, 1, System.Drawing.Color.Black);
+            image.SetPixel(3, 0, System.Drawing.Color.White);
+            image.SetPixel(3, 1, System.Drawing.Color.White);
+            image.SetPixel(1, 1, System.Drawing.Color.White);
+            image.SetPixel(2, 0, System.Drawing.Color.White);
+            EscPosImageEncoder encoder = new EscPosImageEncoder();
+            encoder.SetTargetWidth(4);
+            byte[] expected =
+            {
+                27, 64, 27, 51, 24,
+                27, 42, 33, 4, 0, 0xC0, 0, 0, 0x80, 0, 0, 0x40, 0, 0, 0, 0, 0, 10,
+                27, 51, 30,
+            };
+            // One char a byte: ESC @, ESC 3 24, one stripe ESC * 33 with the width 4, three bytes
+            // a column (top dot in the high bit; red is dark), LF, then ESC 3 30.
+            Assert.Equal(new string(expected.Select(b => (char)b).ToArray()), encoder.ConvertImage(image));
+        }
+    }
+
     private static void Click(Form form, string button)
     {
         string name = button.EndsWith("_Click") ? button : button + "_Click";
