@@ -116,7 +116,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // In NAIKVALUTA mode a BELI price is rounded to AppSettings.ajll places. It is
                 // reduced by calculator.sex's adjustment only when the row's base price is
                 // positive.
-                if (transactionType.Equals("BELI") && ((TextEdit)this.modeCombo).Text.Equals("NAIKVALUTA"))
+                if (transactionType.Equals("BELI") && this.modeCombo.Text.Equals("NAIKVALUTA"))
                 {
                     basePrice = DataHelper.aqke(row["HARGA_SATUAN"]);
                     rateCode = DataHelper.aqkc(row["KODE_VALUTA"]);
@@ -699,12 +699,12 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             transactionDateValue = transactionDate.DateTime;
             // Order matters here. The lines and summaries are loaded before editMode becomes Edit,
             // and RefreshState runs after that switch.
-            RefreshHeader();
+            UpdateRateEditState();
             LoadStockItems(documentNumber);
             LoadLines(documentNumber);
             LoadSummaryRows(documentNumber);
             editMode = DataHelper.EditMode.Edit;
-            RefreshState();
+            ApplyEditMode();
             // A positive receivedAmount locks the document: saving is disabled, and customer, rate
             // and category become read-only.
             if (receivedAmount > 0)

@@ -292,7 +292,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 stockUpdater.WriteValue(documentCode);
             }
             editMode = DataHelper.EditMode.Locked;
-            SetControlStates();
+            ApplyEditMode();
             DataHelper.ShowProgress(100);
             return;
         }
@@ -329,12 +329,12 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             writer = null;
             if (result==0) {
                 if (!auditSuppressed) { AuditLog.Write(AuditLog.AuditAction.Modify, branchCode, StringResolver.Resolve(-1292018454), string.Empty, documentKey, AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.UserId, DataHelper.GetMachineName(), AppSettings.UserName, System.DateTime.Now, AppInfo.ModuleCode, Application.ProductVersion, licenseStatus); }
-                ReloadAfterSave();
+                LoadHeader(codeEdit.Text.Trim());
                 if (codeEdit.Text.Trim().ToUpper()!=StringResolver.Resolve(-1292803582)) {
                     stockUpdater.WriteValue(documentCode);
                 }
                 editMode = DataHelper.EditMode.Locked;
-                SetControlStates();
+                ApplyEditMode();
                 DataHelper.ShowProgress(100);
                 return;
             }
@@ -477,9 +477,9 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         editMode = DataHelper.EditMode.Default;
         // The document is cleared and the control states are set before NewDocument fills in the
         // new one.
-        ClearDocument();
+        ClearForm();
         saveStage = DataHelper.EditMode3.View;
-        SetControlStates();
+        ApplyEditMode();
         NewDocument();
     }
     /// <summary>
@@ -613,7 +613,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         EntryDialog dialog = new EntryDialog(itemCode, lineKey, null, total, currencyCode, rowState, ratio, detailsTable);
         dialog.ShowDialog();
         if (dialog.IsConfirmed()) {
-            RefreshRows();
+            ApplyRateTypeRules();
         }
     }
     private void OnEmptyClick(object sender, System.EventArgs e) {

@@ -378,7 +378,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), d);
         this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num);
         this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886), d2);
-        this.RefreshEditState(true);
+        this.hasChanged = true;
         // Negative handles are rows not yet in the data source, which have the amount column
         // unlocked here.
         if (e.RowHandle < 0)

@@ -112,9 +112,9 @@ public sealed partial class ItemEntryForm2 : XtraForm
 				itemData.jna(originName);
 				itemData.jmu(note);
 				itemData.jmv(description);
-				itemData.jmx(extraOne);
+				itemData.jmx(DataHelper.ToDecimal(extraOne));
 				itemData.jmy(extraTwo);
-				itemData.jmz(extraThree);
+				itemData.jmz(DataHelper.ToDecimal(extraThree));
 				itemData.jnb(extraFour);
 				itemData.jnc(extraFive);
 				itemData.jnd(extraSix);
@@ -400,9 +400,9 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// setting EditValue may raise no change event.
 		if (modeCombo.EditValue != null && modeCombo.EditValue.ToString().Equals(mode))
 		{
-			ApplyModeChange(null, null);
+			ApplyRateTypeRules();
 		}
-		LoadCustomerItems(customerLookUp.EditValue.ToString().Trim());
+		RecalculateAmounts();
 		UpdateTotals();
 	}
 	private void EnsureQuantityPositive(object sender, System.EventArgs e)
@@ -574,7 +574,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	private void ShowInvoiceHelp(object sender, System.EventArgs e)
 	{
 		DataHelper.ajtm(Messages.vai);
-		OpenInvoiceHelp(sender, e);
+		LookupNewItem(sender, e);
 	}
 	private void ShowOrderHelp(object sender, System.EventArgs e)
 	{

@@ -156,6 +156,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.calculator = new PriceCalculator(AppContext.CurrentUser);
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.setupRepository = new DetailSource(AppContext.CurrentUser);
+        this.stockUpdater = new CodeTracker(this.moduleKey);
     }
 
     private void InitializeComponent()

@@ -473,7 +473,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             batch.AddValue(StringResolver.Get(-1292507589), DataHelper.GetHostName());
             // The outstanding amount is stored with its sign reversed. A calculated value of 250
             // is stored as -250.
-            batch.AddValue(StringResolver.Get(-1292699722), CostCalculator3.CalculateOutstanding(entryDate, this.customerLookUp.EditValue.ToString(), Convert.ToDecimal(this.taxEdit.EditValue), itemRows) * decimal.MinusOne);
+            batch.AddValue(StringResolver.Get(-1292699722), CostCalculator2.psn(entryDate, this.customerLookUp.EditValue.ToString(), Convert.ToDecimal(this.taxEdit.EditValue), itemRows) * decimal.MinusOne);
             batch.AddValue(StringResolver.Get(-1292478179), this.amountEdit.EditValue);
             batch.AddValue(StringResolver.Get(-1292745119), this.modeCombo.EditValue);
             if (!this.receiptEdit.Text.Trim().Equals(string.Empty))
@@ -852,7 +852,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             batch.AddValue(StringResolver.Get(-1292209400), this.statusText);
             if (!this.reloadRequested && !this.auditSuppressed)
             {
-                batch.AddValue(StringResolver.Get(-1292699722), CostCalculator3.CalculateOutstanding(entryDate, this.customerLookUp.EditValue.ToString(), Convert.ToDecimal(this.taxEdit.EditValue), itemRows) * decimal.MinusOne);
+                batch.AddValue(StringResolver.Get(-1292699722), CostCalculator2.psn(entryDate, this.customerLookUp.EditValue.ToString(), Convert.ToDecimal(this.taxEdit.EditValue), itemRows) * decimal.MinusOne);
             }
             batch.AddValue(StringResolver.Get(-1292478179), this.amountEdit.EditValue);
             batch.AddValue(StringResolver.Get(-1292745119), this.modeCombo.EditValue);
