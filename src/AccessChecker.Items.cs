@@ -6,4 +6,7 @@ internal sealed partial class AccessChecker
     /// refusal's reason (shown when asked) handed back, as aop.
     /// </summary>
     public bool RequestReason(string key, AccessLevel level, bool showMessage, out string reason) { return this.aop(key, level, showMessage, out reason); }
+
+    /// <summary>Whether the user holds the right on the key, as aop (the sale entry form's name).</summary>
+    public bool CheckPermission(string key, AccessLevel level, bool showMessage, out string reason) { return this.aop(key, level, showMessage, out reason); }
 }

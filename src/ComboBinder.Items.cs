@@ -84,4 +84,13 @@ internal sealed partial class ComboBinder
     }
 
     public void ebm(ComboBoxEdit combo) { this.ebf(combo.Properties); }
+
+    /// <summary>Whether the supplier account is active (IsOwnerActive), as the sale entry form checks it.</summary>
+    public bool IsAccountValid(string account) { return this.IsOwnerActive(account); }
+
+    /// <summary>Whether the cashier code of the document's type combo is an active staff member (IsStaffActive).</summary>
+    public bool IsTypeValid(string staff) { return this.IsStaffActive(staff); }
+
+    /// <summary>The period notice for the document's date (CheckPeriod with no document kind).</summary>
+    public string CheckEditPeriod(DataTable lines, DateTime date) { return this.CheckPeriod(lines, date, string.Empty); }
 }

@@ -22,4 +22,7 @@ internal sealed partial class DetailSource
     {
         return this.FindItem(input, byCode, byBarcode, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
     }
+
+    /// <summary>Shows the item's picture and name (ShowPicture), as the sale entry form calls it.</summary>
+    public void ShowPreview(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
 }

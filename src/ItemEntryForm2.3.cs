@@ -658,6 +658,6 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         amountColumn.OptionsColumn.AllowEdit = false;
         setupRepository.ShowPreview(itemCode, previewPicture, statusLabel);
-        auditLogger.Bind(comboRepository, itemCode);
+        auditLogger.FillUnits(comboRepository, itemCode);
     }
 }

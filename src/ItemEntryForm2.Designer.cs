@@ -37,7 +37,9 @@ public sealed partial class ItemEntryForm2 : XtraForm
     private bool depositPending;
     private bool hasChanged;
     private bool showDetailsOnValidate;
-    private string moduleKey = string.Empty;
+    private string actionCode = string.Empty;
+    /// <summary>Whether the branch-level access check (AccessChecker2) applies: off in DialogRunner's headless pass.</summary>
+    private bool moduleKey = true;
     private string searchKey = string.Empty;
     private string licenseStatus = string.Empty;
     private string branchCode = string.Empty;
@@ -151,12 +153,12 @@ public sealed partial class ItemEntryForm2 : XtraForm
     {
         this.InitializeComponent();
         this.userName = userName ?? string.Empty;
-        this.moduleKey = actionCode ?? string.Empty;
+        this.actionCode = actionCode ?? string.Empty;
         this.auditLogger = new ComboBinder(AppContext.CurrentUser);
         this.calculator = new PriceCalculator(AppContext.CurrentUser);
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.setupRepository = new DetailSource(AppContext.CurrentUser);
-        this.stockUpdater = new CodeTracker(this.moduleKey);
+        this.stockUpdater = new CodeTracker(this.actionCode);
     }
 
     private void InitializeComponent()
@@ -283,6 +285,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
     {
         this.auditSuppressed = true;
         this.reloadRequested = true;
+        this.moduleKey = false;
     }
 
     /// <summary>DialogRunner's second step: the save without messages, with its message.</summary>

@@ -386,7 +386,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             // documents.
             if (DataHelper.HasLinkedRows(lines))
             {
-                string periodError = this.auditLogger.CheckPeriod(this.detailsTable, entryDate);
+                string periodError = this.auditLogger.CheckEditPeriod(this.detailsTable, entryDate);
                 if (periodError != string.Empty)
                 {
                     text = periodError;
@@ -399,7 +399,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            text = this.auditLogger.CheckPeriod(this.searchKey, entryDate, this.branchCode);
+            text = this.auditLogger.CheckEditable(this.searchKey, entryDate, this.branchCode);
             if (text != string.Empty)
             {
                 message = text;
@@ -778,7 +778,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            text = this.auditLogger.CheckPeriod(this.searchKey, entryDate, this.branchCode);
+            text = this.auditLogger.CheckEditable(this.searchKey, entryDate, this.branchCode);
             if (text != string.Empty)
             {
                 message = text;

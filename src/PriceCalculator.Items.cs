@@ -133,4 +133,31 @@ internal sealed partial class PriceCalculator
     {
         return this.Allowed(item, this.Ask("SELECT count(*)::numeric FROM stock_card WHERE document_no = @p0 AND item_code = @p1", 0m, documentNo, item), showMessage);
     }
+
+    /// <summary>A rate's share of a line amount (Percent), as the sale entry form's rate rules work it out.</summary>
+    public decimal CalculateRateAmount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
+
+    /// <summary>A line's price for the customer in the document's currency (GetPrice), as the sale entry form re-prices it.</summary>
+    public decimal ConvertPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.GetPrice(item, customer, unit, quantity, currency, rate); }
+
+    /// <summary>The customer's rate and its kind (GetTaxRate), for lines without a batch.</summary>
+    public decimal GetCustomerRate(string customer, out string kind) { return this.GetTaxRate(customer, out kind); }
+
+    /// <summary>The rate of an item's batch and its kind (GetSupplierRate with the batch as parent).</summary>
+    public decimal GetBatchRate(string item, string batch, out string kind) { return this.GetSupplierRate(item, batch, out kind); }
+
+    /// <summary>Whether the saved document's goods can be taken back before it is saved again (CheckStockReversal): 0 lets it go ahead.</summary>
+    public int ValidateDocument(string lineId, string documentNo, string docType, string party) { return this.CheckStockReversal(lineId, documentNo, docType, party); }
+
+    /// <summary>The document's postings taken back (ReversePosting).</summary>
+    public void ReversePostings(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
+
+    /// <summary>The deposit the document held is released (DeletePayment).</summary>
+    public void ClearAdvance(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
+
+    /// <summary>A line price's share of the document total, 0 when the total is 0.</summary>
+    public decimal CalculateRatio(decimal price, decimal total)
+    {
+        return total == decimal.Zero ? decimal.Zero : price / total;
+    }
 }
