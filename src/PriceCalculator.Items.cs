@@ -160,4 +160,49 @@ internal sealed partial class PriceCalculator
     {
         return total == decimal.Zero ? decimal.Zero : price / total;
     }
+
+    // ---- the sale entry form's (ItemEntryForm2) postings of a line, under the names and argument orders it calls them by
+
+    /// <summary>A line's stock card (PostLineCost): net price, line quantity and discount, at the unit cost.</summary>
+    public void PostStock(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit,
+        decimal netPrice, decimal lineQuantity, decimal discount, decimal unitCost, ref BatchWriter batch)
+    {
+        this.PostLineCost(lineId, documentNo, date, docType, location, item, quantity, unit, netPrice, lineQuantity, discount, 0m, 0m, 0m, unitCost, ref batch);
+    }
+
+    /// <summary>A changed line's stock card written again (RepostLineCost).</summary>
+    public void RepostStock(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit,
+        decimal netPrice, decimal lineQuantity, decimal discount, decimal unitCost, ref BatchWriter batch)
+    {
+        this.RepostLineCost(lineId, documentNo, date, docType, location, item, quantity, unit, netPrice, lineQuantity, discount, 0m, 0m, 0m, unitCost, ref batch);
+    }
+
+    /// <summary>An item's stock at a warehouse moved by the quantity (PostStock).</summary>
+    public void PostMovement(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
+
+    /// <summary>A line's stock moved from its old warehouse, unit and quantity to the new ones (TransferStock).</summary>
+    public void PostMovement(string item, string oldLocation, string oldUnit, decimal oldQuantity, decimal oldCost, string newLocation, string newUnit, decimal newQuantity, decimal newCost, string category, bool inUnit, ref BatchWriter batch) { this.TransferStock(item, oldLocation, oldUnit, oldQuantity, oldCost, newLocation, newUnit, newQuantity, newCost, category, inUnit, ref batch); }
+
+    /// <summary>A line's posting taken back (ReversePosting).</summary>
+    public void PostMovement(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
+
+    /// <summary>A line takes its quantity from the referenced receipt's layers (TakeFromLayers); the date, prices and discount do not change what it takes.</summary>
+    public void PostMovement(string lineId, string documentNo, string reference, DateTime date, string docType, string location, string item, decimal quantity, string unit,
+        decimal netPrice, decimal lineQuantity, decimal discount, ref BatchWriter batch)
+    {
+        this.TakeFromLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch);
+    }
+
+    /// <summary>A removed line gives its quantity back to the receipt's layers (GiveBackToLayers).</summary>
+    public void PostMovement(string reference, string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal netPrice, decimal lineQuantity, ref BatchWriter batch)
+    {
+        this.GiveBackToLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch);
+    }
+
+    /// <summary>A changed line's use of the receipt's layers (ChangeLayerUse), from the old warehouse and quantity to the new.</summary>
+    public void PostMovement(string lineId, string documentNo, string reference, string item, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, decimal oldLineQuantity,
+        string location, decimal quantity, string unit, decimal price, decimal lineQuantity, ref BatchWriter batch)
+    {
+        this.ChangeLayerUse(lineId, documentNo, reference, item, oldLocation, oldQuantity, oldUnit, location, quantity, unit, ref batch);
+    }
 }
