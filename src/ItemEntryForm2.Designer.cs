@@ -76,7 +76,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
     private string supplierName = string.Empty;
     private string supplierPhone = string.Empty;
     private decimal defaultPrice;
-    private decimal priceLevel;
+    private string priceLevel = string.Empty;
     private decimal balanceAmount;
     private decimal receivedAmount;
     private decimal deductedTotal;

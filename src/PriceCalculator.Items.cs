@@ -205,4 +205,16 @@ internal sealed partial class PriceCalculator
     {
         this.ChangeLayerUse(lineId, documentNo, reference, item, oldLocation, oldQuantity, oldUnit, location, quantity, unit, ref batch);
     }
+
+    /// <summary>A coupon/serial line of the sale entry form taken in under its reference (AddStockIn).</summary>
+    public void sex(string lineId, string item, string serial, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
+
+    /// <summary>As sex, for a line carried over from the earlier document (the reference): it is taken in under the new document (AddStockIn).</summary>
+    public void sez(string lineId, string item, string serial, string reference, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
+
+    /// <summary>
+    /// The stock value of the document's lines of the item (GetDocumentTotal), which the sale entry
+    /// form journals per item; it is kept in the base currency, whatever the document's currency and rate.
+    /// </summary>
+    public decimal sfc(string documentNo, string currency, decimal rate, string item, string docType, ref BatchWriter batch) { return this.GetDocumentTotal(documentNo, docType, 1, item, string.Empty, ref batch); }
 }
