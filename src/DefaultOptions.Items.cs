@@ -9,4 +9,9 @@ internal sealed partial class DefaultOptions
     public string Resolve(string account) => this.aqeg(account);
     public string GetNameById(string account) => this.aqeg(account);
     public string GetDescription(string account) => this.aqeg(account);
+
+    /// <summary>One journal line (AddJournalLine), under the name the sale entry form calls it by.</summary>
+    public void WriteJournal(string account, decimal amount, string side, int line, string documentNo, string journalType, System.DateTime date,
+        string status, string description, string branch, string currency, decimal rate, string posting, string reference, ref BatchWriter batch)
+        => this.AddJournalLine(account, amount, side, line, documentNo, journalType, date, status, description, branch, currency, rate, posting, reference, ref batch);
 }

@@ -37,4 +37,7 @@ internal sealed partial class DetailSource
         string second = string.Empty, type = string.Empty, extra1 = string.Empty, extra2 = string.Empty;
         return this.uxx(input, picture, label, byBarcode, ref code, ref second, ref name, ref unit, ref salePrice, ref type, ref group, ref extra1, ref extra2);
     }
+
+    /// <summary>The item's component rows (GetComponents), which the sale entry form turns into batch rows.</summary>
+    public System.Data.DataTable GetBatches(string itemCode) { return this.GetComponents(itemCode); }
 }

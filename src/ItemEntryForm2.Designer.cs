@@ -258,8 +258,8 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.customerLookUp.EditValueChanged += this.ParseItemSelection;
         this.supplierLookUp.EditValueChanged += this.SelectPartner;
         this.rateEdit.Enter += this.LoadRateOnEnter;
-        this.percentAmountEdit.EditValueChanged += this.PercentToAmountChanged;
-        this.discountEdit.EditValueChanged += this.AmountToPercentChanged;
+        this.balanceEdit.EditValueChanged += this.PercentToAmountChanged;
+        this.percentAmountEdit.EditValueChanged += this.AmountToPercentChanged;
         this.taxEdit.EditValueChanged += this.RecalculateOnChange;
         this.chargeEdit.EditValueChanged += this.RecalculateOnEdit;
         this.paidEdit.EditValueChanged += this.ReloadTotals;

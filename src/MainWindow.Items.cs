@@ -4,7 +4,7 @@ internal partial class MainWindow
     /// <summary>
     /// The item forms that nothing else opens; the item movement (ItemEditForm), which only
     /// DialogRunner makes, gets one item a movement kind, and the supplier payment (ItemEntryForm3)
-    /// one a payment type. The list windows they open (RecordListForm with LookupEditForm, MainForm4
+    /// one a payment type, and the sale entry (ItemEntryForm2) one for each of DialogRunner's two action codes. The list windows they open (RecordListForm with LookupEditForm, MainForm4
     /// with EditRecordForm, RecordEditForm5 from ItemListForm, DetailForm4, the item report) open
     /// from them.
     /// </summary>
@@ -22,6 +22,11 @@ internal partial class MainWindow
         {
             string kind = type;
             AddItem(itemsMenu, "ItemEditForm (" + kind + ")", () => new ItemEditForm(string.Empty, kind));
+        }
+        foreach (string type in new string[] { AccountTypes.acdm, AccountTypes.acdn })
+        {
+            string kind = type;
+            AddItem(itemsMenu, "ItemEntryForm2 (" + kind + ")", () => new ItemEntryForm2(AppSettings.UserName, kind));
         }
     }
 }

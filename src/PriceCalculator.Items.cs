@@ -217,4 +217,25 @@ internal sealed partial class PriceCalculator
     /// form journals per item; it is kept in the base currency, whatever the document's currency and rate.
     /// </summary>
     public decimal sfc(string documentNo, string currency, decimal rate, string item, string docType, ref BatchWriter batch) { return this.GetDocumentTotal(documentNo, docType, 1, item, string.Empty, ref batch); }
+
+    /// <summary>The deposit the sale entry form takes with the document, as a payment (PostPayment).</summary>
+    public void PostAdvance(string documentNo, string account, DateTime date, string docType, decimal amount, string customer, string branch, string note, ref BatchWriter batch) { this.PostPayment(documentNo, account, date, docType, amount, customer, branch, note, ref batch); }
+
+    /// <summary>Whether the saved document is locked by later use of its goods: 2 when CheckStockReversal refuses, 0 otherwise.</summary>
+    public int CheckLocked(string documentNo, string docType) { return this.CheckStockReversal(string.Empty, documentNo, docType, string.Empty) == 0 ? 0 : 2; }
+
+    /// <summary>As CheckLocked, for one line of the document.</summary>
+    public int CheckRowLocked(string documentNo, string item, string lineId, string docType) { return this.CheckStockReversal(lineId, documentNo, docType, string.Empty) == 0 ? 0 : 2; }
+
+    /// <summary>Removes every cost layer of the document, before it is saved again.</summary>
+    public void ReverseBatches(string documentNo, string docType, ref BatchWriter batch)
+    {
+        Queue(batch, "DELETE FROM cost_layer WHERE document_no = @document", "document", documentNo);
+    }
+
+    /// <summary>A line's cost taken from the referenced receipt's layers (TakeFromLayers); the net amount and line quantity do not change what it takes.</summary>
+    public void PostBatchCost(string reference, string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal netAmount, decimal lineQuantity, ref BatchWriter batch)
+    {
+        this.TakeFromLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch);
+    }
 }

@@ -409,6 +409,41 @@ public class ItemsTests : IDisposable
         Application.DoEvents();
     }
 
+    [Fact]
+    public void ItemEntryForm2StartsANewDocumentAndItsSaveAsksForTheCustomer()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm2 sale = new ItemEntryForm2(AppSettings.UserName, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        List<string> shown = Modals.Run(() => Click(sale, "OnCancelClick"));
+        Assert.Equal(StringResolver.Get(-1292803582), Field<DevExpress.XtraEditors.TextEdit>(sale, "codeEdit").Text);
+        Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(sale, "editMode"));
+        List<string> saved = Modals.Run(() => Click(sale, "OnGenerateClick"));
+        Assert.Empty(shown);
+        Assert.Equal(new[] { StringResolver.Get(-1292026745) }, saved);
+        Close(sale);
+    }
+
+    [Fact]
+    public void ItemEntryForm2TotalsItsLinesAndTurnsTheDiscountPercentIntoTheAmountDue()
+    {
+        ItemEntryForm2 sale = new ItemEntryForm2(AppSettings.UserName, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        DataTable lines = new DataTable();
+        lines.Columns.Add(StringResolver.Resolve(-1292790349), typeof(decimal));
+        lines.Rows.Add(200m);
+        lines.Rows.Add(50m);
+        Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid").DataSource = lines;
+        Field<DevExpress.XtraEditors.TextEdit>(sale, "amountEdit").EditValue = 5m;
+        Modals.Run(() => Click(sale, "ReloadTotals"));
+        Field<DevExpress.XtraEditors.TextEdit>(sale, "balanceEdit").EditValue = 10m;
+        Assert.Equal(250m, Convert.ToDecimal(Field<DevExpress.XtraEditors.TextEdit>(sale, "totalEdit").EditValue));
+        Assert.Equal(25m, Convert.ToDecimal(Field<DevExpress.XtraEditors.TextEdit>(sale, "percentAmountEdit").EditValue));
+        Assert.Equal(225m, Convert.ToDecimal(Field<DevExpress.XtraEditors.TextEdit>(sale, "discountEdit").EditValue));
+        Assert.Equal(230m, Convert.ToDecimal(Field<DevExpress.XtraEditors.TextEdit>(sale, "taxEdit").EditValue));
+        Close(sale);
+    }
+
     // ---- helpers
 
     private static void Click(Form form, string button)
