@@ -185,11 +185,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // Cost is calculated against the second code when the row has one, and
                     // otherwise against the first code.
                     if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
-                        cost = afth.sew(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                        cost = afth.PostSerialCost(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
                             DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
                             DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
                     } else {
-                        cost = afth.sew(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                        cost = afth.PostSerialCost(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
                             DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
                             DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
@@ -207,11 +207,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     decimal cost;
                     cost = 0m;
                     if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
-                        cost = afth.sew(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                        cost = afth.PostSerialCost(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
                             DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
                             DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
                     } else {
-                        cost = afth.sew(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
+                        cost = afth.PostSerialCost(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
                             DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
                             DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
@@ -306,7 +306,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                     // The stored quantity times the stored factor gives the amount to restore.
                     // Worked number: 4 units × factor 6 = 24 base units.
-                    afth.sex(previousItemCode, afub, previousUnit, DataHelper.aqke(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)])),
+                    afth.PostStock(previousItemCode, afub, previousUnit, DataHelper.aqke(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)])),
                         previousRate, previousType, true, ref batch);
                     afth.sew(lineCode, DataHelper.aqkc(storedLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(storedLine[StringResolver.sen(-1292658218)]), ref batch);
                 } else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
@@ -389,7 +389,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 // The stored quantity is added back while the new quantity is taken out: MinusOne
                 // negates it. Worked number: stored 5 × 1 and new 3 × 1 give a net change of +2.
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
-                    afth.sex(storedItem, afub, storedUnit, (storedQuantity * (storedFactor)), storedLineRate, categoryCombo2.Text, lineUnit,
+                    afth.AdjustStock(storedItem, afub, storedUnit, (storedQuantity * (storedFactor)), storedLineRate, categoryCombo2.Text, lineUnit,
                         (decimal.MinusOne * lineQuantity * factor), lineRate, lineType, true, ref batch);
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
@@ -456,7 +456,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                     // A new line has no stored quantity to restore, so only the negative new
                     // quantity is applied.
-                    afth.sex(newItemCode, categoryCombo2.Text, newUnit, (decimal.MinusOne * newQuantity * factor), newLineRate, newLineType, true, ref batch);
+                    afth.PostStock(newItemCode, categoryCombo2.Text, newUnit, (decimal.MinusOne * newQuantity * factor), newLineRate, newLineType, true, ref batch);
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
                     afth.sew(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
@@ -535,7 +535,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
                 batch.mdx();
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
-                    afth.sex(otherStoredItem, afub, otherStoredUnit, (otherStoredQuantity * (otherStoredFactor)), otherStoredRate, categoryCombo2.Text, otherUnit,
+                    afth.AdjustStock(otherStoredItem, afub, otherStoredUnit, (otherStoredQuantity * (otherStoredFactor)), otherStoredRate, categoryCombo2.Text, otherUnit,
                         (decimal.MinusOne * otherQuantity * factor), otherLineRate, otherLineType, true, ref batch);
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {

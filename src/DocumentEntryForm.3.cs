@@ -63,7 +63,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 // For this document type the amount read from the row is discarded and recomputed
                 // by afth.sey from the current code, category and afxe value, so the rounding on
                 // the previous lines has no effect here.
-                prow = afth.sey(sarv, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), JPKODE, typekood, ref ex);
+                prow = afth.Post(sarv, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), JPKODE, typekood, ref ex);
             }
             // Zero and negative amounts are skipped entirely: they neither get an entry number nor
             // count toward sumcas.

@@ -321,15 +321,15 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // Every entry, line posting and delete below is queued in one batch, and nothing takes
             // effect until Commit.
             batch.Begin();
-            defaultOptions.AppendEntries(sDocCode, ref batch);
+            defaultOptions.aeyl(sDocCode, ref batch);
 
             // Stock lines are posted here only in Standard costing mode.
             if (AppSettings.CostingMode == AppSettings.CalculationMode.Standard)
             {
-                PostStockLines(sDocCode, ref batch);
+                ReverseDocumentDetails(sDocCode, ref batch);
             }
 
-            priceCalculator.WriteDocumentEntries(sDocCode, accountType, StringResolver.Resolve(-1292826780), ref batch);
+            priceCalculator.DeleteStockCard(sDocCode, accountType, StringResolver.Resolve(-1292826780), ref batch);
 
             DataHelper.SetProgress(50);
 
@@ -432,14 +432,14 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             {
 
                 // The posted quantity is the line quantity times the -1292025940 factor.
-                priceCalculator.WriteStockMovement(sItemCode, warehouseCode, sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), nCost, sReference, true, ref batch);
-                priceCalculator.WriteCostEntry(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292658218)]), ref batch);
+                priceCalculator.PostStock(sItemCode, warehouseCode, sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), nCost, sReference, true, ref batch);
+                priceCalculator.DeleteCostLayer(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292658218)]), ref batch);
 
             }
             else if (AppSettings.CostingMode == AppSettings.CalculationMode.Batch)
             {
 
-                priceCalculator.WriteBatchEntry(sLineId, sDocCode, warehouseCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292338307)]), ref batch);
+                priceCalculator.ReverseAverageCost(sLineId, sDocCode, warehouseCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292338307)]), ref batch);
 
             }
 
@@ -460,7 +460,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         string sLineId = string.Empty;
 
-        dataAccess.BeginCommand(StringResolver.Resolve(-1291993822));
+        dataAccess.SetQuery(StringResolver.Resolve(-1291993822));
         dataAccess.AddParameter(StringResolver.Resolve(-1292803658), sDocCode);
         dataAccess.AddParameter(StringResolver.Resolve(-1292017627), sReferenceCode);
 
@@ -484,15 +484,15 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             if (AppSettings.CostingMode == AppSettings.CalculationMode.Standard)
             {
 
-                priceCalculator.WriteStockMovement(sItemCode, warehouseCode, sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), nCost, sReference, true, ref batch);
+                priceCalculator.PostStock(sItemCode, warehouseCode, sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), nCost, sReference, true, ref batch);
                 // This passes the -1292629301 column, where ApplyLineCharges passes -1292658218.
-                priceCalculator.WriteCostEntry(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), ref batch);
+                priceCalculator.DeleteCostLayer(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), ref batch);
 
             }
             else if (AppSettings.CostingMode == AppSettings.CalculationMode.Batch)
             {
 
-                priceCalculator.WriteBatchEntry(sLineId, sDocCode, warehouseCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292338307)]), ref batch);
+                priceCalculator.ReverseAverageCost(sLineId, sDocCode, warehouseCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292338307)]), ref batch);
 
             }
 
@@ -528,7 +528,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         foreach (DataRow dr in dtLines.Rows)
         {
 
-            priceCalculator.WriteLedgerLine(DataHelper.ToText(dr[StringResolver.Resolve(-1292190550)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292460482)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292764193)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292190532)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292813691)]), 0, ref batch);
+            priceCalculator.TakeFromOrder(DataHelper.ToText(dr[StringResolver.Resolve(-1292190550)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292460482)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292764193)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292190532)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292813691)]), 0, ref batch);
 
         }
 
@@ -562,7 +562,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
             // This is the base-unit factor for one unit of the component, not for the line
             // quantity.
-            decimal nBaseQty = priceCalculator.ConvertToBaseQuantity(sComponent, sUnitCode, 1);
+            decimal nBaseQty = priceCalculator.ConvertQuantity(sComponent, sUnitCode, 1);
 
             drNew = linesTable.NewRow();
             drNew[StringResolver.Resolve(-1292764032)] = sItemCode;
@@ -810,10 +810,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         DetailForm2 objDetail = new DetailForm2(sItemCode, sLineId, null, documentCode, nTotalQty, accountType, sStatus, detailsTable, categoryTable);
 
-        objDetail.SetCategory(categoryCombo2.Text);
+        objDetail.SetSearchText(categoryCombo2.Text);
         objDetail.ShowDialog();
 
-        if (objDetail.IsChanged())
+        if (objDetail.HasCommitted())
         {
             ReloadLines();
         }
@@ -900,7 +900,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         // The editor's base quantity is looked up again from the current unit, unlike the stored
         // column used in OnLineDetailsClicked.
-        nBaseQty = priceCalculator.GetUnitFactor(sItemCode, sUnitCode) * nQty;
+        nBaseQty = priceCalculator.GetUnitFactor(sItemCode, sUnitCode, 1) * nQty;
 
         LineEditorDialog objEditor = new LineEditorDialog(linesTable, detailsTable, categoryTable, sLineId, sItemCode, sCode, accountType, sCustomer, categoryCombo.Text, nPrice, nBaseQty, sStatus, fLocked);
 
@@ -935,8 +935,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             sUnitCode = gridView.GetRowCellValue(nRow, StringResolver.Resolve(-1292763996)).ToString();
 
             detailPanel.SetItemCode(sItemCode);
-            detailPanel.SetUnitCode(sUnitCode);
-            detailPanel.SetLineType(sLineType);
+            detailPanel.SetUnit(sUnitCode);
+            detailPanel.SetItemType(sLineType);
 
         }
         catch (Exception)
@@ -989,7 +989,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         editableColumn.OptionsColumn.AllowEdit = false;
 
-        itemLookup.ShowItemImage(sItemCode, imageEdit, statusLabel);
+        itemLookup.ShowPicture(sItemCode, imageEdit, statusLabel);
         comboBinder.BindUnits(categoryRepository, sItemCode);
 
     }

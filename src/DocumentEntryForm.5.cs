@@ -542,7 +542,7 @@ public sealed partial class DocumentEntryForm : XtraForm
             {
                 decimal vv_total = vv_baseprice * vv_qty;
                 DetailForm2 vo_dd = new DetailForm2(vv_stockcode, vv_linekey, (string)null, afua, vv_total, afty, vv_rowstate, detailsTable, categoryTable);
-                vo_dd.abyr(categoryCombo2.Text);
+                vo_dd.SetSearchText(categoryCombo2.Text);
                 // The dialog is modal, so validation waits until it closes and its result does not
                 // affect e.Valid.
                 vo_dd.ShowDialog();

@@ -190,7 +190,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
             // price is only captured in View and Edit modes. Later it is copied to afut as the
             // value before this edit.
-            if (editMode == EditMode.View || editMode == EditMode.Edit)
+            if (editMode == DataHelper.EditMode.View || editMode == DataHelper.EditMode.Edit)
             {
                 price = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292764141)));
             }
@@ -332,7 +332,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // edits do not set the flag here.
             hasChanges = true;
 
-            if (editMode == EditMode.View || editMode == EditMode.Edit)
+            if (editMode == DataHelper.EditMode.View || editMode == DataHelper.EditMode.Edit)
             {
                 // afut gets the price read before this edit, not the new value.
                 afut = price;
@@ -418,7 +418,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         }
 
         // The save prompt appears only in Edit and New modes. View mode closes straight away.
-        if (editMode == EditMode.Edit || editMode == EditMode.New)
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
             DialogResult dlr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dlr == DialogResult.Yes)
@@ -433,7 +433,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 e.Cancel = true;
                 return;
             }
-            else if (dlr == DialogResult.No && editMode == EditMode.New)
+            else if (dlr == DialogResult.No && editMode == DataHelper.EditMode.New)
             {
                 SaveDocument(false);
             }

@@ -152,7 +152,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 		// A result of 1 from line validation stops the save. Only drafts get a status message from
 		// it.
-		validation = ValidateLines(false);
+		validation = ValidateLineCounts(false);
 
 		if (validation == 1)
 		{
@@ -214,7 +214,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 			// The limit check runs only when limitSetting is on. A non-empty message cancels the
 			// save, and it is shown only when display is true.
-			if (DataHelper.ajtk(limitSetting))
+			if (DataHelper.ToBool(limitSetting))
 			{
 				message = RecordService.ebe(detailsTable, date);
 				if (message != string.Empty)
@@ -315,7 +315,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Posts the stock effect of each new line with zero as the previous quantity, so
 				// the whole quantity counts as new.
-				ItemWriter.sew(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref insertBatch);
+				ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref insertBatch);
 
 				counter++;
 
@@ -333,9 +333,9 @@ public sealed partial class DocumentEntryForm : XtraForm
 				codeTracker.pui(savedCode, code, ref insertBatch);
 			}
 
-			PostStockMovements(ref insertBatch, code, date);
+			SyncDetailLines(ref insertBatch, code, date);
 
-			PostPayments(ref insertBatch);
+			PostDetails(ref insertBatch);
 
 			note = noteEdit.Text;
 
@@ -512,7 +512,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// existing document keeps its stored time and does not take the save time.
 				date = new DateTime(dateEdit.DateTime.Year, dateEdit.DateTime.Month, dateEdit.DateTime.Day, dateEdit.DateTime.Hour, dateEdit.DateTime.Minute, dateEdit.DateTime.Second);
 
-				if (DataHelper.ajtk(limitSetting))
+				if (DataHelper.ToBool(limitSetting))
 				{
 					message = RecordService.ebe(detailsTable, date);
 					if (message != string.Empty)
@@ -599,7 +599,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							PostAdjustments(DataHelper.aqkc(existing[StringResolver.sen(-1292813033)]), DataHelper.aqkc(existing[StringResolver.sen(-1292813052)]), ref updateBatch);
 
-							ItemWriter.sew(DataHelper.aqkc(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(existing[StringResolver.sen(-1292764032)]), DataHelper.aqke(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.aqkc(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(existing[StringResolver.sen(-1292764032)]), DataHelper.aqke(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryQuery);
 							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -669,7 +669,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							// Stock is corrected using the old item with the old and new
 							// quantities, so changing the quantity moves only the difference.
-							ItemWriter.sew(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, newQuantity, oldQuantity, newQuantity, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, newQuantity, oldQuantity, newQuantity, ref updateBatch);
 						}
 						else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
 						{
@@ -750,9 +750,9 @@ public sealed partial class DocumentEntryForm : XtraForm
 					codeTracker.pui(savedCode, code, ref updateBatch);
 				}
 
-				PostStockMovements(ref updateBatch, code, date);
+				SyncDetailLines(ref updateBatch, code, date);
 
-				PostPayments(ref updateBatch);
+				PostDetails(ref updateBatch);
 
 				// Removes the ledger entries stored under the old code before new ones are posted,
 				// so a renamed document keeps no entries under its old code.
