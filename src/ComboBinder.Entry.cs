@@ -83,11 +83,13 @@ internal sealed partial class ComboBinder
 
     public void GetRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth) { this.ParseRate(currency, ref rate, ref first, ref second, ref third, ref fourth); }
 
-    /// <summary>The currency the customer is billed in: the party's own, or the base currency when it has none.</summary>
+    /// <summary>The currency the customer is billed in: his account's, or the base currency when it has none.</summary>
     public string GetCategory(string customer)
     {
-        DataRow row = this.First("SELECT currency FROM party WHERE code = @code AND currency <> '' ORDER BY kind LIMIT 1", "code", customer ?? string.Empty);
-        return row == null ? AppSettings.BaseCurrency : DataHelper.ToText(row["currency"]);
+        string name, currency;
+        decimal limit;
+        this.CustomerFacts(customer, out name, out currency, out limit);
+        return currency.Length > 0 ? currency : AppSettings.BaseCurrency;
     }
 
     /// <summary>
@@ -162,4 +164,32 @@ internal sealed partial class ComboBinder
 
     public static void ebb(DataTable lines, ref DataTable totals, DataTable removed, decimal percent, decimal left, DataAccess database,
         string paymentKind, string fixedPrice, bool round) { Distribute(lines, ref totals, removed, percent, left, database, paymentKind, fixedPrice, round); }
+
+    // ---- the sales invoice (EntryEditForm4)
+
+    /// <summary>Holds the invoice for the user at the station while it is open, or frees it (SetLock).</summary>
+    public void LogView(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
+
+    // ---- the item document (EntryEditForm)
+
+    /// <summary>
+    /// The document's four units: each one's factor to the base unit as the unit table gives it for
+    /// any item (1 for an empty or unknown unit). The unit table keeps no unit options: those stay
+    /// as they were.
+    /// </summary>
+    public void ebb(string unit1, string unit2, string unit3, string unit4, ref decimal factor1, ref decimal factor2, ref decimal factor3,
+        ref decimal factor4, ref int option1, ref int option2, ref int option3, ref int option4, ref int option5, ref int option6,
+        ref int option7, ref int option8)
+    {
+        factor1 = this.UnitFactor(unit1);
+        factor2 = this.UnitFactor(unit2);
+        factor3 = this.UnitFactor(unit3);
+        factor4 = this.UnitFactor(unit4);
+    }
+
+    private decimal UnitFactor(string unit)
+    {
+        DataRow row = string.IsNullOrEmpty(unit) ? null : this.First("SELECT max(factor) AS factor FROM item_unit WHERE unit = @unit", "unit", unit);
+        return row == null || row["factor"] == DBNull.Value ? 1m : DataHelper.ToDecimal(row["factor"]);
+    }
 }

@@ -1,15 +1,11 @@
 /// <summary>
-/// The inventory document's names for the item buffer (DocumentEntryForm): the price of assembly
-/// lines and the two extra texts under their second names.
+/// The inventory document's names for the item buffer (DocumentEntryForm): the price assembly lines
+/// store under jmp, and the first extra text under its second name.
 /// </summary>
 internal sealed partial class DataAccess2
 {
-    private decimal assemblyPrice;
-
-    /// <summary>The price an assembly document's line takes (stock in/out documents use jmq/apcv).</summary>
-    public void jmp(decimal value) { this.assemblyPrice = value; }
-    public decimal apct() { return this.assemblyPrice; }
+    /// <summary>The price stored as a number under jmp (the look-up's price).</summary>
+    public decimal apct() { return this.apcw(); }
 
     public void jmx(string value) { this.SetTax(value); }
-    public void jmy(string value) { this.SetUnitGroup(value); }
 }

@@ -1,22 +1,8 @@
 using System.Data;
-using DevExpress.XtraEditors;
 
-/// <summary>The inventory document's item look-ups (DocumentEntryForm): its short item look-up and an item's components with their prices.</summary>
+/// <summary>The inventory document's item look-ups (DocumentEntryForm): an item's components with their prices.</summary>
 internal sealed partial class DetailSource
 {
-    /// <summary>
-    /// The assembly line's item look-up: the item by code or barcode, its picture shown; its code,
-    /// barcode, name, unit, price, type and category come back. The item table keeps no tax type,
-    /// currency, rate or weight, which stay as the caller gave them.
-    /// </summary>
-    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string barcode, ref string name,
-        ref string unit, ref decimal price, ref string type, ref string category, ref string taxType, ref string currency, ref string rate, ref decimal weight)
-    {
-        int result = this.FindItem(input, itemType, ref code, ref barcode, ref name, ref unit, ref price, ref type, ref category);
-        this.ShowPicture(code, picture, label);
-        return result;
-    }
-
     /// <summary>
     /// An item's components (GetComponents) with each one's price for its unit at the default price
     /// level and its type, as an assembly's component lines take them.

@@ -296,6 +296,94 @@ public class ItemsTests : IDisposable
         System.IO.File.Delete(file);
     }
 
+    [Fact]
+    public void ItemEntryForm3RefusesAPaymentWithoutAParty()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm3 payment = new ItemEntryForm3(AccountTypes.CashPayment);
+        Modals.Run(() => payment.Show());
+        Assert.Equal(new[] { StringResolver.Resolve(-1292202667) }, Modals.Run(() => Click(payment, "btnSave_Click")));
+        Close(payment);
+    }
+
+    [Fact]
+    public void ItemEntryForm3PicksThePartyInRecordPickerForm()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemEntryForm3 payment = new ItemEntryForm3(AccountTypes.CashPayment);
+        Modals.Run(() => payment.Show());
+        Assert.Equal(new[] { new RecordPickerForm().Text }, Modals.Run(() => Click(payment, "btnFindAccount_Click")));
+        Assert.Equal(string.Empty, Field<DevExpress.XtraEditors.LookUpEdit>(payment, "lookupCustomer").EditValue);
+        Close(payment);
+    }
+
+    [Fact]
+    public void ItemLinesFormTotalsItsThreeLineTables()
+    {
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        string amount = StringResolver.Get(-1292790349);
+        foreach (string table in new[] { "stockInTable", "primaryCodeTable", "secondaryCodeTable" })
+        {
+            DataTable rows = Field<DataTable>(lines, table);
+            DataRow row = rows.NewRow();
+            row[amount] = 2.5m;
+            rows.Rows.Add(row);
+        }
+        Modals.Run(() => ((Button)lines.Controls.Find("Totals", true)[0]).PerformClick());
+        Assert.Equal(7.5m, Field<DevExpress.XtraEditors.TextEdit>(lines, "totalEdit").EditValue);
+        Assert.Equal(7.5m, Field<DevExpress.XtraEditors.TextEdit>(lines, "finalTotalEdit").EditValue);
+        lines.Close();
+    }
+
+    [Fact]
+    public void ItemLinesFormsSearchOpensTheTypedReferenceForEditing()
+    {
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(lines, "referenceEdit").Text = "REF" + Run;
+        Modals.Run(() => Click(lines, "OnSearchClicked"));
+        Assert.Equal(DataHelper.EditMode.Edit, Field<DataHelper.EditMode>(lines, "editMode"));
+        Assert.Equal("REF" + Run, Field<string>(lines, "currentDocNumber"));
+        Assert.False(Field<ToolStripMenuItem>(lines, "addMenuItem").Enabled);
+        lines.Close();
+    }
+
+    [Fact]
+    public void ItemEditForm2PricesTheItemFromItsMarkup()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(card, "secondaryEdit").EditValue = 80m;
+        Field<DevExpress.XtraEditors.TextEdit>(card, "niy").EditValue = 25m;
+        Assert.Equal(100m, Field<DevExpress.XtraEditors.TextEdit>(card, "niz").EditValue);
+        card.Close();
+    }
+
+    [Fact]
+    public void ItemEditForm2ShowsThePanelOfTheChosenMode()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(card, "niu").EditValue = StringResolver.sen(-1292826836);
+        Assert.True(Field<DevExpress.XtraGrid.GridControl>(card, "njb").Visible);
+        Assert.False(Field<DevExpress.XtraGrid.GridControl>(card, "njm").Visible);
+        Assert.Equal(StringResolver.sen(-1292660768), Field<DevExpress.XtraEditors.LabelControl>(card, "nlz").Text);
+        card.Close();
+    }
+
+    [Fact]
+    public void ItemEditForm2sSaveAsksFirstThenReachesTheServerAndItsRefusalIsShown()
+    {
+        ItemEditForm2 card = new ItemEditForm2();
+        Modals.Run(() => card.Show());
+        Field<DevExpress.XtraEditors.TextEdit>(card, "nameEdit").Text = "card" + Run;
+        List<string> shown = Modals.Run(() => Click(card, "ConfirmSave"), DialogResult.Yes);
+        Assert.Equal(new[] { StringResolver.sen(-1292664798), StringResolver.Get(-1292203743) }, shown);
+        Assert.Equal(DataHelper.EditMode.Add, Field<DataHelper.EditMode>(card, "syncMode"));
+        Close(card);
+    }
+
     /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
     private ItemEditForm NewMovement()
     {
