@@ -212,11 +212,22 @@ public sealed partial class DocumentEntryForm
         return 0;
     }
 
-    /// <summary>The close prompt's Yes: saves the document with its messages.</summary>
+    /// <summary>
+    /// The close prompt's Yes: saves the document with its messages. A document started with New
+    /// (OnNewClicked's mode) is saved as SaveRecord's Add, and stays New when the save does not go through.
+    /// </summary>
     private void aqfe()
     {
         string message;
-        this.SaveRecord(true, out message);
+        bool started = this.editMode == DataHelper.EditMode.New;
+        if (started)
+        {
+            this.editMode = DataHelper.EditMode.Add;
+        }
+        if (this.SaveRecord(true, out message) != 0 && started && this.editMode == DataHelper.EditMode.Add)
+        {
+            this.editMode = DataHelper.EditMode.New;
+        }
     }
 
     /// <summary>An assembly line's price: the amount of the component lines copied under its line key.</summary>

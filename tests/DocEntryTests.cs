@@ -128,6 +128,47 @@ public class DocEntryTests : FormDriver
         Assert.Equal(32.25m.ToString("N" + AppSettings.ajll), total);
     }
 
+    [Fact]
+    public void YesAtTheClosePromptSavesTheNewDocumentAndItsChecksKeepTheFormOpen()
+    {
+        DocumentEntryForm form = NewForm();
+        bool stillOpen = false;
+        this.WhenShown(f => f == form, f => Click(f, "runButton"), f =>
+        {
+            this.answer = DialogResult.Yes;
+            f.Close();
+            stillOpen = f.Visible;
+            this.answer = DialogResult.No;
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        // Yes saves: the empty code stops it with its message and the form stays; No then leaves.
+        Assert.True(stillOpen);
+        Assert.Equal(new[] { "-1292800074", "-1292802673", "-1292800074" }, this.messages.ToArray());
+    }
+
+    [Fact]
+    public void TheCustomerPickerOpensItsListAndClosingItWithoutAChoiceClearsTheCustomer()
+    {
+        DocumentEntryForm form = NewForm();
+        bool pickerShown = false;
+        object customer = "?";
+        this.WhenShown(f => f is LookupDialog, f => pickerShown = true, f => f.Close());
+        this.WhenShown(f => f == form, f => Choose(f, "customerLookup", "C-1"), f =>
+        {
+            Click(f, "saveButton");
+            customer = Edit(f, "customerLookup").EditValue;
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.True(pickerShown);
+        Assert.Equal(string.Empty, customer);
+    }
+
     private static void AddLine(DataTable lines, string item, decimal quantity, decimal price)
     {
         DataRow row = lines.NewRow();
