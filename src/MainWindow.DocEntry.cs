@@ -1,4 +1,4 @@
-/// <summary>The menu items of the inventory document form (the lead wires AddDocEntryItems into AddItems).</summary>
+/// <summary>The menu items of the inventory document form.</summary>
 internal partial class MainWindow
 {
     /// <summary>

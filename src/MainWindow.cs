@@ -63,6 +63,7 @@ internal partial class MainWindow : Form
         AddItem(toolsMenu, "ActivationForm", () => new ActivationForm(MacAddress(), AppSettings.Port));
         this.AddDocs1Items();
         this.AddDocs2Items();
+        this.AddDocEntryItems();
         this.AddCostingItems();
         this.AddPricingItems();
         this.AddEntryItems();
