@@ -1,4 +1,4 @@
-/// <summary>The menu items of the entry forms (the lead wires AddEntryItems into AddItems).</summary>
+/// <summary>The menu items of the entry forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>

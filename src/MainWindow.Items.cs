@@ -1,4 +1,4 @@
-/// <summary>The menu items of the item forms (the lead wires AddItemFormsItems into AddItems).</summary>
+/// <summary>The menu items of the item forms.</summary>
 internal partial class MainWindow
 {
     /// <summary>
