@@ -3,7 +3,7 @@ internal sealed partial class DefaultOptions
 {
     /// <summary>
     /// DocumentEditForm2's posting: eleven (account, amount, side) groups, the fourth a text one with
-    /// no amount, queued as journal lines of the document numbered on from line, as AddEntry does.
+    /// no amount, queued as journal lines of the document numbered on from line: aeyl's posting.
     /// </summary>
     public void Post(
         string account1, decimal amount1, string side1, ref int line, string account2, decimal amount2,
@@ -16,19 +16,5 @@ internal sealed partial class DefaultOptions
         int number11, string documentNo, string journalType, System.DateTime date, string status,
         string description, string branch, string currency, decimal rate, string posting, string reference,
         ref BatchWriter batch)
-    {
-        this.PostGroups(ref line, new[]
-        {
-            Group(account1, amount1, side1),
-            Group(account2, amount2, side2),
-            Group(account3, amount3, side3),
-            Group(account5, amount5, side5),
-            Group(account6, amount6, side6),
-            Group(account7, amount7, side7),
-            Group(account8, amount8, side8),
-            Group(account9, amount9, side9),
-            Group(account10, amount10, side10),
-            Group(account11, amount11, side11),
-        }, new Head(documentNo, journalType, date, status, description, branch, currency, rate, posting, reference), ref batch);
-    }
+        => this.aeyl(account1, amount1, side1, ref line, account2, amount2, side2, number2, account3, amount3, side3, number3, false, account4, side4, number4, account5, amount5, side5, number5, account6, amount6, side6, number6, account7, amount7, side7, number7, account8, amount8, side8, number8, account9, amount9, side9, number9, account10, amount10, side10, number10, account11, amount11, side11, number11, documentNo, journalType, date, status, description, branch, currency, rate, posting, reference, ref batch);
 }
