@@ -334,7 +334,8 @@ public sealed partial class EntryEditForm5
     /// <summary>
     /// Adds up the lines into the header: the lines' amounts and taxes, the header discount (the
     /// percent of the base), the sales amount, the extras (shipping and installation, less the
-    /// bonus), the grand total and what is left to pay after cash, card and deposit. With
+    /// bonus), the grand total, what is left to pay after cash, card and deposit, the total paid
+    /// (paymentEdit) and the change it leaves over the total (footerEdit). With
     /// <paramref name="refreshButtons"/> the buttons follow the new figures.
     /// </summary>
     private void UpdateTotals(bool refreshButtons)
@@ -368,6 +369,9 @@ public sealed partial class EntryEditForm5
         this.grossAmountEdit.EditValue = total;
         decimal paid = ToAmount(this.paidEdit.EditValue) + ToAmount(this.cardEdit.EditValue) + ToAmount(this.depositEdit.EditValue);
         this.balanceEdit.EditValue = Math.Max(0m, total - paid);
+        this.paymentEdit.EditValue = ToAmount(this.paymentAmount);
+        this.changeAmount = Math.Max(0m, ToAmount(this.paymentAmount) - total).ToString();
+        this.footerEdit.EditValue = ToAmount(this.changeAmount);
         this.isLoading = loading;
         if (refreshButtons)
         {

@@ -259,7 +259,7 @@ public sealed partial class InvoiceForm : XtraForm
             number.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             number.EditValue = 0m;
         }
-        Control[] fields = { this.myw, this.muo, this.myt, this.myl, this.mxy, this.mxw, this.firstLookUp, this.firstValueLabel,
+        Control[] fields = { this.myw, this.muo, this.myt, this.myl, this.mxy, this.mxw, this.mty, this.firstLookUp, this.firstValueLabel,
             this.secondLookUp, this.secondValueLabel, this.thirdLookUp, this.thirdValueLabel, this.mvp, this.mul, this.mui,
             this.muh, this.msz, this.mye, this.myh, this.firstAmountEdit, this.secondAmountEdit, this.myn, this.myb,
             this.amountEdit, this.myc };

@@ -40,11 +40,20 @@ internal sealed class LogWriter
     public void apnj() { this.Open(); }
     public void LoadSettings() { this.Open(); }
 
-    /// <summary>A setting's value, or null when it was never set.</summary>
+    /// <summary>
+    /// A setting's value, or null when it was never set; a setting with a default
+    /// (SettingsDefaults.Printer) gives the default when it was never set or is stored empty.
+    /// </summary>
     public string apnn(string name)
     {
         string value;
-        return this.values.TryGetValue(name, out value) ? value : null;
+        bool stored = this.values.TryGetValue(name, out value);
+        string fallback;
+        if ((!stored || value.Length == 0) && SettingsDefaults.Printer.TryGetValue(name, out fallback))
+        {
+            return fallback;
+        }
+        return stored ? value : null;
     }
 
     /// <summary>Sets a value; Save writes it to the file.</summary>
