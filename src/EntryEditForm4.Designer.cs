@@ -135,6 +135,7 @@ public sealed partial class EntryEditForm4
         EntryLayout.PlaceHeader(this, "entryDate", this.entryDate, ref top, -1292807496);
         EntryLayout.PlaceHeader(this, "itemLookup", this.itemLookup, ref top, -1292803160);
         EntryLayout.PlaceButton(this, "browseButton", this.browseButton, this.itemLookup, "...");
+        this.browseButton.Click += new EventHandler(this.OnBrowseCustomerClick);
         EntryLayout.PlaceHeader(this, "dueDate", this.dueDate, ref top, -1292197375);
         EntryLayout.PlaceHeader(this, "currencyCombo", this.currencyCombo, ref top, -1292812728);
         EntryLayout.PlaceHeader(this, "percentEdit2", this.percentEdit2, ref top, -1292803073);

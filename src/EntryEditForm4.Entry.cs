@@ -77,6 +77,7 @@ public sealed partial class EntryEditForm4
         base.OnLoad(e);
         this.clockTimer.Start();
         Messages.vbh(this.categoryCombo);
+        this.LoadCustomers();
         this.ResetForm();
         if (this.currentCode.Length > 0)
         {
@@ -85,6 +86,28 @@ public sealed partial class EntryEditForm4
             return;
         }
         this.UpdateControlStates();
+    }
+
+    /// <summary>The customer list: the customers kept by their edit window (party), by code with the name shown.</summary>
+    private void LoadCustomers()
+    {
+        this.historyLog.Bind(this.itemLookup, "SELECT code, name FROM party WHERE kind = 'customer' ORDER BY code");
+    }
+
+    /// <summary>
+    /// The customer's "..." button: the customer picked in the look-up window becomes the
+    /// invoice's, with the list read again; a cancelled pick leaves no customer.
+    /// </summary>
+    private void OnBrowseCustomerClick(object sender, EventArgs e)
+    {
+        LookupDialog dialog = new LookupDialog();
+        if (dialog.ShowPicker() != 1)
+        {
+            this.itemLookup.EditValue = string.Empty;
+            return;
+        }
+        this.LoadCustomers();
+        this.itemLookup.EditValue = dialog.GetSelectedResult();
     }
 
     /// <summary>Whether the signed-in user is an administrator (users.is_admin).</summary>

@@ -238,12 +238,36 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.itemGrid.RepositoryItems.Add(this.comboRepository);
         this.amountColumn.FieldName = StringResolver.Get(-1292127650);
         this.gridView.Columns.Add(this.amountColumn);
+        // the line columns the cell handlers read and write: code, description, unit (its list),
+        // quantity, price, discount, tax, amount and remark
+        foreach (int field in new int[] { -1292764032, -1292782629, -1292763996, -1292803198, -1292764141, -1292874886, -1292725084, -1292790349, -1292219442 })
+        {
+            GridColumn column = new GridColumn();
+            column.FieldName = column.Caption = StringResolver.Get(field);
+            column.VisibleIndex = this.gridView.Columns.Count;
+            column.ColumnEdit = field == -1292763996 ? this.comboRepository : null;
+            this.gridView.Columns.Add(column);
+        }
+        this.gridView.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
         this.itemGrid.SetBounds(8, 116, 676, 360);
         for (int i = 0; i < buttons.Length; i++)
         {
             buttons[i].Text = StringResolver.Get(-1292764032 + i);
             buttons[i].SetBounds(8 + i * 110, 486, 100, 24);
         }
+        // the header's look-ups open from the "..." beside the customer and the supplier
+        SimpleButton customerButton = new SimpleButton();
+        SimpleButton supplierButton = new SimpleButton();
+        foreach (LookUpEdit lookUp in new LookUpEdit[] { this.customerLookUp, this.supplierLookUp })
+        {
+            lookUp.Width = 134;
+            SimpleButton button = lookUp == this.customerLookUp ? customerButton : supplierButton;
+            button.Text = "...";
+            button.SetBounds(lookUp.Right + 2, lookUp.Top, 24, 20);
+            this.Controls.Add(button);
+        }
+        customerButton.Click += this.LookupItemClick;
+        supplierButton.Click += this.LookupPartner;
         this.Controls.AddRange(header);
         this.Controls.Add(this.itemGrid);
         this.Controls.Add(this.sidePanel);

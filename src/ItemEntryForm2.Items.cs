@@ -89,9 +89,11 @@ public sealed partial class ItemEntryForm2
         }
     }
 
-    /// <summary>Empties the header editors, the amounts and the document's tables.</summary>
+    /// <summary>Reads the customer and supplier lists again, then empties the header editors, the amounts and the document's tables.</summary>
     private void ClearForm()
     {
+        this.auditLogger.Bind(this.customerLookUp, "SELECT code, name FROM party WHERE kind = 'customer' ORDER BY code");
+        this.auditLogger.Bind(this.supplierLookUp, "SELECT code, name FROM party WHERE kind = 'supplier' ORDER BY code");
         foreach (BaseEdit edit in new BaseEdit[] { this.codeEdit, this.codeEdit2, this.customerLookUp, this.supplierLookUp, this.categoryCombo, this.typeCombo, this.modeCombo, this.receiptEdit, this.remarkEdit })
         {
             edit.EditValue = string.Empty;
@@ -140,6 +142,18 @@ public sealed partial class ItemEntryForm2
             new[] { "JUMLAH_RD", "HARGA_SATUAN_RD", "HARGASATUAN", "DISKON_NOMINAL", "CHASH_DISCOUNT", "N_DPP_C", "NOMORREF_RDOLD", "N_HPP", "PRICING_ID", "SISASTOK", "N_NET_C", "DISKON_C", "JUMLAH_RD_RESULT" });
         this.entriesTable.Columns.Add("TANGGAL_RD", typeof(int));
         this.entriesTable.Columns.Add("ITEMSATUAN_ASAL", typeof(object));
+        // the columns the grid's cell handlers and the copied lines (AddTransactionRow) use
+        foreach (string name in Keys(-1292813052, -1292789343, -1292764032, -1292782629, -1292763996, -1292658103, -1292819850, -1292764251,
+            -1292825454, -1292219442, -1292745024, -1292127566, -1292149384, -1292741942, -1292202913, -1292660283))
+        {
+            this.entriesTable.Columns.Add(name, typeof(string));
+        }
+        foreach (string name in Keys(-1292803230, -1292803198, -1292764141, -1292874886, -1292875628, -1292875691, -1292875758, -1292875567,
+            -1292725084, -1292202894, -1292741925, -1292127650, -1292886874, -1292790349, -1292202819, -1292127317))
+        {
+            this.entriesTable.Columns.Add(name, typeof(decimal));
+        }
+        this.entriesTable.Columns.Add(StringResolver.Resolve(-1292744732), typeof(DateTime));
     }
 
     /// <summary>The stock rows' table that LoadStockItems fills.</summary>

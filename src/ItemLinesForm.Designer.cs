@@ -167,9 +167,9 @@ public sealed partial class ItemLinesForm : XtraForm
     /// <summary>Empties the editors and the tables for new lines (Add).</summary>
     private void ClearForm()
     {
-        this.stockInTable = ItemFormGrids.NewTable(this.itemGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
-        this.primaryCodeTable = ItemFormGrids.NewTable(this.firstGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
-        this.secondaryCodeTable = ItemFormGrids.NewTable(this.secondGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349);
+        this.stockInTable = ItemFormGrids.NewTable(this.itemGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, -1292763996, 0, -1292803198, -1292764141, -1292790349);
+        this.primaryCodeTable = ItemFormGrids.NewTable(this.firstGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, -1292763996, 0, -1292803198, -1292764141, -1292790349);
+        this.secondaryCodeTable = ItemFormGrids.NewTable(this.secondGridView, -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, -1292763996, 0, -1292803198, -1292764141, -1292790349);
         ItemFormGrids.NewTable(this.detailGridView, -1292813052, -1292789343, -1292764032, -1292657191, 0, -1292803198, -1292657176, -1292657153, -1292657278, -1292657271);
         ItemFormGrids.NewTable(this.mainGridView, -1292791929, -1292764193, -1292764272, -1292656447, -1292656398, -1292656392, -1292656498, -1292656492, -1292656486, -1292656480);
         this.paymentTypeEdit.EditValue = StringResolver.Get(-1292827420);
@@ -225,6 +225,35 @@ public sealed partial class ItemLinesForm : XtraForm
         this.saveMenuItem.Enabled = open;
         this.saveButton.Enabled = open;
         this.printButton.Enabled = this.editMode == DataHelper.EditMode.Edit;
+    }
+
+    /// <summary>
+    /// The stock-in grid's code editor: the code (or barcode) typed is looked up as the code grids'
+    /// editors look theirs up, and the item kept in lineRecord, from which OnItemCellChanged fills the line; the
+    /// cell takes the item's code. A code that finds no item is refused with the invalid-code text.
+    /// </summary>
+    private void ValidateItemGridEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
+    {
+        string typed = Convert.ToString(e.Value).Trim();
+        if (!this.itemGridView.FocusedColumn.FieldName.Equals(StringResolver.Get(-1292658218)) || typed.Length == 0)
+        {
+            return;
+        }
+        string code = string.Empty, second = string.Empty, name = string.Empty, unit = string.Empty, type = string.Empty, category = string.Empty;
+        decimal price = 0m;
+        int result = this.itemResolver.ChkItemDetails(typed, true, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        if (result != 0 && result != 1)
+        {
+            e.ErrorText = Messages.InvalidCode;
+            e.Valid = false;
+            return;
+        }
+        this.lineRecord.SetItemCode(code);
+        this.lineRecord.SetItemName(name);
+        this.lineRecord.SetDescription(name);
+        this.lineRecord.SetUnit(unit);
+        this.lineRecord.SetPrice(price);
+        e.Value = code;
     }
 
     /// <summary>The view's columns: every field, the item code one (returned) with the unit editor's grid.</summary>
@@ -340,7 +369,9 @@ public sealed partial class ItemLinesForm : XtraForm
         this.containerPanel.Dock = DockStyle.Fill;
         this.containerPanel.Controls.Add(pages);
 
-        // buttons below the grids
+        // Reset, Close, Report and Refresh in the 50 pixels below the stock-in grid on its page,
+        // where ArrangeControls puts them; the other buttons in the panel below the pages
+        this.itemGrid.Parent.Padding = new Padding(0, 0, 0, 50);
         SimpleButton[] buttons = { this.saveButton, this.cancelButton, this.printButton, this.exportButton };
         string[] buttonNames = { "saveButton", "cancelButton", "printButton", "exportButton" };
         string[] captions = { "Reset", "Close", "Report", "Refresh" };
@@ -352,7 +383,7 @@ public sealed partial class ItemLinesForm : XtraForm
             buttons[i].Text = captions[i];
             buttons[i].Location = new Point(8 + i * 90, 6);
             buttons[i].Click += clicks[i];
-            bottom.Controls.Add(buttons[i]);
+            this.itemGrid.Parent.Controls.Add(buttons[i]);
         }
         string[] more = { "Categories", "Units", "Picture", "No picture", "Delete detail", "Delete item", "Delete line", "Delete first", "Delete second", "Totals" };
         EventHandler[] moreClicks = { this.OnOpenCategoryClicked, this.OnOpenUnitClicked, this.OnBrowseImageClicked, this.OnClearImageClicked,
@@ -363,7 +394,7 @@ public sealed partial class ItemLinesForm : XtraForm
             SimpleButton button = new SimpleButton();
             button.Name = more[i];
             button.Text = more[i];
-            button.Location = new Point(8 + (4 + i) * 90, 6);
+            button.Location = new Point(8 + i * 90, 6);
             button.Click += moreClicks[i];
             bottom.Controls.Add(button);
         }
@@ -371,6 +402,7 @@ public sealed partial class ItemLinesForm : XtraForm
         bottom.Height = 36;
 
         // the stock-in lines (itemGridView)
+        this.itemGridView.ValidatingEditor += this.ValidateItemGridEditor;
         this.itemGridView.CellValueChanged += this.OnItemCellChanged;
         this.itemGridView.CellValueChanging += this.OnItemQuantityChanged;
         this.itemGridView.ValidateRow += this.OnItemRowValidating;
@@ -431,5 +463,6 @@ public sealed partial class ItemLinesForm : XtraForm
         this.Resize += this.OnResizeLayout;
         this.KeyDown += this.OnKeyDownShortcut;
         this.ResumeLayout(false);
+        this.PerformLayout();
     }
 }
