@@ -229,8 +229,9 @@ public sealed partial class ItemLinesForm : XtraForm
 
     /// <summary>
     /// The stock-in grid's code editor: the code (or barcode) typed is looked up as the code grids'
-    /// editors look theirs up, and the item kept in lineRecord, from which OnItemCellChanged fills the line; the
-    /// cell takes the item's code. A code that finds no item is refused with the invalid-code text.
+    /// editors look theirs up, and the item kept in lineRecord, from which OnItemCellChanged fills
+    /// the line; the cell takes the item's code. A code that finds no item is refused with the
+    /// invalid-code text.
     /// </summary>
     private void ValidateItemGridEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
     {
