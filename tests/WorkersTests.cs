@@ -16,8 +16,7 @@ public class WorkersTests
     /// <summary>
     /// A package check run off the form's thread, as the workers are meant to run: its steps reach
     /// MainForm's list through Invoke, and the run's closing status is the list's last line, with
-    /// the bar sized to the keys and the form free to close again. (Where System.Data.SQLite's
-    /// native part does not load, the package cannot be opened and that is the status.)
+    /// the bar sized to the keys and the form free to close again.
     /// </summary>
     [Fact]
     public void PackageCheckReportsToMainFormsList()
