@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -8,7 +12,9 @@ using DevExpress.XtraGrid.Views.Grid;
 /// <summary>
 /// The log of what was done (the audit trail that AuditLog writes), in a window of its own over
 /// the form that asks for it: the rows about one document when a key is given, otherwise the
-/// latest rows, newest first. The window's caption is the caller's.
+/// latest rows, newest first. The window's caption is the caller's. Handed the setup form
+/// (MainForm, with its progress bar, status and list), Run/Start runs the setup's action instead,
+/// on a worker thread that reports to that form.
 /// </summary>
 public sealed class ActionDialog : XtraForm
 {
@@ -30,15 +36,86 @@ public sealed class ActionDialog : XtraForm
         this.owner = owner;
     }
 
-    /// <summary>Reads the log and shows it over its owner until it is closed.</summary>
+    /// <summary>
+    /// Over the setup form: runs its action (<see cref="RunAction"/>). Over any other form: reads
+    /// the log and shows it over its owner until it is closed.
+    /// </summary>
     public void Run()
+    {
+        if (this.owner is MainForm)
+        {
+            this.RunAction((MainForm)this.owner);
+            return;
+        }
+        this.amxs();
+    }
+
+    public void Start() { this.Run(); }
+
+    /// <summary>Reads the log and shows it over its owner until it is closed.</summary>
+    public void amxs()
     {
         this.LoadLog();
         this.ShowDialog(this.owner);
     }
 
-    public void Start() { this.Run(); }
-    public void amxs() { this.Run(); }
+    /// <summary>
+    /// The setup's action on the package file (the setting BackupFileName, beside the program),
+    /// by the session's mode: Restore takes its records in (RecordImporter); Import takes its
+    /// tables in one by one (ProcessingTask); otherwise it is checked against the database, at the
+    /// office against the current database (BatchProcessor), at a branch or outlet against the
+    /// branch's (BatchPostingWorker). The worker runs on a thread of its own with a connection of
+    /// its own, and reports each step to the form.
+    /// </summary>
+    private void RunAction(MainForm form)
+    {
+        string path = Path.Combine(Application.StartupPath, AppSettings.BackupFileName);
+        Connection connection = new Connection(AppContext.ConnectionString);
+        DataContext package = new DataContext(path);
+        ThreadStart work;
+        if (AppSettings.Mode == AppSettings.RunMode.Restore)
+        {
+            work = new RecordImporter(connection, form, package, path).RunImportSteps;
+        }
+        else if (AppSettings.Mode == AppSettings.RunMode.Import)
+        {
+            ProcessingTask task = new ProcessingTask(connection, form, package, path);
+            task.SetPendingItems(PackageTables(path));
+            work = task.Execute;
+        }
+        else if (AppSettings.ajta == AppSettings.LanguageMode.inKantor)
+        {
+            BatchProcessor processor = new BatchProcessor(connection, form, package, path);
+            processor.SetPendingKeys(PackageTables(path));
+            work = processor.RunBatch;
+        }
+        else
+        {
+            BatchPostingWorker worker = new BatchPostingWorker(connection, form, package, path);
+            worker.SetPendingItems(PackageTables(path));
+            work = worker.Run;
+        }
+        new Thread(work) { IsBackground = true }.Start();
+    }
+
+    /// <summary>The tables of the package file, by name; none when it is not there or cannot be read.</summary>
+    private static ArrayList PackageTables(string path)
+    {
+        ArrayList names = new ArrayList();
+        DataContext package = new DataContext(path);
+        DataTable tables = null;
+        string error;
+        if (File.Exists(path) && package.Connect() == 0
+            && package.Fill("SELECT name FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%' ORDER BY name", ref tables, out error) == 0)
+        {
+            foreach (DataRow row in tables.Rows)
+            {
+                names.Add(Convert.ToString(row["name"]));
+            }
+        }
+        package.Close();
+        return names;
+    }
 
     /// <summary>Reads the log's rows into the grid; a log that cannot be read says why below it.</summary>
     private void LoadLog()

@@ -141,7 +141,8 @@ internal static class AppSettings
     /// <summary>
     /// Sets each settable property whose name is a key of <paramref name="values"/> from the key's
     /// text (invariant culture; enums by name, ignoring case), and the database values from the
-    /// connection keys the start reads (DbHost, DbPort, DbName, DbPassword). A text that does not
+    /// connection keys the start reads (DbHost, DbPort, DbName, DbUser, DbPassword): until the
+    /// sign-in sets the session's user, UserName is the database user. A text that does not
     /// convert stops the start with a ConfigurationErrorsException naming the key.
     /// </summary>
     internal static void Load(NameValueCollection values)
@@ -157,6 +158,7 @@ internal static class AppSettings
         ServerName = values["DbHost"] ?? ServerName;
         Port = values["DbPort"] == null ? Port : (int)ConvertSetting("DbPort", values["DbPort"], typeof(int));
         DatabaseName = values["DbName"] ?? DatabaseName;
+        UserName = values["DbUser"] ?? UserName;
         Password = values["DbPassword"] ?? Password;
     }
 

@@ -136,8 +136,9 @@ internal sealed class Connection
 
     /// <summary>
     /// Reads the names that the query returns (its first column) from the server of the program's
-    /// settings, logged in with the given port, user and password. 0 with the names, or 1 with the
-    /// error in message.
+    /// settings, logged in to its maintenance database (postgres) with the given port, user and
+    /// password, so that it answers before the program's database exists. 0 with the names, or 1
+    /// with the error in message.
     /// </summary>
     public static int QueryList(string query, int port, string userName, string password, out ArrayList names, out string message)
     {
@@ -145,6 +146,7 @@ internal sealed class Connection
         message = string.Empty;
         NpgsqlConnectionStringBuilder builder = new NpgsqlConnectionStringBuilder(AppContext.ConnectionString ?? string.Empty)
         {
+            Database = "postgres",
             Port = port,
             Username = userName,
             Password = password
