@@ -471,3 +471,30 @@ CREATE TABLE IF NOT EXISTS pos_partner_type (
     partner_type text PRIMARY KEY,
     description text NOT NULL DEFAULT ''
 );
+
+-- == Setup and reports ==
+
+-- The districts and their working days, as ProgressForm.QueryRecordValue's own SQL names them.
+CREATE TABLE IF NOT EXISTS m_distrik (
+    kode_distrik text PRIMARY KEY,
+    hari_kerja text NOT NULL DEFAULT ''
+);
+
+-- MonthlyReportForm's sales by month: for each party that documents posted to in the journal (its
+-- code as initial, its name, 'y' when it buys on credit), what it was charged (debit) and credited
+-- back (credit) between fromdateslp and todateslp (the month), and between fromdate and todate
+-- (the year before the month).
+CREATE OR REPLACE FUNCTION sp_da_sales_by_month(fromdate timestamp, todate timestamp, fromdateslp timestamp, todateslp timestamp)
+RETURNS TABLE (salesman_initial text, salesman_name text, is_creditarea text, total_serial_qty numeric,
+    total_return_serial_qty numeric, year_serial_qty numeric, year_return_serial_qty numeric)
+LANGUAGE sql STABLE AS $$
+    SELECT j.party, COALESCE(MAX(p.name), ''), CASE WHEN MAX(p.credit_days) > 0 THEN 'y' ELSE 'n' END,
+        COALESCE(SUM(j.debit) FILTER (WHERE j.posting_date BETWEEN fromdateslp AND todateslp), 0),
+        COALESCE(SUM(j.credit) FILTER (WHERE j.posting_date BETWEEN fromdateslp AND todateslp), 0),
+        COALESCE(SUM(j.debit) FILTER (WHERE j.posting_date BETWEEN fromdate AND todate), 0),
+        COALESCE(SUM(j.credit) FILTER (WHERE j.posting_date BETWEEN fromdate AND todate), 0)
+    FROM journal j LEFT JOIN party p ON p.code = j.party
+    WHERE j.posting_date BETWEEN fromdate AND todateslp AND j.party <> ''
+    GROUP BY j.party
+    ORDER BY j.party
+$$;

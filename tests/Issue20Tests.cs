@@ -106,6 +106,69 @@ public class Issue20Tests
         }
     }
 
+    /// <summary>ProgressForm.QueryRecordValue reads a district's working days from m_distrik.</summary>
+    [Fact]
+    public void ProgressFormReadsTheDistrictsWorkingDays()
+    {
+        Sql("INSERT INTO m_distrik (kode_distrik, hari_kerja) VALUES ('i20-d', '5')");
+        try
+        {
+            using (ProgressForm form = new ProgressForm())
+            {
+                Assert.Equal("5", form.QueryRecordValue("i20-d"));
+            }
+        }
+        finally
+        {
+            Sql("DELETE FROM m_distrik WHERE kode_distrik = 'i20-d'");
+        }
+    }
+
+    /// <summary>
+    /// The monthly report's routine, called by name with the form's four named dates: a party's
+    /// charges and credits of the month, and of the year before it.
+    /// </summary>
+    [Fact]
+    public void TheSalesByMonthRoutineSumsTheMonthAndTheYear()
+    {
+        Sql("INSERT INTO party (kind, code, name, credit_days) VALUES ('customer', 'i20-p', 'Ana', 30);"
+            + "INSERT INTO journal (document_no, line_no, posting_date, account, party, side, debit, credit, description, branch, currency, rate, journal_type, status, posting, reference) VALUES "
+            + "('i20-1', 1, '2025-03-05', '', 'i20-p', 'D', 100, 0, '', '', '', 1, '', '', '', ''),"
+            + "('i20-2', 1, '2025-03-20', '', 'i20-p', 'C', 0, 30, '', '', '', 1, '', '', '', ''),"
+            + "('i20-3', 1, '2025-01-10', '', 'i20-p', 'D', 70, 0, '', '', '', 1, '', '', '', '')");
+        try
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(AppContext.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand("sp_da_sales_by_month", connection) { CommandType = CommandType.StoredProcedure })
+            {
+                command.Parameters.AddWithValue("fromdate", new DateTime(2025, 1, 1));
+                command.Parameters.AddWithValue("todate", new DateTime(2025, 3, 1).AddMilliseconds(-1));
+                command.Parameters.AddWithValue("fromdateslp", new DateTime(2025, 3, 1));
+                command.Parameters.AddWithValue("todateslp", new DateTime(2025, 3, 31));
+                connection.Open();
+                DataTable rows = new DataTable();
+                rows.Load(command.ExecuteReader());
+                DataRow row = rows.Select("salesman_initial = 'i20-p'")[0];
+
+                Assert.Equal("Ana|y|100.0000|30.0000|70.0000", string.Join("|", row["salesman_name"], row["is_creditarea"], row["total_serial_qty"], row["total_return_serial_qty"], row["year_serial_qty"]));
+            }
+        }
+        finally
+        {
+            Sql("DELETE FROM journal WHERE document_no IN ('i20-1', 'i20-2', 'i20-3'); DELETE FROM party WHERE code = 'i20-p'");
+        }
+    }
+
+    static void Sql(string sql)
+    {
+        using (NpgsqlConnection connection = new NpgsqlConnection(AppContext.ConnectionString))
+        using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
+        {
+            connection.Open();
+            command.ExecuteNonQuery();
+        }
+    }
+
     static void Click(Form form, string button)
     {
         ((Button)form.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
