@@ -4,7 +4,8 @@ using System.Linq;
 /// <summary>
 /// The document-type (and role) codes that the forms open each other with, compare and write into
 /// their queries, with the helpers that turn a code into query text, a name, an option key or a
-/// view mode. Each code is the member's own name.
+/// view mode. Each code is the member's own name, but for the second names of one type, which
+/// take the first name's value.
 /// </summary>
 internal static class AccountTypes
 {
@@ -32,7 +33,8 @@ internal static class AccountTypes
     public const string Payment = nameof(Payment);
     public const string Primary = nameof(Primary);
     public const string Purchase = nameof(Purchase);
-    public const string PurchaseOrder = nameof(PurchaseOrder);
+    /// <summary>The order list's name of the purchase document (it pairs it with PurchaseReturn as the editor pairs Purchase).</summary>
+    public const string PurchaseOrder = Purchase;
     public const string PurchaseReturn = nameof(PurchaseReturn);
     public const string PurchaseType = nameof(PurchaseType);
     public const string Receipt = nameof(Receipt);
@@ -40,7 +42,8 @@ internal static class AccountTypes
     public const string ReceiptReturn = nameof(ReceiptReturn);
     public const string ReturnType = nameof(ReturnType);
     public const string Sales = nameof(Sales);
-    public const string SalesOrder = nameof(SalesOrder);
+    /// <summary>The order list's name of the sales document (paired with SalesReturn, as Sales is).</summary>
+    public const string SalesOrder = Sales;
     public const string SalesReturn = nameof(SalesReturn);
     public const string Satis = nameof(Satis);
     public const string Secondary = nameof(Secondary);
@@ -52,10 +55,13 @@ internal static class AccountTypes
     public const string acck = nameof(acck);
     public const string accl = nameof(accl);
     public const string accm = nameof(accm);
-    public const string accn = nameof(accn);
-    public const string acco = nameof(acco);
-    public const string acct = nameof(acct);
-    public const string accu = nameof(accu);
+    /// <summary>The other dialect's names of the sales and sales-return documents (accn, acco) and of the
+    /// purchase and purchase-return documents (acct, accu): the same types as Sales, SalesReturn,
+    /// Purchase and PurchaseReturn, which the same forms' other pieces compare with.</summary>
+    public const string accn = Sales;
+    public const string acco = SalesReturn;
+    public const string acct = Purchase;
+    public const string accu = PurchaseReturn;
     public const string accv = nameof(accv);
     public const string accx = nameof(accx);
     public const string accy = nameof(accy);

@@ -44,10 +44,11 @@ public sealed partial class CostingForm : XtraForm
     private string companyCode2 = string.Empty;
     /// <summary>The number as it was loaded or last saved (the number to open, from the constructor).</summary>
     private string documentNumber = string.Empty;
-    /// <summary>The tables the pieces write the header, the lines and the numbers in use to; no piece names them.</summary>
-    private string secondaryCode = "sales_header";
-    private string primaryCode = "sales_line";
-    private string tertiaryCode = "sales_history";
+    /// <summary>The tables the pieces write the header, the lines and the numbers in use to; no piece names them:
+    /// the schema's voucher tables, whose header keeps the document kind (companyCode2) beside the number.</summary>
+    private string secondaryCode = "voucher_header";
+    private string primaryCode = "voucher_line";
+    private string tertiaryCode = "voucher_history";
     /// <summary>The headless run (cng): no dialogs, audit entries or list refreshes; the lines are reposted.</summary>
     private bool isImport;
     /// <summary>False for the headless run: the lock check of the save lets everything pass.</summary>
@@ -476,7 +477,8 @@ public sealed partial class CostingForm : XtraForm
             -1292875691, -1292875758, -1292202894, -1292203008, -1292202819, -1292025861, -1292025973, -1292534219, -1292338307);
         LineFormLayout.AddColumns(this.cachedRows, typeof(string), -1292764251, -1292825454, -1292219442, -1292658063, -1292658086, -1292658165,
             -1292663351, -1292202913, -1292202932, -1292022856, -1292022872, -1292022952, -1292022968, -1292127566, -1292149384);
-        LineFormLayout.AddColumns(this.cachedRows, typeof(object), -1292742063);
+        LineFormLayout.AddColumns(this.cachedRows, typeof(bool), -1292742063);
+        this.cachedRows.Columns[StringResolver.sen(-1292742063)].DefaultValue = false;
         LineFormLayout.AddColumns(this.cachedRows, typeof(DateTime), -1292744732);
         LineFormLayout.AddColumns(this.cachedRows, typeof(string), -1292660283, -1292745024);
         // The release and scan checks (CheckUnscannedItems) read these columns by their plain names.
@@ -879,6 +881,7 @@ public sealed partial class CostingForm : XtraForm
         this.gridView.RowUpdated += new RowObjectEventHandler(this.ShowRowTotalMessage);
         this.gridView.RowCellClick += new RowCellClickEventHandler(this.HandleCellClick);
         this.gridView.PopupMenuShowing += new PopupMenuShowingEventHandler(this.DisableGridPopup);
+        this.gridView.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
         this.gridControl.KeyDown += new KeyEventHandler(this.OnEditorKeyDown);
         this.gridControl.Enter += new EventHandler(this.CloseDetailPanel);
         this.gridControl.Leave += new EventHandler(this.EnableKeyPreview);

@@ -574,6 +574,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
         // handlers
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
+        this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCodeAccepted);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.ValidateEditorValue);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.HandleInitNewRow);
         this.gridView.ValidateRow += new ValidateRowEventHandler(this.ValidateRow);
@@ -635,6 +636,21 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         this.Activated += new EventHandler(this.OnActivateShowKeyPreview);
         this.Deactivate += new EventHandler(this.OnDeactivateHideKeyPreview);
         this.ResumeLayout(false);
+    }
+
+    /// <summary>
+    /// An item code accepted in the code cell: the values its lookup left in lineProvider
+    /// (ValidateEditorValue) go into the line, the price where the lookup put it for the type.
+    /// </summary>
+    private void OnCodeAccepted(object sender, CellValueChangedEventArgs e)
+    {
+        if (e.Column.FieldName.Equals(StringResolver.Get(-1292764032)))
+        {
+            bool purchase = this.documentType.Equals(AccountTypes.Purchase) || this.documentType.Equals(AccountTypes.PurchaseReturn);
+            this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292782629), this.lineProvider.GetName());
+            this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292763996), this.lineProvider.GetUnit());
+            this.gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141), purchase ? this.lineProvider.GetCodeValue() : this.lineProvider.GetPrice());
+        }
     }
 
     /// <summary>A committed line changes the totals.</summary>

@@ -96,4 +96,58 @@ public sealed partial class DocumentEntryForm
     private System.Windows.Forms.Panel leftPanel;
     private System.Windows.Forms.Panel footerBar;
     private DevExpress.XtraEditors.LabelControl footerLabel;
+    private System.Windows.Forms.MenuStrip mainMenu;
+
+    /// <summary>
+    /// The form's menu, which InitializeComponent (DocumentEntryForm.8) does not create: an item for
+    /// each mi*_Click handler, the five extra-field editors and the backup action (HandleActionClick).
+    /// </summary>
+    private void InitializeMenu()
+    {
+        this.mainMenu = new System.Windows.Forms.MenuStrip();
+        this.mainMenu.Name = "mainMenu";
+        this.mainMenu.Items.Add(MenuGroup("menuMenu", "&Menu",
+            MenuItem("miProductManager", this.miProductManager_Click), MenuItem("miExceptionList", this.miExceptionList_Click),
+            MenuItem("miProductReport", this.miProductReport_Click), MenuItem("miSaleReport", this.miSaleReport_Click),
+            MenuItem("miConfiguration", this.miConfiguration_Click), MenuItem("miDayClose", this.miDayClose_Click),
+            MenuItem("miErrorLog", this.miErrorLog_Click), MenuItem("miLanguage", this.miLanguage_Click),
+            MenuItem("miDayInfo", this.miDayInfo_Click), MenuItem("miModeChange", this.miModeChange_Click),
+            MenuItem("miAdmin", this.miAdmin_Click), MenuItem("miProductSearch", this.miProductSearch_Click),
+            MenuItem("miHoldTrans", this.miHoldTrans_Click), MenuItem("miGetTrans", this.miGetTrans_Click),
+            MenuItem("miBackup", this.HandleActionClick)));
+        this.mainMenu.Items.Add(MenuGroup("keyboardMenu", "&Keyboard",
+            MenuItem("miDefaultKeyboard", this.miDefaultKeyboard_Click), MenuItem("miMrgUSBKeyboard", this.miMrgUSBKeyboard_Click),
+            MenuItem("miNormalCashier", this.miNormalCashier_Click), MenuItem("miColorKeyboard", this.miColorKeyboard_Click),
+            MenuItem("miMrgScannerDevice", this.miMrgScannerDevice_Click), MenuItem("miTouchScreen", this.miTouchScreen_Click)));
+        this.mainMenu.Items.Add(MenuGroup("keysMenu", "K&eys",
+            MenuItem("miKeyUp", this.miKeyUp_Click), MenuItem("miKeyDown", this.miKeyDown_Click),
+            MenuItem("miKeyDelete", this.miKeyDelete_Click), MenuItem("miKeyReturn", this.miKeyReturn_Click),
+            MenuItem("miKeyNextSection", this.miKeyNextSection_Click), MenuItem("miKeyPreviousSction", this.miKeyPreviousSction_Click),
+            MenuItem("miKeyUser", this.miKeyUser_Click), MenuItem("miKeyFunction", this.miKeyFunction_Click),
+            MenuItem("miKeySymbol", this.miKeySymbol_Click), MenuItem("miKeyMiscellaneous", this.miKeyMiscellaneous_Click),
+            MenuItem("miKeyShortCut", this.miKeyShortCut_Click), MenuItem("miKeyScanBarcode", this.miKeyScanBarcode_Click),
+            MenuItem("miKeyAddQty", this.miKeyAddQty_Click), MenuItem("miKeyReleaseItem", this.miKeyReleaseItem_Click),
+            MenuItem("miKeyWeighScale", this.miKeyWeighScale_Click)));
+        this.mainMenu.Items.Add(MenuGroup("fieldsMenu", "&Fields",
+            MenuItem("miExtraField1", this.OnEditExtraField1Click), MenuItem("miExtraField2", this.OnEditExtraField2Click),
+            MenuItem("miExtraField3", this.OnEditExtraField3Click), MenuItem("miExtraField4", this.OnEditExtraField4Click),
+            MenuItem("miExtraField5", this.OnEditExtraField5Click)));
+        this.Controls.Add(this.mainMenu);
+        this.MainMenuStrip = this.mainMenu;
+    }
+
+    private static ToolStripMenuItem MenuGroup(string name, string text, params ToolStripItem[] items)
+    {
+        ToolStripMenuItem group = new ToolStripMenuItem(text);
+        group.Name = name;
+        group.DropDownItems.AddRange(items);
+        return group;
+    }
+
+    private static ToolStripMenuItem MenuItem(string name, EventHandler click)
+    {
+        ToolStripMenuItem item = new ToolStripMenuItem(name.Substring(2), null, click);
+        item.Name = name;
+        return item;
+    }
 }

@@ -136,6 +136,7 @@ public sealed partial class DocumentEntryForm
     public DocumentEntryForm(string userName, string actionCode)
     {
         this.InitializeComponent();
+        this.InitializeMenu();
         this.currentUser = userName ?? string.Empty;
         this.afty = actionCode ?? string.Empty;
         this.accountType = this.afty;
@@ -149,6 +150,8 @@ public sealed partial class DocumentEntryForm
     /// <summary>Opens with empty tables and no document: New (F9) starts one, a picked code loads one.</summary>
     private void OnFormLoad(object sender, EventArgs e)
     {
+        this.comboBinder.ebc(this.categoryCombo2);
+        this.categoryCombo2.SelectedItem = AppSettings.BranchCode;
         this.ClearForm();
         this.ApplyEditMode();
         this.UpdateToolbar();

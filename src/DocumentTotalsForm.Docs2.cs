@@ -184,11 +184,12 @@ public sealed partial class DocumentTotalsForm
 
     private void RefreshEditState() { this.ApplyEditMode(); }
 
-    /// <summary>Empties the header values and the tables for a new voucher.</summary>
+    /// <summary>Empties the header values and the tables for a new voucher, which starts in the base currency.</summary>
     private void tsu()
     {
         this.documentDateEdit.DateTime = DateTime.Today;
         this.codePrefixEdit.EditValue = string.Empty;
+        this.currencyCombo.EditValue = AppSettings.BaseCurrency;
         this.customerLookup.EditValue = string.Empty;
         this.referenceEdit.Text = string.Empty;
         this.noteMemo.Text = string.Empty;

@@ -12,4 +12,7 @@ internal sealed partial class RecordEntity
     public void SetDiscount(string value) { this.Set("DiscountText", value); }
     public void SetDiscountType(string value) { this.Set("DiscountType", value); }
     public void SetPromoCode(string value) { this.Set("PromoCode", value); }
+    public decimal GetCodeValue() { return this.Number("CodeValue"); }
+    public string GetName() { return this.Text("Name"); }
+    public string GetUnit() { return this.Text("Unit"); }
 }
