@@ -1,0 +1,182 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The document and costing forms of issue 21 as the main window opens them: the menu items,
+/// lists, first values and line columns that the parts written here give their code.
+/// </summary>
+public class Issue21Tests : FormDriver, IDisposable
+{
+    private const string Item = "I21T-ITEM";
+    private const string Store = "I21T-W";
+
+    public Issue21Tests()
+    {
+        Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true) ON CONFLICT (code) DO NOTHING", Store);
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Gear', 'PCS', 30) ON CONFLICT (code) DO NOTHING;"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1) ON CONFLICT DO NOTHING;"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, 30) ON CONFLICT DO NOTHING;"
+            + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p1, 50, 10) ON CONFLICT DO NOTHING", Item, Store);
+    }
+
+    public new void Dispose()
+    {
+        Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
+            + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", Item);
+        Sql("DELETE FROM warehouse WHERE code = @p0", Store);
+        base.Dispose();
+    }
+
+    /// <summary>Types the text into the named column of the grid's new row and leaves the cell, as the user does.</summary>
+    private static void TypeInGrid(Form form, string view, string field, string text)
+    {
+        DevExpress.XtraGrid.Views.Grid.GridView lines = Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, view);
+        DataGridView grid = lines.GridControl;
+        grid.Focus();
+        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.Tag == lines.Columns[field]).Index];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.NotifyCurrentCellDirty(true);
+        grid.EndEdit();
+        Application.DoEvents();
+    }
+
+    /// <summary>The value of the field in the grid's focused row.</summary>
+    private static object Focused(Form form, string view, int field)
+    {
+        DevExpress.XtraGrid.Views.Grid.GridView lines = Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, view);
+        return lines.GetRowCellValue(lines.FocusedRowHandle, StringResolver.sen(field));
+    }
+
+    [Fact]
+    public void AnItemCodeOnAStockLineIsLookedUpInTheWarehouseChosenFromItsList()
+    {
+        DocumentEntryForm form = new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn);
+        bool listed = false;
+        object price = null;
+        this.WhenShown(f => f == form, f => Click(f, "runButton"), f =>
+        {
+            DevExpress.XtraEditors.ComboBoxEdit store = (DevExpress.XtraEditors.ComboBoxEdit)Edit(f, "categoryCombo2");
+            listed = store.Properties.Items.Contains(Store);
+            store.EditValue = Store;
+            Choose(f, "customerLookup", "C-21");
+            TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
+            price = Focused(f, "gridView", -1292764141);
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.True(listed);
+        Assert.Equal(30m, price);
+    }
+
+    [Fact]
+    public void TheStockFormsMenuOpensTheExtraFieldsEditorAndKeepsWhatIsTyped()
+    {
+        DocumentEntryForm form = new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn);
+        string kept = null;
+        this.WhenShown(f => f is ValueEditorDialog, f => Get<Control>(f, "valueEdit").Text = "dock 7", f => f.DialogResult = DialogResult.OK);
+        this.WhenShown(f => f == form, f => { }, f =>
+        {
+            ((ToolStripMenuItem)f.MainMenuStrip.Items["fieldsMenu"]).DropDownItems["miExtraField3"].PerformClick();
+            kept = Get<string>(f, "afuf");
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal("dock 7", kept);
+    }
+
+    [Fact]
+    public void ANewCustomerVoucherStartsInTheBaseCurrencyAndPricesATypedItemCode()
+    {
+        DocumentTotalsForm form = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
+        object currency = null, price = null;
+        this.WhenShown(f => f == form, f => Click(f, "finishButton"), f =>
+        {
+            currency = Edit(f, "currencyCombo").EditValue;
+            Choose(f, "customerLookup", "C-21");
+            TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
+            price = Focused(f, "gridView", -1292782629);
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal(AppSettings.BaseCurrency, currency);
+        Assert.Equal("Gear", price);
+    }
+
+    [Fact]
+    public void TheInvoiceEditorOpenedFromTheMenuAsksForTheAccountBeforeLoadingFromADocument()
+    {
+        DocumentEditorForm form = new DocumentEditorForm(AccountTypes.accn);
+        this.WhenShown(f => f == form, f => Click(f, "newButton"), f =>
+        {
+            Click(f, "addLineButton");
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal(new[] { "-1292191123", "-1292800074" }, this.messages.ToArray());
+    }
+
+    [Fact]
+    public void AnItemCodeOnAVoucherLineBringsItsNameUnitAndPrice()
+    {
+        DocumentEditForm2 form = new DocumentEditForm2(AccountTypes.CashReceipt);
+        string line = null;
+        object price = null;
+        this.WhenShown(f => f == form, f => { }, f =>
+        {
+            TypeInGrid(f, "gridView", StringResolver.Get(-1292764032), Item);
+            line = Focused(f, "gridView", -1292782629) + " " + Focused(f, "gridView", -1292763996);
+            price = Focused(f, "gridView", -1292764141);
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal("Gear PCS", line);
+        Assert.Equal(30m, price);
+    }
+
+    [Fact]
+    public void ANewQuantityOnACostingLineGivesItsAmount()
+    {
+        CostingForm form = new CostingForm(string.Empty, AccountTypes.acdj);
+        object amount = null;
+        this.WhenShown(f => f == form, f => Click(f, "postButton"), f =>
+        {
+            Choose(f, "itemLookup", "C-21");
+            DevExpress.XtraGrid.Views.Grid.GridView lines = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView");
+            DataTable table = (DataTable)lines.GridControl.DataSource;
+            DataRow row = table.NewRow();
+            // as the item cell leaves a line: its amounts 0, no batch
+            foreach (DataColumn column in table.Columns)
+            {
+                row[column] = column.DataType == typeof(decimal) ? (object)0m : column.DataType == typeof(string) ? string.Empty : row[column];
+            }
+            row[StringResolver.sen(-1292022856)] = "0";
+            row[StringResolver.sen(-1292764032)] = Item;
+            row[StringResolver.sen(-1292763996)] = "PCS";
+            row[StringResolver.sen(-1292803198)] = 1m;
+            row[StringResolver.sen(-1292764141)] = 30m;
+            table.Rows.Add(row);
+            lines.SetRowCellValue(0, StringResolver.sen(-1292803198), 3m);
+            amount = lines.GetRowCellValue(0, StringResolver.sen(-1292790349));
+            table.Rows.Clear();
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal(90m, amount);
+    }
+}
