@@ -249,6 +249,8 @@ public sealed partial class DocumentTotalsForm
             -1292127566, -1292194294);
         AddAmounts(this.itemsTable, -1292803198, -1292202819, -1292764141, -1292874886, -1292790349, -1292875567,
             -1292725084, -1292202894, -1292203008, -1292194179, -1292194277, -1292127633, -1292127617);
+        // A new line's quantity is unread until its item is typed: the item cell then makes it 1 (DocumentTotalsForm.4).
+        this.itemsTable.Columns[StringResolver.sen(-1292803198)].DefaultValue = DBNull.Value;
         this.itemsTable.Columns.Add(StringResolver.sen(-1292803230), typeof(int)).DefaultValue = 0;
         this.itemsTable.Columns.Add(StringResolver.sen(-1292744732), typeof(DateTime));
         this.dataGrid.DataSource = this.itemsTable;

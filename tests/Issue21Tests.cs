@@ -93,23 +93,26 @@ public class Issue21Tests : FormDriver, IDisposable
     }
 
     [Fact]
-    public void ANewCustomerVoucherStartsInTheBaseCurrencyAndPricesATypedItemCode()
+    public void ANewCustomerVoucherStartsInTheBaseCurrencyAndATypedItemCodeBecomesALineOfOne()
     {
         DocumentTotalsForm form = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
-        object currency = null, price = null;
+        object currency = null, name = null;
+        string line = null;
         this.WhenShown(f => f == form, f => Click(f, "finishButton"), f =>
         {
             currency = Edit(f, "currencyCombo").EditValue;
             Choose(f, "customerLookup", "C-21");
             TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
-            price = Focused(f, "gridView", -1292782629);
+            name = Focused(f, "gridView", -1292782629);
+            line = Focused(f, "gridView", -1292803198) + " " + (Focused(f, "gridView", -1292790349).Equals(Focused(f, "gridView", -1292764141)));
             f.Close();
         });
 
         form.ShowDialog();
 
         Assert.Equal(AppSettings.BaseCurrency, currency);
-        Assert.Equal("Gear", price);
+        Assert.Equal("Gear", name);
+        Assert.Equal("1 True", line);
     }
 
     [Fact]
