@@ -190,6 +190,8 @@ public sealed partial class DocumentEditorForm
         {
             table.Columns.Add(StringResolver.sen(key), typeof(decimal)).DefaultValue = 0m;
         }
+        // A new line's quantity is unread until its item is typed: the item cell then makes it 1 (DocumentEditorForm.4).
+        table.Columns[StringResolver.sen(-1292803198)].DefaultValue = DBNull.Value;
         table.Columns.Add(StringResolver.sen(-1292803230), typeof(int)).DefaultValue = 0;
         table.Columns.Add(StringResolver.sen(-1292744732), typeof(DateTime));
         return table;

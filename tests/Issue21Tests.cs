@@ -116,18 +116,22 @@ public class Issue21Tests : FormDriver, IDisposable
     }
 
     [Fact]
-    public void TheInvoiceEditorOpenedFromTheMenuAsksForTheAccountBeforeLoadingFromADocument()
+    public void TheInvoiceEditorOpenedFromTheMenuAsksForTheAccountBeforeLoadingFromADocumentAndTakesAnItemCodeAsALineOfOne()
     {
         DocumentEditorForm form = new DocumentEditorForm(AccountTypes.accn);
+        string line = null;
         this.WhenShown(f => f == form, f => Click(f, "newButton"), f =>
         {
             Click(f, "addLineButton");
+            TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
+            line = Focused(f, "gridView", -1292782629) + " " + Focused(f, "gridView", -1292803198) + " " + Focused(f, "gridView", -1292790349);
             f.Close();
         });
 
         form.ShowDialog();
 
-        Assert.Equal(new[] { "-1292191123", "-1292800074" }, this.messages.ToArray());
+        Assert.Equal("-1292191123", this.messages[0]);
+        Assert.Equal("Gear 1 30.00", line);
     }
 
     [Fact]
