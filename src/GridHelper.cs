@@ -87,7 +87,7 @@ internal sealed class GridHelper
         }
         foreach (ToolStripMenuItem item in this.items)
         {
-            if (item.Visible)
+            if (item.Available)
             {
                 this.menu.Show(screen);
                 return;

@@ -21,6 +21,8 @@ internal static partial class Program
     [STAThread]
     static int Main(string[] args)
     {
+        Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+        Application.ThreadException += ShowError;
         LoadSettings();
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
@@ -47,6 +49,12 @@ internal static partial class Program
         }
         Application.Run(new MainWindow());
         return 0;
+    }
+
+    /// <summary>An exception in a handler: its message is shown and the program goes on.</summary>
+    static void ShowError(object sender, System.Threading.ThreadExceptionEventArgs e)
+    {
+        MessageBox.Show(e.Exception.Message);
     }
 
     /// <summary>Reads host, port, database, user and password from the config file's appSettings.</summary>

@@ -149,7 +149,10 @@ namespace DevExpress.XtraEditors
                 this.ChangeEditValue(this.ValueFromText());
         }
 
-        /// <summary>The typed text as a value: a decimal under a numeric mask (empty is 0), else the text.</summary>
+        /// <summary>
+        /// The typed text as a value: a decimal under a numeric mask (empty is 0; text that is no
+        /// number, such as a lone sign, leaves the last value), else the text.
+        /// </summary>
         object ValueFromText()
         {
             if (!this.IsNumeric)
@@ -160,7 +163,7 @@ namespace DevExpress.XtraEditors
                 return decimal.Zero;
             if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out number))
                 return number;
-            return this.Text;
+            return this.editValue;
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -223,6 +226,9 @@ namespace DevExpress.XtraEditors
             this.Minimum = decimal.MinValue;
             this.Maximum = decimal.MaxValue;
             this.properties.Changed += delegate { this.ApplyProperties(); };
+            // A double click lands on the inner text box; the editor raises it as its own.
+            foreach (Control part in this.Controls)
+                part.DoubleClick += delegate { this.OnDoubleClick(EventArgs.Empty); };
         }
 
         public event EventHandler EditValueChanged;

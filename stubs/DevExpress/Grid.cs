@@ -58,10 +58,18 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>What the grid shows: a DataTable (shown through its default view) or a DataView.</summary>
+        /// <summary>
+        /// What the grid shows: a DataTable (shown through its default view) or a DataView. Read,
+        /// it holds the line typed into the new item row (when the row is not being edited).
+        /// </summary>
         public new object DataSource
         {
-            get { return this.dataSource; }
+            get
+            {
+                if (this.mainView != null)
+                    this.mainView.CommitNewItemRow(false, false);
+                return this.dataSource;
+            }
             set
             {
                 this.dataSource = value;
@@ -96,6 +104,40 @@ namespace DevExpress.XtraGrid
             base.DataSource = rows;
         }
 
+        /// <summary>Above 0 while the grid moves its focus or raises a view event: the new item row is not committed then.</summary>
+        internal int Busy;
+
+        /// <summary>A refused cell edit: the next binding look-up (the one that would save the row being edited) finds none.</summary>
+        internal bool EditRefused;
+
+        public override BindingContext BindingContext
+        {
+            get
+            {
+                if (!this.EditRefused)
+                    return base.BindingContext;
+                this.EditRefused = false;
+                return null;
+            }
+            set { base.BindingContext = value; }
+        }
+
+        /// <summary>Enter or Down on the new item row commits it; a fresh new item row follows.</summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if ((e.KeyData == Keys.Enter || e.KeyData == Keys.Down) && this.mainView != null && this.mainView.CommitNewItemRow(true, true))
+                return true;
+            return base.ProcessDataGridViewKey(e);
+        }
+
+        /// <summary>Leaving the grid commits the new item row.</summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            if (this.mainView != null)
+                this.mainView.CommitNewItemRow(true, false);
+            base.OnLeave(e);
+        }
+
         /// <summary>
         /// Every move of the current cell passes here: a move to another row first saves the
         /// edited cell, then lets the view validate and save the row it leaves (or refuse the move).
@@ -103,17 +145,26 @@ namespace DevExpress.XtraGrid
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             int leaving = this.CurrentCellAddress.Y;
-            if (leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && leaving < this.Rows.Count && this.mainView != null)
+            this.Busy++;
+            try
             {
-                if (this.IsCurrentCellInEditMode && !this.EndEdit())
-                    return false;
-                if (!this.mainView.LeaveRow(leaving))
-                    return false;
+                if (leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && leaving < this.Rows.Count && this.mainView != null)
+                {
+                    if (this.IsCurrentCellInEditMode && !this.EndEdit())
+                        return false;
+                    if (!this.mainView.LeaveRow(leaving))
+                        return false;
+                }
+                bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                if (moved && leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && this.mainView != null)
+                    this.mainView.AfterRowChange();
+                return moved;
             }
-            bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-            if (moved && leaving >= 0 && rowIndex >= 0 && rowIndex != leaving && this.mainView != null)
-                this.mainView.AfterRowChange();
-            return moved;
+            finally
+            {
+                this.Busy--;
+                this.EditRefused = false;
+            }
         }
     }
 

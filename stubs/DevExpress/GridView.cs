@@ -34,6 +34,9 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The focus has moved to another row.</summary>
         internal abstract void AfterRowChange();
 
+        /// <summary>Commits the new item row typed into; true when there was one.</summary>
+        internal abstract bool CommitNewItemRow(bool closeEditor, bool focusNewRow);
+
         public abstract void BeginInit();
 
         public abstract void EndInit();
@@ -309,7 +312,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 this.grid.InvalidateRow(index);
             GridColumn column = this.Columns[fieldName];
             if (column != null && this.CellValueChanged != null)
-                this.CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, row.Row[fieldName]));
+                this.Raise(() => this.CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, row.Row[fieldName])));
         }
 
         public override void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -801,11 +804,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                 this.StartNewItemRow();
             int handle = this.HandleOf(e.RowIndex);
             if (this.CustomRowCellEdit != null)
-                this.CustomRowCellEdit(this, new CustomRowCellEditEventArgs(handle, column, this.GetRowCellValue(handle, column), column.ColumnEdit));
+                this.Raise(() => this.CustomRowCellEdit(this, new CustomRowCellEditEventArgs(handle, column, this.GetRowCellValue(handle, column), column.ColumnEdit)));
             if (this.ShowingEditor != null)
             {
                 CancelEventArgs showing = new CancelEventArgs();
-                this.ShowingEditor(this, showing);
+                this.Raise(() => this.ShowingEditor(this, showing));
                 e.Cancel = showing.Cancel;
             }
         }
@@ -841,7 +844,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             IDataGridViewEditingControl editor = sender as IDataGridViewEditingControl;
             object value = editor != null ? editor.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Parsing) : ((Control)sender).Text;
             if (column != null)
-                this.CellValueChanging(this, new CellValueChangedEventArgs(this.HandleOf(this.grid.CurrentCell.RowIndex), column, value));
+                this.Raise(() => this.CellValueChanging(this, new CellValueChangedEventArgs(this.HandleOf(this.grid.CurrentCell.RowIndex), column, value)));
         }
 
         /// <summary>Under a numeric mask only a number can be typed into the cell.</summary>
@@ -883,11 +886,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 value = null;
             BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);
             if (this.ValidatingEditor != null)
-                this.ValidatingEditor(this, args);
+                this.Raise(() => this.ValidatingEditor(this, args));
             if (!args.Valid)
             {
                 cell.ErrorText = string.IsNullOrEmpty(args.ErrorText) ? "Invalid value" : args.ErrorText;
                 e.Cancel = true;
+                // The row stays the one being edited: the grid would save it on a refused edit.
+                this.grid.EditRefused = true;
                 return;
             }
             cell.ErrorText = string.Empty;
@@ -939,7 +944,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.rowDirty = true;
             int handle = this.HandleOf(e.RowIndex);
             if (this.CellValueChanged != null)
-                this.CellValueChanged(this, new CellValueChangedEventArgs(handle, column, this.GetRowCellValue(handle, column)));
+                this.Raise(() => this.CellValueChanged(this, new CellValueChangedEventArgs(handle, column, this.GetRowCellValue(handle, column))));
         }
 
         bool WantsNewItemRow
@@ -987,7 +992,21 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.newItemRowEdited = true;
             this.rowDirty = true;
             if (this.InitNewRow != null)
-                this.InitNewRow(this, new InitNewRowEventArgs(GridControl.NewItemRowHandle));
+                this.Raise(() => this.InitNewRow(this, new InitNewRowEventArgs(GridControl.NewItemRowHandle)));
+        }
+
+        /// <summary>Raises an event with the grid busy: its handler's read of the grid's DataSource commits no row.</summary>
+        void Raise(Action raise)
+        {
+            this.grid.Busy++;
+            try
+            {
+                raise();
+            }
+            finally
+            {
+                this.grid.Busy--;
+            }
         }
 
         /// <summary>After the focus moved: a new item row that was saved or dropped is replaced.</summary>
@@ -997,6 +1016,39 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             this.EnsureNewItemRow();
             this.SyncRows();
+        }
+
+        /// <summary>
+        /// Commits the new item row typed into, as leaving it does (ValidateRow, then saved to the
+        /// table), and puts a fresh one at the bottom; focusNewRow then moves to that one. With
+        /// closeEditor an open cell editor is closed first, else an open editor leaves the row as
+        /// it is. Nothing is done while the grid moves its focus or raises an event. True when
+        /// there was such a row (committed or refused).
+        /// </summary>
+        internal override bool CommitNewItemRow(bool closeEditor, bool focusNewRow)
+        {
+            if (this.grid == null || this.hookedGrid != this.grid || this.grid.Busy > 0 || this.newItemRow == null || !this.newItemRowEdited)
+                return false;
+            int index = this.IndexOf(GridControl.NewItemRowHandle);
+            if (index < 0 || index >= this.grid.Rows.Count || (focusNewRow && this.grid.CurrentCellAddress.Y != index))
+                return false;
+            this.grid.Busy++;
+            try
+            {
+                if (this.grid.IsCurrentCellInEditMode && (!closeEditor || !this.grid.EndEdit(focusNewRow ? DataGridViewDataErrorContexts.Commit : DataGridViewDataErrorContexts.LeaveControl)))
+                    return true;
+                if (!this.LeaveRow(index))
+                    return true;
+                this.AfterRowChange();
+            }
+            finally
+            {
+                this.grid.Busy--;
+                this.grid.EditRefused = false;
+            }
+            if (focusNewRow)
+                this.FocusedRowHandle = GridControl.NewItemRowHandle;
+            return true;
         }
 
         /// <summary>
@@ -1114,7 +1166,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int handle = this.HandleOf(e.RowIndex);
             AppearanceObject appearance = new AppearanceObject();
             RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(handle, column, this.GetRowCellValue(handle, column), appearance);
-            this.CustomDrawCell(this, args);
+            this.Raise(() => this.CustomDrawCell(this, args));
             if (!appearance.BackColor.IsEmpty)
                 e.CellStyle.BackColor = appearance.BackColor;
             if (!appearance.ForeColor.IsEmpty)
