@@ -3,21 +3,24 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The right-click menu of a list window's grid: Add, Edit, Delete and View, each shown when the
-/// window turns it on. A picked item is handed to the window's handler with its caption, which the
-/// handler matches to run the window's own add, edit, delete or view.
+/// window turns it on. A picked item is handed to the window's handler with what the handler
+/// matches to run the window's own add, edit, delete or view: its caption, or for MainForm4 its
+/// number ("1" Add, "2" Edit, "3" Delete).
 /// </summary>
 internal sealed class GridHelper
 {
-    /// <summary>A window's menu handler: the item picked and its caption.</summary>
+    /// <summary>A window's menu handler: the item picked and its caption (or number).</summary>
     public delegate void RefreshHandler(object sender, object tag);
 
     private readonly ContextMenuStrip menu = new ContextMenuStrip();
     private readonly ToolStripMenuItem[] items;
     private RefreshHandler handler;
     private bool shown = true;
+    private readonly bool byNumber;
 
     public GridHelper(Form owner)
     {
+        this.byNumber = owner is MainForm4;
         int[] captions = { -1292807187, -1292807181, -1292807290, -1292632527 };
         this.items = new ToolStripMenuItem[captions.Length];
         for (int i = 0; i < captions.Length; i++)
@@ -103,7 +106,7 @@ internal sealed class GridHelper
     {
         if (this.handler != null)
         {
-            this.handler(sender, ((ToolStripItem)sender).Text);
+            this.handler(sender, this.byNumber ? (System.Array.IndexOf(this.items, sender) + 1).ToString() : ((ToolStripItem)sender).Text);
         }
     }
 }
