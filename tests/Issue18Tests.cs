@@ -135,6 +135,7 @@ public class Issue18Tests : IDisposable
         DocumentListForm list = new DocumentListForm(ViewModes.ahdz);
         Modals.Run(() => list.Show());
         ContextMenuStrip menu = RightClick(list, "gridDocuments", "gridHelper");
+        Assert.True(menu.Visible);
         Assert.Equal(new[] { "-1292807696" }, Modals.Run(() => menu.Items[1].PerformClick()));
         list.Close();
     }
