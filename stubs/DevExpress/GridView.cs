@@ -931,7 +931,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 this.rowDirty = true;
             // A check box cell takes its value at once, as a check editor does.
             if (this.grid.IsCurrentCellDirty && this.grid.CurrentCell is DataGridViewCheckBoxCell)
+            {
                 this.grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                this.grid.EditRefused = false;
+            }
         }
 
         void OnCellValueChanged(object sender, DataGridViewCellEventArgs e)
