@@ -228,7 +228,10 @@ namespace DevExpress.XtraEditors
             this.properties.Changed += delegate { this.ApplyProperties(); };
             // A double click lands on the inner text box; the editor raises it as its own.
             foreach (Control part in this.Controls)
-                part.DoubleClick += delegate { this.OnDoubleClick(EventArgs.Empty); };
+            {
+                if (part is TextBox)
+                    part.DoubleClick += delegate { this.OnDoubleClick(EventArgs.Empty); };
+            }
         }
 
         public event EventHandler EditValueChanged;
