@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// The right-click menu of a list window's grid: Add, Edit, Delete and View, each shown when the
 /// window turns it on. A picked item is handed to the window's handler with what the handler
 /// matches to run the window's own add, edit, delete or view: its caption, or for MainForm4 its
-/// number ("1" Add, "2" Edit, "3" Delete).
+/// number ("1" Add, "2" Edit, "3" Delete), or for ItemListForm the texts its handler compares with.
 /// </summary>
 internal sealed class GridHelper
 {
@@ -16,11 +16,18 @@ internal sealed class GridHelper
     private readonly ToolStripMenuItem[] items;
     private RefreshHandler handler;
     private bool shown = true;
-    private readonly bool byNumber;
+    private readonly string[] tags;
 
     public GridHelper(Form owner)
     {
-        this.byNumber = owner is MainForm4;
+        if (owner is MainForm4)
+        {
+            this.tags = new[] { "1", "2", "3", "4" };
+        }
+        else if (owner is ItemListForm)
+        {
+            this.tags = new[] { "新增(Ctrl+N)", "修改(Ctrl+M)", "删除(Ctrl+R)", string.Empty };
+        }
         int[] captions = { -1292807187, -1292807181, -1292807290, -1292632527 };
         this.items = new ToolStripMenuItem[captions.Length];
         for (int i = 0; i < captions.Length; i++)
@@ -106,7 +113,7 @@ internal sealed class GridHelper
     {
         if (this.handler != null)
         {
-            this.handler(sender, this.byNumber ? (System.Array.IndexOf(this.items, sender) + 1).ToString() : ((ToolStripItem)sender).Text);
+            this.handler(sender, this.tags != null ? this.tags[System.Array.IndexOf(this.items, sender)] : ((ToolStripItem)sender).Text);
         }
     }
 }

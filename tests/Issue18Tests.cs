@@ -130,6 +130,17 @@ public class Issue18Tests : IDisposable
     }
 
     [Fact]
+    public void TheItemListsRightClickAddOpensTheEntryCard()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        ItemListForm list = new ItemListForm();
+        Modals.Run(() => list.Show());
+        ContextMenuStrip menu = RightClick(list, "gridControl1", "gridHelper");
+        Assert.Equal(new[] { "Nhân viên" }, Modals.Run(() => menu.Items[0].PerformClick()));
+        list.Close();
+    }
+
+    [Fact]
     public void TheDocumentListsRightClickEditAsksForARow()
     {
         DocumentListForm list = new DocumentListForm(ViewModes.ahdz);
