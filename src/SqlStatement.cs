@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Text;
+using System.Text.RegularExpressions;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -137,6 +139,11 @@ internal sealed class SqlStatement
     public NpgsqlCommand CreateCommand(NpgsqlConnection connection, NpgsqlTransaction transaction)
     {
         NpgsqlCommand command = new NpgsqlCommand(this.Sql, connection, transaction);
+        if (this.kind == Kind.Text && this.values.Count > 0 && Regex.IsMatch(this.Sql.Trim(), "^[A-Za-z_][A-Za-z0-9_.]*$"))
+        {
+            // A text that is only a routine's name, with named values: a call of that routine.
+            command.CommandType = CommandType.StoredProcedure;
+        }
         bool byName = this.kind == Kind.Text || this.text != null;
         for (int i = 0; i < this.values.Count; i++)
         {

@@ -138,20 +138,18 @@ public class Issue20Tests
             + "('i20-3', 1, '2025-01-10', '', 'i20-p', 'D', 70, 0, '', '', '', 1, '', '', '', '')");
         try
         {
-            using (NpgsqlConnection connection = new NpgsqlConnection(AppContext.ConnectionString))
-            using (NpgsqlCommand command = new NpgsqlCommand("sp_da_sales_by_month", connection) { CommandType = CommandType.StoredProcedure })
-            {
-                command.Parameters.AddWithValue("fromdate", new DateTime(2025, 1, 1));
-                command.Parameters.AddWithValue("todate", new DateTime(2025, 3, 1).AddMilliseconds(-1));
-                command.Parameters.AddWithValue("fromdateslp", new DateTime(2025, 3, 1));
-                command.Parameters.AddWithValue("todateslp", new DateTime(2025, 3, 31));
-                connection.Open();
-                DataTable rows = new DataTable();
-                rows.Load(command.ExecuteReader());
-                DataRow row = rows.Select("salesman_initial = 'i20-p'")[0];
+            // As MonthlyReportForm asks for it: the routine's name, then its four named values.
+            DataAccess access = new DataAccess(AppContext.CurrentUser);
+            access.ajgr("sp_da_sales_by_month");
+            access.ajgr("fromdate", new DateTime(2025, 1, 1));
+            access.ajgr("todate", new DateTime(2025, 3, 1).AddMilliseconds(-1));
+            access.ajgr("fromdateslp", new DateTime(2025, 3, 1));
+            access.ajgr("todateslp", new DateTime(2025, 3, 31));
+            DataTable rows = null;
+            Assert.Equal(0, access.ajgr("dt_Report", ref rows, true));
+            DataRow row = rows.Select("salesman_initial = 'i20-p'")[0];
 
-                Assert.Equal("Ana|y|100.0000|30.0000|70.0000", string.Join("|", row["salesman_name"], row["is_creditarea"], row["total_serial_qty"], row["total_return_serial_qty"], row["year_serial_qty"]));
-            }
+            Assert.Equal("Ana|y|100.0000|30.0000|70.0000", string.Join("|", row["salesman_name"], row["is_creditarea"], row["total_serial_qty"], row["total_return_serial_qty"], row["year_serial_qty"]));
         }
         finally
         {
