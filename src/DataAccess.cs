@@ -128,9 +128,17 @@ internal sealed class DataAccess
 
     // ---- WHERE conditions ----
 
-    /// <summary>Adds "field op value" to the WHERE clause; join links it to the next condition.</summary>
+    /// <summary>
+    /// Adds "field op value" to the WHERE clause; join links it to the next condition. An op with
+    /// a {0} is the whole condition, the {0} standing for the value (ItemListForm's "ID = {0}").
+    /// </summary>
     public void AddWhere(string field, string op, object value, string join)
     {
+        if (op.EndsWith("{0}"))
+        {
+            field = op.Substring(0, op.Length - 3).Trim();
+            op = string.Empty;
+        }
         this.Current.AddCondition(field, op, value, join);
     }
 

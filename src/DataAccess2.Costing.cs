@@ -1,8 +1,9 @@
 /// <summary>
 /// The item values the allocation and sale forms' line editors keep besides the item table's: brand,
 /// location, batch, model, group, remarks, weight, volume, discount and the price-break values, and
-/// their readable names of the values held already (the sale's item lookup hands the unit back as
-/// the item's "description").
+/// their readable names of the values held already. The description is kept as given and, as the
+/// sale's item lookup hands the unit back as the item's "description", as the unit too; the item
+/// lines form keeps the name there and sets the unit after it.
 /// </summary>
 internal sealed partial class DataAccess2
 {
@@ -17,6 +18,7 @@ internal sealed partial class DataAccess2
     private decimal breakQuantity;
     private string model = string.Empty;
     private string remarks = string.Empty;
+    private string description = string.Empty;
 
     public string GetGroupCode() { return this.GetUnitGroup(); }
     public string GetCategoryCode() { return this.GetCategory(); }
@@ -52,8 +54,8 @@ internal sealed partial class DataAccess2
 
     public string GetKey() { return this.GetItemCode(); }
     public void SetType(string value) { this.SetItemType(value); }
-    public void SetDescription(string value) { this.SetUnit(value); }
-    public string GetDescription() { return this.GetUnit(); }
+    public void SetDescription(string value) { this.description = value; this.SetUnit(value); }
+    public string GetDescription() { return this.description; }
     public string jmr() { return this.GetItemId(); }
     public void SetLocation(string value) { this.jnb(value); }
     public string GetLocation() { return this.GetLocationCode(); }

@@ -30,12 +30,16 @@ using DevExpress.XtraGrid.Views.Grid;
 /// </summary>
 internal sealed partial class DataHelper
 {
-    /// <summary>The edit state of a form (values from several dialects of the forms).</summary>
+    /// <summary>
+    /// The edit state of a form (values from several dialects of the forms). Add is New and Editing
+    /// is Edit: forms set one name and test the other for the same state (DocumentEditorForm starts
+    /// a document as New and saves it as Add; ItemEntryForm2 opens one as Edit and saves Editing).
+    /// </summary>
     public enum EditMode
     {
         None, Idle, Empty, Blank, Default, Waiting,
-        New, NewState, Add, AddNew, Addnew, AddBack, Insert, Yeni, ls_Tambah, Copy, Import,
-        Edit, EditState, Editing, Modify, Modified, Update, Change, Amend, Revise, Guncelle, ls_Update,
+        New, Add = New, NewState, AddNew, Addnew, AddBack, Insert, Yeni, ls_Tambah, Copy, Import,
+        Edit, Editing = Edit, EditState, Modify, Modified, Update, Change, Amend, Revise, Guncelle, ls_Update,
         View, Browse, Detail, Goruntule, Open, Opened, Load, Loaded, Locked,
         Saved, Kaydet, Post, Effective, SuccessState, ProcessState, Pending,
         Delete, Deleted, Closed, aift, aifu
@@ -719,18 +723,21 @@ internal sealed partial class DataHelper
     public static void ajto(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
     public static void ajtp(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
 
-    /// <summary>An amount box (a total with <paramref name="readOnly"/>).</summary>
-    public static void FormatAmountEdit(TextEdit edit, bool readOnly)
+    /// <summary>
+    /// An amount box. The flag is not read-only: the forms pass true for boxes typed into
+    /// (AmountEntryForm's amount) as well as for totals, which are made read-only or disabled where
+    /// they are laid out.
+    /// </summary>
+    public static void FormatAmountEdit(TextEdit edit, bool flag)
     {
         FormatNumbers(edit.Properties, AppSettings.DecimalPlaces);
-        edit.Properties.ReadOnly = readOnly;
     }
 
-    public static void ajtk(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
-    public static void ReadDateTime(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
-    public static void StyleNumberBox(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
-    public static void SetNumericFormat(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
-    public static void InitializeTextCurrency(TextEdit edit, bool readOnly) { FormatAmountEdit(edit, readOnly); }
+    public static void ajtk(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
+    public static void ReadDateTime(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
+    public static void StyleNumberBox(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
+    public static void SetNumericFormat(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
+    public static void InitializeTextCurrency(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
 
     /// <summary>A quantity box (a total with <paramref name="readOnly"/>).</summary>
     public static void FormatQuantityEdit(TextEdit edit, bool readOnly)

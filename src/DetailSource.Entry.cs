@@ -7,11 +7,11 @@ internal sealed partial class DetailSource
     public void ShowItem(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
 
     /// <summary>
-    /// Looks the input up by code or barcode and shows it (Lookup): code, name, unit, second code,
+    /// Looks the input up by code or barcode and shows it (Lookup): code, second code, name, unit,
     /// price, type and category come back. The item table keeps no tax, colour, size, brand,
     /// discount, unit levels, account or remark: those stay as they were.
     /// </summary>
-    public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string name, ref string unit, ref string second,
+    public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit,
         ref decimal price, ref string type, string customer, string paymentKind, ref string category, DataHelper.LookupMode mode, bool showMessage,
         ref decimal taxRate, ref string colour, ref string size, ref string brand, ref decimal discount, ref decimal level1, ref decimal level2,
         ref decimal level3, ref decimal level4, DataHelper.EditMode2 entry, string documentKind, string supplier, string first, string second2,

@@ -51,16 +51,20 @@ internal sealed partial class DetailSource
 
     /// <summary>
     /// The grid's item look-up: the item by code or barcode among the items of a type, shown when
-    /// asked; its code, name, group (its type), unit, price, type and category come back. The
-    /// item table holds none of the other values, which stay as they were.
+    /// asked; its code, second code (barcode), name, unit, price and type come back, the name third
+    /// as the grids keep it. The item table holds none of the other values, which stay as they were.
     /// </summary>
-    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string name, ref string group,
+    public int uxx(string input, string itemType, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name,
         ref string unit, ref decimal price, ref string brand, ref string note, ref string specification, ref string extra, ref string type,
         ref string piecesEach, ref string discountMode, ref decimal discount, bool show)
     {
         string category = string.Empty;
-        return this.FindItem(input, itemType, picture, label, ref code, ref name, ref unit, ref group, ref price, ref brand, ref type, ref note,
-            ref specification, ref category, ref extra, ref piecesEach, ref discount, ref discountMode, show);
+        int result = this.FindItem(input, itemType, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        if (show)
+        {
+            this.ShowPicture(code, picture, label);
+        }
+        return result;
     }
 
     /// <summary>

@@ -8,8 +8,10 @@ using DevExpress.XtraEditors;
 /// Looks up the item that is typed into a line (table item): by its code, or else by its barcode.
 /// A lookup gives 0 when the code matched, 1 when the barcode did (the item's code is then handed
 /// back in its place), -1 when no item matches and -2 when the items cannot be read. The found
-/// values come back through the ref arguments, in the order code, second code (barcode), name,
-/// unit, price, type, category; values the item table does not hold come back empty.
+/// values come back through the ref arguments, in the order code, second code, name, unit, price,
+/// type, category: the forms keep the third as the line's name and the fourth as its unit. The
+/// second is the barcode, and in the lookups that show the item its id (the code), which the
+/// stock check and the units take. Values the item table does not hold come back empty.
 /// </summary>
 internal sealed partial class DetailSource
 {
@@ -93,10 +95,13 @@ internal sealed partial class DetailSource
         return item.Result;
     }
 
-    /// <summary>Looks the input up by code and, or, barcode.</summary>
+    /// <summary>
+    /// Looks the input up by its code and, with byBarcode, by its barcode too. The first flag does
+    /// not narrow it: the line grids pass (false, true) or (true, false) for an item code typed in.
+    /// </summary>
     public int FindItem(string input, bool byCode, bool byBarcode, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category)
     {
-        return Give(this.Find(input, byCode, byBarcode, null), ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        return Give(this.Find(input, true, byBarcode, null), ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
     }
 
     /// <summary>Looks the input up by code or barcode among the items of one type.</summary>
@@ -154,7 +159,7 @@ internal sealed partial class DetailSource
         return this.uxx(input, picture, label, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
     }
 
-    /// <summary>As Lookup; with byBarcode false the input is matched by code only.</summary>
+    /// <summary>As Lookup; with byBarcode false the input is matched by code only. The second value is the item's id (its code).</summary>
     public int uxx(string input, PictureEdit picture, LabelControl label, bool byBarcode, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, ref string extra1, ref string extra2)
     {
         Item item = this.Find(input, true, byBarcode, null);
@@ -162,6 +167,7 @@ internal sealed partial class DetailSource
         int result = Give(item, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
         if (result == 0 || result == 1)
         {
+            second = item.Code;
             extra1 = string.Empty;
             extra2 = string.Empty;
         }

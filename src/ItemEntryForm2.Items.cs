@@ -121,7 +121,7 @@ public sealed partial class ItemEntryForm2
     {
         this.codeEdit.EditValue = StringResolver.Get(-1292803582);
         this.transactionDate.EditValue = DateTime.Today;
-        this.editMode = DataHelper.EditMode.New;
+        this.editMode = DataHelper.EditMode.Default;
         this.ApplyEditMode();
         this.UpdateTotals();
     }

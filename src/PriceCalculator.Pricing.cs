@@ -12,8 +12,8 @@ internal sealed partial class PriceCalculator
 {
     // ---------------------------------------------------------------- prices and taxes
 
-    public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string level, decimal rate) { return this.GetPrice(item, customer, unit, quantity, level, rate); }
-    public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string level, decimal rate, string lineLevel) { return this.GetPrice(item, customer, unit, quantity, level, rate, lineLevel); }
+    public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.GetPrice(item, customer, unit, quantity, currency, rate); }
+    public decimal CalculatePrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.GetPrice(item, customer, unit, quantity, currency, rate, level); }
 
     /// <summary>The standard price a line's net price is checked against: the price list's price at the level.</summary>
     public decimal GetStandardPrice(string item, string unit, string level, decimal rate) { return this.sey(item, unit, level, rate); }

@@ -134,13 +134,13 @@ internal sealed partial class PriceCalculator
     public decimal sey(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
 
     /// <summary>
-    /// A line's price for a customer: the item's price at the price kind for the quantity, or the
-    /// reference value when the price list has none.
+    /// A line's price for a customer, as the forms pass it (item, customer, unit, quantity, the
+    /// document's currency and its rate): the item's price for the unit at the price level in use,
+    /// in the document's currency (Calculate with the level).
     /// </summary>
-    public decimal Calculate(string item, string customer, string unit, decimal quantity, string priceKind, decimal reference)
+    public decimal Calculate(string item, string customer, string unit, decimal quantity, string currency, decimal rate)
     {
-        decimal price = this.GetPrice(item, unit, priceKind, quantity);
-        return price != 0m ? price : reference;
+        return this.Calculate(item, customer, unit, quantity, currency, rate, AppSettings.PriceLevel);
     }
 
     /// <summary>The item's tax rate (0 when it has none), and the note on it.</summary>

@@ -357,7 +357,7 @@ public class ItemsTests : IDisposable
         Field<DevExpress.XtraEditors.TextEdit>(card, "secondaryEdit").EditValue = 80m;
         Field<DevExpress.XtraEditors.TextEdit>(card, "niy").EditValue = 25m;
         Assert.Equal(100m, Field<DevExpress.XtraEditors.TextEdit>(card, "niz").EditValue);
-        card.Close();
+        Close(card);
     }
 
     [Fact]
@@ -369,7 +369,7 @@ public class ItemsTests : IDisposable
         Assert.True(Field<DevExpress.XtraGrid.GridControl>(card, "njb").Visible);
         Assert.False(Field<DevExpress.XtraGrid.GridControl>(card, "njm").Visible);
         Assert.Equal(StringResolver.sen(-1292660768), Field<DevExpress.XtraEditors.LabelControl>(card, "nlz").Text);
-        card.Close();
+        Close(card);
     }
 
     [Fact]
@@ -417,7 +417,7 @@ public class ItemsTests : IDisposable
         Modals.Run(() => sale.Show());
         List<string> shown = Modals.Run(() => Click(sale, "OnCancelClick"));
         Assert.Equal(StringResolver.Get(-1292803582), Field<DevExpress.XtraEditors.TextEdit>(sale, "codeEdit").Text);
-        Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(sale, "editMode"));
+        Assert.Equal(DataHelper.EditMode.Default, Field<DataHelper.EditMode>(sale, "editMode"));
         List<string> saved = Modals.Run(() => Click(sale, "OnGenerateClick"));
         Assert.Empty(shown);
         Assert.Equal(new[] { StringResolver.Get(-1292026745) }, saved);

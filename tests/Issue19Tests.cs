@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The shared helpers as their callers use them (issue 19): an item typed by its code into a line,
+/// a line's price in the document's currency, an amount box that is typed into, and a delete built
+/// from a condition with its value's place in it. Rows of the test's own are taken away after.
+/// </summary>
+public class Issue19Tests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+
+    private readonly List<object[]> inserted = new List<object[]>();
+
+    public Issue19Tests()
+    {
+        Program.LoadSettings();
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (object[] row in this.inserted)
+        {
+            DataLayerTests.Remove((string)row[0], (string)row[1], row[2]);
+        }
+    }
+
+    [Fact]
+    public void ItemLinesFormFillsTheNameOfAnItemTypedByItsCode()
+    {
+        this.Insert("item", "code", "IL" + Run, "name", "Bolt " + Run, "unit", "box", "price", 3m);
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(lines, "firstGridView");
+        DataGridView grid = view.GridControl;
+        ((TabControl)grid.Parent.Parent).SelectedTab = (TabPage)grid.Parent;
+        Modals.Run(() =>
+        {
+            grid.Focus();
+            grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "IL" + Run;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+            Application.DoEvents();
+        });
+        Assert.Equal("Bolt " + Run, view.GetRowCellValue(0, StringResolver.Get(-1292782629)));
+        Modals.Run(() => lines.Close(), DialogResult.No);
+    }
+
+    [Fact]
+    public void ALinesPriceIsTheItemsPriceTurnedIntoTheDocumentsCurrency()
+    {
+        this.Insert("item", "code", "PR" + Run, "name", "Priced " + Run, "unit", "pc", "price", 10m);
+        this.Insert("currency", "code", "C" + Run, "rate", 2m, "operation", "*");
+        PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
+        // As CostingForm and HandlerHostForm call it: item, customer, unit, quantity, currency, rate.
+        Assert.Equal(10m, prices.sew("PR" + Run, "CU" + Run, "pc", 1m, AppSettings.BaseCurrency, 1m));
+        Assert.Equal(5m, prices.sew("PR" + Run, "CU" + Run, "pc", 1m, "C" + Run, 2m));
+    }
+
+    [Fact]
+    public void AmountEntryFormsAmountCanBeTypedInto()
+    {
+        AmountEntryForm entry = new AmountEntryForm(0m, DateTime.Today);
+        Modals.Run(() => entry.Show());
+        Assert.False(ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(entry, "txtNilai").Properties.ReadOnly);
+        Modals.Run(() => entry.Close(), DialogResult.No);
+    }
+
+    [Fact]
+    public void ItemListFormDeletesTheEntryByItsId()
+    {
+        this.Insert("w_kclb", "ID", "id" + Run, "JBMC", "host" + Run, "MXMC", "rack 1");
+        AccessChecker.AccessLevel2 = "admin";
+        ItemListForm list = new ItemListForm();
+        Modals.Run(() => list.Show());
+        MethodInfo delete = typeof(ItemListForm).GetMethod("DeleteSingleItem", BindingFlags.NonPublic | BindingFlags.Instance);
+        Modals.Run(() => delete.Invoke(list, new object[] { "id" + Run, "admin" }));
+        Assert.Empty(new DataAccess(AppContext.CurrentUser).GetRows("w_kclb", "ID", "id" + Run).Rows);
+        list.Close();
+    }
+
+    /// <summary>Adds a row of the given columns and values (name, value, ...); Dispose takes it away by its first value.</summary>
+    private void Insert(string table, params object[] namesAndValues)
+    {
+        DataAccess access = new DataAccess(AppContext.CurrentUser);
+        access.BeginCommand(DataAccess.CommandKind.Insert, table);
+        for (int i = 0; i < namesAndValues.Length; i += 2)
+        {
+            access.AddParameter((string)namesAndValues[i], namesAndValues[i + 1]);
+        }
+        access.ExecuteCommand();
+        this.inserted.Add(new object[] { table, namesAndValues[0], namesAndValues[1] });
+    }
+}
