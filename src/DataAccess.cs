@@ -129,15 +129,15 @@ internal sealed class DataAccess
     // ---- WHERE conditions ----
 
     /// <summary>
-    /// Adds "field op value" to the WHERE clause; join links it to the next condition. An op with
-    /// a {0} is the whole condition, the {0} standing for the value (ItemListForm's "ID = {0}").
+    /// Adds "field op value" to the WHERE clause; join links it to the next condition. An op given
+    /// as a condition with the value's place, ItemListForm's "ID = {0}" on its name field with the
+    /// name that keys its rows (its ID cell is kept equal to the name), is "field = value".
     /// </summary>
     public void AddWhere(string field, string op, object value, string join)
     {
-        if (op.EndsWith("{0}"))
+        if (op.EndsWith("= {0}"))
         {
-            field = op.Substring(0, op.Length - 3).Trim();
-            op = string.Empty;
+            op = "=";
         }
         this.Current.AddCondition(field, op, value, join);
     }

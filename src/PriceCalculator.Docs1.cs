@@ -50,18 +50,14 @@ internal sealed partial class PriceCalculator
     }
 
     /// <summary>
-    /// A line's price at the line's own price level (as CodeLookup2 resolved it) for the quantity,
-    /// else the item's list price in the unit, turned from the home currency into the document's
-    /// with its rate: divided by it, or multiplied for a currency converted with "/" (10 at a rate
-    /// of 2 gives 5); a zero rate leaves the price as it is.
+    /// A line's price at the line's own price level (as CodeLookup2 resolved it) for the unit and
+    /// quantity, turned from the home currency into the document's with its rate: divided by it,
+    /// or multiplied for a currency converted with "/" (10 at a rate of 2 gives 5); a zero rate
+    /// leaves the price as it is.
     /// </summary>
     public decimal Calculate(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level)
     {
         decimal price = this.GetPrice(item, unit, level, quantity);
-        if (price == 0m)
-        {
-            price = this.Ask("SELECT price FROM item WHERE code = @p0", 0m, item) * this.sey(item, unit);
-        }
         if (rate == 0m)
         {
             return price;

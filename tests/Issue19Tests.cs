@@ -55,7 +55,7 @@ public class Issue19Tests : IDisposable
     [Fact]
     public void ALinesPriceIsTheItemsPriceTurnedIntoTheDocumentsCurrency()
     {
-        this.Insert("item", "code", "PR" + Run, "name", "Priced " + Run, "unit", "pc", "price", 10m);
+        this.Insert("item_price", "item_code", "PR" + Run, "unit", "pc", "price_level", AppSettings.PriceLevel, "min_quantity", 0m, "price", 10m);
         this.Insert("currency", "code", "C" + Run, "rate", 2m, "operation", "*");
         PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
         // As CostingForm and HandlerHostForm call it: item, customer, unit, quantity, currency, rate.
@@ -73,15 +73,15 @@ public class Issue19Tests : IDisposable
     }
 
     [Fact]
-    public void ItemListFormDeletesTheEntryByItsId()
+    public void ItemListFormDeletesTheEntryOfTheName()
     {
-        this.Insert("w_kclb", "ID", "id" + Run, "JBMC", "host" + Run, "MXMC", "rack 1");
+        this.Insert("w_kclb", "JBMC", "host" + Run, "MXMC", "rack 1");
         AccessChecker.AccessLevel2 = "admin";
         ItemListForm list = new ItemListForm();
         Modals.Run(() => list.Show());
         MethodInfo delete = typeof(ItemListForm).GetMethod("DeleteSingleItem", BindingFlags.NonPublic | BindingFlags.Instance);
-        Modals.Run(() => delete.Invoke(list, new object[] { "id" + Run, "admin" }));
-        Assert.Empty(new DataAccess(AppContext.CurrentUser).GetRows("w_kclb", "ID", "id" + Run).Rows);
+        Modals.Run(() => delete.Invoke(list, new object[] { "host" + Run, "admin" }));
+        Assert.Empty(new DataAccess(AppContext.CurrentUser).GetRows("w_kclb", "JBMC", "host" + Run).Rows);
         list.Close();
     }
 
