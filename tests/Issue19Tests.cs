@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The shared helpers as their callers use them (issue 19): an item typed by its code into a line,
-/// a line's price in the document's currency, an amount box that is typed into, and a delete built
-/// from a condition with its value's place in it. Rows of the test's own are taken away after.
+/// a line's price in the document's currency, an amount box that is typed into, a new invoice's
+/// save, and a delete built from a condition with its value's place in it. Rows of the test's own are taken away after.
 /// </summary>
 public class Issue19Tests : IDisposable
 {
@@ -83,6 +83,26 @@ public class Issue19Tests : IDisposable
         Modals.Run(() => delete.Invoke(list, new object[] { "host" + Run, "admin" }));
         Assert.Empty(new DataAccess(AppContext.CurrentUser).GetRows("w_kclb", "JBMC", "host" + Run).Rows);
         list.Close();
+    }
+
+    [Fact]
+    public void ANewInvoiceWithALineReachesItsSave()
+    {
+        this.Insert("warehouse", "code", "W" + Run, "name", "store " + Run);
+        AccessChecker.AccessLevel2 = "admin";
+        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
+        Modals.Run(() => editor.Show());
+        Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(editor, "newButton").PerformClick());
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(editor, "accountLookUp").Text = "C" + Run;
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(editor, "partyEdit").Text = "P" + Run;
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "currencyComboEdit").EditValue = "W" + Run;
+        System.Data.DataTable lines = (System.Data.DataTable)ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "dataGrid").DataSource;
+        lines.Rows.Add(lines.NewRow());
+        // The document's tables are named by the string table, so the server refuses the batch and
+        // the save's error dialog says so; a new invoice saved nothing and said nothing before.
+        List<string> shown = Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(editor, "saveButton").PerformClick(), DialogResult.Yes);
+        Assert.Equal(new[] { StringResolver.Get(-1292203743) }, shown);
+        Modals.Run(() => editor.Close(), DialogResult.No);
     }
 
     /// <summary>Adds a row of the given columns and values (name, value, ...); Dispose takes it away by its first value.</summary>
