@@ -5,7 +5,8 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The shared helpers as their callers use them (issue 19): an item typed by its code into a line,
+/// The shared helpers as their callers use them (issue 19): an item typed by its code into a line
+/// and its stock check,
 /// a line's price in the document's currency, an amount box that is typed into, a new invoice's
 /// save, and a delete built from a condition with its value's place in it. Rows of the test's own are taken away after.
 /// </summary>
@@ -50,6 +51,35 @@ public class Issue19Tests : IDisposable
         });
         Assert.Equal("Bolt " + Run, view.GetRowCellValue(0, StringResolver.Get(-1292782629)));
         Modals.Run(() => lines.Close(), DialogResult.No);
+    }
+
+    [Fact]
+    public void DocumentEntryForm2TakesAnItemWithoutABarcodeThatIsInStock()
+    {
+        this.Insert("item", "code", "DE" + Run, "name", "Nut " + Run, "unit", "pc");
+        this.Insert("warehouse", "code", "W" + Run, "name", "store " + Run);
+        this.Insert("stock_on_hand", "item_code", "DE" + Run, "location", "W" + Run, "quantity", 5m);
+        AccessChecker.AccessLevel2 = "admin";
+        DocumentEntryForm2 form = new DocumentEntryForm2();
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "warehouseCombo").EditValue = "W" + Run;
+        DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        DataGridView grid = view.GridControl;
+        foreach (DataGridViewColumn column in grid.Columns)
+        {
+            if (StringResolver.Get(-1292764032).Equals(((DevExpress.XtraGrid.Columns.GridColumn)column.Tag).FieldName))
+            {
+                grid.CurrentCell = grid.Rows[0].Cells[column.Index];
+            }
+        }
+        typeof(DocumentEntryForm2).GetField("addingRow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+        DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs typed = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs("DE" + Run);
+        MethodInfo validate = typeof(DocumentEntryForm2).GetMethod("OnValidatingEditor", BindingFlags.NonPublic | BindingFlags.Instance);
+        // The stock check takes the looked-up item's id: the item's code, which has stock here.
+        Assert.Empty(Modals.Run(() => validate.Invoke(form, new object[] { view, typed })));
+        Assert.True(typed.Valid);
+        Assert.Equal("DE" + Run, typed.Value);
+        Modals.Run(() => form.Close(), DialogResult.No);
     }
 
     [Fact]
