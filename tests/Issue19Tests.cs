@@ -28,6 +28,7 @@ public class Issue19Tests : IDisposable
         {
             DataLayerTests.Remove((string)row[0], (string)row[1], row[2]);
         }
+        DataLayerTests.Remove("audit_log", "subject", "host" + Run);
     }
 
     [Fact]
