@@ -117,7 +117,7 @@ public sealed partial class ItemEntryForm2
 
     /// <summary>
     /// Starts a blank document: the placeholder code that the save replaces with the next number
-    /// (AssignNextCode), today's date, New mode.
+    /// (AssignNextCode), today's date, Default mode (the new document's mode SaveChanges handles).
     /// </summary>
     private void NewDocument()
     {

@@ -105,6 +105,9 @@ public class Issue21Tests : FormDriver, IDisposable
             TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
             name = Focused(f, "gridView", -1292782629);
             line = Focused(f, "gridView", -1292803198) + " " + (Focused(f, "gridView", -1292790349).Equals(Focused(f, "gridView", -1292764141)));
+            // Mono's close validates every box: the customer changed once lines are typed refuses the
+            // first close (ConfirmCodeChange puts the previous one back); the second one closes.
+            f.Close();
             f.Close();
         });
 

@@ -83,6 +83,9 @@ public class Issue22Tests : IDisposable
         Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "cancelButton").PerformClick());
         DevExpress.XtraEditors.LookUpEdit customers = ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp");
         Assert.Contains(this.customer, ((DataTable)customers.Properties.DataSource).Rows.Cast<DataRow>().Select(row => row[0]));
+        // The customer's "..." opens the customer list while the grid has no lines.
+        Button lookup = sale.Controls.OfType<Button>().First(button => button.Text == "..." && button.Left > customers.Left);
+        Assert.Equal(new[] { new LookupDialog().Text }, Modals.Run(() => lookup.PerformClick()));
         customers.EditValue = this.customer;
         DataGridView cells = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid");
         // The first code typed on a new line opens the item list (cancelled here); the next is looked up.
@@ -91,9 +94,6 @@ public class Issue22Tests : IDisposable
         DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView");
         Assert.Equal(this.item, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292764032)));
         Assert.Equal(1m, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292803198)));
-        // The customer's "..." opens the customer list.
-        Button lookup = sale.Controls.OfType<Button>().First(button => button.Text == "..." && button.Left > customers.Left);
-        Assert.Equal(new[] { new LookupDialog().Text }, Modals.Run(() => lookup.PerformClick()));
     }
 
     [Fact]

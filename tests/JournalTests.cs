@@ -196,10 +196,9 @@ public class JournalTests : IDisposable
         {
             DataSet shown = null;
             Action<Form> look = preview => shown = ((PreviewForm)preview).Rows;
-            // The year's sales come from a stored procedure the database lacks, so the report
-            // holds the company header alone, with the year as its filter.
+            // The report holds the company header, with the year as its filter, beside the year's sales.
             Assert.Single(Answer(() => Field<SimpleButton>(form, "cmdPreview").PerformClick(), look));
-            DataTable header = shown.Tables.Cast<DataTable>().Single();
+            DataTable header = shown.Tables.Cast<DataTable>().Single(table => table.Columns.Contains("hdr9"));
             Assert.Equal("org_fin = " + DateTime.Today.Year, header.Rows[0]["hdr9"]);
         }
         finally
