@@ -189,4 +189,21 @@ public class Issue21Tests : FormDriver, IDisposable
 
         Assert.Equal(90m, amount);
     }
+
+    [Fact]
+    public void AnItemCodeOnAHandlerHostLineBringsItsName()
+    {
+        HandlerHostForm form = new HandlerHostForm(AccessChecker.AccessLevel2, AccountTypes.acdh);
+        object name = null;
+        this.WhenShown(f => f == form, f => { }, f =>
+        {
+            TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
+            name = Focused(f, "gridView", -1292782629);
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal("Gear", name);
+    }
 }
