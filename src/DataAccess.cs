@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using Npgsql;
 
 /// <summary>
@@ -100,8 +101,18 @@ internal sealed class DataAccess
 
     // ---- values: a column of the INSERT/UPDATE, or a named parameter of the SQL text ----
 
+    /// <summary>
+    /// A named value; a text that holds its own @name (ProgressForm's "where KODE_DISTRIK =
+    /// @KODE_DISTRIK") is appended to the SQL and the value bound to that name.
+    /// </summary>
     public void AddParameter(string name, object value)
     {
+        Match own = Regex.Match(name, @"\s@(\w+)");
+        if (own.Success)
+        {
+            this.Current.AppendText(" " + name);
+            name = own.Groups[1].Value;
+        }
         this.Current.AddValue(name, value);
     }
 

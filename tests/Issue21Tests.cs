@@ -113,7 +113,7 @@ public class Issue21Tests : FormDriver, IDisposable
 
         form.ShowDialog();
 
-        Assert.Equal(AppSettings.BaseCurrency, currency);
+        Assert.Equal("IDR", currency);
         Assert.Equal("Gear", name);
         Assert.Equal("1 True", line);
     }

@@ -116,6 +116,18 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>Setting the text sets the value from it, also when the text stays as it was.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                if (!this.showingValue)
+                    this.ChangeEditValue(this.ValueFromText());
+            }
+        }
+
         bool IsNumeric
         {
             get { return this.properties.Mask.MaskType == MaskType.Numeric; }

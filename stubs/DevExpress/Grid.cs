@@ -122,12 +122,24 @@ namespace DevExpress.XtraGrid
             set { base.BindingContext = value; }
         }
 
-        /// <summary>Enter or Down on the new item row commits it; a fresh new item row follows.</summary>
+        /// <summary>
+        /// Enter or Down on the new item row commits it; a fresh new item row follows. A key is
+        /// processed before the message loop guards its handlers: an exception of a handler that
+        /// the key runs goes to the ThreadException handler, as one in a handled message does.
+        /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
-            if ((e.KeyData == Keys.Enter || e.KeyData == Keys.Down) && this.mainView != null && this.mainView.CommitNewItemRow(true, true))
+            try
+            {
+                if ((e.KeyData == Keys.Enter || e.KeyData == Keys.Down) && this.mainView != null && this.mainView.CommitNewItemRow(true, true))
+                    return true;
+                return base.ProcessDataGridViewKey(e);
+            }
+            catch (Exception error)
+            {
+                Application.OnThreadException(error);
                 return true;
-            return base.ProcessDataGridViewKey(e);
+            }
         }
 
         /// <summary>Leaving the grid commits the new item row.</summary>

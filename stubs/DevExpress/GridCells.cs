@@ -126,6 +126,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
         }
 
+        /// <summary>The commit of an edit stores the value of the view's ValidatingEditor handler.</summary>
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            GridControl grid = this.DataGridView as GridControl;
+            GridView view = grid != null ? grid.MainView as GridView : null;
+            return base.SetValue(rowIndex, view != null ? view.CommittedValue(value, this.ValueType) : value);
+        }
+
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
             TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {

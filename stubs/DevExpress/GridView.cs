@@ -87,6 +87,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         int detachedFocus = GridControl.InvalidRowHandle;
         bool rowDirty;
         bool hasValidatedValue;
+        bool validatorRunning;
         object validatedValue;
         Control cellEditor;
         DataRowView newItemRow;
@@ -676,7 +677,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.EditingControlShowing += this.OnEditingControlShowing;
             grid.CellEndEdit += this.OnCellEndEdit;
             grid.CellValidating += this.OnCellValidating;
-            grid.CellParsing += this.OnCellParsing;
             grid.CellValueChanged += this.OnCellValueChanged;
             grid.CurrentCellDirtyStateChanged += this.OnCurrentCellDirtyStateChanged;
             grid.CellFormatting += this.OnCellFormatting;
@@ -700,7 +700,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.EditingControlShowing -= this.OnEditingControlShowing;
             grid.CellEndEdit -= this.OnCellEndEdit;
             grid.CellValidating -= this.OnCellValidating;
-            grid.CellParsing -= this.OnCellParsing;
             grid.CellValueChanged -= this.OnCellValueChanged;
             grid.CurrentCellDirtyStateChanged -= this.OnCurrentCellDirtyStateChanged;
             grid.CellFormatting -= this.OnCellFormatting;
@@ -885,8 +884,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (value is DBNull)
                 value = null;
             BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);
+            this.validatorRunning = true;
             if (this.ValidatingEditor != null)
                 this.Raise(() => this.ValidatingEditor(this, args));
+            this.validatorRunning = false;
             if (!args.Valid)
             {
                 cell.ErrorText = string.IsNullOrEmpty(args.ErrorText) ? "Invalid value" : args.ErrorText;
@@ -900,29 +901,32 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.validatedValue = args.Value;
         }
 
-        void OnCellParsing(object sender, DataGridViewCellParsingEventArgs e)
+        /// <summary>
+        /// The value that the commit of an edit stores in the cell: what the ValidatingEditor
+        /// handler left in its Value (as the cell's type), else the value parsed from the editor.
+        /// </summary>
+        internal object CommittedValue(object parsed, Type valueType)
         {
             if (!this.hasValidatedValue)
-                return;
+                return parsed;
             this.hasValidatedValue = false;
             object value = this.validatedValue ?? DBNull.Value;
-            if (!(value is DBNull) && e.DesiredType != null && e.DesiredType != typeof(object) && !e.DesiredType.IsInstanceOfType(value))
+            if (!(value is DBNull) && valueType != null && valueType != typeof(object) && !valueType.IsInstanceOfType(value))
             {
                 try
                 {
-                    value = Convert.ChangeType(value, e.DesiredType);
+                    value = Convert.ChangeType(value, valueType);
                 }
                 catch (FormatException)
                 {
-                    return;
+                    return parsed;
                 }
                 catch (InvalidCastException)
                 {
-                    return;
+                    return parsed;
                 }
             }
-            e.Value = value;
-            e.ParsingApplied = true;
+            return value;
         }
 
         void OnCurrentCellDirtyStateChanged(object sender, EventArgs e)
@@ -1241,10 +1245,16 @@ namespace DevExpress.XtraGrid.Views.Grid
                 this.DragObjectDrop(this, new DragObjectDropEventArgs(column));
         }
 
-        /// <summary>A value the cell cannot take is shown as the cell's error instead of a dialog.</summary>
+        /// <summary>
+        /// A value the cell cannot take is shown as the cell's error instead of a dialog; an
+        /// exception of a ValidatingEditor handler is thrown on, as a handler's exception is.
+        /// </summary>
         void OnDataError(object sender, DataGridViewDataErrorEventArgs e)
         {
-            e.ThrowException = false;
+            e.ThrowException = this.validatorRunning;
+            this.validatorRunning = false;
+            if (e.ThrowException)
+                return;
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Exception != null)
                 this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = e.Exception.Message;
         }
