@@ -237,13 +237,15 @@ internal sealed partial class ComboBinder
 
     /// <summary>
     /// Lists the open warehouses for a document. locked tells whether its warehouse is fixed: it is
-    /// for a document that is no longer new, whose stock has been posted there.
+    /// for a document that is no longer new, whose stock has been posted there. The form is cleared when
+    /// it is filled, so the list opens again unless locked.
     /// </summary>
     public void FillWarehouses(ComboBoxEdit combo, DataHelper.EditMode mode, out bool locked)
     {
         Fill(combo.Properties, this.List("SELECT code FROM warehouse WHERE is_open ORDER BY code"), false);
         locked = !(mode == DataHelper.EditMode.New || mode == DataHelper.EditMode.NewState || mode == DataHelper.EditMode.Add
             || mode == DataHelper.EditMode.AddNew || mode == DataHelper.EditMode.Addnew || mode == DataHelper.EditMode.Insert);
+        UpdateWarehouseState(combo, locked, 0);
     }
 
     public void ebb(ComboBoxEdit combo, DataHelper.EditMode mode, out bool locked) { this.FillWarehouses(combo, mode, out locked); }

@@ -8,6 +8,7 @@ internal sealed partial class DataAccess2
 {
     private decimal discount;
     private string discountNote = string.Empty;
+    private decimal cost;
 
     public void SetCode(string value) { this.SetItemCode(value); }
     public void SetGroup(string value) { this.SetItemType(value); }
@@ -39,8 +40,8 @@ internal sealed partial class DataAccess2
 
     public void SetRemark(string value) { this.SetRemarks(value); }
 
-    /// <summary>The line's cost (read back under apdb); a text that is no number gives none.</summary>
-    public void SetCost(decimal value) { this.jmx(value); }
+    /// <summary>The line's cost, kept apart from the value apdb gives; a text that is no number gives none.</summary>
+    public void SetCost(decimal value) { this.cost = value; }
 
     public void SetCost(string value)
     {

@@ -65,7 +65,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
     }
 
     /// <summary>
-    /// Runs after a cell commits and only reacts when the focused column is the unit column. It
+    /// Runs after a cell commits and only reacts when the changed column is the unit column. It
     /// then re-derives the price, the line total and the per-unit price for that row, in that
     /// order, because the line total reads the price written just before it.
     /// </summary>
@@ -97,7 +97,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
             _valII = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292803198)));
             angkaTipe = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292658063)));
 
-            salesType = gridView.FocusedColumn.FieldName;
+            salesType = e.Column.FieldName;
         }
         catch (Exception)
         {

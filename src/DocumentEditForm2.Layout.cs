@@ -263,6 +263,10 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         AddColumns(this.lineTable, typeof(DateTime), -1292744732);
         AddColumns(this.lineTable, typeof(string), -1292660283, -1292745024);
         AddColumns(this.lineTable, typeof(decimal), -1292203008, -1292202894);
+        foreach (DataColumn column in this.lineTable.Columns)
+        {
+            column.DefaultValue = column.DataType == typeof(decimal) ? (object)0m : DBNull.Value;
+        }
         this.maxSequence = 0;
     }
 

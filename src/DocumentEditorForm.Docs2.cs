@@ -112,6 +112,7 @@ public sealed partial class DocumentEditorForm
         this.dataGrid.DataSource = this.itemsTable;
         this.documentDateEdit.DateTime = DateTime.Today;
         this.dueDateEdit.DateTime = DateTime.Today;
+        this.accountLookUp.EditValue = this.referenceEdit.EditValue = string.Empty;
         this.ApplyEditMode();
     }
 

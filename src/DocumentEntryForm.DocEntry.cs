@@ -366,7 +366,7 @@ public sealed partial class DocumentEntryForm
         this.descriptionEdit.EditValue = string.Empty;
         this.noteEdit.EditValue = string.Empty;
         this.referenceEdit.EditValue = string.Empty;
-        this.customerLookup.EditValue = null;
+        this.customerLookup.EditValue = string.Empty;
         this.infoMemo.Text = string.Empty;
         this.dateEdit.DateTime = DateTime.Today;
         this.afzo();
