@@ -27,15 +27,16 @@ internal sealed partial class DetailSource
     public void ShowPreview(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
 
     /// <summary>
-    /// As the lookup by code or barcode (uxx), in the sale entry form's argument order: the item's
-    /// code, name, unit, group (its category) and sale price. The catalogue holds no cost price,
-    /// brand, origin, description, note or tax code, so those keep what the caller passed.
+    /// As the lookup by code or barcode (uxx), in the sale entry form's argument order, each slot
+    /// as that form keeps it: the item's code, second code (its id), name (the line's description),
+    /// unit, sale price, type and category. The catalogue holds no cost price, description, note or
+    /// tax code, so those keep what the caller passed.
     /// </summary>
-    public int uxx(string input, PictureEdit picture, LabelControl label, bool byBarcode, ref string code, ref string name, ref string unit, ref string group,
-        ref decimal salePrice, ref decimal costPrice, ref string brand, ref string origin, ref string description, ref string note, ref string taxCode)
+    public int uxx(string input, PictureEdit picture, LabelControl label, bool byBarcode, ref string code, ref string second, ref string name, ref string unit,
+        ref decimal salePrice, ref decimal costPrice, ref string type, ref string category, ref string description, ref string note, ref string taxCode)
     {
-        string second = string.Empty, type = string.Empty, extra1 = string.Empty, extra2 = string.Empty;
-        return this.uxx(input, picture, label, byBarcode, ref code, ref second, ref name, ref unit, ref salePrice, ref type, ref group, ref extra1, ref extra2);
+        string extra1 = string.Empty, extra2 = string.Empty;
+        return this.uxx(input, picture, label, byBarcode, ref code, ref second, ref name, ref unit, ref salePrice, ref type, ref category, ref extra1, ref extra2);
     }
 
     /// <summary>The item's component rows (GetComponents), which the sale entry form turns into batch rows.</summary>

@@ -299,10 +299,11 @@ public sealed partial class EntryEditForm
         return button;
     }
 
-    /// <summary>The warehouses and the tax actions the header's combos offer, before the form's own load fills the rest.</summary>
+    /// <summary>The warehouses (none chosen) and the tax actions the header's combos offer, before the form's own load fills the rest.</summary>
     protected override void OnLoad(EventArgs e)
     {
         this.comboBinder.ebc(this.officeCombo);
+        this.officeCombo.EditValue = string.Empty;
         this.stateCombo.Properties.Items.Clear();
         this.stateCombo.Properties.Items.AddRange(new object[] { StringResolver.sen(-1292612818), StringResolver.sen(-1292730028) });
         base.OnLoad(e);

@@ -217,9 +217,9 @@ public sealed partial class EntryEditForm4
         }
         this.Controls.Add(this.totalsPanel);
         top += 138;
-        this.percentEdit.EditValueChanged += new EventHandler(this.OnPercentChanged);
-        this.amountEdit.EditValueChanged += new EventHandler(this.OnAmountChanged);
-        this.discountAmountEdit.EditValueChanged += new EventHandler(this.OnDiscountAmountChanged);
+        this.percentEdit.Leave += new EventHandler(this.OnPercentChanged);
+        this.amountEdit.Leave += new EventHandler(this.OnAmountChanged);
+        this.discountAmountEdit.Leave += new EventHandler(this.OnDiscountAmountChanged);
         this.currencyCombo.EditValueChanged += new EventHandler(this.FillPriceFromCatalog);
         this.categoryCombo.EditValueChanged += new EventHandler(this.OnFilterChanged);
         this.actionCombo.EditValueChanged += new EventHandler(this.OnSecondFilterChanged);

@@ -170,8 +170,9 @@ public sealed partial class EntryEditForm5
     {
         base.OnLoad(e);
         this.clockTimer.Start();
-        this.categoryLookup.BindLookup(this.customerLookUp, string.Empty);
+        this.categoryLookup.BindLookup(this.customerLookUp, "SELECT code, name FROM party WHERE kind = 'customer' ORDER BY code");
         this.categoryLookup.BindLookup(this.supplierLookUp, StringResolver.sen(-1292726721));
+        this.categoryLookup.BindLookup(this.typeComboBox, "SELECT code FROM warehouse WHERE is_open ORDER BY code");
         if (this.defaultUnit.Length > 0)
         {
             this.LoadRecord(this.defaultUnit);
@@ -284,6 +285,7 @@ public sealed partial class EntryEditForm5
         this.customerLookUp.EditValue = string.Empty;
         this.customerNameLabel.Text = string.Empty;
         this.supplierLookUp.EditValue = string.Empty;
+        this.typeComboBox.EditValue = string.Empty;
         this.typeCombo.EditValue = AppSettings.BaseCurrency;
         this.rateEdit.EditValue = 1m;
         this.actionCombo.EditValue = string.Empty;

@@ -146,7 +146,7 @@ public sealed partial class ItemEditForm2 : XtraForm
     private SimpleButton nfy;
     private SimpleButton nfw;
 
-    private static readonly int[] LineKeys = { -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, 0, -1292803198, -1292763996, -1292764141, -1292790349 };
+    private static readonly int[] LineKeys = { -1292813052, -1292789343, -1292764032, -1292658218, -1292782629, -1292763996, 0, -1292803198, -1292764141, -1292790349 };
     private static readonly int[] KindKeys = { -1292813052, -1292789343, -1292764032, -1292763996, -1292657601, -1292657552, 0, -1292657660, -1292657643, -1292790349 };
 
     /// <summary>A new item card (Add).</summary>

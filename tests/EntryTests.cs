@@ -220,7 +220,10 @@ public class EntryTests : IDisposable
         // Typing a quantity prices the line and its tax, and the header adds them up.
         view.SetRowCellValue(0, "cxjumlah", 2m);
         view.SetRowCellValue(1, "cxjumlah", 1m);
+        // The discount percent is taken when its box is left.
+        Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").Focus();
         Field<DevExpress.XtraEditors.TextEdit>(form, "percentEdit").EditValue = 10m;
+        Field<DevExpress.XtraEditors.TextEdit>(form, "discountAmountEdit").Focus();
         Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "baseTotalEdit").EditValue);
         Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "discountAmountEdit").EditValue);
         Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "unitsEdit").EditValue);
@@ -357,7 +360,7 @@ public class EntryTests : IDisposable
         Assert.Equal(new[] { string.Format(StringResolver.sen(-1292660433), string.Empty), StringResolver.sen(-1292807696) }, said);
     }
 
-    private static EntryEditForm4 OpenNewInvoice()
+    internal static EntryEditForm4 OpenNewInvoice()
     {
         EntryEditForm4 form = new EntryEditForm4();
         form.Show();
