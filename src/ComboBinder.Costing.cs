@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Repository;
 /// The allocation and sale forms' pick lists and checks under the names they call them by: the
 /// customer look-up, an item's units, the warehouse lock, the document hold, a customer's currency,
 /// credit limit and name (chart of accounts, customer_credit), a currency's rate, the serials a
-/// sale takes out that are not in stock, a line's tax breakdown, the batches (cost layers) it can
+/// sale takes out that are not in stock, a line's four discount rates, the batches (cost layers) it can
 /// take from, the minimum-price warning, and the sale's next header number (its detail row's
 /// Exists is ComboBinder.Docs2's).
 /// </summary>
@@ -97,23 +97,20 @@ internal sealed partial class ComboBinder
     }
 
     /// <summary>
-    /// A line's price broken down for its tax: the tax base is the price less the discount, the tax
-    /// the item's rate (item_tax) of the base; no luxury tax is kept. The discount stays as given.
+    /// A line's four discount rates: the item's at the price level given (item_discount, as
+    /// ApplyDiscounts reads them), 0 where it has none.
     /// </summary>
-    public void GetCostBreakdown(string item, string company, string unit, string warehouse, decimal price, ref decimal discount,
-        ref decimal taxBase, ref decimal tax, ref decimal luxuryTax, string postingMethod)
+    public void GetCostBreakdown(string item, string company, string unit, string level, decimal price, ref decimal discount1,
+        ref decimal discount2, ref decimal discount3, ref decimal discount4, string postingMethod)
     {
-        string note;
-        decimal rate = new PriceCalculator(this.connection).sew(item, out note);
-        taxBase = price - discount;
-        tax = Math.Round(taxBase * rate / 100m, AppSettings.ajll);
-        luxuryTax = 0m;
+        discount1 = discount2 = discount3 = discount4 = 0m;
+        this.ApplyDiscounts(item, company, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
     }
 
-    public void ebb(string item, string company, string unit, string warehouse, decimal price, ref decimal discount,
-        ref decimal taxBase, ref decimal tax, ref decimal luxuryTax, string postingMethod)
+    public void ebb(string item, string company, string unit, string level, decimal price, ref decimal discount1,
+        ref decimal discount2, ref decimal discount3, ref decimal discount4, string postingMethod)
     {
-        this.GetCostBreakdown(item, company, unit, warehouse, price, ref discount, ref taxBase, ref tax, ref luxuryTax, postingMethod);
+        this.GetCostBreakdown(item, company, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
     }
 
     /// <summary>

@@ -473,8 +473,14 @@ public sealed partial class CostingForm : XtraForm
         LineFormLayout.AddColumns(this.cachedRows, typeof(string), -1292764032, -1292782629);
         LineFormLayout.AddColumns(this.cachedRows, typeof(decimal), -1292803198);
         LineFormLayout.AddColumns(this.cachedRows, typeof(string), -1292763996);
-        LineFormLayout.AddColumns(this.cachedRows, typeof(decimal), -1292764141, -1292874886, -1292790349, -1292875567, -1292725084, -1292875628,
-            -1292875691, -1292875758, -1292202894, -1292203008, -1292202819, -1292025861, -1292025973, -1292534219, -1292338307);
+        // a new line's price, discounts and amounts are 0 until its cells set them (its quantity stays empty: the item cell makes it 1)
+        int[] amounts = { -1292764141, -1292874886, -1292790349, -1292875567, -1292725084, -1292875628, -1292875691, -1292875758, -1292202894,
+            -1292203008, -1292202819, -1292025861, -1292025973, -1292534219, -1292338307 };
+        LineFormLayout.AddColumns(this.cachedRows, typeof(decimal), amounts);
+        foreach (int key in amounts)
+        {
+            this.cachedRows.Columns[StringResolver.sen(key)].DefaultValue = 0m;
+        }
         LineFormLayout.AddColumns(this.cachedRows, typeof(string), -1292764251, -1292825454, -1292219442, -1292658063, -1292658086, -1292658165,
             -1292663351, -1292202913, -1292202932, -1292022856, -1292022872, -1292022952, -1292022968, -1292127566, -1292149384);
         LineFormLayout.AddColumns(this.cachedRows, typeof(bool), -1292742063);
@@ -881,7 +887,6 @@ public sealed partial class CostingForm : XtraForm
         this.gridView.RowUpdated += new RowObjectEventHandler(this.ShowRowTotalMessage);
         this.gridView.RowCellClick += new RowCellClickEventHandler(this.HandleCellClick);
         this.gridView.PopupMenuShowing += new PopupMenuShowingEventHandler(this.DisableGridPopup);
-        this.gridView.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
         this.gridControl.KeyDown += new KeyEventHandler(this.OnEditorKeyDown);
         this.gridControl.Enter += new EventHandler(this.CloseDetailPanel);
         this.gridControl.Leave += new EventHandler(this.EnableKeyPreview);
@@ -916,6 +921,12 @@ public sealed partial class CostingForm : XtraForm
         this.codeEdit3.Enter += new EventHandler(this.OpenExportDialog);
         this.pathButton.Click += new EventHandler(this.BrowsePath);
         this.folderButton.Click += new EventHandler(this.PickFolder);
+        // the barcode boxes run the shortcuts in OnBarcodeKeyDown, so the form's KeyPreview is off while they have the focus
+        foreach (TextEdit box in new TextEdit[] { this.codeEdit2, this.barcodeEdit })
+        {
+            box.Enter += new EventHandler(this.CloseDetailPanel);
+            box.Leave += new EventHandler(this.EnableKeyPreview);
+        }
         this.codeEdit2.Enter += new EventHandler(this.OpenItemSearch);
         this.codeEdit2.KeyDown += new KeyEventHandler(this.OnBarcodeKeyDown);
         this.barcodeEdit.Enter += new EventHandler(this.OpenImportDialog);
@@ -980,6 +991,8 @@ public sealed partial class CostingForm : XtraForm
         this.Controls.Add(this.buttonPanel);
         this.Controls.Add(this.headerPanel);
         this.KeyPreview = true;
+        // the shortcuts in the header; the grid turns KeyPreview off and takes its keys in OnEditorKeyDown
+        this.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
         this.Name = "CostingForm";
         this.Text = StringResolver.sen(-1292035396);
         this.Load += new EventHandler(this.OnFormLoad);

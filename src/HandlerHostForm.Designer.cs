@@ -474,8 +474,15 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             new[] { -1292813052, -1292789343, -1292658103, -1292819850, -1292764032, -1292782629, -1292763996, -1292202913, -1292219442,
                 -1292764251, -1292004621, -1292658086, -1292660283, -1292745024, -1292801657, -1292004734, -1292658063, -1292658165,
                 -1292764193, -1292825454, -1292791929 },
-            new[] { -1292803230, -1292803198, -1292025861, -1292202819, -1292764141, -1292874886, -1292875628, -1292875691, -1292875758,
-                -1292790349, -1292875567, -1292725084, -1292202894, -1292203008, -1292534219, -1292745063 });
+            new[] { -1292803230, -1292803198 });
+        // a new line's price, discounts and amounts are 0 until its cells set them (its number and quantity stay empty: the item cell makes the quantity 1)
+        int[] amounts = { -1292025861, -1292202819, -1292764141, -1292874886, -1292875628, -1292875691, -1292875758, -1292790349, -1292875567,
+            -1292725084, -1292202894, -1292203008, -1292534219, -1292745063 };
+        FormParts.AddColumns(this.entryTable, typeof(decimal), amounts);
+        foreach (int key in amounts)
+        {
+            this.entryTable.Columns[StringResolver.Get(key)].DefaultValue = 0m;
+        }
         this.entryTable.Columns.Add(StringResolver.Get(-1292744732), typeof(DateTime));
         this.periodTable = this.entryTable;
         this.maiSeq = 0;

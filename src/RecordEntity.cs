@@ -50,7 +50,12 @@ internal sealed partial class RecordEntity
         return this.values.TryGetValue(name, out value) ? (string)value : string.Empty;
     }
 
-    /// <summary>Shows the editor: 0 when the user accepts the line, 1 when the editor is cancelled.</summary>
+    /// <summary>
+    /// Shows the editor: 0 when the user accepts the line, 1 when the editor is cancelled. A line
+    /// handed in with its four discount rates (DiscountPercent, DiscountAmount, CompanyPercent and
+    /// CompanyAmount, as CostingForm hands them) comes back with the amount of what the editor holds:
+    /// the quantity at the price less the four discounts.
+    /// </summary>
     public int ShowEditor()
     {
         Dictionary<string, Control> editors = new Dictionary<string, Control>();
@@ -96,6 +101,11 @@ internal sealed partial class RecordEntity
         {
             NumericUpDown number = editor.Value as NumericUpDown;
             this.values[editor.Key] = number != null ? (object)number.Value : editor.Value.Text;
+        }
+        if (this.values.ContainsKey("DiscountPercent"))
+        {
+            this.values["Amount"] = Messages.CalculateNet(this.GetQuantity(), this.GetPrice(), this.GetDiscountPercent(), this.GetDiscountAmount(),
+                this.GetCompanyPercent(), this.GetCompanyAmount());
         }
         return 0;
     }
