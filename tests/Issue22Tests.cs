@@ -159,7 +159,7 @@ public class Issue22Tests : IDisposable
     }
 
     /// <summary>Types the text into the column's cell of the grid's last row and leaves the cell, as the user does.</summary>
-    private static void Type(DataGridView grid, string column, string text)
+    internal static void Type(DataGridView grid, string column, string text)
     {
         grid.Focus();
         int index = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == column || c.DataPropertyName == column).Index;
@@ -171,7 +171,7 @@ public class Issue22Tests : IDisposable
         Application.DoEvents();
     }
 
-    private static object Sql(string sql, params object[] values)
+    internal static object Sql(string sql, params object[] values)
     {
         return AppContext.Connection.Use(db =>
         {

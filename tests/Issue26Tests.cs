@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The costing lines of issue 26, each run from the form as the main window opens it, on items of
+/// the test's own (priced 10.00, one of them with a discount of 25 percent at no price level) in a
+/// warehouse of its own.
+/// </summary>
+public class Issue26Tests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string item = "I26" + Run;
+    private readonly string discounted = "D26" + Run;
+    private readonly string store = "W26" + Run;
+
+    public Issue26Tests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
+        foreach (string code in new[] { this.item, this.discounted })
+        {
+            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 26', 'PCS', 10);"
+                + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, 10);"
+                + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 50)", code, this.store);
+        }
+        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, '', 25)", this.discounted);
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (string code in new[] { this.item, this.discounted })
+        {
+            Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0;"
+                + "DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", code);
+        }
+        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+    }
+
+    /// <summary>A new voucher of the costing menu's first kind, its warehouse the test's, with a line of the item typed into the grid.</summary>
+    private CostingForm VoucherWithALine()
+    {
+        CostingForm voucher = new CostingForm(string.Empty, AccountTypes.acdj);
+        Modals.Run(() => voucher.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "postButton").PerformClick();
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(voucher, "categoryCombo").EditValue = this.store;
+        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl"), StringResolver.sen(-1292764032), this.item));
+        return voucher;
+    }
+
+    private static object Line(Form form, int field)
+    {
+        return ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView").GetRowCellValue(0, StringResolver.sen(field));
+    }
+
+    [Fact]
+    public void ACostingLineIsPricedAtItsQuantityLessNoDiscountItsItemHasNot()
+    {
+        CostingForm voucher = this.VoucherWithALine();
+        Assert.Equal(10m, Line(voucher, -1292790349));
+        ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView").SetRowCellValue(0, StringResolver.sen(-1292803198), 3m);
+        Assert.Equal(30m, Line(voucher, -1292790349));
+        Assert.Equal(0m, Line(voucher, -1292875628));
+    }
+
+    [Fact]
+    public void AHandlerHostLineTakesItsItemsDiscountIntoItsAmount()
+    {
+        HandlerHostForm form = new HandlerHostForm(AccessChecker.AccessLevel2, AccountTypes.acdh);
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "storeLookup").EditValue = this.store;
+        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "entryGrid"), StringResolver.sen(-1292764032), this.discounted));
+        Assert.Equal(25m, Line(form, -1292874886));
+        Assert.Equal(7.5m, Line(form, -1292790349));
+    }
+
+    [Fact]
+    public void TheLineEditorsNewQuantityGivesTheLineItsAmount()
+    {
+        CostingForm voucher = this.VoucherWithALine();
+        Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "historyButton").PerformClick(), editor =>
+        {
+            ((NumericUpDown)editor.Controls.Find("Quantity", true)[0]).Value = 4m;
+            editor.DialogResult = DialogResult.OK;
+        });
+        Assert.Equal(4m, Line(voucher, -1292803198));
+        Assert.Equal(40m, Line(voucher, -1292790349));
+    }
+
+    [Fact]
+    public void F11SavesOnceFromTheGridAndOnceFromAHeaderBox()
+    {
+        CostingForm voucher = this.VoucherWithALine();
+        Control grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl");
+        Control header = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(voucher, "descriptionEdit");
+        // the voucher has no customer: its save says so, once for each F11
+        Assert.Equal(new[] { "-1292023578" }, Modals.Run(() => Press(grid, Keys.F11), DialogResult.OK));
+        Assert.Equal(new[] { "-1292023578" }, Modals.Run(() => Press(header, Keys.F11), DialogResult.OK));
+    }
+
+    /// <summary>The key pressed with the focus on the control, as the form's window delivers it (the form's key preview first).</summary>
+    private static void Press(Control control, Keys key)
+    {
+        control.Focus();
+        Application.DoEvents();
+        Message down = Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+        typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { down });
+    }
+}
