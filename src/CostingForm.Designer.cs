@@ -689,6 +689,7 @@ public sealed partial class CostingForm : XtraForm
     {
         string code = this.codeEdit2.Text.Trim();
         this.isNewRow = true;
+        this.gridView.FocusedColumn = this.ciu;
         DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs args = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(code);
         this.OnValidateEditor(this.gridView, args);
         if (args.Valid && !string.IsNullOrEmpty(Convert.ToString(args.Value)))

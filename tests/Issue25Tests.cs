@@ -63,7 +63,8 @@ public class Issue25Tests : FormDriver, IDisposable
             EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
             Modals.Run(() => sale.Show());
             DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView");
-            // The sale's validator reads the customer's EditValue (EntryEditForm5.4.cs:464), none yet.
+            // The sale's validator reads the warehouse's EditValue (EntryEditForm5.4.cs:463), none here.
+            ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "typeComboBox").EditValue = null;
             DataGridView grid = Edit(view, -1292764032, this.item);
             List<string> shown = Modals.Run(() => Press(grid, Keys.Tab));
             Assert.Equal(new[] { "Object reference not set to an instance of an object" }, shown);

@@ -108,6 +108,18 @@ public class Issue26Tests : IDisposable
         Assert.Equal(new[] { "-1292023578" }, Modals.Run(() => Press(header, Keys.F11), DialogResult.OK));
     }
 
+    [Fact]
+    public void AHeaderBarcodeAddsItsLineWhileTheQuantityColumnHasTheFocus()
+    {
+        CostingForm voucher = this.VoucherWithALine();
+        DataGridView grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl");
+        grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292803198)).Index];
+        DevExpress.XtraEditors.TextEdit barcode = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(voucher, "codeEdit2");
+        barcode.Text = this.discounted;
+        Assert.Empty(Modals.Run(() => Press(barcode, Keys.Return)));
+        Assert.Equal(this.discounted, ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView").GetRowCellValue(1, StringResolver.sen(-1292764032)));
+    }
+
     /// <summary>The key pressed with the focus on the control, as the form's window delivers it (the form's key preview first).</summary>
     private static void Press(Control control, Keys key)
     {

@@ -52,7 +52,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public GridColumnCollection Columns { get; private set; }
 
-        public abstract GridColumn FocusedColumn { get; }
+        public abstract GridColumn FocusedColumn { get; set; }
 
         public abstract object GetRowCellValue(int rowHandle, string fieldName);
 
@@ -273,6 +273,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                         first = column;
                 }
                 return first;
+            }
+            set
+            {
+                // The focus moves to the column's cell in the focused row; with no focused cell, the column is the one focused.
+                DataGridViewColumn gridColumn = value != null ? this.GridColumnOf(value) : null;
+                if (gridColumn != null && gridColumn.Visible && this.grid.CurrentCell != null)
+                    this.grid.CurrentCell = this.grid.Rows[this.grid.CurrentCell.RowIndex].Cells[gridColumn.Index];
+                else
+                    this.lastColumn = value;
             }
         }
 
