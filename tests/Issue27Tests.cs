@@ -58,7 +58,7 @@ public class Issue27Tests : IDisposable
     }
 
     [Fact]
-    public void AVoucherTakesTwoTypedLinesAtTheirListPricesWhenTheirUnitIsChosen()
+    public void AVoucherTakesTwoTypedLinesAtTheirListPricesAndTotalsThem()
     {
         DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt), null);
         GridControl grid = ItemsTests.Field<GridControl>(form, "gridControl");
@@ -72,6 +72,10 @@ public class Issue27Tests : IDisposable
         DataTable lines = (DataTable)grid.DataSource;
         Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00" },
             lines.Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292803198)] + " " + line[StringResolver.Get(-1292764141)]));
+        // Leaving the rate box reprices the lines and totals them.
+        ItemsTests.Field<TextEdit>(form, "amountEdit").Focus();
+        ItemsTests.Field<TextEdit>(form, "documentCodeEdit").Focus();
+        Assert.Equal(34m, ItemsTests.Field<TextEdit>(form, "rateEdit").EditValue);
     }
 
     [Fact]
