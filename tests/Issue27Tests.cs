@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -18,8 +17,6 @@ using Xunit;
 public class Issue27Tests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private static readonly Action<DataGridView, string, string> Type = Helper<Action<DataGridView, string, string>>("Type");
-    private static readonly Func<string, object[], object> Sql = Helper<Func<string, object[], object>>("Sql");
     private readonly string pen = "P27" + Run;
     private readonly string book = "B27" + Run;
     private readonly string store = "W27" + Run;
@@ -29,11 +26,11 @@ public class Issue27Tests : IDisposable
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of issue 27')", new object[] { this.store });
-        Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
+        Issue22Tests.Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of issue 27')", new object[] { this.store });
+        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
         foreach (object[] item in new[] { new object[] { this.pen, 5m, 2m }, new object[] { this.book, 12m, 6m } })
         {
-            Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', @p1);"
+            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', @p1);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
                 + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, @p1);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p2, 50, @p3)",
@@ -50,11 +47,11 @@ public class Issue27Tests : IDisposable
         }
         foreach (string item in new[] { this.pen, this.book })
         {
-            Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
+            Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
                 + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { item });
         }
-        Sql("DELETE FROM party WHERE code = @p0", new object[] { this.customer });
-        Sql("DELETE FROM warehouse WHERE code = @p0", new object[] { this.store });
+        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", new object[] { this.customer });
+        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", new object[] { this.store });
     }
 
     [Fact]
@@ -64,9 +61,9 @@ public class Issue27Tests : IDisposable
         GridControl grid = ItemsTests.Field<GridControl>(form, "gridControl");
         foreach (string item in new[] { this.pen, this.book })
         {
-            Type(grid, StringResolver.Get(-1292764032), item);
-            Type(grid, StringResolver.Get(-1292803198), "2");
-            Type(grid, StringResolver.Get(-1292763996), "PCS");
+            Issue22Tests.Type(grid, StringResolver.Get(-1292764032), item);
+            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
+            Issue22Tests.Type(grid, StringResolver.Get(-1292763996), "PCS");
             Assert.NotNull(grid.DataSource);
         }
         DataTable lines = (DataTable)grid.DataSource;
@@ -84,7 +81,7 @@ public class Issue27Tests : IDisposable
         DocumentEntryForm form = Open(new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn), "runButton");
         ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.store;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Type(view.GridControl, StringResolver.sen(-1292764032), this.pen);
+        Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen);
         Assert.Equal(this.pen, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
         // The new document is discarded (Delete, Yes) with a customer chosen; New then empties it.
         ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
@@ -124,7 +121,7 @@ public class Issue27Tests : IDisposable
         DocumentTotalsForm form = Open(new DocumentTotalsForm(string.Empty, AccountTypes.accv), "finishButton");
         ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Modals.Run(() => Type(view.GridControl, StringResolver.sen(-1292764032), this.book));
+        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.book));
         Assert.Equal(12m, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)));
     }
 
@@ -134,12 +131,12 @@ public class Issue27Tests : IDisposable
         AppSettings.BranchCode = this.store;
         DocumentEntryForm2 form = Open(new DocumentEntryForm2(), null);
         GridControl grid = ItemsTests.Field<GridControl>(form, "grid");
-        Modals.Run(() => Type(grid, StringResolver.Get(-1292764032), this.pen));
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.pen));
         Assert.Equal(1, ((DataTable)grid.DataSource).Rows.Count);
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "deleteButton").PerformClick(), DialogResult.Yes);
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "newButton").PerformClick());
         Assert.True(ItemsTests.Field<ComboBoxEdit>(form, "warehouseCombo").Enabled);
-        Modals.Run(() => Type(grid, StringResolver.Get(-1292764032), this.book));
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.book));
         Assert.Equal(new object[] { this.book }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)]));
     }
 
@@ -152,11 +149,5 @@ public class Issue27Tests : IDisposable
             Modals.Run(() => ItemsTests.Field<SimpleButton>(form, newButton).PerformClick());
         }
         return form;
-    }
-
-    /// <summary>Issue22Tests' helper of that name (typing into a grid's cell, a statement with values).</summary>
-    private static T Helper<T>(string name) where T : class
-    {
-        return (T)(object)Delegate.CreateDelegate(typeof(T), typeof(Issue22Tests).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static));
     }
 }
