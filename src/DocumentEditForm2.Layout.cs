@@ -265,7 +265,10 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         AddColumns(this.lineTable, typeof(decimal), -1292203008, -1292202894);
         foreach (DataColumn column in this.lineTable.Columns)
         {
-            column.DefaultValue = column.DataType == typeof(decimal) ? (object)0m : DBNull.Value;
+            if (column.DataType == typeof(decimal))
+            {
+                column.DefaultValue = 0m;
+            }
         }
         this.maxSequence = 0;
     }
