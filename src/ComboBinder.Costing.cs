@@ -97,20 +97,20 @@ internal sealed partial class ComboBinder
     }
 
     /// <summary>
-    /// A line's four discount rates: the item's at the price level given (item_discount, as
-    /// ApplyDiscounts reads them), 0 where it has none.
+    /// A line's four discount rates: the item's at the price level in use (item_discount, as
+    /// ApplyDiscounts reads them), 0 where it has none. The line's warehouse does not change them.
     /// </summary>
-    public void GetCostBreakdown(string item, string company, string unit, string level, decimal price, ref decimal discount1,
+    public void GetCostBreakdown(string item, string company, string unit, string warehouse, decimal price, ref decimal discount1,
         ref decimal discount2, ref decimal discount3, ref decimal discount4, string postingMethod)
     {
         discount1 = discount2 = discount3 = discount4 = 0m;
-        this.ApplyDiscounts(item, company, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
+        this.ApplyDiscounts(item, company, unit, AppSettings.PriceLevel, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
     }
 
-    public void ebb(string item, string company, string unit, string level, decimal price, ref decimal discount1,
+    public void ebb(string item, string company, string unit, string warehouse, decimal price, ref decimal discount1,
         ref decimal discount2, ref decimal discount3, ref decimal discount4, string postingMethod)
     {
-        this.GetCostBreakdown(item, company, unit, level, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
+        this.GetCostBreakdown(item, company, unit, warehouse, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
     }
 
     /// <summary>

@@ -7,8 +7,8 @@ using Xunit;
 
 /// <summary>
 /// The costing lines of issue 26, each run from the form as the main window opens it, on items of
-/// the test's own (priced 10.00, one of them with a discount of 25 percent at no price level) in a
-/// warehouse of its own.
+/// the test's own (priced 10.00, one of them with a discount of 25 percent, at the shipped price level)
+/// in a warehouse of its own.
 /// </summary>
 public class Issue26Tests : IDisposable
 {
@@ -26,10 +26,10 @@ public class Issue26Tests : IDisposable
         {
             Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 26', 'PCS', 10);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
-                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, 10);"
-                + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 50)", code, this.store);
+                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p2, 0, 10);"
+                + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 50)", code, this.store, AppSettings.PriceLevel);
         }
-        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, '', 25)", this.discounted);
+        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 25)", this.discounted, AppSettings.PriceLevel);
     }
 
     public void Dispose()
@@ -47,14 +47,14 @@ public class Issue26Tests : IDisposable
         }
     }
 
-    /// <summary>A new voucher of the costing menu's first kind, its warehouse the test's, with a line of the item typed into the grid.</summary>
-    private CostingForm VoucherWithALine()
+    /// <summary>A new voucher of the costing menu's first kind, its warehouse the test's, with a line of the item (or the one given) typed into the grid.</summary>
+    private CostingForm VoucherWithALine(string code = null)
     {
         CostingForm voucher = new CostingForm(string.Empty, AccountTypes.acdj);
         Modals.Run(() => voucher.Show());
         ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "postButton").PerformClick();
         ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(voucher, "categoryCombo").EditValue = this.store;
-        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl"), StringResolver.sen(-1292764032), this.item));
+        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl"), StringResolver.sen(-1292764032), code ?? this.item));
         return voucher;
     }
 
@@ -71,6 +71,15 @@ public class Issue26Tests : IDisposable
         ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView").SetRowCellValue(0, StringResolver.sen(-1292803198), 3m);
         Assert.Equal(30m, Line(voucher, -1292790349));
         Assert.Equal(0m, Line(voucher, -1292875628));
+    }
+
+    [Fact]
+    public void ACostingLineTakesItsItemsDiscountAtThePriceLevelNotOneUnderItsWarehouse()
+    {
+        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 50)", this.discounted, this.store);
+        CostingForm voucher = this.VoucherWithALine(this.discounted);
+        Assert.Equal(25m, Line(voucher, -1292874886));
+        Assert.Equal(7.5m, Line(voucher, -1292790349));
     }
 
     [Fact]
