@@ -53,11 +53,11 @@ internal sealed partial class ComboBinder
     public decimal aown(string currency) { return this.GetRate(currency); }
     public decimal GetExchangeRate(string currency) { return this.GetRate(currency); }
 
-    /// <summary>How an amount in the currency is converted with its rate: "*" (multiplied) or "/" (divided).</summary>
+    /// <summary>How an amount in the currency is converted with its rate: "*" (multiplied) or "/" (divided); "" for a currency not in the table (the empty one included).</summary>
     public string ebf(string currency)
     {
         DataRow row = this.First("SELECT operation FROM currency WHERE code = @code", "code", currency);
-        return row == null ? "*" : DataHelper.ToText(row["operation"]);
+        return row == null ? string.Empty : DataHelper.ToText(row["operation"]);
     }
 
     /// <summary>The amount converted with the rate: divided for "/", multiplied otherwise; a zero rate leaves it as it is.</summary>

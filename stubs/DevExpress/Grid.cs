@@ -126,9 +126,12 @@ namespace DevExpress.XtraGrid
         /// Enter or Down on the new item row commits it; a fresh new item row follows. A key is
         /// processed before the message loop guards its handlers: an exception of a handler that
         /// the key runs goes to the ThreadException handler, as one in a handled message does.
+        /// A grid disposed by the key's own handler (its form closed) takes the key no further.
         /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
+            if (this.IsDisposed)
+                return true;
             try
             {
                 if ((e.KeyData == Keys.Enter || e.KeyData == Keys.Down) && this.mainView != null && this.mainView.CommitNewItemRow(true, true))

@@ -391,21 +391,36 @@ namespace DevExpress.XtraGrid.Views.Grid
         void DeleteRows(IEnumerable<DataRowView> selected)
         {
             this.grid.CancelEdit();
-            foreach (DataRowView row in selected)
+            // The grid's binding moves the current cell before the grid takes the row away: quiet,
+            // that move neither validates the row it leaves nor binds the rows anew, so the
+            // current cell follows onto a row that stays.
+            this.quiet++;
+            try
             {
-                if (row.IsNew)
+                foreach (DataRowView row in selected)
                 {
-                    row.CancelEdit();
-                    this.rowDirty = false;
-                    this.newItemRow = null;
+                    if (row.IsNew)
+                    {
+                        row.CancelEdit();
+                        this.rowDirty = false;
+                        this.newItemRow = null;
+                    }
+                    else
+                    {
+                        row.Delete();
+                    }
                 }
-                else
-                {
-                    row.Delete();
-                }
+                // Mono leaves the current cell's address where its row stood before the rows above it went.
+                if (this.grid.CurrentCell != null)
+                    this.grid.CurrentCell = this.grid.CurrentCell;
+            }
+            finally
+            {
+                this.quiet--;
             }
             this.EnsureNewItemRow();
             this.SyncRows();
+            this.NoteFocus();
         }
 
         /// <summary>The index in the data source's table of the focused row (-1 for none).</summary>
