@@ -31,14 +31,15 @@ using DevExpress.XtraGrid.Views.Grid;
 internal sealed partial class DataHelper
 {
     /// <summary>
-    /// The edit state of a form (values from several dialects of the forms). Add is New and Editing
-    /// is Edit: forms set one name and test the other for the same state (DocumentEditorForm starts
-    /// a document as New and saves it as Add; ItemEntryForm2 opens one as Edit and saves Editing).
+    /// The edit state of a form (values from several dialects of the forms). Add and Default are New
+    /// and Editing is Edit: forms set one name and test the other for the same state (DocumentEditorForm
+    /// starts a document as New and saves it as Add; ItemEntryForm2 starts one as Default and saves
+    /// and closes it as New, opens one as Edit and saves Editing).
     /// </summary>
     public enum EditMode
     {
-        None, Idle, Empty, Blank, Default, Waiting,
-        New, Add = New, NewState, AddNew, Addnew, AddBack, Insert, Yeni, ls_Tambah, Copy, Import,
+        None, Idle, Empty, Blank, Waiting,
+        New, Add = New, Default = New, NewState, AddNew, Addnew, AddBack, Insert, Yeni, ls_Tambah, Copy, Import,
         Edit, Editing = Edit, EditState, Modify, Modified, Update, Change, Amend, Revise, Guncelle, ls_Update,
         View, Browse, Detail, Goruntule, Open, Opened, Load, Loaded, Locked,
         Saved, Kaydet, Post, Effective, SuccessState, ProcessState, Pending,

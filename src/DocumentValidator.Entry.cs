@@ -19,8 +19,8 @@ internal sealed partial class DocumentValidator
     public int Validate(string code, bool showMessage) { return this.CheckUsage(code, showMessage); }
 
     /// <summary>
-    /// The accounts of the distribution rows (first column) that the chart of accounts does not
-    /// hold, comma separated; empty when all stand in it, or when the chart cannot be read.
+    /// The item codes of the distribution rows (first column) that the item table does not hold,
+    /// comma separated; empty when all stand in it, or when the table cannot be read.
     /// </summary>
     public string FindInactiveItems(DataTable rows, string kind)
     {
@@ -40,10 +40,10 @@ internal sealed partial class DocumentValidator
             return string.Empty;
         }
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.SetQuery("SELECT c.code FROM unnest(@codes) AS c(code) WHERE NOT EXISTS (SELECT 1 FROM account a WHERE a.code = c.code)");
+        access.SetQuery("SELECT c.code FROM unnest(@codes) AS c(code) WHERE NOT EXISTS (SELECT 1 FROM item i WHERE i.code = c.code)");
         access.AddParameter("codes", codes.ToArray());
         DataTable missing = null;
-        if (access.Fill("account", ref missing, true) > 0)
+        if (access.Fill("item", ref missing, true) > 0)
         {
             return string.Empty;
         }

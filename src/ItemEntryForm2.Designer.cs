@@ -29,7 +29,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 
     // ---- the document
     private string userName = string.Empty;
-    private DataHelper.EditMode editMode = DataHelper.EditMode.Add;
+    private DataHelper.EditMode editMode = DataHelper.EditMode.None;
     private DataHelper.EditMode3 saveStage = DataHelper.EditMode3.View;
     private bool auditSuppressed;
     private bool reloadRequested;
@@ -289,6 +289,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.paidEdit.EditValueChanged += this.ReloadTotals;
         this.gridView.CellValueChanged += this.HandleCellValueChanged;
         this.gridView.ValidateRow += this.HandleValidateRow;
+        this.gridView.RowUpdated += this.RecalculateAfterRowChange;
         this.gridView.InitNewRow += this.HandleInitNewRow;
         this.gridView.ValidatingEditor += this.ValidateGridEditor;
         this.gridView.InvalidRowException += this.SuppressRowException;

@@ -117,7 +117,8 @@ public sealed partial class ItemEntryForm2
 
     /// <summary>
     /// Starts a blank document: the placeholder code that the save replaces with the next number
-    /// (AssignNextCode), today's date, Default mode (the new document's mode SaveChanges handles).
+    /// (AssignNextCode), today's date, Default mode (New: the new document's mode that SaveChanges,
+    /// ValidateAndSave and the close prompt handle).
     /// </summary>
     private void NewDocument()
     {
@@ -144,12 +145,12 @@ public sealed partial class ItemEntryForm2
         this.entriesTable.Columns.Add("ITEMSATUAN_ASAL", typeof(object));
         // the columns the grid's cell handlers, the copied lines (AddTransactionRow) and the save use
         foreach (string name in Keys(-1292813052, -1292789343, -1292764032, -1292782629, -1292763996, -1292658103, -1292819850, -1292764251,
-            -1292825454, -1292219442, -1292745024, -1292127566, -1292149384, -1292741942, -1292202913, -1292660283, -1292764272))
+            -1292825454, -1292219442, -1292745024, -1292127566, -1292149384, -1292741942, -1292202913, -1292660283, -1292764272, -1292764193))
         {
             this.entriesTable.Columns.Add(name, typeof(string));
         }
         foreach (string name in Keys(-1292803230, -1292803198, -1292764141, -1292874886, -1292875628, -1292875691, -1292875758, -1292875567,
-            -1292725084, -1292202894, -1292741925, -1292127650, -1292886874, -1292790349, -1292202819, -1292127317, -1292813691))
+            -1292725084, -1292202894, -1292741925, -1292127650, -1292886874, -1292790349, -1292202819, -1292127317, -1292813691, -1292534219, -1292127334, -1292745063))
         {
             this.entriesTable.Columns.Add(name, typeof(decimal));
         }

@@ -131,8 +131,8 @@ public class Issue28Tests : IDisposable
         ItemEntryForm2 sale = OpenSaleEntry();
         ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "chargeEdit").EditValue = 7m;
         ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(sale, "typeCombo").EditValue = this.customer;
-        // Paid by the charge, with an active cashier: every check passes and the save reads the line.
-        Assert.Empty(Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "generateButton").PerformClick()));
+        // Paid by the charge, with an active cashier: every check passes and the save reads the line, on to the server's refusal of its hidden table.
+        Assert.Equal(new[] { StringResolver.Get(-1292203743) }, Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "generateButton").PerformClick()));
     }
 
     /// <summary>A new sale entry for the customer with a line of the item (the item list the first code opens is cancelled).</summary>
@@ -158,7 +158,7 @@ public class Issue28Tests : IDisposable
     }
 
     /// <summary>Types the code into the grid's new row, as Issue22Tests.Type does, and presses Enter, which keeps the line.</summary>
-    private static void TypeLine(DataGridView grid, string column, string code)
+    internal static void TypeLine(DataGridView grid, string column, string code)
     {
         Modals.Run(() => Issue22Tests.Type(grid, column, code));
         typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });

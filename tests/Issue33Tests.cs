@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The sale entry (ItemEntryForm2) and the sale (EntryEditForm5) of issue 33, each run from the form
+/// as the main window opens it, on a customer, an open warehouse and an item (priced 1.70) of the test's own.
+/// </summary>
+public class Issue33Tests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string customer = "C33" + Run;
+    private readonly string store = "W33" + Run;
+    private readonly string item = "I33" + Run;
+
+    public Issue33Tests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 33')", this.customer);
+        Issue22Tests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 33', 'PCS', 1.70);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', @p1, 1.70)", this.item, AppSettings.PriceLevel);
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void ANewSaleEntryWithTwoLinesRunsItsSaveAndAsksBeforeClosing()
+    {
+        ItemEntryForm2 sale = this.NewSaleEntry();
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "chargeEdit").EditValue = 3.40m;
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(sale, "typeCombo").EditValue = this.customer;
+        // The save's batch reaches the server, which refuses its hidden table; the close then asks first (cancelled).
+        Assert.Equal(new[] { StringResolver.Get(-1292203743) },
+            Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "generateButton").PerformClick()));
+        Assert.Equal(new[] { StringResolver.sen(-1292800074) }, Modals.Run(() => sale.Close()));
+    }
+
+    [Fact]
+    public void TheSaleEntryTotalsEachLineAsItIsKept()
+    {
+        ItemEntryForm2 sale = this.NewSaleEntry(1);
+        DevExpress.XtraEditors.TextEdit total = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "totalEdit");
+        Assert.Equal(1.70m, total.EditValue);
+        Issue28Tests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid"), StringResolver.Get(-1292764032), this.item);
+        Assert.Equal(3.40m, total.EditValue);
+    }
+
+    [Fact]
+    public void ASaleWithTwoItemLinesPassesTheInactiveItemCheck()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp").EditValue = this.customer;
+        ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "typeComboBox").EditValue = this.store;
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView");
+        view.SetRowCellValue(0, StringResolver.Get(-1292803198), 1m);
+        view.SetRowCellValue(1, StringResolver.Get(-1292803198), 1m);
+        // A 10 % discount spreads the lines over their items (ComboBinder.Distribute), whose codes the check looks up.
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "percentEdit").EditValue = 10m;
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "paidEdit").EditValue = 3.06m;
+        // Past the item check the sale's batch reaches the server, which refuses its hidden table.
+        Assert.Equal(new[] { StringResolver.Get(-1292203743) },
+            Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "refreshButton").PerformClick()));
+    }
+
+    /// <summary>ItemEntryForm2 after New, for the customer, with the item typed on <paramref name="lines"/> kept lines (the item list the first code opens is cancelled).</summary>
+    private ItemEntryForm2 NewSaleEntry(int lines = 2)
+    {
+        ItemEntryForm2 sale = new ItemEntryForm2(AppSettings.UserName, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "cancelButton").PerformClick());
+        ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp").EditValue = this.customer;
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid");
+        for (int i = 0; i < lines; i++)
+        {
+            Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        }
+        return sale;
+    }
+}
