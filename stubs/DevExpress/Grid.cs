@@ -123,9 +123,10 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>
-        /// Enter or Down on the new item row commits it; a fresh new item row follows. A key is
-        /// processed before the message loop guards its handlers: an exception of a handler that
-        /// the key runs goes to the ThreadException handler, as one in a handled message does.
+        /// Enter or Down on the new item row commits it, Escape out of its cells drops it; a fresh
+        /// new item row follows. A key is processed before the message loop guards its handlers:
+        /// an exception of a handler that the key runs goes to the ThreadException handler, as one
+        /// in a handled message does.
         /// A grid disposed by the key's own handler (its form closed) takes the key no further.
         /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
@@ -135,6 +136,8 @@ namespace DevExpress.XtraGrid
             try
             {
                 if ((e.KeyData == Keys.Enter || e.KeyData == Keys.Down) && this.mainView != null && this.mainView.CommitNewItemRow(true, true))
+                    return true;
+                if (e.KeyData == Keys.Escape && this.mainView != null && this.mainView.CancelNewItemRow())
                     return true;
                 return base.ProcessDataGridViewKey(e);
             }

@@ -37,6 +37,9 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Commits the new item row typed into; true when there was one.</summary>
         internal abstract bool CommitNewItemRow(bool closeEditor, bool focusNewRow);
 
+        /// <summary>Drops the new item row typed into while it has the focus; true when there was one.</summary>
+        internal abstract bool CancelNewItemRow();
+
         public abstract void BeginInit();
 
         public abstract void EndInit();
@@ -1079,6 +1082,32 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             if (focusNewRow)
                 this.FocusedRowHandle = GridControl.NewItemRowHandle;
+            return true;
+        }
+
+        /// <summary>
+        /// Escape with no cell being edited drops the focused new item row typed into, its values
+        /// and its error with it: the fresh one that follows raises InitNewRow again when typed into.
+        /// </summary>
+        internal override bool CancelNewItemRow()
+        {
+            if (this.grid == null || this.newItemRow == null || !this.newItemRowEdited || this.grid.IsCurrentCellInEditMode
+                || this.grid.CurrentCellAddress.Y != this.IndexOf(GridControl.NewItemRowHandle))
+                return false;
+            this.quiet++;
+            try
+            {
+                this.newItemRow.CancelEdit();
+                this.newItemRow = null;
+                this.rowDirty = false;
+            }
+            finally
+            {
+                this.quiet--;
+            }
+            this.EnsureNewItemRow();
+            this.SyncRows();
+            this.FocusedRowHandle = GridControl.NewItemRowHandle;
             return true;
         }
 
