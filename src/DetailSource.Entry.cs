@@ -8,8 +8,9 @@ internal sealed partial class DetailSource
 
     /// <summary>
     /// Looks the input up by code or barcode and shows it (Lookup): code, second code, name, unit,
-    /// price, type and category come back. The item table keeps no tax, colour, size, brand,
-    /// discount, unit levels, account or remark: those stay as they were.
+    /// price (the item's price at the price level, else its list price), type and category come
+    /// back. The item table keeps no tax, colour, size, brand, discount, unit levels, account or
+    /// remark: those stay as they were.
     /// </summary>
     public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit,
         ref decimal price, ref string type, string customer, string paymentKind, ref string category, DataHelper.LookupMode mode, bool showMessage,
@@ -19,7 +20,10 @@ internal sealed partial class DetailSource
     {
         string tax = string.Empty;
         string unitGroup = string.Empty;
-        return this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+        int result = this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+        decimal levelPrice = new PriceCalculator(this.connection).GetPrice(code, unit, AppSettings.PriceLevel, 1m);
+        price = levelPrice != 0m ? levelPrice : price;
+        return result;
     }
 
     public void LoadImage(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }

@@ -65,7 +65,7 @@ public sealed partial class DocumentEditorForm
     private string userCode = AppSettings.UserCode;
     private string terminalCode = AppSettings.StationName;
     private string warehouseCode = string.Empty;
-    private string priceLevel = string.Empty;
+    private string priceLevel = AppSettings.PriceLevel;
     private string afby = string.Empty;
     private string afau = string.Empty;
     private string accountReference = string.Empty;
@@ -342,6 +342,7 @@ public sealed partial class DocumentEditorForm
         this.ClearFields();
         this.codeEdit.EditValue = StringResolver.sen(-1292803582);
         this.currencyComboEdit.EditValue = AppSettings.ajqp;
+        this.afde.EditValue = AppSettings.BaseCurrency;
         this.generatedCode = this.codeSequence.ReadValue();
         this.generatedCodeEdit.EditValue = this.generatedCode;
         this.isLoaded = true;

@@ -67,7 +67,7 @@ public sealed partial class DocumentTotalsForm
     private string departmentCode = string.Empty;
     private string locationCode = string.Empty;
     private string warehouseCode = string.Empty;
-    private string priceLevel = string.Empty;
+    private string priceLevel = AppSettings.PriceLevel;
     private string filterValue = string.Empty;
     private string selectionData = string.Empty;
     private string tmq = string.Empty;

@@ -24,7 +24,7 @@ public sealed partial class EntryEditForm4
     private LookUpEdit itemLookup;
     private SimpleButton browseButton;
     private DateEdit dueDate;
-    private LookUpEdit currencyCombo;
+    private ComboBoxEdit currencyCombo;
     private TextEdit percentEdit2;
     private ComboBoxEdit currencyCombo2;
     private ComboBoxEdit actionCombo;
@@ -84,7 +84,7 @@ public sealed partial class EntryEditForm4
         this.itemLookup = new LookUpEdit();
         this.browseButton = new SimpleButton();
         this.dueDate = new DateEdit();
-        this.currencyCombo = new LookUpEdit();
+        this.currencyCombo = new ComboBoxEdit();
         this.percentEdit2 = new TextEdit();
         this.currencyCombo2 = new ComboBoxEdit();
         this.actionCombo = new ComboBoxEdit();

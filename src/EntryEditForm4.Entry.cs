@@ -78,6 +78,7 @@ public sealed partial class EntryEditForm4
         this.clockTimer.Start();
         Messages.vbh(this.categoryCombo);
         this.LoadCustomers();
+        this.historyLog.ebh(this.currencyCombo);
         this.ResetForm();
         if (this.currentCode.Length > 0)
         {

@@ -27,7 +27,7 @@ public sealed partial class EntryEditForm5
     private LookUpEdit supplierLookUp;
     private SimpleButton supplierButton;
     private LookUpEdit typeComboBox;
-    private LookUpEdit typeCombo;
+    private ComboBoxEdit typeCombo;
     private TextEdit rateEdit;
     private ComboBoxEdit actionCombo;
     private TextEdit orderNumberEdit;
@@ -115,7 +115,7 @@ public sealed partial class EntryEditForm5
         this.supplierLookUp = new LookUpEdit();
         this.supplierButton = new SimpleButton();
         this.typeComboBox = new LookUpEdit();
-        this.typeCombo = new LookUpEdit();
+        this.typeCombo = new ComboBoxEdit();
         this.rateEdit = new TextEdit();
         this.actionCombo = new ComboBoxEdit();
         this.orderNumberEdit = new TextEdit();

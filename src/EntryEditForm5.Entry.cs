@@ -78,7 +78,7 @@ public sealed partial class EntryEditForm5
     private string priceMode = string.Empty;
     private string discountMode = string.Empty;
     private decimal unitRate;
-    private string priceLevel = string.Empty;
+    private string priceLevel = AppSettings.PriceLevel;
     private string stockCode = string.Empty;
     private decimal fee1;
     private decimal fee2;
@@ -173,6 +173,7 @@ public sealed partial class EntryEditForm5
         this.categoryLookup.BindLookup(this.customerLookUp, "SELECT code, name FROM party WHERE kind = 'customer' ORDER BY code");
         this.categoryLookup.BindLookup(this.supplierLookUp, StringResolver.sen(-1292726721));
         this.categoryLookup.BindLookup(this.typeComboBox, "SELECT code FROM warehouse WHERE is_open ORDER BY code");
+        this.categoryLookup.ebh(this.typeCombo);
         if (this.defaultUnit.Length > 0)
         {
             this.LoadRecord(this.defaultUnit);

@@ -18,7 +18,7 @@ public class Issue21Tests : FormDriver, IDisposable
         Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true) ON CONFLICT (code) DO NOTHING", Store);
         Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Gear', 'PCS', 30) ON CONFLICT (code) DO NOTHING;"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1) ON CONFLICT DO NOTHING;"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, 30) ON CONFLICT DO NOTHING;"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 30) ON CONFLICT DO NOTHING;"
             + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p1, 50, 10) ON CONFLICT DO NOTHING", Item, Store);
     }
 

@@ -32,7 +32,7 @@ public class Issue27Tests : IDisposable
         {
             Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', @p1);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
-                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, @p1);"
+                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, @p1);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p2, 50, @p3)",
                 new object[] { item[0], item[1], this.store, item[2] });
         }

@@ -25,7 +25,7 @@ public class Issue28Tests : IDisposable
         // of the type the item document's lookup asks for
         Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 28', 'PCS', 7, @p1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
-            + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', '', 7)", this.item, StringResolver.sen(-1292792615));
+            + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7)", this.item, StringResolver.sen(-1292792615));
     }
 
     public void Dispose()
@@ -158,7 +158,7 @@ public class Issue28Tests : IDisposable
     }
 
     /// <summary>Types the code into the grid's new row, as Issue22Tests.Type does, and presses Enter, which keeps the line.</summary>
-    private static void TypeLine(DataGridView grid, string column, string code)
+    internal static void TypeLine(DataGridView grid, string column, string code)
     {
         Modals.Run(() => Issue22Tests.Type(grid, column, code));
         typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });

@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+/// <summary>
+/// The line grids of issue 31 as the main window opens them, on an item whose price stands at the
+/// shipped price level only (its own list price is another): each line comes at that level's price.
+/// </summary>
+public class Issue31Tests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string item = "I31" + Run;
+    private readonly string customer = "C31" + Run;
+
+    public Issue31Tests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 31')", this.customer);
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 31', 'PCS', 1);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+    }
+
+    [Fact]
+    public void ACustomerVouchersLineComesAtThePriceOfTheShippedLevel()
+    {
+        DocumentTotalsForm form = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
+        Modals.Run(() => form.Show());
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "finishButton").PerformClick());
+        ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
+        Assert.Equal(7m, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)));
+    }
+
+    [Fact]
+    public void AnInvoicesTypedLinesComeAtThePriceOfTheShippedLevel()
+    {
+        EntryEditForm4 invoice = EntryTests.OpenNewInvoice();
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(invoice, "itemsGrid");
+        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
+        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
+        Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxhargaper"]));
+    }
+
+    [Fact]
+    public void ASalesTypedLineComesAtThePriceOfTheShippedLevel()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        Assert.Equal(7m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292764141)]);
+    }
+}
