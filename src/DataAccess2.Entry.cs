@@ -17,6 +17,6 @@ internal sealed partial class DataAccess2
     /// <summary>The item document's price, stored under jmp in two of its modes (the price as a number).</summary>
     public void jmp(decimal value) { this.listPrice = value; }
 
-    /// <summary>The item document's category text (its second discount's place keeps numbers only).</summary>
-    public void jmy(string value) { this.SetCategory(value); }
+    /// <summary>The item document's second extra text, read back under jmy (its second discount's place keeps numbers only).</summary>
+    public void jmy(string value) { this.SetModel(value); }
 }

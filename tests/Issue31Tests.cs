@@ -15,6 +15,7 @@ public class Issue31Tests : IDisposable
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I31" + Run;
     private readonly string customer = "C31" + Run;
+    private readonly string assembly = "A31" + Run;
 
     public Issue31Tests()
     {
@@ -24,6 +25,8 @@ public class Issue31Tests : IDisposable
         Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 31', 'PCS', 1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of issue 31', 'PCS', '-1292827420');"
+            + "INSERT INTO warehouse (code) VALUES (@p0); INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p0, 1)", this.assembly);
     }
 
     public void Dispose()
@@ -35,6 +38,7 @@ public class Issue31Tests : IDisposable
         }
         Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM warehouse WHERE code = @p0; DELETE FROM item WHERE code = @p0", this.assembly);
     }
 
     [Fact]
@@ -67,5 +71,27 @@ public class Issue31Tests : IDisposable
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
         Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         Assert.Equal(7m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292764141)]);
+    }
+
+    [Fact]
+    public void AnAssemblyLinesEditorOpensFromItsLineAndItsTypedLinesComeAtThePriceOfTheShippedLevel()
+    {
+        DocumentEntryForm form = new DocumentEntryForm(string.Empty, AccountTypes.Assembly);
+        Modals.Run(() => form.Show());
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "runButton").PerformClick());
+        ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.assembly;
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Issue28Tests.TypeLine(view.GridControl, StringResolver.sen(-1292764032), this.assembly);
+        view.FocusedRowHandle = 0;
+        object[] prices = null;
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "detailsButton").PerformClick(), editor =>
+        {
+            DevExpress.XtraGrid.GridControl lines = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControlDetailPembelian");
+            Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
+            Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
+            prices = ((DataTable)lines.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
+            editor.DialogResult = DialogResult.Cancel;
+        });
+        Assert.Equal(new object[] { 7m, 7m }, prices);
     }
 }
