@@ -1094,19 +1094,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (this.grid == null || this.newItemRow == null || !this.newItemRowEdited || this.grid.IsCurrentCellInEditMode
                 || this.grid.CurrentCellAddress.Y != this.IndexOf(GridControl.NewItemRowHandle))
                 return false;
-            this.quiet++;
-            try
-            {
-                this.newItemRow.CancelEdit();
-                this.newItemRow = null;
-                this.rowDirty = false;
-            }
-            finally
-            {
-                this.quiet--;
-            }
-            this.EnsureNewItemRow();
-            this.SyncRows();
+            this.DeleteRows(new[] { this.newItemRow });
             this.FocusedRowHandle = GridControl.NewItemRowHandle;
             return true;
         }
