@@ -33,8 +33,8 @@ internal sealed partial class DetailSource
 
     /// <summary>
     /// DocumentEditForm2's lookup: the item by code or barcode, shown, with its values in the order
-    /// code, name, barcode, unit, price, category, type, tax code and tax rate (item_tax). The item
-    /// table holds no discounts, which are left as they were.
+    /// code, name, barcode, unit, price (at the price level: PriceAtLevel), category, type, tax code
+    /// and tax rate (item_tax). The item table holds no discounts, which are left as they were.
     /// </summary>
     public int LookupItem(string input, PictureEdit picture, LabelControl label, ref string code, ref string name, ref string barcode,
         ref string unit, ref decimal price, ref string category, ref string type, ref string taxCode, DataHelper.LookupMode mode,
@@ -59,7 +59,7 @@ internal sealed partial class DetailSource
         name = item.Name;
         barcode = item.Barcode;
         unit = item.Unit;
-        price = item.Price;
+        price = this.PriceAtLevel(item.Code, item.Unit, item.Price);
         category = item.Category;
         type = item.Type;
         taxRate = new PriceCalculator(this.connection).sew(item.Code, out taxCode);

@@ -20,10 +20,7 @@ internal sealed partial class DetailSource
     {
         string tax = string.Empty;
         string unitGroup = string.Empty;
-        int result = this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
-        decimal levelPrice = new PriceCalculator(this.connection).GetPrice(code, unit, AppSettings.PriceLevel, 1m);
-        price = levelPrice != 0m ? levelPrice : price;
-        return result;
+        return this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
     }
 
     public void LoadImage(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }

@@ -150,13 +150,23 @@ internal sealed partial class DetailSource
 
     public void uxx(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
 
+    /// <summary>The item's price for the unit at the price level in use (item_price), else the given list price.</summary>
+    private decimal PriceAtLevel(string code, string unit, decimal listPrice)
+    {
+        decimal levelPrice = new PriceCalculator(this.connection).GetPrice(code, unit, AppSettings.PriceLevel, 1m);
+        return levelPrice != 0m ? levelPrice : listPrice;
+    }
+
     /// <summary>
     /// Looks the input up by code or barcode, shows the item's picture and name, and hands its values
-    /// back; tax and unitGroup, which the item table does not hold, come back empty.
+    /// back, the price at the price level (PriceAtLevel); tax and unitGroup, which the item table does
+    /// not hold, come back empty.
     /// </summary>
     public int Lookup(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, ref string tax, ref string unitGroup)
     {
-        return this.uxx(input, picture, label, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+        int result = this.uxx(input, picture, label, true, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
+        price = this.PriceAtLevel(code, unit, price);
+        return result;
     }
 
     /// <summary>As Lookup; with byBarcode false the input is matched by code only. The second value is the item's id (its code).</summary>

@@ -10,9 +10,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 
 /// <summary>
-/// The document forms of issue 27 as the main window opens them, on items listed at prices, a
-/// warehouse holding their stock and a customer of the test's own: lines typed and kept at their
-/// list prices, a new document after a discarded one, a fresh invoice closed.
+/// The document forms of issue 27 as the main window opens them, on items priced at the shipped
+/// price level (their own list price is another), a warehouse holding their stock and a customer of
+/// the test's own: lines typed and kept at their prices, a new document after a discarded one, a
+/// fresh invoice closed.
 /// </summary>
 public class Issue27Tests : IDisposable
 {
@@ -30,7 +31,7 @@ public class Issue27Tests : IDisposable
         Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
         foreach (object[] item in new[] { new object[] { this.pen, 5m, 2m }, new object[] { this.book, 12m, 6m } })
         {
-            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', @p1);"
+            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
                 + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, @p1);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p2, 50, @p3)",
@@ -55,17 +56,21 @@ public class Issue27Tests : IDisposable
     }
 
     [Fact]
-    public void AVoucherTakesTwoTypedLinesAtTheirListPricesAndTotalsThem()
+    public void AVoucherTakesTwoTypedLinesAtTheirPricesAndTotalsThem()
     {
         DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt), null);
         GridControl grid = ItemsTests.Field<GridControl>(form, "gridControl");
+        GridView view = (GridView)grid.MainView;
+        List<object> typed = new List<object>();
         foreach (string item in new[] { this.pen, this.book })
         {
             Issue22Tests.Type(grid, StringResolver.Get(-1292764032), item);
+            typed.Add(view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292764141)));
             Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
             Issue22Tests.Type(grid, StringResolver.Get(-1292763996), "PCS");
             Assert.NotNull(grid.DataSource);
         }
+        Assert.Equal(new object[] { 5m, 12m }, typed);
         DataTable lines = (DataTable)grid.DataSource;
         Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00" },
             lines.Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292803198)] + " " + line[StringResolver.Get(-1292764141)]));
@@ -137,7 +142,8 @@ public class Issue27Tests : IDisposable
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "newButton").PerformClick());
         Assert.True(ItemsTests.Field<ComboBoxEdit>(form, "warehouseCombo").Enabled);
         Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.book));
-        Assert.Equal(new object[] { this.book }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)]));
+        Assert.Equal(new[] { this.book + " 12.00" },
+            ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292764141)]));
     }
 
     /// <summary>The form shown as the main window shows it, then its New button (when named) pressed.</summary>
