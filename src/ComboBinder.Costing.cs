@@ -47,9 +47,10 @@ internal sealed partial class ComboBinder
     }
 
     /// <summary>
-    /// What a sale takes from its customer (the sale voucher's order): his account's currency, name
-    /// and his credit limit. The chart holds none of the other defaults (address, contact, tax mode,
-    /// account, credit days, tax rule and rate, company, carrier, tax code), which come back empty or 0.
+    /// What a sale takes from its customer (the sale voucher's order): his account's currency (the
+    /// base currency when he has none, as GetCategory gives it), name and his credit limit. The
+    /// chart holds none of the other defaults (address, contact, tax mode, account, credit days,
+    /// tax rule and rate, company, carrier, tax code), which come back empty or 0.
     /// </summary>
     public void ebb(string customer, out string address, out string contact, out string currency, out string taxMode, out string account,
         out int creditDays, out decimal creditLimit, out string taxRule, out decimal taxRate, out string name, out string company,
@@ -59,6 +60,7 @@ internal sealed partial class ComboBinder
         creditDays = 0;
         taxRate = 0m;
         this.CustomerFacts(customer, out name, out currency, out creditLimit);
+        currency = this.GetCategory(customer);
     }
 
     /// <summary>The customer's name and currency (chart of accounts) and his credit limit at the session's branch.</summary>

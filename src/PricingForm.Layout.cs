@@ -659,10 +659,11 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         this.OnSelectionChanged(null, null);
     }
 
-    /// <summary>The price level the lines are priced and discounted at: the document's price mode.</summary>
+    /// <summary>The price level the lines are priced and discounted at: the document's price mode, else the price level in use.</summary>
     private string GetPriceLevel()
     {
-        return Convert.ToString(this.modeCombo.EditValue);
+        string level = Convert.ToString(this.modeCombo.EditValue);
+        return level.Length > 0 ? level : AppSettings.PriceLevel;
     }
 
     /// <summary>Ends the edit open in the grid, so the line table holds what was last typed.</summary>

@@ -57,6 +57,8 @@ public class Issue31Tests : IDisposable
     public void AnInvoicesTypedLinesComeAtThePriceOfTheShippedLevel()
     {
         EntryEditForm4 invoice = EntryTests.OpenNewInvoice();
+        // a customer with no account row: his currency is the base currency (issue 37 item 3)
+        ItemsTests.Field<LookUpEdit>(invoice, "itemLookup").EditValue = this.customer;
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(invoice, "itemsGrid");
         Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
         Issue28Tests.TypeLine(grid, "cxidbarang", this.item);

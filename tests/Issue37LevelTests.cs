@@ -1,0 +1,60 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Xunit;
+
+/// <summary>
+/// The price level of PricingForm's save of all lines (issue 37 item 2), run from the form as the
+/// main window opens it, on a customer with no account row (so the form's price mode stays empty),
+/// a warehouse that holds an item of the test's own, and that item's discount row at the price
+/// level in use (IDR) and another at ''.
+/// </summary>
+public class Issue37LevelTests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string item = "I37" + Run;
+    private readonly string customer = "C37" + Run;
+    private readonly string store = "W37" + Run;
+
+    public Issue37LevelTests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 37')", this.customer);
+        Issue22Tests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 7);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
+            + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p1, 50, 5);"
+            + "INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, 'IDR', 10), (@p0, '', 50)", this.item, this.store);
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+        Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
+            + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+    }
+
+    [Fact]
+    public void SavingAllLinesKeepsTheDiscountOfThePriceLevelInUse()
+    {
+        PricingForm form = new PricingForm(AccessChecker.AccessLevel2, AccountTypes.accz);
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<LookUpEdit>(form, "accountLookup").EditValue = this.customer;
+        ItemsTests.Field<BaseEdit>(form, "bankEdit").EditValue = this.store;
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        Modals.Run(() => form.ContextMenuStrip.Items["SaveAllLines"].PerformClick());
+        Assert.Equal(new object[] { 10m, 10m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.Get(-1292874886)]));
+    }
+}
