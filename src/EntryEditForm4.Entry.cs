@@ -168,6 +168,8 @@ public sealed partial class EntryEditForm4
                 column.DefaultValue = string.Empty;
             }
         }
+        // a typed line's quantity starts empty, which the item's code reads as 1
+        this.itemTable.Columns["cxjumlah"].DefaultValue = DBNull.Value;
         // a typed line's code also goes where a loaded line keeps it (the delete and the discounts read it there)
         this.itemTable.ColumnChanged += (sender, e) => { if (e.Column.ColumnName == "cxidbarang") e.Row[StringResolver.Get(-1292764032)] = e.ProposedValue; };
         this.lineCounter = 0;

@@ -284,8 +284,8 @@ public sealed partial class EntryEditForm5
             readOnly.Properties.ReadOnly = true;
         }
         this.footerEdit.EditValue = string.Empty;
-        this.percentEdit.EditValueChanged += new EventHandler(this.RecalcPercentAmount);
-        this.percentAmountEdit.EditValueChanged += new EventHandler(this.ComputePercentFromAmount);
+        this.percentEdit.Leave += new EventHandler(this.RecalcPercentAmount);
+        this.percentAmountEdit.Leave += new EventHandler(this.ComputePercentFromAmount);
         this.leftAmountEdit.EditValueChanged += new EventHandler(this.OnLeftAmountChanged);
         this.amountEdit.EditValueChanged += new EventHandler(this.OnAmountEditChanged);
         this.paidEdit.EditValueChanged += new EventHandler(this.UpdateBalance);

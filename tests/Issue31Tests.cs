@@ -61,6 +61,8 @@ public class Issue31Tests : IDisposable
         Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
         Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
         Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxhargaper"]));
+        // each at quantity 1 (issue 37)
+        Assert.Equal(new object[] { 1m, 1m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxjumlah"]));
     }
 
     [Fact]
@@ -71,6 +73,8 @@ public class Issue31Tests : IDisposable
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
         Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         Assert.Equal(7m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292764141)]);
+        // at quantity 1 (issue 37)
+        Assert.Equal(1m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292803198)]);
     }
 
     [Fact]

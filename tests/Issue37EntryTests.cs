@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Xunit;
+
+/// <summary>
+/// The sale's (EntryEditForm5) discount percent and amount boxes of issue 37, typed into as a user
+/// does, on a typed line of an item of the test's own.
+/// </summary>
+public class Issue37EntryTests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string item = "I37" + Run;
+
+    public Issue37EntryTests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+    }
+
+    [Fact]
+    public void ASalesDiscountPercentAndAmountAreTakenWhenTheirBoxIsLeft()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        // A line of the item at quantity 6 (7 each), kept with Enter.
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "6");
+        TextEdit percent = ItemsTests.Field<TextEdit>(sale, "percentEdit");
+        TextEdit amount = ItemsTests.Field<TextEdit>(sale, "percentAmountEdit");
+        // On the payment page, "10" typed key by key into the percent box, which is then left for the amount box: 10 % of 42.
+        ItemsTests.Field<DevExpress.XtraTab.XtraTabControl>(sale, "tabControl").SelectedTabPage = ItemsTests.Field<DevExpress.XtraTab.XtraTabPage>(sale, "paymentPage");
+        percent.Focus();
+        percent.SelectAll();
+        foreach (string key in new[] { "1", "0" })
+        {
+            percent.SelectedText = key;
+        }
+        amount.Focus();
+        Assert.Equal(42m, ItemsTests.Field<TextEdit>(sale, "baseAmountEdit").EditValue);
+        Assert.Equal(10m, Convert.ToDecimal(percent.EditValue));
+        Assert.Equal(4.2m, Convert.ToDecimal(amount.EditValue));
+        // "8.4" typed into the amount box, which is then left: 20 % of 42.
+        amount.SelectAll();
+        foreach (string key in new[] { "8", ".", "4" })
+        {
+            amount.SelectedText = key;
+        }
+        percent.Focus();
+        Assert.Equal(8.4m, Convert.ToDecimal(amount.EditValue));
+        Assert.Equal(20m, Convert.ToDecimal(percent.EditValue));
+    }
+}
