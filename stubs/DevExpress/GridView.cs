@@ -92,6 +92,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         bool hasValidatedValue;
         bool validatorRunning;
         object validatedValue;
+        DataGridViewCell committedCell;
+        object valueBefore;
         Control cellEditor;
         DataRowView newItemRow;
         bool newItemRowEdited;
@@ -894,9 +896,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             this.hasValidatedValue = false;
             IDataGridViewEditingControl editor = this.grid.EditingControl as IDataGridViewEditingControl;
-            if (!this.grid.IsCurrentCellInEditMode || !(this.grid.IsCurrentCellDirty || (editor != null && editor.EditingControlValueChanged)))
+            if (!this.grid.IsCurrentCellInEditMode)
                 return;
             DataGridViewCell cell = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // The commit that follows changes the cell only if its value differs from this one.
+            this.committedCell = cell;
+            this.valueBefore = cell.Value;
+            if (!(this.grid.IsCurrentCellDirty || (editor != null && editor.EditingControlValueChanged)))
+                return;
             object value = e.FormattedValue;
             try
             {
@@ -973,7 +980,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (this.quiet > 0 || e.RowIndex < 0)
                 return;
             GridColumn column = this.ColumnAt(e.ColumnIndex);
-            if (column == null)
+            DataGridViewCell cell = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (column == null || (cell == this.committedCell && object.Equals(cell.Value, this.valueBefore)))
                 return;
             this.rowDirty = true;
             int handle = this.HandleOf(e.RowIndex);

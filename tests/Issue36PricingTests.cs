@@ -1,0 +1,74 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The grid stand-in's commit of a cell whose value did not change (issue 36 item 3), run from
+/// PricingForm as the main window opens it, on a warehouse and two items in stock there of the
+/// test's own, priced at level IDR.
+/// </summary>
+public class Issue36PricingTests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string store = "W36" + Run;
+    private readonly string[] items = { "A36" + Run, "B36" + Run };
+
+    public Issue36PricingTests()
+    {
+        Program.LoadSettings();
+        AccessChecker.AccessLevel2 = "admin";
+        Issue22Tests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
+        foreach (string item in this.items)
+        {
+            Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+                + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7);"
+                + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 10)", item, this.store);
+        }
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        foreach (string item in this.items)
+        {
+            Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", item);
+        }
+        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void AStoredLineKeepsItsValuesWhenItsCodeCellIsEnteredAndItsDeleteAnsweredNo()
+    {
+        PricingForm form = new PricingForm(AccessChecker.AccessLevel2, AccountTypes.accz);
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "bankEdit").EditValue = this.store;
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
+        string code = StringResolver.sen(-1292764032);
+        foreach (string item in this.items)
+        {
+            Issue28Tests.TypeLine(grid, code, item);
+        }
+        DataRow line = ((DataTable)grid.DataSource).Rows[1];
+        object[] typed = line.ItemArray;
+        // Two clicks from the new row into the code cell of line 2 open its editor on its code.
+        Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == code).Index, 1, false);
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+        foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+        {
+            typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+        }
+        Assert.Equal(this.items[1], grid.EditingControl.Text);
+        // A click on the line delete button, answered No.
+        DevExpress.XtraEditors.SimpleButton delete = ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(form, "lineDeleteButton");
+        Assert.Equal(new[] { StringResolver.sen(-1292794777) }, Modals.Run(() => { delete.Focus(); delete.PerformClick(); }, DialogResult.No));
+        Assert.Equal(typed, line.ItemArray);
+    }
+}
