@@ -14,7 +14,6 @@ public class Issue32Tests : IDisposable
     private static readonly string Run = DataLayerTests.Run;
     private readonly string account = "L32" + Run;
     private readonly string currency = "U32" + Run;
-    private readonly string item = "I32" + Run;
 
     public Issue32Tests()
     {
@@ -23,15 +22,12 @@ public class Issue32Tests : IDisposable
         AccessChecker.AccessLevel2 = "admin";
         // A currency at rate 1, multiplied (the table's default operation), and a line account in it.
         Issue22Tests.Sql("INSERT INTO currency (code) VALUES (@p0); INSERT INTO account (code, name, currency) VALUES (@p1, 'account of issue 32', @p0)", this.currency, this.account);
-        // of the type the item document's lookup asks for
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'item of issue 32', 'PCS', @p1)", this.item, StringResolver.sen(-1292792615));
     }
 
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
         Issue22Tests.Sql("DELETE FROM account WHERE code = @p1; DELETE FROM currency WHERE code = @p0", this.currency, this.account);
-        Issue22Tests.Sql("DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -49,25 +45,6 @@ public class Issue32Tests : IDisposable
             JournalTests.Answer(() => JournalTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "btnDelRw").PerformClick(), "Yes"));
         Assert.Single(((DataTable)grid.DataSource).Rows);
         Assert.InRange(grid.CurrentCellAddress.Y, 0, grid.Rows.Count - 1);
-    }
-
-    [Fact]
-    public void EscapeDropsANewLineRefusedOnItsWaySoTheNextCodeIsTaken()
-    {
-        EntryEditForm document = new EntryEditForm(string.Empty, AccountTypes.acem);
-        Modals.Run(() => document.Show());
-        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(document, "detailGrid");
-        string code = StringResolver.sen(-1292764032);
-        Issue28Tests.TypeLine(grid, code, this.item);
-        // A code that is no item is refused; Escape closes its cell; leaving the new row is refused.
-        Modals.Run(() => Issue22Tests.Type(grid, code, "no item"));
-        MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
-        key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Escape) });
-        Modals.Run(() => grid.CurrentCell = grid.Rows[0].Cells[grid.CurrentCell.ColumnIndex]);
-        // A second Escape drops that row: the fresh one takes the next code typed.
-        key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Escape) });
-        Issue28Tests.TypeLine(grid, code, this.item);
-        Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
     }
 
     [Fact]

@@ -124,9 +124,11 @@ namespace DevExpress.XtraGrid
 
         /// <summary>
         /// Enter or Down on the new item row commits it, Escape out of its cells drops it; a fresh
-        /// new item row follows. A key is processed before the message loop guards its handlers:
-        /// an exception of a handler that the key runs goes to the ThreadException handler, as one
-        /// in a handled message does.
+        /// new item row follows. Escape that closes a cell editor leaves the keyboard focus on the
+        /// grid (Mono's CancelEdit leaves it on no control), so the next Escape reaches it too.
+        /// Home in a grid with no rows does nothing. A key is processed before the message loop
+        /// guards its handlers: an exception of a handler that the key runs goes to the
+        /// ThreadException handler, as one in a handled message does.
         /// A grid disposed by the key's own handler (its form closed) takes the key no further.
         /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
@@ -139,7 +141,12 @@ namespace DevExpress.XtraGrid
                     return true;
                 if (e.KeyData == Keys.Escape && this.mainView != null && this.mainView.CancelNewItemRow())
                     return true;
-                return base.ProcessDataGridViewKey(e);
+                if (e.KeyCode == Keys.Home && this.Rows.Count == 0)
+                    return true;
+                bool processed = base.ProcessDataGridViewKey(e);
+                if (processed && e.KeyData == Keys.Escape)
+                    this.Focus();
+                return processed;
             }
             catch (Exception error)
             {

@@ -1087,15 +1087,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>
         /// Escape with no cell being edited drops the focused new item row typed into, its values
-        /// and its error with it: the fresh one that follows raises InitNewRow again when typed into.
+        /// and its error with it: the fresh one that follows takes the current cell, in the same
+        /// column (the grid has none once its only row went), and raises InitNewRow again when typed into.
         /// </summary>
         internal override bool CancelNewItemRow()
         {
             if (this.grid == null || this.newItemRow == null || !this.newItemRowEdited || this.grid.IsCurrentCellInEditMode
                 || this.grid.CurrentCellAddress.Y != this.IndexOf(GridControl.NewItemRowHandle))
                 return false;
+            int column = this.grid.CurrentCellAddress.X;
             this.DeleteRows(new[] { this.newItemRow });
-            this.FocusedRowHandle = GridControl.NewItemRowHandle;
+            this.grid.CurrentCell = this.grid.Rows[this.IndexOf(GridControl.NewItemRowHandle)].Cells[column];
             return true;
         }
 

@@ -1,0 +1,97 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The grid stand-in's keys as a key press reaches the focused control (issue 36): Escape after a
+/// refused item code drops the new line and keeps the grid focused on the fresh one, and Ctrl+Home
+/// in an empty list does nothing.
+/// </summary>
+public class Issue36Tests : IDisposable
+{
+    private static readonly string Run = DataLayerTests.Run;
+    private readonly string item = "I36" + Run;
+
+    public Issue36Tests()
+    {
+        Program.LoadSettings();
+        AppContext.UserId = "admin";
+        AccessChecker.AccessLevel2 = "admin";
+        // of the type the item document's lookup asks for
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'item of issue 36', 'PCS', @p1)", this.item, StringResolver.sen(-1292792615));
+    }
+
+    public void Dispose()
+    {
+        AccessChecker.AccessLevel2 = null;
+        Issue22Tests.Sql("DELETE FROM item WHERE code = @p0", this.item);
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodesAreTaken()
+    {
+        EntryEditForm document = new EntryEditForm(string.Empty, AccountTypes.acem);
+        Modals.Run(() => document.Show());
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(document, "detailGrid");
+        string code = StringResolver.sen(-1292764032);
+        // A code that is no item is refused and its cell stays in edit: the first Escape closes the
+        // cell, the second drops the line, error and all, and the grid stays on the fresh one.
+        Modals.Run(() => Issue22Tests.Type(grid, code, "no item"));
+        Press(document, Keys.Escape);
+        Press(document, Keys.Escape);
+        Assert.Equal(string.Empty, grid.CurrentCell.ErrorText);
+        Issue28Tests.TypeLine(grid, code, this.item);
+        Issue28Tests.TypeLine(grid, code, this.item);
+        Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
+    }
+
+    [Fact]
+    public void CtrlHomeInAnEmptyListShowsNoError()
+    {
+        RecordPickerForm list = new RecordPickerForm();
+        Modals.Run(() => list.Show());
+        JournalTests.Field<DataGridView>(list, "gridControl").Focus();
+        System.Threading.ThreadExceptionEventHandler shows = (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler),
+            typeof(Program).GetMethod("ShowError", BindingFlags.NonPublic | BindingFlags.Static));
+        Application.ThreadException += shows;
+        try
+        {
+            Assert.Empty(Modals.Run(() => Press(list, Keys.Control | Keys.Home)));
+            Assert.Empty(Modals.Run(() => Press(list, Keys.Control | Keys.Shift | Keys.Home)));
+        }
+        finally
+        {
+            Application.ThreadException -= shows;
+        }
+    }
+
+    /// <summary>
+    /// A key pressed on the keyboard: its key-down message goes to the focused control, which first
+    /// pre-processes it (command and dialog keys) and otherwise takes it in its window procedure, as
+    /// the message loop delivers it. Mono adds the modifier keys it reads to the message's key code.
+    /// </summary>
+    internal static void Press(Control form, Keys key)
+    {
+        Control focused = FocusedIn(form);
+        if (focused == null)
+            return;
+        Message message = Message.Create(focused.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+        if (!focused.PreProcessMessage(ref message))
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+        Application.DoEvents();
+    }
+
+    private static Control FocusedIn(Control control)
+    {
+        if (control.Focused)
+            return control;
+        return control.Controls.Cast<Control>().Select(FocusedIn).FirstOrDefault(found => found != null);
+    }
+}
