@@ -14,20 +14,23 @@ public class Issue36Tests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I36" + Run;
+    private readonly string customer = "C36" + Run;
 
     public Issue36Tests()
     {
         Program.LoadSettings();
         AppContext.UserId = "admin";
         AccessChecker.AccessLevel2 = "admin";
-        // of the type the item document's lookup asks for
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'item of issue 36', 'PCS', @p1)", this.item, StringResolver.sen(-1292792615));
+        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 36')", this.customer);
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
     }
 
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        Issue22Tests.Sql("DELETE FROM item WHERE code = @p0", this.item);
+        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -35,21 +38,25 @@ public class Issue36Tests : IDisposable
     }
 
     [Fact]
-    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodesAreTaken()
+    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodeComesAtOne()
     {
-        EntryEditForm document = new EntryEditForm(string.Empty, AccountTypes.acem);
-        Modals.Run(() => document.Show());
-        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(document, "detailGrid");
+        DocumentTotalsForm voucher = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
+        Modals.Run(() => voucher.Show());
+        Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "finishButton").PerformClick());
+        ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(voucher, "customerLookup").EditValue = this.customer;
+        DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView");
+        DataGridView grid = view.GridControl;
         string code = StringResolver.sen(-1292764032);
         // A code that is no item is refused and its cell stays in edit: the first Escape closes the
-        // cell, the second drops the line, error and all, and the grid stays on the fresh one.
+        // cell, the second drops the line, error and all, and the grid stays on the fresh one, in
+        // the code column that the refused line locked the others to.
         Modals.Run(() => Issue22Tests.Type(grid, code, "no item"));
-        Press(document, Keys.Escape);
-        Press(document, Keys.Escape);
+        Press(voucher, Keys.Escape);
+        Press(voucher, Keys.Escape);
         Assert.Equal(string.Empty, grid.CurrentCell.ErrorText);
-        Issue28Tests.TypeLine(grid, code, this.item);
-        Issue28Tests.TypeLine(grid, code, this.item);
-        Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
+        Assert.False(grid.CurrentCell.ReadOnly);
+        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Assert.Equal(new object[] { 1m, 7m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292803198)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)) });
     }
 
     [Fact]

@@ -262,7 +262,7 @@ namespace DevExpress.XtraGrid.Columns
             set { this.allowEdit = value; this.owner.OnChanged(false); }
         }
 
-        /// <summary>False: the column's cells cannot be edited or entered.</summary>
+        /// <summary>False: the column's cells cannot be entered (a cell that has the focus keeps it).</summary>
         public bool AllowFocus
         {
             get { return this.allowFocus; }

@@ -615,8 +615,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             gridColumn.Visible = column.Visible;
             if (column.Width > 0)
                 gridColumn.Width = column.Width;
+            // A column that cannot take the focus is not entered; the cell that holds it keeps it.
             gridColumn.ReadOnly = !this.OptionsBehavior.Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly
-                || !column.OptionsColumn.AllowFocus || (editor != null && editor.ReadOnly);
+                || (!column.OptionsColumn.AllowFocus && (gridColumn.DataGridView == null || gridColumn.Index != gridColumn.DataGridView.CurrentCellAddress.X))
+                || (editor != null && editor.ReadOnly);
             gridColumn.SortMode = column.OptionsColumn.AllowSort == DefaultBoolean.False || gridColumn is DataGridViewImageColumn
                 ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
             AppearanceObject cellLook = column.AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default || editor == null ? column.AppearanceCell : editor.Appearance;
