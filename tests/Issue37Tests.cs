@@ -7,9 +7,9 @@ using DevExpress.XtraGrid;
 using Xunit;
 
 /// <summary>
-/// AllocationForm's typed lines (issue 37 item 1) as the main window opens it, on an item whose
-/// price stands at the shipped price level (its own list price is another): each line comes at that
-/// level's price.
+/// AllocationForm's typed lines (issue 37 item 1) and the sale's (EntryEditForm5) discount boxes
+/// (item 4) as the main window opens them, on an item whose price stands at the shipped price level
+/// (its own list price is another): each line comes at that level's price.
 /// </summary>
 public class Issue37Tests : IDisposable
 {
@@ -22,7 +22,7 @@ public class Issue37Tests : IDisposable
         AccessChecker.AccessLevel2 = "admin";
         Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 8)", this.item);
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
     }
 
     public void Dispose()
@@ -44,6 +44,40 @@ public class Issue37Tests : IDisposable
         GridControl grid = ItemsTests.Field<GridControl>(form, "itemsGrid");
         Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
         Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
-        Assert.Equal(new object[] { 8m, 8m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292764141)]));
+        Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292764141)]));
+    }
+
+    [Fact]
+    public void ASalesDiscountPercentAndAmountAreTakenWhenTheirBoxIsLeft()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        // A line of the item at quantity 6 (7 each), kept with Enter.
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "6");
+        TextEdit percent = ItemsTests.Field<TextEdit>(sale, "percentEdit");
+        TextEdit amount = ItemsTests.Field<TextEdit>(sale, "percentAmountEdit");
+        // On the payment page, "10" typed key by key into the percent box, which is then left for the amount box: 10 % of 42.
+        ItemsTests.Field<DevExpress.XtraTab.XtraTabControl>(sale, "tabControl").SelectedTabPage = ItemsTests.Field<DevExpress.XtraTab.XtraTabPage>(sale, "paymentPage");
+        percent.Focus();
+        percent.SelectAll();
+        foreach (string key in new[] { "1", "0" })
+        {
+            percent.SelectedText = key;
+        }
+        amount.Focus();
+        Assert.Equal(42m, ItemsTests.Field<TextEdit>(sale, "baseAmountEdit").EditValue);
+        Assert.Equal(10m, Convert.ToDecimal(percent.EditValue));
+        Assert.Equal(4.2m, Convert.ToDecimal(amount.EditValue));
+        // "8.4" typed into the amount box, which is then left: 20 % of 42.
+        amount.SelectAll();
+        foreach (string key in new[] { "8", ".", "4" })
+        {
+            amount.SelectedText = key;
+        }
+        percent.Focus();
+        Assert.Equal(8.4m, Convert.ToDecimal(amount.EditValue));
+        Assert.Equal(20m, Convert.ToDecimal(percent.EditValue));
     }
 }
