@@ -644,6 +644,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         this.Controls.Add(this.labelControl3);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
         this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringResolver.sen(-1292825111))));
+        this.KeyPreview = true;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.Name = StringResolver.sen(-1292656813);

@@ -130,7 +130,7 @@ public class Issue26Tests : IDisposable
     }
 
     /// <summary>The key pressed with the focus on the control, as the form's window delivers it (the form's key preview first).</summary>
-    private static void Press(Control control, Keys key)
+    internal static void Press(Control control, Keys key)
     {
         control.Focus();
         Application.DoEvents();

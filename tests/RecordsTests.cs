@@ -188,7 +188,7 @@ public class RecordsTests : IDisposable
     }
 
     [Fact]
-    public void TheGroupDialogFromTheGroupListsAddRefusesAnEmptyCategoryAndShowsTheServersRefusalOfAnInsert()
+    public void TheGroupDialogFromTheGroupListsAddRefusesAnEmptyCategoryOnF11AndShowsTheServersRefusalOfAnInsert()
     {
         string account = "G" + Run;
         DataAccess insert = new DataAccess(AppContext.CurrentUser);
@@ -204,7 +204,8 @@ public class RecordsTests : IDisposable
         {
             ItemsTests.Field<TextEdit>(dialog, "txt_GroupCode").Text = "G" + Run;
             ItemsTests.Field<TextEdit>(dialog, "txt_GroupName").Text = "group";
-            refused = Modals.Run(() => Click(dialog, "btnSave"));
+            // F11 with a box focused saves, as the save button does
+            refused = Modals.Run(() => Issue26Tests.Press(ItemsTests.Field<TextEdit>(dialog, "txt_GroupName"), Keys.F11));
             ItemsTests.Field<LookUpEdit>(dialog, "GET_Category").EditValue = account;
             failed = Modals.Run(() => Click(dialog, "btnSave"));
             dialog.DialogResult = DialogResult.Cancel;
