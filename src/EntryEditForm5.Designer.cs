@@ -284,8 +284,11 @@ public sealed partial class EntryEditForm5
             readOnly.Properties.ReadOnly = true;
         }
         this.footerEdit.EditValue = string.Empty;
+        this.footerEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
         this.percentEdit.Leave += new EventHandler(this.RecalcPercentAmount);
         this.percentAmountEdit.Leave += new EventHandler(this.ComputePercentFromAmount);
+        this.percentEdit.Leave += new EventHandler(this.RecalculateOnChange);
+        this.percentAmountEdit.Leave += new EventHandler(this.RecalculateOnChange);
         this.leftAmountEdit.EditValueChanged += new EventHandler(this.OnLeftAmountChanged);
         this.amountEdit.EditValueChanged += new EventHandler(this.OnAmountEditChanged);
         this.paidEdit.EditValueChanged += new EventHandler(this.UpdateBalance);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraGrid.Columns;
 
 /// <summary>
@@ -46,7 +47,7 @@ internal static class EntryLayout
         column.VisibleIndex = column.View == null ? 0 : column.View.Columns.IndexOf(column);
     }
 
-    /// <summary>Puts number editors in two columns of captioned rows on the panel, each starting at 0.</summary>
+    /// <summary>Puts number editors (numeric mask: an emptied box is 0) in two columns of captioned rows on the panel, each starting at 0.</summary>
     public static void PlaceAmounts(Control panel, TextEdit[] amounts)
     {
         int left = 8;
@@ -54,6 +55,7 @@ internal static class EntryLayout
         foreach (TextEdit amount in amounts)
         {
             amount.EditValue = 0m;
+            amount.Properties.Mask.MaskType = MaskType.Numeric;
             amount.Location = new Point(left + 110, row);
             amount.Size = new Size(150, 20);
             LabelControl caption = new LabelControl();

@@ -272,6 +272,9 @@ public class EntryTests : IDisposable
         Assert.Equal(25m, value("taxEdit"));
         Assert.Equal(250m, value("totalEdit"));
         Assert.Equal(150m, value("balanceEdit"));
+        // The paid box emptied: nothing is paid, the whole total is left.
+        Field<DevExpress.XtraEditors.TextEdit>(form, "paidEdit").Text = string.Empty;
+        Assert.Equal(250m, value("balanceEdit"));
     }
 
     [Fact]

@@ -70,6 +70,8 @@ public class Issue37Tests : IDisposable
         Assert.Equal(42m, ItemsTests.Field<TextEdit>(sale, "baseAmountEdit").EditValue);
         Assert.Equal(10m, Convert.ToDecimal(percent.EditValue));
         Assert.Equal(4.2m, Convert.ToDecimal(amount.EditValue));
+        // The totals follow at once: a discount of 4.2 leaves 37.8.
+        Assert.Equal(new object[] { 4.2m, 37.8m }, new[] { "discountEdit", "totalEdit" }.Select(name => ItemsTests.Field<TextEdit>(sale, name).EditValue));
         // "8.4" typed into the amount box, which is then left: 20 % of 42.
         amount.SelectAll();
         foreach (string key in new[] { "8", ".", "4" })
@@ -79,5 +81,6 @@ public class Issue37Tests : IDisposable
         percent.Focus();
         Assert.Equal(8.4m, Convert.ToDecimal(amount.EditValue));
         Assert.Equal(20m, Convert.ToDecimal(percent.EditValue));
+        Assert.Equal(new object[] { 8.4m, 33.6m }, new[] { "discountEdit", "totalEdit" }.Select(name => ItemsTests.Field<TextEdit>(sale, name).EditValue));
     }
 }
