@@ -8,7 +8,6 @@ internal sealed partial class DataAccess2
 {
     private decimal discount;
     private string discountNote = string.Empty;
-    private decimal cost;
 
     public void SetCode(string value) { this.SetItemCode(value); }
     public void SetGroup(string value) { this.SetItemType(value); }
@@ -40,8 +39,8 @@ internal sealed partial class DataAccess2
 
     public void SetRemark(string value) { this.SetRemarks(value); }
 
-    /// <summary>The line's cost, kept apart from the value apdb gives; a text that is no number gives none.</summary>
-    public void SetCost(decimal value) { this.cost = value; }
+    /// <summary>The line's base price, the one a unit change converts from (read back under apdb); a text that is no number gives none.</summary>
+    public void SetCost(decimal value) { this.jmx(value); }
 
     public void SetCost(string value)
     {

@@ -63,8 +63,9 @@ internal sealed partial class DetailSource
     /// Looks an item up for a voucher line as the invoice editor's lookup does (all item types,
     /// by code or barcode), with the price turned into the currency set last (the currency table's
     /// rate applied backwards), the tax rate and its note, the category as the first attribute and
-    /// the item's average cost; 0 or 1 when found, else what the lookup gives. The item table keeps
-    /// no remark, second and third attribute or rates, which stay as the caller gave them.
+    /// that price again as the line's base price (cost), which a unit change converts from; 0 or 1
+    /// when found, else what the lookup gives. The item table keeps no remark, second and third
+    /// attribute or rates, which stay as the caller gave them.
     /// </summary>
     public int LookupItem(string input, string warehouse, string priceLevel, ref string code, ref string name, ref string unit, ref string group,
         ref decimal price, ref string taxText, string customer, string discountType, ref string remark, DataHelper.LookupMode mode, bool showMessage,
@@ -92,8 +93,7 @@ internal sealed partial class DetailSource
         PriceCalculator prices = new PriceCalculator(this.connection);
         string note;
         taxRate = prices.sew(code, out note);
-        BatchWriter none = null;
-        cost = prices.GetAverageCost(code, unit, 1, ref none);
+        cost = price;
         costText = cost.ToString(System.Globalization.CultureInfo.CurrentCulture);
         attribute1 = category;
         return result;

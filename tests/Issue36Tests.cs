@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>
 /// The grid stand-in's keys as a key press reaches the focused control (issue 36): Escape after a
 /// refused item code drops the new line and keeps the grid focused on the fresh one, and Ctrl+Home
-/// in an empty list does nothing.
+/// in an empty list does nothing. The line typed then, changed to a box of ten, comes at ten times its
+/// price (issue 40).
 /// </summary>
 public class Issue36Tests : IDisposable
 {
@@ -23,14 +24,15 @@ public class Issue36Tests : IDisposable
         AccessChecker.AccessLevel2 = "admin";
         Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 36')", this.customer);
         Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10)", this.item);
     }
 
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
         Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -38,7 +40,7 @@ public class Issue36Tests : IDisposable
     }
 
     [Fact]
-    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodeComesAtOne()
+    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodeComesAtOneAndInABoxAtTenTimesItsPrice()
     {
         DocumentTotalsForm voucher = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
         Modals.Run(() => voucher.Show());
@@ -57,6 +59,8 @@ public class Issue36Tests : IDisposable
         Assert.False(grid.CurrentCell.ReadOnly);
         Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
         Assert.Equal(new object[] { 1m, 7m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292803198)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)) });
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292763996), "BOX"));
+        Assert.Equal(new object[] { 70m, 70m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292790349)) });
     }
 
     [Fact]
