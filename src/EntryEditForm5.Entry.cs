@@ -146,8 +146,10 @@ public sealed partial class EntryEditForm5
         this.defaultUnit = documentNo ?? string.Empty;
         this.numberSequence = new CodeTracker(this.companyId);
         this.itemsTable = CreateTable(-1292202852, LineTexts, LineAmounts);
-        // a typed line's quantity starts empty, which the item's code reads as 1
+        // a typed line's quantity starts empty, which the item's code reads as 1; its discount too, so
+        // that the item's code writing it (0 or not) works out the line's amount
         this.itemsTable.Columns[StringResolver.Get(-1292803198)].DefaultValue = DBNull.Value;
+        this.itemsTable.Columns[StringResolver.Get(-1292874886)].DefaultValue = DBNull.Value;
         this.itemsTable.Columns.Add(StringResolver.Get(-1292803230), typeof(int)).DefaultValue = 0;
         this.itemsTable.Columns.Add(StringResolver.Get(-1292744732), typeof(DateTime));
         foreach (string column in LedgerColumns)

@@ -259,6 +259,8 @@ public class EntryTests : IDisposable
             line[StringResolver.Get(-1292764032)] = "ITEM-" + price;
             line[StringResolver.Get(-1292764141)] = price;
             line[StringResolver.Get(-1292875567)] = 10m;
+            // no discount, as the item's code writes it (a line's discount starts empty)
+            line[StringResolver.Get(-1292874886)] = 0m;
             lines.Rows.Add(line);
         }
         // Typing the quantities prices the lines and their tax; the payment then adds up the sale.

@@ -36,7 +36,7 @@ public class Issue31Tests : IDisposable
         {
             form.Dispose();
         }
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
         Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM warehouse WHERE code = @p0; DELETE FROM item WHERE code = @p0", this.assembly);
     }
@@ -68,15 +68,33 @@ public class Issue31Tests : IDisposable
     }
 
     [Fact]
-    public void ASalesTypedLineComesAtThePriceOfTheShippedLevel()
+    public void ASalesTypedLinesComeAtThePriceOfTheShippedLevelAndAreTotalled()
     {
         EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
         Modals.Run(() => sale.Show());
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
         Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
-        Assert.Equal(7m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292764141)]);
-        // at quantity 1 (issue 37)
-        Assert.Equal(1m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292803198)]);
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        DataRow[] lines = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToArray();
+        Assert.Equal(new object[] { 7m, 7m }, lines.Select(line => line[StringResolver.Get(-1292764141)]));
+        // at quantity 1 (issue 37), each line's amount worked out when its code is typed (issue 40), and the payment page's totals
+        Assert.Equal(new object[] { 1m, 1m }, lines.Select(line => line[StringResolver.Get(-1292803198)]));
+        Assert.Equal(new object[] { 7m, 7m }, lines.Select(line => line[StringResolver.Get(-1292790349)]));
+        Assert.Equal(new object[] { 14m, 14m, 14m, 14m }, new[] { "subtotalEdit", "amountEdit", "totalEdit", "balanceEdit" }
+            .Select(box => ItemsTests.Field<TextEdit>(sale, box).EditValue));
+    }
+
+    [Fact]
+    public void ASalesTypedLineTakesTheItemsDiscountAtTheShippedLevel()
+    {
+        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, 'IDR', 10)", this.item);
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        DataRow line = ((DataTable)grid.DataSource).Rows[0];
+        Assert.Equal(10m, line[StringResolver.Get(-1292874886)]);
+        Assert.Equal(6.3m, line[StringResolver.Get(-1292790349)]);
     }
 
     [Fact]

@@ -67,16 +67,16 @@ public class Issue33Tests : IDisposable
         ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp").EditValue = this.customer;
         ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "typeComboBox").EditValue = this.store;
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
-        // Two lines: the item's code, then its quantity typed (2, which prices the line: the code sets it to 1 before the price), kept with Enter.
+        // Two lines: the item's code, then its quantity typed (1), kept with Enter.
         for (int line = 0; line < 2; line++)
         {
             Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
-            Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "2");
+            Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "1");
         }
         // A 10 % discount, taken with the % button, spreads the lines over their items (ComboBinder.Distribute), whose codes the check looks up.
         ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "percentEdit").EditValue = 10m;
         ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "recalcButton").PerformClick();
-        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "paidEdit").EditValue = 6.12m;
+        ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "paidEdit").EditValue = 3.06m;
         // Past the item check the sale's batch reaches the server, which refuses its hidden table.
         Assert.Equal(new[] { StringResolver.Get(-1292203743) },
             Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "refreshButton").PerformClick()));
