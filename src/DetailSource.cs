@@ -104,10 +104,12 @@ internal sealed partial class DetailSource
         return Give(this.Find(input, true, byBarcode, null), ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
     }
 
-    /// <summary>Looks the input up by code or barcode among the items of one type.</summary>
+    /// <summary>Looks the input up by code or barcode among the items of one type; the price at the price level (PriceAtLevel).</summary>
     public int FindItem(string input, string itemType, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category)
     {
-        return Give(this.Find(input, true, true, itemType), ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        int result = Give(this.Find(input, true, true, itemType), ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
+        price = this.PriceAtLevel(code, unit, price);
+        return result;
     }
 
     public int uxx(string input, bool byCode, bool byBarcode, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category)

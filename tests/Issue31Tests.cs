@@ -22,7 +22,7 @@ public class Issue31Tests : IDisposable
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
         Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 31')", this.customer);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 31', 'PCS', 1);"
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 31', 'PCS', 1, '-1292804136');"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
         Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of issue 31', 'PCS', '-1292827420');"
@@ -89,15 +89,20 @@ public class Issue31Tests : IDisposable
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
         Issue28Tests.TypeLine(view.GridControl, StringResolver.sen(-1292764032), this.assembly);
         view.FocusedRowHandle = 0;
-        object[] prices = null;
+        object[] prices = null, secondPrices = null;
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "detailsButton").PerformClick(), editor =>
         {
             DevExpress.XtraGrid.GridControl lines = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControlDetailPembelian");
             Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
             Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
             prices = ((DataTable)lines.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
+            // the second grid finds the items of its type (issue 40 item 5)
+            DevExpress.XtraGrid.GridControl second = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControl_Detail_Coa");
+            Issue28Tests.TypeLine(second, StringResolver.sen(-1292658218), this.item);
+            secondPrices = ((DataTable)second.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
             editor.DialogResult = DialogResult.Cancel;
         });
         Assert.Equal(new object[] { 7m, 7m }, prices);
+        Assert.Equal(new object[] { 7m }, secondPrices);
     }
 }
