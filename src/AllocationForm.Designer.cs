@@ -529,7 +529,7 @@ public sealed partial class AllocationForm : XtraForm
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
-        this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnLineCellValueChanged);
+        this.gridView.CellValueChanging += new CellValueChangedEventHandler(this.OnLineCellValueChanged);
         this.gridView.InvalidRowException += new InvalidRowExceptionEventHandler(this.HandleInvalidRow);
         this.gridView.ValidateRow += new ValidateRowEventHandler(this.ValidateRow);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.OnInitNewRow);

@@ -878,7 +878,7 @@ public sealed partial class CostingForm : XtraForm
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.HandleCellValueChanged);
-        this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
+        this.gridView.CellValueChanging += new CellValueChangedEventHandler(this.OnCellValueChanged);
         this.gridView.ValidateRow += new ValidateRowEventHandler(this.OnValidateRow);
         this.gridView.InvalidRowException += new InvalidRowExceptionEventHandler(this.OnInvalidRowException);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.OnValidateEditor);

@@ -250,7 +250,7 @@ public sealed partial class EntryEditForm5
         EntryLayout.PlaceColumn(this.remarkColumn, "remarkColumn", StringResolver.sen(-1292219442), true);
         this.categoryRepository.Name = "categoryRepository";
         this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnGridCellValueChanged);
-        this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.RecalculateRowTotals);
+        this.gridView.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.RecalculateRowTotals);
         this.gridView.ValidateRow += new DevExpress.XtraGrid.Views.Base.ValidateRowEventHandler(this.OnGridValidateRow);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.OnEditorValidating);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.OnGridInitNewRow);

@@ -990,7 +990,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnGridCellValueChanged);
-        this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
+        this.gridView.CellValueChanging += new CellValueChangedEventHandler(this.OnCellValueChanged);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.ValidateEditor);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.InitNewRow);
         this.gridView.ValidateRow += new ValidateRowEventHandler(this.ValidateRow);

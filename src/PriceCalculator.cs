@@ -131,7 +131,8 @@ internal sealed partial class PriceCalculator
     }
 
     public decimal GetUnitPrice(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
-    public decimal sey(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level, quantity); }
+    /// <summary>GetPrice as the line grids ask it, with their currency or price box's text as the level: an empty box is the price level in use.</summary>
+    public decimal sey(string item, string unit, string level, decimal quantity) { return this.GetPrice(item, unit, level.Length > 0 ? level : AppSettings.PriceLevel, quantity); }
 
     /// <summary>
     /// A line's price for a customer, as the forms pass it (item, customer, unit, quantity, the

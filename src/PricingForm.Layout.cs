@@ -1005,7 +1005,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 
         // handlers: the grid
         this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
-        this.gridView.CellValueChanged += new CellValueChangedEventHandler(this.HandleCellValueChanged);
+        this.gridView.CellValueChanging += new CellValueChangedEventHandler(this.HandleCellValueChanged);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.ValidateEditor);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.InitNewRow);
         this.gridView.ValidateRow += new ValidateRowEventHandler(this.ValidateRow);

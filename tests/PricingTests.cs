@@ -433,7 +433,7 @@ public class HandlerHostTests : FormDriver
     public void AnItemTypedInTheNameBoxBecomesALineAtItsListPriceAndThePercentDiscountTakesItsShareOff()
     {
         Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Widget', 'PCS', 0) ON CONFLICT (code) DO NOTHING;"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', '', 0, 840) "
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 840) "
             + "ON CONFLICT (item_code, unit, price_level, min_quantity) DO UPDATE SET price = 840", Item);
         HandlerHostForm form = NewForm();
         string name = null;
