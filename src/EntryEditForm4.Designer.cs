@@ -199,7 +199,7 @@ public sealed partial class EntryEditForm4
         // totals
         this.totalsPanel.Name = "totalsPanel";
         this.totalsPanel.Location = new Point(8, top);
-        this.totalsPanel.Size = new Size(740, 130);
+        this.totalsPanel.Size = new Size(740, 228);
         this.baseTotalEdit.Name = "baseTotalEdit";
         this.percentEdit.Name = "percentEdit";
         this.discountAmountEdit.Name = "discountAmountEdit";
@@ -216,7 +216,7 @@ public sealed partial class EntryEditForm4
             readOnly.Properties.ReadOnly = true;
         }
         this.Controls.Add(this.totalsPanel);
-        top += 138;
+        top += 236;
         this.percentEdit.Leave += new EventHandler(this.OnPercentChanged);
         this.amountEdit.Leave += new EventHandler(this.OnAmountChanged);
         this.discountAmountEdit.Leave += new EventHandler(this.OnDiscountAmountChanged);

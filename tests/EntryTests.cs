@@ -228,6 +228,11 @@ public class EntryTests : IDisposable
         Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "discountAmountEdit").EditValue);
         Assert.Equal(20m, Field<DevExpress.XtraEditors.TextEdit>(form, "unitsEdit").EditValue);
         Assert.Equal(200m, Field<DevExpress.XtraEditors.TextEdit>(form, "balanceEdit").EditValue);
+        // Each of the nine amount boxes lies inside the totals panel, where it can be seen.
+        DevExpress.XtraEditors.PanelControl panel = Field<DevExpress.XtraEditors.PanelControl>(form, "totalsPanel");
+        List<DevExpress.XtraEditors.TextEdit> amounts = panel.Controls.OfType<DevExpress.XtraEditors.TextEdit>().ToList();
+        Assert.Equal(9, amounts.Count);
+        Assert.All(amounts, amount => Assert.True(panel.ClientRectangle.Contains(amount.Bounds), amount.Name + " " + amount.Bounds));
         Field<DevExpress.XtraEditors.LookUpEdit>(form, "itemLookup").EditValue = "C1";
         // The invoice's tables are hidden strings, so the batch fails at the server and says why.
         List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "clearButton").PerformClick(), null);
