@@ -9,7 +9,8 @@ using Xunit;
 /// <summary>
 /// AllocationForm's typed lines (issue 37 item 1) and the sale's (EntryEditForm5) discount boxes
 /// (item 4) as the main window opens them, on an item whose price stands at the shipped price level
-/// (its own list price is another): each line comes at that level's price.
+/// (its own list price is another): each line comes at that level's price, and an allocation line
+/// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty (issue 43).
 /// </summary>
 public class Issue37Tests : IDisposable
 {
@@ -21,8 +22,8 @@ public class Issue37Tests : IDisposable
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
         Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
-            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7), (@p0, 'BOX', 'IDR', 0, 65)", this.item);
     }
 
     public void Dispose()
@@ -45,6 +46,24 @@ public class Issue37Tests : IDisposable
         Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
         Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
         Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292764141)]));
+        // The second line's unit cell changed in its editor to BOX, then back to PCS: its price and amount follow.
+        DataRow second = ((DataTable)grid.DataSource).Rows[1];
+        Modals.Run(() => TypeUnit(grid, 1, "BOX"));
+        Assert.Equal(new object[] { 65m, 65m }, new[] { second[StringResolver.sen(-1292764141)], second[StringResolver.sen(-1292790349)] });
+        Modals.Run(() => TypeUnit(grid, 1, "PCS"));
+        Assert.Equal(new object[] { 7m, 7m }, new[] { second[StringResolver.sen(-1292764141)], second[StringResolver.sen(-1292790349)] });
+    }
+
+    /// <summary>Types the unit into the unit cell of the grid's line at that index through the cell's editor, as a user picks it.</summary>
+    private static void TypeUnit(DataGridView grid, int line, string unit)
+    {
+        grid.Focus();
+        grid.CurrentCell = grid.Rows[line].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292763996)).Index];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = unit;
+        grid.NotifyCurrentCellDirty(true);
+        grid.EndEdit();
+        Application.DoEvents();
     }
 
     [Fact]
