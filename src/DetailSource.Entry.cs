@@ -9,8 +9,9 @@ internal sealed partial class DetailSource
     /// <summary>
     /// Looks the input up by code or barcode and shows it (Lookup): code, second code, name, unit,
     /// price (the item's price at the price level, else its list price), type, category and discount
-    /// (the item's first discount at the price level, GetCostBreakdown) come back. The item table
-    /// keeps no tax, colour, size, brand, unit levels, account or remark: those stay as they were.
+    /// (the item's first discount at the price level, GetCostBreakdown) come back, and the price again
+    /// as the line's base price (level2), which a unit change converts from. The item table keeps no
+    /// tax, colour, size, brand, other unit levels, account or remark: those stay as they were.
     /// </summary>
     public int uxx(string input, PictureEdit picture, LabelControl label, ref string code, ref string second, ref string name, ref string unit,
         ref decimal price, ref string type, string customer, string paymentKind, ref string category, DataHelper.LookupMode mode, bool showMessage,
@@ -23,6 +24,7 @@ internal sealed partial class DetailSource
         int result = this.Lookup(input, picture, label, ref code, ref second, ref name, ref unit, ref price, ref type, ref category, ref tax, ref unitGroup);
         decimal discount2 = 0m, discount3 = 0m, discount4 = 0m;
         new ComboBinder(this.connection).GetCostBreakdown(code, string.Empty, unit, string.Empty, price, ref discount, ref discount2, ref discount3, ref discount4, string.Empty);
+        level2 = price;
         return result;
     }
 

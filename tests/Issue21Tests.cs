@@ -121,13 +121,24 @@ public class Issue21Tests : FormDriver, IDisposable
     [Fact]
     public void TheInvoiceEditorOpenedFromTheMenuAsksForTheAccountBeforeLoadingFromADocumentAndTakesAnItemCodeAsALineOfOne()
     {
+        Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'BOX', 'IDR', 0, 280)", Item);
         DocumentEditorForm form = new DocumentEditorForm(AccountTypes.accn);
         string line = null;
+        object box = null;
         this.WhenShown(f => f == form, f => Click(f, "newButton"), f =>
         {
             Click(f, "addLineButton");
             TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
             line = Focused(f, "gridView", -1292782629) + " " + Focused(f, "gridView", -1292803198) + " " + Focused(f, "gridView", -1292790349);
+            // kept with Enter, its unit cell typed: a box of ten
+            DataGridView grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GridControl;
+            Issue26Tests.Press(grid, Keys.Return);
+            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292763996)).Index];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "BOX";
+            grid.EndEdit();
+            box = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GetRowCellValue(0, StringResolver.sen(-1292764141));
             f.Close();
         });
 
@@ -135,6 +146,8 @@ public class Issue21Tests : FormDriver, IDisposable
 
         Assert.Equal("-1292191123", this.messages[0]);
         Assert.Equal("Gear 1 30.00", line);
+        // a box of ten at its price at the price level (issue 43), with the invoice's name box empty
+        Assert.Equal(280m, box);
     }
 
     [Fact]
