@@ -9,7 +9,8 @@ using Xunit;
 /// The grid stand-in's keys as a key press reaches the focused control (issue 36): Escape after a
 /// refused item code drops the new line and keeps the grid focused on the fresh one, and Ctrl+Home
 /// in an empty list does nothing. The line typed then, changed to a box of ten, comes at ten times its
-/// price (issue 40).
+/// price (issue 40). Kept with Enter, it stays the only line after Ctrl+End's close prompt is
+/// cancelled: the empty new line is no line (issue 44).
 /// </summary>
 public class Issue36Tests : IDisposable
 {
@@ -40,7 +41,7 @@ public class Issue36Tests : IDisposable
     }
 
     [Fact]
-    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodeComesAtOneAndInABoxAtTenTimesItsPrice()
+    public void EscapeTwiceAfterARefusedCodeDropsTheLineAndTheNextCodeComesAtOneAndInABoxAtTenTimesItsPriceAndStaysAfterACancelledClose()
     {
         DocumentTotalsForm voucher = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
         Modals.Run(() => voucher.Show());
@@ -61,6 +62,14 @@ public class Issue36Tests : IDisposable
         Assert.Equal(new object[] { 1m, 7m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292803198)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)) });
         Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292763996), "BOX"));
         Assert.Equal(new object[] { 70m, 70m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292790349)) });
+        // Ctrl+End on the empty new line that Enter leaves, Cancel on the close prompt; then a row
+        // click and the next code (Ctrl+End goes to the hidden last column, under Mono no cell).
+        Press(voucher, Keys.Enter);
+        Assert.Equal(StringResolver.sen(-1292800074), Modals.Run(() => Press(voucher, Keys.Control | Keys.End)).Last());
+        grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(column => column.DataPropertyName == code).Index];
+        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Press(voucher, Keys.Enter);
+        Assert.Equal(new object[] { 70m, 7m }, ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292790349)]));
     }
 
     [Fact]

@@ -126,9 +126,11 @@ namespace DevExpress.XtraGrid
         /// Enter or Down on the new item row commits it, Escape out of its cells drops it; a fresh
         /// new item row follows. Escape that closes a cell editor leaves the keyboard focus on the
         /// grid (Mono's CancelEdit leaves it on no control), so the next Escape reaches it too.
-        /// Home in a grid with no rows does nothing. A key is processed before the message loop
-        /// guards its handlers: an exception of a handler that the key runs goes to the
-        /// ThreadException handler, as one in a handled message does.
+        /// Home in a grid with no rows does nothing. A key that Mono moves to no cell (End or Ctrl+End
+        /// with the last column hidden) leaves the current cell where it was, so the untouched new
+        /// item row is still dropped when left. A key is processed before the message loop guards its
+        /// handlers: an exception of a handler that the key runs goes to the ThreadException handler,
+        /// as one in a handled message does.
         /// A grid disposed by the key's own handler (its form closed) takes the key no further.
         /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
@@ -143,9 +145,12 @@ namespace DevExpress.XtraGrid
                     return true;
                 if (e.KeyCode == Keys.Home && this.Rows.Count == 0)
                     return true;
+                Point cell = this.CurrentCellAddress;
                 bool processed = base.ProcessDataGridViewKey(e);
                 if (processed && e.KeyData == Keys.Escape)
                     this.Focus();
+                if (cell.X >= 0 && this.CurrentCellAddress.X < 0 && cell.Y < this.Rows.Count)
+                    this.CurrentCell = this.Rows[cell.Y].Cells[cell.X];
                 return processed;
             }
             catch (Exception error)
