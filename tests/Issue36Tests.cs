@@ -10,7 +10,7 @@ using Xunit;
 /// refused item code drops the new line and keeps the grid focused on the fresh one, and Ctrl+Home
 /// in an empty list does nothing. The line typed then, changed to a box of ten, comes at ten times its
 /// price (issue 40). Kept with Enter, it stays the only line after Ctrl+End's close prompt is
-/// cancelled: the empty new line is no line (issue 44).
+/// cancelled, and the lines stay as they are after a line is removed: the empty new line is no line (issue 44).
 /// </summary>
 public class Issue36Tests : IDisposable
 {
@@ -69,6 +69,14 @@ public class Issue36Tests : IDisposable
         grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(column => column.DataPropertyName == code).Index];
         Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
         Press(voucher, Keys.Enter);
+        Assert.Equal(new object[] { 70m, 7m }, ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292790349)]));
+        // A third line; the second removed from the context menu (Yes), then a click on the first:
+        // the empty new line is still no line.
+        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Press(voucher, Keys.Enter);
+        grid.CurrentCell = grid.Rows[1].Cells[grid.CurrentCell.ColumnIndex];
+        Modals.Run(() => voucher.ContextMenuStrip.Items.Cast<ToolStripItem>().First(command => command.Text == "Remove line").PerformClick(), DialogResult.Yes);
+        grid.CurrentCell = grid.Rows[0].Cells[grid.CurrentCell.ColumnIndex];
         Assert.Equal(new object[] { 70m, 7m }, ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292790349)]));
     }
 

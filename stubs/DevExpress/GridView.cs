@@ -415,6 +415,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                         row.Delete();
                     }
                 }
+                // The binding may have moved onto the untouched new item row while the current cell
+                // stays on a line: dropped here (a fresh one follows), the next move cannot save it empty.
+                if (this.newItemRow != null && !this.newItemRowEdited)
+                {
+                    this.newItemRow.CancelEdit();
+                    this.newItemRow = null;
+                }
                 // Mono leaves the current cell's address where its row stood before the rows above it went.
                 if (this.grid.CurrentCell != null)
                     this.grid.CurrentCell = this.grid.CurrentCell;
