@@ -134,10 +134,7 @@ public class Issue21Tests : FormDriver, IDisposable
             // kept with Enter, its unit cell typed: a box of ten
             DataGridView grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GridControl;
             Issue26Tests.Press(grid, Keys.Return);
-            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292763996)).Index];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = "BOX";
-            grid.EndEdit();
+            Issue37Tests.TypeUnit(grid, 0, "BOX");
             box = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GetRowCellValue(0, StringResolver.sen(-1292764141));
             f.Close();
         });

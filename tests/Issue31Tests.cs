@@ -97,10 +97,7 @@ public class Issue31Tests : IDisposable
         Assert.Equal(6.3m, line[StringResolver.Get(-1292790349)]);
         // In a box of ten (issue 43) the line comes at ten times its price, converted from its base price.
         Issue22Tests.Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10)", this.item);
-        grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.Get(-1292763996)).Index];
-        grid.BeginEdit(true);
-        grid.EditingControl.Text = "BOX";
-        grid.EndEdit();
+        Issue37Tests.TypeUnit(grid, 0, "BOX");
         Assert.Equal(70m, line[StringResolver.Get(-1292764141)]);
     }
 

@@ -55,7 +55,7 @@ public class Issue37Tests : IDisposable
     }
 
     /// <summary>Types the unit into the unit cell of the grid's line at that index through the cell's editor, as a user picks it.</summary>
-    private static void TypeUnit(DataGridView grid, int line, string unit)
+    internal static void TypeUnit(DataGridView grid, int line, string unit)
     {
         grid.Focus();
         grid.CurrentCell = grid.Rows[line].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292763996)).Index];
