@@ -66,7 +66,7 @@ internal sealed partial class PriceCalculator
 
     public decimal CalculateVat(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateTax(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
-    public decimal CalculatePrice(string item, string unit, string level, decimal quantity) { return this.sey(item, unit, level, quantity); }
+    public decimal CalculatePrice(string item, string unit, string customer, decimal quantity) { return this.GetPrice(item, unit, AppSettings.PriceLevel, quantity); }
     public decimal ConvertQuantity(decimal price, decimal units) { return this.PerBaseUnit(price, units); }
 
     /// <summary>

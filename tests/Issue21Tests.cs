@@ -12,6 +12,7 @@ public class Issue21Tests : FormDriver, IDisposable
 {
     private const string Item = "I21T-ITEM";
     private const string Store = "I21T-W";
+    private const string Customer = "I21T-C";
 
     public Issue21Tests()
     {
@@ -26,6 +27,7 @@ public class Issue21Tests : FormDriver, IDisposable
     {
         Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
             + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", Item);
+        Sql("DELETE FROM party WHERE code = @p0; DELETE FROM account WHERE code = @p0", Customer);
         Sql("DELETE FROM warehouse WHERE code = @p0", Store);
         base.Dispose();
     }
@@ -122,10 +124,12 @@ public class Issue21Tests : FormDriver, IDisposable
     public void TheInvoiceEditorOpenedFromTheMenuAsksForTheAccountBeforeLoadingFromADocumentAndTakesAnItemCodeAsALineOfOne()
     {
         Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10);"
-            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'BOX', 'IDR', 0, 280)", Item);
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'BOX', 'IDR', 0, 280);"
+            + "INSERT INTO party (kind, code, name) VALUES ('customer', @p1, 'Buyer'); INSERT INTO account (code, name, currency) VALUES (@p1, 'Buyer', 'IDR')", Item, Customer);
         DocumentEditorForm form = new DocumentEditorForm(AccountTypes.accn);
         string line = null;
         object box = null;
+        object[] withAccount = null;
         this.WhenShown(f => f == form, f => Click(f, "newButton"), f =>
         {
             Click(f, "addLineButton");
@@ -135,7 +139,14 @@ public class Issue21Tests : FormDriver, IDisposable
             DataGridView grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GridControl;
             Issue26Tests.Press(grid, Keys.Return);
             Issue37Tests.TypeUnit(grid, 0, "BOX");
-            box = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GetRowCellValue(0, StringResolver.sen(-1292764141));
+            DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView");
+            box = view.GetRowCellValue(0, StringResolver.sen(-1292764141));
+            // with an account chosen (its name fills the name box): back to PCS, then BOX again
+            Edit(f, "accountLookUp").EditValue = Customer;
+            Issue37Tests.TypeUnit(grid, 0, "PCS");
+            object pieces = view.GetRowCellValue(0, StringResolver.sen(-1292764141));
+            Issue37Tests.TypeUnit(grid, 0, "BOX");
+            withAccount = new[] { Get<Control>(f, "accountNameEdit").Text, pieces, view.GetRowCellValue(0, StringResolver.sen(-1292764141)) };
             f.Close();
         });
 
@@ -143,8 +154,10 @@ public class Issue21Tests : FormDriver, IDisposable
 
         Assert.Equal("-1292191123", this.messages[0]);
         Assert.Equal("Gear 1 30.00", line);
-        // a box of ten at its price at the price level (issue 43), with the invoice's name box empty
+        // a box of ten at its price at the price level (issue 43), with the invoice's name box empty,
+        // and with an account chosen too (issue 49)
         Assert.Equal(280m, box);
+        Assert.Equal(new object[] { "Buyer", 30m, 280m }, withAccount);
     }
 
     [Fact]
