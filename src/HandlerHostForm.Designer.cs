@@ -969,7 +969,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         // the reports, views and value editors that no button carries: the form's right-click menu
         ContextMenuStrip commands = new ContextMenuStrip(this.components);
         EventHandler[] actions = { this.OnReportUzlClick, this.OnReportUzmClick, this.OnSearchOpen, this.OnReportVaoClick,
-            this.OnReportUzpClick, this.OnReportUzqClick, this.OnReportUzrClick, this.OnKeyPreviewEnable, this.OnReportUzsClick,
+            this.OnReportUzpClick, this.OnReportUzqClick, this.OnReportUzsClick,
             this.OnReportUztClick, this.OnReportUzuClick, this.OnReportUzyClick, this.OnReportVafClick, this.OnReportVagClick,
             this.OnReportVahClick, this.OnReportVaiClick, this.OnReportVakClick, this.OnReportVanClick, this.OnReportVajClick,
             this.OnReportVapClick, this.OnReportVapSecondClick, this.OnReportVapThirdClick, this.OnReportVapFourthClick,
@@ -998,6 +998,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         this.gridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(this.OnSelectionChanged);
         this.gridView.RowUpdated += new RowObjectEventHandler(this.OnRowEdited);
         this.entryGrid.KeyDown += new KeyEventHandler(this.OnDeleteKeyDown);
+        this.entryGrid.Enter += new EventHandler(this.OnReportUzrClick);
+        this.entryGrid.Leave += new EventHandler(this.OnKeyPreviewEnable);
         this.mainTabs.SelectedPageChanged += new TabPageChangedEventHandler(this.OnTabChanged);
 
         // the header

@@ -984,7 +984,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         // the view and note commands that no button carries: the form's right-click menu
         ContextMenuStrip commands = new ContextMenuStrip(this.components);
         EventHandler[] actions = { this.OpenSupplierView, this.OpenLedgerView, this.OpenAccountView, this.OpenStockView,
-            this.OpenPriceView, this.OpenBudgetView, this.OpenReportView, this.OpenInvoiceView, this.OpenOrderView,
+            this.OpenPriceView, this.OpenBudgetView, this.OpenInvoiceView, this.OpenOrderView,
             this.OpenReceiptView, this.OpenReturnView, this.OpenTransferView, this.OpenAdjustView, this.OpenCountView,
             this.OpenPaymentView, this.OpenDispatchView, this.OpenCreditView, this.OpenDebitView, this.OpenJournalView,
             this.OpenGeneralView, this.OpenSummaryView, this.OpenDetailView, this.OpenAuditView, this.OpenEmptyPageOne,
@@ -993,7 +993,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
             this.OpenProfitView, this.EditFirstNote, this.EditSecondNote, this.EditThirdNote, this.EditFourthNote,
             this.EditSourceCode, this.EditItemSelection, this.SaveRecord, this.SaveRecord2, this.SaveAllLines,
             this.OpenSelectionDialog, this.OpenVanHelp, this.RefreshItems, this.HandleSaveClick, this.HandleRefreshClick,
-            this.ClearFilter, this.RecalculateAll, this.OnNoOpClicked, this.IgnoreEvent, this.EnableKeyPreview };
+            this.ClearFilter, this.RecalculateAll, this.OnNoOpClicked, this.IgnoreEvent };
         foreach (EventHandler action in actions)
         {
             ToolStripMenuItem item = new ToolStripMenuItem(action.Method.Name);
@@ -1013,6 +1013,8 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         this.gridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(this.OnSelectionChanged);
         this.gridView.RowUpdated += new RowObjectEventHandler(this.HandleRowObjectChanged);
         this.grid.KeyDown += new KeyEventHandler(this.HandleDeleteKey);
+        this.grid.Enter += new EventHandler(this.OpenReportView);
+        this.grid.Leave += new EventHandler(this.EnableKeyPreview);
         this.aany.SelectedPageChanged += new TabPageChangedEventHandler(this.HandleTabPageChanged);
 
         // the header

@@ -47,15 +47,9 @@ public class Issue36PricingTests : IDisposable
     [Fact]
     public void AStoredLineKeepsItsValuesWhenItsCodeCellIsEnteredAndItsDeleteAnsweredNo()
     {
-        PricingForm form = new PricingForm(AccessChecker.AccessLevel2, AccountTypes.accz);
-        Modals.Run(() => form.Show());
-        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "bankEdit").EditValue = this.store;
+        PricingForm form = this.OpenWithTheTwoLines();
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
         string code = StringResolver.sen(-1292764032);
-        foreach (string item in this.items)
-        {
-            Issue28Tests.TypeLine(grid, code, item);
-        }
         DataRow line = ((DataTable)grid.DataSource).Rows[1];
         object[] typed = line.ItemArray;
         // Two clicks from the new row into the code cell of line 2 open its editor on its code.
@@ -70,5 +64,32 @@ public class Issue36PricingTests : IDisposable
         DevExpress.XtraEditors.SimpleButton delete = ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(form, "lineDeleteButton");
         Assert.Equal(new[] { StringResolver.sen(-1292794777) }, Modals.Run(() => { delete.Focus(); delete.PerformClick(); }, DialogResult.No));
         Assert.Equal(typed, line.ItemArray);
+    }
+
+    /// <summary>
+    /// End pressed in the grid on a kept line (issue 48): the form's shortcut runs once, not from the
+    /// form's key preview and the grid's KeyDown both: one delete prompt, and Yes removes one line.
+    /// </summary>
+    [Fact]
+    public void EndInTheGridAsksOnceAndYesRemovesOneLine()
+    {
+        PricingForm form = this.OpenWithTheTwoLines();
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
+        grid.CurrentCell = grid.Rows[0].Cells[grid.CurrentCell.ColumnIndex];
+        Assert.Equal(new[] { StringResolver.sen(-1292794777) }, Modals.Run(() => Issue36Tests.Press(form, Keys.End), DialogResult.Yes));
+        Assert.Single(((DataTable)grid.DataSource).Rows);
+    }
+
+    /// <summary>PricingForm as the main window opens it, in the test's store, with the two items typed as its lines.</summary>
+    private PricingForm OpenWithTheTwoLines()
+    {
+        PricingForm form = new PricingForm(AccessChecker.AccessLevel2, AccountTypes.accz);
+        Modals.Run(() => form.Show());
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "bankEdit").EditValue = this.store;
+        foreach (string item in this.items)
+        {
+            Issue28Tests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid"), StringResolver.sen(-1292764032), item);
+        }
+        return form;
     }
 }
