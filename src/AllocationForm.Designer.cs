@@ -541,6 +541,8 @@ public sealed partial class AllocationForm : XtraForm
         this.gridView.RowCellClick += new RowCellClickEventHandler(this.OnRowCellClick);
         this.gridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(this.OnSelectionChanged);
         this.itemsGrid.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
+        this.itemsGrid.Enter += new EventHandler(this.OnMenuCommand7Click);
+        this.itemsGrid.Leave += new EventHandler(this.OnKeyPreviewEnable);
 
         // the header editors: a hint on entering (the OnMenuCommand handlers), their changes
         this.codeEdit.Enter += new EventHandler(this.OnMenuCommand1Click);

@@ -295,6 +295,8 @@ public sealed partial class ItemEntryForm2 : XtraForm
         this.gridView.InvalidRowException += this.SuppressRowException;
         this.gridView.PopupMenuShowing += this.DisablePopupMenu;
         this.gridView.KeyDown += this.HandleGridKeyDown;
+        this.itemGrid.Enter += this.ShowSettingsHelp;
+        this.itemGrid.Leave += this.EnableKeyPreview;
         this.KeyDown += this.HandleFunctionKeys;
         this.FormClosing += this.ConfirmClosing;
         this.Activated += this.RefreshOnActivate;
