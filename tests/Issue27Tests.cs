@@ -12,7 +12,8 @@ using Xunit;
 /// <summary>
 /// The document forms of issue 27 as the main window opens them, on items priced at the shipped
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
-/// the test's own: lines typed and kept at their prices, a new document after a discarded one, a
+/// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
+/// and dropped with Escape leave no line, issue 50), a new document after a discarded one, a
 /// fresh invoice closed.
 /// </summary>
 public class Issue27Tests : IDisposable
@@ -66,14 +67,26 @@ public class Issue27Tests : IDisposable
         {
             Issue22Tests.Type(grid, StringResolver.Get(-1292764032), item);
             typed.Add(view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292764141)));
-            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
             Issue22Tests.Type(grid, StringResolver.Get(-1292763996), "PCS");
-            Assert.NotNull(grid.DataSource);
+            // The quantity last: Enter keeps the line and leaves the new line's quantity cell current.
+            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
+            Issue36Tests.Press(form, Keys.Enter);
         }
         Assert.Equal(new object[] { 5m, 12m }, typed);
-        DataTable lines = (DataTable)grid.DataSource;
-        Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00" },
-            lines.Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292803198)] + " " + line[StringResolver.Get(-1292764141)]));
+        // Letters in the new line's quantity cell are refused on Tab; Escape drops them, Escape
+        // again the new line: the kept lines stay as they are, and the next code is taken.
+        Issue36Tests.Type(form, "abc");
+        Issue36Tests.Press(form, Keys.Tab);
+        Assert.True(grid.IsCurrentCellInEditMode);
+        Issue36Tests.Press(form, Keys.Escape);
+        Issue36Tests.Press(form, Keys.Escape);
+        Func<IEnumerable<string>> lines = () => ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)]
+            + " " + line[StringResolver.Get(-1292803198)] + " " + line[StringResolver.Get(-1292764141)]);
+        Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00" }, lines());
+        Assert.Equal(3, grid.Rows.Count);
+        Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.pen);
+        Issue36Tests.Press(form, Keys.Enter);
+        Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00", this.pen + " 0 5.00" }, lines());
         // Leaving the rate box reprices the lines and totals them.
         ItemsTests.Field<TextEdit>(form, "amountEdit").Focus();
         ItemsTests.Field<TextEdit>(form, "documentCodeEdit").Focus();

@@ -116,6 +116,22 @@ public class Issue36Tests : IDisposable
         Application.DoEvents();
     }
 
+    /// <summary>
+    /// The text typed key by key: each key's key-down message as <see cref="Press"/> delivers it,
+    /// then its character to the control that has the focus then (a cell's editor, once it opens).
+    /// </summary>
+    internal static void Type(Control form, string text)
+    {
+        foreach (char key in text)
+        {
+            Press(form, (Keys)char.ToUpperInvariant(key));
+            Control focused = FocusedIn(form);
+            Message message = Message.Create(focused.Handle, 0x102, (IntPtr)key, IntPtr.Zero);
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+            Application.DoEvents();
+        }
+    }
+
     private static Control FocusedIn(Control control)
     {
         if (control.Focused)

@@ -148,6 +148,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                     value = Convert.ChangeType(value, this.ValueType, CultureInfo.CurrentCulture);
                 return value;
             }
+            // An emptied cell of a number or date field holds no value (the field refuses the empty text).
+            DataView rows = this.DataGridView is GridControl ? ((GridControl)this.DataGridView).DataViewOf() : null;
+            DataColumn field = rows != null ? rows.Table.Columns[this.OwningColumn.DataPropertyName] : null;
+            if (string.Empty.Equals(formattedValue) && field != null && field.DataType.IsValueType)
+                return DBNull.Value;
             DataGridViewCellStyle plain = new DataGridViewCellStyle(cellStyle);
             plain.Format = string.Empty;
             return base.ParseFormattedValue(formattedValue, plain, formattedValueTypeConverter, valueTypeConverter);

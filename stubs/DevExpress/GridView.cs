@@ -1306,8 +1306,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// A value the cell cannot take is shown as the cell's error instead of a dialog; an
-        /// exception of a ValidatingEditor handler is thrown on, as a handler's exception is.
+        /// A value the cell cannot take (Mono raises DataError only for a commit) is shown as the
+        /// cell's error instead of a dialog, and the row stays the one being edited, as after a
+        /// refused ValidatingEditor; an exception of a ValidatingEditor handler is thrown on, as a
+        /// handler's exception is.
         /// </summary>
         void OnDataError(object sender, DataGridViewDataErrorEventArgs e)
         {
@@ -1315,6 +1317,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.validatorRunning = false;
             if (e.ThrowException)
                 return;
+            this.grid.EditRefused = true;
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Exception != null)
                 this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = e.Exception.Message;
         }
