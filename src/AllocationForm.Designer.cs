@@ -363,6 +363,8 @@ public sealed partial class AllocationForm : XtraForm
         LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292194179);
         LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292194294);
         LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292194277, -1292127633, -1292127617, -1292202894, -1292127650);
+        // a typed line's loaded quantity is 0 (a loaded line takes its own): the line delete reads it as a number
+        this.entryTable.Columns[StringResolver.sen(-1292127617)].DefaultValue = 0m;
         LineFormLayout.AddColumns(this.entryTable, typeof(DateTime), -1292744732);
         LineFormLayout.AddColumns(this.entryTable, typeof(string), -1292660283, -1292745024);
         LineFormLayout.AddColumns(this.entryTable, typeof(decimal), -1292203008, -1292534219);

@@ -10,7 +10,8 @@ using Xunit;
 /// AllocationForm's typed lines (issue 37 item 1) and the sale's (EntryEditForm5) discount boxes
 /// (item 4) as the main window opens them, on an item whose price stands at the shipped price level
 /// (its own list price is another): each line comes at that level's price, and an allocation line
-/// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty (issue 43).
+/// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty (issue 43); a typed
+/// line removed with Delete line leaves the other and the totals follow.
 /// </summary>
 public class Issue37Tests : IDisposable
 {
@@ -52,6 +53,13 @@ public class Issue37Tests : IDisposable
         Assert.Equal(new object[] { 65m, 65m }, new[] { second[StringResolver.sen(-1292764141)], second[StringResolver.sen(-1292790349)] });
         Modals.Run(() => TypeUnit(grid, 1, "PCS"));
         Assert.Equal(new object[] { 7m, 7m }, new[] { second[StringResolver.sen(-1292764141)], second[StringResolver.sen(-1292790349)] });
+        // The first line chosen and removed with Delete line, its question answered Yes: the second is left, and the totals follow.
+        DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+        view.FocusedRowHandle = 0;
+        view.SelectRow(0);
+        Assert.Single(Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "deleteButton").PerformClick(), DialogResult.Yes));
+        Assert.Equal(new[] { second }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>());
+        Assert.Equal(7m, ItemsTests.Field<TextEdit>(form, "subtotalEdit").EditValue);
     }
 
     /// <summary>Types the unit into the unit cell of the grid's line at that index through the cell's editor, as a user picks it.</summary>
