@@ -13,7 +13,8 @@ using Xunit;
 /// The document forms of issue 27 as the main window opens them, on items priced at the shipped
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
 /// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
-/// and dropped with Escape leave no line, issue 50), a new document after a discarded one, a
+/// and dropped with Escape leave no line, issue 50; an emptied kept quantity keeps the line's price,
+/// issue 53), a new document after a discarded one, a
 /// fresh invoice closed.
 /// </summary>
 public class Issue27Tests : IDisposable
@@ -91,6 +92,25 @@ public class Issue27Tests : IDisposable
         ItemsTests.Field<TextEdit>(form, "amountEdit").Focus();
         ItemsTests.Field<TextEdit>(form, "documentCodeEdit").Focus();
         Assert.Equal(34m, ItemsTests.Field<TextEdit>(form, "rateEdit").EditValue);
+        // Letters in a kept line's quantity are refused; Escape gives its value back, without the
+        // error mark. Then emptied, Tab, a click on another row: no message, and the line keeps
+        // its code and its price at quantity 0 (issue 53).
+        int quantity = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.Get(-1292803198)).Index;
+        grid.Focus();
+        grid.CurrentCell = grid.Rows[1].Cells[quantity];
+        Issue36Tests.Type(form, "abc");
+        Issue36Tests.Press(form, Keys.Tab);
+        Issue36Tests.Press(form, Keys.Escape);
+        Assert.Equal(new[] { "2", string.Empty }, new[] { lines().ElementAt(1).Split(' ')[1], grid.CurrentCell.ErrorText });
+        Assert.Empty(Modals.Run(() =>
+        {
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = string.Empty;
+            grid.NotifyCurrentCellDirty(true);
+            Issue36Tests.Press(form, Keys.Tab);
+            grid.CurrentCell = grid.Rows[0].Cells[quantity];
+        }));
+        Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 0 12.00", this.pen + " 0 5.00" }, lines());
     }
 
     [Fact]

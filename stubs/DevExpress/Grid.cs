@@ -110,6 +110,9 @@ namespace DevExpress.XtraGrid
         /// <summary>A refused cell edit: the next binding look-up (the one that would save the row being edited) finds none.</summary>
         internal bool EditRefused;
 
+        /// <summary>The cell marked with the error of a value it refused: Escape, which gives the cell its value back, clears the mark.</summary>
+        internal DataGridViewCell RefusedCell;
+
         public override BindingContext BindingContext
         {
             get
@@ -125,7 +128,8 @@ namespace DevExpress.XtraGrid
         /// <summary>
         /// Enter or Down on the new item row commits it, Escape out of its cells drops it; a fresh
         /// new item row follows. Escape that closes a cell editor leaves the keyboard focus on the
-        /// grid (Mono's CancelEdit leaves it on no control), so the next Escape reaches it too.
+        /// grid (Mono's CancelEdit leaves it on no control), so the next Escape reaches it too, and
+        /// clears the error mark of a value the cell refused.
         /// Home in a grid with no rows does nothing. A key that Mono moves to no cell (End or Ctrl+End
         /// with the last column hidden) leaves the current cell where it was, so the untouched new
         /// item row is still dropped when left. A key is processed before the message loop guards its
@@ -148,7 +152,12 @@ namespace DevExpress.XtraGrid
                 Point cell = this.CurrentCellAddress;
                 bool processed = base.ProcessDataGridViewKey(e);
                 if (processed && e.KeyData == Keys.Escape)
+                {
                     this.Focus();
+                    if (this.RefusedCell != null)
+                        this.RefusedCell.ErrorText = string.Empty;
+                    this.RefusedCell = null;
+                }
                 if (cell.X >= 0 && this.CurrentCellAddress.X < 0 && cell.Y < this.Rows.Count)
                     this.CurrentCell = this.Rows[cell.Y].Cells[cell.X];
                 return processed;

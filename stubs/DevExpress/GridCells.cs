@@ -148,11 +148,18 @@ namespace DevExpress.XtraGrid.Views.Grid
                     value = Convert.ChangeType(value, this.ValueType, CultureInfo.CurrentCulture);
                 return value;
             }
-            // An emptied cell of a number or date field holds no value (the field refuses the empty text).
+            // An emptied cell of a number field that held a number takes that type's 0; one that held
+            // no value, and an emptied date cell, hold none (the field refuses the empty text).
             DataView rows = this.DataGridView is GridControl ? ((GridControl)this.DataGridView).DataViewOf() : null;
             DataColumn field = rows != null ? rows.Table.Columns[this.OwningColumn.DataPropertyName] : null;
             if (string.Empty.Equals(formattedValue) && field != null && field.DataType.IsValueType)
+            {
+                TypeCode type = Type.GetTypeCode(field.DataType);
+                object held = this.RowIndex >= 0 ? this.GetValue(this.RowIndex) : null;
+                if (type >= TypeCode.SByte && type <= TypeCode.Decimal && held != null && !(held is DBNull))
+                    return Convert.ChangeType(0, field.DataType, CultureInfo.InvariantCulture);
                 return DBNull.Value;
+            }
             DataGridViewCellStyle plain = new DataGridViewCellStyle(cellStyle);
             plain.Format = string.Empty;
             return base.ParseFormattedValue(formattedValue, plain, formattedValueTypeConverter, valueTypeConverter);

@@ -1319,7 +1319,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             this.grid.EditRefused = true;
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Exception != null)
-                this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = e.Exception.Message;
+            {
+                this.grid.RefusedCell = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                this.grid.RefusedCell.ErrorText = e.Exception.Message;
+            }
         }
 
         #endregion
