@@ -934,6 +934,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!args.Valid)
             {
                 cell.ErrorText = string.IsNullOrEmpty(args.ErrorText) ? "Invalid value" : args.ErrorText;
+                this.grid.RefusedCell = cell;
                 e.Cancel = true;
                 // The row stays the one being edited: the grid would save it on a refused edit.
                 this.grid.EditRefused = true;
