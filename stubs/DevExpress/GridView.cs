@@ -941,6 +941,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             cell.ErrorText = string.Empty;
+            if (this.grid.RefusedCell == cell)
+                this.grid.RefusedCell = null;
             this.hasValidatedValue = true;
             this.validatedValue = args.Value;
         }
