@@ -347,9 +347,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         this.gridControl.TabIndex = 1;
         this.gridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
         this.gridView});
-        this.gridControl.Enter += new System.EventHandler(this.OnFieldEntered);
+        this.gridControl.Enter += new System.EventHandler(this.miErrorLog_Click);
         this.gridControl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnGridKeyDown);
         this.gridControl.Leave += new System.EventHandler(this.OnTotalsRequested);
+        this.gridControl.Leave += new System.EventHandler(this.miLanguage_Click);
         // 
         // gridView
         // 

@@ -322,12 +322,12 @@ public sealed partial class DocumentEntryForm
         this.weightLabel.Text = quantity.ToString("N" + AppSettings.ajll);
     }
 
-    /// <summary>The delete and line buttons as the mode allows (New stays on: it refuses itself while a document is open).</summary>
+    /// <summary>The save, delete and line buttons as the mode allows (New stays on: it refuses itself while a document is open; save is off in View).</summary>
     private void UpdateButtonState()
     {
         bool loaded = this.editMode == DataHelper.EditMode.Add || this.editMode == DataHelper.EditMode.New || this.editMode == DataHelper.EditMode.Edit
             || this.editMode == DataHelper.EditMode.Update || this.editMode == DataHelper.EditMode.View;
-        this.printButton.Enabled = loaded;
+        this.printButton.Enabled = loaded && this.editMode != DataHelper.EditMode.View;
         this.importButton.Enabled = loaded;
         this.detailsButton.Enabled = loaded;
         this.reportButton2.Enabled = loaded;

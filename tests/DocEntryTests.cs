@@ -169,6 +169,31 @@ public class DocEntryTests : FormDriver
         Assert.Equal(string.Empty, customer);
     }
 
+    /// <summary>
+    /// A shortcut key pressed in the line grid of a form with a line (issue 56) runs once, though the
+    /// form previews keys: F9 refuses the second new document once, F12 asks once and Yes leaves the
+    /// form in View, where its save (printButton, F12) is off and asks nothing.
+    /// </summary>
+    [Fact]
+    public void AShortcutInTheLineGridRunsOnceAndTheSaveIsOffInView()
+    {
+        DocumentEntryForm form = NewForm();
+        Modals.Run(() => form.Show());
+        Click(form, "runButton");
+        DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(form, "gridControl");
+        AddLine((DataTable)grid.DataSource, "ITEM-1", 2m, 12.5m);
+        grid.Focus();
+
+        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => Issue36Tests.Press(form, Keys.F9)));
+        grid.Focus();
+        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => Issue36Tests.Press(form, Keys.F12), DialogResult.Yes));
+        Assert.Equal("View", Get<object>(form, "editMode").ToString());
+        Assert.False(Get<Control>(form, "printButton").Enabled);
+        grid.Focus();
+        Assert.Empty(Modals.Run(() => Issue36Tests.Press(form, Keys.F12)));
+        form.Dispose();
+    }
+
     private static void AddLine(DataTable lines, string item, decimal quantity, decimal price)
     {
         DataRow row = lines.NewRow();
