@@ -182,15 +182,12 @@ public class DocEntryTests : FormDriver
         Click(form, "runButton");
         DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(form, "gridControl");
         AddLine((DataTable)grid.DataSource, "ITEM-1", 2m, 12.5m);
-        grid.Focus();
 
-        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => Issue36Tests.Press(form, Keys.F9)));
-        grid.Focus();
-        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => Issue36Tests.Press(form, Keys.F12), DialogResult.Yes));
+        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F9)));
+        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F12), DialogResult.Yes));
         Assert.Equal("View", Get<object>(form, "editMode").ToString());
         Assert.False(Get<Control>(form, "printButton").Enabled);
-        grid.Focus();
-        Assert.Empty(Modals.Run(() => Issue36Tests.Press(form, Keys.F12)));
+        Assert.Empty(Modals.Run(() => Issue26Tests.Press(grid, Keys.F12)));
         form.Dispose();
     }
 
