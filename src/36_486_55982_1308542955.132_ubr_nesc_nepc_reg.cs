@@ -421,9 +421,9 @@ public sealed partial class EntryEditForm : XtraForm
     {
         // alpd follows the account only under this setting and only when the trimmed values
         // differ.
-        if (AppSettings.ajqt.Equals(StringResolver.sen(-1292812448)) && !accountLookup.EditValue.ToString().Trim().Equals(alpd.Trim()))
+        if (AppSettings.ajqt.Equals(StringResolver.sen(-1292812448)) && !Convert.ToString(accountLookup.EditValue).Trim().Equals(alpd.Trim()))
         {
-            alpd = accountLookup.EditValue.ToString().Trim();
+            alpd = Convert.ToString(accountLookup.EditValue).Trim();
         }
     }
     #region Methods
@@ -589,6 +589,11 @@ public sealed partial class EntryEditForm : XtraForm
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
+        }
+        object lockedValue = alpo.GetRowCellValue(rowHandle, StringResolver.sen(-1292175477));
+        if (lockedValue != null && lockedValue != DBNull.Value)
+        {
+            lockedAmount = Convert.ToDecimal(lockedValue);
         }
         // Rows that already carry a locked amount above zero cannot be edited through the dialog.
         if (lockedAmount > decimal.Zero)
