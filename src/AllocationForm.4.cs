@@ -297,7 +297,7 @@ public sealed partial class AllocationForm : XtraForm
         }
         // A new entry starts only when the form is neither editing nor already holding a new
         // record. Otherwise the current code is reported and the inputs stay as they are.
-        if ((this.connection != DataHelper.EditMode.Edit) && (this.connection != DataHelper.EditMode.New))
+        if ((this.connection != DataHelper.EditMode.Edit) && (this.connection != DataHelper.EditMode.Revise) && (this.connection != DataHelper.EditMode.New))
         {
             this.connection = DataHelper.EditMode.New;
             this.editMode = DataHelper.EditMode3.Open;
