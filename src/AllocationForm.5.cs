@@ -233,7 +233,9 @@ using System.Xml.XPath;
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292764251),categoryCode);
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292825454),brandCode);
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292219442),string.Empty);
-								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292725084),0);
+								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292725084),taxAmount);
+								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292745024),taxCode);
+								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292202894),unitFactor);
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292127566),batchCode);
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292149384),locationCode);
 								((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).SetRowCellValue(e.RowHandle,StringResolver.Get(-1292194179),weight);
@@ -399,9 +401,9 @@ using System.Xml.XPath;
 						// All reads share one try block. If one read throws, every value after it
 						// keeps its empty or zero default, so itemCode may stay empty and the row
 						// will fail below.
-						quantity = System.Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292803198)));
-						price = System.Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764141)));
-						discountPercent = System.Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292874886)));
+						quantity = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292803198)));
+						price = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764141)));
+						discountPercent = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292874886)));
 						itemType = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292658103)));
 						itemCode = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764032)));
 						rowStatus = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292789343)));
@@ -448,9 +450,18 @@ using System.Xml.XPath;
 				if(e.RowHandle<0){
 					this.@allowEditColumn.OptionsColumn.AllowEdit=true;
 				}
-				// Cleared after every validation, so the detail dialog opens at most once for each
-				// pending new row.
-				this.@newRowPending=false;
+				// Cleared once the row is valid, so the detail dialog opens at most once for each
+				// pending new row; a row refused above stays pending for the item typed next.
+				if(e.Valid){
+					this.@newRowPending=false;
+				}
+			}
+
+		private System.Decimal	ToDecimalOrZero(
+			 System.Object	value
+			)
+			{
+				return (value==null||value==System.DBNull.Value)?0m:System.Convert.ToDecimal(value);
 			}
 
 		private void	ClampTotalDiscountEdit(
@@ -695,7 +706,7 @@ using System.Xml.XPath;
 				// This fills the form's rateMode, defaultUnitPrice, termsText and discountText.
 				// OnCellValueChanged later uses rateMode, defaultUnitPrice and discountText to
 				// pick the tax for new lines.
-				this.@lookupBinder.ReadRecord(((object)this.@customerLookup.EditValue).ToString(),out name,out memo,out status,out mode,out address,out count,out limit,out this.@rateMode,out this.@defaultUnitPrice,out this.@termsText,out this.@discountText);
+				this.@lookupBinder.ReadRecord(System.Convert.ToString(this.@customerLookup.EditValue),out name,out memo,out status,out mode,out address,out count,out limit,out this.@rateMode,out this.@defaultUnitPrice,out this.@termsText,out this.@discountText);
 				this.@statusCombo.EditValue=status;
 				this.@memoBox.Text=memo;
 				this.@modeCombo.EditValue=mode;
