@@ -316,7 +316,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             editor = new LineItemEditor(lineTable, StringResolver.sen(-1292184756), connection, accountCode, userCode);
         }
-        editor.qii(nameEdit.EditValue.ToString().Trim());
+        editor.qii(Convert.ToString(nameEdit.EditValue).Trim());
         editor.qig(customerLookup.EditValue.ToString());
         editor.qij(statusCombo.Text);
         editor.qig(Convert.ToDecimal(changeEdit.EditValue));
@@ -506,9 +506,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         try
         {
             itemCode = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)));
+            fieldName = gridView.FocusedColumn.FieldName;
             Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292194294)));
             Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292194277)));
-            fieldName = gridView.FocusedColumn.FieldName;
         }
         catch (Exception)
         { }
@@ -519,7 +519,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         }
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
-            unitCode = e.Value.ToString();
+            unitCode = Convert.ToString(e.Value);
             price = calculator.sey(itemCode, unitCode, statusCombo.Text, Convert.ToDecimal(amountEdit2.EditValue));
             price = Math.Round(price, AppSettings.ajll);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
@@ -759,7 +759,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
 
     void OnCustomerChanged(object sender, EventArgs e)
     {
-        customerName = customerLookup.EditValue.ToString();
+        customerName = Convert.ToString(customerLookup.EditValue);
     }
 
     /// <summary>
