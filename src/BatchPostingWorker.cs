@@ -139,6 +139,7 @@ sealed partial class BatchPostingWorker
         {
             state.Summary = StringResolver.sen(-1292227846) + validationMessage;
             ((MainForm)form_asal).Invoke(new ProgressCallback(state.abvc));
+            profile.Release();
             return;
         }
 
@@ -182,13 +183,14 @@ sealed partial class BatchPostingWorker
 
         ((MainForm)form_asal).Invoke(new ProgressCallback(state.abve));
 
-        // Package-level messages are dropped here, but pesan is not reset inside the loop, so each
-        // item's message carries every error collected up to that item.
+        // Package-level messages are dropped here, and pesan is reset for each item, so each
+        // item's message carries only the errors collected for that item.
         pesan = string.Empty;
         state.ProcessedCount = 0;
 
         foreach (string item in pendingItems)
         {
+            pesan = string.Empty;
             state.Message = validator.vec(item, out jum);
             CollectResult(state.Message, jum, ref ii, ref pesan);
 
