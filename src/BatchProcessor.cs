@@ -80,11 +80,12 @@ internal sealed partial class BatchProcessor {
         if (validator.ValidateAll(out validationError) != 0) {
             state.StatusText = StringResolver.Get(-1292227846) + validationError;
             _form.Invoke(new BatchProcessor.UiCallback(state.ShowValidationFailed));
+            validator.Release();
             return;
         }
         state.Message = StringResolver.Get(-1292227933);
         _form.Invoke(new BatchProcessor.UiCallback(state.ShowValidated));
-        // The validator is released only after both validation calls succeed, and before the
+        // On success, the validator is released after both validation calls, and before the
         // context that the checks use is opened.
         validator.Release();
         validator = null;
