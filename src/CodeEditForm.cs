@@ -71,7 +71,7 @@ public sealed class CodeEditForm : DevExpress.XtraEditors.XtraForm
         DataTable dt = new DataTable("SIMPLY");
         ahuBaru = new DataAccess(AppContext.CurrentUser);
         ahuBaru.as_perintahSQL("SELECT * FROM listmodal");
-        ahuBaru.as_tambahParameterFilter("kodemodal", kodeModalAktif);
+        ahuBaru.as_tambahParameterFilter("kmodal", kodeModalAktif);
         dt = null;
         // A return value above zero ends the load here, so the form keeps the blank state set by
         // the Load handler.
