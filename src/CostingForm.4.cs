@@ -143,10 +143,10 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             gridView.GetRowCellValue(@do, StringResolver.sen(-1292763996)).ToString();
             @in = gridView.GetRowCellValue(@do, StringResolver.sen(-1292658103)).ToString();
 
-            // These direct casts throw if the cell is null or not boxed as a decimal. Because of
-            // the shared try, a failure here also leaves @is empty.
-            @or = (decimal)gridView.GetRowCellValue(@do, StringResolver.sen(-1292803198));
-            add = (decimal)gridView.GetRowCellValue(@do, StringResolver.sen(-1292202894));
+            // These conversions read a null cell as zero. Because of the shared try, a failure
+            // here also leaves @is empty.
+            @or = DataHelper.ToDecimal(gridView.GetRowCellValue(@do, StringResolver.sen(-1292803198)));
+            add = DataHelper.ToDecimal(gridView.GetRowCellValue(@do, StringResolver.sen(-1292202894)));
 
             @is = gridView.GetRowCellValue(@do, StringResolver.sen(-1292789343)).ToString();
         }
