@@ -350,8 +350,8 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), locationCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), warehouseCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                // New rows store the computed margin. Existing rows get 0 in the modify branch
-                // below.
+                // New rows store the computed margin. Existing rows keep the one worked out in the
+                // modify branch below.
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), margin);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292022872), StringResolver.sen(-1292826732));
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292022856), batchAmount);
@@ -392,10 +392,9 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), locationCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), warehouseCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                // When an item is replaced on an existing row, the margin is reset to 0 rather
-                // than recomputed. It is recomputed on the next quantity, price, discount, tax or
-                // cost edit.
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                // When an item is replaced on an existing row, the margin is not written here: the
+                // price, discount and cost writes above have already worked it out from the line's
+                // net amount.
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292022856), batchAmount);
                 #endregion
             }
@@ -569,8 +568,8 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 vatAmount = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 luxuryTaxAmount = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
 
-                currentBatchCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292022968)).ToString();
-                currentBatchName = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292022952)).ToString();
+                currentBatchCode = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292022968)));
+                currentBatchName = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292022952)));
                 currentBatchFlag = Convert.ToBoolean(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292742063)));
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
