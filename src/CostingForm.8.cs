@@ -466,7 +466,6 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                     {
                         this.PricingCalculator.PostPayment(code, this.shipMethod, postDate, this.companyCode2, this.subtotalB, this.itemLookup.EditValue.ToString(), this.descriptionEdit.EditValue.ToString(), StringResolver.Get(-1292023726), ref insertBatch);
                     }
-                    this.isSaved = false;
                 }
 
                 // This rounding payment is keyed by the code with a fixed suffix, which keeps it
@@ -585,9 +584,10 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                 insertBatch = null;
 
                 // On success the saved code, branch and date become the baseline that the next
-                // edit compares against.
+                // edit compares against, and the payment counts as posted.
                 if (status == 0)
                 {
+                    this.isSaved = false;
                     this.documentNumber = code;
                     this.branchCode = this.categoryCombo.Text;
                     this.modifiedDate = this.orderDate.DateTime;
@@ -878,12 +878,21 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                 storedLines = null;
                 updateBatch.StartCommand(BatchWriter.BatchOperation.Select);
                 updateBatch.SetCommandText(linesQuery);
-                updateBatch.AddValue(StringResolver.Get(-1292813033), code);
-                // A Fill result above zero ends the method here with -1, and the updateBatch
-                // already holds the header update without a commit. The Fill runs inside the same
-                // batch, so a read failure here leaves the pending header update uncommitted.
+                updateBatch.AddValue(StringResolver.Get(-1292813033), this.documentNumber);
+                // A Fill result above zero shows the save's failure and ends the method here with
+                // -1, and the updateBatch already holds the header update without a commit. The
+                // Fill runs inside the same batch, so a read failure here leaves the pending header
+                // update uncommitted.
                 if (updateBatch.Fill(ref storedLines) > 0)
                 {
+                    text = string.Format(StringResolver.Get(-1292203743), code);
+
+                    if (interactive == true)
+                    {
+                        DialogLauncher.ShowMessageDialog(text, string.Empty);
+                    }
+
+                    message = text;
                     return result;
                 }
 
@@ -1105,7 +1114,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
 
                             if (deletedMovementType.Equals(StringResolver.Get(-1292826732)) == true)
                             {
-                                this.PricingCalculator.PostInventoryMovement(deletedLineNo, code, postDate, this.companyCode2, deletedUser, this.categoryCombo.EditValue.ToString(), deletedItem, deletedQty, deletedUnit, deletedCost, ref updateBatch);
+                                this.PricingCalculator.PostInventoryMovement(deletedLineNo, code, postDate, this.originalKey, deletedUser, this.categoryCombo.EditValue.ToString(), deletedItem, deletedQty, deletedUnit, deletedCost, ref updateBatch);
                             }
                         }
                         else
@@ -1124,6 +1133,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
 
                             updateBatch.StartCommand(BatchWriter.BatchOperation.Update, this.primaryCode);
                             updateBatch.AddValue(StringResolver.Get(-1292813052), lineNo);
+                            updateBatch.AddValue(StringResolver.Get(-1292813033), code);
                             updateBatch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt(lineRow[StringResolver.Get(-1292803230)]));
                             updateBatch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineNo, string.Empty);
                             updateBatch.EndCommand();
@@ -1179,7 +1189,6 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
                     {
                         this.PricingCalculator.PostPayment(code, this.shipMethod, postDate, this.companyCode2, this.subtotalB, this.itemLookup.EditValue.ToString(), this.descriptionEdit.EditValue.ToString(), StringResolver.Get(-1292023726), ref updateBatch);
                     }
-                    this.isSaved = false;
                 }
 
                 if (this.commissionRate > 0 && this.referenceNumber.Equals(StringResolver.Get(-1292812448)) == true)
@@ -1289,6 +1298,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
 
                 if (status == 0)
                 {
+                    this.isSaved = false;
                     this.documentNumber = code;
                     this.branchCode = this.categoryCombo.Text;
                     this.modifiedDate = this.orderDate.DateTime;
