@@ -532,7 +532,7 @@ public sealed partial class CostingForm : XtraForm
                     decimal value = this.PricingCalculator.GetConversionFactor(code, variantCode, 1m);
                     existingRow[StringResolver.Resolve(-1292202894)] = value;
                     AuditLogger.Log(displayName, price.ToString(StringResolver.Resolve(-1292826732) + AppSettings.AmountDecimals.ToString()));
-                    existingRow[StringResolver.Resolve(-1292763996)] = variantName;
+                    existingRow[StringResolver.Resolve(-1292763996)] = variant;
                     existingRow[StringResolver.Resolve(-1292764141)] = price;
                     existingRow[StringResolver.Resolve(-1292790349)] = 0;
                     existingRow[StringResolver.Resolve(-1292658063)] = remark;
