@@ -788,16 +788,14 @@ public sealed partial class CostingForm : XtraForm
                     return result;
                 }
 
-                // isSaved is consumed once. The posting is added only for a non-zero subtotalB,
-                // and the flag is cleared either way.
+                // isSaved is consumed once the commit succeeds. The posting is added only for a
+                // non-zero subtotalB.
                 if (isSaved.Equals(true))
                 {
                     if (subtotalB != 0)
                     {
                         PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref insertBatch);
                     }
-
-                    isSaved = false;
                 }
 
                 if (commissionRate > 0)
@@ -948,6 +946,8 @@ public sealed partial class CostingForm : XtraForm
 
                 if (status == 0)
                 {
+                    isSaved = false;
+
                     if (!isImport)
                     {
                         AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
@@ -1355,14 +1355,22 @@ public sealed partial class CostingForm : XtraForm
 
                 updateBatch.mdu(BatchWriter.BatchOperation.Select);
                 updateBatch.mdu(queryName);
-                updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
+                updateBatch.mdv(StringResolver.sen(-1292813033), documentNumber);
 
                 // The document's current lines are read inside the same batch object. A positive
-                // return aborts the save before anything is written. The lookup uses the new
-                // documentNo, so for a renumbered document it reads lines stored under the new
-                // number.
+                // return shows the save's failure and aborts the save before anything is written.
+                // The lookup uses the loaded documentNumber, so for a renumbered document it reads
+                // lines stored under the old number.
                 if (updateBatch.mdu(ref existingLines) > 0)
                 {
+                    message = string.Format(StringResolver.sen(-1292203743), documentNo);
+                    resultMessage = message;
+
+                    if (showErrors)
+                    {
+                        DialogLauncher.ShowMessageDialog(message, string.Empty);
+                    }
+
                     return result;
                 }
 
@@ -1627,8 +1635,9 @@ public sealed partial class CostingForm : XtraForm
                         }
                         else
                         {
-                            // Unchanged rows rewrite only a single column by serial. The stored
-                            // row is looked up so that old values can drive a category move.
+                            // Unchanged rows rewrite only their document number (which follows a
+                            // renumbered header) and line number by serial. The stored row is
+                            // looked up so that old values can drive a category move.
                             var prevRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), serialNo);
 
                             var prevCode = DataHelper.aqkc(prevRow[StringResolver.sen(-1292764032)]);
@@ -1644,6 +1653,7 @@ public sealed partial class CostingForm : XtraForm
 
                             updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
                             updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
+                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
                             updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
                             updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
                             updateBatch.mdx();
@@ -1711,10 +1721,6 @@ public sealed partial class CostingForm : XtraForm
                     }
                 }
 
-                // Pending header changes count as saved from here on, even though the commit
-                // happens below.
-                hasChanges = false;
-
                 if (isSaved.Equals(true))
                 {
                     // The earlier posting filed under the old document number is removed before a
@@ -1726,8 +1732,6 @@ public sealed partial class CostingForm : XtraForm
                     {
                         PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref updateBatch);
                     }
-
-                    isSaved = false;
                 }
 
                 // The return entry is always removed under the old number, which is the old number
@@ -1880,6 +1884,10 @@ public sealed partial class CostingForm : XtraForm
 
                 if (status == 0)
                 {
+                    // Pending header changes and the payment count as saved only from here on.
+                    hasChanges = false;
+                    isSaved = false;
+
                     if (!isImport)
                     {
                         AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
