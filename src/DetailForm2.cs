@@ -566,9 +566,8 @@ public sealed class DetailForm2 : XtraForm
             }
             else
             {
-                // The untrimmed box text is used here, while the existence test used the trimmed
-                // text.
-                this.availableListBox.SelectedValue = this.searchTextEdit.Text;
+                // The trimmed text is used here, the same text the existence test used.
+                this.availableListBox.SelectedValue = text;
                 this.AddButton_Click(null, null);
                 this.searchTextEdit.EditValue = string.Empty;
                 // When the cap is reached, focus goes to OK so that the next Enter confirms.
