@@ -448,12 +448,18 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			string query;
 			query = StringResolver.Get(-1292006142);
 			updateBatch.SetQuery(query);
-			updateBatch.AddValue(StringResolver.Get(-1292813033), code);
+			updateBatch.AddValue(StringResolver.Get(-1292813033), documentId);
 			oldRows = null;
 			// A Fill result above zero aborts the edit before Execute, so nothing queued in
-			// updateBatch is run. The old lines are read by the new code, not by documentId. When
-			// the code has been renamed, this read runs before RenameDocument has been queued.
+			// updateBatch is run. The old lines are read by documentId, the id they are still
+			// stored under. When the code has been renamed, this read runs before RenameDocument
+			// has been queued.
 			if (updateBatch.Fill(ref oldRows) > 0) {
+				text = string.Format(StringResolver.Get(-1292203743), code);
+				message = text;
+				if (showMessage) {
+					DialogLauncher.ShowMessageDialog(text, string.Empty);
+				}
 				return result;
 			}
 			processed = 0;
@@ -590,10 +596,10 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 							decimal batchCost = DataHelper.ToDecimal(row[StringResolver.Get(-1292745063)]);
 							calculator.UpdateBatch(lineId, code, newItem, originalCode, oldQuantity, oldUnit, oldNetPrice, oldBatchCost, categoryEdit.Text, quantity, newUnit, netPrice, batchCost, ref updateBatch);
 						}
-						// The location adjustment receives the new quantity twice and the old
-						// quantity once. The location and item are taken from the old line, not
-						// from the edited row.
-						calculator.UpdateLocationStock(DataHelper.ToText(oldLine[StringResolver.Get(-1292202913)]), codeEdit.Text, oldItem, quantity, oldQuantity, quantity, ref updateBatch);
+						// The old quantity is taken back out at the old line's location and item,
+						// and the new quantity is applied at the edited row's location and item.
+						calculator.UpdateLocationStock(DataHelper.ToText(oldLine[StringResolver.Get(-1292202913)]), codeEdit.Text, oldItem, DataHelper.ToDecimal(oldLine[StringResolver.Get(-1292202819)]), oldQuantity, 0, ref updateBatch);
+						calculator.UpdateLocationStock(location, codeEdit.Text, newItem, DataHelper.ToDecimal(row[StringResolver.Get(-1292202819)]), 0, quantity, ref updateBatch);
 					} else if (DataHelper.ToText(row[StringResolver.Get(-1292789343)]).Equals(StringResolver.Get(-1292127580))) {
 						string itemCode = DataHelper.ToText(row[StringResolver.Get(-1292764032)]);
 						string unitCode = DataHelper.ToText(row[StringResolver.Get(-1292763996)]);
@@ -627,11 +633,12 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 							calculator.AddStockCard(stockCardId, code, entryDate, accountType, categoryEdit.Text, DataHelper.ToText(row[StringResolver.Get(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.Get(-1292803198)]), DataHelper.ToText(row[StringResolver.Get(-1292763996)]), unitPrice, addedCost, addedTax, ref updateBatch);
 						}
 						// Added rows appear to exist already in the line table by this point,
-						// because only price, total and ordering are updated by line id. No insert
-						// command is queued for them here.
+						// because only price, total, code and ordering are updated by line id. No
+						// insert command is queued for them here.
 						updateBatch.SetCommand(BatchWriter.BatchOperation.Update, selectCommand);
 						updateBatch.AddValue(StringResolver.Get(-1292764141), unitPrice);
 						updateBatch.AddValue(StringResolver.Get(-1292790349), lineTotal);
+						updateBatch.AddValue(StringResolver.Get(-1292813033), code);
 						updateBatch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt(row[StringResolver.Get(-1292803230)]));
 						updateBatch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineId, string.Empty);
 						updateBatch.AddCommand();
@@ -669,6 +676,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 						updateBatch.SetCommand(BatchWriter.BatchOperation.Update, selectCommand);
 						updateBatch.AddValue(StringResolver.Get(-1292764141), unitPrice);
 						updateBatch.AddValue(StringResolver.Get(-1292790349), lineTotal);
+						updateBatch.AddValue(StringResolver.Get(-1292813033), code);
 						updateBatch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt(row[StringResolver.Get(-1292803230)]));
 						updateBatch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineId, string.Empty);
 						updateBatch.AddCommand();
