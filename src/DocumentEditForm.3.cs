@@ -418,9 +418,9 @@ public sealed partial class DocumentEditForm : XtraForm
                 row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292219442)]);
                 row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764251)]);
                 row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292825454)]);
-                // Tax is taken from the source's stored amount, not from the amount just
-                // recomputed. After a discount or price change the two can differ.
-                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]), null);
+                // Tax is taken from the amount just recomputed for this line, not from the
+                // source's stored amount.
+                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(row[StringResolver.sen(-1292790349)]), DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]), null);
                 row[StringResolver.sen(-1292202894)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
                 row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(table.Rows[index][StringResolver.sen(-1292744732)]);
                 row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292660283)]);
