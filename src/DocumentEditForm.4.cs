@@ -517,7 +517,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// not show the price or discount prompt.
 			suppressPricePrompt = true;
 			suppressAmountPrompt = true;
-			unit = e.Value.ToString();
+			unit = System.Convert.ToString(e.Value);
 			// The price is looked up for the newly chosen unit, then rounded to the app's
 			// configured precision.
 			unitPrice = calculator.sey(itemCode, unit, ((Control)rateCombo).Text, System.Convert.ToDecimal(((BaseEdit)exchangeRateEdit).EditValue));
@@ -592,7 +592,8 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 // Base quantity is the stored unit factor times the quantity, for example 12 × 3 =
                 // 36.
                 baseQuantity = unitFactor * quantity;
-                decimal convertedPrice = calculator.sew(unitPrice, baseQuantity);
+                decimal baseUnitPrice = calculator.sey(itemCode, System.Convert.ToString(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996))));
+                decimal convertedPrice = calculator.sew(unitPrice, baseUnitPrice);
                 EntryDialog dialog = new EntryDialog(itemCode, lineKey, null, baseQuantity, accountType, rowState, convertedPrice, historyRows);
                 dialog.ShowDialog();
             }
