@@ -403,6 +403,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             unitCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
             quantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
             promoCode = DataHelper.aqkc(line[StringResolver.sen(-1292658063)]);
+            price = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
 
             // For these two document types the pricing call is skipped, and price keeps the value
             // it already holds.
