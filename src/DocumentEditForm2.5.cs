@@ -111,19 +111,19 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
         if (salesType.Equals(StringResolver.Get(-1292763996)))
         {
-            satuan = e.Value.ToString();
+            satuan = Convert.ToString(e.Value);
 
             // On purchase documents a pack row is priced as the pack factor times the unit price.
-            // For example, a factor of 12 and a unit price of 1.50 give 18.00. This branch writes
+            // For example, a factor of 12 and a unit price of 1.50 give 18.00. This branch computes
             // the product directly.
             if (stIdPack.Equals(StringResolver.Get(-1292827420)) &&
                 (documentType.Equals(AccountTypes.Purchase) || documentType.Equals(AccountTypes.PurchaseReturn)))
             {
                 _valI = GetPackFactor(isiSatuan);
                 jmlStok = priceCalculator.GetUnitPrice(stId, satuan);
-                // This product is written first, but the rounded _valI written at the next
-                // SetRowCellValue replaces it, and that _valI is the pack factor.
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141), _valI * jmlStok);
+                // The product is kept in _valI, so the rounded value written at the next
+                // SetRowCellValue is the pack price.
+                _valI = _valI * jmlStok;
             }
             else if (isLocked)
             {
@@ -131,6 +131,10 @@ public sealed partial class DocumentEditForm2 : XtraForm
                 if (priceLevel != null)
                 {
                     _valI = CalculateRowPrice(stId, satuan, _valII, priceLevel);
+                }
+                else
+                {
+                    _valI = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141)));
                 }
             }
             else if (angkaTipe.Equals(string.Empty))
@@ -411,10 +415,13 @@ public sealed partial class DocumentEditForm2 : XtraForm
         {
         }
 
+        // A row without an item code is refused; the rest is skipped, so isRowStarted stays set
+        // and the row still takes an item code.
         if (valStIdPack.Equals(string.Empty))
         {
             e.Valid = false;
             SendKeys.Send(StringResolver.Get(-1292794871));
+            return;
         }
         // On a locked form the location value is replaced with a fixed resolved string, which
         // decides whether the repricing branch below runs.
@@ -620,7 +627,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 
         // Fills several fields from the selected account, including entryMode, baseAmount,
         // secondaryMode and defaultUnit, through out parameters.
-        auditLog.Process(accountLookup.EditValue.ToString(), out stId, out stNama, out stSatuan, out stPik, out stNTipeAngka, out stPosisi, out stAwal, out entryMode, out baseAmount, out secondaryMode, out defaultUnit);
+        auditLog.Process(Convert.ToString(accountLookup.EditValue), out stId, out stNama, out stSatuan, out stPik, out stNTipeAngka, out stPosisi, out stAwal, out entryMode, out baseAmount, out secondaryMode, out defaultUnit);
         statusComboBox.EditValue = stSatuan;
         nameLabel.Text = stNama;
         actionComboBox.EditValue = stPik;
@@ -638,10 +645,10 @@ public sealed partial class DocumentEditForm2 : XtraForm
         // Customer defaults are reapplied only when the customer actually changes. The trimmed
         // code is remembered so reselecting the same customer does nothing.
         if (AppSettings.CustomerPriceMode.Equals(StringResolver.Get(-1292827428)) &&
-            !accountLookup.EditValue.ToString().Trim().Equals(selectedCustomer.Trim()))
+            !Convert.ToString(accountLookup.EditValue).Trim().Equals(selectedCustomer.Trim()))
         {
             RecalculateLineTotals();
-            selectedCustomer = accountLookup.EditValue.ToString().Trim();
+            selectedCustomer = Convert.ToString(accountLookup.EditValue).Trim();
         }
         RefreshPricing();
 
