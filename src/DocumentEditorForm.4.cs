@@ -130,7 +130,9 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             lineKey = string.Empty;
             // The adjustment branches below prompt only while afar is false. It is set before the
             // cells are written because XtraGrid's SetRowCellValue raises CellValueChanged again
-            // for each column it writes, and those nested calls must see it as true.
+            // for each column it writes, and those nested calls must see it as true. For the same
+            // reason hasNegativeAmounts is set before the price is written, so the price branch
+            // does not prompt either.
             afar = true;
 
             // existingLineNo starts at -1 and stays there if the read above throws. A row with no
@@ -158,10 +160,14 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), itemName);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202932), baseValue);
+                hasNegativeAmounts = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758), 0);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567), chargeRate);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658103), firstDetail);
@@ -197,10 +203,14 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), itemName);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202932), baseValue);
+                hasNegativeAmounts = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691), 0);
+                afar = true;
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758), 0);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567), chargeRate);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658103), firstDetail);
@@ -209,7 +219,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), thirdDetail);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), fourthDetail);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), chargeAmount);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), unit);
             }
             // This runs for both new and existing lines, after the row cells are written.
