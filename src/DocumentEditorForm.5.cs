@@ -36,7 +36,7 @@ if (fieldName.Equals(StringResolver.Get(-1292763996)))
 // re-priced.
 hasNegativeAmounts = true;
 amountsVerified = false;
-unit = e.Value.ToString();
+unit = System.Convert.ToString(e.Value);
 // The price depends on item, unit, account name and the quantity in amountEdit2, so changing any
 // of those elsewhere needs RefreshPrices to keep rows consistent.
 price = CostCalculator.CalculatePrice(itemCode, unit, accountNameEdit.Text, System.Convert.ToDecimal(amountEdit2.EditValue));
@@ -98,6 +98,7 @@ System.Windows.Forms.SendKeys.Send(StringResolver.Get(-1292794871));
 // Setting Valid to false keeps focus on the row; the keystroke sent just before moves the caret
 // back for re-entry.
 e.Valid = false;
+return;
 }
 if (lineType.Equals(StringResolver.Get(-1292826780)))
 {
@@ -534,7 +535,7 @@ int days = 0;
 decimal limit = 0m;
 // Fills account details and the carried-over fields in one call; these fields are replaced on
 // every account change.
-BalanceService.GetAccountInfo(accountLookUp.EditValue.ToString(), out reference, out accountInfo, out accountName, out method, out extra, out days, out limit, out carriedBase, out carriedAmount, out carriedTax, out accountTerms);
+BalanceService.GetAccountInfo(System.Convert.ToString(accountLookUp.EditValue), out reference, out accountInfo, out accountName, out method, out extra, out days, out limit, out carriedBase, out carriedAmount, out carriedTax, out accountTerms);
 accountNameEdit.EditValue = accountName;
 accountInfoLabel.Text = accountInfo;
 methodComboEdit.EditValue = method;
