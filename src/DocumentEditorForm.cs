@@ -496,14 +496,13 @@ public sealed partial class DocumentEditorForm : XtraForm
                 initialAmount = Convert.ToDecimal(totalEdit.EditValue);
             }
             // The extension posting is written only when isDirty is set and the base amount is not
-            // zero. The flag is cleared here whether or not anything was posted.
+            // zero. The flag is cleared once the batch commits, whether or not anything was posted.
             if (isDirty.Equals(true))
             {
                 if (Convert.ToDecimal(baseAmountEdit.EditValue) != 0)
                 {
                     CostCalculator.PostExtension(documentCode, branchCode, documentTime, accountType, Convert.ToDecimal(baseAmountEdit.EditValue), accountLookUp.EditValue.ToString(), referenceEdit.EditValue.ToString(), StringResolver.Get(-1292203662), ref insertBatch);
                 }
-                isDirty = false;
             }
 
             string note = string.Empty;
@@ -570,6 +569,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 
             if (status == 0)
             {
+                isDirty = false;
                 if (!auditSuppressed)
                 {
                     AuditLog.Write(AuditLog.AuditAction.Save, accountType, StringResolver.Get(-1292203763), string.Empty, documentCode, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(), AppSettings.StationName, DateTime.Now, AppInfo.ProgramName, Application.ProductVersion, permissionReason);
@@ -809,11 +809,17 @@ public sealed partial class DocumentEditorForm : XtraForm
             DataTable savedLines = null;
             updateBatch.grpCreate(BatchWriter.BatchOperation.Select);
             updateBatch.grpAdd(selectCommand);
-            updateBatch.grpAdd(StringResolver.Get(-1292813033), documentCode);
-            // Saved lines are loaded by documentCode. A non-zero grpSel result returns -1 before
-            // any line is reconciled or the final grpExec runs.
+            updateBatch.grpAdd(StringResolver.Get(-1292813033), currentCode);
+            // Saved lines are loaded by currentCode. A non-zero grpSel result shows the failed-save
+            // message and returns -1 before any line is reconciled or the final grpExec runs.
             if (updateBatch.grpSel(ref savedLines) > 0)
             {
+                message = string.Format(StringResolver.Get(-1292203743), documentCode);
+                errorMessage = message;
+                if (showMessage)
+                {
+                    DialogLauncher.ShowMessageDialog(message, string.Empty);
+                }
                 return result;
             }
             rowIndex = 0;
@@ -885,7 +891,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 
             // Second pass: each grid row is handled by its row-state text. One value means
             // modified, one means added, and one means another handled state; any other value
-            // updates only the order field and, when needed, the date.
+            // updates only the document code and order field and, when needed, the date.
             if (savedLines != null)
             {
                 rowIndex = 0;
@@ -982,14 +988,13 @@ public sealed partial class DocumentEditorForm : XtraForm
 
                         if (accountType.Equals(AccountTypes.CashSale) || accountType.Equals(AccountTypes.CreditSale))
                         {
-                            // The old row's staff code and the old item code are passed. New
-                            // quantity appears both as the value and as the new quantity, with old
-                            // quantity between them.
-                            CostCalculator.PostIssue(DataHelper.ToText(oldRow[StringResolver.Get(-1292202913)]), employeeEdit.Text, oldItemCode, newQuantity, oldQuantity, newQuantity, ref updateBatch);
+                            // The old row's staff code and the old item code are passed, with the
+                            // line's ordered quantity as on Add, then the old and new quantities.
+                            CostCalculator.PostIssue(DataHelper.ToText(oldRow[StringResolver.Get(-1292202913)]), employeeEdit.Text, oldItemCode, DataHelper.ToDecimal(line[StringResolver.Get(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
                         }
                         else if (accountType.Equals(AccountTypes.CashReturn) || accountType.Equals(AccountTypes.CreditReturn))
                         {
-                            CostCalculator.PostReturn(DataHelper.ToText(oldRow[StringResolver.Get(-1292202913)]), employeeEdit.Text, oldItemCode, newQuantity, oldQuantity, newQuantity, ref updateBatch);
+                            CostCalculator.PostReturn(DataHelper.ToText(oldRow[StringResolver.Get(-1292202913)]), employeeEdit.Text, oldItemCode, DataHelper.ToDecimal(line[StringResolver.Get(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
                         }
 
                         if (itemKind.Equals(StringResolver.Get(-1292826780)))
@@ -1068,6 +1073,15 @@ public sealed partial class DocumentEditorForm : XtraForm
                             CostCalculator.PostLineCost(newLineCode, documentCode, documentTime, accountType, currencyComboEdit.Text, DataHelper.ToText(line[StringResolver.Get(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.Get(-1292803198)]), DataHelper.ToText(line[StringResolver.Get(-1292763996)]), netPrice, lineAmount, lineDiscount, lineTax, lineCharge, taxAmount, ref updateBatch);
                         }
 
+                        if (accountType.Equals(AccountTypes.CashSale) || accountType.Equals(AccountTypes.CreditSale))
+                        {
+                            CostCalculator.PostIssue(DataHelper.ToText(line[StringResolver.Get(-1292202913)]), employeeEdit.Text, DataHelper.ToText(line[StringResolver.Get(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.Get(-1292202819)]), 0, DataHelper.ToDecimal(line[StringResolver.Get(-1292803198)]), ref updateBatch);
+                        }
+                        else if (accountType.Equals(AccountTypes.CashReturn) || accountType.Equals(AccountTypes.CreditReturn))
+                        {
+                            CostCalculator.PostReturn(DataHelper.ToText(line[StringResolver.Get(-1292202913)]), employeeEdit.Text, DataHelper.ToText(line[StringResolver.Get(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.Get(-1292202819)]), 0, DataHelper.ToDecimal(line[StringResolver.Get(-1292803198)]), ref updateBatch);
+                        }
+
                         if (itemKind.Equals(StringResolver.Get(-1292826780)))
                         {
                             bool usePriceOption = false;
@@ -1116,6 +1130,7 @@ public sealed partial class DocumentEditorForm : XtraForm
                     {
                         updateBatch.grpCreate(BatchWriter.BatchOperation.Update, detailTable);
                         updateBatch.grpAdd(StringResolver.Get(-1292813052), lineCode);
+                        updateBatch.grpAdd(StringResolver.Get(-1292813033), documentCode);
                         updateBatch.grpAdd(StringResolver.Get(-1292803230), DataHelper.ToInt(line[StringResolver.Get(-1292803230)]));
                         updateBatch.grpAdd(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineCode, string.Empty);
                         updateBatch.grpExec();
@@ -1144,12 +1159,17 @@ public sealed partial class DocumentEditorForm : XtraForm
             }
             // The advance is re-posted as the reversal of the previous initialAmount followed by
             // the new total. For example, a saved total of 30 changed to 45 posts -30 and then
-            // +45. Both entries are skipped when the new total is 0.
+            // +45. When the new total is 0, only the reversal of a non-zero previous amount is posted.
             if (Convert.ToDecimal(totalEdit.EditValue) != 0)
             {
                 CostCalculator.PostAdvance(employeeEdit.Text, initialAmount * -1, ref updateBatch);
                 CostCalculator.PostAdvance(employeeEdit.Text, Convert.ToDecimal(totalEdit.EditValue), ref updateBatch);
                 initialAmount = Convert.ToDecimal(totalEdit.EditValue);
+            }
+            else if (initialAmount != 0)
+            {
+                CostCalculator.PostAdvance(employeeEdit.Text, initialAmount * -1, ref updateBatch);
+                initialAmount = 0;
             }
             // The old extension under currentCode is removed before a new one is posted under
             // documentCode, so a rename does not leave the old entry behind.
@@ -1160,7 +1180,6 @@ public sealed partial class DocumentEditorForm : XtraForm
                 {
                     CostCalculator.PostExtension(documentCode, branchCode, documentTime, accountType, Convert.ToDecimal(baseAmountEdit.EditValue), accountLookUp.EditValue.ToString(), referenceEdit.EditValue.ToString(), StringResolver.Get(-1292203662), ref updateBatch);
                 }
-                isDirty = false;
             }
 
             SaveEntries(ref updateBatch);
@@ -1227,6 +1246,7 @@ public sealed partial class DocumentEditorForm : XtraForm
             if (status == 0)
             {
                 result = 0;
+                isDirty = false;
                 if (!auditSuppressed)
                 {
                     AuditLog.Write(AuditLog.AuditAction.Save, accountType, StringResolver.Get(-1292191881), string.Empty, documentCode, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserCode, DataHelper.GetMachineName(), AppSettings.StationName, DateTime.Now, AppInfo.ProgramName, Application.ProductVersion, permissionReason);
