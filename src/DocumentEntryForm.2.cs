@@ -176,6 +176,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 // New rows get the document code as a prefix on their codes. Rows that already
                 // exist keep their stored codes unchanged.
                 firstCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                secondCode = string.Empty;
                 if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
                     secondCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
                 }
@@ -501,7 +502,8 @@ public sealed partial class DocumentEntryForm : XtraForm {
             }
             else {
                 // Every other state is handled like an existing line: the stored row is looked up
-                // and its quantity reversed against the new one.
+                // and its quantity reversed against the new one. Its document code is rewritten,
+                // so a renamed document keeps it.
                 existingRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
                 string otherStoredItem = DataHelper.aqkc(existingRow[StringResolver.sen(-1292658218)]);
                 string otherItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
@@ -528,6 +530,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     otherCost = 0m;
                 }
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.mdv(StringResolver.sen(-1292813033), code);
                 batch.mdv(StringResolver.sen(-1292025940), factor);
                 batch.mdv(StringResolver.sen(-1292025924), unitName);
                 batch.mdv(StringResolver.sen(-1291996731), otherCost);
