@@ -536,7 +536,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
                 target[StringResolver.sen(-1292790349)] = DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
                 target[StringResolver.sen(-1292801657)] = DataHelper.aqkc(dr[StringResolver.sen(-1292033223)]);
-                target[StringResolver.sen(-1292202894)] = DataHelper.aqkc(dr[StringResolver.sen(-1292202894)]);
+                target[StringResolver.sen(-1292202894)] = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
                 afto.Rows.Add(target);
             }
         }
