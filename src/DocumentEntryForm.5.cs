@@ -204,9 +204,9 @@ public sealed partial class DocumentEntryForm : XtraForm
             }
             else
             {
-                // Existing row: the line key and row number are kept, and profit is reset to zero
-                // rather than recomputed. Note that extra2 is written to a different field here
-                // than on a new row.
+                // Existing row: the line key and row number are kept, and profit is written as
+                // computed, as on a new row. Extra2 is written to the same field here as on a new
+                // row.
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292782629), vv_name);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), vv_batch);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), vv_qty);
@@ -215,12 +215,12 @@ public sealed partial class DocumentEntryForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567), vv_rate);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658103), vv_group);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658086), vv_extra1);
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292030348), vv_extra2);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658165), vv_extra2);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850), vv_serialmode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), vv_remarkserial);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), vv_remark);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), vv_profitper);
             }
             aftd.ebb(categoryRepository, vv_stockcode);
             // The stored price and discount are the values the price and discount branches restore
@@ -503,16 +503,18 @@ public sealed partial class DocumentEntryForm : XtraForm
         catch (Exception)
         {
         }
-        // An empty item code invalidates the row, but execution continues, so the normalisation
-        // below still writes to the rejected row.
+        // An empty item code invalidates the row and returns at once, so the row stays new for
+        // the code entered afterwards.
         if (vv_stockcode.Equals(string.Empty))
         {
             GridColumn ct_gridview = gridView.Columns[StringResolver.sen(-1292764032)];
             e.Valid = false;
             gridView.SetColumnError(ct_gridview, Messages.uys);
             SendKeys.Send(StringResolver.sen(-1292794871));
+            return;
         }
-        // afts appears to gate this per-row work and is cleared at the end of every validation.
+        // afts appears to gate this per-row work and is cleared at the end of every validation
+        // that gets past the item code check.
         if (vv_extra2.Equals(StringResolver.sen(-1292035264)) && afts)
         {
             hasChanges = true;
