@@ -53,9 +53,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         {
             if (lineType.Equals(StringResolver.sen(-1292827420)))
             {
-                // e.Value is used as given. A null value here throws, because this part is outside
-                // the try block.
-                newValue = e.Value.ToString();
+                // e.Value is used as given; a cleared (null) value gives an empty unit.
+                newValue = Convert.ToString(e.Value);
 
                 if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy))
                 {
@@ -90,7 +89,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                newValue = e.Value.ToString();
+                newValue = Convert.ToString(e.Value);
 
                 if (unitCode.Equals(string.Empty))
                 {
@@ -535,9 +534,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void OnCustomerChanged(object sender, EventArgs e)
     {
-        // A null customer EditValue throws here.
-        categoryCombo.EditValue = aftd.ebg(customerLookup.EditValue.ToString());
-        afys.Text = aftd.ebh(customerLookup.EditValue.ToString());
+        // A cleared (null) customer is read as no customer.
+        categoryCombo.EditValue = aftd.ebg(Convert.ToString(customerLookup.EditValue));
+        afys.Text = aftd.ebh(Convert.ToString(customerLookup.EditValue));
         afzw();
     }
 
@@ -649,8 +648,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         factor = 0;
         committed = 0;
 
-        // Reads share one try. A null cell stops the reads, leaving later values at zero. An empty
-        // itemCode then stops the dialog.
+        // Reads share one try. A blank number cell reads as zero; a null text cell stops the reads,
+        // leaving later values at zero. An empty itemCode then stops the dialog.
         try
         {
             selectedRow = gridView.GetSelectedRows()[0];
@@ -659,16 +658,16 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             lineType = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292819850)).ToString();
             itemName = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292782629)).ToString();
             selectedOption = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292763996)).ToString();
-            quantity = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292803198)));
-            discount1 = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292874886)));
-            discount2 = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875628)));
-            discount3 = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875691)));
-            discount4 = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875758)));
-            price = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292764141)));
-            total = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292790349)));
-            factor = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292202894)));
-            rate = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875567)));
-            committed = Convert.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292025873)));
+            quantity = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292803198)));
+            discount1 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292874886)));
+            discount2 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875628)));
+            discount3 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875691)));
+            discount4 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875758)));
+            price = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292764141)));
+            total = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292790349)));
+            factor = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292202894)));
+            rate = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875567)));
+            committed = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292025873)));
         }
         catch (Exception)
         {
