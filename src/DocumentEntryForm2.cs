@@ -903,13 +903,18 @@ public sealed class DocumentEntryForm2 : XtraForm {
         DataHelper.SetProgress(20);
       }
       // The stored lines are read inside the batch to compare them with the grid. A non-zero Fill
-      // result aborts the save.
+      // result aborts the save with the failed-save message.
       string detailQuery = StringResolver.Get(-1292099356);
       oldDetails = null;
       editBatch.SetOperation(BatchWriter.BatchOperation.Select);
       editBatch.SetQuery(detailQuery);
-      editBatch.AddValue(StringResolver.Get(-1292813033), number);
+      editBatch.AddValue(StringResolver.Get(-1292813033), documentNo);
       if (editBatch.Fill(ref oldDetails) > 0) {
+        text = string.Format(StringResolver.Get(-1292203743), number);
+        message = text;
+        if (interactive) {
+          DialogLauncher.ShowMessageDialog(text, string.Empty);
+        }
         return result;
       }
       counter = 0;
@@ -954,7 +959,7 @@ public sealed class DocumentEntryForm2 : XtraForm {
         counter = 0;
         // Each grid line is handled by its status: changed lines are updated, new lines are
         // inserted, reloaded lines get their cost layer reposted, and any other line only gets its
-        // line number rewritten.
+        // document number and line number rewritten.
         foreach (DataRow row in details.Rows) {
           lineId = DataHelper.ToText(row[StringResolver.Get(-1292813052)]);
           if (DataHelper.ToText(row[StringResolver.Get(-1292789343)]).Equals(StringResolver.Get(-1292793913))) {
@@ -1076,6 +1081,7 @@ public sealed class DocumentEntryForm2 : XtraForm {
             keptCost = DataHelper.ToDecimal(row[StringResolver.Get(-1292534219)]);
             editBatch.SetCommand(BatchWriter.BatchOperation.Update, detailTableName);
             editBatch.AddValue(StringResolver.Get(-1292813052), lineId);
+            editBatch.AddValue(StringResolver.Get(-1292813033), number);
             editBatch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt(row[StringResolver.Get(-1292803230)]));
             editBatch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineId,
                                    string.Empty);
@@ -1119,7 +1125,6 @@ public sealed class DocumentEntryForm2 : XtraForm {
       if (repost && PostSerials(ref editBatch) == -1) {
         return result;
       }
-      detailsChanged = false;
       // The old journal is removed under the old number before the new one is posted.
       options.DeleteJournal(documentNo, ref editBatch);
       editTotal = calculator.GetDocumentTotal(number, StringResolver.Get(-1292814154), 1, string.Empty, string.Empty,
@@ -1147,6 +1152,7 @@ public sealed class DocumentEntryForm2 : XtraForm {
       status = editBatch.Execute(out error);
       editBatch = null;
       if (status == 0) {
+        detailsChanged = false;
         if (!silent) {
           AuditLog.Write(AuditLog.AuditAction.Purchase, userName, StringResolver.Get(-1292099119), string.Empty, number,
                          AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserId, DataHelper.GetComputerName(), AppSettings.BranchCode, DateTime.Now,
@@ -1967,6 +1973,7 @@ public sealed class DocumentEntryForm2 : XtraForm {
       e.Valid = false;
       gridView.SetColumnError(codeColumn, Messages.ItemNotFound);
       System.Windows.Forms.SendKeys.Send(StringResolver.Get(-1292794871));
+      return;
     }
     if (type.Equals(StringResolver.Get(-1292826780))) {
       // Serial-tracked quantities are floored, and the serial dialog opens only for a row being
