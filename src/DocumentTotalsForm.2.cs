@@ -457,15 +457,14 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
         }
         // The adjustment is posted only when the totals were changed and the adjustment is
-        // non-zero. The flag is cleared before the batch runs, so it stays cleared even if the
-        // batch fails.
+        // non-zero. The flag is cleared only after the batch succeeds, so a failed save posts it
+        // again on the next try.
         if (totalsDirty.Equals(true))
         {
             if (System.Convert.ToDecimal(adjustmentEdit.EditValue) != 0.0m)
             {
                 priceCalculator.sew(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlHead);
             }
-            totalsDirty = false;
         }
         // For one discount type under one setting, the discount is left out of the ledger entry
         // but still stored in the header.
@@ -512,6 +511,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
             // The saved fields are refreshed only after success. The edit path compares against
             // them to find number, date and currency changes.
+            totalsDirty = false;
             savedCurrency = currencyCombo.Text;
             savedDocumentDate = documentDateEdit.DateTime;
             savedDocumentNumber = vNum;
@@ -712,11 +712,17 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         DataTable dtSet = null;
         sqlH.mdu(BatchWriter.BatchOperation.Select);
         sqlH.mdu(selectSql);
-        sqlH.mdv(StringResolver.sen(-1292813033), vNum);
+        sqlH.mdv(StringResolver.sen(-1292813033), savedDocumentNumber);
         // The current stored lines are read first. Any non-zero result from the read stops the
-        // save with -1, before anything has been written.
+        // save with -1 and the failed-save message, before anything has been written.
         if (sqlH.mdu(ref dtSet) > 0)
         {
+            sMsg = string.Format(StringResolver.sen(-1292203743), vNum);
+            sOutInfo = sMsg;
+            if (sendResult)
+            {
+                DialogLauncher.ShowMessageDialog(sMsg, string.Empty);
+            }
             return r;
         }
         i = 0;
@@ -805,9 +811,9 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
                     sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
                     sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                    if (!string.IsNullOrEmpty(noteText))
+                    if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), noteText);
+                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
@@ -909,8 +915,9 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 }
                 else
                 {
-                    // Unchanged rows are re-posted and have one column refreshed. The line-linked
-                    // posting is redone only when the date or number changed since the last save.
+                    // Unchanged rows are re-posted and have their number and one column refreshed.
+                    // The line-linked posting is redone only when the date or number changed since
+                    // the last save.
                     DataRow oldRow = DataHelper.aqjw(dtSet, StringResolver.sen(-1292813052), lineId);
                     string oldItemCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
                     string oldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
@@ -927,6 +934,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     }
                     sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
                     sqlH.mdv(StringResolver.sen(-1292813052), lineId);
+                    sqlH.mdv(StringResolver.sen(-1292813033), vNum);
                     sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
                     sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
                     sqlH.mdx();
@@ -978,7 +986,6 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             {
                 priceCalculator.sew(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlH);
             }
-            totalsDirty = false;
         }
         // Ledger entries stored under the old number are cleared before new ones are posted, so an
         // edit never leaves double entries.
@@ -1020,6 +1027,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
             }
+            totalsDirty = false;
             savedCurrency = currencyCombo.Text;
             savedDocumentDate = documentDateEdit.DateTime;
             savedDocumentNumber = vNum;
