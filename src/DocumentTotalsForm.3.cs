@@ -352,9 +352,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (!tnj.aop(StringResolver.sen(-1292193941), AccessChecker.AccessLevel.Add, true, out authorizerCode))
             return;
 
-        // A new document cannot start while one is being edited or created. Amend mode is allowed
-        // through.
-        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
+        // A new document cannot start while one is being edited, amended or created.
+        if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New || editMode == DataHelper.EditMode.Amend)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292800457), documentNumberEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
