@@ -105,7 +105,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             num9 = Math.Round(num9, AppSettings.ajll);
             // Line tax is worked out from the per-unit discounted price times the quantity read
             // from the row, which defaults to 1 when that cell cannot be read.
-            num3 = this.priceCalculator.sex(num9 * num10, num2, str3);
+            num3 = this.priceCalculator.sex(((num9 != 0M) ? num9 : num) * num10, num2, str3);
             num3 = Math.Round(num3, AppSettings.ajll);
             decimal num14 = this.priceCalculator.sew(str2, str, 1M);
             string str12 = string.Empty;
@@ -172,7 +172,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292782629), str);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), str4);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), num10);
-                ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num9);
+                ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), (num9 != 0M) ? num9 : num);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886), num7);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567), num2);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658103), str5);
@@ -180,7 +180,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), str7);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), str8);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), num3);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292127566), str10);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292149384), str9);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292194179), num6);
@@ -403,9 +403,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             this.editableColumn.OptionsColumn.AllowEdit = true;
         }
-        // The pending flag is cleared on every validation, so the dialog shows at most once per
-        // request.
-        this.dialogPending = false;
+        // The pending flag is cleared on every accepted validation, so the dialog shows at most
+        // once per request; a row refused for its empty item keeps it for the item typed next.
+        if (e.Valid)
+        {
+            this.dialogPending = false;
+        }
     }
 
     private void OnQuantityChanged(object sender, EventArgs e)
@@ -601,7 +604,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         int num = 0;
         decimal num2;
         num2 = 0M;
-        this.dataLinker.ebb(((object)((DevExpress.XtraEditors.BaseEdit)this.customerLookup).EditValue).ToString(), out str2, out str, out str3, out str4, out str5, out num, out num2, out this.groupCode, out this.unitRate, out this.stageCode, out this.noteText);
+        this.dataLinker.ebb(Convert.ToString(((DevExpress.XtraEditors.BaseEdit)this.customerLookup).EditValue), out str2, out str, out str3, out str4, out str5, out num, out num2, out this.groupCode, out this.unitRate, out this.stageCode, out this.noteText);
         ((DevExpress.XtraEditors.BaseEdit)this.categoryCombo).EditValue = str3;
         ((System.Windows.Forms.Control)this.noteMemo).Text = str;
         ((DevExpress.XtraEditors.BaseEdit)this.discountTypeCombo).EditValue = str4;
