@@ -632,7 +632,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+          || null == result || 0 == result.Rows.Count)
       {
         return;
       }
@@ -651,7 +652,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+          || null == result || 0 == result.Rows.Count)
       {
         return;
       }
