@@ -422,15 +422,16 @@ public sealed partial class EntryEditForm : XtraForm
 
             DataTable storedLines = null;
             string lineId;
-            // The stored lines are read back by the new code. At this point the header rename is
+            // The stored lines are read back by the stored code. At this point the header rename is
             // only queued and has not been run yet.
             batch.mdu(BatchWriter.BatchOperation.Select);
             batch.mdu(detailSource);
-            batch.mdv(StringResolver.sen(-1292813033), code);
-            // If the select fails, the method returns and the queued batch is dropped. No message
-            // is shown, and the form stays in edit mode.
+            batch.mdv(StringResolver.sen(-1292813033), currentCode);
+            // If the select fails, the save's failure message is shown, the method returns and the
+            // queued batch is dropped. The form stays in edit mode.
             if (batch.mdu(ref storedLines) > 0)
             {
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -549,8 +550,10 @@ public sealed partial class EntryEditForm : XtraForm
                     {
                         // recordset generado solo por In.ExtractionLog
                         // y no descargado por el POS
+                        // An unchanged line takes the typed code too, so a renamed document keeps it.
                         batch.mdu(BatchWriter.BatchOperation.Update, lineKey);
                         batch.mdv(StringResolver.sen(-1292813052), lineId);
+                        batch.mdv(StringResolver.sen(-1292813033), code);
                         batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
                         batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
                         batch.mdx();
@@ -575,6 +578,12 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 // This is queued after the lines, in the same batch as the rest of the save.
                 historyRecorder.pui(currentCode, code, ref batch); // Cambia el nro de la OC en la tabla de Discrepancias
+                // The stored exclusion rows move to the new code; QueueExclusionChanges writes only
+                // the edited and new ones.
+                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
+                batch.mdv(StringResolver.sen(-1292813033), code);
+                batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+                batch.mdx();
             }
 
             //
