@@ -191,8 +191,8 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
 
                 gridView.SetRowCellValue(e.RowHandle, "cxketbrg", "");
 
-                // For an existing row the total is reset to 0 rather than recalculated here.
-                gridView.SetRowCellValue(e.RowHandle, "cxtotharga", 0);
+                // For an existing row the total computed above is stored as well.
+                gridView.SetRowCellValue(e.RowHandle, "cxtotharga", total);
 
                 gridView.SetRowCellValue(e.RowHandle, "cxlokasi", location);
             }
@@ -411,14 +411,14 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals("cxkode_brg"))
         {
-            itemCode = e.Value.ToString();
+            itemCode = System.Convert.ToString(e.Value);
             price = amountCalculator.sey(itemId, itemCode, currencyCombo.Text, System.Convert.ToDecimal(percentEdit2.EditValue));
             price = System.Math.Round(price, AppSettings.ajll);
 
             gridView.SetRowCellValue(e.RowHandle, "cxhargaper", price);
 
-            // The total uses the cxtotalha already stored on the row, which was computed with the
-            // old price.
+            // The total uses the cxtotalha stored on the row, which the price cell's own change
+            // (OnGridCellValueChanged) has just computed with the new price.
             decimal subtotal = System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxtotalha"));
             decimal dis = System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxdiskonha"));
             string lok = System.Convert.ToString(gridView.GetRowCellValue(e.RowHandle, "cxlokasi"));
@@ -793,7 +793,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
 
         // Also fills pricingMode, fixedAmount, categoryCode and rate, which the item branch of the
         // cell-changed handler reads.
-        historyLog.ebb(itemLookup.EditValue.ToString(), out code, out notes, out currency, out action, out extra, out count, out amount, out pricingMode, out fixedAmount, out categoryCode, out rate);
+        historyLog.ebb(System.Convert.ToString(itemLookup.EditValue), out code, out notes, out currency, out action, out extra, out count, out amount, out pricingMode, out fixedAmount, out categoryCode, out rate);
 
         currencyCombo.EditValue = currency;
         notesEdit.Text = notes;
