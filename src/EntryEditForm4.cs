@@ -320,6 +320,10 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm {
                     return;
                 }
             }
+            else if (!this.accessChecker.CheckAccess(StringResolver.Get(-1292175525), AccessChecker.AccessLevel.Delete, true, out this.AuthorizationNote))
+            {
+                return;
+            }
             DataTable existing;
             decimal postedAmount;
             postedAmount = 0M;
