@@ -69,11 +69,11 @@ public sealed partial class EntryEditForm5 : XtraForm
         // reads extra fields from each row.
         if (entryType.Equals("AD") || entryType.Equals("DV"))
         {
-            sql = "select t1.PRODUZIDO,t1.CODIGO,t2.CODIGO as CODMATERIA from TABFAMI t1,tabfami t2 where ( t1.NIVEL+1 = t2.NIVEL) and substr(t2.CODIGO,1,length(t1.CODIGO)) = t1.CODIGO and ( t1." + valueColumn + "  <>  0) and ((t1." + flagColumn + "  =  1)) and (t2." + valueColumn;
+            sql = "select t1.PRODUZIDO,t1.CODIGO,t2.CODIGO as CODMATERIA from TABFAMI t1,tabfami t2 where ( t1.NIVEL+1 = t2.NIVEL) and substr(t2.CODIGO,1,length(t1.CODIGO)) = t1.CODIGO and ( t1." + valueColumn + "  <>  0) and ((t1." + flagColumn + "  =  1)) and (t2." + valueColumn + "  <>  0)";
         }
         else
         {
-            sql = "select t1.PRODUZIDO,t1.CODIGO from TABFAMI t1,tabfami t2 where ( t1.NIVEL+1 = t2.NIVEL) and substr(t2.CODIGO,1,length(t1.CODIGO)) = t1.CODIGO and ( t1." + valueColumn + "  <>  0) and ((t1." + flagColumn + "  =  1)) and (t2." + valueColumn;
+            sql = "select t1.PRODUZIDO,t1.CODIGO from TABFAMI t1,tabfami t2 where ( t1.NIVEL+1 = t2.NIVEL) and substr(t2.CODIGO,1,length(t1.CODIGO)) = t1.CODIGO and ( t1." + valueColumn + "  <>  0) and ((t1." + flagColumn + "  =  1)) and (t2." + valueColumn + "  <>  0)";
         }
         postedValue = 0;
         DataTable ldt_query = null;
