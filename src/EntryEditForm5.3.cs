@@ -153,9 +153,9 @@ public sealed partial class EntryEditForm5 : XtraForm
             itemCode = DataHelper.ToText(row[StringResolver.Get(-1292764032)]);
             unit = DataHelper.ToText(row[StringResolver.Get(-1292763996)]);
             quantity = DataHelper.ToDecimal(row[StringResolver.Get(-1292803198)]);
-            // customerLookUp.EditValue is read with ToString, so a null customer throws here
-            // partway through the loop, after some rows have already been repriced.
-            price = calculator.GetPrice(itemCode, customerLookUp.EditValue.ToString(), unit, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
+            // customerLookUp.EditValue is read with Convert.ToString, so a null customer is priced
+            // as no customer.
+            price = calculator.GetPrice(itemCode, Convert.ToString(customerLookUp.EditValue), unit, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
             // Price is rounded before it is stored and before the line amount is worked out, so
             // the amount is built from the rounded price, not the raw one.
             price = Math.Round(price, AppSettings.AmountDecimals);
