@@ -115,9 +115,9 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             } catch (System.Exception) {
             }
             pprice = System.Math.Round(pprice, AppSettings.ajll);
-            // Here the tax helper is given the unit price, not the line amount, so for a new row
-            // the stored value reflects a single unit until quantity is edited.
-            amt = this.calculator.sex(pprice, taxrate, taxtype);
+            // Here the tax helper is given the line amount after quantity and item discount.
+            amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
+            amt = this.calculator.sex(amount, taxrate, taxtype);
             unitfactor = this.calculator.sew(itemno, unit, decimal.One);
             this.documentCounter++;
             seqno++;
@@ -143,6 +143,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), colorcd);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), sizename);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
+            ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), amt);
             if (AppSettings.ajrb) {
                 ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), System.DateTime.Now);
@@ -317,12 +318,13 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         } catch (System.Exception) {
         }
         // A row with no item code is rejected and an error is shown on the item-code column;
-        // execution still continues, so the rest of the method runs for the invalid row too.
+        // the rest of the method is skipped for the invalid row.
         if (itemno.Equals(string.Empty)) {
             DevExpress.XtraGrid.Columns.GridColumn col = ((ColumnView)(this.off)).Columns[StringResolver.sen(-1292764032)];
             e.Valid = false;
             ((ColumnView)(this.off)).SetColumnError(col, Messages.uys);
             System.Windows.Forms.SendKeys.Send(StringResolver.sen(-1292794871));
+            return;
         }
         // For rows carrying this serial marker the quantity is truncated to a whole number, and
         // the detail dialog opens only while a new row is being added. Example: unit factor 12 and
@@ -378,16 +380,16 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         // Only a unit change reprices the row: the price is recalculated from the base cost for
         // the new unit, and the unit factor is refreshed to match.
         if (cf.Equals(StringResolver.sen(-1292763996))) {
-            unit = ((object)(e.Value)).ToString();
+            unit = System.Convert.ToString(e.Value);
             pprice = this.calculator.sex(itemno, mulv, unit, basecost);
             pprice = System.Math.Round(pprice, AppSettings.ajll);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), pprice);
-            decimal amount = System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349)));
+            decimal amount = Messages.vbe(System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)))), pprice, System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)))), 0, 0, 0);
+            ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
             decimal taxrate = System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567)));
             string taxtype = System.Convert.ToString(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
-            // Uses the amount already in the row, which has not yet been recalculated for the new
-            // price, so the tax figure follows the old amount until quantity or discount is
-            // edited.
+            // Uses the line amount recalculated above for the new price, so the tax figure
+            // follows the new amount.
             decimal amt = this.calculator.sex(amount, taxrate, taxtype);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), amt);
             decimal unitfactor = this.calculator.sew(itemno, unit, decimal.One);
