@@ -619,12 +619,11 @@ public sealed partial class EntryEditForm5 : XtraForm
             PostLedgerEntries( ref insertBatch, code );
 
             // The deposit is posted only when it changed and is not zero. The flag is cleared
-            // before Commit, so a failed commit does not re-post it on retry.
+            // only after a successful Commit, so a failed commit re-posts it on retry.
             if ( depositChanged.Equals( true ) ) {
                 if ( Convert.ToDecimal( depositEdit.EditValue ) != 0 ) {
                     calculator.Post( code, depositAccount, docDate, companyId, Convert.ToDecimal( depositEdit.EditValue ), customerLookUp.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.Get( -1292019590 ), ref insertBatch );
                 }
-                depositChanged = false;
             }
 
             // For the matching action value, the discount is zeroed only for the ledger posting
@@ -660,6 +659,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             insertBatch = null;
 
             if ( status == 0 ) {
+                depositChanged = false;
                 if ( ! suppressAudit ) {
                     AuditLog.Write( AuditLog.AuditAction.Save, companyId, StringResolver.Get( -1292019711 ), string.Empty, code, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetComputerName(), AppSettings.Workstation, DateTime.Now, AppInfo.ModuleName, Application.ProductVersion, authorizedBy );
                 }
@@ -909,18 +909,23 @@ public sealed partial class EntryEditForm5 : XtraForm
                 DataHelper.SetProgress( 20 );
             }
 
-            // The stored lines are read through the batch using the current code. After a rename,
-            // this reads the lines saved under the new code.
+            // The stored lines are read through the batch using the original code, the code they
+            // are still stored under: the header rename is only queued and has not run yet.
             query = StringResolver.Get( -1292019665 );
 
             savedLines = null;
             updateBatch.Prepare( BatchWriter.BatchOperation.Select );
             updateBatch.SetCommand( query );
-            updateBatch.Set( StringResolver.Get( -1292813033 ), code );
+            updateBatch.Set( StringResolver.Get( -1292813033 ), defaultUnit );
 
-            // A non-zero return from Fill aborts the save with -1. Rows already queued in the
-            // batch are not committed.
+            // A non-zero return from Fill aborts the save with -1 and the save's failure message.
+            // Rows already queued in the batch are not committed.
             if ( updateBatch.Fill( ref savedLines ) > 0 ) {
+                msg = string.Format( StringResolver.Get( -1292203743 ), code );
+                resultMessage = msg;
+                if ( showMessages ) {
+                    DialogLauncher.ShowMessageDialog( msg, string.Empty );
+                }
                 return result;
             }
 
@@ -1026,6 +1031,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                         if ( AppSettings.CostingMode == AppSettings.CalculationMode.Average ) {
                             if ( changedType.Equals( StringResolver.Get( -1292826732 ) ) ) {
                                 calculator.Post( lineId, code, DataHelper.ToText( line[StringResolver.Get( -1292149384 )] ), companyId, changedCompany, typeComboBox.EditValue.ToString(), DataHelper.ToText( line[StringResolver.Get( -1292764032 )] ), DataHelper.ToDecimal( line[StringResolver.Get( -1292803198 )] ), DataHelper.ToText( line[StringResolver.Get( -1292763996 )] ), changedCost, ref updateBatch );
+                            }
 
                                 // In average costing, a changed line moves out the old item,
                                 // quantity and cost from the stored warehouse and moves in the new
@@ -1034,7 +1040,6 @@ public sealed partial class EntryEditForm5 : XtraForm
 
                                 calculator.Post( DataHelper.ToText( line[StringResolver.Get( -1292149384 )] ), projectEdit.Text, oldItem, oldQty*decimal.MinusOne, oldUnit, oldCost, ref updateBatch );
                                 calculator.Post( DataHelper.ToText( line[StringResolver.Get( -1292149384 )] ), projectEdit.Text, newItem, newQty, newUnit, changedCost, ref updateBatch );
-                            }
                         } else if ( AppSettings.CostingMode == AppSettings.CalculationMode.Fifo ) {
                             oldNet = DataHelper.ToDecimal( oldRow[StringResolver.Get( -1292764141 )] ) - calculator.GetDiscount( DataHelper.ToDecimal( oldRow[StringResolver.Get( -1292764141 )] ), DataHelper.ToDecimal( oldRow[StringResolver.Get( -1292875567 )] ), DataHelper.ToText( line[StringResolver.Get( -1292745024 )] ) );
                             oldRate = DataHelper.ToDecimal( oldRow[StringResolver.Get( -1292745063 )] );
@@ -1119,9 +1124,9 @@ public sealed partial class EntryEditForm5 : XtraForm
                             keptRate = DataHelper.ToDecimal( line[StringResolver.Get( -1292745063 )] );
                             keptCostValue = Convert.ToDecimal( costEdit.EditValue );
                             keptSerial = DataHelper.ToText( line[StringResolver.Get( -1292149384 )] );
-                            // Lines with the third state are re-posted to FIFO with the serial
-                            // column as the first argument, where added lines pass the line id.
-                            calculator.Post( keptSerial, code, DataHelper.ToText( line[StringResolver.Get( -1292127566 )] ), docDate, companyId, typeComboBox.Text, DataHelper.ToText( line[StringResolver.Get( -1292764193 )] ), DataHelper.ToDecimal( line[StringResolver.Get( -1292803198 )] ), DataHelper.ToText( line[StringResolver.Get( -1292763996 )] ), keptNet, keptRate, keptCostValue, ref updateBatch );
+                            // Lines with the third state are re-posted to FIFO with the line id
+                            // as the first argument, as added lines do.
+                            calculator.Post( lineId, code, DataHelper.ToText( line[StringResolver.Get( -1292127566 )] ), docDate, companyId, typeComboBox.Text, DataHelper.ToText( line[StringResolver.Get( -1292764193 )] ), DataHelper.ToDecimal( line[StringResolver.Get( -1292803198 )] ), DataHelper.ToText( line[StringResolver.Get( -1292763996 )] ), keptNet, keptRate, keptCostValue, ref updateBatch );
                             
                         }
                     } else {
@@ -1139,8 +1144,10 @@ public sealed partial class EntryEditForm5 : XtraForm
                         otherOldCost = DataHelper.ToDecimal( otherOldRow[StringResolver.Get( -1292534219 )] );
                         otherCost = DataHelper.ToDecimal( line[StringResolver.Get( -1292534219 )] );
 
+                        // An unchanged line takes the current code too, so a renamed sale keeps it.
                         updateBatch.Prepare( BatchWriter.BatchOperation.Update, creditAccount );
                         updateBatch.Set( StringResolver.Get( -1292813052 ), lineId );
+                        updateBatch.Set( StringResolver.Get( -1292813033 ), code );
                         updateBatch.Set( StringResolver.Get( -1292803230 ), DataHelper.ToInteger( line[StringResolver.Get( -1292803230 )] ) );
                         updateBatch.Where( StringResolver.Get( -1292813052 ), StringResolver.Get( -1292828373 ), lineId, string.Empty );
                         updateBatch.Add();
@@ -1186,7 +1193,6 @@ public sealed partial class EntryEditForm5 : XtraForm
                 if ( Convert.ToDecimal( depositEdit.EditValue ) != 0 ) {
                     calculator.Post( code, depositAccount, docDate, companyId, Convert.ToDecimal( depositEdit.EditValue ), customerLookUp.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.Get( -1292019590 ), ref updateBatch );
                 }
-                depositChanged = false;
             }
 
             if ( ! suppressAudit ) {
@@ -1225,6 +1231,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
 
             if ( status == 0 ) {
+                depositChanged = false;
 
                 if ( ! suppressAudit ) {
                     AuditLog.Write( AuditLog.AuditAction.Save, companyId, StringResolver.Get( -1292024110 ), string.Empty, code, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetComputerName(), AppSettings.Workstation, DateTime.Now, AppInfo.ModuleName, Application.ProductVersion, authorizedBy );
