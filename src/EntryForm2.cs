@@ -868,7 +868,6 @@ public sealed class EntryForm2 : XtraForm
 				{
 					priceCalculator.PostPayment(code, accountEdit.EditValue.ToString(), date, documentType, Convert.ToDecimal(totalEdit.EditValue), customerEdit.EditValue.ToString(), branchEdit.EditValue.ToString(), StringResolver.Get(-1292178046), ref batch);
 				}
-				paymentChanged = false;
 			}
 			result = batch.Execute(out error);
 			batch = null;
@@ -883,6 +882,7 @@ public sealed class EntryForm2 : XtraForm
 					ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
 					approval.CompleteApproval(documentType, editMode, code, code);
 				}
+				paymentChanged = false;
 				currentCode = code;
 				LoadDocument(code);
 				message = string.Format(StringResolver.Get(-1292803327), code);
@@ -1133,6 +1133,10 @@ public sealed class EntryForm2 : XtraForm
 					else
 					{
 						DataRow savedRow = DataHelper.FindRow(savedItems, StringResolver.Get(-1292813052), lineId);
+						batch.Begin(BatchWriter.BatchOperation.Update, detailTable);
+						batch.SetValue(StringResolver.Get(-1292813033), code);
+						batch.AddWhere(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineId, string.Empty);
+						batch.EndCommand();
 						decimal oldAmount = DataHelper.ToDecimal(savedRow[StringResolver.Get(-1292512573)]);
 						decimal oldConsumed = DataHelper.ToDecimal(savedRow[StringResolver.Get(-1292511947)]);
 						string oldProductCode = DataHelper.ToText(savedRow[StringResolver.Get(-1292165235)]);
@@ -1179,7 +1183,6 @@ public sealed class EntryForm2 : XtraForm
 				{
 					priceCalculator.PostPayment(code, accountEdit.EditValue.ToString(), date, documentType, Convert.ToDecimal(totalEdit.EditValue), customerEdit.EditValue.ToString(), branchEdit.EditValue.ToString(), StringResolver.Get(-1292178046), ref batch);
 				}
-				paymentChanged = false;
 			}
 			result = batch.Execute(out error);
 			batch = null;
@@ -1192,6 +1195,7 @@ public sealed class EntryForm2 : XtraForm
 					// completed here, with both the new and old codes.
 					approval.CompleteApproval(documentType, editMode, code, currentCode);
 				}
+				paymentChanged = false;
 				currentCode = code;
 				LoadDocument(code);
 				message = string.Format(StringResolver.Get(-1292803327), code);
@@ -1921,7 +1925,7 @@ public sealed class EntryForm2 : XtraForm
 		// The list only follows the customer once the form is on screen.
 		if (isShown)
 		{
-			LoadOutstandingItems(customerEdit.EditValue.ToString());
+			LoadOutstandingItems(Convert.ToString(customerEdit.EditValue));
 		}
 	}
 
@@ -2098,7 +2102,7 @@ public sealed class EntryForm2 : XtraForm
 	{
 		// Picking an account sets the header currency and its rate. That drives the conversion
 		// used in RecalculateTotals.
-		currencyEdit.EditValue = defaultOptions.GetAccountCurrency(accountEdit.EditValue.ToString());
+		currencyEdit.EditValue = defaultOptions.GetAccountCurrency(Convert.ToString(accountEdit.EditValue));
 		rateEdit.EditValue = comboBinder.GetRate(currencyEdit.Text);
 		UpdateRateState();
 		RecalculateTotals();
