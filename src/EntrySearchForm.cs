@@ -706,7 +706,7 @@ public sealed class EntrySearchForm : XtraForm
 	private void OnAddClick(object sender, EventArgs e)
 	{
 		string authorization;
-		if (!this.accessChecker.Authorize(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.View, true, out authorization))
+		if (!this.accessChecker.Authorize(StringResolver.Get(-1292202524), AccessChecker.AccessLevel.Add, true, out authorization))
 		{
 			return;
 		}
