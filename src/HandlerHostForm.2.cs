@@ -338,13 +338,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 // New rows use the document number plus the row key as their reference. Other rows
                 // keep their stored key and reference number.
                 vRef = vCode + DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                vRefNo = string.Empty;
                 if ((int)AppSettings.ajsx == 0)
                 {
                     ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
-                // vRefNo is only set in the else branch. For a new row it still holds whatever
-                // value the previous iteration left, which is empty only if no earlier row was
-                // processed.
+                // vRefNo is cleared above for a new row, so it is posted with an empty reference
+                // number.
                 ledgerService.sew(vID, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
             }
             else
