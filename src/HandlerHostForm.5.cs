@@ -140,6 +140,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // This second call may adjust the line and tiered discounts in place, using the item,
             // unit and price.
             this.catalogService.ebb(productId, this.aavn, unitCode, this.apzc(), price, ref lineDiscount, ref discA, ref discB, ref discC, string.Empty);
+            amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
+            chargeAmount = Math.Round(this.ledgerService.sex(amount, chargeRate, chargeMode), AppSettings.ajll);
             if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
             {
                 if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
@@ -233,7 +235,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), itemModel);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292004621), itemBrand);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-                ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), chargeAmount);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292801657), tranType);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658165), itemGroup);
             }
