@@ -46,6 +46,7 @@ partial class HandlerHostForm
             e.Valid = false;
             gridView.SetColumnError(column, Messages.uys);
             SendKeys.Send(StringResolver.sen(-1292794871));
+            return;
         }
 
         // The price is looked up only while the row is being added and the price mode matches.
@@ -164,7 +165,7 @@ partial class HandlerHostForm
 
         if (column.Equals(StringResolver.sen(-1292763996)))
         {
-            unitName = e.Value.ToString();
+            unitName = Convert.ToString(e.Value);
             if (trackingType.Equals(StringResolver.sen(-1292788691)))
             {
                 price = priceLevel.Equals(string.Empty) ? (ledgerService.sew(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue))) :
