@@ -341,9 +341,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				disc2 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875628)]);
 				disc3 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875691)]);
 				disc4 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875758)]);
-				// Only the subtotal is recomputed for a merged row; the net subtotal and the
+				// The subtotal and net subtotal are recomputed for a merged row; the
 				// item-discount columns stay as they were when the row was first added.
-				existingRow[StringResolver.sen(-1292790349)] = Messages.vbe(DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
+				subTotal = Messages.vbe(DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
+				existingRow[StringResolver.sen(-1292790349)] = subTotal;
+				existingRow[StringResolver.sen(-1292725084)] = this.ledgerService.sex(subTotal, DataHelper.aqke(existingRow[StringResolver.sen(-1292875567)]), DataHelper.aqkc(existingRow[StringResolver.sen(-1292745024)]));
 			}
 			this.abfj();
 			this.abfd();
@@ -458,7 +460,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		string remarks;
 		decimal creditLimit = 0m;
 		remarks = string.Empty;
-		this.catalogService.ebb(this.customerLookup.EditValue.ToString(), out customerName, out address, out currency, out discountType, out channel, out termDays, out creditLimit, out this.aawt, out this.aaws, out remarks, out this.aavn, out this.aavu, out this.aazg);
+		this.catalogService.ebb(Convert.ToString(this.customerLookup.EditValue), out customerName, out address, out currency, out discountType, out channel, out termDays, out creditLimit, out this.aawt, out this.aaws, out remarks, out this.aavn, out this.aavu, out this.aazg);
 		this.currencyEdit.EditValue = currency;
 		this.discountTypeEdit.EditValue = discountType;
 		// abhx is called explicitly because assigning the same value may not raise the editor's
@@ -471,7 +473,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			this.abch.EditValue = channel;
 		}
-		dueDays = this.catalogService.aowu(this.customerLookup.EditValue.ToString());
+		dueDays = this.catalogService.aowu(Convert.ToString(this.customerLookup.EditValue));
 		// A due-days value of zero means there is no customer term, so the default term days from
 		// AppSettings are used instead.
 		if (dueDays.Equals(0))
@@ -484,7 +486,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			postingDate = this.postingDateEdit.DateTime;
 			this.aayj = postingDate.AddDays((double)dueDays);
 		}
-		this.abey(this.customerLookup.EditValue.ToString().Trim());
+		this.abey(Convert.ToString(this.customerLookup.EditValue).Trim());
 		this.abfc();
 	}
 	private void OnQuantityLeave(object sender, EventArgs e)
@@ -896,7 +898,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnCodeChanged(object sender, EventArgs e)
 	{
-		this.aawu = this.abch.EditValue.ToString();
+		this.aawu = Convert.ToString(this.abch.EditValue);
 		this.abfh();
 		this.abfc();
 	}
