@@ -545,9 +545,7 @@ public sealed partial class HandlerHostForm : XtraForm
 				{
 					ledgerService.PostVoucher(docNo, voucherAccount, postingDate, currentUser, voucherAmount, customerLookup.EditValue.ToString(), remarkEdit.EditValue.ToString(), StringResolver.Get(-1292005132), ref insertBatch);
 				}
-				// The pending flag is cleared once the voucher is queued, before the commit result
-				// is known.
-				voucherPending = false;
+				// The pending flag is cleared only after the commit succeeds.
 			}
 			if (settlementAmount > 0m && settlementMode.Equals(StringResolver.Get(-1292812448)))
 			{
@@ -662,6 +660,7 @@ public sealed partial class HandlerHostForm : XtraForm
 				accountCode = docNo;
 				savedStore = storeLookup.Text;
 				savedPostingDate = postingDateEdit.DateTime;
+				voucherPending = false;
 				if (!suppressWarnings)
 				{
 					OnEntrySaved(docNo);
@@ -956,11 +955,17 @@ public sealed partial class HandlerHostForm : XtraForm
 			DataTable savedLines = null;
 			updateBatch.Prepare(BatchOperation.Query);
 			updateBatch.SetCommand(queryKey);
-			updateBatch.Set(StringResolver.Get(-1292813033), docNo);
+			updateBatch.Set(StringResolver.Get(-1292813033), accountCode);
 			if (updateBatch.Fill(ref savedLines) > 0)
 			{
-				// A nonzero Fill result ends the save here. Because this return comes before
-				// Commit, the header update queued above is never written.
+				// A nonzero Fill result ends the save here with the save's error. Because this
+				// return comes before Commit, the header update queued above is never written.
+				text = string.Format(StringResolver.Get(-1292203743), docNo);
+				message = text;
+				if (showMessages)
+				{
+					DialogLauncher.ShowMessageDialog(text, string.Empty);
+				}
 				return result;
 			}
 			processed = 0;
@@ -1037,7 +1042,7 @@ public sealed partial class HandlerHostForm : XtraForm
 					// The row-state column chooses one of four paths. Changed rows are rewritten
 					// in full and their stock is transferred. New rows are inserted and posted as
 					// in a new entry. Rows in the third state are only reposted to the ledger. Any
-					// other row gets only its sequence column updated.
+					// other row gets only its number and sequence columns updated.
 					if (DataHelper.ToText(row[StringResolver.Get(-1292789343)]).Equals(StringResolver.Get(-1292793913)))
 					{
 						DataRow savedRow = DataHelper.FindRow(savedLines, StringResolver.Get(-1292813052), lineId);
@@ -1157,6 +1162,7 @@ public sealed partial class HandlerHostForm : XtraForm
 						updateBatch.Set(StringResolver.Get(-1292202913), DataHelper.ToText(row[StringResolver.Get(-1292202913)]));
 						updateBatch.Set(StringResolver.Get(-1292219442), DataHelper.ToText(row[StringResolver.Get(-1292219442)]));
 						updateBatch.Set(StringResolver.Get(-1292825454), DataHelper.ToText(row[StringResolver.Get(-1292825454)]));
+						updateBatch.Set(StringResolver.Get(-1292658063), DataHelper.ToText(row[StringResolver.Get(-1292658063)]));
 						updateBatch.Set(StringResolver.Get(-1292534219), netQty);
 						updateBatch.Set(StringResolver.Get(-1292744732), DataHelper.ToFlag(row[StringResolver.Get(-1292744732)]));
 						updateBatch.Set(StringResolver.Get(-1292660283), DataHelper.ToText(row[StringResolver.Get(-1292660283)]));
@@ -1237,6 +1243,7 @@ public sealed partial class HandlerHostForm : XtraForm
 						decimal newNetQty = DataHelper.ToDecimal(row[StringResolver.Get(-1292534219)]);
 						updateBatch.Start(BatchOperation.Update, lineTable);
 						updateBatch.Set(StringResolver.Get(-1292813052), lineId);
+						updateBatch.Set(StringResolver.Get(-1292813033), docNo);
 						updateBatch.Set(StringResolver.Get(-1292803230), DataHelper.ToInteger(row[StringResolver.Get(-1292803230)]));
 						updateBatch.Where(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineId, string.Empty);
 						updateBatch.Add();
@@ -1308,7 +1315,6 @@ public sealed partial class HandlerHostForm : XtraForm
 				{
 					ledgerService.PostVoucher(docNo, voucherAccount, postingDate, currentUser, voucherAmount, customerLookup.EditValue.ToString(), remarkEdit.EditValue.ToString(), StringResolver.Get(-1292005132), ref updateBatch);
 				}
-				voucherPending = false;
 			}
 			string oldSettlementRef = accountCode + StringResolver.Get(-1292027364);
 			// The settlement voucher under the old number is always cancelled, even when this save
@@ -1368,12 +1374,22 @@ public sealed partial class HandlerHostForm : XtraForm
 				{
 					decimal debit = settlementAmount;
 					decimal credit = 0m;
+					subCode = string.Empty;
+					if (ledgerWriter.RequiresSubAccount(prepaidAccount))
+					{
+						subCode = voucherSubCode;
+					}
 					lineNumber++;
-					ledgerWriter.WriteEntry(lineNumber, docNo, StringResolver.Get(-1292826708), postingDate, StringResolver.Get(-1292814171), reference, prepaidAccount, StringResolver.Get(-1292826764), debit, credit, Convert.ToString(remarkEdit.EditValue), StringResolver.Get(-1292814154), 1m, DefaultOptions.CompanyCode, string.Empty, ref updateBatch);
+					ledgerWriter.WriteEntry(lineNumber, docNo, StringResolver.Get(-1292826708), postingDate, StringResolver.Get(-1292814171), reference, prepaidAccount, StringResolver.Get(-1292826764), debit, credit, Convert.ToString(remarkEdit.EditValue), StringResolver.Get(-1292814154), 1m, DefaultOptions.CompanyCode, subCode, ref updateBatch);
 					debit = 0m;
 					credit = settlementAmount;
+					subCode = string.Empty;
+					if (ledgerWriter.RequiresSubAccount(voucherAccount))
+					{
+						subCode = voucherSubCode;
+					}
 					lineNumber++;
-					ledgerWriter.WriteEntry(lineNumber, docNo, StringResolver.Get(-1292826708), postingDate, StringResolver.Get(-1292814171), reference, voucherAccount, StringResolver.Get(-1292826844), debit, credit, Convert.ToString(remarkEdit.EditValue), StringResolver.Get(-1292814154), 1m, DefaultOptions.CompanyCode, string.Empty, ref updateBatch);
+					ledgerWriter.WriteEntry(lineNumber, docNo, StringResolver.Get(-1292826708), postingDate, StringResolver.Get(-1292814171), reference, voucherAccount, StringResolver.Get(-1292826844), debit, credit, Convert.ToString(remarkEdit.EditValue), StringResolver.Get(-1292814154), 1m, DefaultOptions.CompanyCode, subCode, ref updateBatch);
 				}
 				else if (settlementMode.Equals(StringResolver.Get(-1292827428)))
 				{
@@ -1404,6 +1420,7 @@ public sealed partial class HandlerHostForm : XtraForm
 				accountCode = docNo;
 				savedStore = storeLookup.Text;
 				savedPostingDate = postingDateEdit.DateTime;
+				voucherPending = false;
 				if (!suppressWarnings)
 				{
 					OnEntrySaved(docNo);
