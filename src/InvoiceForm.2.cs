@@ -249,7 +249,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = System.Convert.ToString(e.Value);
             price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             mzw();
@@ -350,8 +350,10 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             e.Valid = false;
             SendKeys.Send(StringResolver.sen(-1292794871));
         }
-        // The pending flag is cleared even when the row fails validation.
-        isNewRowPending = false;
+        // The pending flag is cleared only when the row passes, so a refused new row is still
+        // checked as new when its code is typed.
+        if (e.Valid)
+            isNewRowPending = false;
     }
 
     private void DisablePopupMenu(object sender, PopupMenuShowingEventArgs e)
@@ -484,7 +486,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292658218)))
         {
             // This value is overwritten immediately by the code stored during validation.
-            itemCode = e.Value.ToString();
+            itemCode = System.Convert.ToString(e.Value);
             itemCode = itemData.apcs();
             unitLabel = itemData.jms();
             unit = itemData.jmt();
@@ -576,7 +578,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = System.Convert.ToString(e.Value);
             price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             mzw();
@@ -627,20 +629,20 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
     private void OnFirstLookUpChanged(object sender, EventArgs e)
     {
-        // This throws if the look-up has no value, because EditValue.ToString is called on null.
-        firstValueLabel.Text = this.textFormatter.aqeg(firstLookUp.EditValue.ToString());
+        // A look-up without a value is passed on as an empty string.
+        firstValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(firstLookUp.EditValue));
         mzg();
     }
 
     private void OnSecondLookUpChanged(object sender, EventArgs e)
     {
-        secondValueLabel.Text = this.textFormatter.aqeg(secondLookUp.EditValue.ToString());
+        secondValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(secondLookUp.EditValue));
         mzg();
     }
 
     private void OnThirdLookUpChanged(object sender, EventArgs e)
     {
-        thirdValueLabel.Text = this.textFormatter.aqeg(thirdLookUp.EditValue.ToString());
+        thirdValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(thirdLookUp.EditValue));
         mzg();
     }
 
