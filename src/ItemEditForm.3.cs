@@ -230,6 +230,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			e.Valid = false;
 			gridView.SetColumnError(codeColumn, Messages.uys);
 			System.Windows.Forms.SendKeys.Send(StringResolver.sen(-1292794871));
+			return;
 		}
 		if (kind.Equals(StringResolver.sen(-1292826780))) {
 			// Floor rounds toward negative infinity. 2.7 becomes 2, while -2.5 becomes -3, and the
@@ -246,8 +247,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		}
 		quantity = System.Math.Abs(quantity);
 		gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
-		// isNewRow is cleared after every validation, so the automatic dialog above opens at most
-		// once per new row.
+		// isNewRow is cleared after every validation that passes the code check, so the automatic
+		// dialog above opens at most once per new row.
 		dhj(true);
 		if (e.RowHandle < 0) {
 			keyColumn.OptionsColumn.AllowEdit = true;
@@ -272,7 +273,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			return;
 		}
 		if (focusedField.Equals(StringResolver.sen(-1292763996))) {
-			unit = e.Value.ToString();
+			unit = Convert.ToString(e.Value);
 			decimal price = calculator.sew(code, unit, 1);
 			gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), price);
 		}
@@ -671,7 +672,9 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		dataAccess.ajgr(StringResolver.sen(-1292803658), code);
 		System.Data.DataTable table = null;
 		state = string.Empty;
-		dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true);
+		if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0) {
+			return state;
+		}
 		foreach (object row in table.Rows) {
 			state = DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292806155)]);
 		}
