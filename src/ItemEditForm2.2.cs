@@ -110,7 +110,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292658218)))
         {
-            itemCode = e.Value.ToString();
+            itemCode = Convert.ToString(e.Value);
             group = lineFields.jms();
             unit = lineFields.jmt();
             rate = lineFields.apcv();
@@ -205,7 +205,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         // column has focus does not trigger a rate refresh.
         if (focusedField.Equals(StringResolver.sen(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             rate = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
             nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), rate);
             RecalculateGrandTotals();
@@ -248,8 +248,8 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         string unit = string.Empty;
         try
         {
-            itemCode = nhi.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292658218)).ToString();
-            unit = nhi.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996)).ToString();
+            itemCode = Convert.ToString(nhi.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292658218)));
+            unit = Convert.ToString(nhi.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996)));
         }
         catch (Exception)
         {
@@ -266,8 +266,9 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             e.Valid = false;
             SendKeys.Send(StringResolver.sen(-1292794871));
         }
-        // The adding flag is cleared even when the row was rejected.
-        addingRow = false;
+        // The adding flag is cleared only once the row is accepted.
+        if (e.Valid)
+            addingRow = false;
     }
     private void RefreshTotalsOnRowChange(object sender, RowObjectEventArgs e)
     {
@@ -306,27 +307,27 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
     }
     private void ShowFirstFormattedValue(object sender, EventArgs e)
     {
-        nhx.Text = labelFormatter.aqeg(nll.EditValue.ToString());
+        nhx.Text = labelFormatter.aqeg(Convert.ToString(nll.EditValue));
         npm();
     }
     private void ShowSecondFormattedValue(object sender, EventArgs e)
     {
-        nia.Text = labelFormatter.aqeg(nhw.EditValue.ToString());
+        nia.Text = labelFormatter.aqeg(Convert.ToString(nhw.EditValue));
         npm();
     }
     private void ShowThirdFormattedValue(object sender, EventArgs e)
     {
-        nhz.Text = labelFormatter.aqeg(nhv.EditValue.ToString());
+        nhz.Text = labelFormatter.aqeg(Convert.ToString(nhv.EditValue));
         npm();
     }
     private void ShowFourthFormattedValue(object sender, EventArgs e)
     {
-        nhy.Text = labelFormatter.aqeg(nhu.EditValue.ToString());
+        nhy.Text = labelFormatter.aqeg(Convert.ToString(nhu.EditValue));
         npm();
     }
     private void ShowFifthFormattedValue(object sender, EventArgs e)
     {
-        nlr.Text = labelFormatter.aqeg(nls.EditValue.ToString());
+        nlr.Text = labelFormatter.aqeg(Convert.ToString(nls.EditValue));
         npm();
     }
     private void OnPlaceholderChanged(object sender, EventArgs e)
