@@ -786,6 +786,10 @@ public sealed partial class ItemEditForm2 : XtraForm
 		typeText = typeCombo.Text;
 		foreach (DataRow row in table.Rows)
 		{
+			if (row.RowState == DataRowState.Deleted)
+			{
+				continue;
+			}
 			quantity = DataHelper.aqke(row[StringResolver.sen(-1292657230)]);
 			code = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
 			if (quantity <= decimal.Zero)
@@ -816,6 +820,10 @@ public sealed partial class ItemEditForm2 : XtraForm
 		secondaryEdit.EditValue = rate;
 		foreach (DataRow row in table.Rows)
 		{
+			if (row.RowState == DataRowState.Deleted)
+			{
+				continue;
+			}
 			code = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
 			// Rows whose code equals the text of typeCombo keep their amount.
 			// ValidateRowNotEqualToInput keeps new rows from taking that code.
