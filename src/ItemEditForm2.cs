@@ -85,7 +85,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
             // The WHERE clause matches the key column against the id field's text. The new key is
             // held separately in recordId, so the lookup uses the old key.
-            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.descriptionEdit.Text, string.Empty);
+            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.idEdit.Text, string.Empty);
             batch.mdx();
         }
         // Loads the rows currently stored under this name, so that lines removed in the grid can
@@ -132,8 +132,8 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             this.rowIndex++;
 
             // The line's status column chooses the operation. One value queues an insert, a second
-            // queues a full update, and a third only rewrites the key. Rows with any other status
-            // are skipped.
+            // queues a full update, and a third only rewrites the key and the name. Rows with any
+            // other status are skipped.
             if (key.Equals(StringResolver.sen(-1292793909)))
             {
                 recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
@@ -188,6 +188,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
+                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), string.Empty);
                 batch.mdx();
             }
@@ -381,6 +382,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
+                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
                 batch.mdx();
             }
