@@ -54,15 +54,14 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         documentNumber = ((TextEdit)this.codeEdit).Text.Trim();
         // For BELI and RETURBELI the document filter is part of the JOIN's ON clause. For the
-        // other types it is a WHERE clause. Either way the header table name is appended after the
-        // parameter as an alias.
+        // other types it is a WHERE clause. Either way the parameter ends the query.
         if (transactionType.Equals("BELI") || transactionType.Equals("RETURBELI"))
         {
-            query = " SELECT * FROM " + headerTable + " A INNER JOIN " + detailTable + " B ON A.NOMORREF = B.NOMORREF AND NOMORREF_D = @NOMORREF_D " + headerTable;
+            query = " SELECT * FROM " + headerTable + " A INNER JOIN " + detailTable + " B ON A.NOMORREF = B.NOMORREF AND NOMORREF_D = @NOMORREF_D ";
         }
         else
         {
-            query = " SELECT * FROM " + headerTable + " A INNER JOIN " + detailTable + " B ON A.NOMORREF = B.NOMORREF WHERE NOMORREF_D = @NOMORREF_D " + headerTable;
+            query = " SELECT * FROM " + headerTable + " A INNER JOIN " + detailTable + " B ON A.NOMORREF = B.NOMORREF WHERE NOMORREF_D = @NOMORREF_D ";
         }
         amount = 0;
         DataTable result = null;
