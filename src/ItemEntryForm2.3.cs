@@ -143,8 +143,11 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             // decimals. For example, a price of 20 with a percent of 10 and a quantity of 3 gives
             // (20 - 2) * 3 = 54.
             row[StringResolver.Resolve(-1292790349)] = (object)System.Math.Round((price-DataHelper.ToDecimal(row[StringResolver.Resolve(-1292874886)])/new decimal(100)*price)*DataHelper.ToDecimal(row[StringResolver.Resolve(-1292803198)]), AppSettings.AmountDecimals);
-            // Every recalculated row is marked with this state, whatever state it held before.
-            row[StringResolver.Resolve(-1292789343)] = (object)StringResolver.Resolve(-1292793913);
+            // Rows in the state GenerateSchedule gives to new rows keep it. Every other recalculated
+            // row is marked with this state.
+            if (!DataHelper.ToText(row[StringResolver.Resolve(-1292789343)]).Equals(StringResolver.Resolve(-1292793909))) {
+                row[StringResolver.Resolve(-1292789343)] = (object)StringResolver.Resolve(-1292793913);
+            }
             row.EndEdit();
         }
         // Totals are refreshed first, because PercentToAmountChanged works from them.
