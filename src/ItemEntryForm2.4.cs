@@ -121,7 +121,8 @@ public sealed partial class ItemEntryForm2 : XtraForm
             // Rounded before it is used below, so the grid value and the derived d9 come from the
             // same figure.
             d3 = Math.Round(d3, AppSettings.ajll);
-            d9 = this.calculator.sex(d3, d4, text4);
+            num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
+            d9 = this.calculator.sex(num6, d4, text4);
             d10 = this.calculator.sew(text3, text6, decimal.One);
 
             string text20 = string.Empty;
@@ -145,6 +146,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), num5);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), d3);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886), d5);
+            this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num6);
             // These three columns are reset to zero on every unit pick, so values from a
             // previously chosen unit are not carried over.
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628), 0);
@@ -342,14 +344,15 @@ public sealed partial class ItemEntryForm2 : XtraForm
         catch (Exception)
         {
         }
-        // A missing unit code marks the row invalid. It is also treated as missing when the read
-        // failed. Execution still continues and writes the absolute values below.
+        // A missing unit code marks the row invalid and ends the validation, so the row stays new
+        // and nothing read is written back. It is also treated as missing when the read failed.
         if (text2.Equals(string.Empty))
         {
             GridColumn column = this.gridView.Columns[StringResolver.sen(-1292764032)];
             e.Valid = false;
             this.gridView.SetColumnError(column, Messages.uys);
             SendKeys.Send(StringResolver.sen(-1292794871));
+            return;
         }
         if (text5.Equals(StringResolver.sen(-1292826780)))
         {
@@ -416,12 +419,13 @@ public sealed partial class ItemEntryForm2 : XtraForm
         if (text3.Equals(StringResolver.sen(-1292763996)))
         {
             text2 = e.Value.ToString();
-            // Re-prices the line for the newly chosen value with the current quantity. The stored
-            // net amount is reused below as it stands, not recomputed.
+            // Re-prices the line for the newly chosen value with the current quantity. The net
+            // amount is recomputed below from the new price.
             num2 = this.calculator.sew(text, this.customerLookUp.EditValue.ToString(), text2, num, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
             num2 = Math.Round(num2, AppSettings.ajll);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num2);
-            decimal num3 = Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349)));
+            decimal num3 = Messages.vbe(num, num2, Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))), decimal.Zero, decimal.Zero, decimal.Zero);
+            this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num3);
             decimal d = Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567)));
             string text4 = Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
             decimal num4 = this.calculator.sex(num3, d, text4);
