@@ -581,15 +581,14 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             this.SaveLines(ref batch);
             this.PostBalanceChanges(ref batch, code);
 
-            // The deposit is posted only when flagged and non-zero. The flag is cleared in either
-            // case so it is not posted twice.
+            // The deposit is posted only when flagged and non-zero. The flag is cleared only after
+            // the batch commits, so it is not posted twice.
             if (this.depositPending.Equals(true))
             {
                 if (Convert.ToDecimal(this.extraEdit.EditValue) != decimal.Zero)
                 {
                     this.calculator.PostAdvance(code, this.faxNumber, entryDate, this.branchCode, Convert.ToDecimal(this.extraEdit.EditValue), this.customerLookUp.EditValue.ToString(), this.codeEdit2.EditValue.ToString(), StringResolver.Get(-1292019590), ref batch);
                 }
-                this.depositPending = false;
             }
 
             string remark = this.remarkEdit.Text;
@@ -645,6 +644,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     ConfirmDialog confirm = new ConfirmDialog(AppContext.CurrentUser);
                     confirm.RecordApproval(this.branchCode, this.editMode, code, code);
                 }
+                this.depositPending = false;
                 // The saved code, type and date become the new baseline. The edit path compares
                 // against these values on the next save.
                 this.searchKey = code;
@@ -887,11 +887,17 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             DataTable savedLines = null;
             batch.SetOperation(BatchWriter.BatchOperation.Select);
             batch.SetQuery(query);
-            batch.AddValue(StringResolver.Get(-1292813033), code);
-            // If the fill returns a positive value, the save stops without any message, and the
+            batch.AddValue(StringResolver.Get(-1292813033), this.searchKey);
+            // If the fill returns a positive value, the save stops with the save's error, and the
             // header update already queued is never committed.
             if (batch.Fill(ref savedLines) > 0)
             {
+                text = string.Format(StringResolver.Get(-1292203743), code);
+                message = text;
+                if (showMessages)
+                {
+                    DialogLauncher.ShowMessageDialog(text, string.Empty);
+                }
                 return result;
             }
 
@@ -1000,9 +1006,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                         }
                         else if (AppSettings.CostingMode == AppSettings.CalculationMode.Average)
                         {
-                            // The old net price uses the discount unit from the current row, not
-                            // from the saved row.
-                            decimal oldNetPrice = DataHelper.ToDec(saved[StringResolver.Get(-1292764141)]) - this.calculator.CalculateDiscount(DataHelper.ToDec(saved[StringResolver.Get(-1292764141)]), DataHelper.ToDec(saved[StringResolver.Get(-1292875567)]), DataHelper.ToStr(row[StringResolver.Get(-1292745024)]));
+                            // The old net price uses the discount unit from the saved row.
+                            decimal oldNetPrice = DataHelper.ToDec(saved[StringResolver.Get(-1292764141)]) - this.calculator.CalculateDiscount(DataHelper.ToDec(saved[StringResolver.Get(-1292764141)]), DataHelper.ToDec(saved[StringResolver.Get(-1292875567)]), DataHelper.ToStr(saved[StringResolver.Get(-1292657885)]));
                             decimal oldLineQuantity = DataHelper.ToDec(saved[StringResolver.Get(-1292745063)]);
                             string reference = DataHelper.ToStr(row[StringResolver.Get(-1292149384)]);
                             this.calculator.PostMovement(lineKey, code, reference, newItem, this.branchCode2, oldQuantity, oldUnit, oldNetPrice, oldLineQuantity, this.typeCombo.Text, newQuantity, newUnit, netPrice, lineQuantity, ref batch);
@@ -1078,13 +1083,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                             decimal lineQuantity = DataHelper.ToDec(row[StringResolver.Get(-1292745063)]);
                             decimal balance = Convert.ToDecimal(this.balanceEdit.EditValue);
                             string reference = DataHelper.ToStr(row[StringResolver.Get(-1292149384)]);
-                            this.calculator.PostMovement(reference, code, DataHelper.ToStr(row[StringResolver.Get(-1292127566)]), entryDate, this.branchCode, this.typeCombo.Text, DataHelper.ToStr(row[StringResolver.Get(-1292764193)]), DataHelper.ToDec(row[StringResolver.Get(-1292803198)]), DataHelper.ToStr(row[StringResolver.Get(-1292763996)]), netPrice, lineQuantity, balance, ref batch);
+                            this.calculator.PostMovement(lineKey, code, DataHelper.ToStr(row[StringResolver.Get(-1292127566)]), entryDate, this.branchCode, this.typeCombo.Text, DataHelper.ToStr(row[StringResolver.Get(-1292764193)]), DataHelper.ToDec(row[StringResolver.Get(-1292803198)]), DataHelper.ToStr(row[StringResolver.Get(-1292763996)]), netPrice, lineQuantity, balance, ref batch);
                         }
                     }
                     else
                     {
-                        // An unchanged row updates only its order number. Stock is moved only when
-                        // the type changed, and restocked only when the date or code changed.
+                        // An unchanged row updates only its code and order number. Stock is moved
+                        // only when the type changed, and restocked only when the date or code changed.
                         DataRow saved = DataHelper.FindRow(savedLines, StringResolver.Get(-1292813052), lineKey);
                         string lineType = DataHelper.ToStr(row[StringResolver.Get(-1292658103)]);
                         string oldItem = DataHelper.ToStr(saved[StringResolver.Get(-1292764032)]);
@@ -1098,6 +1103,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
                         batch.SetTable(BatchWriter.BatchOperation.Update, this.debitAccount);
                         batch.AddValue(StringResolver.Get(-1292813052), lineKey);
+                        batch.AddValue(StringResolver.Get(-1292813033), code);
                         batch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt(row[StringResolver.Get(-1292803230)]));
                         batch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineKey, string.Empty);
                         batch.AddRow();
@@ -1141,7 +1147,6 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 {
                     this.calculator.PostAdvance(code, this.faxNumber, entryDate, this.branchCode, Convert.ToDecimal(this.extraEdit.EditValue), this.customerLookUp.EditValue.ToString(), this.codeEdit2.EditValue.ToString(), StringResolver.Get(-1292019590), ref batch);
                 }
-                this.depositPending = false;
             }
 
             if (!this.auditSuppressed)
@@ -1196,6 +1201,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     // The approval is recorded with both the new code and the previous key.
                     confirm.RecordApproval(this.branchCode, this.editMode, code, this.searchKey);
                 }
+                this.depositPending = false;
 
                 this.searchKey = code;
                 this.branchCode2 = this.typeCombo.Text;
