@@ -701,13 +701,13 @@ public sealed class ItemEntryForm3 : XtraForm
 				if (cmbPaymentType.Text.Equals(StringResolver.Resolve(-1292423455)) && Convert.ToDecimal(txtTotalPaid.EditValue) != 0) {
 					priceCalculator.AddPaymentEntry(number, lookupCashAccount.EditValue.ToString(), docDate, documentType, Convert.ToDecimal(txtTotalPaid.EditValue), lookupCustomer.EditValue.ToString(), txtBranch.EditValue.ToString(), StringResolver.Resolve(-1292188141), ref insertBatch);
 				}
-				// The flag is cleared before Commit. If the commit fails, a later save will not
-				// re-add the payment entry unless another edit sets the flag again.
-				isModified = false;
+				// The flag is cleared only after a successful Commit, so a failed commit leaves it
+				// set and a later save adds the payment entry again.
 			}
 			result = insertBatch.Commit(out errorText);
 			insertBatch = null;
 			if (result == 0) {
+				isModified = false;
 				AuditLog.Write(AuditLog.AuditAction.InvoicePayment, lineType, StringResolver.Resolve(-1292188122), string.Empty, number, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.AppName, Application.ProductVersion, lastReason);
 				currentNumber = number;
 				// The document is reloaded from the database so the grid shows the stored rows and
@@ -823,6 +823,8 @@ public sealed class ItemEntryForm3 : XtraForm
 			dataAccess.AddParameter(StringResolver.Resolve(-1292803658), currentNumber);
 			savedDetails = null;
 			if (dataAccess.FillTable(detailTableName, ref savedDetails, true) > 0) {
+				message = string.Format(StringResolver.Resolve(-1292203743), number);
+				DialogLauncher.ShowMessageDialog(message, string.Empty);
 				return;
 			}
 			progress = 0;
@@ -913,6 +915,12 @@ public sealed class ItemEntryForm3 : XtraForm
 							defaultOptions.AddJournalLine(number, docDate, lineAccount, discount, paidAmount, lineNote, Convert.ToString(txtBranch.EditValue), DefaultOptions.JournalType, StringResolver.Resolve(-1292826860), paymentType, ref updateBatch, ref journalLine);
 						}
 					} else {
+						if (!number.Equals(currentNumber)) {
+							updateBatch.BeginStatement(BatchWriter.BatchOperation.Update, detailTableName);
+							updateBatch.SetValue(StringResolver.Resolve(-1292813033), number);
+							updateBatch.AddCondition(StringResolver.Resolve(-1292813052), StringResolver.Resolve(-1292828373), rowId, string.Empty);
+							updateBatch.EndStatement();
+						}
 						paidAmount = DataHelper.ToDecimal(row[StringResolver.Resolve(-1292512573)]);
 						discount = DataHelper.ToDecimal(row[StringResolver.Resolve(-1292511947)]);
 						invoiceNo = DataHelper.ToText(row[StringResolver.Resolve(-1292165235)]);
@@ -941,11 +949,11 @@ public sealed class ItemEntryForm3 : XtraForm
 				if (cmbPaymentType.Text.Equals(StringResolver.Resolve(-1292423455)) && Convert.ToDecimal(txtTotalPaid.EditValue) != 0) {
 					priceCalculator.AddPaymentEntry(number, lookupCashAccount.EditValue.ToString(), docDate, documentType, Convert.ToDecimal(txtTotalPaid.EditValue), lookupCustomer.EditValue.ToString(), txtBranch.EditValue.ToString(), StringResolver.Resolve(-1292188141), ref updateBatch);
 				}
-				isModified = false;
 			}
 			result = updateBatch.Commit(out errorText);
 			updateBatch = null;
 			if (result == 0) {
+				isModified = false;
 				AuditLog.Write(AuditLog.AuditAction.InvoicePayment, lineType, StringResolver.Resolve(-1292187838), string.Empty, number, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.AppName, Application.ProductVersion, lastReason);
 				currentNumber = number;
 				LoadDocument(number);
@@ -1585,7 +1593,7 @@ public sealed class ItemEntryForm3 : XtraForm
 		// This waits for Shown, so setting the customer while loading a stored document does not
 		// replace its details with open invoices.
 		if (isShown) {
-			LoadOpenInvoices(lookupCustomer.EditValue.ToString());
+			LoadOpenInvoices(Convert.ToString(lookupCustomer.EditValue));
 		}
 	}
 
@@ -1740,7 +1748,7 @@ public sealed class ItemEntryForm3 : XtraForm
 	{
 		// The currency follows the cash account, and the rate follows the currency. Changing the
 		// account therefore resets a hand-entered rate.
-		txtCurrency.EditValue = defaultOptions.GetAccountCurrency(lookupCashAccount.EditValue.ToString());
+		txtCurrency.EditValue = defaultOptions.GetAccountCurrency(Convert.ToString(lookupCashAccount.EditValue));
 		txtRate.EditValue = comboBinder.GetExchangeRate(txtCurrency.Text);
 		UpdateRateEnabled();
 		CalculateTotals();
