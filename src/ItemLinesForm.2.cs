@@ -256,8 +256,12 @@ public sealed partial class ItemLinesForm : XtraForm
             SendKeys.Send(StringResolver.Get(-1292794871));
         }
 
-        // The flag is cleared on every validation pass, including one that rejected the row.
-        newRowPending = false;
+        // The flag is cleared once the row is accepted; a row rejected above stays new for the
+        // code typed next.
+        if (e.Valid)
+        {
+            newRowPending = false;
+        }
     }
 
     private void DisablePopupMenu(object sender, PopupMenuShowingEventArgs e)
@@ -588,7 +592,7 @@ public sealed partial class ItemLinesForm : XtraForm
         // the price level's rate for that unit.
         if (strItemTaxId.Equals(StringResolver.Get(-1292763996)))
         {
-            strFieldValue = e.Value.ToString();
+            strFieldValue = System.Convert.ToString(e.Value);
             decItemPp = amountCalculator.GetRate(strItemCode, strFieldValue, AppSettings.PriceLevel, System.Decimal.One);
             firstGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141), decItemPp);
 
@@ -681,8 +685,11 @@ public sealed partial class ItemLinesForm : XtraForm
             SendKeys.Send(StringResolver.Get(-1292794871));
         }
         // The flag is shared with the first grid, so validating a row here also clears a pending
-        // new row there.
-        newRowPending = false;
+        // new row there. It is cleared once the row is accepted; a rejected row stays new.
+        if (e.Valid)
+        {
+            newRowPending = false;
+        }
     }
 
     private void DisableSecondPopupMenu(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
@@ -870,7 +877,7 @@ public sealed partial class ItemLinesForm : XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.Get(-1292658218)))
         {
-            strItemCode = e.Value.ToString();
+            strItemCode = System.Convert.ToString(e.Value);
             // The code from lineRecord replaces the cell value read just above, so the lookup
             // result determines the code used.
             strItemCode = lineRecord.GetItemCode();
@@ -993,7 +1000,7 @@ public sealed partial class ItemLinesForm : XtraForm
         // Re-pricing happens only while the unit column has focus.
         if (strItemTaxId.Equals(StringResolver.Get(-1292763996)))
         {
-            strFieldValue = e.Value.ToString();
+            strFieldValue = System.Convert.ToString(e.Value);
             decItemPp = amountCalculator.GetRate(strItemCode, strFieldValue, AppSettings.PriceLevel, System.Decimal.One);
             secondGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141), decItemPp);
 
@@ -1046,9 +1053,9 @@ public sealed partial class ItemLinesForm : XtraForm
     /// </summary>
     private void UpdateSourceLabel(object sender, System.EventArgs e)
     {
-        // A null EditValue makes ToString throw here. The net amount is recomputed after the label
+        // A null EditValue is passed as an empty id. The net amount is recomputed after the label
         // is updated.
-        this.sourceLabel.Text = descriptionResolver.GetNameById(this.sourceLookup.EditValue.ToString());
+        this.sourceLabel.Text = descriptionResolver.GetNameById(System.Convert.ToString(this.sourceLookup.EditValue));
         RecalculateTotals();
     }
 
@@ -1058,7 +1065,7 @@ public sealed partial class ItemLinesForm : XtraForm
     private void UpdateTargetLabel(object sender, System.EventArgs e)
     {
         // The target name is looked up by the selected id before the net amount is recomputed.
-        this.targetLabel.Text = descriptionResolver.GetNameById(this.targetLookup.EditValue.ToString());
+        this.targetLabel.Text = descriptionResolver.GetNameById(System.Convert.ToString(this.targetLookup.EditValue));
         RecalculateTotals();
     }
 
