@@ -77,8 +77,8 @@ public sealed partial class ItemLinesForm : XtraForm
                 else if (str3.Equals(StringResolver.Get(-1292826852)))
                 {
                     // Ends the id with DateTime.Now.Ticks so repeated ids differ. Ticks can repeat
-                    // for rows written in quick succession, so uniqueness is not guaranteed.
-                    str = AppSettings.BranchCode + StringResolver.Get(-1292815795) + this.referenceEdit.Text.Trim() + StringResolver.Get(-1292664037) + num2.ToString(StringResolver.Get(-1292664031)) + StringResolver.Get(-1292815795) + str4 + StringResolver.Get(-1292815795) + DateTime.Now.Ticks.ToString();
+                    // for rows written in quick succession, so the running row count is added too.
+                    str = AppSettings.BranchCode + StringResolver.Get(-1292815795) + this.referenceEdit.Text.Trim() + StringResolver.Get(-1292664037) + num2.ToString(StringResolver.Get(-1292664031)) + StringResolver.Get(-1292815795) + str4 + StringResolver.Get(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.Get(-1292815795) + this.detailRowCount.ToString();
                 }
                 // Each update matches on the old id, which is str5, and replaces it. The batch
                 // therefore has to run before anything else looks rows up by their old ids.
@@ -160,16 +160,15 @@ public sealed partial class ItemLinesForm : XtraForm
         // Reuses queryExecutor as it was left by earlier calls. This method never constructs it,
         // so an earlier step or form setup must have created it.
         this.queryExecutor.LoadCommand(StringResolver.Get(-1292642684));
-        // Stored lines are looked up under the edited reference, not currentDocNumber. When the
-        // reference changes, lines saved under the old number are not found here.
-        this.queryExecutor.SetParameter(StringResolver.Get(-1292658613), this.referenceEdit.Text.Trim());
+        // Stored lines are looked up under currentDocNumber, the number they are still saved
+        // under when the reference was changed.
+        this.queryExecutor.SetParameter(StringResolver.Get(-1292658613), this.currentDocNumber);
         this.queryExecutor.SetParameter(StringResolver.Get(-1292768695), lineType);
         DataTable stored = null;
-        // A failed query returns 0, the same code as success, so the caller cannot tell that
-        // nothing was synced.
+        // A failed query returns -1, so the caller can tell that nothing was synced.
         if (this.queryExecutor.Query(tableName, ref stored, true) > 0)
         {
-            return 0;
+            return -1;
         }
         if (stored != null)
         {
@@ -242,9 +241,10 @@ public sealed partial class ItemLinesForm : XtraForm
             else if (state.Equals(StringResolver.Get(-1292794809)))
             {
                 lineId = DataHelper.ToText(row[keyColumn]);
-                // This branch writes only the new key and leaves the line's other columns as they
-                // are.
+                // This branch writes only the new key and the reference and leaves the line's
+                // other columns as they are.
                 writer.AddOperation(BatchWriter.BatchOperation.Update, tableName);
+                writer.SetValue(StringResolver.Get(-1292764032), reference);
                 writer.SetValue(keyColumn, generatedId);
                 writer.AddCondition(keyColumn, StringResolver.Get(-1292828373), lineId, string.Empty);
                 writer.EndOperation();
@@ -492,7 +492,7 @@ public sealed partial class ItemLinesForm : XtraForm
         {
             // The typed value is overwritten right away by the code from lineRecord. The row is
             // filled from lineRecord, so that record must already hold the chosen item.
-            str2 = e.Value.ToString();
+            str2 = Convert.ToString(e.Value);
             str2 = this.lineRecord.GetCode();
             str3 = this.lineRecord.GetDescription();
             unit = this.lineRecord.GetUnit();
@@ -512,12 +512,12 @@ public sealed partial class ItemLinesForm : XtraForm
             // rowHandle is always -1 here, so this branch always runs.
             if (rowHandle <= 0)
             {
-                if (str6.Equals(string.Empty))
+                if (!str6.Equals(StringResolver.Get(-1292793909)))
                 {
                     this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292789343), StringResolver.Get(-1292793909));
                 }
                 // Clears the key so that an existing line switched to another item is treated by
-                // id as unsaved. Its state is left as it was, unless it was empty.
+                // id as unsaved. Its state is set to new as well.
                 this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292813052), key);
                 this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292782629), str3);
                 this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292763996), unit);
@@ -600,7 +600,7 @@ public sealed partial class ItemLinesForm : XtraForm
             // amount is not recomputed here.
             if (str3.Equals(StringResolver.Get(-1292763996)))
             {
-                unit = e.Value.ToString();
+                unit = Convert.ToString(e.Value);
                 num4 = this.amountCalculator.GetUnitPrice(str, unit, AppSettings.ServerVersion, 1M);
                 this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141), num4);
                 this.RecalculateTotals();
@@ -706,31 +706,31 @@ public sealed partial class ItemLinesForm : XtraForm
 
     private void OnPrefixEdited(object sender, EventArgs e)
     {
-        this.prefixLabel.Text = this.descriptionResolver.Resolve(this.prefixEdit.EditValue.ToString());
+        this.prefixLabel.Text = this.descriptionResolver.Resolve(Convert.ToString(this.prefixEdit.EditValue));
         this.UpdateButtons();
     }
 
     private void OnSuffixEdited(object sender, EventArgs e)
     {
-        this.suffixLabel.Text = this.descriptionResolver.Resolve(this.suffixEdit.EditValue.ToString());
+        this.suffixLabel.Text = this.descriptionResolver.Resolve(Convert.ToString(this.suffixEdit.EditValue));
         this.UpdateButtons();
     }
 
     private void OnCodeEdited(object sender, EventArgs e)
     {
-        this.codeLabel.Text = this.descriptionResolver.Resolve(this.codeEdit.EditValue.ToString());
+        this.codeLabel.Text = this.descriptionResolver.Resolve(Convert.ToString(this.codeEdit.EditValue));
         this.UpdateButtons();
     }
 
     private void OnBarcodeEdited(object sender, EventArgs e)
     {
-        this.barcodeLabel.Text = this.descriptionResolver.Resolve(this.barcodeEdit.EditValue.ToString());
+        this.barcodeLabel.Text = this.descriptionResolver.Resolve(Convert.ToString(this.barcodeEdit.EditValue));
         this.UpdateButtons();
     }
 
     private void OnNoteEdited(object sender, EventArgs e)
     {
-        this.noteLabel.Text = this.descriptionResolver.Resolve(this.noteEdit.EditValue.ToString());
+        this.noteLabel.Text = this.descriptionResolver.Resolve(Convert.ToString(this.noteEdit.EditValue));
         this.UpdateButtons();
     }
 
