@@ -314,6 +314,9 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 			this.btnAdd.Visible = false;
 			this.btnEdit.Visible = false;
 			this.btnOK.Visible = false;
+			this.btnAdd.Enabled = false;
+			this.btnEdit.Enabled = false;
+			this.btnOK.Enabled = false;
 			return;
 		}
 		this.btnAdd.Visible = true;
