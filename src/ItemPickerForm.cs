@@ -108,8 +108,8 @@ public sealed class ItemPickerForm : XtraForm
     }
 
     /// <summary>
-    /// A unit change recomputes the value column through options.aqeg. value.ToString throws if the
-    /// new cell value is null.
+    /// A unit change recomputes the value column through options.aqeg. A null new cell value clears
+    /// the value column.
     /// </summary>
     private void gvwSatuan_CellValueChanging(object sender, CellValueChangedEventArgs e)
     {
@@ -117,7 +117,7 @@ public sealed class ItemPickerForm : XtraForm
         string result = string.Empty;
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292819468)))
         {
-            result = this.options.aqeg(value.ToString());
+            result = value == null ? string.Empty : this.options.aqeg(value.ToString());
             this.gvwSatuan.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292813240), result);
         }
     }
