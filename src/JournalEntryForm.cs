@@ -1074,12 +1074,16 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             DataHelper.aqjo(20);
             // Reads the detail rows currently stored for this record. If that read reports an
-            // error, save stops silently and nothing in the batch is sent.
+            // error, save stops with the failure message and nothing in the batch is sent.
             dataAccess.ajgr(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
             dataAccess.ajgr(StringResolver.sen(-1292803658), txnCod);
             DataTable dtChks = null;
             if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
+            {
+                tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, string.Empty);
+                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
+            }
 
             rwCnt = 0;
 
@@ -1102,6 +1106,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
 
             rwCnt = 0;
+
+            // On a rename, the stored rows still under the old code move to the new one.
+            if (!txnCod.Equals(polCod))
+            {
+                SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
+                SavData.mdv(StringResolver.sen(-1292813033), polCod);
+                SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
+                SavData.mdx();
+            }
 
             foreach (DataRow dtItm in dtItms.Rows)
             {
@@ -1314,7 +1327,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 dtRow[StringResolver.sen(-1292803073)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803073)]);
                 dtRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803198)]);
                 // A stored default flag that cannot be parsed as a boolean is read as false.
-                bool b1; dtRow[StringResolver.sen(-1292812757)] = bool.TryParse(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
+                bool b1; dtRow[StringResolver.sen(-1292789326)] = bool.TryParse(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
                 dtRow[StringResolver.sen(-1292789436)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813649)]);
                 itmsTbl.Rows.Add(dtRow);
 
@@ -1352,7 +1365,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         string tmpSn = string.Empty;
         int eod = -1;
 
-        string polCod = txtCod.Text.Trim();
+        string polCod = txnCod;
         string orgnlpolCod = txtCod.Text.Trim();
         BatchWriter SavData;
 
@@ -1683,7 +1696,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // The account lookup fills currency, rate and default flag while the value is still
             // being edited. The reference is reset, then filled with the form kind's default note
             // if the account is a default one.
-            acctCod = e.Value.ToString();
+            acctCod = Convert.ToString(e.Value);
             string tmpCurrCdo = defaults.aqeg(acctCod);
             string tmpCurrTyp = defaults.aeyo(acctCod);
             bool tmpDflt = defaults.aqeh(acctCod);
@@ -1843,14 +1856,14 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     {
         // Picking an account resets the header currency to that account's currency. The balance is
         // looked up only for a non-empty account.
-        cmbCurr.EditValue = defaults.aeyo(lkpAcct.EditValue.ToString());
+        cmbCurr.EditValue = defaults.aeyo(Convert.ToString(lkpAcct.EditValue));
         lblTot.Text = StringResolver.sen(-1292782614) + cmbCurr.Text + StringResolver.sen(-1292782596);
 
         txtBal.EditValue = (decimal)0;
 
-        if (!lkpAcct.EditValue.ToString().Equals(string.Empty))
+        if (!Convert.ToString(lkpAcct.EditValue).Equals(string.Empty))
         {
-            decimal bal = defaults.aeyl(System.DateTime.Now, lkpAcct.EditValue.ToString());
+            decimal bal = defaults.aeyl(System.DateTime.Now, Convert.ToString(lkpAcct.EditValue));
             txtBal.EditValue = bal;
         }
 
