@@ -450,7 +450,7 @@ public sealed class JournalEntryForm2 : XtraForm
             return;
         }
         // Writer.Execute returns 0 on success; any other value comes with a message. The grid rows
-        // are cleared in both cases, so rows from a failed save must be entered again.
+        // are cleared only on success, so rows from a failed save stay on screen to be saved again.
         int result = writer.Execute(out message);
         writer = null;
         if (result == 0)
@@ -466,7 +466,6 @@ public sealed class JournalEntryForm2 : XtraForm
         this.editMode = EditMode.Idle;
         ResultDialog dialog = new ResultDialog(StringResolver.Resolve(-1292102658), message);
         dialog.ShowDialog();
-        this.entryTable.Rows.Clear();
     }
 
     private int CheckDetails(bool askToContinue)
@@ -901,7 +900,7 @@ public sealed class JournalEntryForm2 : XtraForm
             rowHandle = this.gridViewEntries.GetSelectedRows()[0];
             itemCode = this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292764032)).ToString();
             entryId = this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292813052)).ToString();
-            documentNo = this.GetDocumentNo();
+            documentNo = StringResolver.Resolve(-1291986192) + Convert.ToDateTime(this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292813003))).ToString(StringResolver.Resolve(-1292507433));
             this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292789343)).ToString();
             itemType = this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292658103)).ToString();
             difference = Convert.ToDecimal(this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292507606)));
@@ -1031,7 +1030,7 @@ public sealed class JournalEntryForm2 : XtraForm
             // leaves the later fields at their defaults.
             difference = (decimal)this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292507606));
             status = this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292789343)).ToString();
-            price = (decimal)this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292764141));
+            price = (decimal)this.gridViewEntries.GetRowCellValue(rowHandle, StringResolver.Resolve(-1292764389));
         }
         catch (Exception)
         {
@@ -1235,9 +1234,9 @@ public sealed class JournalEntryForm2 : XtraForm
             // through this id, so all four parts must stay in it for two rows with the same item
             // to keep apart.
             newEntryId = string.Concat(new string[] { this.cbWarehouse.Text, StringResolver.Resolve(-1292815795), itemCode, StringResolver.Resolve(-1292822648), DateTime.Now.Ticks.ToString(), StringResolver.Resolve(-1292822648), DataHelper.GetUserNo() });
-            // Here the starting difference is book minus counted, which is the reverse sign of the
-            // difference set when the counted quantity is edited.
-            difference = storedBookQty - storedActualQty;
+            // Here the starting difference is counted minus book, the same sign as the difference
+            // set when the counted quantity is edited.
+            difference = storedActualQty - storedBookQty;
             // The new-row status is set only when the row has no status yet, so a row that already
             // has a status keeps it when its code is entered.
             if (status.Equals(string.Empty))

@@ -284,10 +284,10 @@ public class JournalTests : IDisposable
             DataTable lines = (DataTable)Field<GridControl>(form, "gridEntries").DataSource;
             AddCountLine(lines);
             // The count's table is named by the string table, so the server refuses the batch and
-            // the form shows the server's reason in its result dialog; the rows are cleared.
+            // the form shows the server's reason in its result dialog; the rows stay to be saved again.
             List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick());
             Assert.Equal(new[] { "ResultDialog: " + StringResolver.Resolve(-1292102658) }, shown);
-            Assert.Empty(lines.Rows);
+            Assert.Single(lines.Rows);
         });
     }
 
