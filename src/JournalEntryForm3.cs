@@ -453,7 +453,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
     /// <summary>
     /// Recomputes the grand total and the debit and credit sums from the amount column. Rows whose
-    /// detail equals the credit marker add their absolute amount to credit, and all other rows add
+    /// detail equals either credit-type marker add their absolute amount to credit, and all other rows add
     /// to debit. For example, amounts 100 (debit) and -40 (credit) give total 60, debit 100 and
     /// credit 40.
     /// </summary>
@@ -476,7 +476,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         foreach (DataRow r in table.Rows) {
             amount = DataHelper.aqke(r[StringResolver.sen(-1292183198)]);
             total += amount;
-            if (DataHelper.aqkc(r[StringResolver.sen(-1292173896)]).Equals(StringResolver.sen(-1292814144))) {
+            string rowDetail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
+            if (rowDetail.Equals(StringResolver.sen(-1292814144)) || rowDetail.Equals(StringResolver.sen(-1292232875))) {
                 credit += Math.Abs(amount);
             } else {
                 debit += Math.Abs(amount);
@@ -834,9 +835,11 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             dataAccess.ajgr(StringResolver.sen(-1292803658), currentCode);
 
             existing = null;
-            // A positive result means the query failed. The save then ends without a message and
-            // the header update is never run.
+            // A positive result means the query failed. The save then ends with the failure
+            // message and the header update is never run.
             if (dataAccess.ajgr(detailTableName, ref existing, true) > 0) {
+                message = string.Format(StringResolver.sen(-1292203743), code);
+                DialogLauncher.ShowMessageDialog(message, string.Empty);
                 return;
             }
             progress = 0;
@@ -861,6 +864,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
 
             progress = 0;
+
+            // On a rename, every stored row still under the old code is moved to the new code.
+            if (!currentCode.Equals(code)) {
+                modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
+                modifyWriter.mdv(StringResolver.sen(-1292813033), code);
+                modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+                modifyWriter.mdx();
+            }
 
             foreach (DataRow r in items.Rows) {
                 rowKey = DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
@@ -1010,10 +1021,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             // While loading, this raises lookupRefer_EditValueChanged. Items are reloaded from the
             // reference only after the form is shown.
             this.lookupRefer.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
+            this.lookupWarehouse.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188060)]);
             this.txtStatus.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292812728)]);
             this.txtDiscount.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
             this.txtTotal.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292188073)]);
-            this.lookupWarehouse.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188060)]);
             this.cboPaymentStatus.EditValue = Messages.vbk(DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188044)]));
             this.txtRef2.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292883765)]);
             this.memoNote.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
@@ -1121,7 +1132,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 newRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292812728)]);
                 newRow[StringResolver.sen(-1292183216)] = price;
                 // Both credit-type details are stored with a negative amount. CalculateTotals then
-                // counts only one of them as credit by its absolute value.
+                // counts both of them as credit by their absolute value.
                 if (detail.Equals(StringResolver.sen(-1292814144)) || detail.Equals(StringResolver.sen(-1292232875))) {
                     amount *= -1;
                 }
@@ -1434,7 +1445,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // Before the form is shown, value changes come from loading. Reloading items then would
         // replace the stored rows with the reference's rows.
         if (isShown) {
-            LoadReferItems(lookupRefer.EditValue.ToString());
+            LoadReferItems(Convert.ToString(lookupRefer.EditValue));
         }
     }
 
@@ -1569,7 +1580,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     private void lookupWarehouse_EditValueChanged(object sender, EventArgs e) {
         // The warehouse sets the status, and the status sets the default discount and whether it
         // can be edited.
-        txtStatus.EditValue = defaultOptions.aeyo(lookupWarehouse.EditValue.ToString());
+        txtStatus.EditValue = defaultOptions.aeyo(Convert.ToString(lookupWarehouse.EditValue));
         txtDiscount.EditValue = comboBinder.aown(txtStatus.Text);
         UpdateDiscountState();
         CalculateTotals();
