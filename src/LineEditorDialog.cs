@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -485,6 +486,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
     private void LoadingData()
     {
         int communicationCount = 0, no_urut = 0;
+        List<DataRow> imported = new List<DataRow>();
 
         for (int i = 0; i < this._ptb.Rows.Count; i++)
         {
@@ -501,6 +503,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
                     this._tb.ImportRow(drRow);
                     this._tb1.ImportRow(drRow);
+                    imported.Add(drRow);
 
                     // Rows are counted here and removed after the loop, because deleting from the
                     // table while indexing it would skip rows.
@@ -515,6 +518,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
                     this._tb2.ImportRow(drRow);
                     this._tb3.ImportRow(drRow);
+                    imported.Add(drRow);
 
                     communicationCount++;
 
@@ -527,6 +531,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
                     this._tb4.ImportRow(drRow);
                     this._tb5.ImportRow(drRow);
+                    imported.Add(drRow);
 
                     communicationCount++;
 
@@ -536,11 +541,11 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        // Each call removes one row of this invoice, so the loop runs exactly as many times as
+        // Each call removes one imported row, so the loop runs exactly as many times as
         // rows were imported. A row whose grid type matches none of the three is not counted and
         // stays in the source.
         for (int i = 0; i < communicationCount; i++)
-            DataHelper.RemoveFirstMatch(this._ptb, StringResolver.Resolve(-1292233167), this._noNota);
+            this._ptb.Rows.Remove(imported[i]);
 
         this.gridControlDetailPembelian.DataSource = this._tb;
         this.gridControl_Detail_Coa.DataSource = this._tb2;
@@ -967,6 +972,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
             this.gridViewDetailPembelian.SetColumnError(col, Messages.NotFound);
             SendKeys.Send(StringResolver.Resolve(-1292794871));
+            return;
         }
 
         if (itemType.Equals(StringResolver.Resolve(-1292826780)))
@@ -1207,7 +1213,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             price = this._msbm.GetPrice(itemCode, unit, AppSettings.PriceLevel, decimal.One);
             this.gridViewDetailPembelian.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292764141), price);
 
@@ -1489,6 +1495,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
             this.gridView_Detail_Coa.SetColumnError(col, Messages.NotFound);
             SendKeys.Send(StringResolver.Resolve(-1292794871));
+            return;
         }
 
         if (itemType.Equals(StringResolver.Resolve(-1292826780)))
@@ -1696,7 +1703,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             // Units in this grid are repriced from the customer, price type and reference value
             // passed to the constructor.
             price = this._msbm.Calculate(itemCode, this._kd_pel, unit, qty, this._jenisHarga, this._nilaiAcuan);
@@ -1893,6 +1900,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
             this.gridViewPPN.SetColumnError(col, Messages.NotFound);
             SendKeys.Send(StringResolver.Resolve(-1292794871));
+            return;
         }
 
         if (itemType.Equals(StringResolver.Resolve(-1292826780)))
@@ -2100,7 +2108,7 @@ public sealed class LineEditorDialog : DevExpress.XtraEditors.XtraForm
 
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             price = this._msbm.Calculate(itemCode, this._kd_pel, unit, qty, this._jenisHarga, this._nilaiAcuan);
             this.gridViewPPN.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292764141), price);
         }
