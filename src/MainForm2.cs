@@ -565,10 +565,12 @@ public sealed partial class MainForm2 : DevExpress.XtraEditors.XtraForm
         _strLdapCheckDate = _cboBranch.Text.Substring(0, _cboBranch.Text.IndexOf(StringResolver.Get(-1292827653)));
         _strLdapGroup = _cboServer.Text;
         // Opens the server with a fixed database name to issue the create statement; on failure
-        // the inputs stay disabled and the loading circle keeps running.
+        // the inputs are enabled again and the loading circle stops.
         if (OpenServer() != 0)
         {
             MessageBox.Show(StringResolver.Get(-1291905715), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            SetInputsEnabled(true);
+            HideLoading();
             return;
         }
         _tUpdating = new Thread(new ThreadStart(DeployWorker));
@@ -638,14 +640,21 @@ public sealed partial class MainForm2 : DevExpress.XtraEditors.XtraForm
 
         try
         {
-            // Runs even after a create or restore failure, and a success here overwrites
-            // resultCode 1 and hides the earlier message.
-            state.resultCode = ImportData();
+            // Runs even after a create or restore failure; an earlier resultCode 1 and its
+            // message are kept.
+            int importResult = ImportData();
+            if (state.resultCode != 1)
+            {
+                state.resultCode = importResult;
+            }
         }
         catch (Exception ex)
         {
+            if (state.resultCode != 1)
+            {
+                state.message = ex.Message;
+            }
             state.resultCode = 1;
-            state.message = ex.Message;
         }
 
         if (state.resultCode == 0)
