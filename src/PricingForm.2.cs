@@ -176,6 +176,7 @@ public sealed partial class PricingForm : XtraForm
             number = aaks.Text.Trim();
             itemCode = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
             entryKey = string.Empty;
+            pairKey = string.Empty;
 
             // Rows of this type get keys prefixed with the voucher number; other rows keep their
             // own key unchanged.
@@ -185,7 +186,7 @@ public sealed partial class PricingForm : XtraForm
                 if (!DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]).Equals(string.Empty))
                 {
                     // pairKey is only set when the row has a paired key, so a row without one
-                    // reuses the last non-empty pairKey seen in this loop.
+                    // keeps the empty pairKey set at the start of this row.
                     pairKey = number + DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
                 }
 
