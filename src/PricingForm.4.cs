@@ -335,6 +335,11 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
             this.journalPoster.RemoveEntries(this.documentNumber, ref batch);
             DataHelper.SetProgress(50);
             this.PostDetails(documentNo, ref batch);
+            if (batch == null)
+            {
+                DialogLauncher.ShowMessageDialog(string.Format(StringResolver.Get(-1292325627), number), error);
+                return;
+            }
             // The linked document number is the document number with a fixed suffix added.
             string linkedNo = documentNo + StringResolver.Get(-1292027364);
             this.journalPoster.RemoveLinked(linkedNo, this.branchCode, StringResolver.Get(-1292027358), ref batch);
@@ -410,10 +415,11 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
         batch.SetOperation(BatchWriter.BatchOperation.Select);
         batch.SetCommand(query);
         batch.AddParameter(StringResolver.Get(-1292813033), documentNo);
-        // A query result above zero, or no table, queues no reversals, and the caller's batch
-        // still goes ahead.
+        // A query result above zero clears the batch, so the caller stops without executing it.
+        // No table queues no reversals, and the caller's batch still goes ahead.
         if (batch.Query(ref table) > 0)
         {
+            batch = null;
             return;
         }
         if (table == null)
