@@ -110,9 +110,12 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                 // after it is validated.
                 editableColumn.OptionsColumn.AllowEdit = true;
             }
-            // The new-row flag is cleared on every validation, so the next row repricing needs
-            // InitNewRow to set it again.
-            isNewRow = false;
+            // The new-row flag is cleared once the row is valid, so the next row repricing needs
+            // InitNewRow to set it again; a row refused above stays new for the code typed next.
+            if (e.Valid)
+            {
+                isNewRow = false;
+            }
         }
         private void HandleCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
@@ -150,7 +153,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                 priceChanged = false; if (itemType.Equals(StringResolver.Get(-1292827420)
                    ))
                 {
-                    unit = e.Value.ToString(); if (
+                    unit = System.Convert.ToString(e.Value); if (
                        isLocked)
                     {
                         // While the form is locked, the price comes from the configured price
@@ -223,7 +226,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                 {
                     // This branch does the same repricing as the one above; both must be changed
                     // together to stay in step.
-                    unit = e.Value.ToString(); if (
+                    unit = System.Convert.ToString(e.Value); if (
                        isLocked)
                     {
                         if (AppSettings.PriceLevel.Equals(StringResolver.Get(-1292764961)))
