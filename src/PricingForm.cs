@@ -836,9 +836,8 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                     journalPoster.PostPayment(number, selectedCode2, transDate, branchCode, Convert.ToDecimal(((DevExpress.XtraEditors.BaseEdit)newPriceEdit).EditValue), ((DevExpress.XtraEditors.BaseEdit)accountLookup).EditValue.ToString(), ((DevExpress.XtraEditors.BaseEdit)codeEdit).EditValue.ToString(), StringResolver.Resolve(-1292027383), ref batch);
                 }
 
-                // The payment is posted only when isDirty is set, and the flag is cleared so it is
-                // not posted again.
-                isDirty = false;
+                // The payment is posted only when isDirty is set; the flag is cleared once the
+                // commit succeeds, so it is not posted again.
             }
 
 
@@ -995,6 +994,8 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                     approvalDialog.CompleteApproval(branchCode, mode, number, number);
 
                 }
+
+                isDirty = false;
 
                 // These remember what was saved. Later edits compare against them to detect
                 // renames, contra account changes and date changes.
@@ -1432,11 +1433,18 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 
             batch.SetOperation(BatchWriter.BatchOperation.Select);
             batch.SetSql(sql);
-            batch.Add(StringResolver.Resolve(-1292813033), number);
+            batch.Add(StringResolver.Resolve(-1292813033), documentNumber);
 
-            // A positive query result aborts the save before any item is processed.
+            // A positive query result shows the save's failure and aborts the save before any
+            // item is processed.
             if (batch.Query(ref oldItems) > 0)
             {
+                message = string.Format(StringResolver.Resolve(-1292203743), number);
+                errorMessage = message;
+                if (showMessage == true)
+                {
+                    DialogLauncher.ShowMessageDialog(message, string.Empty);
+                }
                 return result;
             }
 
@@ -1588,7 +1596,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 
                         // Uses the stored item code, so the order quantity is moved on the item
                         // the row had before the edit.
-                        journalPoster.PostOrderQuantity(DataHelper.ToText(oldRow[StringResolver.Resolve(-1292202913)]), ((DevExpress.XtraEditors.BaseEdit)partnerEdit).Text, oldItemCode, newQuantity, oldQuantity, newQuantity, ref batch);
+                        journalPoster.PostOrderQuantity(DataHelper.ToText(oldRow[StringResolver.Resolve(-1292202913)]), ((DevExpress.XtraEditors.BaseEdit)partnerEdit).Text, oldItemCode, DataHelper.ToDecimal(itemRow[StringResolver.Resolve(-1292202819)]), oldQuantity, newQuantity, ref batch);
 
                         // Stock and item movement postings are made only for these two branch
                         // types. Other branches save the row without touching stock.
@@ -1736,10 +1744,12 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                         newCost = DataHelper.ToDecimal(itemRow[StringResolver.Resolve(-1292534219)]);
 
 
-                        // Unchanged rows only have their line number rewritten, since the grid may
-                        // have reordered them.
+                        // Unchanged rows only have their document number (which follows a renamed
+                        // header) and their line number rewritten, since the grid may have
+                        // reordered them.
                         batch.SetTable(BatchWriter.BatchOperation.Update, primaryLedgerKey);
                         batch.Add(StringResolver.Resolve(-1292813052), detailKey);
+                        batch.Add(StringResolver.Resolve(-1292813033), number);
                         batch.Add(StringResolver.Resolve(-1292803230), DataHelper.ToInt(itemRow[StringResolver.Resolve(-1292803230)]));
                         batch.AddCondition(StringResolver.Resolve(-1292813052), StringResolver.Resolve(-1292828373), detailKey, string.Empty);
                         batch.AddCommand();
@@ -1812,10 +1822,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
             }
 
 
-            // Reset once the changes have been queued, before the commit result is known.
-            hasChanges = false;
-
-            if (Convert.ToDecimal(((DevExpress.XtraEditors.BaseEdit)downPaymentEdit).EditValue) != 0)
+            if (Convert.ToDecimal(((DevExpress.XtraEditors.BaseEdit)downPaymentEdit).EditValue) != 0 || previousDownPayment != 0)
             {
                 // The previous deposit is reversed before the new amount is posted, so the partner
                 // balance reflects only the current value.
@@ -1835,8 +1842,6 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                     journalPoster.PostPayment(number, selectedCode2, transDate, branchCode, Convert.ToDecimal(((DevExpress.XtraEditors.BaseEdit)newPriceEdit).EditValue), ((DevExpress.XtraEditors.BaseEdit)accountLookup).EditValue.ToString(), ((DevExpress.XtraEditors.BaseEdit)codeEdit).EditValue.ToString(), StringResolver.Resolve(-1292027383),
                     ref batch);
                 }
-
-                isDirty = false;
             }
 
             string oldReturnNumber;
@@ -1949,7 +1954,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                     accountCurrency = string.Empty;
                     if (ledgerWriter.IsForeignCurrency(selectedCode2) == true)
                     {
-                        accountCurrency = currencyCode1;
+                        accountCurrency = currencyCode2;
                     }
 
                     ledgerWriter.WriteLine(entryCounter, number, StringResolver.Resolve(-1292826708), transDate, StringResolver.Resolve(-1292814171), remark, selectedCode2, StringResolver.Resolve(-1292826844), debit, credit, System.Convert.ToString(((DevExpress.XtraEditors.BaseEdit)codeEdit).EditValue), StringResolver.Resolve(-1292814154), 1, DefaultOptions.CurrencyCode, accountCurrency, ref batch);
@@ -1977,7 +1982,7 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
                     credit = returnAmount;
 
                     entryCounter += 1;
-                    ledgerWriter.WriteLine(entryCounter, number, StringResolver.Resolve(-1292826708), transDate, StringResolver.Resolve(-1292814171), remark, returnAccount, StringResolver.Resolve(-1292826844), debit, credit, System.Convert.ToString(((DevExpress.XtraEditors.BaseEdit)codeEdit).EditValue), StringResolver.Resolve(-1292814154), 1, DefaultOptions.CurrencyCode, accountCurrency, ref batch);
+                    ledgerWriter.WriteLine(entryCounter, number, StringResolver.Resolve(-1292826708), transDate, StringResolver.Resolve(-1292814171), remark, returnAccount, StringResolver.Resolve(-1292826844), debit, credit, System.Convert.ToString(((DevExpress.XtraEditors.BaseEdit)codeEdit).EditValue), StringResolver.Resolve(-1292814154), 1, DefaultOptions.CurrencyCode, string.Empty, ref batch);
 
                 }
 
@@ -1994,6 +1999,10 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
 
             if (status == 0)
             {
+                // The changes count as saved only once the commit succeeded.
+                hasChanges = false;
+                isDirty = false;
+
                 if (isLocked2 == false)
                 {
                     AuditLog.Write(AuditLog.AuditAction.Save, branchCode, StringResolver.Resolve(-1292027664), string.Empty, number, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetHostName(), AppSettings.DatabaseName, System.DateTime.Now, AppInfo.ComputerName, Application.ProductVersion, licenseKey);
