@@ -177,19 +177,19 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
     private void HandleShortcut(Keys key, bool control, ref bool handled)
     {
-        // Each shortcut respects the matching button's Enabled state, so a disabled action cannot
-        // be triggered from the keyboard.
+        // Each shortcut respects the matching button's Visible and Enabled state, so a hidden or
+        // disabled action cannot be triggered from the keyboard.
         handled = true;
         switch (key)
         {
             case Keys.F9:
-                if (this.btnAdd.Enabled) btnAdd_Click(null, null);
+                if (this.btnAdd.Visible && this.btnAdd.Enabled) btnAdd_Click(null, null);
                 break;
             case Keys.F11:
-                if (this.btnEdit.Enabled) btnEdit_Click(null, null);
+                if (this.btnEdit.Visible && this.btnEdit.Enabled) btnEdit_Click(null, null);
                 break;
             case Keys.F12:
-                if (this.btnDelete.Enabled) btnDelete_Click(null, null);
+                if (this.btnDelete.Visible && this.btnDelete.Enabled) btnDelete_Click(null, null);
                 break;
             case Keys.F5:
                 this.txtKataPencari.Focus();
