@@ -1017,7 +1017,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         }
 
         string MsgBox = string.Empty;
-        string NoBuktiOld = this.textNumber.Text.Trim();
+        string NoBuktiOld = this.currentNumber.Trim();
         string NoBuktiNew = this.textNumber.Text.Trim();
         DataHelper.aqjo(0);
 
@@ -1062,7 +1062,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             //hapus header dan childs
             DataHelper.aqjo(30);
             // Journal lines go first, then the details, then the header. All of them are matched
-            // by the number shown in the form.
+            // by the number of the loaded record.
             defaultOptions.aeyl(NoBuktiOld, ref parm2);
             parm2.mdu(BatchWriter.BatchOperation.Delete, journalDetailTable);
             parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
@@ -1117,12 +1117,12 @@ public sealed partial class RecordEditForm4 : XtraForm
     {
         // Changing the debit account resets the debit currency to that account's currency and
         // updates the amount label. The balance is only fetched when an account is chosen.
-        this.comboCurrency.EditValue = this.defaultOptions.aeyo(this.lookupAccount.EditValue.ToString());
+        this.comboCurrency.EditValue = this.defaultOptions.aeyo(Convert.ToString(this.lookupAccount.EditValue));
 
         this.labelAmount.Text = StringResolver.sen(-1292780135) + this.comboCurrency.Text + StringResolver.sen(-1292814429);
-        if (!this.lookupAccount.EditValue.ToString().Equals(string.Empty))
+        if (!Convert.ToString(this.lookupAccount.EditValue).Equals(string.Empty))
         {
-            decimal _saldoAkun = this.defaultOptions.aeyl(DateTime.Now, this.lookupAccount.EditValue.ToString());
+            decimal _saldoAkun = this.defaultOptions.aeyl(DateTime.Now, Convert.ToString(this.lookupAccount.EditValue));
             this.textBalance.EditValue = _saldoAkun;
         }
 
@@ -1195,7 +1195,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void lookupCreditAccount_EditValueChanged(object sender, EventArgs e)
     {
         // The credit currency likewise follows the credit account.
-        this.comboCreditCurrency.EditValue = this.defaultOptions.aeyo(this.lookupCreditAccount.EditValue.ToString());
+        this.comboCreditCurrency.EditValue = this.defaultOptions.aeyo(Convert.ToString(this.lookupCreditAccount.EditValue));
 
         this.MarkModified();
     }
