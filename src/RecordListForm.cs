@@ -398,9 +398,8 @@ public sealed class RecordListForm : XtraForm
 	private void frmDataLogMaintenance_KeyDown(object sender, KeyEventArgs e)
 	{
 		bool vbCheckKeyPress = true; // ให้พิมพ์ได้ทั้งหมด
-		// Hot keys are ignored only for Viewer; a Client terminal can still start add, edit and
-		// delete through F9, F11 and F12 while their buttons are hidden, because the checks look
-		// at Enabled and not Visible.
+		// Hot keys are ignored only for Viewer; on a Client terminal F9, F11 and F12 do nothing
+		// because their buttons are hidden and the checks look at Visible as well as Enabled.
 		if (AppSettings.gliTypePOS != AppSettings.AccessMode.Viewer) jnHotKeyPress(e.KeyCode, e.Control, ref vbCheckKeyPress);
 		if (!vbCheckKeyPress)
 		{
@@ -418,21 +417,21 @@ public sealed class RecordListForm : XtraForm
 		switch (keyData)
 		{
 			case Keys.F9:
-				if (btnAdd1.Enabled)
+				if (btnAdd1.Visible && btnAdd1.Enabled)
 				{
 					// F9 = ปุ่มเพิ่มรายการ
 					btnAdd1_Click(null, null);
 				}
 				break;
 			case Keys.F11:
-				if (btnEdit1.Enabled)
+				if (btnEdit1.Visible && btnEdit1.Enabled)
 				{
 					// F11 = ปุ่มแก้ไขรายการข้อมูลล็อก
 					btnEdit1_Click(null, null);
 				}
 				break;
 			case Keys.F12:
-				if (btnDel1.Enabled)
+				if (btnDel1.Visible && btnDel1.Enabled)
 				{
 					// F12 = ปุ่มลบรายการข้อมูลล็อก
 					btnDel1_Click(null, null);
