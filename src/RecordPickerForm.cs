@@ -972,7 +972,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 			case Keys.F9:
 				{
-					if (addButton.Enabled)
+					if (addButton.Visible)
 					{
 						OnAddClick(null, null);
 						return;
@@ -984,7 +984,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 			case Keys.F11:
 				{
-					if (editButton.Enabled)
+					if (editButton.Visible)
 					{
 						OnEditClick(null, null);
 						return;
@@ -996,7 +996,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 			case Keys.F12:
 				{
-					if (deleteButton.Enabled)
+					if (deleteButton.Visible)
 					{
 						OnDeleteClick(null, null);
 						return;
