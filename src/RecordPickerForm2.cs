@@ -100,8 +100,8 @@ public sealed class RecordPickerForm2 : XtraForm
         else
         {
             AKbtn_View.Visible = true;
-            AKbtn_Modify.Visible = true;
-            AKbtn_Delete.Visible = true;
+            AKbtn_Modify.Visible = !AKblnSelectMode;
+            AKbtn_Delete.Visible = !AKblnSelectMode;
         }
         RefreshRecords();
         DataHelper.ajtk(AKPC_MaintainPanel);
@@ -716,11 +716,11 @@ public sealed class RecordPickerForm2 : XtraForm
 
                     break;
                 }
-            // F9, F11 and F12 check only the buttons' Enabled state. Hiding a button in Bistro or
-            // pick mode does not block its shortcut.
+            // F9, F11 and F12 check the buttons' Visible and Enabled state, so a button hidden in
+            // Bistro or pick mode blocks its shortcut.
             case Keys.F9:
                 {
-                    if (AKbtn_View.Enabled == true)
+                    if (AKbtn_View.Visible && AKbtn_View.Enabled == true)
                         btn_Print_Click(null, null);
                     return;
                 }
@@ -730,13 +730,13 @@ public sealed class RecordPickerForm2 : XtraForm
                 }
             case Keys.F11:
                 {
-                    if (AKbtn_Modify.Enabled == true)
+                    if (AKbtn_Modify.Visible && AKbtn_Modify.Enabled == true)
                         btn_CustomerModify_Click(null, null);
                     return;
                 }
             case Keys.F12:
                 {
-                    if (AKbtn_Delete.Enabled == true)
+                    if (AKbtn_Delete.Visible && AKbtn_Delete.Enabled == true)
                         btn_Delete_Click(null, null);
                     return;
                 }
