@@ -1380,12 +1380,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             return;
         }
-        // Every selected handle leads to a call, but RemoveRow always reads the first currently
-        // selected row. Because each deletion shifts the selection, the loop moves through the
-        // selected rows one at a time.
-        foreach (int rowHandle in gridView.GetSelectedRows())
+        // Every selected handle leads to a call for that row. The handles are taken from the
+        // highest down, so a deletion does not shift the handles still to be removed.
+        int[] selectedRows = gridView.GetSelectedRows();
+        Array.Sort(selectedRows);
+        for (int index = selectedRows.Length - 1; index >= 0; index--)
         {
-            RemoveRow(GetDocumentCode(), rowHandle);
+            RemoveRow(GetDocumentCode(), selectedRows[index]);
         }
     }
 
@@ -1408,15 +1409,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         try
         {
-            rowHandle = gridView.GetSelectedRows()[0];
             itemCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764032)).ToString();
             rowCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292813052)).ToString();
-            originalQuantity = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
+            originalQuantity = DataHelper.aqke(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
             originalUnit = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091169)).ToString();
             price = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764141)));
             originalFactor = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091293)));
             reference = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292819850)).ToString();
-            location = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292883443)).ToString();
+            location = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292090561)).ToString();
             rowType = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292789343)).ToString();
         }
         catch (Exception)
@@ -1775,7 +1775,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // committed, so the amount and the order-count check use the new unit.
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
 
             price = priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
@@ -1847,8 +1847,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             itemCodeColumn.OptionsColumn.AllowEdit = true;
 
         }
-        // Reset here so the next new-item row starts the new-row flow again in OnGridInitNewRow.
-        isNewRow = false;
+        // Reset here, once the row is valid, so the next new-item row starts the new-row flow
+        // again in OnGridInitNewRow; a row refused above stays new for the item code typed next.
+        if (e.Valid)
+        {
+            isNewRow = false;
+        }
 
     }
 
