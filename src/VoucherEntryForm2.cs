@@ -630,12 +630,13 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         writer = new BatchWriter();
         dataAccess.ajgr(StringResolver.sen(-1292794246) + tableName + StringResolver.sen(-1292794338));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), number);
+        dataAccess.ajgr(StringResolver.sen(-1292803658), currentId);
         DataTable savedRows = null;
-        // A non-zero return means the stored rows could not be read. The save stops before any
-        // delete is queued.
+        // A non-zero return means the stored rows could not be read. The save stops with the
+        // failure message before any delete is queued.
         if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref savedRows, true) > 0)
         {
+            ShowSaveError(string.Format(StringResolver.sen(-1292803278), number, string.Empty));
             return;
         }
 
@@ -660,6 +661,14 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
 
             processed = 0;
+            // On a rename, the stored rows still under the old number move to the new one.
+            if (!number.Equals(currentId))
+            {
+                writer.mdu(BatchWriter.BatchOperation.Update, tableName);
+                writer.mdv(StringResolver.sen(-1292813033), number);
+                writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentId, string.Empty);
+                writer.mdx();
+            }
             foreach (DataRow row in rows.Rows)
             {
                 string rowId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
@@ -767,11 +776,11 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // assigns. Otherwise it is forced to false.
                 if (status == StringResolver.sen(-1292826740))
                 {
-                    row[StringResolver.sen(-1292812757)] = DataHelper.aqki(source[StringResolver.sen(-1292812757)]);
+                    row[StringResolver.sen(-1292789326)] = DataHelper.aqki(source[StringResolver.sen(-1292812757)]);
                 }
                 else
                 {
-                    row[StringResolver.sen(-1292812757)] = false;
+                    row[StringResolver.sen(-1292789326)] = false;
                 }
                 row[StringResolver.sen(-1292789436)] = DataHelper.aqkc(source[StringResolver.sen(-1292813649)]);
 
@@ -872,7 +881,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
 
         string message = string.Empty;
-        string number = txtNumber.Text.Trim();
+        string number = stored ? currentId : txtNumber.Text.Trim();
 
         DataHelper.aqjo(0);
         if (showConfirmation)
@@ -1248,7 +1257,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         { }
         if (strFocusedFieldName.Equals(StringResolver.sen(-1292812401)))
         {
-            strAddedValue = e.Value.ToString();
+            strAddedValue = Convert.ToString(e.Value);
             string tmpStrAdd = defaultOptions.aqeg(strAddedValue);
             bool tmpBolKhs_flag = defaultOptions.aqeh(strAddedValue);
             gridViewDetail.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292813240), tmpStrAdd);
