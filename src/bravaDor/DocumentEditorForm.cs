@@ -35,9 +35,8 @@ using System.Windows.Forms;
             decimal extraValue = decimal.Zero;
             decimal reserved = decimal.Zero;
             string currencyCode = string.Empty;
-            // Every read sits in one try block. If a read throws, the remaining fields keep the
-            // defaults set above. lineId stays empty only when the first read fails or the cell is
-            // blank.
+            // Every read sits in one try block. If a read throws, lineId is cleared, so no record
+            // is built from partly read values. lineId is also empty when the cell is blank.
             try
             {
                 rowHandle = gridView.GetSelectedRows()[0];
@@ -58,6 +57,7 @@ using System.Windows.Forms;
             }
             catch (Exception)
             {
+                lineId = string.Empty;
             }
 
             // An empty line id means no usable row was selected, so the method shows a message and
