@@ -130,9 +130,12 @@ public sealed partial class CostingForm : XtraForm
         this.gridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292874886), txamt);
         // The summary is refreshed after the row cells are written, so it includes the values
         // normalised above. Clearing isNewRow last keeps the new-row branches above active for
-        // this pass.
+        // this pass; a row refused above stays new for the code typed next.
         this.UpdateSummary(true);
-        this.isNewRow = false;
+        if (e.Valid)
+        {
+            this.isNewRow = false;
+        }
     }
     private void OnValidateEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
     {
@@ -468,7 +471,7 @@ public sealed partial class CostingForm : XtraForm
         }
         if (fieldName.Equals(StringResolver.GetString(-1292763996)))
         {
-            text5 = e.Value.ToString();
+            text5 = Convert.ToString(e.Value);
             if (this.isLocked)
             {
                 if (AppSettings.PricingMode.Equals(StringResolver.GetString(-1292764961)))
