@@ -416,6 +416,31 @@ public class CostingTests : IDisposable
     }
 
     [Fact]
+    public void AnItemTypedIntoANewLineRefusedForHavingNoneIsTaken()
+    {
+        Sql("INSERT INTO item (code, name, unit, price) VALUES ('LINE-1', 'Typed item', 'PCS', 8) "
+            + "ON CONFLICT (code) DO UPDATE SET name = 'Typed item', unit = 'PCS', price = 8;"
+            + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES ('LINE-1', 'W-COST', 10) "
+            + "ON CONFLICT (item_code, location) DO UPDATE SET quantity = 10");
+        CostingForm form = this.Open<CostingForm>("CostingForm (acdj)");
+        Button(form, "New (F9)").PerformClick();
+        Find<ComboBoxEdit>(form, "categoryCombo").EditValue = "W-COST";
+        DevExpress.XtraGrid.GridControl grid = Find<DevExpress.XtraGrid.GridControl>(form, "gridControl");
+        string refusal;
+        using (new ModalAnswers(DialogResult.OK))
+        {
+            // The line is begun in its price cell and left without an item (Down keeps it): its check refuses it.
+            Issue22Tests.Type(grid, "-1292764141", "5");
+            typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+            Issue22Tests.Type(grid, "-1292764032", "LINE-1");
+            refusal = grid.CurrentCell.ErrorText;
+        }
+        Assert.Equal(string.Empty, refusal);
+        Assert.Equal("Typed item", ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).GetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, "-1292782629"));
+    }
+
+    [Fact]
     public void VoidingANewVoucherAsksAndThenClosesItForEditing()
     {
         AssertVoidAsksThenCloses(this.Open<CostingForm>("CostingForm (acdk)"));

@@ -234,6 +234,60 @@ public class PricingTests : FormDriver
     }
 
     [Fact]
+    public void APaymentTypedBeforeASaveTheServerRefusesIsStillToBePostedByTheNextSave()
+    {
+        Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true) ON CONFLICT (code) DO UPDATE SET is_open = true", Warehouse);
+        PricingForm form = NewForm();
+        bool pending = false;
+        this.WhenShown(f => f == form, f =>
+        {
+            Choose(f, "accountLookup", "C-1");
+            Edit(f, "bankEdit").EditValue = Warehouse;
+            AddLine(f, "ITEM-1", 2m, 5m);
+            Edit(f, "newPriceEdit").EditValue = 4m;
+        }, f =>
+        {
+            Click(f, "exportButton");
+            pending = Get<bool>(f, "isDirty");
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal("MessageForm: -1292203743", this.messages[0]);
+        Assert.True(pending);
+    }
+
+    [Fact]
+    public void AnItemTypedIntoANewLineRefusedForHavingNoneIsTaken()
+    {
+        Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true) ON CONFLICT (code) DO UPDATE SET is_open = true;"
+            + "INSERT INTO item (code, name, unit, price) VALUES (@p1, 'Gadget', 'PCS', 7) ON CONFLICT (code) DO UPDATE SET name = 'Gadget';"
+            + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p1, @p0, 10) "
+            + "ON CONFLICT (item_code, location) DO UPDATE SET quantity = 10", Warehouse, LineItem);
+        PricingForm form = NewForm();
+        string refusal = null, code = null;
+        this.WhenShown(f => f == form, f => Edit(f, "bankEdit").EditValue = Warehouse, f =>
+        {
+            DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(f, "grid");
+            // The line is begun in its price cell and left without an item: its check refuses it.
+            Issue22Tests.Type(grid, StringResolver.Get(-1292764141), "5");
+            // Down keeps the line, as it does for the user.
+            typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+            Issue22Tests.Type(grid, StringResolver.Get(-1292764032), LineItem);
+            refusal = grid.CurrentCell.ErrorText;
+            code = Convert.ToString(Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, StringResolver.Get(-1292764032)));
+            grid.CancelEdit();
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal(string.Empty, refusal);
+        Assert.Equal(LineItem, code);
+    }
+
+    [Fact]
     public void TheLinesGiveTheGrossAndTheDiscountPercentTheDiscountAmountAndTheNet()
     {
         PricingForm form = NewForm();
@@ -364,6 +418,8 @@ public class PricingTests : FormDriver
     // ---------------------------------------------------------------- helpers
 
     private const string Warehouse = "PT-W1";
+
+    private const string LineItem = "PT-ITEM-2";
 
     /// <summary>
     /// A line of the document: its item, price and no discounts stand in the line table, and its
