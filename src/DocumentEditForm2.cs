@@ -167,7 +167,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					return;
 				}
 				// A document with a settled amount above zero cannot be edited.
-				if (this.priceCalculator.GetSettledAmount(this.documentCodeEdit.Text, 1) > 0m)
+				if (this.priceCalculator.GetSettledAmount(this.currentId, 1) > 0m)
 				{
 					message = StringResolver.Get(-1292017101);
 					MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -598,17 +598,19 @@ public sealed partial class DocumentEditForm2 : XtraForm
 					}
 					DataHelper.ShowProgress(20);
 					counter = 0m;
-					// The stored lines are read through the same batch, using the new code as the
-					// parameter.
+					// The stored lines are read through the same batch, by currentId, the code they
+					// are still stored under.
 					query = StringResolver.Get(-1292016820);
 					savedLines = null;
 					updateBatch.AddCommand(BatchWriter.BatchOperation.Select);
 					updateBatch.SetQuery(query);
-					updateBatch.AddValue(StringResolver.Get(-1292813033), code);
-					// When Fill returns a positive value, the method returns silently and the
-					// queued batch is never committed.
+					updateBatch.AddValue(StringResolver.Get(-1292813033), this.currentId);
+					// When Fill returns a positive value, an error is shown, the method returns and
+					// the queued batch is never committed.
 					if (updateBatch.Fill(ref savedLines) > 0)
 					{
+						message = string.Format(StringResolver.Get(-1292803278), code, errorText);
+						MessageBox.Show(message, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						return;
 					}
 					if (savedLines != null)
@@ -644,7 +646,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 							string rowKey = DataHelper.ToText(lineRow[StringResolver.Get(-1292813052)]);
 							// Each row's state column decides what happens. One marker updates the
 							// whole line, another inserts it with the code as prefix, and any
-							// other value only updates the ordering column.
+							// other value only updates the code and the ordering column.
 							if (DataHelper.ToText(lineRow[StringResolver.Get(-1292789343)]).Equals(StringResolver.Get(-1292793913)))
 							{
 								DataHelper.ToText(lineRow[StringResolver.Get(-1292764032)]);
@@ -719,6 +721,7 @@ public sealed partial class DocumentEditForm2 : XtraForm
 							{
 								updateBatch.AddCommand(BatchWriter.BatchOperation.Update, this.saveActionName);
 								updateBatch.AddValue(StringResolver.Get(-1292813052), rowKey);
+								updateBatch.AddValue(StringResolver.Get(-1292813033), code);
 								updateBatch.AddValue(StringResolver.Get(-1292803230), DataHelper.ToInt32(lineRow[StringResolver.Get(-1292803230)]));
 								updateBatch.AddCondition(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), rowKey, string.Empty);
 								updateBatch.EndCommand();
