@@ -983,13 +983,20 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             string sQuery = StringResolver.sen(-1291988296);
             dtOld = null;
-            // The stored lines are read inside the batch session. A failed read returns -1 before
-            // the batch runs, so nothing is written.
+            // The stored lines are read inside the batch session, by the old number (_vtran) they
+            // are still stored under. A failed read returns -1 before the batch runs, so nothing is
+            // written.
             batchEdit.mdu(BatchWriter.BatchOperation.Select);
             batchEdit.mdu(sQuery);
-            batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
+            batchEdit.mdv(StringResolver.sen(-1292813033), _vtran);
             if (batchEdit.mdu(ref dtOld) > 0)
             {
+                sqry = string.Format(StringResolver.sen(-1292203743), sNumber);
+                sMessage = sqry;
+                if (fShow)
+                {
+                    DialogLauncher.ShowMessageDialog(sqry, string.Empty);
+                }
                 return nRes;
             }
 
@@ -1177,6 +1184,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
                         batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
                         batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
+                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
                         batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
                         batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
                         batchEdit.mdx();
@@ -2238,7 +2246,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // committed.
         if (sField.Equals(StringResolver.sen(-1292763996)))
         {
-            sUnit = e.Value.ToString();
+            sUnit = Convert.ToString(e.Value);
             nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.ajlh, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), nPrice);
             decimal nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
@@ -2271,11 +2279,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
         }
 
-        // A row without an item code is rejected, so it never reaches the line table.
+        // A row without an item code is rejected, so it never reaches the line table; the rest
+        // is skipped, so fInitNewRow stays set and the row still takes an item code.
         if (sCode.Equals(string.Empty))
         {
             SendKeys.Send(StringResolver.sen(-1292794871));
             e.Valid = false;
+            return;
         }
 
         if (sType.Equals(StringResolver.sen(-1292826780)))
