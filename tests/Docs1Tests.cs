@@ -190,6 +190,43 @@ public class Docs1Tests : IDisposable
         Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
     }
 
+    /// <summary>
+    /// A saved receipt opened by its number and saved under a new number, with an account, a
+    /// currency and a line: the messages the save shows.
+    /// </summary>
+    List<string> SaveReceiptUnderANewNumber(string number)
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(number, AccountTypes.CashReceipt));
+        LookUpEdit account = Field<LookUpEdit>(form, "accountLookup");
+        DataTable accounts = new DataTable();
+        accounts.Columns.Add("code");
+        accounts.Columns.Add("name");
+        accounts.Rows.Add("docs1-A", "Docs1");
+        account.Properties.DataSource = accounts;
+        account.Properties.ValueMember = "code";
+        account.Properties.DisplayMember = "name";
+        account.EditValue = "docs1-A";
+        Field<ComboBoxEdit>(form, "statusComboBox").EditValue = "IDR";
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource;
+        lines.Rows.Add(lines.NewRow());
+        Field<TextEdit>(form, "documentCodeEdit").EditValue = number + "-2";
+        return Modal.Answer(() => Field<SimpleButton>(form, "clearButton").PerformClick());
+    }
+
+    [Fact]
+    public void DocumentEditForm2RefusesToSaveASettledReceiptUnderANewNumber()
+    {
+        Sql("INSERT INTO open_item (item_code, item_type, settled_amount) VALUES ('docs1-R1', 'docs1-T', 5)");
+        Assert.Equal(new[] { "-1292017101" }, SaveReceiptUnderANewNumber("docs1-R1"));
+    }
+
+    [Fact]
+    public void DocumentEditForm2SaysWhenItsSavedLinesCannotBeRead()
+    {
+        // The stored lines' read is a hidden string, which the server refuses.
+        Assert.Equal(new[] { "-1292803278" }, SaveReceiptUnderANewNumber("docs1-R2"));
+    }
+
     // ---------------------------------------------------------------- DocumentEditForm3
 
     [Fact]
