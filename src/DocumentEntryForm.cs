@@ -564,14 +564,24 @@ public sealed partial class DocumentEntryForm : XtraForm
 				string linesQuery = StringResolver.sen(-1291996518);
 				existingLines = null;
 
-				// Reads the lines as they are stored now, before this batch runs, to compare them
-				// with the grid. A positive return from the read aborts the save with -1.
+				// Reads the lines as they are stored now, under the saved code, before this batch
+				// runs, to compare them with the grid. A positive return from the read aborts the
+				// save with -1 and the failed-save message.
 				updateBatch.mdu(BatchWriter.BatchOperation.Select);
 				updateBatch.mdu(linesQuery);
-				updateBatch.mdv(StringResolver.sen(-1292813033), code);
+				updateBatch.mdv(StringResolver.sen(-1292813033), savedCode);
 
 				if (updateBatch.mdu(ref existingLines) > 0)
 				{
+					message = string.Format(StringResolver.sen(-1292203743), code);
+
+					statusString = message;
+
+					if (display)
+					{
+						DialogLauncher.ShowMessageDialog(message, string.Empty);
+					}
+
 					return result;
 				}
 
@@ -617,7 +627,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Each grid row is handled by its row-state value: one value updates the row fully
 				// and corrects stock from the old quantity to the new one, another inserts a new
-				// line, and any other value only rewrites one field.
+				// line, and any other value only rewrites the document code and one field.
 				if (existingLines != null)
 				{
 					counter = 0;
@@ -669,7 +679,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							// Stock is corrected using the old item with the old and new
 							// quantities, so changing the quantity moves only the difference.
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, newQuantity, oldQuantity, newQuantity, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, DataHelper.aqke(row[StringResolver.sen(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
 						}
 						else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
 						{
@@ -708,6 +718,8 @@ public sealed partial class DocumentEntryForm : XtraForm
 							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
 							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
 							updateBatch.mdx();
+
+							ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref updateBatch);
 						}
 						else
 						{
@@ -724,6 +736,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
 							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
+							updateBatch.mdv(StringResolver.sen(-1292813033), code);
 							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
 							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
 							updateBatch.mdx();
@@ -750,7 +763,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					codeTracker.pui(savedCode, code, ref updateBatch);
 				}
 
-				SyncDetailLines(ref updateBatch, code, date);
+				SyncDetailLines(ref updateBatch, savedCode, date);
 
 				PostDetails(ref updateBatch);
 
