@@ -14,8 +14,8 @@ using Xunit;
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
 /// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
 /// and dropped with Escape leave no line, issue 50; an emptied kept quantity keeps the line's price,
-/// issue 53), a new document after a discarded one, a
-/// fresh invoice closed.
+/// issue 53), a line kept without an item staying new for the item typed after, a new
+/// document after a discarded one, a fresh invoice closed.
 /// </summary>
 public class Issue27Tests : IDisposable
 {
@@ -177,6 +177,47 @@ public class Issue27Tests : IDisposable
         Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.book));
         Assert.Equal(new[] { this.book + " 12.00" },
             ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292764141)]));
+    }
+
+    [Fact]
+    public void AnInvoiceLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.sen(-1292803198), "2", StringResolver.sen(-1292764032), this.pen, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AStockLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEntryForm form = Open(new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn), "runButton");
+        ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.store;
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.sen(-1292219442), "shelf 4", StringResolver.sen(-1292764032), this.pen, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AStockTransferLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        AppSettings.BranchCode = this.store;
+        DocumentEntryForm2 form = Open(new DocumentEntryForm2(), null);
+        GridView view = (GridView)ItemsTests.Field<GridControl>(form, "grid").MainView;
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.Get(-1292803198), "2", StringResolver.Get(-1292764032), this.pen, StringResolver.Get(-1292764032)));
+    }
+
+    /// <summary>
+    /// The text typed into a cell of the new line, Down pressed (the line is refused for its empty
+    /// item code and stays new), then the item code typed into it: the field's value in that line.
+    /// </summary>
+    private static object KeepWithoutItemThenType(Form form, GridView view, string column, string text, string code, string item, string field)
+    {
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(view.GridControl, column, text);
+            Issue36Tests.Press(form, Keys.Down);
+        });
+        Modals.Run(() => Issue22Tests.Type(view.GridControl, code, item));
+        return view.GetRowCellValue(view.FocusedRowHandle, field);
     }
 
     /// <summary>The form shown as the main window shows it, then its New button (when named) pressed.</summary>
