@@ -14,8 +14,9 @@ using Xunit;
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
 /// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
 /// and dropped with Escape leave no line, issue 50; an emptied kept quantity keeps the line's price,
-/// issue 53), a line kept without an item staying new for the item typed after, a new
-/// document after a discarded one, a fresh invoice closed.
+/// issue 53), an item filling an invoice line without a question, a line kept without an item
+/// staying new for the item typed after, a new document after a discarded one, a fresh invoice
+/// closed.
 /// </summary>
 public class Issue27Tests : IDisposable
 {
@@ -185,6 +186,15 @@ public class Issue27Tests : IDisposable
         DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
         Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.sen(-1292803198), "2", StringResolver.sen(-1292764032), this.pen, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AnItemTypedIntoANewInvoiceLineFillsItWithoutAQuestion()
+    {
+        DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Empty(Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen)));
+        Assert.Equal(this.pen, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
     }
 
     [Fact]
