@@ -80,6 +80,48 @@ public class Issue36Tests : IDisposable
         Assert.Equal(new object[] { 70m, 7m }, ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292790349)]));
     }
 
+    /// <summary>
+    /// A kept line whose code is typed over with another item (issue 59): for the discount kind
+    /// that takes the item's tax rate, the line's tax is that item's price times its rate, not 0.
+    /// </summary>
+    [Fact]
+    public void AnotherItemTypedOverAKeptLineComesWithItsTax()
+    {
+        string taxed = "J36" + Run;
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'taxed item of issue 59', 'PCS');"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 9);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_tax (item_code, rate) VALUES (@p0, 10)", taxed);
+        try
+        {
+            DocumentTotalsForm voucher = new DocumentTotalsForm(string.Empty, AccountTypes.accv);
+            Modals.Run(() => voucher.Show());
+            Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "finishButton").PerformClick());
+            ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(voucher, "customerLookup").EditValue = this.customer;
+            ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(voucher, "discountTypeCombo").EditValue = StringResolver.sen(-1292612818);
+            DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView");
+            DataGridView grid = view.GridControl;
+            string code = StringResolver.sen(-1292764032);
+            Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+            Press(voucher, Keys.Enter);
+            Modals.Run(() =>
+            {
+                grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(column => column.DataPropertyName == code).Index];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = taxed;
+                grid.NotifyCurrentCellDirty(true);
+                grid.EndEdit();
+                Application.DoEvents();
+            });
+            DataRow line = ((DataTable)view.GridControl.DataSource).Rows[0];
+            Assert.Equal(new object[] { taxed, 9m, 0.9m }, new[] { line[code], line[StringResolver.sen(-1292764141)], line[StringResolver.sen(-1292725084)] });
+        }
+        finally
+        {
+            Issue22Tests.Sql("DELETE FROM item_tax WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", taxed);
+        }
+    }
+
     [Fact]
     public void CtrlHomeInAnEmptyListShowsNoError()
     {
