@@ -179,7 +179,7 @@ public sealed partial class EntryEditForm4
         EntryLayout.PlaceColumn(this.remarkColumn, "remarkColumn", "cxketbrg", true);
         this.categoryRepository.Name = "categoryRepository";
         this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnGridCellValueChanged);
-        this.gridView.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.SetNewRowMode);
+        this.gridView.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.SetNewRowMode);
         this.gridView.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.OnGridCellValidating);
         this.gridView.InitNewRow += new InitNewRowEventHandler(this.OnInitNewRow);
         this.gridView.ValidateRow += new DevExpress.XtraGrid.Views.Base.ValidateRowEventHandler(this.OnValidateRow);
