@@ -329,6 +329,25 @@ public class Docs1Tests : IDisposable
     }
 
     [Fact]
+    public void EntrySearchFormsAddIsRefusedToAUserWhoMayOnlyView()
+    {
+        const string viewer = "docs1-viewer";
+        Sql("INSERT INTO users (name, password_hash) VALUES (@p0, 'x');"
+            + "INSERT INTO user_rights (user_id, right_key, access_level) SELECT id, '-1292202524', 'View' FROM users WHERE name = @p0", viewer);
+        try
+        {
+            EntrySearchForm search = Open(new EntrySearchForm(ViewModes.Ledger));
+            AccessChecker.AccessLevel2 = viewer;
+            Assert.Equal(new[] { viewer + ": -1292202524 (Add)" }, Modal.Answer(() => Field<SimpleButton>(search, "addButton").PerformClick()));
+            Assert.False(IsOpen<DocumentEditForm>());
+        }
+        finally
+        {
+            Sql("DELETE FROM users WHERE name = @p0", viewer);
+        }
+    }
+
+    [Fact]
     public void EntrySearchFormAsksForARowToEditOrDelete()
     {
         EntrySearchForm search = Open(new EntrySearchForm(ViewModes.Detail));
