@@ -99,6 +99,24 @@ public class Issue31Tests : IDisposable
         Issue22Tests.Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10)", this.item);
         Issue37Tests.TypeUnit(grid, 0, "BOX");
         Assert.Equal(70m, line[StringResolver.Get(-1292764141)]);
+        // and its amount is worked out again: 70 less 10 %
+        Assert.Equal(63m, line[StringResolver.Get(-1292790349)]);
+    }
+
+    [Fact]
+    public void ASalesNewLineLeftBeforeItsItemIsTypedStillTakesTheItem()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
+        // A quantity typed first and the line kept with Enter: refused, the line has no item yet.
+        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "2");
+        Assert.Empty(((DataTable)grid.DataSource).Rows);
+        // The item typed then is taken, at the quantity typed.
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
+        GridView view = ItemsTests.Field<GridView>(sale, "gridView");
+        Assert.Equal(new object[] { this.item, 2m, 7m }, new[] { -1292764032, -1292803198, -1292764141 }
+            .Select(field => view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(field))));
     }
 
     [Fact]
