@@ -65,13 +65,35 @@ public class Issue37Tests : IDisposable
     /// <summary>Types the unit into the unit cell of the grid's line at that index through the cell's editor, as a user picks it.</summary>
     internal static void TypeUnit(DataGridView grid, int line, string unit)
     {
+        TypeUnit(grid, line, unit, StringResolver.sen(-1292763996));
+    }
+
+    /// <summary>As TypeUnit, in the grid whose unit cell is that column.</summary>
+    internal static void TypeUnit(DataGridView grid, int line, string unit, string column)
+    {
         grid.Focus();
-        grid.CurrentCell = grid.Rows[line].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.sen(-1292763996)).Index];
+        grid.CurrentCell = grid.Rows[line].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == column).Index];
         grid.BeginEdit(true);
         grid.EditingControl.Text = unit;
         grid.NotifyCurrentCellDirty(true);
         grid.EndEdit();
         Application.DoEvents();
+    }
+
+    [Fact]
+    public void AnInvoicesLineChangedToABoxComesAtTheBoxsPriceWithItsAmountAndTax()
+    {
+        EntryEditForm4 invoice = EntryTests.OpenNewInvoice();
+        GridControl grid = ItemsTests.Field<GridControl>(invoice, "itemsGrid");
+        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
+        DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+        view.SetRowCellValue(0, "cxjumlah", 2m);
+        view.SetRowCellValue(0, "cxdiskonha", 10m);
+        // The line's unit cell changed in its editor to BOX: two boxes at 65, and 10 % tax on them.
+        Modals.Run(() => TypeUnit(grid, 0, "BOX", "cxkode_brg"));
+        DataRow line = ((DataTable)grid.DataSource).Rows[0];
+        Assert.Equal(new object[] { 65m, 130m, 13m }, new[] { line["cxhargaper"], line["cxtotalha"], line["cxtotharga"] });
+        Assert.Equal(130m, ItemsTests.Field<TextEdit>(invoice, "baseTotalEdit").EditValue);
     }
 
     [Fact]
