@@ -249,7 +249,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 
 		if (columnName.Equals(StringResolver.Resolve(-1292763996)) == true)
 		{
-			unitName = by.Value.ToString();
+			unitName = Convert.ToString(by.Value);
 			price = this.rateCalculator.GetPrice(itemCode, unitName, AppSettings.PriceLevel, 1);
 			this.lineGridView.SetRowCellValue(by.RowHandle, StringResolver.Resolve(-1292764141), price);
 			this.RecalculateGrandTotals();
@@ -279,7 +279,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 		// OnLineValidateEditor staged in lineFields.
 		if (by.Column.FieldName.Equals(StringResolver.Resolve(-1292658218)) == true)
 		{
-			itemCode = by.Value.ToString();
+			itemCode = Convert.ToString(by.Value);
 			unitCode = this.lineFields.UnitCode();
 			unitName = this.lineFields.UnitName();
 			price = this.lineFields.CurrentPrice();
@@ -403,8 +403,11 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 			SendKeys.Send(StringResolver.Resolve(-1292794871));
 		}
 
-		// addingRow is cleared even when the row was rejected.
-		this.addingRow = false;
+		// addingRow is cleared only once the row is accepted.
+		if (by.Valid == true)
+		{
+			this.addingRow = false;
+		}
 	}
 
 	private void OnLineRowObjectChanged(object @as, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs by)
@@ -451,7 +454,10 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 			SendKeys.Send(StringResolver.Resolve(-1292794871));
 		}
 
-		this.addingRow = false;
+		if (by.Valid == true)
+		{
+			this.addingRow = false;
+		}
 	}
 
 	private void OnDetailPopupMenuShowing(object @as, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs by)
@@ -601,7 +607,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 		catch (Exception ex) { }
 		if (by.Column.FieldName.Equals(StringResolver.Resolve(-1292658218)) == true)
 		{
-			itemCode = by.Value.ToString();
+			itemCode = Convert.ToString(by.Value);
 			// The code that is used comes from lineFields, which the editor validation filled,
 			// rather than from the cell value.
 			itemCode = this.lineFields.CurrentCode();
@@ -685,7 +691,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
 
 		if (columnName.Equals(StringResolver.Resolve(-1292763996)) == true)
 		{
-			unitName = by.Value.ToString();
+			unitName = Convert.ToString(by.Value);
 			price = this.rateCalculator.GetPrice(itemCode, unitName, AppSettings.PriceLevel, 1);
 			this.detailGridView.SetRowCellValue(by.RowHandle, StringResolver.Resolve(-1292764141), price);
 			this.RecalculateGrandTotals();
