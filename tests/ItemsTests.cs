@@ -128,6 +128,25 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void ItemListFormsKeysAddNothingInReadOnlyMode()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        AppSettings.AccessMode mode = AppSettings.CurrentAccessMode;
+        AppSettings.CurrentAccessMode = AppSettings.AccessMode.ReadOnly;
+        try
+        {
+            ItemListForm list = new ItemListForm();
+            Modals.Run(() => list.Show());
+            Assert.Empty(Modals.Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(Keys.F9) })));
+            list.Close();
+        }
+        finally
+        {
+            AppSettings.CurrentAccessMode = mode;
+        }
+    }
+
+    [Fact]
     public void RecordEditForm5RefusesAnEmptyCode()
     {
         RecordEditForm5 card = new RecordEditForm5();
@@ -193,6 +212,23 @@ public class ItemsTests : IDisposable
         Assert.Equal("Widget " + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292782629)));
         Assert.Equal("pc", view.GetRowCellValue(handle, StringResolver.sen(-1292763996)));
         Assert.Equal(1m, view.GetRowCellValue(handle, StringResolver.sen(-1292803198)));
+        movement.Close();
+    }
+
+    [Fact]
+    public void ItemEditFormTakesTheCodeTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "IT" + Run, "name", "Widget " + Run, "unit", "pc", "item_type", "goods");
+        ItemEditForm movement = this.NewMovement();
+        DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(movement, "gridControl");
+        // A quantity typed first; Enter leaves the line without a code, which is refused.
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2"));
+        Modals.Run(() => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) }));
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292764032), "IT" + Run));
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(movement, "gridView");
+        int handle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+        Assert.Equal("IT" + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292764032)));
+        Assert.Equal("Widget " + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292782629)));
         movement.Close();
     }
 
