@@ -196,6 +196,26 @@ public class EntryTests : IDisposable
     }
 
     [Fact]
+    public void LineEditorTakesOutOnlyTheLinesItsGridsHold()
+    {
+        Func<int, string> c = key => StringResolver.Resolve(key);
+        DataTable lines = new DataTable();
+        foreach (int key in new[] { -1292813052, -1292233167, -1292801657 })
+        {
+            lines.Columns.Add(c(key));
+        }
+        lines.Columns.Add(c(-1292790349), typeof(decimal));
+        // A line of the invoice whose grid type none of the three grids shows comes first.
+        lines.Rows.Add("L0", "INV-1", "other", 10m);
+        lines.Rows.Add("L1", "INV-1", c(-1292817345), 30m);
+        lines.Rows.Add("L2", "INV-2", c(-1292817345), 70m);
+        DataTable details = new DataTable();
+        details.Columns.Add(c(-1292234194));
+        new LineEditorDialog(lines, details, details.Clone(), "INV-1", "W1", "REF", "kind", "C1", "retail", 0m, 1m, "K");
+        Assert.Equal(new[] { "L0", "L2" }, lines.Rows.Cast<DataRow>().Select(row => (string)row[c(-1292813052)]));
+    }
+
+    [Fact]
     public void SalesInvoiceRefusesToSaveWithoutACustomer()
     {
         EntryEditForm4 form = OpenNewInvoice();
