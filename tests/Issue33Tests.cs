@@ -60,6 +60,19 @@ public class Issue33Tests : IDisposable
     }
 
     [Fact]
+    public void TheSaleEntryDeletesATypedLineAfterItsCustomerIsChanged()
+    {
+        ItemEntryForm2 sale = this.NewSaleEntry(1);
+        // The customer's change prices the typed line again; the line stays a new one.
+        ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp").EditValue = string.Empty;
+        ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView").FocusedRowHandle = 0;
+        Assert.Equal(new[] { StringResolver.sen(-1292794777) },
+            Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "actionButton").PerformClick(), DialogResult.Yes));
+        Assert.Empty(((System.Data.DataTable)ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid").DataSource).Rows);
+        Assert.Equal(0m, ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "totalEdit").EditValue);
+    }
+
+    [Fact]
     public void ASaleWithTwoItemLinesPassesTheInactiveItemCheck()
     {
         EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
