@@ -162,6 +162,23 @@ public class Docs2Tests : IDisposable
     }
 
     [Fact]
+    public void TheSupplierPickersShortcutsRunNoHiddenEditOrDelete()
+    {
+        RecordBrowserForm2 picker = new RecordBrowserForm2();
+        this.WhenShown(f => f == picker, f => { }, f =>
+        {
+            Control grid = Get<Control>(f, "gridControl");
+            Issue26Tests.Press(grid, Keys.F11);
+            Issue26Tests.Press(grid, Keys.F12);
+            ((Button)Get<Control>(f, "btnClose")).PerformClick();
+        });
+
+        picker.ShowPicker();
+
+        Assert.Empty(this.messages);
+    }
+
+    [Fact]
     public void TheRecordsMenuOpensTheSupplierListWhoseDeleteWithNothingSelectedSaysSo()
     {
         using (MainWindow window = new MainWindow())
