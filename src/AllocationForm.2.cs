@@ -411,14 +411,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             PostJournal(ref insertBatch);
             PostAllocations(ref insertBatch, docNo);
             // The advance posting is queued only when the note changed and the advance is
-            // non-zero. The flag is cleared here even if the batch later fails.
+            // non-zero. The flag is cleared only once the batch commits.
             if (noteChanged)
             {
                 if (Convert.ToDecimal(advanceEdit.EditValue) != decimal.Zero)
                 {
                     calculator.sew(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref insertBatch);
                 }
-                noteChanged = false;
             }
             // Tax is zeroed for the journal only when both the mode and the setting match the
             // compared values. The tax field on the header row keeps its entered value.
@@ -462,6 +461,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             insertBatch = null;
             if (errID == 0)
             {
+                noteChanged = false;
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292195255), string.Empty, docNo, AuditLog.AuditSource.Insert,
@@ -660,15 +660,22 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 DataHelper.aqjo(20);
             }
 
-            // The stored lines are read inside the batch before any line is changed. A positive
-            // result aborts with -1, and the queued header update is never committed.
+            // The stored lines are read inside the batch before any line is changed, by
+            // currencyCode, the number they are still stored under. A positive result shows the
+            // save's failure and aborts with -1, and the queued header update is never committed.
             string selectSql = StringResolver.sen(-1292182350);
             oldLines = null;
             updateBatch.mdu(BatchWriter.BatchOperation.Select);
             updateBatch.mdu(selectSql);
-            updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
+            updateBatch.mdv(StringResolver.sen(-1292813033), currencyCode);
             if (updateBatch.mdu(ref oldLines) > 0)
             {
+                errmessage = string.Format(StringResolver.sen(-1292203743), docNo);
+                dbError = errmessage;
+                if (asilent)
+                {
+                    DialogLauncher.ShowMessageDialog(errmessage, string.Empty);
+                }
                 return ret;
             }
             progress = 0;
@@ -884,13 +891,15 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         decimal oldCost = DataHelper.aqke(storedRow[StringResolver.sen(-1292534219)]);
                         decimal newCost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
                         // For a line whose only change is outside these fields, the average-cost
-                        // reversal still runs. The stored row then gets just one column updated.
+                        // reversal still runs. The stored row then gets only its document number
+                        // (which follows a renumbered header) and its line number updated.
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
                             calculator.sew(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
                         }
                         updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
                         updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
+                        updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
                         updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
                         updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
                         updateBatch.mdx();
@@ -931,7 +940,6 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 {
                     calculator.sew(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref updateBatch);
                 }
-                noteChanged = false;
             }
             // The earlier journal entry filed under the old number is cleared here, before the new
             // entry is built below, so that the entry is not posted twice.
@@ -969,6 +977,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             updateBatch = null;
             if (errID == 0)
             {
+                noteChanged = false;
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292194967), string.Empty, docNo, AuditLog.AuditSource.Update,
