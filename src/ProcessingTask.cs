@@ -63,12 +63,13 @@ internal sealed partial class ProcessingTask
         {
             progress.resultMessage = "Error in reading Excel file, aborting import " + readError;
             this.form.Invoke(new ProcessingTask.UiCallback(progress.efe));
+            validator.Release();
             return;
         }
         progress.statusText = "Excel file Read";
         this.form.Invoke(new ProcessingTask.UiCallback(progress.eff));
-        // The validator is released only on the success path; both early returns leave it
-        // unreleased.
+        // On success, the validator is released after both checks; a failed read releases it
+        // before its return.
         validator.Release();
         validator = null;
         DataContext context = new DataContext(this.filePath);
@@ -95,6 +96,7 @@ internal sealed partial class ProcessingTask
         // failure, so one table can add up to three.
         foreach (string item in this.pendingItems)
         {
+            errors = string.Empty;
             progress.statusText = importer.agsj(item, out result);
             if (result > 0)
             {
@@ -123,8 +125,8 @@ internal sealed partial class ProcessingTask
                 errors = errors + "\nLast why Excel insert failed: " + progress.statusText;
             }
             progress.processed += 1.0;
-            // Errors are never reset inside the loop, so once a table fails, every later table is
-            // also reported as completed with errors.
+            // Errors are reset for each table, so a table is reported as completed with errors only
+            // when one of its own steps failed.
             if (errors.Trim().Equals(string.Empty))
             {
                 progress.statusText = "Processing " + progress.processed.ToString() + " of " + item + " successfully completed";
