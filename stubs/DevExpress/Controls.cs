@@ -251,6 +251,19 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; private set; }
 
+        /// <summary>As DevExpress: on a list with no data source, the selected item, and setting it selects the item equal to the value (none when no item is).</summary>
+        public new object SelectedValue
+        {
+            get { return this.DataSource == null ? this.SelectedItem : base.SelectedValue; }
+            set
+            {
+                if (this.DataSource != null)
+                    base.SelectedValue = value;
+                else
+                    this.SelectedIndex = this.Items.IndexOf(value);
+            }
+        }
+
         /// <summary>Scrolls the list so that the item at the index is in view.</summary>
         public void MakeItemVisible(int index)
         {
