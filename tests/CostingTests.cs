@@ -269,6 +269,31 @@ public class CostingTests : IDisposable
     }
 
     [Fact]
+    public void AnAllocationLineRefusedForHavingNoItemStillOpensTheSerialsOfTheItemTypedAfter()
+    {
+        // An item of the kind whose new lines take their serial numbers (the hidden key text -1292826780).
+        Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES ('SER-1', 'Serial item', 'PCS', 8, '-1292826780') "
+            + "ON CONFLICT (code) DO UPDATE SET name = 'Serial item', unit = 'PCS', price = 8, item_type = '-1292826780'");
+        AllocationForm form = this.Open<AllocationForm>("AllocationForm (accv)");
+        Button(form, "New (F9)").PerformClick();
+        DevExpress.XtraGrid.GridControl grid = Find<DevExpress.XtraGrid.GridControl>(form, "itemsGrid");
+        System.Reflection.MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        bool serials = false;
+        using (ModalAnswers answers = new ModalAnswers(DialogResult.Cancel))
+        {
+            answers.Fill = dialog => serials |= dialog is DetailForm2;
+            // The line is begun in its price cell and left without an item (Down keeps it): its check refuses it.
+            Issue22Tests.Type(grid, "-1292764141", "5");
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+            // The item typed into it, and the line kept with Down: its serials dialog opens.
+            Issue22Tests.Type(grid, "-1292764032", "SER-1");
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+            Application.DoEvents();
+        }
+        Assert.True(serials);
+    }
+
+    [Fact]
     public void VoidingANewAllocationAsksAndThenClosesItForEditing()
     {
         AssertVoidAsksThenCloses(this.Open<AllocationForm>("AllocationForm (accv)"));
@@ -287,6 +312,28 @@ public class CostingTests : IDisposable
             Button(form, "Address...").PerformClick();
         }
         Assert.True(Button(form, "Save (F11)").Enabled);
+    }
+
+    [Fact]
+    public void AnEditedAllocationsSaveSaysWhenItsSavedLinesCannotBeRead()
+    {
+        AllocationForm form = this.Open<AllocationForm>("AllocationForm (accv)");
+        Button(form, "New (F9)").PerformClick();
+        // Voided (closed for editing) and then changed, so the next save is an edit of the stored document.
+        Press(form, "Void (F12)", DialogResult.Yes);
+        using (ModalAnswers answers = new ModalAnswers(DialogResult.OK))
+        {
+            answers.Fill = dialog => Find<TextBox>(dialog, "valueEdit").Text = "Main Street 1";
+            Button(form, "Address...").PerformClick();
+        }
+        Find<LookUpEdit>(form, "customerLookup").EditValue = "C-1";
+        AddLine((DataTable)Find<DevExpress.XtraGrid.GridControl>(form, "itemsGrid").DataSource, "A", 1m, 40m, 0m, 0m);
+
+        List<string> shown = Press(form, "Save (F11)", DialogResult.OK);
+
+        // The stored lines' read is a hidden string, which the server refuses: the save says it failed.
+        Assert.Single(shown);
+        Assert.Contains("-1292203743", shown[0]);
     }
 
     [Fact]

@@ -61,6 +61,31 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void DetailForm2sSearchAddsTheTypedUnitAndOkMovesItIntoTheLinesTable()
+    {
+        SignIn();
+        DataTable chosen = SerialTable();
+        DataTable available = SerialTable();
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-1", 12.5m);
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-2", 13m);
+        available.AcceptChanges();
+        DetailForm2 form = new DetailForm2("ITEM-1", "LINE-1", "ALT-1", string.Empty, 1m, "kind", LineStatusNew, chosen, available);
+        List<string> shown = Answer(() => form.ShowDialog(), (Action<Form>)(f =>
+        {
+            // The unit's number typed into the search box (with the spaces a scanner may leave) and Enter pressed.
+            TextEdit search = Field<TextEdit>(f, "searchTextEdit");
+            search.Text = " SN-2 ";
+            Invoke(f, "SearchTextEdit_KeyDown", search, new KeyEventArgs(Keys.Return));
+            Assert.Equal(new object[] { "SN-2" }, Field<ListBox>(f, "chosenListBox").Items.Cast<object>().ToArray());
+            Field<Button>(f, "okButton").PerformClick();
+        }));
+        Assert.Single(shown);
+        DataRow row = chosen.Rows.Cast<DataRow>().Single();
+        Assert.Equal("SN-2", row[StringResolver.sen(-1292149093)]);
+        Assert.Equal(DataRowState.Deleted, available.Rows[1].RowState);
+    }
+
+    [Fact]
     public void DetailForm2RefusesAUnitBeyondTheLineQuantity()
     {
         SignIn();
