@@ -164,9 +164,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadPartDetails(object sender, EventArgs e)
     {
-        rateCombo.EditValue = comboBinder.GetUnit(categoryLookup.EditValue.ToString());
+        rateCombo.EditValue = comboBinder.GetUnit(Convert.ToString(categoryLookup.EditValue));
 
-        memoEdit.Text = comboBinder.GetName(categoryLookup.EditValue.ToString());
+        memoEdit.Text = comboBinder.GetName(Convert.ToString(categoryLookup.EditValue));
 
         ResetToEditMode();
     }
