@@ -33,11 +33,13 @@ public class Docs1Tests : IDisposable
         }
         Sql("DELETE FROM warehouse WHERE code = @p0", Warehouse);
         Sql("DELETE FROM open_item WHERE item_code LIKE 'docs1-%'");
+        Sql("DELETE FROM item WHERE code = @p0", Item);
         AppSettings.BranchCode = this.branch;
         AccessChecker.AccessLevel2 = "admin";
     }
 
     const string Warehouse = "docs1-W1";
+    const string Item = "docs1-I1";
 
     /// <summary>Runs a statement of the test's own on the program's database.</summary>
     static int Sql(string text, params object[] values)
@@ -95,6 +97,23 @@ public class Docs1Tests : IDisposable
         });
         Assert.Equal(-1, result);
         Assert.Equal(new[] { "-1292802673" }, shown);
+    }
+
+    /// <summary>
+    /// A quantity typed into the new line of the grid and Down pressed (the line is refused for its
+    /// empty item code and stays new), then an item of the test's own typed into its code: the
+    /// name the line then shows.
+    /// </summary>
+    static object KeepWithoutItemThenType(Form form, DevExpress.XtraGrid.Views.Grid.GridView view)
+    {
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1)", Item);
+        Modal.Answer(() =>
+        {
+            Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292803198), "2");
+            Issue36Tests.Press(form, Keys.Down);
+        });
+        Modal.Answer(() => Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292764032), Item));
+        return view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292782629));
     }
 
     static T Field<T>(object owner, string name)
@@ -244,6 +263,14 @@ public class Docs1Tests : IDisposable
         Assert.Equal(Warehouse, Field<ComboBoxEdit>(form, "_cbGCType").EditValue);
         Assert.Equal(new[] { "-1292800074" }, Modal.Answer(() => form.Close(), DialogResult.No));
         Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void DocumentEditForm3sLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        WorkInWarehouse();
+        DocumentEditForm3 form = Open(new DocumentEditForm3());
+        Assert.Equal(Item, KeepWithoutItemThenType(form, Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "_gridView1")));
     }
 
     [Fact]

@@ -189,6 +189,14 @@ public class Issue27Tests : IDisposable
     }
 
     [Fact]
+    public void AVoucherLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt), null);
+        GridView view = (GridView)ItemsTests.Field<GridControl>(form, "gridControl").MainView;
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.Get(-1292803198), "2", StringResolver.Get(-1292764032), this.pen, StringResolver.Get(-1292782629)));
+    }
+
+    [Fact]
     public void AnItemTypedIntoANewInvoiceLineFillsItWithoutAQuestion()
     {
         DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");

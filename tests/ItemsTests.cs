@@ -192,6 +192,38 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void InvoiceFormsLineKeptWithoutAnItemStaysNewAndRefusesAnItemAlreadyListed()
+    {
+        InvoiceForm sheet = new InvoiceForm();
+        Modals.Run(() => sheet.Show());
+        Field<DevExpress.XtraTab.XtraTabControl>(sheet, "pages").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(sheet, "mtx");
+        DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(sheet, "mwu");
+        Action down = () => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+        // Two lines kept, each with its item.
+        foreach (string code in new[] { "IT" + Run, "IU" + Run })
+        {
+            Insert("item", "code", code, "name", code, "unit", "pc");
+            Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292658218), code));
+            Modals.Run(down);
+        }
+        // A quantity typed into the new line and Down pressed: refused, the line has no item yet.
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2");
+            down();
+        });
+        // The second line's item typed into it is refused as already listed.
+        string refusal = null;
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.sen(-1292658218), "IU" + Run);
+            refusal = grid.CurrentCell.ErrorText;
+        });
+        Assert.Equal(Messages.uyw, refusal);
+        Assert.Equal(2, Field<DataTable>(sheet, "lineTable").Rows.Count);
+    }
+
+    [Fact]
     public void ItemEditFormRefusesAMovementIntoTheWarehouseItLeaves()
     {
         ItemEditForm movement = this.NewMovement();
