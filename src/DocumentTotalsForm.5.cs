@@ -596,7 +596,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         }
         if (fieldName.Equals(StringResolver.Resolve(-1292763996)))
         {
-            newUnit = e.Value.ToString();
+            newUnit = System.Convert.ToString(e.Value);
             convertedPrice = this.priceCalculator.sex(itemCode, currentUnit, newUnit, currentPrice);
             // The converted price is rounded to the configured number of decimal places. For
             // example, with 2 places, 12.345 becomes 12.34, because Math.Round rounds half to even
