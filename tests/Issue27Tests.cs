@@ -223,6 +223,38 @@ public class Issue27Tests : IDisposable
         Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.Get(-1292803198), "2", StringResolver.Get(-1292764032), this.pen, StringResolver.Get(-1292764032)));
     }
 
+    [Fact]
+    public void AVoucherLineKeptWithoutAnItemStaysNewAndAsksForTheDetailsOfTheItemTypedAfter()
+    {
+        // An item of the kind whose line the voucher asks details for (its serials) when it is kept.
+        string serial = "S27" + Run;
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, @p0, 'PCS', 1, @p1);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 3)",
+            new object[] { serial, StringResolver.sen(-1292826780) });
+        try
+        {
+            DocumentTotalsForm form = Open(new DocumentTotalsForm(string.Empty, AccountTypes.accv), "finishButton");
+            ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
+            GridView view = ItemsTests.Field<GridView>(form, "gridView");
+            Modals.Run(() =>
+            {
+                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
+                Issue36Tests.Press(form, Keys.Down);
+            });
+            List<string> shown = Modals.Run(() =>
+            {
+                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), serial);
+                Issue36Tests.Press(form, Keys.Enter);
+            });
+            Assert.Equal(new[] { StringResolver.sen(-1292576022) }, shown);
+        }
+        finally
+        {
+            Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { serial });
+        }
+    }
+
     /// <summary>
     /// The text typed into a cell of the new line, Down pressed (the line is refused for its empty
     /// item code and stays new), then the item code typed into it: the field's value in that line.
