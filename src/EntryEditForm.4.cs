@@ -299,7 +299,7 @@ public sealed partial class EntryEditForm : XtraForm {
 
         if (@add.Equals(StringResolver.sen(-1292763996))) {
             if (on.Equals(StringResolver.sen(-1292827420))) {
-                @in = by.Value.ToString();
+                @in = Convert.ToString(by.Value);
                 @do = aqmr(@or);
                 @do = Math.Round(@do, AppSettings.ajll);
                 @for = alnn.sey(@if, @in);
@@ -307,7 +307,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 // that product is not rounded again.
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), (@do * @for));
             } else {
-                @in = by.Value.ToString();
+                @in = Convert.ToString(by.Value);
                 // An empty class value selects the overload without it, so an empty string is
                 // never passed on.
                 if (@is.Equals(string.Empty)) {
@@ -530,8 +530,11 @@ public sealed partial class EntryEditForm : XtraForm {
             codeColumn.OptionsColumn.AllowEdit = true;
         }
 
-        // Leaves new-row mode so the next code edit needs a fresh InitNewRow.
-        alod = false;
+        // Leaves new-row mode so the next code edit needs a fresh InitNewRow. A refused row stays
+        // the new row, so it stays in new-row mode for the code typed into it next.
+        if (by.Valid) {
+            alod = false;
+        }
     }
 
     private void UpdateClock(object @as, System.EventArgs by) {
