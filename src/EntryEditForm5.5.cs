@@ -246,7 +246,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 		string supplierCode = string.Empty;
 		int termDays = 0;
 		decimal creditLimit = 0m;
-		this.categoryLookup.GetCustomerInfo(this.customerLookUp.EditValue.ToString(), out customerCode, out customerName, out category, out paymentType, out supplierCode, out termDays, out creditLimit, out this.priceMode, out this.unitRate, out this.discountMode, out this.fixedPrice);
+		this.categoryLookup.GetCustomerInfo(Convert.ToString(this.customerLookUp.EditValue), out customerCode, out customerName, out category, out paymentType, out supplierCode, out termDays, out creditLimit, out this.priceMode, out this.unitRate, out this.discountMode, out this.fixedPrice);
 		this.typeCombo.EditValue = category;
 		this.customerNameLabel.Text = customerName;
 		this.actionCombo.EditValue = paymentType;
@@ -265,7 +265,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 		{
 			this.UpdateNoteVisibility(null, null);
 		}
-		this.LoadCustomerPrices(this.customerLookUp.EditValue.ToString().Trim());
+		this.LoadCustomerPrices(Convert.ToString(this.customerLookUp.EditValue).Trim());
 		this.UpdateTotals();
 	}
 
@@ -652,7 +652,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
 	private void OnItemSelected(object sender, EventArgs e)
 	{
-		this.supplierCode = this.supplierLookUp.EditValue.ToString();
+		this.supplierCode = Convert.ToString(this.supplierLookUp.EditValue);
 		this.LoadSupplierDetails();
 		this.UpdateTotals();
 	}
