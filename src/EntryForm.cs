@@ -347,23 +347,23 @@ public sealed class EntryForm : XtraForm
                 //tak di gunakan
                 break;
             case Keys.F9:
-                // Each shortcut respects the button's Enabled state, so a disabled action cannot
-                // be reached through its key.
-                if (buttonAdd.Enabled)
+                // Each shortcut respects the button's Visible and Enabled state, so a hidden or
+                // disabled action cannot be reached through its key.
+                if (buttonAdd.Visible && buttonAdd.Enabled)
                 {
                     buttonAdd_Click(null, null);
                     return;
                 }
                 break;
             case Keys.F11:
-                if (buttonEdit.Enabled)
+                if (buttonEdit.Visible && buttonEdit.Enabled)
                 {
                     buttonEdit_Click(null, null);
                     return;
                 }
                 break;
             case Keys.F12:
-                if (buttonDelete.Enabled)
+                if (buttonDelete.Visible && buttonDelete.Enabled)
                 {
                     buttonDelete_Click(null, null);
                     return;
