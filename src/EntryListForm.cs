@@ -351,8 +351,8 @@ public sealed class EntryListForm : XtraForm
     private void Bank_KeyDown(object sender, KeyEventArgs e)
     {
         bool bret = true;
-        // Browse mode turns off all function keys; ReadOnly mode still lets them run, and the
-        // access checks inside each action then apply.
+        // Browse mode turns off all function keys; in ReadOnly mode F9, F11 and F12 do nothing,
+        // because their buttons are hidden and the checks look at Visible as well as Enabled.
         if (AppSettings.Mode != AppSettings.AccessMode.Browse)
         {
             keyPressed(e.KeyCode, e.Control, out bret);
@@ -376,15 +376,15 @@ public sealed class EntryListForm : XtraForm
                 bret = true;
                 break;
             case Keys.F9:
-                if (btnAdd.Enabled) btnAdd_Click(null, null);
+                if (btnAdd.Visible && btnAdd.Enabled) btnAdd_Click(null, null);
                 else bret = true;
                 break;
             case Keys.F11:
-                if (btnEdit.Enabled) btnEdit_Click(null, null);
+                if (btnEdit.Visible && btnEdit.Enabled) btnEdit_Click(null, null);
                 else bret = true;
                 break;
             case Keys.F12:
-                if (btnDelete.Enabled) btnDelete_Click(null, null);
+                if (btnDelete.Visible && btnDelete.Enabled) btnDelete_Click(null, null);
                 else bret = true;
                 break;
             case Keys.F5:
