@@ -931,7 +931,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
     /// <summary>
     /// Handles the function keys for the whole form, since KeyPreview is on. Add, edit and delete
-    /// run only while their buttons are enabled, and Ctrl+End closes the dialog.
+    /// run only while their buttons are shown and enabled, and Ctrl+End closes the dialog.
     /// </summary>
     private void bw_HelpRequested(Keys e, bool Control, ref bool Suppress)
     {
@@ -939,7 +939,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         switch (e)
         {
             case Keys.F9:
-                if (btnAdd.Enabled)
+                if (btnAdd.Visible && btnAdd.Enabled)
                 {
                     Quote_New(null, null);
                     return;
@@ -947,7 +947,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
                 break;
 
             case Keys.F11:
-                if (btnEdit.Enabled)
+                if (btnEdit.Visible && btnEdit.Enabled)
                 {
                     Quote_Edit(null, null);
                     return;
@@ -955,7 +955,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
                 break;
 
             case Keys.F12:
-                if (btnDelete.Enabled)
+                if (btnDelete.Visible && btnDelete.Enabled)
                 {
                     Quote_Delete(null, null);
                     return;
