@@ -49,6 +49,23 @@ public class Issue28Tests : IDisposable
     }
 
     [Fact]
+    public void ItemDocumentLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        EntryEditForm document = new EntryEditForm(string.Empty, AccountTypes.acem);
+        Modals.Run(() => document.Show());
+        DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(document, "mainGridView");
+        // A quantity typed into the new line and Down pressed: the line is refused for its empty
+        // item code and stays new; the code typed into it next is taken.
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
+            Issue36Tests.Press(document, Keys.Down);
+        });
+        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
+        Assert.Equal("item of issue 28", view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
     public void SaleTakesTwoTypedLines()
     {
         EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
