@@ -86,6 +86,35 @@ public class EntryTests : IDisposable
     }
 
     [Fact]
+    public void BankListsKeysAddNothingInReadOnlyMode()
+    {
+        Assert.Empty(PressInMode(new EntryListForm(), AppSettings.AccessMode.ReadOnly, Keys.F9));
+    }
+
+    [Fact]
+    public void GroupListsKeysAddNothingAtAShortOutletCheckerStation()
+    {
+        Assert.Empty(PressInMode(new EntryForm(), AppSettings.AccessMode.StationCeckerShortOutlet, Keys.F9));
+    }
+
+    /// <summary>The list shown in the access mode, then the key pressed on it: what the windows it opened said.</summary>
+    internal static List<string> PressInMode(Form list, AppSettings.AccessMode mode, Keys key)
+    {
+        AppSettings.AccessMode previous = AppSettings.CurrentAccessMode;
+        AppSettings.CurrentAccessMode = mode;
+        try
+        {
+            Answer(() => { list.Show(); Application.DoEvents(); }, null);
+            return Answer(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(key) }), null);
+        }
+        finally
+        {
+            AppSettings.CurrentAccessMode = previous;
+            list.Close();
+        }
+    }
+
+    [Fact]
     public void EntryEditForm2RefusesToSaveARecordWithoutACode()
     {
         EntryEditForm2 form = new EntryEditForm2();
@@ -344,6 +373,38 @@ public class EntryTests : IDisposable
         Assert.Equal(new[] { string.Format(StringResolver.sen(-1292794777), "ITEM-70") }, said);
         Assert.Single(lines.Select());
         Assert.Equal(30m, Field<DevExpress.XtraEditors.TextEdit>(form, "thirdTotalEdit").EditValue);
+    }
+
+    /// <summary>
+    /// A stored item document opened by its number (its own read is hidden SQL, so its fields are
+    /// typed in) and saved with a line: the save says that it failed.
+    /// </summary>
+    [Fact]
+    public void ItemDocumentsEditSaveSaysWhenItsSavedLinesCannotBeRead()
+    {
+        EntryEditForm form = new EntryEditForm("E-1", AccountTypes.acem);
+        Answer(() => form.Show(), null);
+        Field<DevExpress.XtraEditors.TextEdit>(form, "numberEdit").Text = "E-1";
+        Field<DevExpress.XtraEditors.DateEdit>(form, "dateEdit").EditValue = DateTime.Today;
+        DevExpress.XtraEditors.LookUpEdit account = Field<DevExpress.XtraEditors.LookUpEdit>(form, "accountLookup");
+        DataTable accounts = new DataTable();
+        accounts.Columns.Add("code");
+        accounts.Columns.Add("name");
+        accounts.Rows.Add("E-A", "Entry");
+        account.Properties.DataSource = accounts;
+        account.Properties.ValueMember = "code";
+        account.Properties.DisplayMember = "name";
+        account.EditValue = "E-A";
+        Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "selectionCombo").EditValue = "IDR";
+        Field<DevExpress.XtraEditors.MemoEdit>(form, "remarksMemo").EditValue = string.Empty;
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "detailGrid").DataSource;
+        DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "L1";
+        line[StringResolver.sen(-1292764032)] = "ITEM-1";
+        lines.Rows.Add(line);
+        // The stored lines' read is a hidden string, which the server refuses.
+        List<string> said = Answer(() => Field<DevExpress.XtraEditors.SimpleButton>(form, "reloadButton").PerformClick(), null);
+        Assert.Equal(new[] { StringResolver.sen(-1292803278) }, said);
     }
 
     [Fact]

@@ -527,6 +527,17 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void LookupDialogsKeysAddNothingInViewOnlyMode()
+    {
+        SignIn();
+        Assert.Empty(EntryTests.PressInMode(new LookupDialog(), AppSettings.AccessMode.ViewOnly, Keys.F9));
+        // The record window the add opens is not modal.
+        List<EntryEditForm3> opened = Application.OpenForms.OfType<EntryEditForm3>().ToList();
+        opened.ForEach(record => record.Close());
+        Assert.Empty(opened);
+    }
+
+    [Fact]
     public void LookupDialogOpensThePaymentReport()
     {
         LookupDialog list = OpenCustomerList();
