@@ -650,12 +650,18 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             selectSql = StringResolver.Get(-1292000524);
             System.Data.DataTable oldDetails;
             oldDetails = null;
-            // Old lines are read by the new code through the same batch. A Fill result above 0
-            // aborts the save and drops the queued batch, so nothing is written.
+            // Old lines are read by the old code, the one they are still stored under, through the
+            // same batch. A Fill result above 0 aborts the save with the save's error and drops the
+            // queued batch, so nothing is written.
             batch.SetOperation(BatchWriter.BatchOperation.Select);
             batch.SetSql(selectSql);
-            batch.Add(StringResolver.Get(-1292813033), code);
+            batch.Add(StringResolver.Get(-1292813033), ownerCode);
             if (batch.Fill(ref oldDetails) > 0) {
+                text = string.Format(StringResolver.Get(-1292203743), code);
+                message = text;
+                if (showMessages) {
+                    DialogLauncher.ShowMessageDialog(text, string.Empty);
+                }
                 return -1;
             }
             progressIndex = 0;
@@ -945,9 +951,10 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         rowKind = DataHelper.ToText(row[StringResolver.Get(-1292819850)]);
                         costFlag = DataHelper.ToText(row[StringResolver.Get(-1292658103)]);
                         price = DataHelper.ToDecimal(row[StringResolver.Get(-1292534219)]);
-                        // Other rows only update their sequence column.
+                        // Other rows only update their code and sequence columns.
                         batch.SetTable(BatchWriter.BatchOperation.Update, detailTableName);
                         batch.Add(StringResolver.Get(-1292813052), lineCode);
+                        batch.Add(StringResolver.Get(-1292813033), code);
                         batch.Add(StringResolver.Get(-1292803230), DataHelper.ToInt(row[StringResolver.Get(-1292803230)]));
                         batch.Where(StringResolver.Get(-1292813052), StringResolver.Get(-1292828373), lineCode, string.Empty);
                         batch.Queue();
