@@ -216,6 +216,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
                 lineId = DataHelper.ToText(row[StringResolver.Resolve(-1292813052)]);
                 string renamedId = AppSettings.BranchCode + StringResolver.Resolve(-1292815795) + nameEdit.Text.Trim() + StringResolver.Resolve(-1292815795) + section + StringResolver.Resolve(-1292815795) + itemCode + StringResolver.Resolve(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.Resolve(-1292815795) + lineCounter.ToString();
                 batch.Begin(BatchOperation.Update, StringResolver.Resolve(-1292884491));
+                batch.SetValue(StringResolver.Resolve(-1292764032), nameEdit.Text.Trim());
                 batch.SetValue(StringResolver.Resolve(-1292813052), renamedId);
                 batch.AddCondition(StringResolver.Resolve(-1292813052), StringResolver.Resolve(-1292828373), lineId, string.Empty);
                 batch.Commit();
@@ -426,7 +427,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.Resolve(-1292658218)))
         {
-            itemCode = e.Value.ToString();
+            itemCode = Convert.ToString(e.Value);
             itemCode = itemData.GetItemCode();
             itemName = itemData.GetItemName();
             unit = itemData.GetUnit();
@@ -523,7 +524,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (itemCode.Equals(string.Empty)) return;
         if (focusedField.Equals(StringResolver.Resolve(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             price = priceCalculator.GetPrice(itemCode, unit, AppSettings.PriceGroup, 1);
             detailGridView.SetRowCellValue(e.RowHandle, StringResolver.Resolve(-1292764141), price);
             RecalculateTotals();
@@ -587,8 +588,11 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             e.Valid = false;
             System.Windows.Forms.SendKeys.Send(StringResolver.Resolve(-1292794871));
         }
-        // Cleared even when the row was just rejected.
-        newRowPending = false;
+        // Cleared once the row is accepted; a row rejected above stays new for the code typed next.
+        if (e.Valid)
+        {
+            newRowPending = false;
+        }
     }
 
     private void OnRowObjectChanged(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e)
@@ -629,31 +633,31 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void OnAmountEditChanged(object sender, EventArgs e)
     {
-        firstLabel.Text = editBinder.Format(firstLookup.EditValue.ToString());
+        firstLabel.Text = editBinder.Format(Convert.ToString(firstLookup.EditValue));
         NotifyStateChanged();
     }
 
     private void OnTaxEditChanged(object sender, EventArgs e)
     {
-        secondLabel.Text = editBinder.Format(secondLookup.EditValue.ToString());
+        secondLabel.Text = editBinder.Format(Convert.ToString(secondLookup.EditValue));
         NotifyStateChanged();
     }
 
     private void OnFeeEditChanged(object sender, EventArgs e)
     {
-        thirdLabel.Text = editBinder.Format(thirdLookup.EditValue.ToString());
+        thirdLabel.Text = editBinder.Format(Convert.ToString(thirdLookup.EditValue));
         NotifyStateChanged();
     }
 
     private void OnDiscountEditChanged(object sender, EventArgs e)
     {
-        fourthLabel.Text = editBinder.Format(fourthLookup.EditValue.ToString());
+        fourthLabel.Text = editBinder.Format(Convert.ToString(fourthLookup.EditValue));
         NotifyStateChanged();
     }
 
     private void OnNoteEditChanged(object sender, EventArgs e)
     {
-        fifthLabel.Text = editBinder.Format(fifthLookup.EditValue.ToString());
+        fifthLabel.Text = editBinder.Format(Convert.ToString(fifthLookup.EditValue));
         NotifyStateChanged();
     }
 
