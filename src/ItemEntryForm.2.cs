@@ -774,7 +774,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         // column has focus re-prices the row through sey with the new unit and refreshes totals.
         if (fieldName.Equals(StringResolver.GetString(-1292763996)))
         {
-            unit = e.Value.ToString();
+            unit = Convert.ToString(e.Value);
             price = priceCalculator.sey(code, unit, AppSettings.ajlh, decimal.One);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), price);
             RecalculateTotals();
@@ -805,7 +805,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.GetString(-1292658218)))
         {
-            code = e.Value.ToString();
+            code = Convert.ToString(e.Value);
             description = itemData.jms();
             unit = itemData.jmt();
             price = itemData.apcv();
@@ -933,8 +933,11 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             e.Valid = false;
             SendKeys.Send(StringResolver.GetString(-1292794871));
         }
-        // newRowPending is cleared whether or not the row passed.
-        newRowPending = false;
+        // newRowPending is cleared only when the row passed; a rejected row stays new.
+        if (e.Valid)
+        {
+            newRowPending = false;
+        }
     }
 
     private void RefreshOnRowObjectChange(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e)
@@ -981,7 +984,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             e.Valid = false;
             SendKeys.Send(StringResolver.GetString(-1292794871));
         }
-        newRowPending = false;
+        if (e.Valid)
+        {
+            newRowPending = false;
+        }
     }
 
     private void BlockDetailFooterPopup(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
