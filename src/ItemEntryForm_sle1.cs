@@ -150,7 +150,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		if (e.Column.FieldName.Equals(StringResolver.GetString(-1292658218)))
 		{
-			itemCode = e.Value.ToString();
+			itemCode = Convert.ToString(e.Value);
 			defaultValue = this.aeat.jms();
 			unit = this.aeat.jmt();
 			unitCost = this.aeat.apcv();
@@ -266,7 +266,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		if (text3.Equals(StringResolver.GetString(-1292763996)))
 		{
-			text2 = e.Value.ToString();
+			text2 = Convert.ToString(e.Value);
 			num = this.aeac.sey(text, text2, AppSettings.ajlh, decimal.One);
 			this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), num);
 			this.RecalculateTotals();
@@ -454,20 +454,20 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
 	private void ShowFirstLookupText(object sender, EventArgs e)
 	{
-		// A null EditValue throws here, before MarkModified runs.
-		this.firstLookupLabel.Text = this.editBinder.aqeg(this.firstLookupEdit.EditValue.ToString());
+		// A look-up without a value is passed on as an empty string.
+		this.firstLookupLabel.Text = this.editBinder.aqeg(Convert.ToString(this.firstLookupEdit.EditValue));
 		this.MarkModified();
 	}
 
 	private void ShowSecondLookupText(object sender, EventArgs e)
 	{
-		this.secondLookupLabel.Text = this.editBinder.aqeg(this.secondLookupEdit.EditValue.ToString());
+		this.secondLookupLabel.Text = this.editBinder.aqeg(Convert.ToString(this.secondLookupEdit.EditValue));
 		this.MarkModified();
 	}
 
 	private void ShowThirdLookupText(object sender, EventArgs e)
 	{
-		this.thirdLookupLabel.Text = this.editBinder.aqeg(this.eighthLookup.EditValue.ToString());
+		this.thirdLookupLabel.Text = this.editBinder.aqeg(Convert.ToString(this.eighthLookup.EditValue));
 		this.MarkModified();
 	}
 
