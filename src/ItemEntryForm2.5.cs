@@ -388,7 +388,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// Several form fields (calcMethod, defaultPrice, priceLevel, fallbackUnit) are filled as
 		// out parameters here, so this call must come before ApplyModeChange and
 		// LoadCustomerItems, which may read them.
-		auditLogger.ebb(customerLookUp.EditValue.ToString(), out code, out name, out category, out mode, out supplier, out quantity, out price, out calcMethod, out defaultPrice, out priceLevel, out fallbackUnit);
+		auditLogger.ebb(Convert.ToString(customerLookUp.EditValue), out code, out name, out category, out mode, out supplier, out quantity, out price, out calcMethod, out defaultPrice, out priceLevel, out fallbackUnit);
 		categoryCombo.EditValue = category;
 		infoLabel.Text = name;
 		modeCombo.EditValue = mode;
@@ -734,7 +734,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	}
 	private void SelectPartner(object sender, System.EventArgs e)
 	{
-		supplierName = supplierLookUp.EditValue.ToString();
+		supplierName = Convert.ToString(supplierLookUp.EditValue);
 		ApplySupplier();
 		UpdateTotals();
 	}
