@@ -265,6 +265,51 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void ItemEntryFormRefusesTheItemOfAnotherLineTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "PK" + Run, "name", "Part " + Run, "unit", "pc", "item_type", "goods");
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        DataGridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(package, "detailGridView").GridControl;
+        Assert.Equal(Messages.uyw, KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(grid, "PK" + Run));
+        Close(package);
+    }
+
+    [Fact]
+    public void ItemLinesFormRefusesTheItemOfAnotherLineTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "IL" + Run, "name", "Bolt " + Run, "unit", "box", "price", 3m);
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        DataGridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(lines, "firstGridView").GridControl;
+        ((TabControl)grid.Parent.Parent).SelectedTab = (TabPage)grid.Parent;
+        Assert.Equal(Messages.CodeInAnotherRow, KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(grid, "IL" + Run));
+        Modals.Run(() => lines.Close(), DialogResult.No);
+    }
+
+    /// <summary>
+    /// The item typed into a new line and the line kept (Enter); then a quantity typed into the
+    /// next new line and Enter pressed (refused: no item), and the same item typed into that line:
+    /// the error its code cell shows.
+    /// </summary>
+    private static string KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(DataGridView grid, string item)
+    {
+        MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item);
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+        });
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+        });
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item));
+        return grid.CurrentCell.ErrorText;
+    }
+
+    [Fact]
     public void ItemEditFormsSaveReachesTheServerAndItsRefusalIsShown()
     {
         ItemEditForm movement = this.NewMovement();
