@@ -1543,7 +1543,11 @@ public sealed class VoucherEntryForm : XtraForm
         {
             this.colItemCode.OptionsColumn.AllowEdit = true;
         }
-        this.isNewRow = false;
+        // A row refused above stays new for the item code typed next.
+        if (e.Valid)
+        {
+            this.isNewRow = false;
+        }
     }
     private void GridView_ValidatingEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
     {
