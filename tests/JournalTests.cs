@@ -331,6 +331,15 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void VoucherEntryFormsCountLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        With(OpenOpname(), form =>
+        {
+            Assert.Equal("Bolt " + Run, KeepWithoutItemThenType(form, Field<GridControl>(form, "gridControl"), Field<GridColumn>(form, "colPhysicalQty"), "7", Field<GridColumn>(form, "colItemCode")));
+        });
+    }
+
+    [Fact]
     public void VoucherEntryFormsImportAsksForTheWarehouseFirst()
     {
         With(OpenOpname(), form =>
@@ -371,6 +380,19 @@ public class JournalTests : IDisposable
         lines.Rows.Add(line);
     }
 
+    /// <summary>
+    /// The text typed into the column's cell of the grid's new line, Down pressed (the line is
+    /// refused for its empty item code and stays new), then the test's item code typed into that
+    /// line: the item name the line then holds.
+    /// </summary>
+    static object KeepWithoutItemThenType(Form form, GridControl grid, GridColumn column, string text, GridColumn itemColumn)
+    {
+        Type(grid, column, text);
+        Answer(() => Issue36Tests.Press(form, Keys.Down));
+        Type(grid, itemColumn, "I" + Run);
+        return ((GridView)grid.MainView).GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292782629));
+    }
+
     /// <summary>A stock count (opname) opened by the administrator on the test's own warehouse and item.</summary>
     static VoucherEntryForm OpenOpname()
     {
@@ -395,6 +417,16 @@ public class JournalTests : IDisposable
     public void TransactionFormRefusesToSaveAnEmptyDocument()
     {
         With(OpenOpeningStock(), form => ClickSays(form, "saveButton", StringResolver.sen(-1292091375)));
+    }
+
+    [Fact]
+    public void TransactionFormsLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        AddWarehouseAndItem();
+        With(OpenOpeningStock(), form =>
+        {
+            Assert.Equal("Bolt " + Run, KeepWithoutItemThenType(form, Field<GridControl>(form, "grid"), Field<GridColumn>(form, "quantityColumn"), "2", Field<GridColumn>(form, "itemCodeColumn")));
+        });
     }
 
     [Fact]
