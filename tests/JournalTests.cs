@@ -154,6 +154,31 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void JournalEntryFormSaysWhenAnOpenedVouchersStoredLinesCannotBeRead()
+    {
+        With(OpenVoucher("V" + Run), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "grdItms").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "-1";
+            line[StringResolver.sen(-1292789343)] = LineStatusNew;
+            line[StringResolver.sen(-1292803230)] = 1;
+            line[StringResolver.sen(-1292812401)] = "L" + Run;
+            line[StringResolver.sen(-1292812728)] = Currency;
+            line[StringResolver.sen(-1292789326)] = false;
+            line[StringResolver.sen(-1292803073)] = 1m;
+            line[StringResolver.sen(-1292803198)] = 25m;
+            lines.Rows.Add(line);
+            Invoke(form, "fmGetsSums");
+            Field<TextEdit>(form, "txtCod").EditValue = "V" + Run;
+            Field<TextEdit>(form, "txtAmt").EditValue = 25m;
+            // The stored lines' read is a hidden string, which the server refuses: the save
+            // stops with the form's failure message (-1292803278).
+            Assert.Equal(new[] { StringResolver.sen(-1292803278) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
     public void JournalEntryFormAsksBeforeClosingAnUnsavedVoucher()
     {
         JournalEntryForm form = OpenVoucher();
@@ -185,11 +210,26 @@ public class JournalTests : IDisposable
         });
     }
 
-    /// <summary>A new journal voucher with a debit line and a credit line of the given amounts.</summary>
-    static VoucherEntryForm2 OpenJournalVoucher(decimal debit, decimal credit)
+    [Fact]
+    public void VoucherEntryForm2SaysWhenAnOpenedVouchersStoredLinesCannotBeRead()
+    {
+        With(OpenJournalVoucher(10m, 10m, "J" + Run), form =>
+        {
+            Field<TextEdit>(form, "txtNumber").EditValue = "J" + Run;
+            // The stored lines' read is a hidden string, which the server refuses: the save
+            // stops with the form's failure message (-1292803278).
+            Assert.Equal(new[] { StringResolver.sen(-1292803278) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    /// <summary>
+    /// A journal voucher, new or opened by its number, with a debit line and a credit line of the
+    /// given amounts.
+    /// </summary>
+    static VoucherEntryForm2 OpenJournalVoucher(decimal debit, decimal credit, string number = null)
     {
         SignIn();
-        VoucherEntryForm2 form = new VoucherEntryForm2();
+        VoucherEntryForm2 form = number == null ? new VoucherEntryForm2() : new VoucherEntryForm2(number);
         Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
         DataTable lines = (DataTable)Field<GridControl>(form, "gridDetail").DataSource;
         int line = 0;
@@ -646,6 +686,39 @@ public class JournalTests : IDisposable
         Assert.True(form.IsDisposed);
     }
 
+    [Fact]
+    public void JournalEntryForm3SaysWhenAnOpenedSettlementsStoredRowsCannotBeRead()
+    {
+        SignIn();
+        Sql("INSERT INTO account (code, name) VALUES (@p0, @p0) ON CONFLICT (code) DO NOTHING", "R" + Run);
+        JournalEntryForm3 form = new JournalEntryForm3("S" + Run, StringResolver.sen(-1292174054));
+        Answer(() => { form.Show(); Application.DoEvents(); });
+        With(form, settlement =>
+        {
+            // The settlement's stored header is read by a hidden query, so the form opens empty:
+            // its reference (an account of the test's own), warehouse, a row and its total are given here.
+            foreach (string[] lookup in new[] { new[] { "lookupRefer", "R" + Run }, new[] { "lookupWarehouse", "W" + Run } })
+            {
+                DataTable values = new DataTable();
+                values.Columns.Add("code");
+                values.Rows.Add(lookup[1]);
+                LookUpEdit edit = Field<LookUpEdit>(settlement, lookup[0]);
+                edit.Properties.DataSource = values;
+                edit.Properties.ValueMember = "code";
+                edit.Properties.DisplayMember = "code";
+                edit.EditValue = lookup[1];
+            }
+            DataTable rows = Field<DataTable>(settlement, "itemTable");
+            rows.Rows.Add(rows.NewRow());
+            Field<GridControl>(settlement, "gridItems").DataSource = rows;
+            Field<TextEdit>(settlement, "txtCode").EditValue = "S" + Run;
+            Field<TextEdit>(settlement, "txtDebit").EditValue = 10m;
+            // The stored rows' read is a hidden string, which the server refuses: the save stops
+            // with the form's failure message (-1292203743).
+            Assert.Equal(new[] { "MessageForm: " + StringResolver.sen(-1292203743) }, Answer(() => Field<SimpleButton>(settlement, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
     /// <summary>A new receiving settlement as the menu opens it, for the administrator.</summary>
     static JournalEntryForm3 OpenSettlement()
     {
@@ -680,17 +753,17 @@ public class JournalTests : IDisposable
     }
 
     /// <summary>
-    /// A new payment voucher (AccountTypes.acee) opened by the administrator, with a cash account
-    /// (the header's) and a rent account (a line's) of the test's own in the chart.
+    /// A payment voucher (AccountTypes.acee), new or opened by its code, opened by the administrator,
+    /// with a cash account (the header's) and a rent account (a line's) of the test's own in the chart.
     /// </summary>
-    static JournalEntryForm OpenVoucher()
+    static JournalEntryForm OpenVoucher(string code = null)
     {
         SignIn();
         // The currency's operation is blank, so a line's amount counts at its own rate.
         Sql("INSERT INTO currency (code, operation) VALUES (@p0, '') ON CONFLICT (code) DO NOTHING", Currency);
         Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", StringResolver.sen(-1292815893) + "C" + Run, "Cash " + Run, Currency);
         Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", "L" + Run, "Rent " + Run, Currency);
-        JournalEntryForm form = new JournalEntryForm(AccountTypes.acee);
+        JournalEntryForm form = code == null ? new JournalEntryForm(AccountTypes.acee) : new JournalEntryForm(code, AccountTypes.acee);
         Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
         Field<SearchLookUpEdit>(form, "lkpAcct").EditValue = StringResolver.sen(-1292815893) + "C" + Run;
         Field<ComboBoxEdit>(form, "cmbCurr").EditValue = Currency;
