@@ -33,11 +33,13 @@ public class Docs1Tests : IDisposable
         }
         Sql("DELETE FROM warehouse WHERE code = @p0", Warehouse);
         Sql("DELETE FROM open_item WHERE item_code LIKE 'docs1-%'");
+        Sql("DELETE FROM item WHERE code = @p0", Item);
         AppSettings.BranchCode = this.branch;
         AccessChecker.AccessLevel2 = "admin";
     }
 
     const string Warehouse = "docs1-W1";
+    const string Item = "docs1-I1";
 
     /// <summary>Runs a statement of the test's own on the program's database.</summary>
     static int Sql(string text, params object[] values)
@@ -95,6 +97,23 @@ public class Docs1Tests : IDisposable
         });
         Assert.Equal(-1, result);
         Assert.Equal(new[] { "-1292802673" }, shown);
+    }
+
+    /// <summary>
+    /// A quantity typed into the new line of the grid and Down pressed (the line is refused for its
+    /// empty item code and stays new), then an item of the test's own typed into its code: the
+    /// name the line then shows.
+    /// </summary>
+    static object KeepWithoutItemThenType(Form form, DevExpress.XtraGrid.Views.Grid.GridView view)
+    {
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1)", Item);
+        Modal.Answer(() =>
+        {
+            Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292803198), "2");
+            Issue36Tests.Press(form, Keys.Down);
+        });
+        Modal.Answer(() => Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292764032), Item));
+        return view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292782629));
     }
 
     static T Field<T>(object owner, string name)
@@ -190,6 +209,43 @@ public class Docs1Tests : IDisposable
         Assert.Equal(DataHelper.EditMode.New, Field<DataHelper.EditMode>(form, "editMode"));
     }
 
+    /// <summary>
+    /// A saved receipt opened by its number and saved under a new number, with an account, a
+    /// currency and a line: the messages the save shows.
+    /// </summary>
+    List<string> SaveReceiptUnderANewNumber(string number)
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(number, AccountTypes.CashReceipt));
+        LookUpEdit account = Field<LookUpEdit>(form, "accountLookup");
+        DataTable accounts = new DataTable();
+        accounts.Columns.Add("code");
+        accounts.Columns.Add("name");
+        accounts.Rows.Add("docs1-A", "Docs1");
+        account.Properties.DataSource = accounts;
+        account.Properties.ValueMember = "code";
+        account.Properties.DisplayMember = "name";
+        account.EditValue = "docs1-A";
+        Field<ComboBoxEdit>(form, "statusComboBox").EditValue = "IDR";
+        DataTable lines = (DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource;
+        lines.Rows.Add(lines.NewRow());
+        Field<TextEdit>(form, "documentCodeEdit").EditValue = number + "-2";
+        return Modal.Answer(() => Field<SimpleButton>(form, "clearButton").PerformClick());
+    }
+
+    [Fact]
+    public void DocumentEditForm2RefusesToSaveASettledReceiptUnderANewNumber()
+    {
+        Sql("INSERT INTO open_item (item_code, item_type, settled_amount) VALUES ('docs1-R1', 'docs1-T', 5)");
+        Assert.Equal(new[] { "-1292017101" }, SaveReceiptUnderANewNumber("docs1-R1"));
+    }
+
+    [Fact]
+    public void DocumentEditForm2SaysWhenItsSavedLinesCannotBeRead()
+    {
+        // The stored lines' read is a hidden string, which the server refuses.
+        Assert.Equal(new[] { "-1292803278" }, SaveReceiptUnderANewNumber("docs1-R2"));
+    }
+
     // ---------------------------------------------------------------- DocumentEditForm3
 
     [Fact]
@@ -207,6 +263,14 @@ public class Docs1Tests : IDisposable
         Assert.Equal(Warehouse, Field<ComboBoxEdit>(form, "_cbGCType").EditValue);
         Assert.Equal(new[] { "-1292800074" }, Modal.Answer(() => form.Close(), DialogResult.No));
         Assert.True(form.IsDisposed);
+    }
+
+    [Fact]
+    public void DocumentEditForm3sLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        WorkInWarehouse();
+        DocumentEditForm3 form = Open(new DocumentEditForm3());
+        Assert.Equal(Item, KeepWithoutItemThenType(form, Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "_gridView1")));
     }
 
     [Fact]
@@ -289,6 +353,25 @@ public class Docs1Tests : IDisposable
         Modal.Answer(() => Field<SimpleButton>(search, "addButton").PerformClick());
         DocumentEditForm opened = Application.OpenForms.OfType<DocumentEditForm>().Single();
         Assert.Equal(AccountTypes.Payment, Field<string>(opened, "accountType"));
+    }
+
+    [Fact]
+    public void EntrySearchFormsAddIsRefusedToAUserWhoMayOnlyView()
+    {
+        const string viewer = "docs1-viewer";
+        Sql("INSERT INTO users (name, password_hash) VALUES (@p0, 'x');"
+            + "INSERT INTO user_rights (user_id, right_key, access_level) SELECT id, '-1292202524', 'View' FROM users WHERE name = @p0", viewer);
+        try
+        {
+            EntrySearchForm search = Open(new EntrySearchForm(ViewModes.Ledger));
+            AccessChecker.AccessLevel2 = viewer;
+            Assert.Equal(new[] { viewer + ": -1292202524 (Add)" }, Modal.Answer(() => Field<SimpleButton>(search, "addButton").PerformClick()));
+            Assert.False(IsOpen<DocumentEditForm>());
+        }
+        finally
+        {
+            Sql("DELETE FROM users WHERE name = @p0", viewer);
+        }
     }
 
     [Fact]

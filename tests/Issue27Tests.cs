@@ -14,8 +14,9 @@ using Xunit;
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
 /// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
 /// and dropped with Escape leave no line, issue 50; an emptied kept quantity keeps the line's price,
-/// issue 53), a new document after a discarded one, a
-/// fresh invoice closed.
+/// issue 53), an item filling an invoice line without a question, a line kept without an item
+/// staying new for the item typed after, a new document after a discarded one, a fresh invoice
+/// closed.
 /// </summary>
 public class Issue27Tests : IDisposable
 {
@@ -177,6 +178,96 @@ public class Issue27Tests : IDisposable
         Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.book));
         Assert.Equal(new[] { this.book + " 12.00" },
             ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292764141)]));
+    }
+
+    [Fact]
+    public void AnInvoiceLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.sen(-1292803198), "2", StringResolver.sen(-1292764032), this.pen, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AVoucherLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEditForm2 form = Open(new DocumentEditForm2(AccountTypes.CashReceipt), null);
+        GridView view = (GridView)ItemsTests.Field<GridControl>(form, "gridControl").MainView;
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.Get(-1292803198), "2", StringResolver.Get(-1292764032), this.pen, StringResolver.Get(-1292782629)));
+    }
+
+    [Fact]
+    public void AnItemTypedIntoANewInvoiceLineFillsItWithoutAQuestion()
+    {
+        DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Empty(Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen)));
+        Assert.Equal(this.pen, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AStockLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        DocumentEntryForm form = Open(new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn), "runButton");
+        ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.store;
+        GridView view = ItemsTests.Field<GridView>(form, "gridView");
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.sen(-1292219442), "shelf 4", StringResolver.sen(-1292764032), this.pen, StringResolver.sen(-1292782629)));
+    }
+
+    [Fact]
+    public void AStockTransferLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        AppSettings.BranchCode = this.store;
+        DocumentEntryForm2 form = Open(new DocumentEntryForm2(), null);
+        GridView view = (GridView)ItemsTests.Field<GridControl>(form, "grid").MainView;
+        Assert.Equal(this.pen, KeepWithoutItemThenType(form, view, StringResolver.Get(-1292803198), "2", StringResolver.Get(-1292764032), this.pen, StringResolver.Get(-1292764032)));
+    }
+
+    [Fact]
+    public void AVoucherLineKeptWithoutAnItemStaysNewAndAsksForTheDetailsOfTheItemTypedAfter()
+    {
+        // An item of the kind whose line the voucher asks details for (its serials) when it is kept.
+        string serial = "S27" + Run;
+        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, @p0, 'PCS', 1, @p1);"
+            + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
+            + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 3)",
+            new object[] { serial, StringResolver.sen(-1292826780) });
+        try
+        {
+            DocumentTotalsForm form = Open(new DocumentTotalsForm(string.Empty, AccountTypes.accv), "finishButton");
+            ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
+            GridView view = ItemsTests.Field<GridView>(form, "gridView");
+            Modals.Run(() =>
+            {
+                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
+                Issue36Tests.Press(form, Keys.Down);
+            });
+            List<string> shown = Modals.Run(() =>
+            {
+                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), serial);
+                Issue36Tests.Press(form, Keys.Enter);
+            });
+            Assert.Equal(new[] { StringResolver.sen(-1292576022) }, shown);
+        }
+        finally
+        {
+            Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { serial });
+        }
+    }
+
+    /// <summary>
+    /// The text typed into a cell of the new line, Down pressed (the line is refused for its empty
+    /// item code and stays new), then the item code typed into it: the field's value in that line.
+    /// </summary>
+    private static object KeepWithoutItemThenType(Form form, GridView view, string column, string text, string code, string item, string field)
+    {
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(view.GridControl, column, text);
+            Issue36Tests.Press(form, Keys.Down);
+        });
+        Modals.Run(() => Issue22Tests.Type(view.GridControl, code, item));
+        return view.GetRowCellValue(view.FocusedRowHandle, field);
     }
 
     /// <summary>The form shown as the main window shows it, then its New button (when named) pressed.</summary>

@@ -128,6 +128,25 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void ItemListFormsKeysAddNothingInReadOnlyMode()
+    {
+        AccessChecker.AccessLevel2 = "admin";
+        AppSettings.AccessMode mode = AppSettings.CurrentAccessMode;
+        AppSettings.CurrentAccessMode = AppSettings.AccessMode.ReadOnly;
+        try
+        {
+            ItemListForm list = new ItemListForm();
+            Modals.Run(() => list.Show());
+            Assert.Empty(Modals.Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(Keys.F9) })));
+            list.Close();
+        }
+        finally
+        {
+            AppSettings.CurrentAccessMode = mode;
+        }
+    }
+
+    [Fact]
     public void RecordEditForm5RefusesAnEmptyCode()
     {
         RecordEditForm5 card = new RecordEditForm5();
@@ -173,6 +192,38 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void InvoiceFormsLineKeptWithoutAnItemStaysNewAndRefusesAnItemAlreadyListed()
+    {
+        InvoiceForm sheet = new InvoiceForm();
+        Modals.Run(() => sheet.Show());
+        Field<DevExpress.XtraTab.XtraTabControl>(sheet, "pages").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(sheet, "mtx");
+        DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(sheet, "mwu");
+        Action down = () => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+        // Two lines kept, each with its item.
+        foreach (string code in new[] { "IT" + Run, "IU" + Run })
+        {
+            Insert("item", "code", code, "name", code, "unit", "pc");
+            Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292658218), code));
+            Modals.Run(down);
+        }
+        // A quantity typed into the new line and Down pressed: refused, the line has no item yet.
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2");
+            down();
+        });
+        // The second line's item typed into it is refused as already listed.
+        string refusal = null;
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.sen(-1292658218), "IU" + Run);
+            refusal = grid.CurrentCell.ErrorText;
+        });
+        Assert.Equal(Messages.uyw, refusal);
+        Assert.Equal(2, Field<DataTable>(sheet, "lineTable").Rows.Count);
+    }
+
+    [Fact]
     public void ItemEditFormRefusesAMovementIntoTheWarehouseItLeaves()
     {
         ItemEditForm movement = this.NewMovement();
@@ -194,6 +245,68 @@ public class ItemsTests : IDisposable
         Assert.Equal("pc", view.GetRowCellValue(handle, StringResolver.sen(-1292763996)));
         Assert.Equal(1m, view.GetRowCellValue(handle, StringResolver.sen(-1292803198)));
         movement.Close();
+    }
+
+    [Fact]
+    public void ItemEditFormTakesTheCodeTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "IT" + Run, "name", "Widget " + Run, "unit", "pc", "item_type", "goods");
+        ItemEditForm movement = this.NewMovement();
+        DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(movement, "gridControl");
+        // A quantity typed first; Enter leaves the line without a code, which is refused.
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2"));
+        Modals.Run(() => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) }));
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292764032), "IT" + Run));
+        DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(movement, "gridView");
+        int handle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+        Assert.Equal("IT" + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292764032)));
+        Assert.Equal("Widget " + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292782629)));
+        movement.Close();
+    }
+
+    [Fact]
+    public void ItemEntryFormRefusesTheItemOfAnotherLineTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "PK" + Run, "name", "Part " + Run, "unit", "pc", "item_type", "goods");
+        ItemEntryForm package = new ItemEntryForm();
+        Modals.Run(() => package.Show());
+        DataGridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(package, "detailGridView").GridControl;
+        Assert.Equal(Messages.uyw, KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(grid, "PK" + Run));
+        Close(package);
+    }
+
+    [Fact]
+    public void ItemLinesFormRefusesTheItemOfAnotherLineTypedOnANewLineThatWasLeftWithoutOne()
+    {
+        Insert("item", "code", "IL" + Run, "name", "Bolt " + Run, "unit", "box", "price", 3m);
+        ItemLinesForm lines = new ItemLinesForm();
+        Modals.Run(() => lines.Show());
+        DataGridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(lines, "firstGridView").GridControl;
+        ((TabControl)grid.Parent.Parent).SelectedTab = (TabPage)grid.Parent;
+        Assert.Equal(Messages.CodeInAnotherRow, KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(grid, "IL" + Run));
+        Modals.Run(() => lines.Close(), DialogResult.No);
+    }
+
+    /// <summary>
+    /// The item typed into a new line and the line kept (Enter); then a quantity typed into the
+    /// next new line and Enter pressed (refused: no item), and the same item typed into that line:
+    /// the error its code cell shows.
+    /// </summary>
+    private static string KeepALineThenTypeItsItemOnANewLineLeftWithoutOne(DataGridView grid, string item)
+    {
+        MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item);
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+        });
+        Modals.Run(() =>
+        {
+            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+        });
+        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item));
+        return grid.CurrentCell.ErrorText;
     }
 
     [Fact]

@@ -61,6 +61,31 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void DetailForm2sSearchAddsTheTypedUnitAndOkMovesItIntoTheLinesTable()
+    {
+        SignIn();
+        DataTable chosen = SerialTable();
+        DataTable available = SerialTable();
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-1", 12.5m);
+        available.Rows.Add(null, null, null, "ITEM-1", "SN-2", 13m);
+        available.AcceptChanges();
+        DetailForm2 form = new DetailForm2("ITEM-1", "LINE-1", "ALT-1", string.Empty, 1m, "kind", LineStatusNew, chosen, available);
+        List<string> shown = Answer(() => form.ShowDialog(), (Action<Form>)(f =>
+        {
+            // The unit's number typed into the search box (with the spaces a scanner may leave) and Enter pressed.
+            TextEdit search = Field<TextEdit>(f, "searchTextEdit");
+            search.Text = " SN-2 ";
+            Invoke(f, "SearchTextEdit_KeyDown", search, new KeyEventArgs(Keys.Return));
+            Assert.Equal(new object[] { "SN-2" }, Field<ListBox>(f, "chosenListBox").Items.Cast<object>().ToArray());
+            Field<Button>(f, "okButton").PerformClick();
+        }));
+        Assert.Single(shown);
+        DataRow row = chosen.Rows.Cast<DataRow>().Single();
+        Assert.Equal("SN-2", row[StringResolver.sen(-1292149093)]);
+        Assert.Equal(DataRowState.Deleted, available.Rows[1].RowState);
+    }
+
+    [Fact]
     public void DetailForm2RefusesAUnitBeyondTheLineQuantity()
     {
         SignIn();
@@ -129,6 +154,31 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void JournalEntryFormSaysWhenAnOpenedVouchersStoredLinesCannotBeRead()
+    {
+        With(OpenVoucher("V" + Run), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "grdItms").DataSource;
+            DataRow line = lines.NewRow();
+            line[StringResolver.sen(-1292813052)] = "-1";
+            line[StringResolver.sen(-1292789343)] = LineStatusNew;
+            line[StringResolver.sen(-1292803230)] = 1;
+            line[StringResolver.sen(-1292812401)] = "L" + Run;
+            line[StringResolver.sen(-1292812728)] = Currency;
+            line[StringResolver.sen(-1292789326)] = false;
+            line[StringResolver.sen(-1292803073)] = 1m;
+            line[StringResolver.sen(-1292803198)] = 25m;
+            lines.Rows.Add(line);
+            Invoke(form, "fmGetsSums");
+            Field<TextEdit>(form, "txtCod").EditValue = "V" + Run;
+            Field<TextEdit>(form, "txtAmt").EditValue = 25m;
+            // The stored lines' read is a hidden string, which the server refuses: the save
+            // stops with the form's failure message (-1292803278).
+            Assert.Equal(new[] { StringResolver.sen(-1292803278) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    [Fact]
     public void JournalEntryFormAsksBeforeClosingAnUnsavedVoucher()
     {
         JournalEntryForm form = OpenVoucher();
@@ -160,11 +210,26 @@ public class JournalTests : IDisposable
         });
     }
 
-    /// <summary>A new journal voucher with a debit line and a credit line of the given amounts.</summary>
-    static VoucherEntryForm2 OpenJournalVoucher(decimal debit, decimal credit)
+    [Fact]
+    public void VoucherEntryForm2SaysWhenAnOpenedVouchersStoredLinesCannotBeRead()
+    {
+        With(OpenJournalVoucher(10m, 10m, "J" + Run), form =>
+        {
+            Field<TextEdit>(form, "txtNumber").EditValue = "J" + Run;
+            // The stored lines' read is a hidden string, which the server refuses: the save
+            // stops with the form's failure message (-1292803278).
+            Assert.Equal(new[] { StringResolver.sen(-1292803278) }, Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
+    /// <summary>
+    /// A journal voucher, new or opened by its number, with a debit line and a credit line of the
+    /// given amounts.
+    /// </summary>
+    static VoucherEntryForm2 OpenJournalVoucher(decimal debit, decimal credit, string number = null)
     {
         SignIn();
-        VoucherEntryForm2 form = new VoucherEntryForm2();
+        VoucherEntryForm2 form = number == null ? new VoucherEntryForm2() : new VoucherEntryForm2(number);
         Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
         DataTable lines = (DataTable)Field<GridControl>(form, "gridDetail").DataSource;
         int line = 0;
@@ -284,10 +349,10 @@ public class JournalTests : IDisposable
             DataTable lines = (DataTable)Field<GridControl>(form, "gridEntries").DataSource;
             AddCountLine(lines);
             // The count's table is named by the string table, so the server refuses the batch and
-            // the form shows the server's reason in its result dialog; the rows are cleared.
+            // the form shows the server's reason in its result dialog; the rows stay to be saved again.
             List<string> shown = Answer(() => Field<SimpleButton>(form, "btnSave").PerformClick());
             Assert.Equal(new[] { "ResultDialog: " + StringResolver.Resolve(-1292102658) }, shown);
-            Assert.Empty(lines.Rows);
+            Assert.Single(lines.Rows);
         });
     }
 
@@ -302,6 +367,15 @@ public class JournalTests : IDisposable
             Assert.Equal("Bolt " + Run, view.GetRowCellValue(line, StringResolver.sen(-1292782629)));
             Assert.Equal("W" + Run, view.GetRowCellValue(line, StringResolver.sen(-1292883443)));
             Assert.Equal(LineStatusNew, view.GetRowCellValue(line, StringResolver.sen(-1292789343)));
+        });
+    }
+
+    [Fact]
+    public void VoucherEntryFormsCountLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        With(OpenOpname(), form =>
+        {
+            Assert.Equal("Bolt " + Run, KeepWithoutItemThenType(form, Field<GridControl>(form, "gridControl"), Field<GridColumn>(form, "colPhysicalQty"), "7", Field<GridColumn>(form, "colItemCode")));
         });
     }
 
@@ -346,6 +420,19 @@ public class JournalTests : IDisposable
         lines.Rows.Add(line);
     }
 
+    /// <summary>
+    /// The text typed into the column's cell of the grid's new line, Down pressed (the line is
+    /// refused for its empty item code and stays new), then the test's item code typed into that
+    /// line: the item name the line then holds.
+    /// </summary>
+    static object KeepWithoutItemThenType(Form form, GridControl grid, GridColumn column, string text, GridColumn itemColumn)
+    {
+        Type(grid, column, text);
+        Answer(() => Issue36Tests.Press(form, Keys.Down));
+        Type(grid, itemColumn, "I" + Run);
+        return ((GridView)grid.MainView).GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292782629));
+    }
+
     /// <summary>A stock count (opname) opened by the administrator on the test's own warehouse and item.</summary>
     static VoucherEntryForm OpenOpname()
     {
@@ -370,6 +457,16 @@ public class JournalTests : IDisposable
     public void TransactionFormRefusesToSaveAnEmptyDocument()
     {
         With(OpenOpeningStock(), form => ClickSays(form, "saveButton", StringResolver.sen(-1292091375)));
+    }
+
+    [Fact]
+    public void TransactionFormsLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
+    {
+        AddWarehouseAndItem();
+        With(OpenOpeningStock(), form =>
+        {
+            Assert.Equal("Bolt " + Run, KeepWithoutItemThenType(form, Field<GridControl>(form, "grid"), Field<GridColumn>(form, "quantityColumn"), "2", Field<GridColumn>(form, "itemCodeColumn")));
+        });
     }
 
     [Fact]
@@ -502,6 +599,17 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void LookupDialogsKeysAddNothingInViewOnlyMode()
+    {
+        SignIn();
+        Assert.Empty(EntryTests.PressInMode(new LookupDialog(), AppSettings.AccessMode.ViewOnly, Keys.F9));
+        // The record window the add opens is not modal.
+        List<EntryEditForm3> opened = Application.OpenForms.OfType<EntryEditForm3>().ToList();
+        opened.ForEach(record => record.Close());
+        Assert.Empty(opened);
+    }
+
+    [Fact]
     public void LookupDialogOpensThePaymentReport()
     {
         LookupDialog list = OpenCustomerList();
@@ -578,6 +686,39 @@ public class JournalTests : IDisposable
         Assert.True(form.IsDisposed);
     }
 
+    [Fact]
+    public void JournalEntryForm3SaysWhenAnOpenedSettlementsStoredRowsCannotBeRead()
+    {
+        SignIn();
+        Sql("INSERT INTO account (code, name) VALUES (@p0, @p0) ON CONFLICT (code) DO NOTHING", "R" + Run);
+        JournalEntryForm3 form = new JournalEntryForm3("S" + Run, StringResolver.sen(-1292174054));
+        Answer(() => { form.Show(); Application.DoEvents(); });
+        With(form, settlement =>
+        {
+            // The settlement's stored header is read by a hidden query, so the form opens empty:
+            // its reference (an account of the test's own), warehouse, a row and its total are given here.
+            foreach (string[] lookup in new[] { new[] { "lookupRefer", "R" + Run }, new[] { "lookupWarehouse", "W" + Run } })
+            {
+                DataTable values = new DataTable();
+                values.Columns.Add("code");
+                values.Rows.Add(lookup[1]);
+                LookUpEdit edit = Field<LookUpEdit>(settlement, lookup[0]);
+                edit.Properties.DataSource = values;
+                edit.Properties.ValueMember = "code";
+                edit.Properties.DisplayMember = "code";
+                edit.EditValue = lookup[1];
+            }
+            DataTable rows = Field<DataTable>(settlement, "itemTable");
+            rows.Rows.Add(rows.NewRow());
+            Field<GridControl>(settlement, "gridItems").DataSource = rows;
+            Field<TextEdit>(settlement, "txtCode").EditValue = "S" + Run;
+            Field<TextEdit>(settlement, "txtDebit").EditValue = 10m;
+            // The stored rows' read is a hidden string, which the server refuses: the save stops
+            // with the form's failure message (-1292203743).
+            Assert.Equal(new[] { "MessageForm: " + StringResolver.sen(-1292203743) }, Answer(() => Field<SimpleButton>(settlement, "btnSave").PerformClick(), "OK"));
+        });
+    }
+
     /// <summary>A new receiving settlement as the menu opens it, for the administrator.</summary>
     static JournalEntryForm3 OpenSettlement()
     {
@@ -612,17 +753,17 @@ public class JournalTests : IDisposable
     }
 
     /// <summary>
-    /// A new payment voucher (AccountTypes.acee) opened by the administrator, with a cash account
-    /// (the header's) and a rent account (a line's) of the test's own in the chart.
+    /// A payment voucher (AccountTypes.acee), new or opened by its code, opened by the administrator,
+    /// with a cash account (the header's) and a rent account (a line's) of the test's own in the chart.
     /// </summary>
-    static JournalEntryForm OpenVoucher()
+    static JournalEntryForm OpenVoucher(string code = null)
     {
         SignIn();
         // The currency's operation is blank, so a line's amount counts at its own rate.
         Sql("INSERT INTO currency (code, operation) VALUES (@p0, '') ON CONFLICT (code) DO NOTHING", Currency);
         Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", StringResolver.sen(-1292815893) + "C" + Run, "Cash " + Run, Currency);
         Sql("INSERT INTO account (code, name, currency) VALUES (@p0, @p1, @p2) ON CONFLICT (code) DO NOTHING", "L" + Run, "Rent " + Run, Currency);
-        JournalEntryForm form = new JournalEntryForm(AccountTypes.acee);
+        JournalEntryForm form = code == null ? new JournalEntryForm(AccountTypes.acee) : new JournalEntryForm(code, AccountTypes.acee);
         Assert.Empty(Answer(() => { form.Show(); Application.DoEvents(); }));
         Field<SearchLookUpEdit>(form, "lkpAcct").EditValue = StringResolver.sen(-1292815893) + "C" + Run;
         Field<ComboBoxEdit>(form, "cmbCurr").EditValue = Currency;
