@@ -63,7 +63,7 @@ public class Issue25Tests : FormDriver, IDisposable
             EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
             Modals.Run(() => sale.Show());
             DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView");
-            // The sale's validator reads the warehouse's EditValue (EntryEditForm5.4.cs:463), none here.
+            // The sale's validator reads the warehouse's EditValue (EntryEditForm5.GridEvents.cs), none here.
             ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "typeComboBox").EditValue = null;
             DataGridView grid = Edit(view, -1292764032, this.item);
             List<string> shown = Modals.Run(() => Press(grid, Keys.Tab));

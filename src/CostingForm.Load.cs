@@ -168,7 +168,7 @@ private void LoadGroupRows(string documentKey)
     dataTable = null;
 }
 #if REPEATED_MEMBER
-// LoadHeader(String) of CostingForm.2.cs is built; LoadRecord there already fills these editors.
+// LoadHeader(String) of CostingForm.Posting.cs is built; LoadRecord there already fills these editors.
 private void LoadHeader(string documentKey)
 {
     this.SqlExecutor.SetCommand(StringResolver.Get(-1292032693));

@@ -380,7 +380,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     }
 
 #if REPEATED_MEMBER
-    // The copy built is OnRefreshClick in DocumentTotalsForm.5.cs.
+    // The copy built is OnRefreshClick in DocumentTotalsForm.MenuHandlers.cs.
     private void OnRefreshClick(object sender, EventArgs e)
     {
     }
