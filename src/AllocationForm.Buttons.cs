@@ -28,8 +28,8 @@ public sealed partial class AllocationForm : XtraForm
             foreach (DataRow row in dataSource.Rows)
             {
                 row.BeginEdit();
-                productId = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                allocation = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+                productId = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                allocation = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 price = this.calculator.sey(productId, allocation, this.statusCombo.Text, Convert.ToDecimal(this.amountEdit2.EditValue));
                 // Rounding happens before the value is stored and before the profit line uses it,
                 // so both columns rest on the same rounded price.
@@ -38,7 +38,7 @@ public sealed partial class AllocationForm : XtraForm
                 // The profit price takes the percentage column off the already-rounded price,
                 // multiplies by the volume column, then rounds again. For example, price 200,
                 // percentage 10 and volume 3 give (200 − 20) × 3 = 540.
-                row[StringResolver.sen(-1292790349)] = System.Math.Round((price - ((DataHelper.aqke(row[StringResolver.sen(-1292874886)]) / 100m) * price)) * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+                row[StringResolver.sen(-1292790349)] = System.Math.Round((price - ((DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m) * price)) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
                 row.EndEdit();
             }
@@ -75,14 +75,14 @@ public sealed partial class AllocationForm : XtraForm
             foreach (DataRow row in dataSource.Rows)
             {
                 row.BeginEdit();
-                productId = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                DataHelper.aqkc(row[StringResolver.sen(-1292149384)]);
-                discountText = DataHelper.aqkc(row[StringResolver.sen(-1292745024)]);
+                productId = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                DataHelper.ToText(row[StringResolver.sen(-1292149384)]);
+                discountText = DataHelper.ToText(row[StringResolver.sen(-1292745024)]);
                 // Only the first mode computes a discount. The other two modes both clear
                 // discount, end price and discount text to zero or empty.
                 if (this.modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
                 {
-                    decimal basePrice = DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                    decimal basePrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
                     endPrice = 0;
                     // Each rate mode picks a discount value and text differently, but all of them
                     // pass the same base price to the same end-price calculation.
@@ -132,7 +132,7 @@ public sealed partial class AllocationForm : XtraForm
                 }
                 // Rows that already carry this state keep it. Every other row is marked with the
                 // changed state so a later save picks it up.
-                if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
                 }
@@ -160,7 +160,7 @@ public sealed partial class AllocationForm : XtraForm
         string message = string.Empty;
         documentNo = this.currencyCode;
         string productCode = this.codeEdit.Text.Trim();
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (confirm)
         {
             if (this.connection == DataHelper.EditMode.New)
@@ -180,14 +180,14 @@ public sealed partial class AllocationForm : XtraForm
         // The New path writes no batch. It only writes the product code and switches to View.
         if (this.connection == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (this.codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 this.itemUpdater.WriteValue(productCode);
             }
             this.connection = DataHelper.EditMode.View;
             this.UpdateControlStates();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
         }
         else if ((this.connection == DataHelper.EditMode.Edit) || (this.connection == DataHelper.EditMode.Revise))
         {
@@ -198,7 +198,7 @@ public sealed partial class AllocationForm : XtraForm
             writer.mdv();
             this.recordLoader.aeyl(documentNo, ref writer);
             this.PostPaymentJournal(documentNo, ref writer);
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
             {
                 this.FillJournalLines(documentNo, ref writer);
@@ -206,13 +206,13 @@ public sealed partial class AllocationForm : XtraForm
             this.calculator.sey(documentNo, this.accountCode, ref writer);
             this.calculator.sfb(documentNo, this.accountCode, StringResolver.sen(-1292826780), ref writer);
             this.PostUnitPrices(documentNo, ref writer);
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             // The posting journal and the summary journal are each queued as an update keyed by
             // the document number and an empty second value.
             writer.mdu(BatchWriter.BatchOperation.Update, this.postingJournal);
             writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
             writer.mdx();
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
             writer.mdu(BatchWriter.BatchOperation.Update, this.summaryJournal);
             writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
             writer.mdx();
@@ -227,7 +227,7 @@ public sealed partial class AllocationForm : XtraForm
                 // change still run.
                 if (!this.isClosing)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.StatusMessage);
+                    AuditLog.xxi(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.StatusMessage);
                 }
                 this.RefreshOpenForms();
                 if (this.codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -236,7 +236,7 @@ public sealed partial class AllocationForm : XtraForm
                 }
                 this.connection = DataHelper.EditMode.View;
                 this.UpdateControlStates();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
             }
             else
             {
@@ -267,12 +267,12 @@ public sealed partial class AllocationForm : XtraForm
                     // calculation mode queues nothing for that row.
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                     {
-                        this.calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), documentNo, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref writer);
-                        this.calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), this.departmentCode, DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqke(row[StringResolver.sen(-1292534219)]), DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                        this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), documentNo, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
+                        this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), this.departmentCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.Alternate)
                     {
-                        this.calculator.sez(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), DataHelper.aqkc(row[StringResolver.sen(-1292817311)]), DataHelper.aqkc(row[StringResolver.sen(-1292195147)]), DataHelper.aqkc(row[StringResolver.sen(-1292490902)]), DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), ref writer);
+                        this.calculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref writer);
                     }
                 }
             }
@@ -283,10 +283,10 @@ public sealed partial class AllocationForm : XtraForm
     private void ReloadData(object sender, EventArgs e)
     {
         string message;
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         message = string.Empty;
         this.SaveRecord(true, out message);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void ResetEntry(object sender, EventArgs e)
@@ -313,9 +313,9 @@ public sealed partial class AllocationForm : XtraForm
 
     private void OnSaveClicked(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.SaveRecord(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnCloseClicked(object sender, EventArgs e)
@@ -370,7 +370,7 @@ public sealed partial class AllocationForm : XtraForm
                 }
                 Messages.vbf(this.itemsTable, productName);
                 // The totals are recalculated after the table has been passed to the data helper.
-                DataHelper.aqju((DataTable) this.itemsGrid.DataSource);
+                DataHelper.RenumberRows((DataTable) this.itemsGrid.DataSource);
                 this.RecalculateTotals();
             }
         }
@@ -392,7 +392,7 @@ public sealed partial class AllocationForm : XtraForm
         else
         {
             DataRow row2 = matches[0];
-            decimal current = DataHelper.aqke(row2[StringResolver.sen(-1292127650)]);
+            decimal current = DataHelper.ToDecimal(row2[StringResolver.sen(-1292127650)]);
             row2[StringResolver.sen(-1292127650)] = current + amount;
         }
     }

@@ -265,7 +265,7 @@ public sealed partial class AllocationForm : XtraForm
         this.customerButton.Enabled = open;
         this.importButton.Enabled = open;
         this.lookupButton.Enabled = open;
-        DataHelper.ajtk(this, (int)this.connection, this.connection.ToString(), StringResolver.sen(-1292193941), this.codeEdit.Text);
+        DataHelper.SetFormTitle(this, (int)this.connection, this.connection.ToString(), StringResolver.sen(-1292193941), this.codeEdit.Text);
     }
 
     private void zqa() { this.SetControlState(); }

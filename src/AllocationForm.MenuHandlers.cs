@@ -41,32 +41,32 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
 
     void OnMenuCommand1Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     void OnMenuCommand2Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     void OnMenuCommand3Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzn);
+        DataHelper.SetStatus(Messages.uzn);
     }
 
     void OnMenuCommand4Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vao);
+        DataHelper.SetStatus(Messages.vao);
     }
 
     void OnMenuCommand5Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzp);
+        DataHelper.SetStatus(Messages.uzp);
     }
 
     void OnMenuCommand6Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzq);
+        DataHelper.SetStatus(Messages.uzq);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void OnMenuCommand7Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzr);
+        DataHelper.SetStatus(Messages.uzr);
         KeyPreview = false;
     }
 
@@ -86,17 +86,17 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
 
     void OnMenuCommand8Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzs);
+        DataHelper.SetStatus(Messages.uzs);
     }
 
     void OnMenuCommand9Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzt);
+        DataHelper.SetStatus(Messages.uzt);
     }
 
     void OnMenuCommand10Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzu);
+        DataHelper.SetStatus(Messages.uzu);
     }
 
     /// <summary>
@@ -106,22 +106,22 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnMenuCommand11Click(object sender, EventArgs e)
     {
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     void OnMenuCommand12Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     void OnMenuCommand13Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vag);
+        DataHelper.SetStatus(Messages.vag);
     }
 
     void OnMenuCommand14Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vah);
+        DataHelper.SetStatus(Messages.vah);
     }
 
     /// <summary>
@@ -130,48 +130,48 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void OnMenuCommand15Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vai);
+        DataHelper.SetStatus(Messages.vai);
         OnAmountChanged(sender, e);
     }
 
     void OnMenuCommand16Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vak);
+        DataHelper.SetStatus(Messages.vak);
     }
 
     void OnMenuCommand17Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     void OnMenuCommand18Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaj);
+        DataHelper.SetStatus(Messages.vaj);
     }
 
     void OnMenuCommand19Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     void OnMenuCommand20Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     void OnMenuCommand21Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     void OnMenuCommand22Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     void OnMenuCommand23Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     /// <summary>
@@ -179,57 +179,57 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void OnClearCommand1Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     void OnClearCommand2Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     void OnClearCommand3Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     void OnClearCommand4Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     void OnClearCommand5Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     void OnMenuCommand24Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     void OnMenuCommand25Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vak);
+        DataHelper.SetStatus(Messages.vak);
     }
 
     void OnMenuCommand26Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.val);
+        DataHelper.SetStatus(Messages.val);
     }
 
     void OnMenuCommand27Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vam);
+        DataHelper.SetStatus(Messages.vam);
     }
 
     void OnMenuCommand28Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     void OnMenuCommand29Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     void OnEditAddressClick(object sender, EventArgs e)
@@ -652,7 +652,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         int lineNumber;
         string entryId = string.Empty;
         lineNumber = 0;
-        if (DataHelper.ajtl(entryTable, StringResolver.sen(-1292149384), key) > -1)
+        if (DataHelper.FindRowIndex(entryTable, StringResolver.sen(-1292149384), key) > -1)
         {
             MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
@@ -670,32 +670,32 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             rowIndex = 0;
             entryCounter++;
-            lineNumber = DataHelper.aqjt(entryTable);
+            lineNumber = DataHelper.MaxLineNumber(entryTable);
             // The entry id joins the code, the current tick count and a running counter. The
             // counter keeps two ids created in the same tick distinct.
             entryId = StringResolver.sen(-1292815795) + codeEdit2.Text + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + entryCounter.ToString();
             lineNumber++;
-            string item = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292819850)]);
+            string item = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292819850)]);
             dataRow = entryTable.NewRow();
             dataRow[StringResolver.sen(-1292813052)] = entryId;
             dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
-            dataRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292658103)]);
+            dataRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292658103)]);
             dataRow[StringResolver.sen(-1292819850)] = item;
             dataRow[StringResolver.sen(-1292803230)] = lineNumber;
-            dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292764032)]);
-            dataRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292782629)]);
-            dataRow[StringResolver.sen(-1292801657)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292801657)]);
-            dataRow[StringResolver.sen(-1292763991)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292763991)]);
+            dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292764032)]);
+            dataRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292782629)]);
+            dataRow[StringResolver.sen(-1292801657)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292801657)]);
+            dataRow[StringResolver.sen(-1292763991)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292763991)]);
             dataRow[StringResolver.sen(-1292803198)] = 1;
-            dataRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292763996)]);
-            dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]);
-            dataRow[StringResolver.sen(-1292874886)] = DataHelper.aqke(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]);
+            dataRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292763996)]);
+            dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]);
+            dataRow[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]);
             // This column is computed from a quantity of one together with the first row's price
             // and second amount, with the remaining inputs set to zero.
-            dataRow[StringResolver.sen(-1292790349)] = Messages.vbe(decimal.One, DataHelper.aqke(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]), DataHelper.aqke(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]), decimal.Zero, decimal.Zero, decimal.Zero);
-            dataRow[StringResolver.sen(-1292875567)] = DataHelper.aqke(dataTable.Rows[rowIndex][StringResolver.sen(-1292875567)]);
-            dataRow[StringResolver.sen(-1292202913)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292202913)]);
-            dataRow[StringResolver.sen(-1292149384)] = DataHelper.aqkc(dataTable.Rows[rowIndex][StringResolver.sen(-1292791929)]);
+            dataRow[StringResolver.sen(-1292790349)] = Messages.vbe(decimal.One, DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]), decimal.Zero, decimal.Zero, decimal.Zero);
+            dataRow[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292875567)]);
+            dataRow[StringResolver.sen(-1292202913)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292202913)]);
+            dataRow[StringResolver.sen(-1292149384)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292791929)]);
             entryTable.Rows.Add(dataRow);
         }
         RecalculateTotals();

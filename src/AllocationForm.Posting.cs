@@ -33,21 +33,21 @@ public sealed partial class AllocationForm : XtraForm
         message = StringResolver.sen(-1292191987);
         foreach (DataRow row in entryTable.Rows)
         {
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 continue;
             }
-            perUnit = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-            itemName = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
+            perUnit = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+            itemName = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
             // The count is taken from itemsTable, so itemsTable must already be loaded for this
             // code, or every checked row reports a mismatch.
-            counted = CountRowsFor(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+            counted = CountRowsFor(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
             // Convert.ToInt32 rounds the quantity half to even, so 2.5 becomes 2. With a per-unit
             // count of 3 that row then expects 6 item rows, not 7 or 8.
             if ((perUnit * Convert.ToInt32(quantity)) != counted)
             {
-                message += StringResolver.sen(-1292507418) + itemName + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                message += StringResolver.sen(-1292507418) + itemName + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                 errorCount++;
             }
         }
@@ -96,7 +96,7 @@ public sealed partial class AllocationForm : XtraForm
         int count = 0;
         foreach (DataRow row in itemsTable.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292813052)]).Equals(code))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292813052)]).Equals(code))
             {
                 count++;
             }
@@ -124,9 +124,9 @@ public sealed partial class AllocationForm : XtraForm
         {
             foreach (DataRow row in data.Rows)
             {
-                prefix = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-                string code = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                calculator.sey(prefix + StringResolver.sen(-1292815795) + code, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref batch);
+                prefix = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+                string code = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                calculator.sey(prefix + StringResolver.sen(-1292815795) + code, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
             }
         }
     }
@@ -150,7 +150,7 @@ public sealed partial class AllocationForm : XtraForm
         {
             foreach (DataRow row in itemsTable.Rows)
             {
-                lineId = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                lineId = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                 batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), lineId, StringResolver.sen(-1292827653));
                 batch.mdx();
@@ -173,30 +173,30 @@ public sealed partial class AllocationForm : XtraForm
             // The code is reread from the field on every row, so each item key is built from the
             // current trimmed text.
             code = this.codeEdit.Text.Trim();
-            lineId = DataHelper.aqkc(row2[StringResolver.sen(-1292149093)]);
-            if (DataHelper.aqkc(row2[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            lineId = DataHelper.ToText(row2[StringResolver.sen(-1292149093)]);
+            if (DataHelper.ToText(row2[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
-                itemCode = code + DataHelper.aqkc(row2[StringResolver.sen(-1292813052)]);
+                itemCode = code + DataHelper.ToText(row2[StringResolver.sen(-1292813052)]);
                 // parentCode is not cleared between rows. A row with an empty parent column
                 // therefore reuses the parent code from the last row that had one.
-                if (!DataHelper.aqkc(row2[StringResolver.sen(-1292234194)]).Equals(string.Empty))
+                if (!DataHelper.ToText(row2[StringResolver.sen(-1292234194)]).Equals(string.Empty))
                 {
-                    parentCode = code + DataHelper.aqkc(row2[StringResolver.sen(-1292234194)]);
+                    parentCode = code + DataHelper.ToText(row2[StringResolver.sen(-1292234194)]);
                 }
                 // In any mode other than server calculation, the loop posts nothing for the row
                 // and only moves to the next one.
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
                 {
-                    calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.aqkc(row2[StringResolver.sen(-1292764032)]), DataHelper.aqke(row2[StringResolver.sen(-1292764141)]), ref batch);
-                    calculator.sew(lineId, DataHelper.aqkc(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
+                    calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
+                    calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
                 }
                 continue;
             }
-            itemCode = DataHelper.aqkc(row2[StringResolver.sen(-1292813052)]);
+            itemCode = DataHelper.ToText(row2[StringResolver.sen(-1292813052)]);
             if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
             {
-                calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.aqkc(row2[StringResolver.sen(-1292764032)]), DataHelper.aqke(row2[StringResolver.sen(-1292764141)]), ref batch);
-                calculator.sew(lineId, DataHelper.aqkc(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
+                calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
+                calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
             }
         }
     }
@@ -271,12 +271,12 @@ public sealed partial class AllocationForm : XtraForm
         {
             foreach (DataRow row in data.Rows)
             {
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
                 // Amounts are rounded to the configured number of decimals before they are tested
                 // or posted. For example, with 2 decimals, 12.345 becomes 12.35, and -12.345
                 // becomes -12.35.
                 amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-                account = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+                account = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
                 if (paymentType.Equals(StringResolver.sen(-1292203655)))
                 {
                     account = DefaultOptions.aeym(AccountTypes.acez(accountCode));
@@ -287,7 +287,7 @@ public sealed partial class AllocationForm : XtraForm
                     // The deduction is rounded the same way before it is subtracted. It is only
                     // subtracted when both the setting and the selected mode match, so the posted
                     // amount can drop to zero or below after the positive check.
-                    decimal deduction = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
+                    decimal deduction = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
                     if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)) && this.modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
                     {
                         amount -= deduction;
@@ -337,12 +337,12 @@ public sealed partial class AllocationForm : XtraForm
         {
             foreach (DataRow row in data.Rows)
             {
-                accountId = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+                accountId = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
                 key = code;
                 // An account missing from lineTable gets its whole stored amount posted back as a
                 // negative before its row is dropped. For example, a stored 40 posts -40.
-                if (DataHelper.ajtl(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
+                if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
@@ -353,8 +353,8 @@ public sealed partial class AllocationForm : XtraForm
             }
             foreach (DataRow row2 in lineTable.Rows)
             {
-                accountId = DataHelper.aqkc(row2[StringResolver.sen(-1292165310)]);
-                newAmount = DataHelper.aqke(row2[StringResolver.sen(-1292165291)]);
+                accountId = DataHelper.ToText(row2[StringResolver.sen(-1292165310)]);
+                newAmount = DataHelper.ToDecimal(row2[StringResolver.sen(-1292165291)]);
                 key = code;
                 // TryGetBalance reads through dataAccess, not through the batch. It therefore sees
                 // only committed rows, not the deletes and inserts queued earlier in this batch.
@@ -417,10 +417,10 @@ public sealed partial class AllocationForm : XtraForm
         {
             foreach (DataRow row in data.Rows)
             {
-                accountId = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+                accountId = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
                 key = code;
-                if (DataHelper.ajtl(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
+                if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
@@ -431,8 +431,8 @@ public sealed partial class AllocationForm : XtraForm
             }
             foreach (DataRow row2 in lineTable.Rows)
             {
-                accountId = DataHelper.aqkc(row2[StringResolver.sen(-1292165310)]);
-                newAmount = DataHelper.aqke(row2[StringResolver.sen(-1292165291)]);
+                accountId = DataHelper.ToText(row2[StringResolver.sen(-1292165310)]);
+                newAmount = DataHelper.ToDecimal(row2[StringResolver.sen(-1292165291)]);
                 key = code;
                 if (!TryGetBalance(key, accountId, ref existing))
                 {
@@ -479,7 +479,7 @@ public sealed partial class AllocationForm : XtraForm
             if (data.Rows.Count > 0)
             {
                 found = true;
-                amount = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292194736)]);
+                amount = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292194736)]);
             }
         }
         return found;
@@ -506,7 +506,7 @@ public sealed partial class AllocationForm : XtraForm
             if (data.Rows.Count > 0)
             {
                 found = true;
-                amount = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292194736)]);
+                amount = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292194736)]);
             }
         }
         return found;
@@ -521,7 +521,7 @@ public sealed partial class AllocationForm : XtraForm
         total = 0M;
         foreach (DataRow row in lineTable.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
         }
         return total;
     }
@@ -539,53 +539,53 @@ public sealed partial class AllocationForm : XtraForm
         {
             if (!zkz)
             {
-                lookupBinder.ebb(documentCode, summaryJournal, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+                lookupBinder.ebb(documentCode, summaryJournal, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
             }
             if ((data != null) && (data.Rows.Count > 0))
             {
-                this.codeEdit.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292813033)]);
-                this.codeEdit2.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292803106)]);
-                this.zlp.EditValue = DataHelper.ajtk(data.Rows[0][StringResolver.sen(-1292807496)]);
-                this.customerLookup.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292803160)]);
-                departmentCode = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292199449)]);
+                this.codeEdit.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292813033)]);
+                this.codeEdit2.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292803106)]);
+                this.zlp.EditValue = DataHelper.ToDbValue(data.Rows[0][StringResolver.sen(-1292807496)]);
+                this.customerLookup.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292803160)]);
+                departmentCode = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292199449)]);
                 // The rate type must be set before LoadTaxLines, because that query takes its
                 // parameter from the combo's text.
-                this.rateTypeCombo.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292199449)]);
-                this.statusCombo.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292812728)]);
-                this.amountEdit2.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292803073)]);
-                this.notesEdit.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292807592)]);
-                this.subtotalEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292782082)]);
-                this.netEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292209551)]);
-                this.taxAmountEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292875567)]);
-                this.payableEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292203579)]);
-                this.payableEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292203579)]);
-                this.shippingEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292203979)]);
-                this.modeCombo.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292745119)]);
+                this.rateTypeCombo.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292199449)]);
+                this.statusCombo.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292812728)]);
+                this.amountEdit2.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292803073)]);
+                this.notesEdit.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292807592)]);
+                this.subtotalEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292782082)]);
+                this.netEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292209551)]);
+                this.taxAmountEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292875567)]);
+                this.payableEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292203579)]);
+                this.payableEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292203579)]);
+                this.shippingEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292203979)]);
+                this.modeCombo.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292745119)]);
                 // When the column holds a value of the checked type, its text is lowercased and
                 // used as the payment mode. Otherwise the mode is taken from the other column as
                 // it is.
-                if (DataHelper.aqkj(data.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+                if (DataHelper.ToNullableBool(data.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
                 {
-                    string mode = DataHelper.aqki(data.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                    string mode = DataHelper.ToBool(data.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                     paymentMode = mode.ToLower();
                 }
                 else
                 {
-                    paymentMode = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292209400)]);
+                    paymentMode = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292209400)]);
                 }
-                addressText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292203566)]);
-                phoneText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292203551)]);
-                emailText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292203535)]);
-                taxText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292203635)]);
-                noteText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292203619)]);
-                contactText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292512559)]);
-                this.paidEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292209373)]);
-                this.advanceEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292203705)]);
-                this.changeEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292511963)]);
-                discountText = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292657885)]);
-                this.amountEdit.EditValue = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292478179)]);
-                zld = DataHelper.aqke(data.Rows[0][StringResolver.sen(-1292478179)]);
-                this.nameEdit.EditValue = DataHelper.aqkc(data.Rows[0][StringResolver.sen(-1292195147)]);
+                addressText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292203566)]);
+                phoneText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292203551)]);
+                emailText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292203535)]);
+                taxText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292203635)]);
+                noteText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292203619)]);
+                contactText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292512559)]);
+                this.paidEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292209373)]);
+                this.advanceEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292203705)]);
+                this.changeEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292511963)]);
+                discountText = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292657885)]);
+                this.amountEdit.EditValue = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292478179)]);
+                zld = DataHelper.ToDecimal(data.Rows[0][StringResolver.sen(-1292478179)]);
+                this.nameEdit.EditValue = DataHelper.ToText(data.Rows[0][StringResolver.sen(-1292195147)]);
                 // The loaded date and customer are kept in fields so later code can compare them
                 // with what the user changes.
                 zkc = this.zlp.DateTime;
@@ -638,9 +638,9 @@ public sealed partial class AllocationForm : XtraForm
                 return;
             }
             DataRow row = data.Rows[0];
-            amount = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-            unitName = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+            amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+            unitName = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
         }
     }
 
@@ -660,9 +660,9 @@ public sealed partial class AllocationForm : XtraForm
                 return;
             }
             DataRow row = data.Rows[0];
-            amount = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-            unitName = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+            amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+            unitName = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
         }
     }
 
@@ -697,8 +697,8 @@ public sealed partial class AllocationForm : XtraForm
                     // The numeric form of each line code is tracked so that entryCounter ends at
                     // the highest line number seen. entryCounter is only ever raised here, never
                     // lowered.
-                    lineNumber = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292813052)])));
-                    row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292813052)]);
+                    lineNumber = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292813052)])));
+                    row[StringResolver.sen(-1292813052)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292813052)]);
                     // Rows are given a different status marker depending on zkx, which decides how
                     // they are treated when posted.
                     if (!zkx)
@@ -709,40 +709,40 @@ public sealed partial class AllocationForm : XtraForm
                     {
                         row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
                     }
-                    row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292658103)]);
-                    row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292819850)]);
-                    row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(data.Rows[index][StringResolver.sen(-1292803230)]);
-                    row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292764032)]);
-                    row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292782629)]);
-                    row[StringResolver.sen(-1292803198)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292803198)]);
-                    row[StringResolver.sen(-1292202819)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292202819)]);
-                    row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292763996)]);
-                    row[StringResolver.sen(-1292764141)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292764141)]);
-                    row[StringResolver.sen(-1292874886)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292874886)]);
-                    row[StringResolver.sen(-1292790349)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292790349)]);
-                    row[StringResolver.sen(-1292875567)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292875567)]);
-                    row[StringResolver.sen(-1292202913)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292202913)]);
-                    row[StringResolver.sen(-1292149384)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292149384)]);
-                    row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292219442)]);
-                    row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292764251)]);
-                    row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292825454)]);
+                    row[StringResolver.sen(-1292658103)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292658103)]);
+                    row[StringResolver.sen(-1292819850)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292819850)]);
+                    row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(data.Rows[index][StringResolver.sen(-1292803230)]);
+                    row[StringResolver.sen(-1292764032)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292764032)]);
+                    row[StringResolver.sen(-1292782629)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292782629)]);
+                    row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292803198)]);
+                    row[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292202819)]);
+                    row[StringResolver.sen(-1292763996)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292763996)]);
+                    row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292764141)]);
+                    row[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292874886)]);
+                    row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292790349)]);
+                    row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292875567)]);
+                    row[StringResolver.sen(-1292202913)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292202913)]);
+                    row[StringResolver.sen(-1292149384)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292149384)]);
+                    row[StringResolver.sen(-1292219442)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292219442)]);
+                    row[StringResolver.sen(-1292764251)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292764251)]);
+                    row[StringResolver.sen(-1292825454)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292825454)]);
                     // The deduction column is computed from the row's values through the
                     // calculator instead of being read from the database.
-                    row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292875567)]), DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292657885)]));
-                    row[StringResolver.sen(-1292127566)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292127566)]);
+                    row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292875567)]), DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292657885)]));
+                    row[StringResolver.sen(-1292127566)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292127566)]);
                     // These columns always start at zero or empty for loaded rows.
                     row[StringResolver.sen(-1292194179)] = zeroAmount;
                     row[StringResolver.sen(-1292194294)] = emptyText;
                     row[StringResolver.sen(-1292194277)] = zeroBalance;
-                    row[StringResolver.sen(-1292127633)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292127633)]);
+                    row[StringResolver.sen(-1292127633)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292127633)]);
                     // Both columns start from the same source value, so they are equal right after
                     // loading.
-                    row[StringResolver.sen(-1292127617)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292127633)]);
-                    row[StringResolver.sen(-1292202894)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292202894)]);
-                    row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(data.Rows[index][StringResolver.sen(-1292744732)]);
-                    row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292660283)]);
-                    row[StringResolver.sen(-1292745024)] = DataHelper.aqkc(data.Rows[index][StringResolver.sen(-1292657885)]);
-                    row[StringResolver.sen(-1292203008)] = DataHelper.aqke(data.Rows[index][StringResolver.sen(-1292875567)]);
+                    row[StringResolver.sen(-1292127617)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292127633)]);
+                    row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292202894)]);
+                    row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(data.Rows[index][StringResolver.sen(-1292744732)]);
+                    row[StringResolver.sen(-1292660283)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292660283)]);
+                    row[StringResolver.sen(-1292745024)] = DataHelper.ToText(data.Rows[index][StringResolver.sen(-1292657885)]);
+                    row[StringResolver.sen(-1292203008)] = DataHelper.ToDecimal(data.Rows[index][StringResolver.sen(-1292875567)]);
                     entryTable.Rows.Add(row);
                     if (lineNumber > entryCounter)
                     {
@@ -774,13 +774,13 @@ public sealed partial class AllocationForm : XtraForm
                 foreach (DataRow source in data.Rows)
                 {
                     DataRow row = itemsTable.NewRow();
-                    row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
-                    row[StringResolver.sen(-1292149384)] = DataHelper.aqkc(source[StringResolver.sen(-1292149384)]);
+                    row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
+                    row[StringResolver.sen(-1292149384)] = DataHelper.ToText(source[StringResolver.sen(-1292149384)]);
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                    row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                    row[StringResolver.sen(-1292149093)] = DataHelper.aqkc(source[StringResolver.sen(-1292149093)]);
-                    row[StringResolver.sen(-1292193815)] = DataHelper.aqkc(source[StringResolver.sen(-1292193815)]);
-                    row[StringResolver.sen(-1292764141)] = DataHelper.aqkc(source[StringResolver.sen(-1292764141)]);
+                    row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                    row[StringResolver.sen(-1292149093)] = DataHelper.ToText(source[StringResolver.sen(-1292149093)]);
+                    row[StringResolver.sen(-1292193815)] = DataHelper.ToText(source[StringResolver.sen(-1292193815)]);
+                    row[StringResolver.sen(-1292764141)] = DataHelper.ToText(source[StringResolver.sen(-1292764141)]);
                     itemsTable.Rows.Add(row);
                 }
             }
@@ -805,14 +805,14 @@ public sealed partial class AllocationForm : XtraForm
                 foreach (DataRow source in data.Rows)
                 {
                     DataRow row = lookupTable.NewRow();
-                    row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
-                    row[StringResolver.sen(-1292194248)] = DataHelper.aqkc(source[StringResolver.sen(-1292534664)]);
-                    row[StringResolver.sen(-1292193834)] = DataHelper.aqkc(source[StringResolver.sen(-1292806155)]);
+                    row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
+                    row[StringResolver.sen(-1292194248)] = DataHelper.ToText(source[StringResolver.sen(-1292534664)]);
+                    row[StringResolver.sen(-1292193834)] = DataHelper.ToText(source[StringResolver.sen(-1292806155)]);
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                    row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                    row[StringResolver.sen(-1292149093)] = DataHelper.aqkc(source[StringResolver.sen(-1292149093)]);
-                    row[StringResolver.sen(-1292764141)] = DataHelper.aqkc(source[StringResolver.sen(-1292764141)]);
-                    row[StringResolver.sen(-1292193831)] = DataHelper.aqkc(source[StringResolver.sen(-1292817311)]);
+                    row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                    row[StringResolver.sen(-1292149093)] = DataHelper.ToText(source[StringResolver.sen(-1292149093)]);
+                    row[StringResolver.sen(-1292764141)] = DataHelper.ToText(source[StringResolver.sen(-1292764141)]);
+                    row[StringResolver.sen(-1292193831)] = DataHelper.ToText(source[StringResolver.sen(-1292817311)]);
                     lookupTable.Rows.Add(row);
                 }
             }
@@ -837,10 +837,10 @@ public sealed partial class AllocationForm : XtraForm
             foreach (DataRow source in data.Rows)
             {
                 DataRow row = lineTable.NewRow();
-                row[StringResolver.sen(-1292165310)] = DataHelper.aqkc(source[StringResolver.sen(-1292165310)]);
-                row[StringResolver.sen(-1292165291)] = DataHelper.aqke(source[StringResolver.sen(-1292194736)]);
-                row[StringResolver.sen(-1292165277)] = DataHelper.aqke(source[StringResolver.sen(-1292194736)]);
-                discountAmount += DataHelper.aqke(source[StringResolver.sen(-1292194736)]);
+                row[StringResolver.sen(-1292165310)] = DataHelper.ToText(source[StringResolver.sen(-1292165310)]);
+                row[StringResolver.sen(-1292165291)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292194736)]);
+                row[StringResolver.sen(-1292165277)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292194736)]);
+                discountAmount += DataHelper.ToDecimal(source[StringResolver.sen(-1292194736)]);
                 lineTable.Rows.Add(row);
             }
         }

@@ -199,7 +199,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         progress = 0;
         if (!isClosing)
         {
-            DataHelper.aqjo(10);
+            DataHelper.SetProgress(10);
         }
 
         // New is the mode ResetEntry gives a blank document (Add was never set, so a new one never saved).
@@ -245,7 +245,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // This check on the line items runs only when DataHelper.ajtk(items) is true. A
             // non-empty result stops the save, and a dialog is shown only when asilent is true.
-            if (DataHelper.ajtk(items))
+            if (DataHelper.HasChangedLines(items))
             {
                 errmessage = lookupBinder.ebe(itemsTable, saveDate);
                 if (errmessage != string.Empty)
@@ -324,45 +324,45 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             insertBatch.mdx();
             if (!isClosing)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             // Each line is stored under the document number followed by its own number. Two rows
             // with the same number would therefore produce the same stored key.
             foreach (DataRow row in items.Rows)
             {
-                string productId = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                decimal qty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                string account = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                string lineType = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
-                string lineNo = docNo + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                string refDoc = DataHelper.aqkc(row[StringResolver.sen(-1292127566)]);
+                string productId = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                decimal qty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
+                string lineNo = docNo + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                string refDoc = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
                 insertBatch.mdu(BatchWriter.BatchOperation.Insert, postingJournal);
                 insertBatch.mdv(StringResolver.sen(-1292813052), lineNo);
-                insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                 insertBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-                insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-                insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+                insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
                 insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-                insertBatch.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]));
-                insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                insertBatch.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(row[StringResolver.sen(-1292127566)]));
+                insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                insertBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                insertBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
                 insertBatch.mdv(StringResolver.sen(-1292534219), cost);
-                insertBatch.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
-                insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
+                insertBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
+                    insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                 }
                 else
                 {
@@ -371,9 +371,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 insertBatch.mdx();
                 // On a new line the third argument is zero, which means no earlier amount is being
                 // replaced. Only the update path passes a stored previous value here.
-                AdjustLineAmounts(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), decimal.Zero);
-                decimal lineNet = DataHelper.aqke(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), DataHelper.aqke(row[StringResolver.sen(-1292875567)]), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
-                decimal lineRate = DataHelper.aqke(row[StringResolver.sen(-1292874886)]);
+                AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
+                decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                 lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
                 // In average-cost mode the line removes stock, so its quantity is negated. For
                 // example, a line with qty 3 posts -3 at the line's cost. Lines whose type matches
@@ -384,9 +384,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * qty, cost, account, false, ref insertBatch);
                     if (lineType.Equals(StringResolver.sen(-1292826732)))
                     {
-                        calculator.sew(lineNo, docNo, saveDate, accountCode, DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), rateTypeCombo.EditValue.ToString(),
-                                       DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                                       DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), cost, ref insertBatch);
+                        calculator.sew(lineNo, docNo, saveDate, accountCode, DataHelper.ToText(row[StringResolver.sen(-1292819850)]), rateTypeCombo.EditValue.ToString(),
+                                       DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                                       DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref insertBatch);
                     }
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
@@ -398,7 +398,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 {
                     // Progress for the lines runs from 20 to 80 in proportion to the rows
                     // processed.
-                    DataHelper.ajtk(items.Rows.Count, progress, 20, 80);
+                    DataHelper.UpdateProgress(items.Rows.Count, progress, 20, 80);
                 }
             }
             // currencyCode holds the number from the last successful save. When it differs from
@@ -465,7 +465,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292195255), string.Empty, docNo, AuditLog.AuditSource.Insert,
-                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
+                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
                                  Application.ProductVersion, StatusMessage);
                 }
                 // These three fields record what was saved. The next edit compares against them to
@@ -499,7 +499,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 RefreshOpenForms();
                 if (!isClosing)
                 {
-                    DataHelper.ajtm(Messages.uzk);
+                    DataHelper.SetStatus(Messages.uzk);
                 }
                 ret = 0;
             }
@@ -567,7 +567,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     codeEdit.Focus();
                     return ret;
                 }
-                if (DataHelper.ajtk(items))
+                if (DataHelper.HasChangedLines(items))
                 {
                     errmessage = string.Format(StringResolver.sen(-1292192043), docNo);
                     MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -580,7 +580,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // kept unless the user changes it.
             saveDate = new DateTime(dateEdit.DateTime.Year, dateEdit.DateTime.Month, dateEdit.DateTime.Day,
                                     dateEdit.DateTime.Hour, dateEdit.DateTime.Minute, dateEdit.DateTime.Second);
-            if (DataHelper.ajtk(items))
+            if (DataHelper.HasChangedLines(items))
             {
                 errmessage = lookupBinder.ebe(itemsTable, saveDate);
                 if (errmessage != string.Empty)
@@ -657,7 +657,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             updateBatch.mdx();
             if (!isClosing)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             // The stored lines are read inside the batch before any line is changed, by
@@ -687,24 +687,24 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 foreach (DataRow oldRow in oldLines.Rows)
                 {
-                    string lineNo = DataHelper.aqkc(oldRow[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.ajtl(items, StringResolver.sen(-1292813052), lineNo) == -1)
+                    string lineNo = DataHelper.ToText(oldRow[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.FindRowIndex(items, StringResolver.sen(-1292813052), lineNo) == -1)
                     {
-                        DataRow storedRow = DataHelper.aqjw(oldLines, StringResolver.sen(-1292813052), lineNo);
-                        decimal storedQty = DataHelper.aqke(storedRow[StringResolver.sen(-1292803198)]);
-                        string account = DataHelper.aqkc(oldRow[StringResolver.sen(-1292819850)]);
-                        string refDoc = DataHelper.aqkc(oldRow[StringResolver.sen(-1292127566)]);
-                        PostSalesJournal(DataHelper.aqkc(oldRow[StringResolver.sen(-1292813052)]), ref updateBatch);
+                        DataRow storedRow = DataHelper.FindRow(oldLines, StringResolver.sen(-1292813052), lineNo);
+                        decimal storedQty = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292803198)]);
+                        string account = DataHelper.ToText(oldRow[StringResolver.sen(-1292819850)]);
+                        string refDoc = DataHelper.ToText(oldRow[StringResolver.sen(-1292127566)]);
+                        PostSalesJournal(DataHelper.ToText(oldRow[StringResolver.sen(-1292813052)]), ref updateBatch);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
-                            calculator.sew(DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]), departmentCode, DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]),
-                                           DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]), DataHelper.aqke(oldRow[StringResolver.sen(-1292534219)]), account, false, ref updateBatch);
-                            calculator.sew(lineNo, DataHelper.aqkc(oldRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]), ref updateBatch);
+                            calculator.sew(DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), departmentCode, DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]),
+                                           DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]), account, false, ref updateBatch);
+                            calculator.sew(lineNo, DataHelper.ToText(oldRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), ref updateBatch);
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
-                            string storedProduct = DataHelper.aqkc(storedRow[StringResolver.sen(-1292764032)]);
-                            string storedUnit = DataHelper.aqkc(storedRow[StringResolver.sen(-1292763996)]);
+                            string storedProduct = DataHelper.ToText(storedRow[StringResolver.sen(-1292764032)]);
+                            string storedUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
                             calculator.sez(lineNo, docNo, refDoc, departmentCode, storedProduct, storedQty, storedUnit, ref updateBatch);
                         }
                         updateBatch.mdu(BatchWriter.BatchOperation.Delete, postingJournal);
@@ -713,7 +713,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         progress++;
                         if (!isClosing)
                         {
-                            DataHelper.ajtk(items.Rows.Count, progress, 20, 20);
+                            DataHelper.UpdateProgress(items.Rows.Count, progress, 20, 20);
                         }
                     }
                 }
@@ -726,47 +726,47 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 progress = 0;
                 foreach (DataRow row in items.Rows)
                 {
-                    string lineNo = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                    string lineNo = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                     {
-                        DataRow storedRow = DataHelper.aqjw(oldLines, StringResolver.sen(-1292813052), lineNo);
-                        string oldProduct = DataHelper.aqkc(storedRow[StringResolver.sen(-1292764032)]);
-                        string newProduct = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                        string oldUnit = DataHelper.aqkc(storedRow[StringResolver.sen(-1292763996)]);
-                        string newUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                        decimal oldQty = DataHelper.aqke(storedRow[StringResolver.sen(-1292803198)]);
-                        decimal newQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                        string account = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                        string lineType = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                        decimal newCost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
-                        decimal oldCost = DataHelper.aqke(storedRow[StringResolver.sen(-1292534219)]);
+                        DataRow storedRow = DataHelper.FindRow(oldLines, StringResolver.sen(-1292813052), lineNo);
+                        string oldProduct = DataHelper.ToText(storedRow[StringResolver.sen(-1292764032)]);
+                        string newProduct = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                        string oldUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
+                        string newUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                        decimal oldQty = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292803198)]);
+                        decimal newQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                        string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                        string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                        decimal newCost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
+                        decimal oldCost = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292534219)]);
                         // A changed line is rewritten in full and matched by its stored line
                         // number. The third argument to AdjustLineAmounts carries the previous
                         // amount, so only the difference is applied.
                         updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
                         updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
                         updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
                         updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]));
-                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(row[StringResolver.sen(-1292127566)]));
+                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
                         updateBatch.mdv(StringResolver.sen(-1292534219), newCost);
-                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
-                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                        if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
+                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                        if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
+                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         }
                         else
                         {
@@ -774,9 +774,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         }
                         updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
                         updateBatch.mdx();
-                        AdjustLineAmounts(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), DataHelper.aqke(row[StringResolver.sen(-1292127617)]));
-                        decimal lineNet = DataHelper.aqke(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), DataHelper.aqke(row[StringResolver.sen(-1292875567)]), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
-                        decimal lineRate = DataHelper.aqke(row[StringResolver.sen(-1292874886)]);
+                        AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
+                        decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
@@ -789,107 +789,107 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                             // new-line and renumbered paths do not skip it.
                             if (lineType.Equals(StringResolver.sen(-1292826732)) && !isClosing)
                             {
-                                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
+                                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
+                                               DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                                               DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
                             }
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
-                            calculator.sew(lineNo, docNo, DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), newProduct, departmentCode, oldQty, oldUnit,
+                            calculator.sew(lineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newProduct, departmentCode, oldQty, oldUnit,
                                            rateTypeCombo.EditValue.ToString(), newQty, newUnit, ref updateBatch);
                         }
                     }
-                    else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                    else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                     {
-                        string productId = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                        string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                        decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                        string productId = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                        string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                        decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                         // A line added during an edit is prefixed with the document number, just
                         // as new lines are on insert.
-                        string newLineNo = docNo + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                        string newLineNo = docNo + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                         updateBatch.mdu(BatchWriter.BatchOperation.Insert, postingJournal);
                         updateBatch.mdv(StringResolver.sen(-1292813052), newLineNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                         updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
                         updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]));
-                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(row[StringResolver.sen(-1292127566)]));
+                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
                         updateBatch.mdv(StringResolver.sen(-1292534219), cost);
-                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
-                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                        if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
+                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                        if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
+                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         }
                         else
                         {
                             updateBatch.mdv(StringResolver.sen(-1292657885), null);
                         }
                         updateBatch.mdx();
-                        string account = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                        string lineType = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                        AdjustLineAmounts(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), decimal.Zero);
-                        decimal lineNet = DataHelper.aqke(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), DataHelper.aqke(row[StringResolver.sen(-1292875567)]), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
-                        decimal lineRate = DataHelper.aqke(row[StringResolver.sen(-1292874886)]);
+                        string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                        string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                        AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
+                        decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
-                            calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
+                            calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
                             {
                                 calculator.sew(newLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), cost, ref updateBatch);
+                                               DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                                               DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref updateBatch);
                             }
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
-                            calculator.sey(newLineNo, docNo, DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), rateTypeCombo.Text, productId,
-                                           DataHelper.aqke(row[StringResolver.sen(-1292803198)]), unit, ref updateBatch);
+                            calculator.sey(newLineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), rateTypeCombo.Text, productId,
+                                           DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), unit, ref updateBatch);
                         }
                     }
-                    else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                    else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                     {
-                        string productId = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                        string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                        decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
-                        string existingLineNo = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                        string account = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                        string lineType = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                        AdjustLineAmounts(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), decimal.Zero);
-                        decimal lineNet = DataHelper.aqke(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), DataHelper.aqke(row[StringResolver.sen(-1292875567)]), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
-                        decimal lineRate = DataHelper.aqke(row[StringResolver.sen(-1292874886)]);
+                        string productId = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                        string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                        decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
+                        string existingLineNo = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                        string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                        string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                        AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
+                        decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
                         if (lineType.Equals(StringResolver.sen(-1292826732)))
                         {
                             calculator.sew(existingLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(), productId,
-                                           DataHelper.aqke(row[StringResolver.sen(-1292803198)]), unit, cost, ref updateBatch);
+                                           DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), unit, cost, ref updateBatch);
                         }
                     }
                     else
                     {
-                        DataRow storedRow = DataHelper.aqjw(oldLines, StringResolver.sen(-1292813052), lineNo);
-                        string oldProduct = DataHelper.aqkc(storedRow[StringResolver.sen(-1292764032)]);
-                        string oldUnit = DataHelper.aqkc(storedRow[StringResolver.sen(-1292763996)]);
-                        string newUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                        decimal oldQty = DataHelper.aqke(storedRow[StringResolver.sen(-1292803198)]);
-                        decimal newQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                        string account = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                        string lineType = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                        decimal oldCost = DataHelper.aqke(storedRow[StringResolver.sen(-1292534219)]);
-                        decimal newCost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                        DataRow storedRow = DataHelper.FindRow(oldLines, StringResolver.sen(-1292813052), lineNo);
+                        string oldProduct = DataHelper.ToText(storedRow[StringResolver.sen(-1292764032)]);
+                        string oldUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
+                        string newUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                        decimal oldQty = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292803198)]);
+                        decimal newQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                        string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                        string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                        decimal oldCost = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292534219)]);
+                        decimal newCost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                         // For a line whose only change is outside these fields, the average-cost
                         // reversal still runs. The stored row then gets only its document number
                         // (which follows a renumbered header) and its line number updated.
@@ -900,11 +900,11 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
                         updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
                         updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                         updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
                         updateBatch.mdx();
-                        decimal lineNet = DataHelper.aqke(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), DataHelper.aqke(row[StringResolver.sen(-1292875567)]), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
-                        decimal lineRate = DataHelper.aqke(row[StringResolver.sen(-1292874886)]);
+                        decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
                         // The cost posting is repeated only when the date or the number differs
                         // from the last save, since both are part of the posting.
@@ -912,16 +912,16 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         {
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
                             {
-                                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                                               DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
+                                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
+                                               DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                                               DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
                             }
                         }
                     }
                     progress++;
                     if (!isClosing)
                     {
-                        DataHelper.ajtk(items.Rows.Count, progress, 20, 80);
+                        DataHelper.UpdateProgress(items.Rows.Count, progress, 20, 80);
                     }
                 }
             }
@@ -981,7 +981,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292194967), string.Empty, docNo, AuditLog.AuditSource.Update,
-                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
+                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
                                  Application.ProductVersion, StatusMessage);
                 }
                 departmentCode = rateTypeCombo.Text;
@@ -1012,8 +1012,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!isClosing)
                 {
                     RefreshOpenForms();
-                    DataHelper.ajtm(Messages.uzk);
-                    DataHelper.aqjo(100);
+                    DataHelper.SetStatus(Messages.uzk);
+                    DataHelper.SetProgress(100);
                 }
                 ret = 0;
             }

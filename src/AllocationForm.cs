@@ -69,12 +69,12 @@ using DevExpress.XtraGrid.Views.Grid;
 
             foreach (DataRow dr in lines.Rows)
             {
-                subtotal = subtotal + DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
-                itemsTotal = itemsTotal + DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
+                subtotal = subtotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
+                itemsTotal = itemsTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
                 // Each line's tax is rounded before summing, so taxSum can differ from rounding
                 // the summed tax once.
-                taxSum = taxSum + Math.Round(DataHelper.aqke(dr[StringResolver.sen(-1292725084)]), AppSettings.ajll);
-                lineTotal = lineTotal + DataHelper.aqke(dr[StringResolver.sen(-1292127633)]);
+                taxSum = taxSum + Math.Round(DataHelper.ToDecimal(dr[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+                lineTotal = lineTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292127633)]);
                 count++;
             }
             subtotal = Math.Round(subtotal, AppSettings.ajli);
@@ -169,7 +169,7 @@ using DevExpress.XtraGrid.Views.Grid;
             foreach (DataRow dr in rr)
             {
                 dr[StringResolver.sen(-1292165291)]
-                    = DataHelper.aqke(dr[StringResolver.sen(-1292165291)]) + (newAmount - oldAmount);
+                    = DataHelper.ToDecimal(dr[StringResolver.sen(-1292165291)]) + (newAmount - oldAmount);
             }
         }
 
@@ -196,8 +196,8 @@ using DevExpress.XtraGrid.Views.Grid;
 
             foreach (DataRow row in table.Rows)
             {
-                account = DataHelper.aqkc(row[StringResolver.sen(-1292127566)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+                account = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
 
                 ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
@@ -236,8 +236,8 @@ using DevExpress.XtraGrid.Views.Grid;
 
             foreach (DataRow row in table.Rows)
             {
-                account = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+                account = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
 
                 ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }

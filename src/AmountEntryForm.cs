@@ -59,7 +59,7 @@ public sealed class AmountEntryForm : XtraForm
     {
         // The editor starts at 0 before the stored amount is read.
         txtNilai.EditValue = new decimal(0);
-        DataHelper.ajtk(txtNilai, true);
+        DataHelper.FormatAmountEdit(txtNilai, true);
 
         // Shows 0 when no stored row is found.
         txtNilai.EditValue = GetLastAmount();
@@ -78,7 +78,7 @@ public sealed class AmountEntryForm : XtraForm
         BatchWriter writer = new BatchWriter();
         writer.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292325306));
         writer.mdv(StringResolver.sen(-1292328672), value);
-        writer.mdu(StringResolver.sen(-1292325236), StringResolver.sen(-1292828373), DataHelper.ajtl(), StringResolver.sen(-1292878063));
+        writer.mdu(StringResolver.sen(-1292325236), StringResolver.sen(-1292828373), DataHelper.GetMachineName(), StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292328703), StringResolver.sen(-1292828373), AccessChecker.aol, StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292698490), StringResolver.sen(-1292828373), AppSettings.ajms, StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292328672), StringResolver.sen(-1292828373), this.amount, StringResolver.sen(-1292878063));
@@ -88,7 +88,7 @@ public sealed class AmountEntryForm : XtraForm
 
         if (writer.mdu(out message) == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
             MessageBox.Show(StringResolver.sen(-1292049680), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
@@ -105,7 +105,7 @@ public sealed class AmountEntryForm : XtraForm
         System.Data.DataTable dt = null;
 
         dataAccess.ajgr(StringResolver.sen(-1292049741));
-        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.ajtl());
+        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
         dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
 
@@ -117,7 +117,7 @@ public sealed class AmountEntryForm : XtraForm
             // Keeps the last row's value; earlier rows are overwritten.
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                nilai = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292328672)]);
+                nilai = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292328672)]);
             }
         }
 
@@ -189,7 +189,7 @@ public sealed class AmountEntryForm : XtraForm
         dt = null;
 
         dataAccess.ajgr(StringResolver.sen(-1292049437));
-        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.ajtl());
+        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
         dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
         dataAccess.ajgr(StringResolver.sen(-1292049642), tgl);
@@ -202,7 +202,7 @@ public sealed class AmountEntryForm : XtraForm
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 // Keeps the last row's text; returns empty when there are no rows.
-                ket = DataHelper.aqkc(dt.Rows[i][StringResolver.sen(-1292817311)]);
+                ket = DataHelper.ToText(dt.Rows[i][StringResolver.sen(-1292817311)]);
             }
         }
 

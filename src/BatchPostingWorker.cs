@@ -65,7 +65,7 @@ sealed partial class BatchPostingWorker
 
         foreach (DataRow row in table.Rows)
         {
-            string item = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
+            string item = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
             pendingItems.Add(item);
         }
     }

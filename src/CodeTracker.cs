@@ -40,7 +40,7 @@ internal sealed partial class CodeTracker
         // If several rows match, the last row's value wins. With no rows the result stays empty.
         foreach (DataRow row in table.Rows)
         {
-            result = DataHelper.aqkc(row[StringResolver.sen(-1292124324)]);
+            result = DataHelper.ToText(row[StringResolver.sen(-1292124324)]);
         }
         result = result.Trim();
         result = result.Replace(StringResolver.sen(-1292827653), string.Empty);

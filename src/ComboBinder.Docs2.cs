@@ -102,7 +102,7 @@ internal sealed partial class ComboBinder
         {
             foreach (DataRow row in removed.Rows)
             {
-                removedCodes.Add(DataHelper.aqkc(row[codeColumn]));
+                removedCodes.Add(DataHelper.ToText(row[codeColumn]));
             }
         }
         settled.Rows.Clear();
@@ -120,22 +120,22 @@ internal sealed partial class ComboBinder
             {
                 continue;
             }
-            string code = DataHelper.aqkc(line[StringResolver.sen(-1292127566)]);
+            string code = DataHelper.ToText(line[StringResolver.sen(-1292127566)]);
             if (code.Length == 0)
             {
                 continue;
             }
-            decimal amount = DataHelper.aqke(line[StringResolver.sen(-1292127633)]);
+            decimal amount = DataHelper.ToDecimal(line[StringResolver.sen(-1292127633)]);
             DataRow total = null;
             foreach (DataRow row in settled.Rows)
             {
-                if (DataHelper.aqkc(row[codeColumn]) == code)
+                if (DataHelper.ToText(row[codeColumn]) == code)
                 {
                     total = row;
                 }
             }
             total = total ?? settled.Rows.Add(code, 0m, 0m);
-            total[amountColumn] = DataHelper.aqke(total[amountColumn]) + amount;
+            total[amountColumn] = DataHelper.ToDecimal(total[amountColumn]) + amount;
             total[loadedColumn] = total[amountColumn];
         }
     }

@@ -172,7 +172,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             // The next row number is derived from the cached rows. It is incremented only when a
             // new line is added.
-            rowNumber = DataHelper.aqjt(cachedRows);
+            rowNumber = DataHelper.MaxLineNumber(cachedRows);
 
             quantity = 1;
             try
@@ -615,14 +615,14 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                                 // three, the batch values returned by ebb above stay in place.
                                 foreach (DataRow batchRow in batchTable.Rows)
                                 {
-                                    rowBatchCode = DataHelper.aqkc(batchRow[StringResolver.sen(-1292741912)]);
-                                    rowBatchName = DataHelper.aqkc(batchRow[StringResolver.sen(-1292741994)]);
-                                    rowBatchFlag = DataHelper.aqki(batchRow[StringResolver.sen(-1292742063)]);
+                                    rowBatchCode = DataHelper.ToText(batchRow[StringResolver.sen(-1292741912)]);
+                                    rowBatchName = DataHelper.ToText(batchRow[StringResolver.sen(-1292741994)]);
+                                    rowBatchFlag = DataHelper.ToBool(batchRow[StringResolver.sen(-1292742063)]);
                                     if (currentBatchCode == rowBatchCode && currentBatchName == rowBatchName && currentBatchFlag == rowBatchFlag)
                                     {
                                         batchCode = rowBatchCode;
                                         batchName = rowBatchName;
-                                        batchAmount = DataHelper.aqke(batchRow[StringResolver.sen(-1292741979)]);
+                                        batchAmount = DataHelper.ToDecimal(batchRow[StringResolver.sen(-1292741979)]);
                                         batchFlag = rowBatchFlag;
                                         break;
                                     }

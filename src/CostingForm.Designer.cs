@@ -326,7 +326,7 @@ public sealed partial class CostingForm : XtraForm
         this.findButton.Enabled = open;
         this.lookupButton.Enabled = open;
         this.browseButton.Enabled = open;
-        DataHelper.ajtk(this, (int)this.editMode, this.editMode.ToString(), StringResolver.sen(-1292035396), this.codeEdit.Text);
+        DataHelper.SetFormTitle(this, (int)this.editMode, this.editMode.ToString(), StringResolver.sen(-1292035396), this.codeEdit.Text);
     }
 
     private void UpdateControlState() { this.ApplyEditMode(); }
@@ -563,9 +563,9 @@ public sealed partial class CostingForm : XtraForm
             {
                 continue;
             }
-            subtotal += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+            subtotal += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             // Each line's tax is rounded before summing, as the lines show it.
-            taxSum += Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
             count++;
         }
         subtotal = Math.Round(subtotal, AppSettings.ajli);

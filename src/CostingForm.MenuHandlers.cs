@@ -111,45 +111,45 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
    e.Handled = rt;
   }
  }
- private void OpenOrderList(object o, EventArgs e) { DataHelper.ajtm(Messages.uzl); }
- private void OpenCustomerList(object o, EventArgs e) { DataHelper.ajtm(Messages.uzm); }
- private void OpenItemSearch(object o, EventArgs e) { DataHelper.ajtm(Messages.uzn); if (AppSettings.ajpk.Equals(StringResolver.sen(-1292613515))) { searchEdit.Visible = true; searchEdit.Focus(); searchEdit.SelectAll(); } }
- private void OpenReportView(object o, EventArgs e) { DataHelper.ajtm(Messages.vao); }
- private void OpenPrintPreview(object o, EventArgs e) { DataHelper.ajtm(Messages.uzp); }
- private void OpenHistory(object o, EventArgs e) { DataHelper.ajtm(Messages.uzq); }
+ private void OpenOrderList(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzl); }
+ private void OpenCustomerList(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzm); }
+ private void OpenItemSearch(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzn); if (AppSettings.ajpk.Equals(StringResolver.sen(-1292613515))) { searchEdit.Visible = true; searchEdit.Focus(); searchEdit.SelectAll(); } }
+ private void OpenReportView(object o, EventArgs e) { DataHelper.SetStatus(Messages.vao); }
+ private void OpenPrintPreview(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzp); }
+ private void OpenHistory(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzq); }
  /// <summary>
  /// Closing the detail panel turns KeyPreview off, so form-level shortcuts stop until
  /// EnableKeyPreview or ResumeKeyPreview turns it back on.
  /// </summary>
- private void CloseDetailPanel(object o, EventArgs e) { DataHelper.ajtm(Messages.uzr); base.KeyPreview = false; }
+ private void CloseDetailPanel(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzr); base.KeyPreview = false; }
  private void EnableKeyPreview(object o, EventArgs e) { base.KeyPreview = true; }
- private void OpenExportDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.uzs); }
- private void OpenImportDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.uzt); }
- private void OpenRefundDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.uzu); }
- private void ShowAuditTrail(object o, EventArgs e) { base.KeyPreview = false; DataHelper.ajtm(Messages.uzy); }
- private void OpenShippingDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vaf); }
- private void OpenBillingDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vag); }
- private void OpenDiscountDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vah); }
- private void OpenTaxDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vai); EditAmount(o, e); }
- private void OpenCreditDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vak); }
- private void OpenNoteDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.van); }
- private void OpenTagDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vaj); }
- private void ShowHelpTopic(object o, EventArgs e) { DataHelper.ajtm(Messages.vap); }
- private void ShowHelpIndex(object o, EventArgs e) { DataHelper.ajtm(Messages.vap); }
- private void ShowHelpAbout(object o, EventArgs e) { DataHelper.ajtm(Messages.vap); }
- private void ShowHelpContents(object o, EventArgs e) { DataHelper.ajtm(Messages.vap); }
- private void ShowHelpSearch(object o, EventArgs e) { DataHelper.ajtm(Messages.vap); }
- private void ClearStatusMessage(object o, EventArgs e) { DataHelper.ajtm(string.Empty); }
- private void ClearSearchMessage(object o, EventArgs e) { DataHelper.ajtm(string.Empty); }
- private void ClearInfoMessage(object o, EventArgs e) { DataHelper.ajtm(string.Empty); }
- private void ClearWarningMessage(object o, EventArgs e) { DataHelper.ajtm(string.Empty); }
- private void ClearErrorMessage(object o, EventArgs e) { DataHelper.ajtm(string.Empty); }
- private void OpenPackingDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vaf); }
- private void OpenExportPreview(object o, EventArgs e) { DataHelper.ajtm(Messages.uzs); }
- private void HideDetailPanel(object o, EventArgs e) { base.KeyPreview = false; DataHelper.ajtm(Messages.uzr); }
+ private void OpenExportDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzs); }
+ private void OpenImportDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzt); }
+ private void OpenRefundDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzu); }
+ private void ShowAuditTrail(object o, EventArgs e) { base.KeyPreview = false; DataHelper.SetStatus(Messages.uzy); }
+ private void OpenShippingDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vaf); }
+ private void OpenBillingDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vag); }
+ private void OpenDiscountDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vah); }
+ private void OpenTaxDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vai); EditAmount(o, e); }
+ private void OpenCreditDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vak); }
+ private void OpenNoteDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.van); }
+ private void OpenTagDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vaj); }
+ private void ShowHelpTopic(object o, EventArgs e) { DataHelper.SetStatus(Messages.vap); }
+ private void ShowHelpIndex(object o, EventArgs e) { DataHelper.SetStatus(Messages.vap); }
+ private void ShowHelpAbout(object o, EventArgs e) { DataHelper.SetStatus(Messages.vap); }
+ private void ShowHelpContents(object o, EventArgs e) { DataHelper.SetStatus(Messages.vap); }
+ private void ShowHelpSearch(object o, EventArgs e) { DataHelper.SetStatus(Messages.vap); }
+ private void ClearStatusMessage(object o, EventArgs e) { DataHelper.SetStatus(string.Empty); }
+ private void ClearSearchMessage(object o, EventArgs e) { DataHelper.SetStatus(string.Empty); }
+ private void ClearInfoMessage(object o, EventArgs e) { DataHelper.SetStatus(string.Empty); }
+ private void ClearWarningMessage(object o, EventArgs e) { DataHelper.SetStatus(string.Empty); }
+ private void ClearErrorMessage(object o, EventArgs e) { DataHelper.SetStatus(string.Empty); }
+ private void OpenPackingDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vaf); }
+ private void OpenExportPreview(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzs); }
+ private void HideDetailPanel(object o, EventArgs e) { base.KeyPreview = false; DataHelper.SetStatus(Messages.uzr); }
  private void ResumeKeyPreview(object o, EventArgs e) { base.KeyPreview = true; }
- private void OpenPriceDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.uzo); }
- private void OpenCurrencyDialog(object o, EventArgs e) { DataHelper.ajtm(Messages.vav); }
+ private void OpenPriceDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzo); }
+ private void OpenCurrencyDialog(object o, EventArgs e) { DataHelper.SetStatus(Messages.vav); }
  private void EditRegionFilter(object o, EventArgs e) {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292030413), regionFilter);
   // The filter is replaced only when the dialog returns 1. Any other result keeps the old value
@@ -372,13 +372,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   remark = pa.tzx();
   RefreshDisplay();
   isSaved = true;
-  DataHelper.aqjp();
+  DataHelper.BeginWait();
   string msg = string.Empty;
 
   // A return of 0 means the voucher was saved. Only then do the backup and the optional finish
   // step run.
   int lc = SaveVoucher(true, false, out msg);
-  DataHelper.ajtm();
+  DataHelper.EndWait();
   if (lc == 0)
   {
    // When this setting is on, a backup is taken only for a non-zero first subtotal. When it is

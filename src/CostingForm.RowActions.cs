@@ -106,7 +106,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             Messages.vbf(itemTable, @is);
 
-            DataHelper.aqju((DataTable)gridControl.DataSource);
+            DataHelper.RenumberRows((DataTable)gridControl.DataSource);
 
             cny();
 
@@ -120,7 +120,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 AuditLog.xxi(AuditLog.AuditAction.kdt, companyCode2, @get,
                     string.Empty, @add, AuditLog.AuditSource.cda,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, @for);
+                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, @for);
             }
 
             // Focus goes back to the code editor only after a delete that was confirmed.

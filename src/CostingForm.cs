@@ -327,7 +327,7 @@ public sealed partial class CostingForm : XtraForm
         // in later steps.
         if (!isImport)
         {
-            DataHelper.aqjo(10);
+            DataHelper.SetProgress(10);
         }
 
         decimal totalCost = 0;
@@ -457,9 +457,9 @@ public sealed partial class CostingForm : XtraForm
             Records.ItemRow item;
 
             item = new Records.ItemRow();
-            item.pso = DataHelper.aqkc(itemLine[StringResolver.sen(-1292764032)]);
-            item.psp = DataHelper.aqkc(itemLine[StringResolver.sen(-1292764272)]);
-            item.psq = DataHelper.aqke(itemLine[StringResolver.sen(-1292813691)]);
+            item.pso = DataHelper.ToText(itemLine[StringResolver.sen(-1292764032)]);
+            item.psp = DataHelper.ToText(itemLine[StringResolver.sen(-1292764272)]);
+            item.psq = DataHelper.ToDecimal(itemLine[StringResolver.sen(-1292813691)]);
             itemRows.Add(item);
         }
 
@@ -513,7 +513,7 @@ public sealed partial class CostingForm : XtraForm
                 // The pending check runs only when ajtk reports true for the lines. A non-empty
                 // text from ebe blocks the save, and the dialog appears only when showErrors is
                 // set.
-                if (DataHelper.ajtk(lines))
+                if (DataHelper.HasChangedLines(lines))
                 {
                     var pendingMessage = comboFiller.ebe(itemTable, postDate);
 
@@ -639,7 +639,7 @@ public sealed partial class CostingForm : XtraForm
                 insertBatch.mdv(StringResolver.sen(-1292027274), amountFour);
                 insertBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
                 insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-                insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+                insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
                 // The stored cost value is derived from postDate, the item, the cost total and the
                 // line snapshot taken before the switch.
                 insertBatch.mdv(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
@@ -686,61 +686,61 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!isImport)
                 {
-                    DataHelper.aqjo(20);
+                    DataHelper.SetProgress(20);
                 }
 
                 foreach (DataRow line in lines.Rows)
                 {
-                    var entryCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                    var subCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                    var entryQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                    var appCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                    var channelClass = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                    var entryCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                    var subCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                    var entryQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                    var appCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                    var channelClass = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
                     // The stored line serial is the document number followed by the grid's serial.
                     // For example, "R100" with "3" gives "R1003".
-                    var lineSerial = documentNo + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                    var lineSerial = documentNo + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                    var linePrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                    var linePrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                     insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
                     insertBatch.mdv(StringResolver.sen(-1292813052), lineSerial);
-                    insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                    insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                     insertBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                    insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                    insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                    insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                    insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                    insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                    insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                    insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
+                    insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                    insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                    insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                    insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                    insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                    insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                    insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                    insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                    insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                    insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                    insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
                     insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                    insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                    insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                    insertBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
+                    insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                    insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                    insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                    insertBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                    insertBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                    insertBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                    insertBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                    insertBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
                     insertBatch.mdv(StringResolver.sen(-1292534219), linePrice);
-                    insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                    insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                    insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                    insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                    if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                    if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                     {
-                        insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                        insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
                         insertBatch.mdv(StringResolver.sen(-1292657885), null);
                     }
 
-                    insertBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                    insertBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
                     insertBatch.mdx();
 
@@ -754,7 +754,7 @@ public sealed partial class CostingForm : XtraForm
                         // keyed by the full line serial.
                         if (channelClass.Equals(StringResolver.sen(-1292826732)))
                         {
-                            PricingCalculator.sew(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
+                            PricingCalculator.sew(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
                         }
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
@@ -770,7 +770,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         // Line progress is spread over the 20 to 80 range in proportion to rows
                         // done.
-                        DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                        DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
                     }
                 }
 
@@ -950,7 +950,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
                     }
 
                     // In approval mode the notifier receives the same number twice, because there
@@ -1002,7 +1002,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
 
                     result = 0;
@@ -1106,7 +1106,7 @@ public sealed partial class CostingForm : XtraForm
                         return result;
                     }
 
-                    if (DataHelper.ajtk(lines))
+                    if (DataHelper.HasChangedLines(lines))
                     {
                         message = string.Format(StringResolver.sen(-1292192043), documentNo);
                         MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1134,7 +1134,7 @@ public sealed partial class CostingForm : XtraForm
                     postDate = new DateTime(orderDate.DateTime.Year, orderDate.DateTime.Month, orderDate.DateTime.Day, orderDate.DateTime.Hour, orderDate.DateTime.Minute, orderDate.DateTime.Second);
                 }
 
-                if (DataHelper.ajtk(lines))
+                if (DataHelper.HasChangedLines(lines))
                 {
                     var pendingMessage = comboFiller.ebe(itemTable, postDate);
 
@@ -1346,7 +1346,7 @@ public sealed partial class CostingForm : XtraForm
                 // mark, and the per-line pass runs up to 80.
                 if (!isImport)
                 {
-                    DataHelper.aqjo(20);
+                    DataHelper.SetProgress(20);
                 }
 
                 queryName = StringResolver.sen(-1292023804);
@@ -1384,8 +1384,8 @@ public sealed partial class CostingForm : XtraForm
                 {
                     foreach (DataRow existingLine in existingLines.Rows)
                     {
-                        existingSerial = DataHelper.aqkc(existingLine[StringResolver.sen(-1292813052)]);
-                        var existingAppCode = DataHelper.aqkc(existingLine[StringResolver.sen(-1292819850)]);
+                        existingSerial = DataHelper.ToText(existingLine[StringResolver.sen(-1292813052)]);
+                        var existingAppCode = DataHelper.ToText(existingLine[StringResolver.sen(-1292819850)]);
 
                         // A line that is stored for this document but no longer in the grid was
                         // removed by the user. Its stock effect is reversed first, using the
@@ -1393,24 +1393,24 @@ public sealed partial class CostingForm : XtraForm
                         // opposite of how it was posted. Only then is its row deleted. If the
                         // delete ran without the reversal, the stock for that line would stay
                         // booked.
-                        if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), existingSerial) == -1)
+                        if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), existingSerial) == -1)
                         {
-                            deletedRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), existingSerial);
+                            deletedRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), existingSerial);
 
-                            var existingQty = DataHelper.aqke(deletedRow[StringResolver.sen(-1292803198)]);
+                            var existingQty = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292803198)]);
 
                             if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                             {
-                                PricingCalculator.sew(DataHelper.aqkc(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.aqkc(existingLine[StringResolver.sen(-1292763996)]), DataHelper.aqke(existingLine[StringResolver.sen(-1292803198)]), DataHelper.aqke(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
+                                PricingCalculator.sew(DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.ToText(existingLine[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
                                 // The second Standard-mode call takes the stored line serial,
                                 // document number and code.
-                                PricingCalculator.sew(existingSerial, DataHelper.aqkc(existingLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
+                                PricingCalculator.sew(existingSerial, DataHelper.ToText(existingLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
                             }
                             else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
                             {
-                                var existingCode = DataHelper.aqkc(deletedRow[StringResolver.sen(-1292764032)]);
-                                var existingSubCode = DataHelper.aqkc(deletedRow[StringResolver.sen(-1292763996)]);
-                                var existingSerNo = DataHelper.aqke(deletedRow[StringResolver.sen(-1292338307)]);
+                                var existingCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292764032)]);
+                                var existingSubCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292763996)]);
+                                var existingSerNo = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292338307)]);
                                 // The detailed mode also needs the stored serial-number column of
                                 // the removed line.
                                 PricingCalculator.sew(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
@@ -1424,7 +1424,7 @@ public sealed partial class CostingForm : XtraForm
 
                             if (!isImport)
                             {
-                                DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 20);
+                                DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 20);
                             }
 
                             hasDeleted = true;
@@ -1439,67 +1439,67 @@ public sealed partial class CostingForm : XtraForm
 
                     foreach (DataRow line in lines.Rows)
                     {
-                        var serialNo = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                        var serialNo = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
                         // The row-state column decides one of four paths. One value means the row
                         // was edited, another means it was added, a third means it was marked
                         // deleted, and any other value is treated as unchanged. The three compare
                         // values must match what the grid writes into that column, or rows
                         // silently fall into the unchanged path.
-                        if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                        if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                         {
-                            existingRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), serialNo);
+                            existingRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), serialNo);
 
-                            DataHelper.aqkc(line[StringResolver.sen(-1292202913)]);
-                            var oldCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292764032)]);
-                            var newCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var oldSubCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292763996)]);
-                            var newSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var oldQty = DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]);
-                            var newQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var oldPrice = DataHelper.aqke(existingRow[StringResolver.sen(-1292534219)]);
-                            var lineAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var lineChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                            var newPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            DataHelper.ToText(line[StringResolver.sen(-1292202913)]);
+                            var oldCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292764032)]);
+                            var newCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var oldSubCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292763996)]);
+                            var newSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var oldQty = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]);
+                            var newQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var oldPrice = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292534219)]);
+                            var lineAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var lineChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                            var newPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                             updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
                             updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
                             updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
                             updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
                             updateBatch.mdv(StringResolver.sen(-1292534219), newPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                            if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                            if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
                                 updateBatch.mdv(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
                             updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
 
@@ -1522,14 +1522,14 @@ public sealed partial class CostingForm : XtraForm
 
                                     if (lineChannel.Equals(StringResolver.sen(-1292826732)))
                                     {
-                                        PricingCalculator.sew(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
+                                        PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
                                     }
                                 }
                                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
                                 {
                                     // The detailed mode also reads the stored serial-number column
                                     // of the edited line.
-                                    var oldSerNo = DataHelper.aqke(existingRow[StringResolver.sen(-1292338307)]);
+                                    var oldSerNo = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
                                     PricingCalculator.sew(serialNo, documentNo, newCode, lineAppCode, branchCode, oldQty, oldSubCode, oldSerNo, categoryCombo.EditValue.ToString(), newQty, newSubCode, ref updateBatch);
                                 }
 
@@ -1538,60 +1538,60 @@ public sealed partial class CostingForm : XtraForm
 
                             hasModified = true;
                         }
-                        else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                        else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                         {
-                            var addedCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var addedSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var addedQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var addedAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var addedChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                            var addedCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var addedSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var addedQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var addedAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var addedChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
                             // Added rows get the document number as a prefix on their serial, as
                             // in the add path. Modified and unchanged rows keep the serial already
                             // stored in the grid, which already carries that prefix. For example,
                             // document "R100" with grid serial "3" becomes "R1003".
-                            var addedSerial = documentNo + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                            var addedSerial = documentNo + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                            var addedPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var addedPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                             updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
                             updateBatch.mdv(StringResolver.sen(-1292813052), addedSerial);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                             updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
                             updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
                             updateBatch.mdv(StringResolver.sen(-1292534219), addedPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                            if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                            if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
                                 updateBatch.mdv(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
                             updateBatch.mdx();
 
@@ -1601,7 +1601,7 @@ public sealed partial class CostingForm : XtraForm
 
                                 if (addedChannel.Equals(StringResolver.sen(-1292826732)))
                                 {
-                                    PricingCalculator.sew(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
+                                    PricingCalculator.sew(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
                                 }
                             }
                             else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
@@ -1611,18 +1611,18 @@ public sealed partial class CostingForm : XtraForm
 
                             needsSave = true;
                         }
-                        else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                        else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                         {
                             needsSave = true;
-                            var deletedCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var deletedSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var deletedQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var deletedAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var deletedChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                            var deletedCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var deletedSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var deletedQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var deletedAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var deletedChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
-                            var deletedSerial = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                            var deletedSerial = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                            var deletedPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var deletedPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                             // For a row marked deleted in the grid, only the channel-class posting
                             // is rewritten. There is no line delete and no stock call here. The
@@ -1638,23 +1638,23 @@ public sealed partial class CostingForm : XtraForm
                             // Unchanged rows rewrite only their document number (which follows a
                             // renumbered header) and line number by serial. The stored row is
                             // looked up so that old values can drive a category move.
-                            var prevRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), serialNo);
+                            var prevRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), serialNo);
 
-                            var prevCode = DataHelper.aqkc(prevRow[StringResolver.sen(-1292764032)]);
-                            DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var prevSubCode = DataHelper.aqkc(prevRow[StringResolver.sen(-1292763996)]);
-                            var curSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var prevQty = DataHelper.aqke(prevRow[StringResolver.sen(-1292803198)]);
-                            var curQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var curAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var curChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                            var prevPrice = DataHelper.aqke(prevRow[StringResolver.sen(-1292534219)]);
-                            var curPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var prevCode = DataHelper.ToText(prevRow[StringResolver.sen(-1292764032)]);
+                            DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var prevSubCode = DataHelper.ToText(prevRow[StringResolver.sen(-1292763996)]);
+                            var curSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var prevQty = DataHelper.ToDecimal(prevRow[StringResolver.sen(-1292803198)]);
+                            var curQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var curAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var curChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                            var prevPrice = DataHelper.ToDecimal(prevRow[StringResolver.sen(-1292534219)]);
+                            var curPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                             updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
                             updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
                             updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                             updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
                             updateBatch.mdx();
 
@@ -1686,7 +1686,7 @@ public sealed partial class CostingForm : XtraForm
                             {
                                 if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                                 {
-                                    PricingCalculator.sew(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
+                                    PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
                                 }
 
                                 needsSave = true;
@@ -1697,7 +1697,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (!isImport)
                         {
-                            DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                            DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
                         }
                     }
                 }
@@ -1757,7 +1757,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!isImport)
                 {
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
 
                 // All journal lines of the old document number are cleared here. The block below
@@ -1890,7 +1890,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
                     }
 
                     if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
@@ -1937,12 +1937,12 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
 
                     if (!isImport)
                     {
-                        DataHelper.aqjo(100);
+                        DataHelper.SetProgress(100);
                     }
 
                     result = 0;

@@ -13,7 +13,4 @@ internal sealed partial class DataHelper
             "user", AccessChecker.AccessLevel2 ?? string.Empty, "station", GetMachineName());
         return row != null && ToDecimal(row["held"]) > 0m;
     }
-
-    public static bool aqjk() { return HasOpenDocuments(); }
-    public static bool aqjq() { return HasOpenDocuments(); }
 }

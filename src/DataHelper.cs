@@ -81,8 +81,6 @@ internal sealed partial class DataHelper
         }
         return value.ToString();
     }
-
-    public static string aqkc(object value) { return ToText(value); }
     public static string ToStr(object value) { return ToText(value); }
     public static string ReadString(object value) { return ToText(value); }
     public static string AsString(object value) { return ToText(value); }
@@ -115,8 +113,6 @@ internal sealed partial class DataHelper
         }
         throw new FormatException(text);
     }
-
-    public static decimal aqke(object value) { return ToDecimal(value); }
     public static decimal ToDec(object value) { return ToDecimal(value); }
     public static decimal ReadDecimal(object value) { return ToDecimal(value); }
     public static decimal AsDecimal(object value) { return ToDecimal(value); }
@@ -126,8 +122,6 @@ internal sealed partial class DataHelper
     {
         return Convert.ToInt32(ToLong(value));
     }
-
-    public static int aqkf(object value) { return ToInt(value); }
     public static int ToInt32(object value) { return ToInt(value); }
     public static int ToInteger(object value) { return ToInt(value); }
     public static int ReadInt(object value) { return ToInt(value); }
@@ -178,8 +172,6 @@ internal sealed partial class DataHelper
         }
         return ToDecimal(text) != 0m;
     }
-
-    public static bool aqki(object value) { return ToBool(value); }
     public static bool ToBoolean(object value) { return ToBool(value); }
     public static bool ReadNullableValue(object value) { return ToBool(value); }
 
@@ -192,8 +184,6 @@ internal sealed partial class DataHelper
         }
         return ToBool(value);
     }
-
-    public static bool? aqkj(object value) { return ToNullableBool(value); }
     public static bool? ToNullableFlag(object value) { return ToNullableBool(value); }
     public static bool? HasValue(object value) { return ToNullableBool(value); }
 
@@ -232,18 +222,13 @@ internal sealed partial class DataHelper
         }
         return Convert.ToDateTime(value, CultureInfo.CurrentCulture);
     }
-
-    public static DateTime aqkb(object value) { return ToDateTime(value); }
     public static DateTime ToDate(object value, DateTime fallback) { return ToDateTime(value, fallback); }
-    public static DateTime ajtk(object value, DateTime fallback) { return ToDateTime(value, fallback); }
 
     /// <summary>A cell value as a value for the database: null becomes DBNull, anything else stays.</summary>
     public static object ToDbValue(object value)
     {
         return value ?? DBNull.Value;
     }
-
-    public static object ajtk(object value) { return ToDbValue(value); }
     public static object ToDate(object value) { return ToDbValue(value); }
     public static object ToDbDate(object value) { return ToDbValue(value); }
     public static object ToDateValue(object value) { return ToDbValue(value); }
@@ -264,8 +249,6 @@ internal sealed partial class DataHelper
         }
         return digits.ToString();
     }
-
-    public static string aqjn(string text) { return ExtractNumber(text); }
     public static string GetDigits(string text) { return ExtractNumber(text); }
     public static string ToNumericText(string text) { return ExtractNumber(text); }
 
@@ -319,7 +302,6 @@ internal sealed partial class DataHelper
     public static string GetOperator() { return GetMachineName(); }
     public static string GetUserCode() { return GetMachineName(); }
     public static string GetUserNo() { return GetMachineName(); }
-    public static string ajtl() { return GetMachineName(); }
     public static string CurrentUserId() { return GetMachineName(); }
 
     /// <summary>
@@ -483,8 +465,6 @@ internal sealed partial class DataHelper
             }
         });
     }
-
-    public static void ajtm(string text) { SetStatus(text); }
     public static void SetStatusText(string text) { SetStatus(text); }
     public static void ShowStatus(string text) { SetStatus(text); }
     public static void ShowHint(string text) { SetStatus(text); }
@@ -514,8 +494,6 @@ internal sealed partial class DataHelper
             }
         });
     }
-
-    public static void aqjp() { BeginWait(); }
     public static void ShowWaitCursor() { BeginWait(); }
     public static void ShowWait() { BeginWait(); }
     public static void ShowWaitForm() { BeginWait(); }
@@ -536,8 +514,6 @@ internal sealed partial class DataHelper
             }
         });
     }
-
-    public static void ajtm() { EndWait(); }
     public static void HideWaitCursor() { EndWait(); }
     public static void HideWait() { EndWait(); }
     public static void CloseWaitForm() { EndWait(); }
@@ -557,8 +533,6 @@ internal sealed partial class DataHelper
             }
         });
     }
-
-    public static void aqjo(int percent) { SetProgress(percent); }
     public static void ShowProgress(int percent) { SetProgress(percent); }
 
     /// <summary>
@@ -575,8 +549,6 @@ internal sealed partial class DataHelper
         }
         SetProgress(percent);
     }
-
-    public static void ajtk(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
     public static void ReportProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
     public static void StepProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
     public static void ShowProgress(decimal total, int done, int start, int span) { UpdateProgress(total, done, start, span); }
@@ -634,7 +606,6 @@ internal sealed partial class DataHelper
     public static bool ActivateOpenForm(Form form, Form mdiParent, bool sameCaption, bool activate) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, null); }
     public static bool ActivateOpenForm(Form form, Form mdiParent, bool sameCaption, bool activate, string key) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, key); }
     public static bool ajtk(Form form, Form mdiParent, bool sameCaption, bool activate) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, null); }
-    public static bool ajtk(Form form, Form mdiParent, bool sameCaption, bool activate, string key) { return IsAlreadyOpen(form, mdiParent, sameCaption, activate, key); }
     public static bool ajtk(Form form, Form mdiParent) { return IsAlreadyOpen(form, mdiParent, false, true, null); }
 
     /// <summary>
@@ -653,7 +624,6 @@ internal sealed partial class DataHelper
 
     public static void SetFormInfo(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void SetFormCaption(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
-    public static void ajtk(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
     public static void ReadDateTime(Form form, int state, string stateTitle, string windowName, string number) { SetFormTitle(form, state, stateTitle, windowName, number); }
 
     // ---------------------------------------------------------------- grids and editors
@@ -689,26 +659,19 @@ internal sealed partial class DataHelper
 
     /// <summary>An amount column (price, total, debit, credit): the amount decimals.</summary>
     public static void FormatAmountColumn(GridColumn column) { FormatNumbers(column, AppSettings.DecimalPlaces); }
-    public static void ajtn(GridColumn column) { FormatAmountColumn(column); }
-    public static void ajtm(GridColumn column) { FormatAmountColumn(column); }
     public static void ApplyNumberFormat(GridColumn column) { FormatAmountColumn(column); }
     public static void FormatNumberColumn(GridColumn column) { FormatAmountColumn(column); }
     public static void InitializeColCurrency(GridColumn column) { FormatAmountColumn(column); }
 
     /// <summary>A quantity column: the quantity decimals.</summary>
     public static void FormatQuantityColumn(GridColumn column) { FormatNumbers(column, AppSettings.QuantityDecimals); }
-    public static void ajtp(GridColumn column) { FormatQuantityColumn(column); }
     public static void InitializeColNumbering(GridColumn column) { FormatQuantityColumn(column); }
 
     /// <summary>A rate column (exchange or tax rate, discount percent): the amount decimals.</summary>
     public static void FormatRateColumn(GridColumn column) { FormatNumbers(column, AppSettings.DecimalPlaces); }
-    public static void ajto(GridColumn column) { FormatRateColumn(column); }
-    public static void ajtl(GridColumn column) { FormatRateColumn(column); }
 
     /// <summary>An amount cell editor.</summary>
     public static void FormatAmountItem(RepositoryItemTextEdit editor) { FormatNumbers(editor, AppSettings.DecimalPlaces); }
-    public static void ajtn(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
-    public static void ajtm(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
     public static void FormatAmountEditor(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
     public static void FormatNumberEditor(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
     public static void InitializeReposStyles_Pengurang(RepositoryItemTextEdit editor) { FormatAmountItem(editor); }
@@ -721,8 +684,6 @@ internal sealed partial class DataHelper
 
     /// <summary>A rate cell editor.</summary>
     public static void FormatRateItem(RepositoryItemTextEdit editor) { FormatNumbers(editor, AppSettings.DecimalPlaces); }
-    public static void ajto(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
-    public static void ajtp(RepositoryItemTextEdit editor) { FormatRateItem(editor); }
 
     /// <summary>
     /// An amount box. The flag is not read-only: the forms pass true for boxes typed into
@@ -733,8 +694,6 @@ internal sealed partial class DataHelper
     {
         FormatNumbers(edit.Properties, AppSettings.DecimalPlaces);
     }
-
-    public static void ajtk(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
     public static void ReadDateTime(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
     public static void StyleNumberBox(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
     public static void SetNumericFormat(TextEdit edit, bool flag) { FormatAmountEdit(edit, flag); }
@@ -746,14 +705,10 @@ internal sealed partial class DataHelper
         FormatNumbers(edit.Properties, AppSettings.QuantityDecimals);
         edit.Properties.ReadOnly = readOnly;
     }
-
-    public static void ajtl(TextEdit edit, bool readOnly) { FormatQuantityEdit(edit, readOnly); }
-    public static void ajtl(RepositoryItemTextEdit editor) { FormatQuantityItem(editor); }
     public static void CurrentUserId(TextEdit edit, bool readOnly) { FormatQuantityEdit(edit, readOnly); }
 
     /// <summary>A rate box (exchange rate, discount percent).</summary>
     public static void FormatRateEdit(TextEdit edit) { FormatNumbers(edit.Properties, AppSettings.DecimalPlaces); }
-    public static void ajto(TextEdit edit) { FormatRateEdit(edit); }
     public static void FormatNumberBox(TextEdit edit) { FormatRateEdit(edit); }
 
     /// <summary>
@@ -767,8 +722,6 @@ internal sealed partial class DataHelper
         column.OptionsFilter.AllowFilter = false;
         column.OptionsFilter.AllowAutoFilter = false;
     }
-
-    public static void ajtq(GridColumn column) { ApplyColumnStyle(column); }
     public static void StyleColumn(GridColumn column) { ApplyColumnStyle(column); }
 
     /// <summary>The common look of a list grid: no group panel, no highlighted cell in the focused row.</summary>
@@ -779,7 +732,6 @@ internal sealed partial class DataHelper
     }
 
     public static void StyleGrid(GridView view) { ApplyGridStyle(view); }
-    public static void ajtl(GridView view) { ApplyGridStyle(view); }
     public static void CurrentUserId(GridView view) { ApplyGridStyle(view); }
 
     /// <summary>
@@ -807,7 +759,6 @@ internal sealed partial class DataHelper
     }
 
     public static GridColumn AddColumn(GridView view, string caption, string fieldName, string name, int width, bool editable, string format, bool visible, int visibleIndex) { return AddGridColumn(view, caption, fieldName, name, width, editable, format, visible, visibleIndex); }
-    public static GridColumn ajtk(GridView view, string caption, string fieldName, string name, int width, bool editable, string format, bool visible, int visibleIndex) { return AddGridColumn(view, caption, fieldName, name, width, editable, format, visible, visibleIndex); }
 
     /// <summary>A command button's look: the hand cursor over it.</summary>
     public static void StyleControl(SimpleButton button)
@@ -816,7 +767,6 @@ internal sealed partial class DataHelper
     }
 
     public static void ApplyStyle(SimpleButton button) { StyleControl(button); }
-    public static void ajtk(SimpleButton button) { StyleControl(button); }
     public static void ReadDateTime(SimpleButton button) { StyleControl(button); }
 
     /// <summary>A button bar's look: a panel without a border.</summary>
@@ -826,7 +776,6 @@ internal sealed partial class DataHelper
     }
 
     public static void ApplyStyle(PanelControl panel) { StyleControl(panel); }
-    public static void ajtk(PanelControl panel) { StyleControl(panel); }
     public static void ReadDateTime(PanelControl panel) { StyleControl(panel); }
 
     /// <summary>A date box that shows a set date: read-only.</summary>
@@ -835,15 +784,11 @@ internal sealed partial class DataHelper
         edit.Properties.ReadOnly = true;
     }
 
-    public static void ajtk(DateEdit edit) { StyleControl(edit); }
-
     /// <summary>A date box the user picks the date in: editable.</summary>
     public static void StyleEditableControl(DateEdit edit)
     {
         edit.Properties.ReadOnly = false;
     }
-
-    public static void ajtl(DateEdit edit) { StyleEditableControl(edit); }
     public static void CurrentUserId(DateEdit edit) { StyleEditableControl(edit); }
 
     /// <summary>A date box showing date and time (the forms' date-time format).</summary>
@@ -901,8 +846,6 @@ internal sealed partial class DataHelper
             next.Focus();
         }
     }
-
-    public static void ajtk(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
     public static void HandleGridShortcut(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
     public static void HandleNavigationKey(Keys key, Control previous, Control next) { MoveFocus(key, previous, next); }
 
@@ -966,7 +909,6 @@ internal sealed partial class DataHelper
     }
 
     public static void Renumber(DataTable table) { RenumberRows(table); }
-    public static void aqju(DataTable table) { RenumberRows(table); }
     public static void RefreshTable(DataTable table) { RenumberRows(table); }
     public static void UpdateTable(DataTable table) { RenumberRows(table); }
     public static void AcceptChanges(DataTable table) { RenumberRows(table); }
@@ -988,8 +930,6 @@ internal sealed partial class DataHelper
         }
         return max;
     }
-
-    public static int aqjt(DataTable table) { return MaxLineNumber(table); }
     public static int CountRows(DataTable table) { return MaxLineNumber(table); }
     public static int CountLines(DataTable table) { return MaxLineNumber(table); }
     public static int GetMaxSequence(DataTable table) { return MaxLineNumber(table); }
@@ -1019,8 +959,6 @@ internal sealed partial class DataHelper
         }
         return false;
     }
-
-    public static bool ajtk(DataTable table) { return HasChangedLines(table); }
     public static bool HasLinkedRows(DataTable table) { return HasChangedLines(table); }
     public static bool HasStockLines(DataTable table) { return HasChangedLines(table); }
     public static bool HasSerialItems(DataTable table) { return HasChangedLines(table); }
@@ -1033,8 +971,6 @@ internal sealed partial class DataHelper
         int index = FindRowIndex(table, column, value);
         return index < 0 ? null : table.Rows[index];
     }
-
-    public static DataRow aqjw(DataTable table, string column, string value) { return FindRow(table, column, value); }
 
     /// <summary>The index of the first row whose column holds the value (compared as text), or -1.</summary>
     public static int FindRowIndex(DataTable table, string column, string value)
@@ -1051,8 +987,6 @@ internal sealed partial class DataHelper
         }
         return -1;
     }
-
-    public static int ajtl(DataTable table, string column, string value) { return FindRowIndex(table, column, value); }
     public static int IndexOf(DataTable table, string column, string value) { return FindRowIndex(table, column, value); }
 
     /// <summary>Whether a row's column holds the value (compared as text).</summary>
@@ -1060,8 +994,6 @@ internal sealed partial class DataHelper
     {
         return FindRowIndex(table, column, value) >= 0;
     }
-
-    public static bool aqjx(DataTable table, string column, string value) { return ContainsValue(table, column, value); }
 
     /// <summary>How many rows hold the value in the column (compared as text).</summary>
     public static int CountMatches(DataTable table, string column, string value)
@@ -1082,7 +1014,6 @@ internal sealed partial class DataHelper
 
     public static int GetItemRowCount(DataTable table, string column, string value) { return CountMatches(table, column, value); }
     public static int CurrentUserId(DataTable table, string column, string value) { return CountMatches(table, column, value); }
-    public static int ajtk(DataTable table, string column, string value) { return CountMatches(table, column, value); }
 
     /// <summary>Whether a row holds both values, each in its column (compared as text).</summary>
     public static bool aqjz(DataTable table, string firstColumn, string secondColumn, string firstValue, string secondValue)
@@ -1119,8 +1050,6 @@ internal sealed partial class DataHelper
         }
         return -1;
     }
-
-    public static int ajtk(DataTable table, string firstColumn, string secondColumn, string thirdColumn, string firstValue, string secondValue, string thirdValue) { return FindRow(table, firstColumn, secondColumn, thirdColumn, firstValue, secondValue, thirdValue); }
 
     /// <summary>Removes the first row whose column holds the value (compared as text), if any.</summary>
     public static void RemoveFirstMatch(DataTable table, string column, string value)

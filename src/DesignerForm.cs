@@ -80,8 +80,8 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
         if (dt.Rows.Count > 0)
         {
             DataRow r = dt.Rows[0];
-            txtCode.EditValue =DataHelper.aqkc(r["partner_type"]);
-            txtName.EditValue =DataHelper.aqkc(r["description"]);
+            txtCode.EditValue =DataHelper.ToText(r["partner_type"]);
+            txtName.EditValue =DataHelper.ToText(r["description"]);
                 
         }
     }
@@ -126,7 +126,7 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
             {
                 // The audit entry is written before the grid refresh and the success message, so
                 // it is recorded even if the user then closes the dialog.
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
                 refreshGrid();
                 MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully",  txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // In add mode the dialog stays open and is emptied for the next entry, with the
@@ -160,7 +160,7 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
 
             if (sqlResult == 0)
             {
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
                 refreshGrid();
                 MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully", txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // After a successful update, later saves in the same dialog must target the row

@@ -178,9 +178,9 @@ public sealed class DetailForm2 : XtraForm
         {
             foreach (DataRow chosenRow in this.chosenTable.Rows)
             {
-                if (this.documentKey.Equals(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292813052)])))
+                if (this.documentKey.Equals(DataHelper.ToText(chosenRow[StringResolver.sen(-1292813052)])))
                 {
-                    this.chosenListBox.Items.Add(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292149093)]));
+                    this.chosenListBox.Items.Add(DataHelper.ToText(chosenRow[StringResolver.sen(-1292149093)]));
                 }
             }
         }
@@ -188,27 +188,27 @@ public sealed class DetailForm2 : XtraForm
         {
             foreach (DataRow chosenRow in this.chosenTable.Rows)
             {
-                if (this.alternateKey.Equals(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292234194)])))
+                if (this.alternateKey.Equals(DataHelper.ToText(chosenRow[StringResolver.sen(-1292234194)])))
                 {
-                    this.chosenListBox.Items.Add(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292149093)]));
+                    this.chosenListBox.Items.Add(DataHelper.ToText(chosenRow[StringResolver.sen(-1292149093)]));
                 }
             }
         }
         foreach (DataRow availableRow in this.availableTable.Rows)
         {
-            itemValue = DataHelper.aqkc(availableRow[StringResolver.sen(-1292149093)]);
+            itemValue = DataHelper.ToText(availableRow[StringResolver.sen(-1292149093)]);
             // With a secondary key, a row that matches the item code also has to pass the
             // secondary-key or item-kind tests below. Without one, the item code alone is enough.
             if (!this.secondaryKey.Equals(string.Empty))
             {
                 string rowSecondaryKey;
                 string rowKind;
-                string rowFilter = DataHelper.aqkc(availableRow[StringResolver.sen(-1292193831)]);
-                rowSecondaryKey = DataHelper.aqkc(availableRow[StringResolver.sen(-1292194248)]);
-                rowKind = DataHelper.aqkc(availableRow[StringResolver.sen(-1292193834)]);
-                if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])))
+                string rowFilter = DataHelper.ToText(availableRow[StringResolver.sen(-1292193831)]);
+                rowSecondaryKey = DataHelper.ToText(availableRow[StringResolver.sen(-1292194248)]);
+                rowKind = DataHelper.ToText(availableRow[StringResolver.sen(-1292193834)]);
+                if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])))
                 {
-                    if (this.secondaryKey.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292149384)])))
+                    if (this.secondaryKey.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292149384)])))
                     {
                         this.availableListBox.Items.Add(itemValue);
                     }
@@ -225,13 +225,13 @@ public sealed class DetailForm2 : XtraForm
                             this.availableListBox.Items.Add(itemValue);
                         }
                     }
-                    else if ((this.itemKind.Equals(StringResolver.sen(-1292814144)) || this.itemKind.Equals(StringResolver.sen(-1292761415))) && (DataHelper.ajtk(this.availableTable, StringResolver.sen(-1292149093), itemValue) == 1))
+                    else if ((this.itemKind.Equals(StringResolver.sen(-1292814144)) || this.itemKind.Equals(StringResolver.sen(-1292761415))) && (DataHelper.CountMatches(this.availableTable, StringResolver.sen(-1292149093), itemValue) == 1))
                     {
                         this.availableListBox.Items.Add(itemValue);
                     }
                 }
             }
-            else if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])))
+            else if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])))
             {
                 this.availableListBox.Items.Add(itemValue);
             }
@@ -321,9 +321,9 @@ public sealed class DetailForm2 : XtraForm
                     // from the last one.
                     foreach (DataRow availableRow in this.availableTable.Rows)
                     {
-                        if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])) && this.chosenListBox.Items[index].ToString().Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292149093)])))
+                        if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])) && this.chosenListBox.Items[index].ToString().Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292149093)])))
                         {
-                            price = DataHelper.aqke(availableRow[StringResolver.sen(-1292764141)]);
+                            price = DataHelper.ToDecimal(availableRow[StringResolver.sen(-1292764141)]);
                         }
                     }
                     newRow = this.chosenTable.NewRow();

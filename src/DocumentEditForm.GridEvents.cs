@@ -233,7 +233,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// entryState is cleared once its values are copied, so a later code change cannot
 			// reuse a stale lookup.
 			entryState.jmp();
-			lineNumber = DataHelper.aqjt(lineRows);
+			lineNumber = DataHelper.MaxLineNumber(lineRows);
 			// New lines default to a quantity of 1; if the row already holds a quantity, the read
 			// below replaces it.
 			quantity = 1m;
@@ -762,7 +762,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// edit is rejected.
 			foreach (DataRow historyRow in historyRows.Rows)
 			{
-				if (DataHelper.aqkc(historyRow[StringResolver.sen(-1292813052)]).Equals(lineKey) && !DataHelper.aqkc(historyRow[StringResolver.sen(-1292149093)]).Equals(string.Empty))
+				if (DataHelper.ToText(historyRow[StringResolver.sen(-1292813052)]).Equals(lineKey) && !DataHelper.ToText(historyRow[StringResolver.sen(-1292149093)]).Equals(string.Empty))
 				{
 					MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					System.Windows.Forms.SendKeys.Send(StringResolver.sen(-1292794871));

@@ -30,19 +30,19 @@ public sealed partial class DocumentEditForm : XtraForm
         {
             // Only lines whose value in this column equals the given marker are checked against
             // history. Every other line is skipped no matter what its quantity is.
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
-                int quantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                historyCount = CountHistoryRows(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-                factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                int quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                historyCount = CountHistoryRows(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+                factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
                 // Each line must have exactly quantity × factor history rows. Convert.ToInt32
                 // rounds the factor to the nearest integer first, so quantity 3 with factor 2.4
                 // expects 6 rows, and factor 2.5 rounds to even (2) and also expects 6.
                 if (quantity * Convert.ToInt32(factor) != historyCount)
                 {
-                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     errorCount++;
                 }
             }
@@ -72,7 +72,7 @@ public sealed partial class DocumentEditForm : XtraForm
         int count = 0;
         foreach (object item in historyRows.Rows)
         {
-            if (DataHelper.aqkc(((DataRow)item)[StringResolver.sen(-1292813052)]).Equals(lineKey)) { count++; }
+            if (DataHelper.ToText(((DataRow)item)[StringResolver.sen(-1292813052)]).Equals(lineKey)) { count++; }
         }
         return count;
     }
@@ -100,7 +100,7 @@ public sealed partial class DocumentEditForm : XtraForm
         // When several rows come back, the last one wins. Row order therefore decides the result.
         foreach (object item in table.Rows)
         {
-            amount = DataHelper.aqke(((DataRow)item)[StringResolver.sen(-1292878778)]);
+            amount = DataHelper.ToDecimal(((DataRow)item)[StringResolver.sen(-1292878778)]);
         }
         return amount;
     }
@@ -120,7 +120,7 @@ public sealed partial class DocumentEditForm : XtraForm
 
         foreach (object item in table.Rows)
         {
-            amount = DataHelper.aqke(((DataRow)item)[StringResolver.sen(-1292878778)]);
+            amount = DataHelper.ToDecimal(((DataRow)item)[StringResolver.sen(-1292878778)]);
         }
 
         return amount;
@@ -155,11 +155,11 @@ public sealed partial class DocumentEditForm : XtraForm
         if (batch.mdu(ref table) > 0) { return; }
         foreach (DataRow row in table.Rows)
         {
-            amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+            amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Each amount is rounded away from zero to the configured number of decimals before
             // posting. With 2 decimals, 1.005 becomes 1.01 and -1.005 becomes -1.01.
             amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            account = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            account = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // Under the rounding cost basis, this posting type ignores the account read from the
             // row and uses the default account for the current account type.
             if (AppSettings.ajsw == AppSettings.CostBasis.Rounding && postingType.Equals(StringResolver.sen(-1292817345))) { account = DefaultOptions.aeym(AccountTypes.acez(accountType)); }
@@ -195,51 +195,51 @@ public sealed partial class DocumentEditForm : XtraForm
         LoadNewRecord();
         if (header != null && 0 < header.Rows.Count)
         {
-            referenceEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292813033)]);
-            codePrefixEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292803106)]);
+            referenceEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292813033)]);
+            codePrefixEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292803106)]);
             // The same column fills both originalCode and categoryEdit. originalCode keeps the
             // loaded value, and stock reversal later uses it even if the user changes the
             // category.
-            originalCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292199449)]);
-            categoryEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292199449)]);
-            dateEdit.EditValue = DataHelper.ajtk(header.Rows[0][StringResolver.sen(-1292807496)]);
-            categoryLookup.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292803160)]);
-            codeEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203923)]);
-            rateCombo.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292795280)]);
-            exchangeRateEdit.EditValue = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292803073)]);
-            noteEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292807592)]);
-            rateEdit.EditValue = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292782082)]);
-            projectCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203566)]);
+            originalCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292199449)]);
+            categoryEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292199449)]);
+            dateEdit.EditValue = DataHelper.ToDbValue(header.Rows[0][StringResolver.sen(-1292807496)]);
+            categoryLookup.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292803160)]);
+            codeEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203923)]);
+            rateCombo.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292795280)]);
+            exchangeRateEdit.EditValue = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292803073)]);
+            noteEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292807592)]);
+            rateEdit.EditValue = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292782082)]);
+            projectCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203566)]);
 
-            costCenter = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203551)]);
-            department = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203535)]);
+            costCenter = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203551)]);
+            department = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203535)]);
 
-            branch = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203635)]);
-            region = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203619)]);
-            owner = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292512559)]);
-            memo = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203605)]);
-            remark = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292209663)]);
+            branch = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203635)]);
+            region = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203619)]);
+            owner = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292512559)]);
+            memo = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203605)]);
+            remark = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292209663)]);
 
             // When the nullable column has a value, its lower-case text is used. Otherwise the
             // value falls back to a second column.
-            if (DataHelper.aqkj(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
             {
-                string text = DataHelper.aqki(header.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                string text = DataHelper.ToBool(header.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                 unitName = text.ToLower();
             }
             else
             {
-                unitName = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292209400)]);
+                unitName = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292209400)]);
             }
-            adjustmentEdit.EditValue = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292745119)]);
+            adjustmentEdit.EditValue = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292745119)]);
 
-            balance = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292153344)]);
+            balance = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292153344)]);
             // originalBalance keeps the stored balance before the value computed from the current
             // code is added to it.
             originalBalance = balance;
             balance = calculator.appl(codeEdit.Text) + balance;
 
-            lineAmount = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292203705)]);
+            lineAmount = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292203705)]);
 
             // Lines are loaded before the mode becomes Update, so the grid is filled while the
             // form is still in its previous state.
@@ -250,8 +250,8 @@ public sealed partial class DocumentEditForm : XtraForm
             ApplyModeState();
 
             decimal paidAmount, settledAmount;
-            paidAmount = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292511947)]);
-            settledAmount = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292512573)]);
+            paidAmount = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292511947)]);
+            settledAmount = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292512573)]);
 
             // Once anything has been paid or settled against the document, the category, currency,
             // rate and submit button are locked.
@@ -299,8 +299,8 @@ public sealed partial class DocumentEditForm : XtraForm
                 DataRow row = lineRows.NewRow();
                 // Each line key is parsed into a number so that maxLineNumber ends as the highest
                 // existing key. New lines can then be numbered above it.
-                lineNumber = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)])));
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                lineNumber = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)])));
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 // The line state marker depends on whether the document is a return.
                 if (!isReturn)
                 {
@@ -310,32 +310,32 @@ public sealed partial class DocumentEditForm : XtraForm
                 {
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
                 }
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(table.Rows[index][StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292202819)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202819)]);
-                row[StringResolver.sen(-1292006287)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292006287)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292874886)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292874886)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292875567)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]);
-                row[StringResolver.sen(-1292202913)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292202913)]);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(table.Rows[index][StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202819)]);
+                row[StringResolver.sen(-1292006287)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292006287)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292874886)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292875567)]);
+                row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292202913)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292825454)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826732);
 
                 // Tax is recomputed from the stored amount and rate rather than read from the row,
                 // so a stored tax value that differs is replaced.
-                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]), null);
+                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292875567)]), null);
 
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(table.Rows[index][StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(table.Rows[index][StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292660283)]);
                 lineRows.Rows.Add(row);
                 if (lineNumber > maxLineNumber) { maxLineNumber = lineNumber; }
             }
@@ -355,16 +355,16 @@ public sealed partial class DocumentEditForm : XtraForm
         if (database.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
         if (table != null && 0 < table.Rows.Count)
         {
-            categoryLookup.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
-            rateCombo.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292795280)]);
-            exchangeRateEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
-            categoryEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292199483)]);
-            noteEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
-            rateEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292782082)]);
-            adjustmentEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292745119)]);
+            categoryLookup.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
+            rateCombo.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292795280)]);
+            exchangeRateEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
+            categoryEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292199483)]);
+            noteEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
+            rateEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292782082)]);
+            adjustmentEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292745119)]);
             // The source balance is read and then discarded. originalBalance takes the form's
             // current balance, not the source's.
-            DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292153344)]);
+            DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292153344)]);
             originalBalance = balance;
             LoadSourceLines(sourceId);
         }
@@ -383,47 +383,47 @@ public sealed partial class DocumentEditForm : XtraForm
             for (int index = 0; index < table.Rows.Count; index++)
             {
                 DataRow row = lineRows.NewRow();
-                string itemCode = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
+                string itemCode = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
                 // Copied lines get new keys built from the current prefix, the item code and a
                 // position starting at 1. The source line's own key is kept in a separate column.
                 string lineKey = StringResolver.sen(-1292815795) + codePrefixEdit.Text + itemCode + StringResolver.sen(-1292815795) + Convert.ToString(index + 1);
 
                 decimal price, quantity, discount;
-                price = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                quantity = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292190010)]);
-                discount = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292874886)]);
+                price = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                quantity = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292190010)]);
+                discount = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292874886)]);
 
                 row[StringResolver.sen(-1292813052)] = lineKey;
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(table.Rows[index][StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(table.Rows[index][StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
                 row[StringResolver.sen(-1292803198)] = quantity;
                 // Both quantity columns start at the source quantity. The source's original
                 // quantity goes into a third column.
                 row[StringResolver.sen(-1292202819)] = quantity;
-                row[StringResolver.sen(-1292006287)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292006287)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
                 row[StringResolver.sen(-1292764141)] = price;
                 row[StringResolver.sen(-1292874886)] = discount;
                 // Amount = (price − discount% × price) × quantity, rounded with banker's rounding
                 // (the Math.Round default). For example, price 100, discount 10 and quantity 3
                 // gives 270.
                 row[StringResolver.sen(-1292790349)] = Math.Round(((price - (discount / 100) * price) * quantity), AppSettings.ajll);
-                row[StringResolver.sen(-1292875567)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]);
-                row[StringResolver.sen(-1292202913)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292875567)]);
+                row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826780);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292825454)]);
                 // Tax is taken from the amount just recomputed for this line, not from the
                 // source's stored amount.
-                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(row[StringResolver.sen(-1292790349)]), DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292875567)]), null);
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(table.Rows[index][StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292875567)]), null);
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(table.Rows[index][StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292660283)]);
                 lineRows.Rows.Add(row);
                 // maxLineNumber is overwritten with the count of copied lines, not compared
                 // against any existing value.
@@ -453,8 +453,8 @@ public sealed partial class DocumentEditForm : XtraForm
         if (table == null) { return; }
         foreach (DataRow row in table.Rows)
         {
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
             // Each price is re-fetched for the item, unit, currency and exchange rate. Any manual
             // price on the line is overwritten.
             price = calculator.sey(itemCode, unit, rateCombo.Text, Convert.ToDecimal(exchangeRateEdit.EditValue));
@@ -462,7 +462,7 @@ public sealed partial class DocumentEditForm : XtraForm
             row[StringResolver.sen(-1292764141)] = price;
             // The amount formula matches the one used when copying lines. Tax columns are not
             // updated here.
-            row[StringResolver.sen(-1292790349)] = Math.Round((price - (DataHelper.aqke(row[StringResolver.sen(-1292874886)]) / 100) * price) * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((price - (DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100) * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
         }
 
@@ -481,13 +481,13 @@ public sealed partial class DocumentEditForm : XtraForm
         foreach (DataRow row in table.Rows)
         {
             row.BeginEdit();
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
             // Only this tax mode computes a per-item rate and tax. Every other mode, including
             // unrecognised text, sets both columns to 0.
             if (adjustmentEdit.Text.Equals(StringResolver.sen(-1292612818)))
             {
                 taxRate = calculator.sew(itemCode, out taxCode);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
                 taxAmount = calculator.sex(amount, taxRate, null);
                 row[StringResolver.sen(-1292875567)] = taxRate;
                 row[StringResolver.sen(-1292725084)] = taxAmount;
@@ -505,7 +505,7 @@ public sealed partial class DocumentEditForm : XtraForm
 
             // Lines marked as newly copied keep that marker. Every other line is marked as
             // changed.
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) { row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913); }
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) { row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913); }
             row.EndEdit();
         }
 
@@ -576,7 +576,7 @@ public sealed partial class DocumentEditForm : XtraForm
             }
         }
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (validator.pup(id, confirm) == 2) { return; }
         if (confirm)
         {
@@ -595,16 +595,16 @@ public sealed partial class DocumentEditForm : XtraForm
         // Load; nothing is written.
         if (editMode == DataHelper.EditMode.NewState)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
             editMode = DataHelper.EditMode.SuccessState;
             ApplyModeState();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         else if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.ProcessState)
         {
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
 
             string error = string.Empty;
 
@@ -614,7 +614,7 @@ public sealed partial class DocumentEditForm : XtraForm
             journal.aeyl(id, ref batch);
             calculator.sex(id, accountType, ref batch);
             ReverseStockPostings(id, ref batch);
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
             // Locked mode queues an extra offset posting after the reversals and before the
             // document commands.
@@ -626,7 +626,7 @@ public sealed partial class DocumentEditForm : XtraForm
             batch.mdu(BatchWriter.BatchOperation.Near, selectCommand);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
             batch.mdx();
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
             batch.mdu(BatchWriter.BatchOperation.Near, insertCommand);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
@@ -641,13 +641,13 @@ public sealed partial class DocumentEditForm : XtraForm
                 if (!suppressMessages)
                 {
                     // The audit entry is skipped when messages are suppressed.
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+                    AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
                 }
                 RefreshOpenViews();
                 if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
                 editMode = DataHelper.EditMode.SuccessState;
                 ApplyModeState();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -671,30 +671,30 @@ public sealed partial class DocumentEditForm : XtraForm
             // but still take the mode-specific step below.
             if (accountType.Equals(AccountTypes.accn) || accountType.Equals(AccountTypes.acco))
             {
-                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292190550)]), DataHelper.aqkc(row[StringResolver.sen(-1292460482)]), DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292190532)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), 0, ref batch);
+                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
             }
             else if (accountType.Equals(AccountTypes.acct) || accountType.Equals(AccountTypes.accu))
             {
-                calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292190550)]), DataHelper.aqkc(row[StringResolver.sen(-1292460482)]), DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292190532)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), 0, ref batch);
+                calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
             }
             if (AppSettings.ajsx == AppSettings.CalculationMode.Locked)
             {
                 // Locked mode posts the negated quantity against originalCode, the category as
                 // loaded, not the one currently chosen.
-                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), originalCode, DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), ((-1) * DataHelper.aqke(row[StringResolver.sen(-1292813691)])), DataHelper.aqke(row[StringResolver.sen(-1292534219)]), DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref batch);
+                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), originalCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ((-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)])), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
             {
                 // Net amount = stored amount minus its computed tax. For example, an amount of 110
                 // with tax 10 gives 100.
-                decimal netAmount = DataHelper.aqke(row[StringResolver.sen(-1292764389)]) - calculator.sew(DataHelper.aqke(row[StringResolver.sen(-1292764389)]), DataHelper.aqke(row[StringResolver.sen(-1292745129)]), null);
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292745063)]);
+                decimal netAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292745129)]), null);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292745063)]);
 
-                string serialKey = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                string batchKey = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string itemKey = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string storeKey = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
+                string serialKey = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                string batchKey = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string itemKey = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string storeKey = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 calculator.sew(serialKey, id, batchKey, storeKey, quantity, itemKey, netAmount, cost, ref batch);
             }
         }
@@ -704,10 +704,10 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void OnSaveClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string entryId = string.Empty;
         SaveEntry(true, out entryId);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnNewClick(object sender, EventArgs e)
@@ -736,9 +736,9 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void OnCommitClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         CommitEntry(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnCloseClick(object sender, EventArgs e)
@@ -788,7 +788,7 @@ public sealed partial class DocumentEditForm : XtraForm
             // History rows for the deleted line are removed along with the grid row, so quantity
             // validation stays consistent.
             Messages.vbf(historyRows, lineKey);
-            DataHelper.aqju((DataTable)gridControl.DataSource);
+            DataHelper.RenumberRows((DataTable)gridControl.DataSource);
             RecalculateTotals();
         }
     }

@@ -265,29 +265,29 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         this.formTracker.hjr();
         this.memoEdit.BackColor = this.BackColor;
         this.memoEdit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-        DataHelper.ajtk(this.topPanel);
-        DataHelper.ajtk(this.acceptButton);
-        DataHelper.ajtk(this.cancelButton);
-        DataHelper.ajtk(this.refreshButton);
-        DataHelper.ajtk(this.deleteButton);
-        DataHelper.ajtk(this.closeButton);
-        DataHelper.ajtk(this.printPreviewButton);
-        DataHelper.ajtl(this.gridView);
-        DataHelper.ajtq(this.codeColumn);
-        DataHelper.ajtq(this.editableColumn);
-        DataHelper.ajtq(this.unitColumn);
-        DataHelper.ajtq(this.noteColumn);
-        DataHelper.ajtq(this.priceColumn);
-        DataHelper.ajtq(this.amountColumn);
-        DataHelper.ajtq(this.vatColumn);
-        DataHelper.ajtq(this.costColumn);
-        DataHelper.ajtq(this.netColumn);
-        DataHelper.ajtq(this.statusColumn);
-        DataHelper.ajtq(this.remarkColumn);
-        DataHelper.ajtq(this.discountColumn);
-        DataHelper.ajtq(this.detailColumn);
-        DataHelper.ajtq(this.projectColumn);
-        DataHelper.ajtq(this.approvalColumn);
+        DataHelper.StyleControl(this.topPanel);
+        DataHelper.StyleControl(this.acceptButton);
+        DataHelper.StyleControl(this.cancelButton);
+        DataHelper.StyleControl(this.refreshButton);
+        DataHelper.StyleControl(this.deleteButton);
+        DataHelper.StyleControl(this.closeButton);
+        DataHelper.StyleControl(this.printPreviewButton);
+        DataHelper.ApplyGridStyle(this.gridView);
+        DataHelper.ApplyColumnStyle(this.codeColumn);
+        DataHelper.ApplyColumnStyle(this.editableColumn);
+        DataHelper.ApplyColumnStyle(this.unitColumn);
+        DataHelper.ApplyColumnStyle(this.noteColumn);
+        DataHelper.ApplyColumnStyle(this.priceColumn);
+        DataHelper.ApplyColumnStyle(this.amountColumn);
+        DataHelper.ApplyColumnStyle(this.vatColumn);
+        DataHelper.ApplyColumnStyle(this.costColumn);
+        DataHelper.ApplyColumnStyle(this.netColumn);
+        DataHelper.ApplyColumnStyle(this.statusColumn);
+        DataHelper.ApplyColumnStyle(this.remarkColumn);
+        DataHelper.ApplyColumnStyle(this.discountColumn);
+        DataHelper.ApplyColumnStyle(this.detailColumn);
+        DataHelper.ApplyColumnStyle(this.projectColumn);
+        DataHelper.ApplyColumnStyle(this.approvalColumn);
     }
     private void CreateTempTable()
     {
@@ -365,7 +365,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 detailButton.Enabled = false;
                 printPreviewButton.Enabled = false;
                 refreshButton.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, rb.sen(-1292006390), rb.sen(-1292006363), string.Empty);
+                DataHelper.SetFormTitle(this, 1, rb.sen(-1292006390), rb.sen(-1292006363), string.Empty);
                 refreshButton.Text = rb.sen(-1292816689);
                 SetReadOnly(false);
                 break;
@@ -378,7 +378,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 cancelButton.Enabled = true;
                 printPreviewButton.Enabled = true;
                 refreshButton.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, rb.sen(-1292006343), rb.sen(-1292006363), documentId);
+                DataHelper.SetFormTitle(this, 2, rb.sen(-1292006343), rb.sen(-1292006363), documentId);
                 refreshButton.Text = rb.sen(-1292824910);
                 break;
 
@@ -392,7 +392,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 cancelButton.Enabled = false;
                 printPreviewButton.Enabled = true;
                 refreshButton.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, rb.sen(-1292006343), rb.sen(-1292006363), documentId);
+                DataHelper.SetFormTitle(this, 2, rb.sen(-1292006343), rb.sen(-1292006363), documentId);
                 refreshButton.Text = rb.sen(-1292824910);
                 break;
 
@@ -405,13 +405,13 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 detailButton.Enabled = false;
                 printPreviewButton.Enabled = false;
                 refreshButton.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, rb.sen(-1292006390), rb.sen(-1292006363), string.Empty);
+                DataHelper.SetFormTitle(this, 1, rb.sen(-1292006390), rb.sen(-1292006363), string.Empty);
                 // The blank record is loaded before SetReadOnly(true), so the cleared fields end
                 // up locked rather than being unlocked again by the load.
                 this.LoadNewRecord();
                 refreshButton.Text = rb.sen(-1292816689);
                 this.SetReadOnly(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -462,7 +462,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         this.rateEdit.EditValue = 0m;
         this.previewPicture.Image = null;
         this.memoEdit.Text = string.Empty;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         this.comboBinder.ebh(this.rateCombo);
         this.sourceLabel.Text = rb.sen(-1292802206);
         this.customerLabel.Text = rb.sen(-1292811468);
@@ -477,28 +477,28 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // against for later changes.
         this.originalCode = this.categoryEdit.Text;
         this.taxPanel.Visible = AppSettings.ajpz;
-        DataHelper.ajto(this.exchangeRateEdit);
-        DataHelper.ajtl(this.debitTotalEdit, true);
-        DataHelper.ajtl(this.creditTotalEdit, true);
-        DataHelper.ajtk(this.rateEdit, true);
-        DataHelper.ajtl(this.noteRepository);
-        DataHelper.ajtm(this.unitRepository);
-        DataHelper.ajtl(this.quantityRepository);
-        DataHelper.ajtn(this.priceRepository);
-        DataHelper.ajto(this.referenceRepository);
-        DataHelper.ajtp(this.noteColumn);
-        DataHelper.ajtp(this.priceColumn);
-        DataHelper.ajtn(this.statusColumn);
-        DataHelper.ajtm(this.remarkColumn);
-        DataHelper.ajtn(this.discountColumn);
-        DataHelper.ajto(this.detailColumn);
+        DataHelper.FormatRateEdit(this.exchangeRateEdit);
+        DataHelper.FormatQuantityEdit(this.debitTotalEdit, true);
+        DataHelper.FormatQuantityEdit(this.creditTotalEdit, true);
+        DataHelper.FormatAmountEdit(this.rateEdit, true);
+        DataHelper.FormatQuantityItem(this.noteRepository);
+        DataHelper.FormatAmountItem(this.unitRepository);
+        DataHelper.FormatQuantityItem(this.quantityRepository);
+        DataHelper.FormatAmountItem(this.priceRepository);
+        DataHelper.FormatRateItem(this.referenceRepository);
+        DataHelper.FormatQuantityColumn(this.noteColumn);
+        DataHelper.FormatQuantityColumn(this.priceColumn);
+        DataHelper.FormatAmountColumn(this.statusColumn);
+        DataHelper.FormatAmountColumn(this.remarkColumn);
+        DataHelper.FormatAmountColumn(this.discountColumn);
+        DataHelper.FormatRateColumn(this.detailColumn);
         if (this.editMode == DataHelper.EditMode.NewState)
         {
-            DataHelper.ajtl(this.dateEdit);
+            DataHelper.StyleEditableControl(this.dateEdit);
         }
         else
         {
-            DataHelper.ajtk(this.dateEdit);
+            DataHelper.StyleControl(this.dateEdit);
         }
         // Binding happens only after CreateItemsTable, which means RecalculateTotals always sees
         // the current line table.
@@ -701,9 +701,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (System.Data.DataRow dr in dsGrid.Rows)
         {
-            totalAmount += DataHelper.aqke(dr[rb.sen(-1292790349)]);
-            sumOfDebit += DataHelper.aqke(dr[rb.sen(-1292803198)]);
-            sumOfCredit += DataHelper.aqke(dr[rb.sen(-1292202819)]);
+            totalAmount += DataHelper.ToDecimal(dr[rb.sen(-1292790349)]);
+            sumOfDebit += DataHelper.ToDecimal(dr[rb.sen(-1292803198)]);
+            sumOfCredit += DataHelper.ToDecimal(dr[rb.sen(-1292202819)]);
             i++;
         }
         // Only the line total is rounded, to the configured number of decimals; debit and credit

@@ -38,7 +38,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         // caller executes the batch.
         foreach (DataRow entry in entries.Rows)
         {
-            entryKey = DataHelper.aqkc(entry[StringResolver.sen(-1292813052)]);
+            entryKey = DataHelper.ToText(entry[StringResolver.sen(-1292813052)]);
             // Every mdu/mdx group opens one statement, adds its key condition and closes it. mdx
             // must follow each group, or the next statement would merge with this one.
             batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
@@ -65,11 +65,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow savedEntry in savedEntries.Rows)
         {
-            string savedKey = DataHelper.aqkc(savedEntry[StringResolver.sen(-1292813052)]);
+            string savedKey = DataHelper.ToText(savedEntry[StringResolver.sen(-1292813052)]);
             // A result of -1 means the stored key has no pending row, which is how a row removed
             // in the grid turns into a delete. This compares raw stored keys, so it relies on
             // pending rows keeping the key they were loaded with.
-            if (DataHelper.ajtl(dataTable, StringResolver.sen(-1292813052), savedKey) == -1)
+            if (DataHelper.FindRowIndex(dataTable, StringResolver.sen(-1292813052), savedKey) == -1)
             {
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedKey, string.Empty);
@@ -82,32 +82,32 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         string documentCode = documentCodeEdit.Text.Trim();
         foreach (DataRow pendingRow in dataTable.Rows)
         {
-            string entryKey = DataHelper.aqkc(pendingRow[StringResolver.sen(-1292813052)]);
-            string lineKey = DataHelper.aqkc(pendingRow[StringResolver.sen(-1292233167)]);
+            string entryKey = DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]);
+            string lineKey = DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]);
             // Quantity and unit come from the parent line in lineTable, looked up by the row's
             // line key, not from the pending row itself. Both are written to the update and to the
             // insert.
             Messages.vbe(lineTable, lineKey, ref lineQuantity, ref lineUnit);
-            string rowState = DataHelper.aqkc(pendingRow[StringResolver.sen(-1292789343)]);
+            string rowState = DataHelper.ToText(pendingRow[StringResolver.sen(-1292789343)]);
 
             // Rows marked as loaded and unchanged match neither branch and are not written.
             if (rowState.Equals(StringResolver.sen(-1292793913)))
             {
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292233167)]));
+                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]));
+                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]));
                 batch.mdv(StringResolver.sen(-1292813033), documentCode);
                 batch.mdv(StringResolver.sen(-1292819850), documentType);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(pendingRow[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(pendingRow[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), lineQuantity);
                 batch.mdv(StringResolver.sen(-1292025924), lineUnit);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(pendingRow[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292801657)]));
+                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
                 // An update is keyed on the entry key exactly as stored. Unlike an insert, no
                 // document code prefix is added here.
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);
@@ -118,23 +118,23 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 // New rows get the document code put in front of both keys. In BuildPendingRows, a
                 // key like "|Desc|ITEM|638...|1" becomes the document code followed by that text,
                 // so the same component under two documents still gets different keys.
-                string newEntryKey = documentCode + DataHelper.aqkc(pendingRow[StringResolver.sen(-1292813052)]);
-                string newLineKey = documentCode + DataHelper.aqkc(pendingRow[StringResolver.sen(-1292233167)]);
+                string newEntryKey = documentCode + DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]);
+                string newLineKey = documentCode + DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]);
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
                 batch.mdv(StringResolver.sen(-1292813052), newEntryKey);
                 batch.mdv(StringResolver.sen(-1292233167), newLineKey);
                 batch.mdv(StringResolver.sen(-1292813033), documentCode);
                 batch.mdv(StringResolver.sen(-1292819850), documentType);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(pendingRow[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(pendingRow[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), lineQuantity);
                 batch.mdv(StringResolver.sen(-1292025924), lineUnit);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(pendingRow[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.aqkc(pendingRow[StringResolver.sen(-1292801657)]));
+                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
                 batch.mdx();
             }
         }
@@ -156,78 +156,78 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             // The audit entry is written before the row count is checked, so it is also recorded
             // for a code that returns no header row.
-            auditLog.ebb(documentCode, insertActionName, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            auditLog.ebb(documentCode, insertActionName, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (header != null && header.Rows.Count > 0)
         {
             DataRow headerRow = header.Rows[0];
-            documentCodeEdit.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292813033)]);
-            descriptionEdit.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292803106)]);
-            currency = DataHelper.aqkc(headerRow[StringResolver.sen(-1292199449)]);
-            groupComboBox.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292199449)]);
-            documentDateEdit.EditValue = DataHelper.ajtk(headerRow[StringResolver.sen(-1292807496)]);
-            accountLookup.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292803160)]);
-            ownerCode = DataHelper.aqkc(headerRow[StringResolver.sen(-1292181257)]);
-            ownerName = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026482)]);
-            ownerGroup = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026465)]);
-            ownerClass = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026452)]);
-            itemLookUp.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292181257)]);
-            valueDateEdit.EditValue = DataHelper.ajtk(headerRow[StringResolver.sen(-1292197375)]);
-            statusComboBox.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292812728)]);
-            amountEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292803073)]);
-            remarksEdit.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292807592)]);
-            rateEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292782082)]);
-            discountTextEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292209551)]);
-            discountEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292875567)]);
-            lineNetEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292203579)]);
-            typeComboBox.EditValue = Messages.vbo(DataHelper.aqkc(headerRow[StringResolver.sen(-1292801657)]));
-            unitEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292203979)]);
+            documentCodeEdit.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292813033)]);
+            descriptionEdit.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292803106)]);
+            currency = DataHelper.ToText(headerRow[StringResolver.sen(-1292199449)]);
+            groupComboBox.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292199449)]);
+            documentDateEdit.EditValue = DataHelper.ToDbValue(headerRow[StringResolver.sen(-1292807496)]);
+            accountLookup.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292803160)]);
+            ownerCode = DataHelper.ToText(headerRow[StringResolver.sen(-1292181257)]);
+            ownerName = DataHelper.ToText(headerRow[StringResolver.sen(-1292026482)]);
+            ownerGroup = DataHelper.ToText(headerRow[StringResolver.sen(-1292026465)]);
+            ownerClass = DataHelper.ToText(headerRow[StringResolver.sen(-1292026452)]);
+            itemLookUp.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292181257)]);
+            valueDateEdit.EditValue = DataHelper.ToDbValue(headerRow[StringResolver.sen(-1292197375)]);
+            statusComboBox.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292812728)]);
+            amountEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292803073)]);
+            remarksEdit.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292807592)]);
+            rateEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292782082)]);
+            discountTextEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292209551)]);
+            discountEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292875567)]);
+            lineNetEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292203579)]);
+            typeComboBox.EditValue = Messages.vbo(DataHelper.ToText(headerRow[StringResolver.sen(-1292801657)]));
+            unitEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292203979)]);
 
             // When the nullable column holds a value, its lower-case text is used. Otherwise the
             // method falls back to a second column read as plain text.
-            if (DataHelper.aqkj(headerRow[StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(headerRow[StringResolver.sen(-1292209282)]).HasValue)
             {
-                string methodText = DataHelper.aqki(headerRow[StringResolver.sen(-1292209282)]).ToString();
+                string methodText = DataHelper.ToBool(headerRow[StringResolver.sen(-1292209282)]).ToString();
                 paymentMethod = methodText.ToLower();
             }
             else
             {
-                paymentMethod = DataHelper.aqkc(headerRow[StringResolver.sen(-1292209400)]);
+                paymentMethod = DataHelper.ToText(headerRow[StringResolver.sen(-1292209400)]);
             }
 
-            taxRateEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292153344)]);
-            actionComboBox.EditValue = DataHelper.aqkc(headerRow[StringResolver.sen(-1292745119)]);
-            originalOwnerCode = DataHelper.aqkc(headerRow[StringResolver.sen(-1292181257)]);
-            originalOwnerName = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026482)]);
-            originalOwnerGroup = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026465)]);
-            originalOwnerClass = DataHelper.aqkc(headerRow[StringResolver.sen(-1292026452)]);
-            unitCost = DataHelper.aqke(headerRow[StringResolver.sen(-1292027328)]);
-            unitPrice = DataHelper.aqke(headerRow[StringResolver.sen(-1292027310)]);
-            discountAmount = DataHelper.aqke(headerRow[StringResolver.sen(-1292027292)]);
-            taxAmount = DataHelper.aqke(headerRow[StringResolver.sen(-1292027274)]);
-            defaultUnit = DataHelper.aqkc(headerRow[StringResolver.sen(-1292657885)]);
-            totalEdit.EditValue = DataHelper.aqke(headerRow[StringResolver.sen(-1292478179)]);
-            totalAmount = DataHelper.aqke(headerRow[StringResolver.sen(-1292478179)]);
-            notes = DataHelper.aqkc(headerRow[StringResolver.sen(-1292209663)]);
-            reference = DataHelper.aqkc(headerRow[StringResolver.sen(-1292210157)]);
+            taxRateEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292153344)]);
+            actionComboBox.EditValue = DataHelper.ToText(headerRow[StringResolver.sen(-1292745119)]);
+            originalOwnerCode = DataHelper.ToText(headerRow[StringResolver.sen(-1292181257)]);
+            originalOwnerName = DataHelper.ToText(headerRow[StringResolver.sen(-1292026482)]);
+            originalOwnerGroup = DataHelper.ToText(headerRow[StringResolver.sen(-1292026465)]);
+            originalOwnerClass = DataHelper.ToText(headerRow[StringResolver.sen(-1292026452)]);
+            unitCost = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292027328)]);
+            unitPrice = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292027310)]);
+            discountAmount = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292027292)]);
+            taxAmount = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292027274)]);
+            defaultUnit = DataHelper.ToText(headerRow[StringResolver.sen(-1292657885)]);
+            totalEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292478179)]);
+            totalAmount = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292478179)]);
+            notes = DataHelper.ToText(headerRow[StringResolver.sen(-1292209663)]);
+            reference = DataHelper.ToText(headerRow[StringResolver.sen(-1292210157)]);
             // The attachment path is only overwritten when the stored value is non-empty. An empty
             // column keeps whatever value the field already had.
-            if (!string.IsNullOrEmpty(DataHelper.aqkc(headerRow[StringResolver.sen(-1292209607)])))
+            if (!string.IsNullOrEmpty(DataHelper.ToText(headerRow[StringResolver.sen(-1292209607)])))
             {
-                attachmentPath = DataHelper.aqkc(headerRow[StringResolver.sen(-1292209607)]);
+                attachmentPath = DataHelper.ToText(headerRow[StringResolver.sen(-1292209607)]);
             }
             // Read back from the lookup after it was set above. This relies on EditValue being
             // non-null at this point.
             selectedCustomer = accountLookup.EditValue.ToString();
-            warehouseCode = DataHelper.aqkc(headerRow[StringResolver.sen(-1292430117)]);
+            warehouseCode = DataHelper.ToText(headerRow[StringResolver.sen(-1292430117)]);
 
             RefreshOwnerInfo();
             // Lines must load before the lock check and UpdateControls below, because those run
             // against the filled grid.
             LoadLineItems(documentCode);
 
-            decimal postedAmount = DataHelper.aqke(headerRow[StringResolver.sen(-1292176051)]);
+            decimal postedAmount = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292176051)]);
             // A document with a posted amount above zero is locked for editing. The lock test
             // needs editMode to still be Edit, so it must come before editMode is set to Loaded.
             if (editMode == DataHelper.EditMode.Edit && postedAmount > decimal.Zero)
@@ -274,48 +274,48 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 // The numeric part of each line key is tracked in maxSequence, so lines added
                 // later can number on from the highest one loaded. A key whose digits do not fit
                 // Convert.ToInt32 throws here.
-                lineSequence = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(source[StringResolver.sen(-1292813052)])));
-                line[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                lineSequence = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(source[StringResolver.sen(-1292813052)])));
+                line[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 line[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                line[StringResolver.sen(-1292658103)] = DataHelper.aqkc(source[StringResolver.sen(-1292658103)]);
-                line[StringResolver.sen(-1292819850)] = DataHelper.aqkc(source[StringResolver.sen(-1292819850)]);
-                line[StringResolver.sen(-1292803230)] = DataHelper.aqkf(source[StringResolver.sen(-1292803230)]);
-                line[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                line[StringResolver.sen(-1292782629)] = DataHelper.aqkc(source[StringResolver.sen(-1292782629)]);
-                line[StringResolver.sen(-1292803198)] = DataHelper.aqke(source[StringResolver.sen(-1292803198)]);
-                line[StringResolver.sen(-1292175477)] = DataHelper.aqke(source[StringResolver.sen(-1292175477)]);
+                line[StringResolver.sen(-1292658103)] = DataHelper.ToText(source[StringResolver.sen(-1292658103)]);
+                line[StringResolver.sen(-1292819850)] = DataHelper.ToText(source[StringResolver.sen(-1292819850)]);
+                line[StringResolver.sen(-1292803230)] = DataHelper.ToInt(source[StringResolver.sen(-1292803230)]);
+                line[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                line[StringResolver.sen(-1292782629)] = DataHelper.ToText(source[StringResolver.sen(-1292782629)]);
+                line[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292803198)]);
+                line[StringResolver.sen(-1292175477)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292175477)]);
                 // Both columns are filled from the same source column, so they start out equal.
-                line[StringResolver.sen(-1292175461)] = DataHelper.aqke(source[StringResolver.sen(-1292175477)]);
-                line[StringResolver.sen(-1292763996)] = DataHelper.aqkc(source[StringResolver.sen(-1292763996)]);
-                line[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
-                line[StringResolver.sen(-1292874886)] = DataHelper.aqke(source[StringResolver.sen(-1292874886)]);
-                line[StringResolver.sen(-1292790349)] = DataHelper.aqke(source[StringResolver.sen(-1292790349)]);
-                line[StringResolver.sen(-1292875567)] = DataHelper.aqke(source[StringResolver.sen(-1292875567)]);
-                line[StringResolver.sen(-1292219442)] = DataHelper.aqkc(source[StringResolver.sen(-1292219442)]);
-                line[StringResolver.sen(-1292764251)] = DataHelper.aqkc(source[StringResolver.sen(-1292764251)]);
-                line[StringResolver.sen(-1292825454)] = DataHelper.aqkc(source[StringResolver.sen(-1292825454)]);
+                line[StringResolver.sen(-1292175461)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292175477)]);
+                line[StringResolver.sen(-1292763996)] = DataHelper.ToText(source[StringResolver.sen(-1292763996)]);
+                line[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
+                line[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292874886)]);
+                line[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292790349)]);
+                line[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292875567)]);
+                line[StringResolver.sen(-1292219442)] = DataHelper.ToText(source[StringResolver.sen(-1292219442)]);
+                line[StringResolver.sen(-1292764251)] = DataHelper.ToText(source[StringResolver.sen(-1292764251)]);
+                line[StringResolver.sen(-1292825454)] = DataHelper.ToText(source[StringResolver.sen(-1292825454)]);
                 // The line tax is recalculated from the stored amount, rate and code, not read
                 // back from storage.
                 line[StringResolver.sen(-1292725084)] = priceCalculator.sex(
-                    DataHelper.aqke(source[StringResolver.sen(-1292790349)]),
-                    DataHelper.aqke(source[StringResolver.sen(-1292875567)]),
-                    DataHelper.aqkc(source[StringResolver.sen(-1292657885)]));
-                line[StringResolver.sen(-1292658063)] = DataHelper.aqkc(source[StringResolver.sen(-1292658063)]);
-                line[StringResolver.sen(-1292658165)] = DataHelper.aqkc(source[StringResolver.sen(-1292740312)]);
-                line[StringResolver.sen(-1292744732)] = DataHelper.ajtk(source[StringResolver.sen(-1292744732)]);
-                line[StringResolver.sen(-1292660283)] = DataHelper.aqkc(source[StringResolver.sen(-1292660283)]);
-                line[StringResolver.sen(-1292745024)] = DataHelper.aqkc(source[StringResolver.sen(-1292657885)]);
-                line[StringResolver.sen(-1292203008)] = DataHelper.aqke(source[StringResolver.sen(-1292875567)]);
+                    DataHelper.ToDecimal(source[StringResolver.sen(-1292790349)]),
+                    DataHelper.ToDecimal(source[StringResolver.sen(-1292875567)]),
+                    DataHelper.ToText(source[StringResolver.sen(-1292657885)]));
+                line[StringResolver.sen(-1292658063)] = DataHelper.ToText(source[StringResolver.sen(-1292658063)]);
+                line[StringResolver.sen(-1292658165)] = DataHelper.ToText(source[StringResolver.sen(-1292740312)]);
+                line[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(source[StringResolver.sen(-1292744732)]);
+                line[StringResolver.sen(-1292660283)] = DataHelper.ToText(source[StringResolver.sen(-1292660283)]);
+                line[StringResolver.sen(-1292745024)] = DataHelper.ToText(source[StringResolver.sen(-1292657885)]);
+                line[StringResolver.sen(-1292203008)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292875567)]);
 
-                decimal conversionFactor = DataHelper.aqke(source[StringResolver.sen(-1292202894)]);
+                decimal conversionFactor = DataHelper.ToDecimal(source[StringResolver.sen(-1292202894)]);
                 // A stored factor of zero or below is replaced first by the factor for the item
                 // and unit, then by 1. This keeps the factor strictly positive, so later
                 // multiplying or dividing by it never uses zero.
                 if (conversionFactor <= decimal.Zero)
                 {
                     conversionFactor = priceCalculator.sew(
-                        DataHelper.aqkc(source[StringResolver.sen(-1292764032)]),
-                        DataHelper.aqkc(source[StringResolver.sen(-1292763996)]),
+                        DataHelper.ToText(source[StringResolver.sen(-1292764032)]),
+                        DataHelper.ToText(source[StringResolver.sen(-1292763996)]),
                         decimal.One);
                     if (conversionFactor <= decimal.Zero)
                     {
@@ -357,22 +357,22 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 DataRow source = pending.Rows[index];
                 DataRow row = dataTable.NewRow();
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
-                row[StringResolver.sen(-1292233167)] = DataHelper.aqkc(source[StringResolver.sen(-1292233167)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292233167)] = DataHelper.ToText(source[StringResolver.sen(-1292233167)]);
                 // Loaded pending rows start with the unchanged mark, so WritePendingEntries writes
                 // none of them until they are changed.
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(source[StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292658218)] = DataHelper.aqkc(source[StringResolver.sen(-1292658218)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(source[StringResolver.sen(-1292782629)]);
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(source[StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(source[StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292025940)] = DataHelper.aqke(source[StringResolver.sen(-1292025940)]);
-                row[StringResolver.sen(-1292025924)] = DataHelper.aqkc(source[StringResolver.sen(-1292025924)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(source[StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292801657)] = DataHelper.aqkc(source[StringResolver.sen(-1292033223)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(source[StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292658218)] = DataHelper.ToText(source[StringResolver.sen(-1292658218)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(source[StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(source[StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292025940)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292025940)]);
+                row[StringResolver.sen(-1292025924)] = DataHelper.ToText(source[StringResolver.sen(-1292025924)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292801657)] = DataHelper.ToText(source[StringResolver.sen(-1292033223)]);
                 dataTable.Rows.Add(row);
             }
         }
@@ -399,11 +399,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow line in lines.Rows)
         {
             line.BeginEdit();
-            itemCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-            unitCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-            quantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-            promoCode = DataHelper.aqkc(line[StringResolver.sen(-1292658063)]);
-            price = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+            itemCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+            unitCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+            quantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+            promoCode = DataHelper.ToText(line[StringResolver.sen(-1292658063)]);
+            price = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
 
             // For these two document types the pricing call is skipped, and price keeps the value
             // it already holds.
@@ -425,11 +425,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             // rounded unit price.
             price = Math.Round(price, AppSettings.ajll);
             line[StringResolver.sen(-1292764141)] = price;
-            decimal discountPercent = DataHelper.aqke(line[StringResolver.sen(-1292874886)]);
+            decimal discountPercent = DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]);
             // Line amount = (price − percent/100 × price) × quantity, rounded to the same decimal
             // places. With price 20, a discount of 10 and quantity 3, this gives (20 − 2) × 3 =
             // 54.
-            line[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * DataHelper.aqke(line[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            line[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), AppSettings.ajll);
             line[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             line.EndEdit();
         }
@@ -454,8 +454,8 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow line in lines.Rows)
         {
             line.BeginEdit();
-            itemCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-            taxCode = DataHelper.aqkc(line[StringResolver.sen(-1292745024)]);
+            itemCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+            taxCode = DataHelper.ToText(line[StringResolver.sen(-1292745024)]);
 
             // Only this action calculates tax. Any other choice sets rate and tax to zero and
             // clears the code.
@@ -463,7 +463,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 // Tax is worked out on the line amount as it stands now. Run RecalculateLineTotals
                 // first if the prices must be current.
-                decimal lineAmount = DataHelper.aqke(line[StringResolver.sen(-1292790349)]);
+                decimal lineAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]);
                 decimal lineTax = default(decimal);
                 if (entryMode.Equals(StringResolver.sen(-1292812448)))
                 {
@@ -508,7 +508,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             }
 
             // Rows marked as new keep that mark, so they are still inserted rather than updated.
-            if (!DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (!DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 line[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             }
@@ -525,11 +525,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         int sequence = 1;
         foreach (DataRow component in lineRepository.apsy(itemCode).Rows)
         {
-            string componentType = DataHelper.aqkc(component[StringResolver.sen(-1292801657)]);
-            string componentCode = DataHelper.aqkc(component[StringResolver.sen(-1292658218)]);
-            string unitCode = DataHelper.aqkc(component[StringResolver.sen(-1292763996)]);
+            string componentType = DataHelper.ToText(component[StringResolver.sen(-1292801657)]);
+            string componentCode = DataHelper.ToText(component[StringResolver.sen(-1292658218)]);
+            string unitCode = DataHelper.ToText(component[StringResolver.sen(-1292763996)]);
             string accountCode = accountLookup.EditValue.ToString();
-            decimal quantity = DataHelper.aqke(component[StringResolver.sen(-1292803198)]);
+            decimal quantity = DataHelper.ToDecimal(component[StringResolver.sen(-1292803198)]);
             decimal amountValue = Convert.ToDecimal(amountEdit.EditValue);
             decimal price = priceCalculator.Calculate(componentCode, accountCode, unitCode, quantity, statusComboBox.Text, amountValue);
             price = Math.Round(price, AppSettings.ajll);
@@ -544,12 +544,12 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
             DataRow row = dataTable.NewRow();
             row[StringResolver.sen(-1292764032)] = itemCode;
-            row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(component[StringResolver.sen(-1292658103)]);
+            row[StringResolver.sen(-1292658103)] = DataHelper.ToText(component[StringResolver.sen(-1292658103)]);
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
             row[StringResolver.sen(-1292813052)] = entryKey;
             row[StringResolver.sen(-1292233167)] = lineKey;
-            row[StringResolver.sen(-1292658218)] = DataHelper.aqkc(component[StringResolver.sen(-1292658218)]);
-            row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(component[StringResolver.sen(-1292782629)]);
+            row[StringResolver.sen(-1292658218)] = DataHelper.ToText(component[StringResolver.sen(-1292658218)]);
+            row[StringResolver.sen(-1292782629)] = DataHelper.ToText(component[StringResolver.sen(-1292782629)]);
             row[StringResolver.sen(-1292803198)] = quantity;
             row[StringResolver.sen(-1292763996)] = unitCode;
             row[StringResolver.sen(-1292764141)] = price;
@@ -581,7 +581,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             DataTable header = dataGateway.aqix(StringResolver.sen(-1292880966), StringResolver.sen(-1292813033), currentId);
             if (header != null && header.Rows.Count > 0)
             {
-                postedAmount = DataHelper.aqke(header.Rows[0][StringResolver.sen(-1292176051)]);
+                postedAmount = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292176051)]);
             }
             // Anything already posted cannot be removed. The amount is re-read from storage here,
             // not taken from the form.
@@ -597,7 +597,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         string documentCode = documentCodeEdit.Text.Trim();
         // The progress indicator is stepped through 0, 20, 30, 50, 80 and 100 as the steps below
         // finish.
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
 
         if (askConfirmation)
         {
@@ -620,14 +620,14 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
         if (editMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (documentCodeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 notifier.WriteValue(documentCode);
             }
             editMode = DataHelper.EditMode.View;
             UpdateControls();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -646,23 +646,23 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             // Related records are queued first. Every statement goes into one batch, and all of
             // them run together at the single execute below.
             documentLoader.aeyl(currentCode, ref batch);
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
 
             if (documentType.Equals(AccountTypes.acem) || documentType.Equals(AccountTypes.acen))
             {
                 WriteDocumentKey(currentCode, ref batch);
             }
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
 
             batch.mdu(BatchWriter.BatchOperation.Delete, saveActionName);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
             batch.mdx();
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
             batch.mdu(BatchWriter.BatchOperation.Delete, insertActionName);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
             batch.mdx();
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
             // Zero means the whole batch succeeded. Only then are the audit entry and the approval
             // record written and the form reset. Any other result shows the error text and leaves
@@ -671,7 +671,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             if (result == 0)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Delete, documentType, StringResolver.sen(-1292013610), string.Empty, currentCode,
-                    AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
+                    AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
                     DateTime.Now, AppInfo.acno, Application.ProductVersion, SelectedValue);
                 if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
                 {
@@ -685,7 +685,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 }
                 editMode = DataHelper.EditMode.View;
                 UpdateControls();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -706,8 +706,8 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     {
         // ValidateAndSave runs between these two calls. If it throws, the closing call is not
         // reached.
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         ValidateAndSave();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 }

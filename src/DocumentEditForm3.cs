@@ -199,26 +199,26 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _swFForm(false);
         }
 
-        DataHelper.ajtk(_pnlControl);
-        DataHelper.ajtk(_SBbaru);
-        DataHelper.ajtk(_SBsimpan);
-        DataHelper.ajtk(_SBbatal);
-        DataHelper.ajtk(_SBdetail);
-        DataHelper.ajtk(_SBend);
-        DataHelper.ajtk(_SBreport);
-        DataHelper.ajtl(_gridView1);
-        DataHelper.ajtq(_colNo);
-        DataHelper.ajtq(_colCode);
-        DataHelper.ajtq(_colName);
-        DataHelper.ajtq(_colQty);
-        DataHelper.ajtq(_colUnit);
-        DataHelper.ajtq(_colInfo1);
-        DataHelper.ajtq(_colInfo2);
-        DataHelper.ajtq(_colRemark);
-        DataHelper.ajtq(_colPrice);
-        DataHelper.ajtq(_colTotal);
-        DataHelper.ajtq(_colDate);
-        DataHelper.ajtq(_colNote);
+        DataHelper.StyleControl(_pnlControl);
+        DataHelper.StyleControl(_SBbaru);
+        DataHelper.StyleControl(_SBsimpan);
+        DataHelper.StyleControl(_SBbatal);
+        DataHelper.StyleControl(_SBdetail);
+        DataHelper.StyleControl(_SBend);
+        DataHelper.StyleControl(_SBreport);
+        DataHelper.ApplyGridStyle(_gridView1);
+        DataHelper.ApplyColumnStyle(_colNo);
+        DataHelper.ApplyColumnStyle(_colCode);
+        DataHelper.ApplyColumnStyle(_colName);
+        DataHelper.ApplyColumnStyle(_colQty);
+        DataHelper.ApplyColumnStyle(_colUnit);
+        DataHelper.ApplyColumnStyle(_colInfo1);
+        DataHelper.ApplyColumnStyle(_colInfo2);
+        DataHelper.ApplyColumnStyle(_colRemark);
+        DataHelper.ApplyColumnStyle(_colPrice);
+        DataHelper.ApplyColumnStyle(_colTotal);
+        DataHelper.ApplyColumnStyle(_colDate);
+        DataHelper.ApplyColumnStyle(_colNote);
     }
 
     /// <summary>
@@ -282,7 +282,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBsimpan.Enabled = true;
                 _SBentry.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
                 _SBbatal.Text = StringResolver.sen(-1292816689);
                 _swFForm(false);
                 break;
@@ -293,7 +293,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBbatal.Enabled = true;
                 _SBsimpan.Enabled = true;
                 _SBbatal.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
                 _SBbatal.Text = StringResolver.sen(-1292824910);
                 break;
             case DataHelper.EditMode.View:
@@ -303,7 +303,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBbatal.Enabled = true;
                 _SBsimpan.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
                 _SBbatal.Text = StringResolver.sen(-1292824910);
                 break;
             case DataHelper.EditMode.Closed:
@@ -314,11 +314,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBsimpan.Enabled = false;
                 _SBentry.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
                 _clearAllFields();
                 _SBbatal.Text = StringResolver.sen(-1292816689);
                 _swFForm(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -355,7 +355,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _txtUser.EditValue = AccessChecker.AccessLevel2;
 
         _picBox.Image = null;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         _comboBinder.ebb(_cbGCType, _nState, out fLocationFixed);
         _cbGCType.SelectedItem = AppSettings.ajlf;
         // This rebuilds the lookup choices for the access field.
@@ -368,15 +368,15 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _generateTempDetil();
         _prevLocation = _cbGCType.Text;
         _pnlPicture.Visible = AppSettings.ajpz;
-        DataHelper.ajtl(_tbTotalQty, true);
-        DataHelper.ajtk(_tbSubTot, true);
-        DataHelper.ajtl(_repQty);
-        DataHelper.ajtm(_repPrice);
-        DataHelper.ajtm(_repTotal);
+        DataHelper.FormatQuantityEdit(_tbTotalQty, true);
+        DataHelper.FormatAmountEdit(_tbSubTot, true);
+        DataHelper.FormatQuantityItem(_repQty);
+        DataHelper.FormatAmountItem(_repPrice);
+        DataHelper.FormatAmountItem(_repTotal);
         if (_nState == DataHelper.EditMode.Add)
-            DataHelper.ajtl(_dtpTransaksi);
+            DataHelper.StyleEditableControl(_dtpTransaksi);
         else
-            DataHelper.ajtk(_dtpTransaksi);
+            DataHelper.StyleControl(_dtpTransaksi);
 
         _gridControl1.DataSource = dtTrans;
         _colCode.OptionsColumn.AllowEdit = true;
@@ -485,8 +485,8 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         int nCount = 0;
         foreach (DataRow row in dtLines.Rows)
         {
-            nTotal += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            _totalQty += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            nTotal += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            _totalQty += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             nCount++;
         }
         // The subtotal is rounded once after summing. The line totals are not rounded again.
@@ -691,7 +691,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
             batchAdd.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
             batchAdd.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-            batchAdd.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+            batchAdd.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
             if (!string.IsNullOrEmpty(auditReason))
             {
                 batchAdd.mdv(StringResolver.sen(-1292803254), auditReason);
@@ -699,7 +699,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchAdd.mdx();
             if (!fAutoMode)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             // nResult is still the result of the last duplicate check, so 0 here means the number
@@ -708,32 +708,32 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 foreach (DataRow row in dtLines.Rows)
                 {
-                    string sCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal nQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string sOffice = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
+                    string sCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string sUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal nQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string sOffice = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
                     // The stored line id is the document number followed by the grid's line id, so
                     // ids stay unique across documents.
-                    string sNewId = sNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                    decimal nCost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string sNewId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                    decimal nCost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
                     batchAdd.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
                     batchAdd.mdv(StringResolver.sen(-1292813052), sNewId);
-                    batchAdd.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                    batchAdd.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                     batchAdd.mdv(StringResolver.sen(-1292813033), sNumber);
-                    batchAdd.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batchAdd.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batchAdd.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batchAdd.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batchAdd.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                    batchAdd.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batchAdd.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batchAdd.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batchAdd.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batchAdd.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                     batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    batchAdd.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
+                    batchAdd.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
                     batchAdd.mdv(StringResolver.sen(-1292534219), nCost);
-                    batchAdd.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                    batchAdd.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
+                    batchAdd.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    batchAdd.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                     batchAdd.mdx();
 
-                    decimal nPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                    decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                     decimal nDisc1 = 0;
                     decimal nDisc2 = 0;
                     string sPostId = sNewId;
@@ -743,20 +743,20 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                     {
                         _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
                         _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                     {
                         _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchAdd);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchAdd);
                     }
                     nLine++;
                     if (!fAutoMode)
                     {
-                        DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 80);
+                        DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 80);
                     }
                 }
             }
@@ -808,7 +808,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
-                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 nRes = 0;
@@ -838,7 +838,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _refreshListForms();
                 if (!fAutoMode)
                 {
-                    DataHelper.ajtm(Messages.uzk);
+                    DataHelper.SetStatus(Messages.uzk);
                 }
                 _postingLine = 0;
             }
@@ -905,7 +905,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 }
                 // When DataHelper.ajtk reports the lines, renumbering is refused and the old
                 // number is put back in the field.
-                if (DataHelper.ajtk(dtLines))
+                if (DataHelper.HasChangedLines(dtLines))
                 {
                     sqry = string.Format(StringResolver.sen(-1292192043), sNumber);
                     MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -920,7 +920,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             tdTrans = new DateTime(_dtpTransaksi.DateTime.Year, _dtpTransaksi.DateTime.Month, _dtpTransaksi.DateTime.Day,
                                    _dtpTransaksi.DateTime.Hour, _dtpTransaksi.DateTime.Minute, _dtpTransaksi.DateTime.Second);
 
-            if (DataHelper.ajtk(dtLines))
+            if (DataHelper.HasChangedLines(dtLines))
             {
                 string sCheck = _comboBinder.ebd(_dt, tdTrans);
                 if (sCheck != string.Empty)
@@ -978,7 +978,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchEdit.mdx();
             if (!fAutoMode)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             string sQuery = StringResolver.sen(-1291988296);
@@ -1006,29 +1006,29 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 // lines removed from the grid
                 foreach (DataRow oldLine in dtOld.Rows)
                 {
-                    sOldId = DataHelper.aqkc(oldLine[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.ajtl(dtLines, StringResolver.sen(-1292813052), sOldId) == -1)
+                    sOldId = DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.FindRowIndex(dtLines, StringResolver.sen(-1292813052), sOldId) == -1)
                     {
-                        string sOldOffice = DataHelper.aqkc(oldLine[StringResolver.sen(-1292819850)]);
-                        _priceCalculator.sfa(DataHelper.aqkc(oldLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqkc(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
+                        string sOldOffice = DataHelper.ToText(oldLine[StringResolver.sen(-1292819850)]);
+                        _priceCalculator.sfa(DataHelper.ToText(oldLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
                             // In Average mode the reversal uses _prevLocation because that is
                             // where the stock was booked.
-                            _priceCalculator.sew(DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
-                                DataHelper.aqkc(oldLine[StringResolver.sen(-1292763996)]),
-                                decimal.MinusOne * DataHelper.aqke(oldLine[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqke(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
+                            _priceCalculator.sew(DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
+                                DataHelper.ToText(oldLine[StringResolver.sen(-1292763996)]),
+                                decimal.MinusOne * DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
                             _priceCalculator.sew(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
-                            decimal nOldPrice = DataHelper.aqke(oldLine[StringResolver.sen(-1292764389)]);
+                            decimal nOldPrice = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292764389)]);
                             decimal nZero = 0;
-                            string sOldUnit = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764272)]);
-                            string sOldItem = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764193)]);
-                            decimal nOldQty = DataHelper.aqke(oldLine[StringResolver.sen(-1292813691)]);
+                            string sOldUnit = DataHelper.ToText(oldLine[StringResolver.sen(-1292764272)]);
+                            string sOldItem = DataHelper.ToText(oldLine[StringResolver.sen(-1292764193)]);
+                            decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292813691)]);
                             _priceCalculator.sew(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
                         }
                         batchEdit.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
@@ -1036,7 +1036,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         batchEdit.mdx();
                         if (!fAutoMode)
                         {
-                            DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 20);
+                            DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 20);
                         }
                     }
                 }
@@ -1049,49 +1049,49 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 nLine = 0;
                 foreach (DataRow line in dtLines.Rows)
                 {
-                    sLineId = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                    sLineId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                     {
                         // changed line
-                        oldRow = DataHelper.aqjw(dtOld, StringResolver.sen(-1292813052), sLineId);
+                        oldRow = DataHelper.FindRow(dtOld, StringResolver.sen(-1292813052), sLineId);
                         // A changed line must still exist in dtOld, because only loaded lines can
                         // carry the changed status.
-                        string sOldCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-                        string sNewCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        string sOldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-                        string sNewUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nOldQty = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-                        decimal nNewQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sNewOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                        decimal nOldCost = DataHelper.aqke(oldRow[StringResolver.sen(-1292534219)]);
-                        decimal nNewCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        string sOldCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+                        string sNewCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        string sOldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+                        string sNewUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nOldQty = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+                        decimal nNewQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sNewOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                        decimal nOldCost = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
+                        decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                         batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
                         batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
                         batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
                         batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
                         batchEdit.mdv(StringResolver.sen(-1292534219), nNewCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
                         batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
                         batchEdit.mdx();
 
-                        decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                        decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
-                        string sPostId = DataHelper.aqkc(line[StringResolver.sen(-1292791929)]);
+                        string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
                             _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // In Average mode, one call moves the old quantity out of the old
                             // location and the new quantity into the current one. For example, an
                             // old quantity of 5 becomes -5 at the old location and +7 at the new
@@ -1101,103 +1101,103 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
-                            decimal nOldPrice = DataHelper.aqke(oldRow[StringResolver.sen(-1292764141)]);
+                            decimal nOldPrice = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292764141)]);
                             decimal nOldDisc = 0;
-                            decimal nNewPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nNewPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nNewDisc = 0;
                             _priceCalculator.sew(sLineId, sNumber, sNewCode, _prevLocation, nOldQty, sOldUnit, nOldPrice, nOldDisc,
                                 _cbGCType.Text, nNewQty, sNewUnit, nNewPrice, nNewDisc, ref batchEdit);
                         }
                     }
-                    else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                    else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                     {
                         // new line
-                        string sCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        string sUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                        string sCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        string sUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
                         // New lines get the same number-prefixed id as in Add mode.
-                        string sNewId = sNumber + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                        decimal nCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        string sNewId = sNumber + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                        decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                         batchEdit.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
                         batchEdit.mdv(StringResolver.sen(-1292813052), sNewId);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                         batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
                         batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
                         batchEdit.mdv(StringResolver.sen(-1292534219), nCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
                         batchEdit.mdx();
 
-                        decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                        decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
                         string sPostId = sNewId;
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
                             _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
                             _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
                         }
                         else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
                         {
                             _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchEdit);
                         }
                     }
-                    else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                    else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                     {
                         // line to be posted again
-                        string sRepostId = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                        decimal nCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        string sRepostId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                        decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
-                            decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
                             _priceCalculator.sew(sRepostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
                         }
                     }
                     else
                     {
                         // unchanged line
-                        DataRow oldLine = DataHelper.aqjw(dtOld, StringResolver.sen(-1292813052), sLineId);
-                        string sOldCode = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]);
-                        string sOldUnit = DataHelper.aqkc(oldLine[StringResolver.sen(-1292763996)]);
-                        string sNewUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nOldQty = DataHelper.aqke(oldLine[StringResolver.sen(-1292803198)]);
-                        decimal nNewQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sNewOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                        decimal nOldCost = DataHelper.aqke(oldLine[StringResolver.sen(-1292534219)]);
-                        decimal nNewCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        DataRow oldLine = DataHelper.FindRow(dtOld, StringResolver.sen(-1292813052), sLineId);
+                        string sOldCode = DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]);
+                        string sOldUnit = DataHelper.ToText(oldLine[StringResolver.sen(-1292763996)]);
+                        string sNewUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292803198)]);
+                        decimal nNewQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sNewOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                        decimal nOldCost = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]);
+                        decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                         batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
                         batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
                         batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                         batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
                         batchEdit.mdx();
 
                         if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                         {
-                            decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
-                            string sPostId = DataHelper.aqkc(line[StringResolver.sen(-1292791929)]);
+                            string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
                             _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // Stock is moved only when the header location changed since the last
                             // load or save.
                             if (!_prevLocation.Equals(_cbGCType.Text))
@@ -1210,7 +1210,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     nLine++;
                     if (!fAutoMode)
                     {
-                        DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 80);
+                        DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 80);
                     }
                 }
             }
@@ -1259,7 +1259,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
-                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 _vtran = sNumber;
@@ -1297,11 +1297,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 }
                 if (!fAutoMode)
                 {
-                    DataHelper.ajtm(Messages.uzk);
+                    DataHelper.SetStatus(Messages.uzk);
                 }
                 if (!fAutoMode)
                 {
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
             }
             else
@@ -1343,14 +1343,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         sList = StringResolver.sen(-1292191987);
         foreach (DataRow row in dtTrans.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 // The quantity is read as an integer here, so the count check is made on whole
                 // units only.
-                int nQty = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                sCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                nDetailCount = _countDetails(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
+                int nQty = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                sCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                sUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                nDetailCount = _countDetails(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
                 nFactor = _priceCalculator.sew(sCode, sUnit, decimal.One);
                 // A detail-type line needs exactly its quantity times the unit factor in detail
                 // rows. For example, quantity 3 with a factor of 12 needs 36 rows, and 35 or 37
@@ -1358,7 +1358,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (nQty * Convert.ToInt32(nFactor) != nDetailCount)
                 {
                     sList = sList + StringResolver.sen(-1292507418) + sCode + StringResolver.sen(-1292822653)
-                          + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                          + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     nMissing++;
                 }
             }
@@ -1401,7 +1401,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         int nCount = 0;
         foreach (DataRow row in _dt.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292813052)]).Equals(sLineId))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292813052)]).Equals(sLineId))
             {
                 nCount++;
             }
@@ -1468,11 +1468,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in dtPosting.Rows)
         {
-            nAmount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+            nAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Amounts are rounded half away from zero. For example, 2.345 at 2 places gives 2.35
             // and -2.345 gives -2.35.
             nAmount = Math.Round(nAmount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            sAccount = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            sAccount = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // With that setting on, the account for this kind comes from the selected location
             // instead of the query row.
             if (AppSettings.ajqn && sKind.Equals(StringResolver.sen(-1292813270)))
@@ -1515,11 +1515,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             foreach (DataRow row in dtOld.Rows)
             {
-                sSerial = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-                if (DataHelper.ajtl(_dt, StringResolver.sen(-1292149093), sSerial) == -1)
+                sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+                if (DataHelper.FindRowIndex(_dt, StringResolver.sen(-1292149093), sSerial) == -1)
                 {
-                    _priceCalculator.sfb(sSerial, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                        DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), authorityGroupName, ref batch);
+                    _priceCalculator.sfb(sSerial, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                        DataHelper.ToText(row[StringResolver.sen(-1292813052)]), authorityGroupName, ref batch);
                 }
             }
         }
@@ -1537,20 +1537,20 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow row in _dt.Rows)
         {
             sNumber = _txtVoucher.Text.Trim();
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 // New detail rows get the document number as a prefix, like their lines do.
-                sDetailId = sNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                sDetailId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
             }
-            else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
+            else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
-                sDetailId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                sDetailId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 if (fRepost)
                 {
-                    sSerial = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                    sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     // These deletes remove the earlier records of the serial before it is posted
                     // again.
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
@@ -1561,18 +1561,18 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
-                _priceCalculator.sfc(sDetailId, DataHelper.aqkc(row[StringResolver.sen(-1292149093)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), sNumber, ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
+                _priceCalculator.sfc(sDetailId, DataHelper.ToText(row[StringResolver.sen(-1292149093)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292764032)]), sNumber, ref batch);
             }
             else
             {
-                sDetailId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                _priceCalculator.sey(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                sDetailId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                _priceCalculator.sey(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, _vtran, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
             }
         }
     }
@@ -1597,19 +1597,19 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             // The lock on the document is taken unless fNoLock is set. _clearAllFields and
             // FormClosing release it.
-            _comboBinder.ebb(vtran, tblHeader, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            _comboBinder.ebb(vtran, tblHeader, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (dtHeader != null && dtHeader.Rows.Count > 0)
         {
-            _txtVoucher.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292813033)]);
-            _txtOffice.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292803106)]);
-            _prevLocation = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
-            _cbGCType.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
-            _dtpTransaksi.EditValue = DataHelper.ajtk(dtHeader.Rows[0][StringResolver.sen(-1292807496)]);
-            _Notes.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292807592)]);
-            _tbSubTot.EditValue = DataHelper.aqke(dtHeader.Rows[0][StringResolver.sen(-1292203579)]);
-            _gcAccess.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292516156)]);
+            _txtVoucher.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292813033)]);
+            _txtOffice.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292803106)]);
+            _prevLocation = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
+            _cbGCType.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
+            _dtpTransaksi.EditValue = DataHelper.ToDbValue(dtHeader.Rows[0][StringResolver.sen(-1292807496)]);
+            _Notes.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292807592)]);
+            _tbSubTot.EditValue = DataHelper.ToDecimal(dtHeader.Rows[0][StringResolver.sen(-1292203579)]);
+            _gcAccess.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292516156)]);
             // Details are loaded before lines so that _dt is ready when the line load triggers
             // selection and totals.
             _loadDetails(vtran);
@@ -1641,29 +1641,29 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 DataRow source = dtLines.Rows[i];
                 // nTransRow ends at the highest line number found, so new ids from
                 // CellValueChanged never reuse a loaded number.
-                nLineNo = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(source[StringResolver.sen(-1292813052)])));
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                nLineNo = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(source[StringResolver.sen(-1292813052)])));
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 // Loaded lines are marked unchanged, or all marked for reposting when fRepost is
                 // set, which sends them down the matching branch on save.
                 if (!fRepost)
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 else
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(source[StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(source[StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(source[StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(source[StringResolver.sen(-1292782629)]);
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(source[StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(source[StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(source[StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(source[StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(source[StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(source[StringResolver.sen(-1292825454)]);
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(source[StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(source[StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(source[StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(source[StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(source[StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(source[StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(source[StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(source[StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(source[StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(source[StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(source[StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(source[StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(source[StringResolver.sen(-1292660283)]);
                 dtTrans.Rows.Add(row);
                 if (nLineNo > nTransRow)
                 {
@@ -1692,12 +1692,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 DataRow row = _dt.NewRow();
                 DataRow source = dtDetail.Rows[i];
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 // Loaded details always start as unchanged.
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292149093)] = DataHelper.aqkc(source[StringResolver.sen(-1292149093)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292149093)] = DataHelper.ToText(source[StringResolver.sen(-1292149093)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
                 _dt.Rows.Add(row);
             }
         }
@@ -1745,7 +1745,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (_validator.pup(sOldNumber, fAsk) == 2)
             return;
 
@@ -1764,14 +1764,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // tracker, and the placeholder is never handed back.
         if (_nState == DataHelper.EditMode.Add)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (_txtVoucher.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 _codeTracker.WriteValue(sNumber);
             }
             _nState = DataHelper.EditMode.Closed;
             loadStucture();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -1779,13 +1779,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             BatchWriter batch = new BatchWriter();
             string sErr = string.Empty;
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // Stock, cost and ledger reversals are queued before the rows they refer to are
             // deleted. Lines go before the header.
             _defaults.aeyl(sOldNumber, ref batch);
             _priceCalculator.sex(sOldNumber, authorityGroupName, ref batch);
             _reversePostings(sOldNumber, ref batch);
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
             {
                 _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
@@ -1793,7 +1793,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batch.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
             batch.mdx();
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
             batch.mdu(BatchWriter.BatchOperation.Delete, tblHeader);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
             batch.mdx();
@@ -1807,7 +1807,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
-                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 _refreshListForms();
@@ -1819,7 +1819,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 }
                 _nState = DataHelper.EditMode.Closed;
                 loadStucture();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
             sqry = string.Format(StringResolver.sen(-1292325627), sNumber);
@@ -1847,21 +1847,21 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 // The negated quantity cancels the original movement. For example, a stored
                 // quantity of 4 is queued as -4.
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), _prevLocation,
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764272)]),
-                    decimal.MinusOne * DataHelper.aqke(row[StringResolver.sen(-1292813691)]),
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref batch);
+                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), _prevLocation,
+                    DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
+                    decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
             {
-                decimal nPrice = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+                decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
                 decimal nDisc = 0;
-                string sPostId = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                string sLocation = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string sItem = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal nQty = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
+                string sPostId = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                string sLocation = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string sUnit = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string sItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal nQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 _priceCalculator.sew(sPostId, vtran, sLocation, sItem, nQty, sUnit, nPrice, nDisc, ref batch);
             }
         }
@@ -1870,10 +1870,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBsimpan_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string sMessage = string.Empty;
         _SimpanData(true, out sMessage);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void _SBbaru_Click(object sender, EventArgs e)
@@ -1895,9 +1895,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBbatal_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         _deleteDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void _SBend_Click(object sender, EventArgs e)
@@ -1943,7 +1943,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _gridView1.DeleteRow(nRow);
             _gridView1.SelectRow(nRow);
             Messages.vbf(_dt, sLineId);
-            DataHelper.aqju((DataTable)_gridControl1.DataSource);
+            DataHelper.RenumberRows((DataTable)_gridControl1.DataSource);
             _calculateTotals();
         }
     }
@@ -2091,7 +2091,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             sInfo1 = _itemBuffer.jmv();
             sInfo2 = _itemBuffer.jmu();
             _itemBuffer.jmp();
-            nNo = DataHelper.aqjt(dtTrans);
+            nNo = DataHelper.MaxLineNumber(dtTrans);
             // The quantity defaults to 1 when the row has none yet.
             nQty = decimal.One;
             try
@@ -2436,7 +2436,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         }
         // The document lock is released on every close that gets this far.
         _comboBinder.ebb(_vtran, tblHeader, false, string.Empty, string.Empty);
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void _SBdetail_Click(object sender, EventArgs e)
@@ -2531,12 +2531,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _txtVoucher_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void _dtpTransaksi_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void _gridControl1_Enter(object sender, EventArgs e)
@@ -2544,7 +2544,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // Form-level key preview is off while the grid has focus so grid keys are not taken by the
         // form. Leaving the grid turns it back on.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void _gridControl1_Leave(object sender, EventArgs e)
@@ -2559,17 +2559,17 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBdeleteRow_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void _SBentry_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void _gcAccess_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
         if (AppSettings.ajsz == AppSettings.AccessMode.Own || AppSettings.ajsz == AppSettings.AccessMode.All)
         {
             _defaults.aeyl(_gcAccess, string.Empty, true, false);
@@ -2580,32 +2580,32 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBbaru_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBsimpan_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBbatal_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBdetail_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBend_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _Notes_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void _gridView1_InvalidRowException(object sender, InvalidRowExceptionEventArgs e)

@@ -99,7 +99,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             EntryFields.jmp();
             // The next number comes from itemsTable. It is incremented only on the new-row path,
             // so editing an existing line never uses it up.
-            nextLineNo = DataHelper.aqjt(itemsTable);
+            nextLineNo = DataHelper.MaxLineNumber(itemsTable);
             quantity = 1;
 
             // If the quantity read fails, quantity keeps its default of 1. If only the line number

@@ -30,15 +30,15 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			// Every row is repriced from its item code and unit, the text of afde and the rate in
 			// amountEdit2, so manual price edits on rows are overwritten whenever this runs.
-			itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-			unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+			itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+			unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
 			price = this.afag.sey(itemCode, unit, this.afde.Text, Convert.ToDecimal(this.amountEdit2.EditValue));
 			price = Math.Round(price, AppSettings.ajll);
 			row[StringResolver.sen(-1292764141)] = price;
 			// Line amount is the discounted price times quantity, where the discount column is a
 			// percentage: price 200, discount 10 and quantity 3 give (200 - 10/100 * 200) * 3 =
 			// 540, rounded to AppSettings.ajll places.
-			row[StringResolver.sen(-1292790349)] = Math.Round((price - DataHelper.aqke(row[StringResolver.sen(-1292874886)]) / 100m * price) * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+			row[StringResolver.sen(-1292790349)] = Math.Round((price - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
 			// Marks the row with a status value so the change to price and amount is carried into
 			// the save.
 			row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -67,13 +67,13 @@ public sealed partial class DocumentEditorForm : XtraForm
 			// BeginEdit and EndEdit bracket the edits so the three related columns are committed
 			// to the row together.
 			row.BeginEdit();
-			itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-			currency = DataHelper.aqkc(row[StringResolver.sen(-1292745024)]);
+			itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+			currency = DataHelper.ToText(row[StringResolver.sen(-1292745024)]);
 			if (this.methodComboEdit.Text.Equals(StringResolver.sen(-1292612818)))
 			{
 				// The conversion starts from the line amount set by RecalculatePrices, so prices
 				// should be recalculated before this runs for the converted value to match.
-				decimal amount = DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+				decimal amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
 				decimal converted = 0m;
 				if (this.afby.Equals(StringResolver.sen(-1292812448)))
 				{
@@ -128,7 +128,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			}
 			// A row that already has the status compared here keeps it, and every other row is
 			// given the status that RecalculatePrices also sets.
-			if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+			if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
 			{
 				row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
 			}
@@ -210,7 +210,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		// aqjo takes a progress value that rises from 0 through 30, 50 and 80 to 100 as the delete
 		// moves forward.
-		DataHelper.aqjo(0);
+		DataHelper.SetProgress(0);
 		if (this.validator.pup(documentNumber, confirm) == 2)
 		{
 			return;
@@ -232,7 +232,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		if (this.editMode == DataHelper.EditMode.New)
 		{
-			DataHelper.aqjo(50);
+			DataHelper.SetProgress(50);
 			// A new entry's code is written back only when it differs from the value compared, and
 			// the code sequence is then stored with generatedCode.
 			if (this.codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -242,12 +242,12 @@ public sealed partial class DocumentEditorForm : XtraForm
 			this.codeSequence.WriteValue(this.generatedCode);
 			this.editMode = DataHelper.EditMode.Idle;
 			this.ApplyEditMode();
-			DataHelper.aqjo(100);
+			DataHelper.SetProgress(100);
 			return;
 		}
 		if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Browse)
 		{
-			DataHelper.aqjo(30);
+			DataHelper.SetProgress(30);
 			string error = string.Empty;
 			// All reversals and deletes go into one batch and run in the single commit at line
 			// 241, so a failure there leaves nothing partly posted.
@@ -267,14 +267,14 @@ public sealed partial class DocumentEditorForm : XtraForm
 			{
 				foreach (DataRow balanceRow in balances.Rows)
 				{
-					balance = DataHelper.aqke(balanceRow[StringResolver.sen(-1292153344)]);
+					balance = DataHelper.ToDecimal(balanceRow[StringResolver.sen(-1292153344)]);
 				}
 				if (balance != 0m)
 				{
 					this.afag.sew(this.afel.Text, balance * decimal.MinusOne, ref batch);
 				}
 			}
-			DataHelper.aqjo(50);
+			DataHelper.SetProgress(50);
 			if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
 			{
 				this.afag.sew(string.Empty, documentNumber, this.afay, PriceCalculator.PostingFlag.Reverse, ref batch);
@@ -284,7 +284,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			batch.mdu(BatchWriter.BatchOperation.Delete, this.afaw);
 			batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
 			batch.mdx();
-			DataHelper.aqjo(80);
+			DataHelper.SetProgress(80);
 			batch.mdu(BatchWriter.BatchOperation.Delete, this.afav);
 			batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
 			batch.mdx();
@@ -304,7 +304,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 				if (!this.auditSuppressed)
 				{
 					AuditLog.xxi(AuditLog.AuditAction.Delete, this.afay, StringResolver.sen(-1292189740), string.Empty, documentNumber, AuditLog.AuditSource.Document, AccessChecker.aol,
-						AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion,
+						AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion,
 						this.permissionReason);
 				}
 				this.ClearFields();
@@ -315,7 +315,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 				this.codeSequence.WriteValue(this.generatedCode);
 				this.editMode = DataHelper.EditMode.Idle;
 				this.ApplyEditMode();
-				DataHelper.aqjo(100);
+				DataHelper.SetProgress(100);
 				this.RefreshOpenForms();
 				return;
 			}
@@ -343,26 +343,26 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			if (this.afay.Equals(AccountTypes.accn) || this.afay.Equals(AccountTypes.acco))
 			{
-				this.afag.sew(DataHelper.aqkc(line[StringResolver.sen(-1292190550)]), DataHelper.aqkc(line[StringResolver.sen(-1292460482)]),
-					DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292190532)]),
-					DataHelper.aqke(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
+				this.afag.sew(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
+					DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292190532)]),
+					DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
 			}
 			else
 			{
 				if (this.afay.Equals(AccountTypes.acct) || this.afay.Equals(AccountTypes.accu))
 				{
-					this.afag.sex(DataHelper.aqkc(line[StringResolver.sen(-1292190550)]), DataHelper.aqkc(line[StringResolver.sen(-1292460482)]),
-						DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292190532)]),
-						DataHelper.aqke(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
+					this.afag.sex(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
+						DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292190532)]),
+						DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
 				}
 			}
 			if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
 			{
 				// FIFO layers are reversed by posting the line quantity with its sign flipped, so
 				// 5 becomes -5.
-				this.afag.sew(DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), this.categoryCode, DataHelper.aqkc(line[StringResolver.sen(-1292764272)]),
-					-1m * DataHelper.aqke(line[StringResolver.sen(-1292813691)]), DataHelper.aqke(line[StringResolver.sen(-1292534219)]),
-					DataHelper.aqkc(line[StringResolver.sen(-1292819850)]), false, ref batch);
+				this.afag.sew(DataHelper.ToText(line[StringResolver.sen(-1292764193)]), this.categoryCode, DataHelper.ToText(line[StringResolver.sen(-1292764272)]),
+					-1m * DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]),
+					DataHelper.ToText(line[StringResolver.sen(-1292819850)]), false, ref batch);
 			}
 			else
 			{
@@ -370,16 +370,16 @@ public sealed partial class DocumentEditorForm : XtraForm
 				{
 					// In Average mode the net amount is the line amount minus what sew returns for
 					// it, then passed on with the line's cost.
-					decimal netAmount = DataHelper.aqke(line[StringResolver.sen(-1292764389)]) -
-						this.afag.sew(DataHelper.aqke(line[StringResolver.sen(-1292764389)]),
-							DataHelper.aqke(line[StringResolver.sen(-1292745129)]),
-							DataHelper.aqkc(line[StringResolver.sen(-1292657885)]));
-					decimal cost = DataHelper.aqke(line[StringResolver.sen(-1292745063)]);
-					string lineId = DataHelper.aqkc(line[StringResolver.sen(-1292791929)]);
-					string warehouse = DataHelper.aqkc(line[StringResolver.sen(-1292490902)]);
-					string unit = DataHelper.aqkc(line[StringResolver.sen(-1292764272)]);
-					string itemCode = DataHelper.aqkc(line[StringResolver.sen(-1292764193)]);
-					decimal quantity = DataHelper.aqke(line[StringResolver.sen(-1292813691)]);
+					decimal netAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292764389)]) -
+						this.afag.sew(DataHelper.ToDecimal(line[StringResolver.sen(-1292764389)]),
+							DataHelper.ToDecimal(line[StringResolver.sen(-1292745129)]),
+							DataHelper.ToText(line[StringResolver.sen(-1292657885)]));
+					decimal cost = DataHelper.ToDecimal(line[StringResolver.sen(-1292745063)]);
+					string lineId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
+					string warehouse = DataHelper.ToText(line[StringResolver.sen(-1292490902)]);
+					string unit = DataHelper.ToText(line[StringResolver.sen(-1292764272)]);
+					string itemCode = DataHelper.ToText(line[StringResolver.sen(-1292764193)]);
+					decimal quantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]);
 					this.afag.sew(lineId, documentNumber, warehouse, itemCode, quantity, unit, netAmount, cost, ref batch);
 				}
 			}
@@ -389,10 +389,10 @@ public sealed partial class DocumentEditorForm : XtraForm
 
 	private void HandleSaveClick(object sender, EventArgs e)
 	{
-		DataHelper.aqjp();
+		DataHelper.BeginWait();
 		string message = string.Empty;
 		this.SaveEntry(true, out message);
-		DataHelper.ajtm();
+		DataHelper.EndWait();
 	}
 
 	private void HandleNewClick(object sender, EventArgs e)
@@ -424,9 +424,9 @@ public sealed partial class DocumentEditorForm : XtraForm
 
 	private void HandleDeleteClick(object sender, EventArgs e)
 	{
-		DataHelper.aqjp();
+		DataHelper.BeginWait();
 		this.DeleteEntry(true);
-		DataHelper.ajtm();
+		DataHelper.EndWait();
 	}
 
 	private void HandleCloseClick(object sender, EventArgs e)
@@ -471,7 +471,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			this.gridView.DeleteRow(rowHandle);
 			this.gridView.SelectRow(rowHandle);
 			Messages.vbf(this.afal, lineId);
-			DataHelper.aqju((DataTable)this.dataGrid.DataSource);
+			DataHelper.RenumberRows((DataTable)this.dataGrid.DataSource);
 			this.UpdateTotals();
 		}
 	}

@@ -32,25 +32,25 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         message = StringResolver.sen(-1292191987);
         foreach (DataRow row in itemsTable.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 // Quantity is read as an int here even where the line stores it as a decimal, so a
                 // fractional quantity is compared only by its integer value.
-                int nQuantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+                int nQuantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 // Each flagged line is matched against afal by the same code column, so the count
                 // is every afal row that shares this line's code; duplicate codes in afal all add
                 // to it.
-                nPresentation = CountRowsWithCode(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-                rate = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                nPresentation = CountRowsWithCode(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+                rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
                 // The product is compared as a whole number: the rate is cut to an int by
                 // Convert.ToInt32, which rounds half to even, so a rate of 2.5 counts as 2 and 3.5
                 // as 4. A line with quantity 3 and rate 2.5 therefore expects 6 linked rows, not 7
                 // or 8.
                 if (nQuantity * Convert.ToInt32(rate) != nPresentation)
                 {
-                    message += StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message += StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     nPresentationError++;
                 }
             }
@@ -93,7 +93,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         int count = 0;
         foreach (DataRow row in afal.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292813052)]).Equals(code))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292813052)]).Equals(code))
             {
                 count++;
             }
@@ -167,8 +167,8 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
-            account = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
+            account = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             if (type.Equals(StringResolver.sen(-1292203655)))
             {
                 account = DefaultOptions.aeym(AccountTypes.acez(afay));
@@ -181,7 +181,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // with a tax of 9.995 at two places the entry is 110 − 10.00 = 100.00.
                 if (methodComboEdit.Text.Equals(StringResolver.sen(-1292612818)) && type.Equals(StringResolver.sen(-1292813270)))
                 {
-                    decimal tax = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
+                    decimal tax = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
                     if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)))
                     {
                         amount -= tax;
@@ -229,12 +229,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             }
             foreach (DataRow row in table.Rows)
             {
-                sourceCode = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                sourceCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                 // -1 means the source code is absent from afal, i.e. the row was removed in the
                 // editor.
-                if (DataHelper.ajtl(afal, StringResolver.sen(-1292149093), sourceCode) == -1)
+                if (DataHelper.FindRowIndex(afal, StringResolver.sen(-1292149093), sourceCode) == -1)
                 {
-                    afag.sfb(sourceCode, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), afay, ref writer);
+                    afag.sfb(sourceCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), afay, ref writer);
                 }
             }
 
@@ -253,20 +253,20 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             // The document code is read from the editor on every row, so all postings use the code
             // as typed, trimmed, not currentCode.
             code = codeEdit.Text.Trim();
-            nAmount = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            nAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
+            if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 // New lines get a code made of the document code followed by the row's own code,
                 // so the same row code in two documents yields two distinct line codes.
-                lineCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                afag.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
+                lineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                afag.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
             }
-            else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
+            else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
-                lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 if (afch)
                 {
-                    sourceCode = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                    sourceCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     // The two deletes must be queued before sew and sfc rewrite the line,
                     // otherwise the old rows for this source code would sit beside the new ones.
                     writer.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
@@ -278,15 +278,15 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                     writer.mdx();
 
                 }
-                afag.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
-                afag.sfc(lineCode, DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), code, ref writer);
+                afag.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
+                afag.sfc(lineCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref writer);
             }
             else
             {
-                lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 // Only this path passes currentCode as well as the edited code, so an existing
                 // line can be moved when the document code was changed.
-                afag.sey(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), lineCode, currentCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
+                afag.sey(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, currentCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
             }
         }
 
@@ -310,70 +310,70 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         afif();
         if (!isAuditSuppressed)
         {
-            afad.ebb(code, afav, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            afad.ebb(code, afav, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (table != null && table.Rows.Count > 0)
         {
-            codeEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292813033)]);
-            referenceEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803106)]);
-            categoryCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292199449)]);
+            codeEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292813033)]);
+            referenceEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803106)]);
+            categoryCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292199449)]);
             // The currency editor and categoryCode are read from the same column.
-            currencyComboEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292199449)]);
-            documentDateEdit.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292807496)]);
-            accountLookUp.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
-            afel.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203923)]);
-            afde.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292795280)]);
-            amountEdit2.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
-            affm.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
-            priceEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292782082)]);
-            taxAmountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203993)]);
-            costEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292209551)]);
-            balanceEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292875567)]);
-            discountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203579)]);
-            afen.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203979)]);
-            costCenter = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203566)]);
-            afbe = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203551)]);
-            departmentCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203535)]);
-            regionCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203635)]);
-            branchCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203619)]);
-            sectionCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292512559)]);
-            alternateCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203605)]);
-            remarkText = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292209663)]);
-            affr.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292209373)]);
-            baseAmountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203705)]);
-            currencyEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292511963)]);
-            affu.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292203692)]);
+            currencyComboEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292199449)]);
+            documentDateEdit.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292807496)]);
+            accountLookUp.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
+            afel.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203923)]);
+            afde.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292795280)]);
+            amountEdit2.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
+            affm.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
+            priceEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292782082)]);
+            taxAmountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203993)]);
+            costEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292209551)]);
+            balanceEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292875567)]);
+            discountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203579)]);
+            afen.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203979)]);
+            costCenter = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203566)]);
+            afbe = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203551)]);
+            departmentCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203535)]);
+            regionCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203635)]);
+            branchCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203619)]);
+            sectionCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292512559)]);
+            alternateCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203605)]);
+            remarkText = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292209663)]);
+            affr.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292209373)]);
+            baseAmountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203705)]);
+            currencyEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292511963)]);
+            affu.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292203692)]);
 
             DateTime date;
             decimal other;
             string text;
             // A typed value in the first column wins and is lower-cased; otherwise the text column
             // is taken as it stands, without lower-casing.
-            if (DataHelper.aqkj(table.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(table.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
             {
-                text = DataHelper.aqki(table.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                text = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                 typeName = text.ToLower();
             }
             else
             {
-                typeName = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292209400)]);
+                typeName = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292209400)]);
             }
-            generatedCodeEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292478186)]);
+            generatedCodeEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292478186)]);
 
-            generatedCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292478186)]);
-            methodComboEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292745119)]);
-            afco = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292657885)]);
-            amountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292478179)]);
-            rateValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292478179)]);
-            totalEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292153344)]);
-            totalAmount = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292153344)]);
+            generatedCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292478186)]);
+            methodComboEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292745119)]);
+            afco = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292657885)]);
+            amountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292478179)]);
+            rateValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292478179)]);
+            totalEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292153344)]);
+            totalAmount = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292153344)]);
             initialAmount = totalAmount;
             adjustmentAmount = afag.appl(afel.Text);
             // totalAmount holds the stored total plus the amount looked up from afel's text, while
             // initialAmount keeps the stored total alone, so the two differ by adjustmentAmount.
             totalAmount = adjustmentAmount + totalAmount;
-            baseAmount = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203705)]);
+            baseAmount = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203705)]);
             if (!generatedCode.Trim().Equals(string.Empty))
             {
                 generateButton.Enabled = false;
@@ -387,11 +387,11 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             // 25 March gives 15.
             try
             {
-                date = DataHelper.aqkb(table.Rows[0][StringResolver.sen(-1292203675)]);
+                date = DataHelper.ToDateTime(table.Rows[0][StringResolver.sen(-1292203675)]);
                 affo.EditValue = date.Date;
-                date = DataHelper.aqkb(table.Rows[0][StringResolver.sen(-1292203675)]);
+                date = DataHelper.ToDateTime(table.Rows[0][StringResolver.sen(-1292203675)]);
                 DateTime dueDate = date.Date;
-                date = DataHelper.aqkb(table.Rows[0][StringResolver.sen(-1292807496)]);
+                date = DataHelper.ToDateTime(table.Rows[0][StringResolver.sen(-1292807496)]);
                 TimeSpan span = dueDate - date.Date;
                 daysSpinEdit.Value = (decimal)span.Days;
             }
@@ -405,8 +405,8 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             LoadLines(code);
             editMode = DataHelper.EditMode.Edit;
             afie();
-            decimal paid = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292511947)]);
-            other = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292512573)]);
+            decimal paid = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292511947)]);
+            other = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292512573)]);
             // Once anything is paid or other amounts exist, or afel holds text, the account, the
             // line button and the related editors are locked so the posted amounts cannot drift
             // from the document.
@@ -452,8 +452,8 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 row = itemsTable.NewRow();
                 // lineNumber is parsed from the line code so afam ends at the highest number seen,
                 // and new lines numbered after it do not collide with loaded ones.
-                lineNumber = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)])));
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)]);
+                lineNumber = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)])));
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 // With afch set the loaded lines take the state that later routes them to the
                 // delete-and-rewrite path in SaveEntries.
                 if (!afch)
@@ -464,39 +464,39 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 {
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
                 }
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(table.Rows[i][StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292782629)]);
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292202932)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292745066)]);
-                row[StringResolver.sen(-1292202819)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292202819)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292874886)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292874886)]);
-                row[StringResolver.sen(-1292875628)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875628)]);
-                row[StringResolver.sen(-1292875691)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875691)]);
-                row[StringResolver.sen(-1292875758)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875758)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292875567)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875567)]);
-                row[StringResolver.sen(-1292202913)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292202913)]);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(table.Rows[i][StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292202932)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292745066)]);
+                row[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292202819)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292874886)]);
+                row[StringResolver.sen(-1292875628)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875628)]);
+                row[StringResolver.sen(-1292875691)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875691)]);
+                row[StringResolver.sen(-1292875758)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875758)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]);
+                row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292202913)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292825454)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826732);
-                row[StringResolver.sen(-1292725084)] = afag.sex(DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292790349)]), DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292657885)]));
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292660283)]);
-                row[StringResolver.sen(-1292745024)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292657885)]);
-                row[StringResolver.sen(-1292203008)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875567)]);
-                rate = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292725084)] = afag.sex(DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]));
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292745024)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]);
+                row[StringResolver.sen(-1292203008)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]);
+                rate = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292202894)]);
                 // A zero or negative stored rate is looked up for the item and unit; if that is
                 // still not positive the rate becomes 1, so the mismatch check never multiplies by
                 // zero.
                 if (rate <= 0)
                 {
-                    rate = afag.sew(DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764032)]), DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292763996)]), 1m);
+                    rate = afag.sew(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292763996)]), 1m);
                     if (rate <= 0)
                     {
                         rate = 1m;
@@ -539,11 +539,11 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             for (int i = 0; i < table.Rows.Count; i++)
             {
                 DataRow row = afal.NewRow();
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292149093)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292149093)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292149093)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292149093)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292764141)]);
                 afal.Rows.Add(row);
             }
         }
@@ -568,39 +568,39 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             decimal total, paid;
             total = 0;
             paid = 0;
-            accountLookUp.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
-            afde.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292795280)]);
-            amountEdit2.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
-            currencyComboEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292199449)]);
-            affm.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
-            priceEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292782082)]);
-            taxAmountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203993)]);
-            costEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292209551)]);
-            balanceEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292875567)]);
-            discountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203579)]);
-            afen.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292203979)]);
+            accountLookUp.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
+            afde.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292795280)]);
+            amountEdit2.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
+            currencyComboEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292199449)]);
+            affm.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
+            priceEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292782082)]);
+            taxAmountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203993)]);
+            costEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292209551)]);
+            balanceEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292875567)]);
+            discountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203579)]);
+            afen.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292203979)]);
             string text;
-            if (DataHelper.aqkj(table.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(table.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
             {
-                text = DataHelper.aqki(table.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                text = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                 typeName = text.ToLower();
             }
             else
             {
-                typeName = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292209400)]);
+                typeName = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292209400)]);
             }
-            methodComboEdit.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292745119)]);
-            amountEdit.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292478179)]);
-            afco = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292657885)]);
+            methodComboEdit.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292745119)]);
+            amountEdit.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292478179)]);
+            afco = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292657885)]);
             // alternateCode is only replaced when the source gives a non-empty value, so a value
             // already set survives.
-            if (!string.IsNullOrEmpty(DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292209607)])))
+            if (!string.IsNullOrEmpty(DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292209607)])))
             {
-                alternateCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292209607)]);
+                alternateCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292209607)]);
             }
 
-            total = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292153344)]);
-            paid = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292153328)]);
+            total = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292153344)]);
+            paid = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292153328)]);
             totalEdit.EditValue = total - paid;
             totalAmount = Convert.ToDecimal((object)totalEdit.EditValue);
             initialAmount = totalAmount;
@@ -632,22 +632,22 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             for (i = 0; i < table.Rows.Count; i++)
             {
                 decimal price, quantity, discountPercent;
-                string itemCode = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764032)]);
+                string itemCode = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]);
                 string lineCode = StringResolver.sen(-1292815795) + referenceEdit.Text + itemCode + StringResolver.sen(-1292815795) + (i + 1).ToString();
                 row = itemsTable.NewRow();
-                price = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292764141)]);
-                quantity = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292190010)]);
-                discountPercent = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292874886)]);
+                price = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292764141)]);
+                quantity = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292190010)]);
+                discountPercent = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292874886)]);
                 row[StringResolver.sen(-1292813052)] = lineCode;
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(table.Rows[i][StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(table.Rows[i][StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292782629)]);
                 row[StringResolver.sen(-1292803198)] = quantity;
                 row[StringResolver.sen(-1292202819)] = quantity;
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292763996)]);
                 row[StringResolver.sen(-1292764141)] = price;
                 row[StringResolver.sen(-1292874886)] = discountPercent;
                 row[StringResolver.sen(-1292875628)] = 0m;
@@ -656,17 +656,17 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // Net line value: price less the discount percent, times quantity, rounded. With
                 // price 20, discount 10 and quantity 3: (20 − 2) × 3 = 54.
                 row[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.ajll);
-                row[StringResolver.sen(-1292875567)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875567)]);
-                row[StringResolver.sen(-1292202913)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]);
+                row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826732);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292825454)]);
-                row[StringResolver.sen(-1292725084)] = afag.sex(Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.ajll), DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292657885)]));
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292660283)]);
-                row[StringResolver.sen(-1292745024)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292657885)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292725084)] = afag.sex(Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.ajll), DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]));
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292745024)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]);
                 itemsTable.Rows.Add(row);
                 // afam is set to the row count rather than the largest number, which matches the
                 // 1-based position used in the line codes above.

@@ -324,7 +324,7 @@ using System.Windows.Forms;
 
         private void OnHelpClicked(object sender, EventArgs e)
         {
-            DataHelper.ajtm(Messages.van);
+            DataHelper.SetStatus(Messages.van);
         }
 
         private void OnEditRecordClicked(object sender, EventArgs e)
@@ -362,7 +362,7 @@ using System.Windows.Forms;
 
         private void OnHelpVagClicked(object sender, EventArgs e)
         {
-            DataHelper.ajtm(Messages.vag);
+            DataHelper.SetStatus(Messages.vag);
         }
 
         /// <summary>
@@ -391,12 +391,12 @@ using System.Windows.Forms;
             // example, with 2 places, 10.456 becomes 10.46.
             foreach (DataRow row in itemsTable.Rows)
             {
-                unitPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
-                quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+                unitPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
+                quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
 
-                rateOne = DataHelper.aqke(row[StringResolver.sen(-1292875628)]);
-                rateTwo = DataHelper.aqke(row[StringResolver.sen(-1292875691)]);
-                rateThree = DataHelper.aqke(row[StringResolver.sen(-1292875758)]);
+                rateOne = DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]);
+                rateTwo = DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]);
+                rateThree = DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]);
 
                 subtotal = Messages.vbe(quantity, unitPrice, cost, rateOne, rateTwo, rateThree);
                 subtotal = Math.Round(subtotal, AppSettings.ajll);
@@ -407,7 +407,7 @@ using System.Windows.Forms;
 
                 // The status column is overwritten unless it already holds the one value that is
                 // kept.
-                if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
                 }

@@ -207,7 +207,7 @@ public sealed partial class DocumentEntryForm
         }
         foreach (DataRow row in this.aftl.Rows)
         {
-            if (row.RowState != DataRowState.Deleted && DataHelper.aqkc(row[StringResolver.sen(-1292764032)]).Length == 0)
+            if (row.RowState != DataRowState.Deleted && DataHelper.ToText(row[StringResolver.sen(-1292764032)]).Length == 0)
             {
                 return 1;
             }
@@ -239,9 +239,9 @@ public sealed partial class DocumentEntryForm
         decimal total = 0m;
         foreach (DataRow row in this.afto.Rows)
         {
-            if (row.RowState != DataRowState.Deleted && DataHelper.aqkc(row[StringResolver.sen(-1292233167)]).Equals(lineKey))
+            if (row.RowState != DataRowState.Deleted && DataHelper.ToText(row[StringResolver.sen(-1292233167)]).Equals(lineKey))
             {
-                total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             }
         }
         return total;
@@ -312,8 +312,8 @@ public sealed partial class DocumentEntryForm
                 {
                     continue;
                 }
-                amount += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-                quantity += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+                amount += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+                quantity += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             }
         }
         this.totalAmount = amount;

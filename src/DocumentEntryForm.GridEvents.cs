@@ -93,7 +93,7 @@ public sealed partial class DocumentEntryForm : XtraForm
             mainBuffer.jmp();
             // Starts from the current row count source aftl; it is incremented once below only
             // when the row is new.
-            vv_rowno = DataHelper.aqjt(aftl);
+            vv_rowno = DataHelper.MaxLineNumber(aftl);
             // Defaults to one unit when the row has no readable quantity yet. If the quantity read
             // throws, the row number read is skipped too, so vv_auto stays -1 and the row is
             // handled as new.

@@ -55,9 +55,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         if (ex.mdu(ref dt) > 0) return;
         foreach (DataRow dr in dt.Rows)
         {
-            prow = DataHelper.aqke(dr[StringResolver.sen(-1291993592)]);
+            prow = DataHelper.ToDecimal(dr[StringResolver.sen(-1291993592)]);
             prow = Math.Round(prow, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            JPKODE = DataHelper.aqkc(dr[StringResolver.sen(-1292507858)]);
+            JPKODE = DataHelper.ToText(dr[StringResolver.sen(-1292507858)]);
             if (typekood.Equals(StringResolver.sen(-1292817345)))
             {
                 // For this document type the amount read from the row is discarded and recomputed
@@ -105,71 +105,71 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         afzt();
         if (!skipSave)
         {
-            aftd.ebb(documentId, documentType, true, DataHelper.ajtl(), AccessChecker.aol);
+            aftd.ebb(documentId, documentType, true, DataHelper.GetMachineName(), AccessChecker.aol);
         }
         if (header != null && header.Rows.Count > 0)
         {
             DataRow row = header.Rows[0];
-            codeEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292813033)]);
-            accountEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292803106)]);
-            afub = DataHelper.aqkc(row[StringResolver.sen(-1292199483)]);
-            categoryCombo2.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292199483)]);
-            dateEdit.EditValue = DataHelper.ajtk(row[StringResolver.sen(-1292807496)]);
-            customerLookup.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292803160)]);
-            afup = DataHelper.aqkc(row[StringResolver.sen(-1292181257)]);
-            ledgerGroup = DataHelper.aqkc(row[StringResolver.sen(-1292026482)]);
-            afur = DataHelper.aqkc(row[StringResolver.sen(-1292026465)]);
-            afus = DataHelper.aqkc(row[StringResolver.sen(-1292026452)]);
-            descriptionEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292203923)]);
-            categoryCombo.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292812728)]);
-            afxe.EditValue = DataHelper.aqke(row[StringResolver.sen(-1292803073)]);
-            noteEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292807592)]);
-            percentEdit.EditValue = DataHelper.aqke(row[StringResolver.sen(-1292782082)]);
-            modeCombo.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292745119)]);
-            afud = DataHelper.aqkc(row[StringResolver.sen(-1292203566)]);
-            afue = DataHelper.aqkc(row[StringResolver.sen(-1292203551)]);
-            afuf = DataHelper.aqkc(row[StringResolver.sen(-1292203535)]);
-            afug = DataHelper.aqkc(row[StringResolver.sen(-1292203635)]);
-            locationName = DataHelper.aqkc(row[StringResolver.sen(-1292203619)]);
-            afui = DataHelper.aqkc(row[StringResolver.sen(-1292512559)]);
-            projectCode = DataHelper.aqkc(row[StringResolver.sen(-1292026435)]);
-            afuk = DataHelper.aqkc(row[StringResolver.sen(-1292203605)]);
-            aful = DataHelper.aqkc(row[StringResolver.sen(-1292026535)]);
-            afum = DataHelper.aqkc(row[StringResolver.sen(-1292026519)]);
+            codeEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292813033)]);
+            accountEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292803106)]);
+            afub = DataHelper.ToText(row[StringResolver.sen(-1292199483)]);
+            categoryCombo2.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292199483)]);
+            dateEdit.EditValue = DataHelper.ToDbValue(row[StringResolver.sen(-1292807496)]);
+            customerLookup.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292803160)]);
+            afup = DataHelper.ToText(row[StringResolver.sen(-1292181257)]);
+            ledgerGroup = DataHelper.ToText(row[StringResolver.sen(-1292026482)]);
+            afur = DataHelper.ToText(row[StringResolver.sen(-1292026465)]);
+            afus = DataHelper.ToText(row[StringResolver.sen(-1292026452)]);
+            descriptionEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292203923)]);
+            categoryCombo.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292812728)]);
+            afxe.EditValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292803073)]);
+            noteEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292807592)]);
+            percentEdit.EditValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292782082)]);
+            modeCombo.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292745119)]);
+            afud = DataHelper.ToText(row[StringResolver.sen(-1292203566)]);
+            afue = DataHelper.ToText(row[StringResolver.sen(-1292203551)]);
+            afuf = DataHelper.ToText(row[StringResolver.sen(-1292203535)]);
+            afug = DataHelper.ToText(row[StringResolver.sen(-1292203635)]);
+            locationName = DataHelper.ToText(row[StringResolver.sen(-1292203619)]);
+            afui = DataHelper.ToText(row[StringResolver.sen(-1292512559)]);
+            projectCode = DataHelper.ToText(row[StringResolver.sen(-1292026435)]);
+            afuk = DataHelper.ToText(row[StringResolver.sen(-1292203605)]);
+            aful = DataHelper.ToText(row[StringResolver.sen(-1292026535)]);
+            afum = DataHelper.ToText(row[StringResolver.sen(-1292026519)]);
             // The numeric payment field takes precedence and is stored lower-cased; the text field
             // is used only when the numeric one is empty.
-            if (DataHelper.aqkj(row[StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(row[StringResolver.sen(-1292209282)]).HasValue)
             {
-                paymentMethod = DataHelper.aqki(row[StringResolver.sen(-1292209282)]).ToString().ToLower();
+                paymentMethod = DataHelper.ToBool(row[StringResolver.sen(-1292209282)]).ToString().ToLower();
             }
             else
             {
-                paymentMethod = DataHelper.aqkc(row[StringResolver.sen(-1292209400)]);
+                paymentMethod = DataHelper.ToText(row[StringResolver.sen(-1292209400)]);
             }
-            afuy = DataHelper.aqke(row[StringResolver.sen(-1292026591)]);
-            closingBalance = DataHelper.aqke(row[StringResolver.sen(-1292026576)]);
-            createdBy = DataHelper.aqkc(row[StringResolver.sen(-1292027180)]);
-            modifiedBy = DataHelper.aqkc(row[StringResolver.sen(-1292027167)]);
-            approvedBy = DataHelper.aqkc(row[StringResolver.sen(-1292027255)]);
-            postedBy = DataHelper.aqkc(row[StringResolver.sen(-1292032878)]);
+            afuy = DataHelper.ToDecimal(row[StringResolver.sen(-1292026591)]);
+            closingBalance = DataHelper.ToDecimal(row[StringResolver.sen(-1292026576)]);
+            createdBy = DataHelper.ToText(row[StringResolver.sen(-1292027180)]);
+            modifiedBy = DataHelper.ToText(row[StringResolver.sen(-1292027167)]);
+            approvedBy = DataHelper.ToText(row[StringResolver.sen(-1292027255)]);
+            postedBy = DataHelper.ToText(row[StringResolver.sen(-1292032878)]);
             // lastCustomer is taken from the editor rather than the row; this relies on
             // customerLookup.EditValue being non-null after being set above.
             lastCustomer = customerLookup.EditValue.ToString();
-            lastReference = DataHelper.aqkc(row[StringResolver.sen(-1292478186)]);
-            afun = DataHelper.aqkc(row[StringResolver.sen(-1292209663)]);
-            totalAmount = DataHelper.aqke(row[StringResolver.sen(-1292153344)]);
+            lastReference = DataHelper.ToText(row[StringResolver.sen(-1292478186)]);
+            afun = DataHelper.ToText(row[StringResolver.sen(-1292209663)]);
+            totalAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292153344)]);
             previousTotal = totalAmount;
             // previousTotal keeps the stored total before afth.appl adds an amount derived from
             // the description text.
             totalAmount = afth.appl(descriptionEdit.Text) + totalAmount;
-            afuc = DataHelper.aqke(row[StringResolver.sen(-1292203705)]);
-            DataHelper.aqke(row[StringResolver.sen(-1292203579)]);
+            afuc = DataHelper.ToDecimal(row[StringResolver.sen(-1292203705)]);
+            DataHelper.ToDecimal(row[StringResolver.sen(-1292203579)]);
             // Summaries, categories and details are loaded before the locking checks, so the grid
             // is already bound when it is made read-only.
             LoadSummaryRows(documentId);
             LoadCategoryRows(documentId);
             LoadDetailRows(documentId);
-            decimal postedAmount = DataHelper.aqke(row[StringResolver.sen(-1291993575)]);
+            decimal postedAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1291993575)]);
             // This check runs while editMode still holds its incoming value; editMode is switched
             // to Update only afterwards, so the lock applies only when the form was opened in Edit
             // mode with a posted amount above zero.
@@ -185,8 +185,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             LoadHistoryRows(documentId);
             editMode = DataHelper.EditMode.Update;
             afzs();
-            decimal paidAmount = DataHelper.aqke(row[StringResolver.sen(-1292511947)]);
-            decimal creditedAmount = DataHelper.aqke(row[StringResolver.sen(-1292512573)]);
+            decimal paidAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292511947)]);
+            decimal creditedAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292512573)]);
             // Any paid or credited amount locks the customer, category and afxe fields and
             // disables saving, regardless of edit mode.
             if (paidAmount + creditedAmount > 0)
@@ -229,42 +229,42 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 DataRow target = aftl.NewRow();
                 // The row key is parsed to a number only to track the highest row number seen,
                 // which GenerateDetailLines later continues from.
-                rowNumber = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(dr[StringResolver.sen(-1292813052)])));
-                target[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                rowNumber = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(dr[StringResolver.sen(-1292813052)])));
+                target[StringResolver.sen(-1292813052)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 // Loaded rows are marked with a distinct state only when the form is in draft mode
                 // with summaries included; otherwise they get the same state as other stored rows.
                 target[StringResolver.sen(-1292789343)] = isDraft && includeSummaries ? StringResolver.sen(-1292127580) : StringResolver.sen(-1292794809);
-                target[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658103)]);
-                target[StringResolver.sen(-1292819850)] = DataHelper.aqkc(dr[StringResolver.sen(-1292819850)]);
-                target[StringResolver.sen(-1292803230)] = DataHelper.aqkf(dr[StringResolver.sen(-1292803230)]);
-                target[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                target[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dr[StringResolver.sen(-1292782629)]);
-                target[StringResolver.sen(-1292803198)] = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
+                target[StringResolver.sen(-1292658103)] = DataHelper.ToText(dr[StringResolver.sen(-1292658103)]);
+                target[StringResolver.sen(-1292819850)] = DataHelper.ToText(dr[StringResolver.sen(-1292819850)]);
+                target[StringResolver.sen(-1292803230)] = DataHelper.ToInt(dr[StringResolver.sen(-1292803230)]);
+                target[StringResolver.sen(-1292764032)] = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                target[StringResolver.sen(-1292782629)] = DataHelper.ToText(dr[StringResolver.sen(-1292782629)]);
+                target[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
                 // This column is filled from the same source quantity as the column above, and the
                 // next pair likewise duplicates one source value.
-                target[StringResolver.sen(-1292025861)] = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
-                target[StringResolver.sen(-1292202819)] = DataHelper.aqke(dr[StringResolver.sen(-1292202819)]);
-                target[StringResolver.sen(-1292025873)] = DataHelper.aqke(dr[StringResolver.sen(-1292025873)]);
-                target[StringResolver.sen(-1291995827)] = DataHelper.aqke(dr[StringResolver.sen(-1292025873)]);
-                target[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dr[StringResolver.sen(-1292763996)]);
-                target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
-                target[StringResolver.sen(-1292874886)] = DataHelper.aqke(dr[StringResolver.sen(-1292874886)]);
-                target[StringResolver.sen(-1292875628)] = DataHelper.aqke(dr[StringResolver.sen(-1292875628)]);
-                target[StringResolver.sen(-1292875691)] = DataHelper.aqke(dr[StringResolver.sen(-1292875691)]);
-                target[StringResolver.sen(-1292875758)] = DataHelper.aqke(dr[StringResolver.sen(-1292875758)]);
-                target[StringResolver.sen(-1292790349)] = DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
-                target[StringResolver.sen(-1292875567)] = DataHelper.aqke(dr[StringResolver.sen(-1292875567)]);
-                target[StringResolver.sen(-1292202913)] = DataHelper.aqkc(dr[StringResolver.sen(-1292202913)]);
-                target[StringResolver.sen(-1292219442)] = DataHelper.aqkc(dr[StringResolver.sen(-1292219442)]);
-                target[StringResolver.sen(-1292764251)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764251)]);
-                target[StringResolver.sen(-1292825454)] = DataHelper.aqkc(dr[StringResolver.sen(-1292825454)]);
-                target[StringResolver.sen(-1292658086)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658086)]);
-                target[StringResolver.sen(-1292725084)] = afth.sex(DataHelper.aqke(dr[StringResolver.sen(-1292790349)]), DataHelper.aqke(dr[StringResolver.sen(-1292875567)]), null);
-                target[StringResolver.sen(-1292658063)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658063)]);
-                target[StringResolver.sen(-1292658165)] = DataHelper.aqkc(dr[StringResolver.sen(-1292740312)]);
-                target[StringResolver.sen(-1292202894)] = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
-                target[StringResolver.sen(-1292744732)] = DataHelper.ajtk(dr[StringResolver.sen(-1292744732)]);
-                target[StringResolver.sen(-1292660283)] = DataHelper.aqkc(dr[StringResolver.sen(-1292660283)]);
+                target[StringResolver.sen(-1292025861)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
+                target[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202819)]);
+                target[StringResolver.sen(-1292025873)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292025873)]);
+                target[StringResolver.sen(-1291995827)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292025873)]);
+                target[StringResolver.sen(-1292763996)] = DataHelper.ToText(dr[StringResolver.sen(-1292763996)]);
+                target[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
+                target[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292874886)]);
+                target[StringResolver.sen(-1292875628)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875628)]);
+                target[StringResolver.sen(-1292875691)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875691)]);
+                target[StringResolver.sen(-1292875758)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875758)]);
+                target[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
+                target[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875567)]);
+                target[StringResolver.sen(-1292202913)] = DataHelper.ToText(dr[StringResolver.sen(-1292202913)]);
+                target[StringResolver.sen(-1292219442)] = DataHelper.ToText(dr[StringResolver.sen(-1292219442)]);
+                target[StringResolver.sen(-1292764251)] = DataHelper.ToText(dr[StringResolver.sen(-1292764251)]);
+                target[StringResolver.sen(-1292825454)] = DataHelper.ToText(dr[StringResolver.sen(-1292825454)]);
+                target[StringResolver.sen(-1292658086)] = DataHelper.ToText(dr[StringResolver.sen(-1292658086)]);
+                target[StringResolver.sen(-1292725084)] = afth.sex(DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292875567)]), null);
+                target[StringResolver.sen(-1292658063)] = DataHelper.ToText(dr[StringResolver.sen(-1292658063)]);
+                target[StringResolver.sen(-1292658165)] = DataHelper.ToText(dr[StringResolver.sen(-1292740312)]);
+                target[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202894)]);
+                target[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(dr[StringResolver.sen(-1292744732)]);
+                target[StringResolver.sen(-1292660283)] = DataHelper.ToText(dr[StringResolver.sen(-1292660283)]);
                 aftl.Rows.Add(target);
                 if (rowNumber > maxRowNumber)
                 {
@@ -293,13 +293,13 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             foreach (DataRow dr in source.Rows)
             {
                 DataRow target = detailsTable.NewRow();
-                target[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                target[StringResolver.sen(-1292234194)] = DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
+                target[StringResolver.sen(-1292813052)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                target[StringResolver.sen(-1292234194)] = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
                 target[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                target[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                target[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
-                target[StringResolver.sen(-1292193815)] = DataHelper.aqkc(dr[StringResolver.sen(-1292193815)]);
-                target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
+                target[StringResolver.sen(-1292764032)] = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                target[StringResolver.sen(-1292149093)] = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
+                target[StringResolver.sen(-1292193815)] = DataHelper.ToText(dr[StringResolver.sen(-1292193815)]);
+                target[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
                 detailsTable.Rows.Add(target);
             }
         }
@@ -322,11 +322,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             foreach (DataRow dr in source.Rows)
             {
                 DataRow target = categoryTable.NewRow();
-                target[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                target[StringResolver.sen(-1292813052)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 target[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                target[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                target[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
-                target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
+                target[StringResolver.sen(-1292764032)] = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                target[StringResolver.sen(-1292149093)] = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
+                target[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
                 categoryTable.Rows.Add(target);
             }
         }
@@ -349,19 +349,19 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         if (header != null && header.Rows.Count > 0)
         {
             DataRow row = header.Rows[0];
-            customerLookup.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292803160)]);
-            categoryCombo.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292812728)]);
-            afxe.EditValue = DataHelper.aqke(row[StringResolver.sen(-1292803073)]);
-            categoryCombo2.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292199449)]);
-            noteEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292807592)]);
-            percentEdit.EditValue = DataHelper.aqke(row[StringResolver.sen(-1292782082)]);
-            if (DataHelper.aqkj(row[StringResolver.sen(-1292209282)]).HasValue)
+            customerLookup.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292803160)]);
+            categoryCombo.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292812728)]);
+            afxe.EditValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292803073)]);
+            categoryCombo2.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292199449)]);
+            noteEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292807592)]);
+            percentEdit.EditValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292782082)]);
+            if (DataHelper.ToNullableBool(row[StringResolver.sen(-1292209282)]).HasValue)
             {
-                paymentMethod = DataHelper.aqki(row[StringResolver.sen(-1292209282)]).ToString().ToLower();
+                paymentMethod = DataHelper.ToBool(row[StringResolver.sen(-1292209282)]).ToString().ToLower();
             }
             else
             {
-                paymentMethod = DataHelper.aqkc(row[StringResolver.sen(-1292209400)]);
+                paymentMethod = DataHelper.ToText(row[StringResolver.sen(-1292209400)]);
             }
             // Lines are generated only when a header row was found; with no header the grid keeps
             // its current contents.
@@ -386,15 +386,15 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow dr in source.Rows)
             {
-                string itemCode = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                string lineType = DataHelper.aqkc(dr[StringResolver.sen(-1292819850)]);
-                string sourceKey = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                string itemCode = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                string lineType = DataHelper.ToText(dr[StringResolver.sen(-1292819850)]);
+                string sourceKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 // maxRowNumber is raised before the key is built, so generated lines number upward
                 // from the highest row number loaded earlier.
                 maxRowNumber++;
-                decimal price = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
-                decimal quantity = DataHelper.aqke(dr[StringResolver.sen(-1292190010)]);
-                decimal discount = DataHelper.aqke(dr[StringResolver.sen(-1292874886)]);
+                decimal price = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
+                decimal quantity = DataHelper.ToDecimal(dr[StringResolver.sen(-1292190010)]);
+                decimal discount = DataHelper.ToDecimal(dr[StringResolver.sen(-1292874886)]);
                 string separator = StringResolver.sen(-1292815795);
                 // Line keys combine the account text, the current tick count and the incremented
                 // maxRowNumber; the counter keeps keys distinct when several rows are built within
@@ -403,18 +403,18 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 DataRow target = aftl.NewRow();
                 target[StringResolver.sen(-1292813052)] = lineKey;
                 target[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
-                target[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658103)]);
+                target[StringResolver.sen(-1292658103)] = DataHelper.ToText(dr[StringResolver.sen(-1292658103)]);
                 target[StringResolver.sen(-1292819850)] = lineType;
-                target[StringResolver.sen(-1292803230)] = DataHelper.aqkf(dr[StringResolver.sen(-1292803230)]);
+                target[StringResolver.sen(-1292803230)] = DataHelper.ToInt(dr[StringResolver.sen(-1292803230)]);
                 target[StringResolver.sen(-1292764032)] = itemCode;
-                target[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dr[StringResolver.sen(-1292782629)]);
+                target[StringResolver.sen(-1292782629)] = DataHelper.ToText(dr[StringResolver.sen(-1292782629)]);
                 target[StringResolver.sen(-1292803198)] = quantity;
                 target[StringResolver.sen(-1292202819)] = quantity;
                 target[StringResolver.sen(-1292025861)] = quantity;
                 // Generated lines start with zero in this column and zero in the three
                 // discount-related columns below, since nothing has been applied to them yet.
                 target[StringResolver.sen(-1292025873)] = 0;
-                target[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dr[StringResolver.sen(-1292763996)]);
+                target[StringResolver.sen(-1292763996)] = DataHelper.ToText(dr[StringResolver.sen(-1292763996)]);
                 target[StringResolver.sen(-1292764141)] = price;
                 target[StringResolver.sen(-1292874886)] = discount;
                 target[StringResolver.sen(-1292875628)] = 0m;
@@ -425,17 +425,17 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 // away-from-zero rounding used when posting. Example: price 12.50, discount 10,
                 // quantity 3 gives (12.50 - 1.25) * 3 = 33.75.
                 target[StringResolver.sen(-1292790349)] = Math.Round((price - discount / 100m * price) * quantity, AppSettings.ajll);
-                target[StringResolver.sen(-1292875567)] = DataHelper.aqke(dr[StringResolver.sen(-1292875567)]);
-                target[StringResolver.sen(-1292202913)] = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                target[StringResolver.sen(-1292219442)] = DataHelper.aqkc(dr[StringResolver.sen(-1292219442)]);
-                target[StringResolver.sen(-1292764251)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764251)]);
-                target[StringResolver.sen(-1292825454)] = DataHelper.aqkc(dr[StringResolver.sen(-1292825454)]);
-                target[StringResolver.sen(-1292725084)] = afth.sex(DataHelper.aqke(dr[StringResolver.sen(-1292790349)]), DataHelper.aqke(dr[StringResolver.sen(-1292875567)]), null);
-                target[StringResolver.sen(-1292658063)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658063)]);
-                target[StringResolver.sen(-1292658165)] = DataHelper.aqkc(dr[StringResolver.sen(-1292740312)]);
-                target[StringResolver.sen(-1292202894)] = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
-                target[StringResolver.sen(-1292744732)] = DataHelper.ajtk(dr[StringResolver.sen(-1292744732)]);
-                target[StringResolver.sen(-1292660283)] = DataHelper.aqkc(dr[StringResolver.sen(-1292660283)]);
+                target[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875567)]);
+                target[StringResolver.sen(-1292202913)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                target[StringResolver.sen(-1292219442)] = DataHelper.ToText(dr[StringResolver.sen(-1292219442)]);
+                target[StringResolver.sen(-1292764251)] = DataHelper.ToText(dr[StringResolver.sen(-1292764251)]);
+                target[StringResolver.sen(-1292825454)] = DataHelper.ToText(dr[StringResolver.sen(-1292825454)]);
+                target[StringResolver.sen(-1292725084)] = afth.sex(DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292875567)]), null);
+                target[StringResolver.sen(-1292658063)] = DataHelper.ToText(dr[StringResolver.sen(-1292658063)]);
+                target[StringResolver.sen(-1292658165)] = DataHelper.ToText(dr[StringResolver.sen(-1292740312)]);
+                target[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202894)]);
+                target[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(dr[StringResolver.sen(-1292744732)]);
+                target[StringResolver.sen(-1292660283)] = DataHelper.ToText(dr[StringResolver.sen(-1292660283)]);
                 aftl.Rows.Add(target);
                 // Child history rows are pulled only for the two account types here and only for
                 // lines of the matching line type; other lines get no history.
@@ -470,23 +470,23 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             foreach (DataRow dr in source.Rows)
             {
                 DataRow target = afto.NewRow();
-                target[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                target[StringResolver.sen(-1292233167)] = DataHelper.aqkc(dr[StringResolver.sen(-1292233167)]);
+                target[StringResolver.sen(-1292813052)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                target[StringResolver.sen(-1292233167)] = DataHelper.ToText(dr[StringResolver.sen(-1292233167)]);
                 target[StringResolver.sen(-1292789343)] = isDraft && includeSummaries ? StringResolver.sen(-1292127580) : StringResolver.sen(-1292794809);
                 target[StringResolver.sen(-1292005421)] = StringResolver.sen(-1292794809);
-                target[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658103)]);
-                target[StringResolver.sen(-1292819850)] = DataHelper.aqkc(dr[StringResolver.sen(-1292033226)]);
-                target[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                target[StringResolver.sen(-1292658218)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658218)]);
-                target[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dr[StringResolver.sen(-1292782629)]);
-                target[StringResolver.sen(-1292803198)] = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
-                target[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dr[StringResolver.sen(-1292763996)]);
-                target[StringResolver.sen(-1292025940)] = DataHelper.aqke(dr[StringResolver.sen(-1292025940)]);
-                target[StringResolver.sen(-1292025924)] = DataHelper.aqkc(dr[StringResolver.sen(-1292025924)]);
-                target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
-                target[StringResolver.sen(-1292790349)] = DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
-                target[StringResolver.sen(-1292801657)] = DataHelper.aqkc(dr[StringResolver.sen(-1292033223)]);
-                target[StringResolver.sen(-1292202894)] = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
+                target[StringResolver.sen(-1292658103)] = DataHelper.ToText(dr[StringResolver.sen(-1292658103)]);
+                target[StringResolver.sen(-1292819850)] = DataHelper.ToText(dr[StringResolver.sen(-1292033226)]);
+                target[StringResolver.sen(-1292764032)] = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                target[StringResolver.sen(-1292658218)] = DataHelper.ToText(dr[StringResolver.sen(-1292658218)]);
+                target[StringResolver.sen(-1292782629)] = DataHelper.ToText(dr[StringResolver.sen(-1292782629)]);
+                target[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
+                target[StringResolver.sen(-1292763996)] = DataHelper.ToText(dr[StringResolver.sen(-1292763996)]);
+                target[StringResolver.sen(-1292025940)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292025940)]);
+                target[StringResolver.sen(-1292025924)] = DataHelper.ToText(dr[StringResolver.sen(-1292025924)]);
+                target[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
+                target[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
+                target[StringResolver.sen(-1292801657)] = DataHelper.ToText(dr[StringResolver.sen(-1292033223)]);
+                target[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202894)]);
                 afto.Rows.Add(target);
             }
         }
@@ -512,7 +512,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             for (int i = 0; i < source.Rows.Count; i++)
             {
                 DataRow dr = source.Rows[i];
-                string itemCode = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
+                string itemCode = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
                 string separator = StringResolver.sen(-1292815795);
                 // A random offset of up to one second is added to the timestamp, and the loop
                 // index is appended, so keys generated in a tight loop for the same item stay
@@ -524,19 +524,19 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 target[StringResolver.sen(-1292233167)] = parentKey;
                 target[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
                 target[StringResolver.sen(-1292005421)] = StringResolver.sen(-1292793909);
-                target[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658103)]);
-                target[StringResolver.sen(-1292819850)] = DataHelper.aqkc(dr[StringResolver.sen(-1292033226)]);
-                target[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-                target[StringResolver.sen(-1292658218)] = DataHelper.aqkc(dr[StringResolver.sen(-1292658218)]);
-                target[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dr[StringResolver.sen(-1292782629)]);
-                target[StringResolver.sen(-1292803198)] = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
-                target[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dr[StringResolver.sen(-1292763996)]);
-                target[StringResolver.sen(-1292025940)] = DataHelper.aqke(dr[StringResolver.sen(-1292025940)]);
-                target[StringResolver.sen(-1292025924)] = DataHelper.aqkc(dr[StringResolver.sen(-1292025924)]);
-                target[StringResolver.sen(-1292764141)] = DataHelper.aqke(dr[StringResolver.sen(-1292764141)]);
-                target[StringResolver.sen(-1292790349)] = DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
-                target[StringResolver.sen(-1292801657)] = DataHelper.aqkc(dr[StringResolver.sen(-1292033223)]);
-                target[StringResolver.sen(-1292202894)] = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
+                target[StringResolver.sen(-1292658103)] = DataHelper.ToText(dr[StringResolver.sen(-1292658103)]);
+                target[StringResolver.sen(-1292819850)] = DataHelper.ToText(dr[StringResolver.sen(-1292033226)]);
+                target[StringResolver.sen(-1292764032)] = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+                target[StringResolver.sen(-1292658218)] = DataHelper.ToText(dr[StringResolver.sen(-1292658218)]);
+                target[StringResolver.sen(-1292782629)] = DataHelper.ToText(dr[StringResolver.sen(-1292782629)]);
+                target[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
+                target[StringResolver.sen(-1292763996)] = DataHelper.ToText(dr[StringResolver.sen(-1292763996)]);
+                target[StringResolver.sen(-1292025940)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292025940)]);
+                target[StringResolver.sen(-1292025924)] = DataHelper.ToText(dr[StringResolver.sen(-1292025924)]);
+                target[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]);
+                target[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
+                target[StringResolver.sen(-1292801657)] = DataHelper.ToText(dr[StringResolver.sen(-1292033223)]);
+                target[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202894)]);
                 afto.Rows.Add(target);
             }
         }

@@ -131,9 +131,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // the grid currently shows.
         foreach (DataRow row in afto.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292233167)]).Equals(key))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292233167)]).Equals(key))
             {
-                total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             }
         }
 
@@ -440,7 +440,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         // Runs on every close that is not cancelled.
         aftd.ebb(afua, documentType, false, string.Empty, string.Empty);
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void OnCustomerPick(object sender, EventArgs e)
@@ -658,16 +658,16 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             lineType = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292819850)).ToString();
             itemName = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292782629)).ToString();
             selectedOption = gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292763996)).ToString();
-            quantity = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292803198)));
-            discount1 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292874886)));
-            discount2 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875628)));
-            discount3 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875691)));
-            discount4 = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875758)));
-            price = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292764141)));
-            total = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292790349)));
-            factor = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292202894)));
-            rate = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875567)));
-            committed = DataHelper.aqke(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292025873)));
+            quantity = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292803198)));
+            discount1 = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292874886)));
+            discount2 = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875628)));
+            discount3 = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875691)));
+            discount4 = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875758)));
+            price = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292764141)));
+            total = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292790349)));
+            factor = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292202894)));
+            rate = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292875567)));
+            committed = DataHelper.ToDecimal(gridView.GetRowCellValue(selectedRow, StringResolver.sen(-1292025873)));
         }
         catch (Exception)
         {
@@ -852,37 +852,37 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void miProductManager_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void miExceptionList_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void miProductReport_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzn);
+        DataHelper.SetStatus(Messages.uzn);
     }
 
     private void miSaleReport_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vao);
+        DataHelper.SetStatus(Messages.vao);
     }
 
     private void miConfiguration_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzp);
+        DataHelper.SetStatus(Messages.uzp);
     }
 
     private void miDayClose_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzq);
+        DataHelper.SetStatus(Messages.uzq);
     }
 
     private void miErrorLog_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzr);
+        DataHelper.SetStatus(Messages.uzr);
         // KeyPreview is turned off after this menu action, so form shortcuts stop until it is
         // turned on again, here in miLanguage_Click or when the form is activated.
         KeyPreview = false;
@@ -895,139 +895,139 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void miDayInfo_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzs);
+        DataHelper.SetStatus(Messages.uzs);
     }
 
     private void miModeChange_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzt);
+        DataHelper.SetStatus(Messages.uzt);
     }
 
     private void miAdmin_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzu);
+        DataHelper.SetStatus(Messages.uzu);
     }
 
     private void miProductSearch_Click(object sender, EventArgs e)
     {
         // KeyPreview is turned off before this action runs.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzz);
+        DataHelper.SetStatus(Messages.uzz);
     }
 
     private void miDefaultKeyboard_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void miMrgUSBKeyboard_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vag);
+        DataHelper.SetStatus(Messages.vag);
     }
 
     private void miNormalCashier_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vah);
+        DataHelper.SetStatus(Messages.vah);
     }
 
     private void miColorKeyboard_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vai);
+        DataHelper.SetStatus(Messages.vai);
     }
 
     private void miMrgScannerDevice_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vak);
+        DataHelper.SetStatus(Messages.vak);
     }
 
     private void miTouchScreen_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     private void miKeyUp_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaj);
+        DataHelper.SetStatus(Messages.vaj);
     }
 
     private void miKeyDown_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void miKeyDelete_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void miKeyReturn_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void miKeyNextSection_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void miKeyPreviousSction_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void miKeyUser_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void miKeyFunction_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void miKeySymbol_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void miKeyMiscellaneous_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void miKeyShortCut_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void miKeyScanBarcode_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void miKeyAddQty_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vak);
+        DataHelper.SetStatus(Messages.vak);
     }
 
     private void miKeyReleaseItem_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.val);
+        DataHelper.SetStatus(Messages.val);
     }
 
     private void miKeyWeighScale_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vam);
+        DataHelper.SetStatus(Messages.vam);
     }
 
     private void miHoldTrans_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     private void miGetTrans_Click(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     private void OnEditExtraField1Click(object sender, EventArgs e)

@@ -35,10 +35,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
         foreach (System.Data.DataRow header in aftl.Rows) {
             quantity = 0;
             parentQuantity = 0;
-            lineCode = DataHelper.aqkc(header[StringResolver.sen(-1292813052)]);
-            quantity = DataHelper.aqkf(header[StringResolver.sen(-1292803198)]);
-            itemCode = DataHelper.aqkc(header[StringResolver.sen(-1292764032)]);
-            unit = DataHelper.aqkc(header[StringResolver.sen(-1292763996)]);
+            lineCode = DataHelper.ToText(header[StringResolver.sen(-1292813052)]);
+            quantity = DataHelper.ToInt(header[StringResolver.sen(-1292803198)]);
+            itemCode = DataHelper.ToText(header[StringResolver.sen(-1292764032)]);
+            unit = DataHelper.ToText(header[StringResolver.sen(-1292763996)]);
             factor = afth.sew(itemCode, unit, 1m);
             // Convert.ToInt32 on a decimal rounds to the nearest integer, with ties going to the
             // even number. So a factor of 2.5 becomes 2, and fractional factors do not scale
@@ -47,30 +47,30 @@ public sealed partial class DocumentEntryForm : XtraForm {
             // The scaled header quantity is kept here because `quantity` is reset and reused for
             // every component inside the inner loop.
             parentQuantity = quantity;
-            if (DataHelper.aqkc(header[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780))) {
+            if (DataHelper.ToText(header[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780))) {
                 actualCount = CountDetailsByCode(lineCode);
                 if (quantity != actualCount) {
-                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(header[StringResolver.sen(-1292782629)]) + StringResolver.sen(
+                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(header[StringResolver.sen(-1292782629)]) + StringResolver.sen(
                        -1292192566);
                     errorCount++;
                 }
             }
-            if (DataHelper.aqkc(header[StringResolver.sen(-1292819850)]).Equals(StringResolver.sen(-1292827420))) {
+            if (DataHelper.ToText(header[StringResolver.sen(-1292819850)]).Equals(StringResolver.sen(-1292827420))) {
                 if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy)) {
                     foreach (DataRow line in afto.Rows) {
                         quantity = 0;
-                        if (DataHelper.aqkc(line[StringResolver.sen(-1292233167)]).Equals(lineCode) && DataHelper.aqkc(line[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(
+                        if (DataHelper.ToText(line[StringResolver.sen(-1292233167)]).Equals(lineCode) && DataHelper.ToText(line[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(
                            -1292826780))) {
-                            quantity = DataHelper.aqkf(line[StringResolver.sen(-1292803198)]);
-                            itemCode = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
-                            unit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            actualCount = CountDetailsBySecondCode(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]));
+                            quantity = DataHelper.ToInt(line[StringResolver.sen(-1292803198)]);
+                            itemCode = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
+                            unit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            actualCount = CountDetailsBySecondCode(DataHelper.ToText(line[StringResolver.sen(-1292813052)]));
                             factor = afth.sew(itemCode, unit, 1m);
                             // The expected detail count for a component is its quantity times its
                             // own rounded factor times the scaled parent quantity. Worked number:
                             // component 2 × factor 1 × parent 3 = 6 rows with that second code.
                             if (quantity * (Convert.ToInt32(factor)) * parentQuantity != actualCount) {
-                                message = message + StringResolver.sen(-1291996248) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(line[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                                message = message + StringResolver.sen(-1291996248) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(line[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                                 errorCount++;
                             }
                         }
@@ -108,7 +108,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
     private int CountDetailsByCode(string code) {
         int count = 0;
         foreach (var row in detailsTable.Rows) {
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(code)) {
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(code)) {
                 count++;
             }
         }
@@ -121,7 +121,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
     private int CountDetailsBySecondCode(string code) {
         int count = 0;
         foreach (var row in detailsTable.Rows) {
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292234194)]).Equals(code)) {
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292234194)]).Equals(code)) {
                 count++;
             }
         }
@@ -151,7 +151,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
         // rows rebuilt later in the same batch then do not sit beside stale ones.
         if (includeSummaries) {
             foreach (var item in detailsTable.Rows) {
-                detailId = DataHelper.aqkc(((DataRow)item)[StringResolver.sen(-1292149093)]);
+                detailId = DataHelper.ToText(((DataRow)item)[StringResolver.sen(-1292149093)]);
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                 batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), detailId, StringResolver.sen(-1292827653));
                 batch.mdx();
@@ -171,54 +171,54 @@ public sealed partial class DocumentEntryForm : XtraForm {
             // The document code is reread from the edit box for every row. This replaces `afua`,
             // which was used only for the reversal above.
             documentCode = codeEdit.Text.Trim();
-            detailId = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
+            detailId = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
                 // New rows get the document code as a prefix on their codes. Rows that already
                 // exist keep their stored codes unchanged.
-                firstCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                firstCode = documentCode + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 secondCode = string.Empty;
-                if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
-                    secondCode = documentCode + DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+                if (!DataHelper.ToText(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                    secondCode = documentCode + DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
                 }
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                     decimal cost;
                     cost = 0m;
                     // Cost is calculated against the second code when the row has one, and
                     // otherwise against the first code.
-                    if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                    if (!DataHelper.ToText(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
                         cost = afth.PostSerialCost(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     } else {
                         cost = afth.PostSerialCost(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
-                    afth.sew(detailId, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                    afth.sew(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
                         StringResolver.sen(-1292826692), ref batch);
                     // The cost record is keyed by the second code. The same cost is written
                     // whichever code it was calculated from.
-                    InsertCostRecord(ref batch, secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), cost);
+                    InsertCostRecord(ref batch, secondCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), cost);
                 }
             } else {
                 // Existing rows already hold full codes, so no prefix is added here.
-                firstCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                secondCode = DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+                firstCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                secondCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                     decimal cost;
                     cost = 0m;
-                    if (!DataHelper.aqkc(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
+                    if (!DataHelper.ToText(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
                         cost = afth.PostSerialCost(detailId, secondCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     } else {
                         cost = afth.PostSerialCost(detailId, firstCode, documentCode, dateEdit.DateTime, afty, categoryCombo2.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
-                    afth.sew(detailId, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                    afth.sew(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
                         StringResolver.sen(-1292826692), ref batch);
-                    InsertCostRecord(ref batch, secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), cost);
+                    InsertCostRecord(ref batch, secondCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), cost);
                 }
             }
         }
@@ -238,14 +238,14 @@ public sealed partial class DocumentEntryForm : XtraForm {
             return;
         }
         foreach (System.Data.DataRow row in table.Rows) {
-            detailId = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            string firstCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            string secondCode = DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
+            detailId = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            string firstCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            string secondCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
             // Each stored detail is reversed twice: once under detail id, separator and first
             // code, and once more with the second code.
-            afth.sey(detailId + StringResolver.sen(-1292815795) + firstCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+            afth.sey(detailId + StringResolver.sen(-1292815795) + firstCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                 ref batch);
-            afth.sey(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+            afth.sey(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                 ref batch);
         }
     }
@@ -294,29 +294,29 @@ public sealed partial class DocumentEntryForm : XtraForm {
         string otherStoredUnit, otherUnit;
         decimal otherStoredQuantity, otherQuantity, otherStoredFactor;
         foreach (System.Data.DataRow storedLine in storedTable.Rows) {
-            lineCode = DataHelper.aqkc(storedLine[StringResolver.sen(-1292813052)]);
-            string previousItemCode = DataHelper.aqkc(storedLine[StringResolver.sen(-1292658218)]);
-            string previousUnit = DataHelper.aqkc(storedLine[StringResolver.sen(-1292763996)]);
-            string previousType = DataHelper.aqkc(storedLine[StringResolver.sen(-1292033226)]);
-            decimal previousRate = DataHelper.aqke(storedLine[StringResolver.sen(-1292534219)]);
+            lineCode = DataHelper.ToText(storedLine[StringResolver.sen(-1292813052)]);
+            string previousItemCode = DataHelper.ToText(storedLine[StringResolver.sen(-1292658218)]);
+            string previousUnit = DataHelper.ToText(storedLine[StringResolver.sen(-1292763996)]);
+            string previousType = DataHelper.ToText(storedLine[StringResolver.sen(-1292033226)]);
+            decimal previousRate = DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292534219)]);
             // A result of -1 means the stored line is missing from the grid, so it has been
             // removed by the user.
-            if (DataHelper.ajtl(afto, StringResolver.sen(-1292813052), lineCode) == -1) {
-                removedRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
-                decimal removedQuantity = DataHelper.aqke(removedRow[StringResolver.sen(-1292803198)]);
+            if (DataHelper.FindRowIndex(afto, StringResolver.sen(-1292813052), lineCode) == -1) {
+                removedRow = DataHelper.FindRow(storedTable, StringResolver.sen(-1292813052), lineCode);
+                decimal removedQuantity = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292803198)]);
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                     // The stored quantity times the stored factor gives the amount to restore.
                     // Worked number: 4 units × factor 6 = 24 base units.
-                    afth.PostStock(previousItemCode, afub, previousUnit, DataHelper.aqke(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)])),
+                    afth.PostStock(previousItemCode, afub, previousUnit, DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)])),
                         previousRate, previousType, true, ref batch);
-                    afth.sew(lineCode, DataHelper.aqkc(storedLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(storedLine[StringResolver.sen(-1292658218)]), ref batch);
+                    afth.sew(lineCode, DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292658218)]), ref batch);
                 } else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
-                    string removedItemCode = DataHelper.aqkc(removedRow[StringResolver.sen(-1292658218)]);
-                    string removedUnit = DataHelper.aqkc(removedRow[StringResolver.sen(-1292763996)]);
-                    decimal removedPrice = DataHelper.aqke(removedRow[StringResolver.sen(-1292338307)]);
+                    string removedItemCode = DataHelper.ToText(removedRow[StringResolver.sen(-1292658218)]);
+                    string removedUnit = DataHelper.ToText(removedRow[StringResolver.sen(-1292763996)]);
+                    decimal removedPrice = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292338307)]);
                     // FIFO mode hands back the removed quantity, scaled the same way, together
                     // with its stored price.
-                    afth.sew(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.aqke(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
+                    afth.sew(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
                 }
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -327,28 +327,28 @@ public sealed partial class DocumentEntryForm : XtraForm {
         // and all rows written below use it.
         code = codeEdit.Text.Trim();
         foreach (System.Data.DataRow line in afto.Rows) {
-            lineCode = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-            string parentCode = DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+            lineCode = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+            string parentCode = DataHelper.ToText(line[StringResolver.sen(-1292233167)]);
             // The factor and unit name come from the parent line in `aftl`. So every component is
             // scaled by its parent's factor and stores that factor, not its own.
             Messages.vbe(aftl, parentCode, ref factor, ref unitName);
-            costSource = DataHelper.aqkc(line[StringResolver.sen(-1292801657)]);
-            lineState = DataHelper.aqkc(line[StringResolver.sen(-1292789343)]);
+            costSource = DataHelper.ToText(line[StringResolver.sen(-1292801657)]);
+            lineState = DataHelper.ToText(line[StringResolver.sen(-1292789343)]);
             // In this branch the line already exists in storage. Its stored figures are compared
             // with the edited ones, so the old quantity can be reversed and the new one applied.
             if (lineState.Equals(StringResolver.sen(-1292793913))) {
-                storedRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
-                string storedItem = DataHelper.aqkc(storedRow[StringResolver.sen(-1292658218)]);
-                string lineItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
-                storedUnit = DataHelper.aqkc(storedRow[StringResolver.sen(-1292763996)]);
-                lineUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                storedQuantity = DataHelper.aqke(storedRow[StringResolver.sen(-1292803198)]);
-                lineQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                lineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                string lineStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                storedFactor = DataHelper.aqke(storedRow[StringResolver.sen(-1292025940)]);
-                decimal storedLineRate = DataHelper.aqke(storedRow[StringResolver.sen(-1292534219)]);
-                lineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                storedRow = DataHelper.FindRow(storedTable, StringResolver.sen(-1292813052), lineCode);
+                string storedItem = DataHelper.ToText(storedRow[StringResolver.sen(-1292658218)]);
+                string lineItem = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
+                storedUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
+                lineUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                storedQuantity = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292803198)]);
+                lineQuantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                lineType = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                string lineStatus = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                storedFactor = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292025940)]);
+                decimal storedLineRate = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292534219)]);
+                lineRate = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                 cost = 0m;
                 // Cost is calculated only for lines with this status, and every other status
                 // stores zero.
@@ -356,29 +356,29 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // For these two cost sources the cost is the line's own price, not a
                     // calculated one. Worked number: 4.50 × factor 12 × quantity 2 = 108.
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
-                        cost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        cost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
-                        cost = afth.appj(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), code, date, afty, lineType,
-                            categoryCombo2.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
-                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), lineRate, ref batch);
+                        cost = afth.appj(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), code, date, afty, lineType,
+                            categoryCombo2.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.ToText(line[StringResolver.sen(-1292763996)]), lineRate, ref batch);
                     }
                 }
                 else {
                     cost = 0m;
                 }
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.aqkc(line[StringResolver.sen(-1292233167)]));
+                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(line[StringResolver.sen(-1292813052)]));
+                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(line[StringResolver.sen(-1292233167)]));
                 batch.mdv(StringResolver.sen(-1292813033), code);
                 batch.mdv(StringResolver.sen(-1292819850), afty);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), factor);
                 batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
                 // The modified time is the local clock at the moment of queuing, not the document
                 // date.
                 batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
@@ -394,13 +394,13 @@ public sealed partial class DocumentEntryForm : XtraForm {
                         (decimal.MinusOne * lineQuantity * factor), lineRate, lineType, true, ref batch);
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
-                    decimal storedPrice = DataHelper.aqke(storedRow[StringResolver.sen(-1292338307)]);
+                    decimal storedPrice = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292338307)]);
                     afth.sew(lineCode, code, lineItem, lineType, afub, (storedQuantity * (storedFactor)), storedUnit, storedPrice, categoryCombo2.EditValue.ToString(),
                         (lineQuantity * factor), lineUnit, ref batch);
                     // The FIFO cost can be read only after the movement above has been queued. A
                     // second update then overwrites the cost column written a moment ago.
-                    cost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
-                    cost = cost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    cost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    cost = cost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
                     batch.mdv(StringResolver.sen(-1291996731), cost);
                     batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -409,28 +409,28 @@ public sealed partial class DocumentEntryForm : XtraForm {
             } else if (lineState.Equals(StringResolver.sen(-1292793909))) {
                 // New lines get the document code as a prefix, matching the codes used for new
                 // detail rows.
-                newLineCode = code + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                newParentCode = code + DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
-                string parentState = DataHelper.aqkc(line[StringResolver.sen(-1292005421)]);
+                newLineCode = code + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                newParentCode = code + DataHelper.ToText(line[StringResolver.sen(-1292233167)]);
+                string parentState = DataHelper.ToText(line[StringResolver.sen(-1292005421)]);
                 // When editing, a new component under a parent that already existed keeps the
                 // parent's stored code. That code already carries its prefix.
                 if (editMode == DataHelper.EditMode.Edit && !parentState.Equals(StringResolver.sen(-1292793909))) {
-                    newParentCode = DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
+                    newParentCode = DataHelper.ToText(line[StringResolver.sen(-1292233167)]);
                 }
-                newItemCode = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
-                newUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                newQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                newLineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                string newLineStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                newLineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                newItemCode = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
+                newUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                newQuantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                newLineType = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                string newLineStatus = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                newLineRate = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                 newCost = 0m;
                 if (newLineStatus.Equals(StringResolver.sen(-1292826732))) {
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
-                        newCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        newCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
                         newCost = afth.appj(newLineCode, code, date, afty, newLineType, categoryCombo2.EditValue.ToString(),
-                            DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
-                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), newLineRate, ref batch);
+                            DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newLineRate, ref batch);
                     }
                 }
                 else {
@@ -441,14 +441,14 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 batch.mdv(StringResolver.sen(-1292233167), newParentCode);
                 batch.mdv(StringResolver.sen(-1292813033), code);
                 batch.mdv(StringResolver.sen(-1292819850), afty);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), factor);
                 batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
                 batch.mdv(StringResolver.sen(-1292033223), costSource);
                 batch.mdv(StringResolver.sen(-1291996731), newCost);
@@ -461,26 +461,26 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
                     afth.sew(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
-                    newCost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
-                    newCost = newCost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    newCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    newCost = newCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
                     batch.mdv(StringResolver.sen(-1291996731), newCost);
                     batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), newLineCode, string.Empty);
                     batch.mdx();
                 }
             } else if (lineState.Equals(StringResolver.sen(-1292127580))) {
-                string changedCode = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                DataHelper.aqkc(line[StringResolver.sen(-1292233167)]);
-                string changedItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
-                string changedUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                decimal changedQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                string changedType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                string changedStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                changedRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                string changedCode = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                DataHelper.ToText(line[StringResolver.sen(-1292233167)]);
+                string changedItem = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
+                string changedUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                decimal changedQuantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                string changedType = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                string changedStatus = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                changedRate = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                 changedCost = 0m;
                 if (changedStatus.Equals(StringResolver.sen(-1292826732))) {
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
-                        changedCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        changedCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     }
                     else {
                         // Here the cost is calculated whatever the calculation mode, unlike the
@@ -504,26 +504,26 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 // Every other state is handled like an existing line: the stored row is looked up
                 // and its quantity reversed against the new one. Its document code is rewritten,
                 // so a renamed document keeps it.
-                existingRow = DataHelper.aqjw(storedTable, StringResolver.sen(-1292813052), lineCode);
-                string otherStoredItem = DataHelper.aqkc(existingRow[StringResolver.sen(-1292658218)]);
-                string otherItem = DataHelper.aqkc(line[StringResolver.sen(-1292658218)]);
-                otherStoredUnit = DataHelper.aqkc(existingRow[StringResolver.sen(-1292763996)]);
-                otherUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                otherStoredQuantity = DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]);
-                otherQuantity = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                otherLineType = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                string otherStatus = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                otherStoredFactor = DataHelper.aqke(existingRow[StringResolver.sen(-1292025940)]);
-                decimal otherStoredRate = DataHelper.aqke(existingRow[StringResolver.sen(-1292534219)]);
-                otherLineRate = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                existingRow = DataHelper.FindRow(storedTable, StringResolver.sen(-1292813052), lineCode);
+                string otherStoredItem = DataHelper.ToText(existingRow[StringResolver.sen(-1292658218)]);
+                string otherItem = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
+                otherStoredUnit = DataHelper.ToText(existingRow[StringResolver.sen(-1292763996)]);
+                otherUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                otherStoredQuantity = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]);
+                otherQuantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                otherLineType = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                string otherStatus = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                otherStoredFactor = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292025940)]);
+                decimal otherStoredRate = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292534219)]);
+                otherLineRate = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                 otherCost = 0m;
                 if (otherStatus.Equals(StringResolver.sen(-1292826732))) {
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
-                        otherCost = DataHelper.aqke(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        otherCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
-                        otherCost = afth.appj(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), code, date, afty, otherLineType,
-                            categoryCombo2.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]) * factor,
-                            DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), otherLineRate, ref batch);
+                        otherCost = afth.appj(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), code, date, afty, otherLineType,
+                            categoryCombo2.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
+                            DataHelper.ToText(line[StringResolver.sen(-1292763996)]), otherLineRate, ref batch);
                     }
                 }
                 else {
@@ -542,11 +542,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
                         (decimal.MinusOne * otherQuantity * factor), otherLineRate, otherLineType, true, ref batch);
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
-                    decimal otherStoredPrice = DataHelper.aqke(existingRow[StringResolver.sen(-1292338307)]);
+                    decimal otherStoredPrice = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
                     afth.sew(lineCode, code, otherItem, otherLineType, afub, (otherStoredQuantity * (otherStoredFactor)), otherStoredUnit, otherStoredPrice, categoryCombo2.EditValue.ToString(),
                         (otherQuantity * factor), otherUnit, ref batch);
-                    otherCost = afth.appv(DataHelper.aqkc(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
-                    otherCost = otherCost * factor * DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                    otherCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
+                    otherCost = otherCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
                     batch.mdv(StringResolver.sen(-1291996731), otherCost);
                     batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -600,11 +600,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
         }
         computedAmount = 0m;
         foreach (System.Data.DataRow row in table.Rows) {
-            amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+            amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Rounded to `AppSettings.ajll` decimals, with halves going away from zero. Worked
             // number: 2.345 at 2 decimals gives 2.35, and -2.345 gives -2.35.
             amount = System.Math.Round(amount, AppSettings.ajll, System.MidpointRounding.AwayFromZero);
-            accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // For these two types the amount is recalculated from the account and `afxe`, and the
             // rounded row amount is not used.
             if (entryType.Equals(StringResolver.sen(-1292804116)) || entryType.Equals(StringResolver.sen(-1292813270))) {

@@ -147,7 +147,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 		if (!isDraft)
 		{
-			DataHelper.aqjo(10);
+			DataHelper.SetProgress(10);
 		}
 
 		// A result of 1 from line validation stops the save. Only drafts get a status message from
@@ -263,7 +263,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			insertBatch.mdv(StringResolver.sen(-1292209663), terminalId);
 			insertBatch.mdv(StringResolver.sen(-1292153344), 0);
 			insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-			insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+			insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
 			// The authorization field is added only when a code was obtained, so an empty code
 			// leaves that column to the database default.
 			if (!string.IsNullOrEmpty(authorizationCode))
@@ -271,58 +271,58 @@ public sealed partial class DocumentEntryForm : XtraForm
 				insertBatch.mdv(StringResolver.sen(-1292803254), authorizationCode);
 			}
 			insertBatch.mdx();
-			if (!isDraft) DataHelper.aqjo(20);
+			if (!isDraft) DataHelper.SetProgress(20);
 
 			foreach (DataRow row in lines.Rows)
 			{
 				// These reads keep no result. Their values are not used.
-				DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-				DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+				DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
 				// The stored line key is the document code followed by the grid's line code. For
 				// example, code D001 and line 3 give D0013.
-				lineCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+				lineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-				decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+				decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
 				insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
 				insertBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-				insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+				insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
 				insertBatch.mdv(StringResolver.sen(-1292813033), code);
-				insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-				insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-				insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-				insertBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-				insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-				insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-				insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-				insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-				insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-				insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-				insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-				insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+				insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+				insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+				insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+				insertBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+				insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+				insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+				insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+				insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+				insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+				insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+				insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+				insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
 				insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-				insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-				insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-				insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
+				insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+				insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+				insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
 				insertBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-				insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-				insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
+				insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+				insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
 				insertBatch.mdx();
 
 				// Posts the stock effect of each new line with zero as the previous quantity, so
 				// the whole quantity counts as new.
-				ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref insertBatch);
+				ItemWriter.TakeFromOrder(DataHelper.ToText(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), ref insertBatch);
 
 				counter++;
 
 				if (!isDraft)
 				{
 					// Moves the progress display across the 20 to 80 range as rows are processed.
-					DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 80);
+					DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 80);
 				}
 			}
 
@@ -374,7 +374,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (!isDraft)
 				{
-					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
 				}
 
 				// Stored as the baseline for the next save: the code decides later Edit checks and
@@ -417,7 +417,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				if (!isDraft)
 				{
-					DataHelper.ajtm(Messages.uzk);
+					DataHelper.SetStatus(Messages.uzk);
 				}
 
 				result = 0;
@@ -498,7 +498,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 						return result;
 					}
 
-					if (DataHelper.ajtk(lines))
+					if (DataHelper.HasChangedLines(lines))
 					{
 						message = string.Format(StringResolver.sen(-1292192043), code);
 						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -559,7 +559,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// in the same update.
 				updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedCode, string.Empty);
 				updateBatch.mdx();
-				if (!isDraft) DataHelper.aqjo(20);
+				if (!isDraft) DataHelper.SetProgress(20);
 
 				string linesQuery = StringResolver.sen(-1291996518);
 				existingLines = null;
@@ -594,22 +594,22 @@ public sealed partial class DocumentEntryForm : XtraForm
 					// removed.
 					foreach (DataRow existing in existingLines.Rows)
 					{
-						lineCode = DataHelper.aqkc(existing[StringResolver.sen(-1292813052)]);
+						lineCode = DataHelper.ToText(existing[StringResolver.sen(-1292813052)]);
 
-						DataHelper.aqkc(existing[StringResolver.sen(-1292819850)]);
-						DataHelper.aqkc(existing[StringResolver.sen(-1292658103)]);
+						DataHelper.ToText(existing[StringResolver.sen(-1292819850)]);
+						DataHelper.ToText(existing[StringResolver.sen(-1292658103)]);
 
 						// The grid is searched by the raw stored line key, so grid line codes are
 						// expected to already hold the full key in Edit mode.
-						if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), lineCode) == -1)
+						if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), lineCode) == -1)
 						{
-							DataRow removedRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow removedRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							decimal removedQuantity = DataHelper.aqke(removedRow[StringResolver.sen(-1292803198)]);
+							decimal removedQuantity = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292803198)]);
 
-							PostAdjustments(DataHelper.aqkc(existing[StringResolver.sen(-1292813033)]), DataHelper.aqkc(existing[StringResolver.sen(-1292813052)]), ref updateBatch);
+							PostAdjustments(DataHelper.ToText(existing[StringResolver.sen(-1292813033)]), DataHelper.ToText(existing[StringResolver.sen(-1292813052)]), ref updateBatch);
 
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(existing[StringResolver.sen(-1292764032)]), DataHelper.aqke(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(existing[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryQuery);
 							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -619,7 +619,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							if (!isDraft)
 							{
-								DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 20);
+								DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 20);
 							}
 						}
 					}
@@ -634,110 +634,110 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					foreach (DataRow row in lines.Rows)
 					{
-						lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+						lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-						if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+						if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
 						{
-							DataRow oldRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow oldRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							DataHelper.aqkc(row[StringResolver.sen(-1292202913)]);
-							string oldItem = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							decimal oldQuantity = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-							decimal newQuantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-							decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292202913)]);
+							string oldItem = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							decimal oldQuantity = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+							decimal newQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
 							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
 							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
 							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
+							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
 							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
+							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
 							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
 							updateBatch.mdx();
 
 							// Stock is corrected using the old item with the old and new
 							// quantities, so changing the quantity moves only the difference.
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, DataHelper.aqke(row[StringResolver.sen(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
 						}
-						else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+						else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
 						{
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
 							// A line added during the edit gets the same code-prefixed key as
 							// lines created by Add.
-							string newLineCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-							decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+							string newLineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
 							updateBatch.mdv(StringResolver.sen(-1292813052), newLineCode);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
 							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
 							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
+							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
 							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
+							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
 							updateBatch.mdx();
 
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), ref updateBatch);
 						}
 						else
 						{
-							DataRow oldRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow oldRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-							DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+							DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
 							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
 							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
 							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
 							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
 							updateBatch.mdx();
 						}
@@ -746,7 +746,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 						if (!isDraft)
 						{
-							DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 80);
+							DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 80);
 						}
 					}
 				}
@@ -755,7 +755,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				if (!isDraft)
 				{
-					DataHelper.aqjo(100);
+					DataHelper.SetProgress(100);
 				}
 
 				if (!savedCode.Equals(code))
@@ -804,7 +804,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
 					}
 
 					savedCode = code;
@@ -845,12 +845,12 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (!isDraft)
 					{
-						DataHelper.ajtm(Messages.uzk);
+						DataHelper.SetStatus(Messages.uzk);
 					}
 
 					if (!isDraft)
 					{
-						DataHelper.aqjo(100);
+						DataHelper.SetProgress(100);
 					}
 
 					result = 0;

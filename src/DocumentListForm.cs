@@ -132,15 +132,15 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(panelButtons);
-        DataHelper.ajtk(btnNew);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnNextPage);
-        DataHelper.ajtk(btnPreviousPage);
-        DataHelper.ajtk(btnSelect);
-        DataHelper.ajtk(btnMark);
+        DataHelper.StyleControl(panelButtons);
+        DataHelper.StyleControl(btnNew);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnNextPage);
+        DataHelper.StyleControl(btnPreviousPage);
+        DataHelper.StyleControl(btnSelect);
+        DataHelper.StyleControl(btnMark);
     }
 
     /// <summary>
@@ -276,26 +276,26 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Columns are added with display position 0 to 7; the type column gets -1 and false, so it
         // is loaded for the status logic but not shown.
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807526), StringResolver.sen(-1292817311), StringResolver.sen(-1292817311), 120, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807526), StringResolver.sen(-1292817311), StringResolver.sen(-1292817311), 120, false, string.Empty, true, 0);
 
         // Only one party column is added, chosen by the document type pair, to match the column
         // DeleteDocument reads.
         if (this.documentMode.Equals(ViewModes.ahdz))
         {
-            DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199470), StringResolver.sen(-1292490902), StringResolver.sen(-1292490902), 65, false, string.Empty, true, 1);
+            DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292199470), StringResolver.sen(-1292490902), StringResolver.sen(-1292490902), 65, false, string.Empty, true, 1);
         }
         else if (this.documentMode.Equals(ViewModes.ahea))
         {
-            DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199874), StringResolver.sen(-1292426256), StringResolver.sen(-1292426256), 65, false, string.Empty, true, 1);
+            DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292199874), StringResolver.sen(-1292426256), StringResolver.sen(-1292426256), 65, false, string.Empty, true, 1);
         }
 
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807496), StringResolver.sen(-1292813003), StringResolver.sen(-1292813003), 120, false, StringResolver.sen(-1292826868), true, 2);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 3);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801602), StringResolver.sen(-1292803177), StringResolver.sen(-1292803177), 80, false, string.Empty, true, 4);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801710), StringResolver.sen(-1292804050), StringResolver.sen(-1292804050), 80, false, string.Empty, true, 5);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801674), StringResolver.sen(-1292803254), StringResolver.sen(-1292803254), 80, false, StringResolver.sen(-1292826732), true, 6);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801790), StringResolver.sen(-1292801783), StringResolver.sen(-1292801783), 80, false, string.Empty, true, 7);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801761), StringResolver.sen(-1292806155), StringResolver.sen(-1292806155), 80, false, string.Empty, false, -1);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807496), StringResolver.sen(-1292813003), StringResolver.sen(-1292813003), 120, false, StringResolver.sen(-1292826868), true, 2);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 3);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801602), StringResolver.sen(-1292803177), StringResolver.sen(-1292803177), 80, false, string.Empty, true, 4);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801710), StringResolver.sen(-1292804050), StringResolver.sen(-1292804050), 80, false, string.Empty, true, 5);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801674), StringResolver.sen(-1292803254), StringResolver.sen(-1292803254), 80, false, StringResolver.sen(-1292826732), true, 6);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801790), StringResolver.sen(-1292801783), StringResolver.sen(-1292801783), 80, false, string.Empty, true, 7);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801761), StringResolver.sen(-1292806155), StringResolver.sen(-1292806155), 80, false, string.Empty, false, -1);
 
         this.cboSortBy.Properties.Items.Add(StringResolver.sen(-1292807526));
         this.cboSortBy.Properties.Items.Add(StringResolver.sen(-1292807496));
@@ -668,7 +668,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         int rowIndex = 0;
         foreach (DataRow row in table.Rows)
         {
-            type = DataHelper.aqkc(row[StringResolver.sen(-1292806155)]);
+            type = DataHelper.ToText(row[StringResolver.sen(-1292806155)]);
             if (type.Equals(AccountTypes.acdp) || type.Equals(AccountTypes.acdr))
             {
                 table.Rows[rowIndex][StringResolver.sen(-1292801783)] = StringResolver.sen(-1292801897);
@@ -831,7 +831,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        message = comboBinder.aoxd(number, this.headerTable, DataHelper.ajtl(), AccessChecker.aol);
+        message = comboBinder.aoxd(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
         if (message != string.Empty)
         {
             MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -843,7 +843,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             editForm = new DocumentEditForm3(number, StringResolver.sen(-1292813317));
             // A true result means the form is not shown.
-            if (DataHelper.ajtk(editForm, this.MdiParent, false, true, number))
+            if (DataHelper.IsAlreadyOpen(editForm, this.MdiParent, false, true, number))
             {
                 editForm = null;
                 return;
@@ -854,7 +854,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         else
         {
             entryForm = new DocumentEntryForm2(number, StringResolver.sen(-1292813401));
-            if (DataHelper.ajtk(entryForm, this.MdiParent, false, true, number))
+            if (DataHelper.IsAlreadyOpen(entryForm, this.MdiParent, false, true, number))
             {
                 entryForm = null;
                 return;
@@ -923,7 +923,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             count++;
             number = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292817311)).ToString();
             type = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292806155)).ToString();
-            message = comboBinder.aoxd(number, this.headerTable, DataHelper.ajtl(), AccessChecker.aol);
+            message = comboBinder.aoxd(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
 
             if (message != string.Empty)
             {
@@ -997,8 +997,8 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         
         // Progress is reported in steps of 0, 30, 50, 80 and 100 as the batch is built.
-        DataHelper.aqjo(0);
-        DataHelper.aqjo(30);
+        DataHelper.SetProgress(0);
+        DataHelper.SetProgress(30);
         BatchWriter writer = new BatchWriter();
         string error = string.Empty;
         this.defaultOptions.aeyl(number, ref writer);
@@ -1022,7 +1022,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             this.ReverseLinkedItems(number, ref writer);
         }
 
-        DataHelper.aqjo(50);
+        DataHelper.SetProgress(50);
 
         // Detail rows are deleted before the header row, in the same batch, so no detail row is
         // left without its header.
@@ -1030,13 +1030,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
         writer.mdx();
 
-        DataHelper.aqjo(80);
+        DataHelper.SetProgress(80);
 
         writer.mdu(BatchWriter.BatchOperation.Delete, this.headerTable);
         writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
         writer.mdx();
 
-        DataHelper.aqjo(100);
+        DataHelper.SetProgress(100);
         int result = writer.mdu(out error);
         writer = null;
         // The audit action and source text follow the document type. The reason comes from the
@@ -1045,11 +1045,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
             else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
         }
         else
@@ -1076,10 +1076,10 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            string accountName = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            accountCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            string accountName = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
             
-            this.priceCalculator.sey(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref writer);
+            this.priceCalculator.sey(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref writer);
         }
     }
 
@@ -1107,21 +1107,21 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
             {
-                string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                string partyCode = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string locationCode = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                this.priceCalculator.sew(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.aqke(row[StringResolver.sen(-1292813691)]), 
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]), DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                this.priceCalculator.sew(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
             {
-                decimal price = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292745063)]);
-                string batchCode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                string partyCode = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string locationCode = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
+                decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292745063)]);
+                string batchCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 this.priceCalculator.sew(batchCode, number, partyCode, itemCode, quantity, locationCode, price, cost, ref writer);
             }
         }
@@ -1148,21 +1148,21 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-            decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-            decimal price = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+            string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+            decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+            decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
             if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
             {
-                this.priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), number, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref writer);
-                this.priceCalculator.sew(itemCode, DataHelper.aqkc(row[StringResolver.sen(-1292426256)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), quantity, price, 
-                    DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), number, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
+                this.priceCalculator.sew(itemCode, DataHelper.ToText(row[StringResolver.sen(-1292426256)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), quantity, price, 
+                    DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
             {
-                this.priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), DataHelper.aqkc(row[StringResolver.sen(-1292817311)]), DataHelper.aqkc(row[StringResolver.sen(-1292426256)]), 
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), 
-                    DataHelper.aqke(row[StringResolver.sen(-1292338307)]), ref writer);
+                this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292426256)]), 
+                    DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), 
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292338307)]), ref writer);
             }
         }
         table = null;
@@ -1227,13 +1227,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, this.cboLastDays, this.btnNew);
+            DataHelper.MoveFocus(e.KeyCode, this.cboLastDays, this.btnNew);
         }
     }
 
     private void gridDocuments_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void lblSortBy_Click(object sender, EventArgs e)
@@ -1281,17 +1281,17 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
     private void txtSearch_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void cboSortBy_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void Form_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void Form_KeyDown(object sender, KeyEventArgs e)

@@ -26,15 +26,15 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
 
             da = allRows.NewRow();
-            da[StringResolver.sen(-1292165310)] = DataHelper.aqkc(da1[StringResolver.sen(-1292165310)]);
+            da[StringResolver.sen(-1292165310)] = DataHelper.ToText(da1[StringResolver.sen(-1292165310)]);
             // The same source value fills both this column and the next one. The two start out
             // equal, so they can later be compared to see what changed.
-            da[StringResolver.sen(-1292165291)] = DataHelper.aqke(da1[StringResolver.sen(-1292194736)]);
+            da[StringResolver.sen(-1292165291)] = DataHelper.ToDecimal(da1[StringResolver.sen(-1292194736)]);
 
-            da[StringResolver.sen(-1292165277)] = DataHelper.aqke(da1[StringResolver.sen(-1292194736)]);
+            da[StringResolver.sen(-1292165277)] = DataHelper.ToDecimal(da1[StringResolver.sen(-1292194736)]);
 
             // tms is the running total of that source column over every row loaded here.
-            tms += DataHelper.aqke(da1[StringResolver.sen(-1292194736)]);
+            tms += DataHelper.ToDecimal(da1[StringResolver.sen(-1292194736)]);
             allRows.Rows.Add(da);
         }
     }
@@ -58,8 +58,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // column write.
             row.BeginEdit(); // avoid exception
 
-            pcode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            pname = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+            pcode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            pname = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
             psum = priceCalculator.sey(pcode, pname, categoryCombo.Text, Convert.ToDecimal(unitPriceEdit.EditValue));
             // Rounded to AppSettings.ajll places before it is stored and before the line total is
             // derived from it.
@@ -69,7 +69,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // Division binds tighter than subtraction, so this is (price minus pct/100 of price)
             // times the quantity column. For example, price 10, pct 20 and quantity 3 give (10 -
             // 2) * 3 = 24. That result is rounded again to the same number of places.
-            row[StringResolver.sen(-1292790349)] = Math.Round((psum - DataHelper.aqke(row[StringResolver.sen(-1292874886)]) / 100 * psum) * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((psum - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * psum) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
 
             // Every line recalculated here gets the same flag value, which marks it as repriced.
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -114,9 +114,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             row.BeginEdit(); // avoid exception
 
-            pcode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            pname = DataHelper.aqkc(row[StringResolver.sen(-1292149384)]);
-            dbName = DataHelper.aqkc(row[StringResolver.sen(-1292745024)]);
+            pcode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            pname = DataHelper.ToText(row[StringResolver.sen(-1292149384)]);
+            dbName = DataHelper.ToText(row[StringResolver.sen(-1292745024)]);
 
             // Only one discount type computes a discount. Every other type clears the discount,
             // the discounted amount and the name to zero or empty.
@@ -124,7 +124,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             {
                 // The discount is applied to the line total that RecalculatePrices stored, so
                 // prices should be recalculated before discounts.
-                newdsum = DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                newdsum = DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
                 newpsum = 0;
                 // Lines without a name take their discount rate and name from the document-level
                 // group code. Named lines look up their own rate.
@@ -185,7 +185,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
             // A line that already carries the marker value keeps it. Every other line is flagged
             // as recalculated.
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
 
             row.EndEdit(); // avoid exception
@@ -209,7 +209,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         dbName = tmp;
         string billno = documentNumberEdit.Text.Trim();
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
 
         if (confirm)
         {
@@ -227,14 +227,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // New documents post nothing here. They only store the document number and switch to View.
         if (editMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // The document number is written back unless it equals a fixed marker value.
             if (documentNumberEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
                 documentNumberProvider.WriteValue(billno);
 
             editMode = DataHelper.EditMode.View;
             tst();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -251,7 +251,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
             FillSecondaryParameters(dbName, ref loX);
 
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // Item records are posted only in Standard calculation mode. Stock movements are
             // posted in every mode.
             if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
@@ -264,7 +264,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // Reads the stock rows through the same writer and queues one movement per row.
             PostStockMovements(dbName, ref loX);
 
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
 
             // Two updates, one against tml and one against sourceKey, each keyed on dbName. Each
             // is closed with mdx() before the next begins.
@@ -272,7 +272,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             loX.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
             loX.mdx();
 
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
             loX.mdu(BatchWriter.BatchOperation.Update, sourceKey);
             loX.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
@@ -289,7 +289,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // The audit entry is skipped when suppressClose is set.
                 if (!suppressClose)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
                 }
 
                 CloseOpenChildForms();
@@ -299,7 +299,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
                 editMode = DataHelper.EditMode.View;
                 tst();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -327,13 +327,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // Alternate queues one, and any other mode queues none.
             if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
             {
-                string pcode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                priceCalculator.sex(pcode, bill, DataHelper.aqkc(row[StringResolver.sen(-1292136228)]), DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref loX);
-                priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), tmq, DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqke(row[StringResolver.sen(-1292534219)]), DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), true, ref loX);
+                string pcode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                priceCalculator.sex(pcode, bill, DataHelper.ToText(row[StringResolver.sen(-1292136228)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref loX);
+                priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), tmq, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), true, ref loX);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Alternate)
             {
-                priceCalculator.sez(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), DataHelper.aqkc(row[StringResolver.sen(-1292817311)]), DataHelper.aqkc(row[StringResolver.sen(-1292195147)]), DataHelper.aqkc(row[StringResolver.sen(-1292490902)]), DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), ref loX);
+                priceCalculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref loX);
             }
         }
         TabA = null;
@@ -341,10 +341,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void OnSaveClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string msg = string.Empty;
         SaveVoucher(true, out msg);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnNewClick(object sender, EventArgs e)
@@ -369,9 +369,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void OnPostClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         ConfirmAndPost(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnCloseClick(object sender, EventArgs e)
@@ -421,7 +421,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 AccumulateSourceQuantity(sf, total);
 
             Messages.vbf(lookupTable, pname);
-            DataHelper.aqju((DataTable)dataGrid.DataSource);
+            DataHelper.RenumberRows((DataTable)dataGrid.DataSource);
             RecalculateTotals();
         }
     }
@@ -443,7 +443,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         else
         {
             DataRow rf = found[0];
-            decimal quantity = DataHelper.aqke(rf[StringResolver.sen(-1292127650)]);
+            decimal quantity = DataHelper.ToDecimal(rf[StringResolver.sen(-1292127650)]);
             rf[StringResolver.sen(-1292127650)] = quantity + qty;
         }
     }

@@ -27,18 +27,18 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       message = StringResolver.sen(-1292191987);
       foreach ( DataRow row in itemsTable.Rows )
       {
-        if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+        if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
         {
-          var quantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-          itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-          unitName = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-          actualCount = CountRowsWithCode(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
+          var quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+          itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+          unitName = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+          actualCount = CountRowsWithCode(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
           ratio = priceCalculator.sew(itemCode, unitName, decimal.One);
           if (quantity * Convert.ToInt32(ratio) != actualCount)
           {
             message = message + StringResolver.sen(-1292507418) +
                  itemCode + StringResolver.sen(-1292822653) +
-                 DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                 DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
             mismatchCount++;
           }
         }
@@ -85,7 +85,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       var count = 0;
       foreach (object item in lookupTable.Rows)
       {
-        if (DataHelper.aqkc(((DataRow) item)[StringResolver.sen(-1292813052)]).Equals(code))
+        if (DataHelper.ToText(((DataRow) item)[StringResolver.sen(-1292813052)]).Equals(code))
         {
           count++;
         }
@@ -111,11 +111,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in records.Rows)
       {
-        itemKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-        var lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+        itemKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+        var lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
         priceCalculator.sex
           ( itemKey + StringResolver.sen(-1292815795) + lineCode,
-            DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref batch );
+            DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292149384)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch );
       }
     }
 
@@ -128,7 +128,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         foreach (object item in lookupTable.Rows)
         {
-          itemKey = DataHelper.aqkc(((DataRow) item)[StringResolver.sen(-1292149093)]);
+          itemKey = DataHelper.ToText(((DataRow) item)[StringResolver.sen(-1292149093)]);
           batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292534099));
           batch.mdu
             ( StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemKey, StringResolver.sen(-1292827653) );
@@ -150,37 +150,37 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       foreach (DataRow row in lookupTable.Rows)
       {
         documentNumber = documentNumberEdit.Text.Trim();
-        itemKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-        if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals
+        itemKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+        if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals
               ( StringResolver.sen(-1292793909) ))
         {
-          lineCode = documentNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+          lineCode = documentNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
           priceCalculator.sew
-            ( itemKey, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+            ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
               lineCode, null,
-              DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
+              DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
           if (0 == AppSettings.ajsx)
           {
             priceCalculator.sew
-              ( lineCode, documentNumber, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode,
-                currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), itemKey,
-                DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch );
+              ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
+                currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
+                DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );
           }
         }
         else
         {
-          lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+          lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
           priceCalculator.sew
-            ( itemKey, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), lineCode, null,
-              DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
+            ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, null,
+              DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
           if (0 == AppSettings.ajsx)
           {
             priceCalculator.sew
-              ( lineCode, documentNumber, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode,
-                currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), itemKey,
-                DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch );
+              ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
+                currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
+                DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );
           }
         }
       }
@@ -260,10 +260,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in totals.Rows)
       {
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
         amount = Math.Round
           ( amount, AppSettings.ajll, MidpointRounding.AwayFromZero );
-        accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+        accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
         if (entryType.Equals(StringResolver.sen(-1292203655)))
         {
           accountCode = DefaultOptions.aeym(AccountTypes.acez(parentCode));
@@ -273,7 +273,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           decimal
             discount = Math.Round
-              ( DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll,
+              ( DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll,
                 MidpointRounding.AwayFromZero );
 
           if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)) &&
@@ -333,8 +333,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in allRows.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
         key = docKey;
         bool
           exists = TryGetBalance(key, accountKey, ref existing);
@@ -395,10 +395,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in balances.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
         key = docKey;
-        if (decimal.MinusOne == DataHelper.ajtl( allRows, StringResolver.sen(-1292165310), accountKey ))
+        if (decimal.MinusOne == DataHelper.FindRowIndex( allRows, StringResolver.sen(-1292165310), accountKey ))
         {
           ledgerPoster.pun(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
           batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
@@ -412,8 +412,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in allRows.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
         key = docKey;
         if (!TryGetBalance(key, accountKey, ref existing))
         {
@@ -460,7 +460,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (0 < result.Rows.Count)
       {
         found = true;
-        balance = DataHelper.aqke(result.Rows[0][StringResolver.sen(-1292194736)]);
+        balance = DataHelper.ToDecimal(result.Rows[0][StringResolver.sen(-1292194736)]);
       }
 
       return found;
@@ -488,7 +488,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (0 < result.Rows.Count)
       {
         found = true;
-        balance = DataHelper.aqke(result.Rows[0][StringResolver.sen(-1292194736)]);
+        balance = DataHelper.ToDecimal(result.Rows[0][StringResolver.sen(-1292194736)]);
       }
 
       return found;
@@ -502,7 +502,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in allRows.Rows)
       {
-        total += DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        total += DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
       }
 
       return total;
@@ -522,75 +522,75 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (!tnq)
       {
         dataLinker.ebb
-          ( documentKey, sourceKey, true, DataHelper.ajtl(),
+          ( documentKey, sourceKey, true, DataHelper.GetMachineName(),
             AccessChecker.AccessLevel2);
       }
       if (null != header
           && 0 < header.Rows.Count)
       {
-        documentNumberEdit.EditValue = DataHelper.aqkc
+        documentNumberEdit.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292813033)] );
-        codePrefixEdit.EditValue = DataHelper.aqkc
+        codePrefixEdit.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292803106)] );
-        tog.EditValue = DataHelper.ajtk
+        tog.EditValue = DataHelper.ToDbValue
           ( header.Rows[0][StringResolver.sen(-1292807496)] );
-        customerLookup.EditValue = DataHelper.aqkc
+        customerLookup.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292803160)] );
-        tmq = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292199449)]);
-        currencyCombo.EditValue = DataHelper.aqkc
+        tmq = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292199449)]);
+        currencyCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292199449)] );
-        categoryCombo.EditValue = DataHelper.aqkc
+        categoryCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292812728)] );
-        unitPriceEdit.EditValue = DataHelper.aqke
+        unitPriceEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292803073)] );
-        autoCalcCheck.EditValue = DataHelper.aqki
+        autoCalcCheck.EditValue = DataHelper.ToBool
           ( header.Rows[0][StringResolver.sen(-1292195164)] );
-        tqm.EditValue = DataHelper.aqkc
+        tqm.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292807592)] );
-        grossTotalEdit.EditValue = DataHelper.aqke
+        grossTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292782082)] );
-        marginEdit.EditValue = DataHelper.aqke
+        marginEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292209551)] );
-        discountAmountEdit.EditValue = DataHelper.aqke
+        discountAmountEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292875567)] );
-        netTotalEdit.EditValue = DataHelper.aqke
+        netTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203579)] );
-        netTotalEdit.EditValue = DataHelper.aqke
+        netTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203579)] );
-        extraChargeEdit.EditValue = DataHelper.aqke
+        extraChargeEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203979)] );
-        discountTypeCombo.EditValue = DataHelper.aqkc
+        discountTypeCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292745119)] );
-        if (DataHelper.aqkj(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+        if (DataHelper.ToNullableBool(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
         {
-          var paymentValue = DataHelper.aqki
+          var paymentValue = DataHelper.ToBool
             ( header.Rows[0][StringResolver.sen(-1292209282)] ).ToString();
           paymentKind = paymentValue.ToLower();
         }
         else
         {
-          paymentKind = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292209400)]);
+          paymentKind = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292209400)]);
         }
 
-        tmv = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203566)]);
-        tmw = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203551)]);
-        tmx = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203535)]);
-        unitCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203635)]);
-        tmz = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203619)]);
-        taxCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292512559)]);
-        costEdit.EditValue = DataHelper.aqke
+        tmv = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203566)]);
+        tmw = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203551)]);
+        tmx = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203535)]);
+        unitCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203635)]);
+        tmz = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203619)]);
+        taxCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292512559)]);
+        costEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292209373)] );
-        adjustmentEdit.EditValue = DataHelper.aqke
+        adjustmentEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203705)] );
-        cashReceivedEdit.EditValue = DataHelper.aqke
+        cashReceivedEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292511963)] );
-        noteText = DataHelper.aqkc
+        noteText = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292657885)] );
-        discountPercentEdit.EditValue = DataHelper.aqke
+        discountPercentEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292478179)] );
-        tnu = DataHelper.aqke
+        tnu = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292478179)] );
-        trk.EditValue = DataHelper.aqkc
+        trk.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292195147)] );
         tmt = tog.DateTime;
         tmr = customerLookup.EditValue.ToString();
@@ -640,9 +640,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       DataRow
         row = result.Rows[0];
-      rate = DataHelper.aqke( row[StringResolver.sen(-1292813691)] );
-      unit = DataHelper.aqkc( row[StringResolver.sen(-1292764272)] );
-      factor = DataHelper.aqke( row[StringResolver.sen(-1292764389)] );
+      rate = DataHelper.ToDecimal( row[StringResolver.sen(-1292813691)] );
+      unit = DataHelper.ToText( row[StringResolver.sen(-1292764272)] );
+      factor = DataHelper.ToDecimal( row[StringResolver.sen(-1292764389)] );
     }
 
     private void
@@ -660,9 +660,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       DataRow
         row = result.Rows[0];
-      rate = DataHelper.aqke( row[StringResolver.sen(-1292813691)] );
-      unit = DataHelper.aqkc( row[StringResolver.sen(-1292764272)] );
-      factor = DataHelper.aqke( row[StringResolver.sen(-1292764389)] );
+      rate = DataHelper.ToDecimal( row[StringResolver.sen(-1292813691)] );
+      unit = DataHelper.ToText( row[StringResolver.sen(-1292764272)] );
+      factor = DataHelper.ToDecimal( row[StringResolver.sen(-1292764389)] );
     }
 
     private void RebuildLines(string documentKey)
@@ -699,9 +699,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           newRow = itemsTable.NewRow();
           lineNumber = Convert.ToInt32
-            ( DataHelper.aqjn( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] ) ) );
+            ( DataHelper.ExtractNumber( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] ) ) );
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           if (!tno)
           {
             newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
@@ -712,86 +712,86 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           }
 
           newRow[StringResolver.sen(-1292658103)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292658103)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292658103)] );
           newRow[StringResolver.sen(-1292819850)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292819850)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292819850)] );
           newRow[StringResolver.sen(-1292803230)] =
-            DataHelper.aqkf( source.Rows[index][StringResolver.sen(-1292803230)] );
+            DataHelper.ToInt( source.Rows[index][StringResolver.sen(-1292803230)] );
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292782629)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292782629)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292782629)] );
           newRow[StringResolver.sen(-1292803198)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292803198)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292803198)] );
           newRow[StringResolver.sen(-1292202819)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292202819)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292202819)] );
           newRow[StringResolver.sen(-1292763996)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292763996)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292763996)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292764141)] );
           newRow[StringResolver.sen(-1292874886)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292874886)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292874886)] );
           newRow[StringResolver.sen(-1292790349)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292790349)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292790349)] );
           newRow[StringResolver.sen(-1292875567)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] );
           newRow[StringResolver.sen(-1292202913)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292202913)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292202913)] );
           newRow[StringResolver.sen(-1292149384)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] );
           newRow[StringResolver.sen(-1292219442)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292219442)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292219442)] );
           newRow[StringResolver.sen(-1292764251)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764251)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764251)] );
           newRow[StringResolver.sen(-1292825454)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292825454)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292825454)] );
           newRow[StringResolver.sen(-1292725084)] = priceCalculator.sex
-            ( DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292790349)] ),
-              DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] ),
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292657885)] ) );
+            ( DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292790349)] ),
+              DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] ),
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292657885)] ) );
           newRow[StringResolver.sen(-1292202894)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292202894)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292202894)] );
           newRow[StringResolver.sen(-1292744732)] =
-            DataHelper.ajtk( source.Rows[index][StringResolver.sen(-1292744732)] );
+            DataHelper.ToDbValue( source.Rows[index][StringResolver.sen(-1292744732)] );
           newRow[StringResolver.sen(-1292660283)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292660283)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292660283)] );
           newRow[StringResolver.sen(-1292745024)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292657885)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292657885)] );
           newRow[StringResolver.sen(-1292203008)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] );
           if (autoCalcCheck.EditValue.Equals(false))
           {
             ReadRateInfo
-              ( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
+              ( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
                 ref rateUnit,
                 ref rateFactor );
           }
           else
           {
             ReadAlternateRateInfo
-              ( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
+              ( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
                 ref rateUnit,
                 ref rateFactor );
           }
 
           newRow[StringResolver.sen(-1292127566)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292127566)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292127566)] );
           newRow[StringResolver.sen(-1292194179)] = rate;
           newRow[StringResolver.sen(-1292194294)] = rateUnit;
           newRow[StringResolver.sen(-1292194277)] = rateFactor;
           newRow[StringResolver.sen(-1292127633)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292127633)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292127633)] );
           newRow[StringResolver.sen(-1292127617)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292127633)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292127633)] );
           var
-            storedPrice = DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292764141)] );
-          quantity = DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292803198)] );
+            storedPrice = DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292764141)] );
+          quantity = DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292803198)] );
           price = priceCalculator.sew
             (
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] ), rateUnit,
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292763996)] ), rateFactor
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] ), rateUnit,
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292763996)] ), rateFactor
             );
-          discountPercent = DataHelper.aqke
+          discountPercent = DataHelper.ToDecimal
             ( source.Rows[index][StringResolver.sen(-1292874886)] );
           lineTotal = default(decimal);
           basePrice = price;
@@ -842,18 +842,18 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           DataRow
             newRow = lookupTable.NewRow();
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           newRow[StringResolver.sen(-1292149384)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] );
           newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292149093)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149093)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149093)] );
           newRow[StringResolver.sen(-1292193815)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292193815)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292193815)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764141)] );
           lookupTable.Rows.Add(newRow);
         }
       }
@@ -880,20 +880,20 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           DataRow
             newRow = historyTable.NewRow();
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           newRow[StringResolver.sen(-1292194248)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292534664)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292534664)] );
           newRow[StringResolver.sen(-1292193834)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292806155)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292806155)] );
           newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292149093)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149093)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149093)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764141)] );
           newRow[StringResolver.sen(-1292193831)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292817311)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292817311)] );
           historyTable.Rows.Add(newRow);
         }
       }

@@ -88,7 +88,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 num2 = 0M;
                 num3 = 0M;
             }
-            int num12 = DataHelper.aqjt(this.itemsTable);
+            int num12 = DataHelper.MaxLineNumber(this.itemsTable);
             num10 = 1M;
             try
             {
@@ -481,7 +481,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             }
             // The link for this document is released on every close that is not cancelled.
             this.dataLinker.ebb(this.tmp, this.sourceKey, false, string.Empty, string.Empty);
-            DataHelper.ajtm(Messages.uzh);
+            DataHelper.SetStatus(Messages.uzh);
         }
     }
 
@@ -523,7 +523,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void OpenHelpTopic(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     private void OnSubtotalChanged(object sender, EventArgs e)

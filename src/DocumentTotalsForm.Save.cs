@@ -224,7 +224,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     i = 0;
     if (!suppressClose)
     {
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
     }
     // Insert path. Every statement is queued on one BatchWriter and runs once at mdu(out execMsg).
     // If a check fails before that point, nothing has been written.
@@ -268,7 +268,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
 
         // The lookupTable check only runs when DataHelper.ajtk reports true for the grid. The grid
         // check on the next step always runs.
-        if (DataHelper.ajtk(gridTable))
+        if (DataHelper.HasChangedLines(gridTable))
         {
             sMsg = dataLinker.ebc(lookupTable, t);
             if (sMsg != string.Empty)
@@ -354,44 +354,44 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
 
         if (!suppressClose)
         {
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
         }
         // Each grid row becomes one line insert. Its id is the voucher number followed by the
         // row's own id, so line ids stay unique only per voucher.
         foreach (DataRow tRow in gridTable.Rows)
         {
-            string itemCode = DataHelper.aqkc(tRow[StringResolver.sen(-1292764032)]);
-            string itemUnit = DataHelper.aqkc(tRow[StringResolver.sen(-1292763996)]);
-            decimal itemQty = DataHelper.aqke(tRow[StringResolver.sen(-1292803198)]);
-            string rowParentCode = DataHelper.aqkc(tRow[StringResolver.sen(-1292819850)]);
-            string rowKind = DataHelper.aqkc(tRow[StringResolver.sen(-1292658103)]);
-            decimal rowAmount = DataHelper.aqke(tRow[StringResolver.sen(-1292534219)]);
-            string lineId = vNum + DataHelper.aqkc(tRow[StringResolver.sen(-1292813052)]);
-            string rowAccount = DataHelper.aqkc(tRow[StringResolver.sen(-1292127566)]);
+            string itemCode = DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]);
+            string itemUnit = DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]);
+            decimal itemQty = DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]);
+            string rowParentCode = DataHelper.ToText(tRow[StringResolver.sen(-1292819850)]);
+            string rowKind = DataHelper.ToText(tRow[StringResolver.sen(-1292658103)]);
+            decimal rowAmount = DataHelper.ToDecimal(tRow[StringResolver.sen(-1292534219)]);
+            string lineId = vNum + DataHelper.ToText(tRow[StringResolver.sen(-1292813052)]);
+            string rowAccount = DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]);
             sqlHead.mdu(BatchWriter.BatchOperation.Insert, lineTableName);
             sqlHead.mdv(StringResolver.sen(-1292813052), lineId);
-            sqlHead.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(tRow[StringResolver.sen(-1292803230)]));
+            sqlHead.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(tRow[StringResolver.sen(-1292803230)]));
             sqlHead.mdv(StringResolver.sen(-1292813033), vNum);
-            sqlHead.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(tRow[StringResolver.sen(-1292764032)]));
-            sqlHead.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(tRow[StringResolver.sen(-1292803198)]));
-            sqlHead.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(tRow[StringResolver.sen(-1292202819)]));
-            sqlHead.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(tRow[StringResolver.sen(-1292763996)]));
-            sqlHead.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(tRow[StringResolver.sen(-1292764141)]));
-            sqlHead.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(tRow[StringResolver.sen(-1292874886)]));
-            sqlHead.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(tRow[StringResolver.sen(-1292790349)]));
-            sqlHead.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(tRow[StringResolver.sen(-1292875567)]));
+            sqlHead.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]));
+            sqlHead.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]));
+            sqlHead.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292202819)]));
+            sqlHead.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]));
+            sqlHead.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292764141)]));
+            sqlHead.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292874886)]));
+            sqlHead.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292790349)]));
+            sqlHead.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292875567)]));
             sqlHead.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            sqlHead.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(tRow[StringResolver.sen(-1292202913)]));
-            sqlHead.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(tRow[StringResolver.sen(-1292149384)]));
-            sqlHead.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(tRow[StringResolver.sen(-1292219442)]));
-            sqlHead.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(tRow[StringResolver.sen(-1292127566)]));
+            sqlHead.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(tRow[StringResolver.sen(-1292202913)]));
+            sqlHead.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]));
+            sqlHead.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(tRow[StringResolver.sen(-1292219442)]));
+            sqlHead.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]));
             sqlHead.mdv(StringResolver.sen(-1292534219), rowAmount);
-            sqlHead.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(tRow[StringResolver.sen(-1292127633)]));
-            sqlHead.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(tRow[StringResolver.sen(-1292744732)]));
-            sqlHead.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(tRow[StringResolver.sen(-1292660283)]));
-            if (!string.IsNullOrEmpty(DataHelper.aqkc(tRow[StringResolver.sen(-1292745024)])))
+            sqlHead.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292127633)]));
+            sqlHead.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(tRow[StringResolver.sen(-1292744732)]));
+            sqlHead.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(tRow[StringResolver.sen(-1292660283)]));
+            if (!string.IsNullOrEmpty(DataHelper.ToText(tRow[StringResolver.sen(-1292745024)])))
             {
-                sqlHead.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(tRow[StringResolver.sen(-1292745024)]));
+                sqlHead.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(tRow[StringResolver.sen(-1292745024)]));
             }
             else
             {
@@ -402,7 +402,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             // of 0, because a new line had no earlier amount.
             if (!autoCalcCheck.Checked)
             {
-                ApplyDeltaToRows(DataHelper.aqkc(tRow[StringResolver.sen(-1292127566)]), DataHelper.aqke(tRow[StringResolver.sen(-1292127633)]), 0m);
+                ApplyDeltaToRows(DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292127633)]), 0m);
             }
             // The quantity is passed as negative (-1 × qty) to the stock/price posting. Rows whose
             // kind matches the given value also get a second posting tied to the line.
@@ -411,7 +411,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 priceCalculator.sew(itemCode, currencyCombo.Text, itemUnit, decimal.MinusOne * itemQty, rowAmount, rowParentCode, true, ref sqlHead);
                 if (rowKind.Equals(StringResolver.sen(-1292826732)))
                 {
-                    priceCalculator.sew(lineId, vNum, DataHelper.aqkc(tRow[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.aqkc(tRow[StringResolver.sen(-1292764032)]), DataHelper.aqke(tRow[StringResolver.sen(-1292803198)]), DataHelper.aqkc(tRow[StringResolver.sen(-1292763996)]), rowAmount, ref sqlHead);
+                    priceCalculator.sew(lineId, vNum, DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]), rowAmount, ref sqlHead);
                 }
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
@@ -423,7 +423,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             {
                 // Progress moves from 20 to 80 in proportion to the rows done. For example, with 4
                 // rows, after row 2 it is about halfway through that range.
-                DataHelper.ajtk((decimal)gridTable.Rows.Count, i, 20, 80);
+                DataHelper.UpdateProgress((decimal)gridTable.Rows.Count, i, 20, 80);
             }
         }
 
@@ -507,7 +507,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
             }
             // The saved fields are refreshed only after success. The edit path compares against
             // them to find number, date and currency changes.
@@ -540,7 +540,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             CloseOpenChildForms();
             if (!suppressClose)
             {
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
             }
             r = 0;
         }
@@ -608,7 +608,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 documentNumberEdit.Focus();
                 return r;
             }
-            if (DataHelper.ajtk(gridTable))
+            if (DataHelper.HasChangedLines(gridTable))
             {
                 sMsg = string.Format(StringResolver.sen(-1292192043), vNum);
                 MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -620,7 +620,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // Unlike on insert, the time of day is kept from the date box, so an edit does not move
         // the voucher's time.
         t = new DateTime(documentDateEdit.DateTime.Year, documentDateEdit.DateTime.Month, documentDateEdit.DateTime.Day, documentDateEdit.DateTime.Hour, documentDateEdit.DateTime.Minute, documentDateEdit.DateTime.Second);
-        if (DataHelper.ajtk(gridTable))
+        if (DataHelper.HasChangedLines(gridTable))
         {
             sMsg = dataLinker.ebc(lookupTable, t);
             if (sMsg != string.Empty)
@@ -706,7 +706,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         sqlH.mdx();
         if (!suppressClose)
         {
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
         }
         string selectSql = StringResolver.sen(-1292195209);
         DataTable dtSet = null;
@@ -730,28 +730,28 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             foreach (DataRow selectRow in dtSet.Rows)
             {
-                string lineId = DataHelper.aqkc(selectRow[StringResolver.sen(-1292813052)]);
+                string lineId = DataHelper.ToText(selectRow[StringResolver.sen(-1292813052)]);
                 // Stored lines that are no longer in the grid are reversed and then deleted. The
                 // quantity is passed as positive here, the opposite of the posting on insert.
-                if (DataHelper.ajtl(gridTable, StringResolver.sen(-1292813052), lineId) == -1)
+                if (DataHelper.FindRowIndex(gridTable, StringResolver.sen(-1292813052), lineId) == -1)
                 {
-                    DataRow oldRow = DataHelper.aqjw(dtSet, StringResolver.sen(-1292813052), lineId);
-                    decimal oldQty = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-                    string oldParentCode = DataHelper.aqkc(selectRow[StringResolver.sen(-1292819850)]);
-                    string oldAccount = DataHelper.aqkc(selectRow[StringResolver.sen(-1292127566)]);
+                    DataRow oldRow = DataHelper.FindRow(dtSet, StringResolver.sen(-1292813052), lineId);
+                    decimal oldQty = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+                    string oldParentCode = DataHelper.ToText(selectRow[StringResolver.sen(-1292819850)]);
+                    string oldAccount = DataHelper.ToText(selectRow[StringResolver.sen(-1292127566)]);
                     if (!autoCalcCheck.Checked)
                     {
-                        FillReportParameters(DataHelper.aqkc(selectRow[StringResolver.sen(-1292813052)]), ref sqlH);
+                        FillReportParameters(DataHelper.ToText(selectRow[StringResolver.sen(-1292813052)]), ref sqlH);
                     }
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                     {
-                        priceCalculator.sew(DataHelper.aqkc(selectRow[StringResolver.sen(-1292764032)]), savedCurrency, DataHelper.aqkc(selectRow[StringResolver.sen(-1292763996)]), DataHelper.aqke(selectRow[StringResolver.sen(-1292803198)]), DataHelper.aqke(selectRow[StringResolver.sen(-1292534219)]), oldParentCode, true, ref sqlH);
-                        priceCalculator.sex(lineId, DataHelper.aqkc(selectRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(selectRow[StringResolver.sen(-1292149384)]), DataHelper.aqkc(selectRow[StringResolver.sen(-1292764032)]), ref sqlH);
+                        priceCalculator.sew(DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), savedCurrency, DataHelper.ToText(selectRow[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292534219)]), oldParentCode, true, ref sqlH);
+                        priceCalculator.sex(lineId, DataHelper.ToText(selectRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292149384)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), ref sqlH);
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
                     {
-                        string oldItemCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-                        string oldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
+                        string oldItemCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+                        string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
                         priceCalculator.sez(lineId, vNum, oldAccount, savedCurrency, oldItemCode, oldQty, oldUnit, ref sqlH);
                     }
                     sqlH.mdu(BatchWriter.BatchOperation.Delete, lineTableName);
@@ -762,7 +762,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         // This progress call uses 20 for both bounds, unlike the 20-to-80 range
                         // used for the grid loop.
-                        DataHelper.ajtk((decimal)gridTable.Rows.Count, i, 20, 20);
+                        DataHelper.UpdateProgress((decimal)gridTable.Rows.Count, i, 20, 20);
                     }
                 }
             }
@@ -775,45 +775,45 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             i = 0;
             foreach (DataRow row in gridTable.Rows)
             {
-                string lineId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                string lineId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-                if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                 {
-                    DataRow oldRow = DataHelper.aqjw(dtSet, StringResolver.sen(-1292813052), lineId);
-                    string oldItemCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-                    string newItemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string oldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-                    string newUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal oldQty = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-                    decimal newQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string rowParentCode = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    string rowKind = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                    decimal oldAmount = DataHelper.aqke(oldRow[StringResolver.sen(-1292534219)]);
-                    decimal newAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    DataRow oldRow = DataHelper.FindRow(dtSet, StringResolver.sen(-1292813052), lineId);
+                    string oldItemCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+                    string newItemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+                    string newUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal oldQty = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+                    decimal newQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string rowParentCode = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                    decimal oldAmount = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
+                    decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                     sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
                     sqlH.mdv(StringResolver.sen(-1292813052), lineId);
                     sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
                     sqlH.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]));
-                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(row[StringResolver.sen(-1292127566)]));
+                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
                     sqlH.mdv(StringResolver.sen(-1292534219), newAmount);
-                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
-                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                    if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
+                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
+                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
@@ -825,7 +825,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         // For a modified row, both the new and the old amount are passed, so only
                         // the difference is applied.
-                        ApplyDeltaToRows(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), DataHelper.aqke(row[StringResolver.sen(-1292127617)]));
+                        ApplyDeltaToRows(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
                     }
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                     {
@@ -834,83 +834,83 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                         priceCalculator.sew(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
                         {
-                            priceCalculator.sew(lineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
+                            priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
                         }
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
                     {
-                        priceCalculator.sew(lineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), newItemCode, savedCurrency, oldQty, oldUnit, currencyCombo.EditValue.ToString(), newQty, newUnit, ref sqlH);
+                        priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newItemCode, savedCurrency, oldQty, oldUnit, currencyCombo.EditValue.ToString(), newQty, newUnit, ref sqlH);
                     }
                 }
-                else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
-                    string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string itemUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal rowAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string itemUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal rowAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                     // New lines get the voucher number as a prefix, the same as on insert. Updated
                     // lines keep the id they already had.
-                    string newLineId = vNum + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                    string newLineId = vNum + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                     sqlH.mdu(BatchWriter.BatchOperation.Insert, lineTableName);
                     sqlH.mdv(StringResolver.sen(-1292813052), newLineId);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                     sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
+                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
                     sqlH.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]));
-                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.aqkc(row[StringResolver.sen(-1292127566)]));
+                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
                     sqlH.mdv(StringResolver.sen(-1292534219), rowAmount);
-                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.aqke(row[StringResolver.sen(-1292127633)]));
-                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                    if (!string.IsNullOrEmpty(DataHelper.aqkc(row[StringResolver.sen(-1292745024)])))
+                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(row[StringResolver.sen(-1292745024)]));
+                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
                         sqlH.mdv(StringResolver.sen(-1292657885), null);
                     }
                     sqlH.mdx();
-                    string rowParentCode = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    string rowKind = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+                    string rowParentCode = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                     if (!autoCalcCheck.Checked)
                     {
-                        ApplyDeltaToRows(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), 0m);
+                        ApplyDeltaToRows(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), 0m);
                     }
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                     {
-                        priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), currencyCombo.Text, DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), decimal.MinusOne * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), rowAmount, rowParentCode, true, ref sqlH);
+                        priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764032)]), currencyCombo.Text, DataHelper.ToText(row[StringResolver.sen(-1292763996)]), decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), rowAmount, rowParentCode, true, ref sqlH);
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
                         {
-                            priceCalculator.sew(newLineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
+                            priceCalculator.sew(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
                         }
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
                     {
-                        priceCalculator.sey(newLineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), currencyCombo.Text, itemCode, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), itemUnit, ref sqlH);
+                        priceCalculator.sey(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), currencyCombo.Text, itemCode, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), itemUnit, ref sqlH);
                     }
                 }
-                else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                 {
-                    decimal rowAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
-                    string rowLineId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                    string rowKind = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+                    decimal rowAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
+                    string rowLineId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                    string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                     if (!autoCalcCheck.Checked)
                     {
-                        ApplyDeltaToRows(DataHelper.aqkc(row[StringResolver.sen(-1292127566)]), DataHelper.aqke(row[StringResolver.sen(-1292127633)]), 0m);
+                        ApplyDeltaToRows(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), 0m);
                     }
                     if (rowKind.Equals(StringResolver.sen(-1292826732)))
                     {
-                        priceCalculator.sew(rowLineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
+                        priceCalculator.sew(rowLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
                     }
                 }
                 else
@@ -918,16 +918,16 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     // Unchanged rows are re-posted and have their number and one column refreshed.
                     // The line-linked posting is redone only when the date or number changed since
                     // the last save.
-                    DataRow oldRow = DataHelper.aqjw(dtSet, StringResolver.sen(-1292813052), lineId);
-                    string oldItemCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-                    string oldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-                    string newUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal oldQty = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-                    decimal newQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string rowParentCode = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    string rowKind = DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-                    decimal oldAmount = DataHelper.aqke(oldRow[StringResolver.sen(-1292534219)]);
-                    decimal newAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    DataRow oldRow = DataHelper.FindRow(dtSet, StringResolver.sen(-1292813052), lineId);
+                    string oldItemCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+                    string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+                    string newUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal oldQty = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+                    decimal newQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string rowParentCode = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+                    decimal oldAmount = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
+                    decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                     if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
                     {
                         priceCalculator.sew(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
@@ -935,21 +935,21 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
                     sqlH.mdv(StringResolver.sen(-1292813052), lineId);
                     sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                     sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
                     sqlH.mdx();
                     if (!savedDocumentDate.Equals(documentDateEdit.DateTime) || !savedDocumentNumber.Equals(documentNumberEdit.Text))
                     {
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
                         {
-                            priceCalculator.sew(lineId, vNum, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
+                            priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
                         }
                     }
                 }
                 i++;
                 if (!suppressClose)
                 {
-                    DataHelper.ajtk((decimal)gridTable.Rows.Count, i, 20, 80);
+                    DataHelper.UpdateProgress((decimal)gridTable.Rows.Count, i, 20, 80);
                 }
             }
         }
@@ -1025,7 +1025,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
             }
             totalsDirty = false;
             savedCurrency = currencyCombo.Text;
@@ -1057,12 +1057,12 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
             if (!suppressClose)
             {
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
             }
             if (!suppressClose)
             {
                 // Only the update path sets progress to 100 when it finishes.
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
             }
             r = 0;
         }

@@ -107,12 +107,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in lines.Rows)
         {
-            grossAmount += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            sumOfAmounts += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            grossAmount += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            sumOfAmounts += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             // Each line's tax is rounded before it is summed, so the total can differ from
             // rounding the sum once.
-            taxSum += Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
-            receivedAmount += DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+            receivedAmount += DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             lineCount++;
         }
 
@@ -246,7 +246,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             // Adds the difference, not the new value, so applying it repeatedly with matching old
             // and new values stays consistent.
-            row[StringResolver.sen(-1292165291)] = DataHelper.aqke(row[StringResolver.sen(-1292165291)]) + (newValue - oldValue);
+            row[StringResolver.sen(-1292165291)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]) + (newValue - oldValue);
         }
     }
 
@@ -272,8 +272,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292127566)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             // Quantities are negated so the posting reverses the earlier stock movement.
             ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
@@ -308,8 +308,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
             ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
 

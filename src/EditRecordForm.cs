@@ -87,7 +87,7 @@ public sealed class EditRecordForm : XtraForm
         }
         AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, name, StringResolver.sen(this.IsEdit ? -1292722873 : -1292722769),
             this.IsEdit ? AuditLog.AuditSource.Update : AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms,
-            DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.glc);
+            DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.glc);
         foreach (Form form in Application.OpenForms)
         {
             MainForm4 list = form as MainForm4;

@@ -79,7 +79,7 @@ public sealed partial class EntryEditForm : XtraForm {
             aloy.jmp();
             // The value from the table is incremented below and stored in the row only when the
             // row has no positive number yet.
-            let = DataHelper.aqjt(entryTable);
+            let = DataHelper.MaxLineNumber(entryTable);
             // Defaults to one so a new row whose quantity cell is empty or unconvertible still
             // gets a quantity of one.
             @is = System.Decimal.One;
@@ -564,7 +564,7 @@ public sealed partial class EntryEditForm : XtraForm {
             }
         }
 
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void OpenDetails(object @as, System.EventArgs by) {

@@ -22,38 +22,38 @@ public sealed partial class EntryEditForm : XtraForm
         // An empty result leaves every field, the mode and the grids unchanged.
         if (temp_dt != null && temp_dt.Rows.Count > 0)
         {
-            alps.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292813033)]);
-            alqr.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292803106)]);
-            alny = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292199449)]);
-            alro.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292199449)]);
-            alpr.EditValue = DataHelper.ajtk(temp_dt.Rows[0][StringResolver.sen(-1292807496)]);
-            accountLookup.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292803160)]);
-            alpt.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292812728)]);
+            alps.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292813033)]);
+            alqr.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292803106)]);
+            alny = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292199449)]);
+            alro.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292199449)]);
+            alpr.EditValue = DataHelper.ToDbValue(temp_dt.Rows[0][StringResolver.sen(-1292807496)]);
+            accountLookup.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292803160)]);
+            alpt.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292812728)]);
 
-            quantityEdit.EditValue = DataHelper.aqke(temp_dt.Rows[0][StringResolver.sen(-1292803073)]);
+            quantityEdit.EditValue = DataHelper.ToDecimal(temp_dt.Rows[0][StringResolver.sen(-1292803073)]);
 
-            remarksMemo.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292807592)]);
+            remarksMemo.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292807592)]);
 
-            alsk.EditValue = DataHelper.aqke(temp_dt.Rows[0][StringResolver.sen(-1292782082)]);
+            alsk.EditValue = DataHelper.ToDecimal(temp_dt.Rows[0][StringResolver.sen(-1292782082)]);
 
-            alrl.EditValue = Messages.vbo(DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292801657)]));
+            alrl.EditValue = Messages.vbo(DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292801657)]));
 
             // When the first state column holds a value it wins and is lowered to lower case;
             // otherwise the second column is used as it stands.
-            if (DataHelper.aqkj(temp_dt.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+            if (DataHelper.ToNullableBool(temp_dt.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
             {
-                string ls_state = DataHelper.aqki(temp_dt.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                string ls_state = DataHelper.ToBool(temp_dt.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                 lastState = ls_state.ToLower();
             }
             else
             {
-                lastState = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292209400)]);
+                lastState = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292209400)]);
             }
 
-            alsf.EditValue = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292745119)]);
+            alsf.EditValue = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292745119)]);
 
-            lastNote = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292209663)]);
-            aloa = DataHelper.aqkc(temp_dt.Rows[0][StringResolver.sen(-1292210157)]);
+            lastNote = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292209663)]);
+            aloa = DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292210157)]);
 
             // The account value is read with ToString, so a null account value throws here.
             alpd = accountLookup.EditValue.ToString();
@@ -65,7 +65,7 @@ public sealed partial class EntryEditForm : XtraForm
             LoadDetails(as_sno);
             LoadStock(as_sno);
 
-            decimal ld_prepayment = DataHelper.aqke(temp_dt.Rows[0][StringResolver.sen(-1292176051)]);
+            decimal ld_prepayment = DataHelper.ToDecimal(temp_dt.Rows[0][StringResolver.sen(-1292176051)]);
 
             // Once a prepayment exists, the account, the card number and the action buttons are
             // locked; this check only runs in Edit mode, before the mode is switched to Update
@@ -111,45 +111,45 @@ public sealed partial class EntryEditForm : XtraForm
 
                 // The line key is converted to an integer here, so a key the helper cannot turn
                 // into a number makes the load throw instead of skipping the line.
-                li_sel = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292813052)])));
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292813052)]);
+                li_sel = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292813052)])));
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
 
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292819850)]);
 
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(temp_dt.Rows[i][StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(temp_dt.Rows[i][StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292782629)]);
 
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292175477)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292175477)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292175477)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292175477)]);
                 // Both columns are filled from the same source column, so a freshly loaded line
                 // starts with its two stock-out quantities equal; the delete check reads the first
                 // and the selection handler reads the second.
-                row[StringResolver.sen(-1292175461)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292175477)]);
+                row[StringResolver.sen(-1292175461)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292175477)]);
 
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292874886)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292874886)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292875567)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292875567)]);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292874886)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292875567)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292825454)]);
 
                 row[StringResolver.sen(-1292725084)] = alnn.sex(
-                    DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292790349)]),
-                    DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292875567)]),
+                    DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292790349)]),
+                    DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292875567)]),
                     (string)null
                 );
 
-                row[StringResolver.sen(-1292658063)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292658063)]);
-                row[StringResolver.sen(-1292658165)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292740312)]);
+                row[StringResolver.sen(-1292658063)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292658063)]);
+                row[StringResolver.sen(-1292658165)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292740312)]);
 
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(temp_dt.Rows[i][StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(temp_dt.Rows[i][StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(temp_dt.Rows[i][StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(temp_dt.Rows[i][StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(temp_dt.Rows[i][StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(temp_dt.Rows[i][StringResolver.sen(-1292660283)]);
 
                 entryTable.Rows.Add(row);
 
@@ -188,36 +188,36 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 DataRow row = detailTable.NewRow();
 
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292813052)]);
-                row[StringResolver.sen(-1292233167)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292233167)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292233167)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292233167)]);
 
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 row[StringResolver.sen(-1292005421)] = StringResolver.sen(-1292794809);
 
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292658218)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292658218)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292658218)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292658218)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292782629)]);
 
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292025940)] = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292025940)]);
-                row[StringResolver.sen(-1292025924)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292025924)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292025940)] = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292025940)]);
+                row[StringResolver.sen(-1292025924)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292025924)]);
 
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292790349)]);
 
-                row[StringResolver.sen(-1292801657)] = DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292033223)]);
+                row[StringResolver.sen(-1292801657)] = DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292033223)]);
 
-                decimal ld_rate = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292202894)]);
+                decimal ld_rate = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292202894)]);
                 // A stored rate of zero or less is treated as missing and looked up again; if the
                 // lookup also gives zero or less, the rate falls back to one, so every stock line
                 // always carries a positive rate.
                 if (ld_rate <= 0)
                 {
                     ld_rate = alnn.sew(
-                        DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292658218)]),
-                        DataHelper.aqkc(imt.Rows[i][StringResolver.sen(-1292763996)]),
+                        DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292658218)]),
+                        DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292763996)]),
                         decimal.One);
                     if (ld_rate <= 0)
                     {
@@ -227,7 +227,7 @@ public sealed partial class EntryEditForm : XtraForm
                 }
                 else
                 {
-                    row[StringResolver.sen(-1292202894)] = DataHelper.aqke(imt.Rows[i][StringResolver.sen(-1292202894)]);
+                    row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(imt.Rows[i][StringResolver.sen(-1292202894)]);
                 }
 
                 detailTable.Rows.Add(row);
@@ -268,10 +268,10 @@ public sealed partial class EntryEditForm : XtraForm
         {
             row.BeginEdit();
 
-            rs_num = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            skuid = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-            ld_quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-            rs_discountypeid = DataHelper.aqkc(row[StringResolver.sen(-1292658063)]);
+            rs_num = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            skuid = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+            ld_quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+            rs_discountypeid = DataHelper.ToText(row[StringResolver.sen(-1292658063)]);
 
             // An empty discount type selects the lookup without a discount type; any other value
             // is passed through.
@@ -296,7 +296,7 @@ public sealed partial class EntryEditForm : XtraForm
             // Line amount is the unit price less its percentage discount, times quantity, rounded
             // to the configured decimals. With a price of 200, a discount of 10 and a quantity of
             // 3, it is (200 - 10 / 100 * 200) * 3 = 540.
-            row[StringResolver.sen(-1292790349)] = Math.Round((nAmt - DataHelper.aqke(row[StringResolver.sen(-1292874886)]) / 100 * nAmt) * DataHelper.aqke(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((nAmt - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * nAmt) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
 
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
 
@@ -324,14 +324,14 @@ public sealed partial class EntryEditForm : XtraForm
         {
             row.BeginEdit();
 
-            rs_num = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
+            rs_num = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
 
             // Only the first mode looks up a figure and a commission for each line; every other
             // mode clears both to zero.
             if (this.alsf.Text.Equals(StringResolver.sen(-1292612818)))
             {
                 nAmt = alnn.sew(rs_num, out rs_send);
-                nRate = DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                nRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
 
                 nCommission = alnn.sex(nRate, nAmt, (string)null);
 
@@ -351,7 +351,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             // A row that already carries the marker set for newly built rows keeps it; any other
             // row is marked as changed, so it goes into the save.
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             }
@@ -372,12 +372,12 @@ public sealed partial class EntryEditForm : XtraForm
             string skuid;
             decimal l_quantity, l_price;
 
-            string ls_type = DataHelper.aqkc(imt[StringResolver.sen(-1292801657)]);
-            string ls_code = DataHelper.aqkc(imt[StringResolver.sen(-1292658218)]);
-            skuid = DataHelper.aqkc(imt[StringResolver.sen(-1292763996)]);
+            string ls_type = DataHelper.ToText(imt[StringResolver.sen(-1292801657)]);
+            string ls_code = DataHelper.ToText(imt[StringResolver.sen(-1292658218)]);
+            skuid = DataHelper.ToText(imt[StringResolver.sen(-1292763996)]);
 
-            l_quantity = DataHelper.aqke(imt[StringResolver.sen(-1292803198)]);
-            l_price = DataHelper.aqke(imt[StringResolver.sen(-1292764141)]);
+            l_quantity = DataHelper.ToDecimal(imt[StringResolver.sen(-1292803198)]);
+            l_price = DataHelper.ToDecimal(imt[StringResolver.sen(-1292764141)]);
 
             // Amount is taken straight as price times quantity, with no discount and no rounding,
             // unlike the recalculation pass.
@@ -392,15 +392,15 @@ public sealed partial class EntryEditForm : XtraForm
             row = this.detailTable.NewRow();
 
             row[StringResolver.sen(-1292764032)] = as_projectname;
-            row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(imt[StringResolver.sen(-1292658103)]);
+            row[StringResolver.sen(-1292658103)] = DataHelper.ToText(imt[StringResolver.sen(-1292658103)]);
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
             row[StringResolver.sen(-1292005421)] = StringResolver.sen(-1292793909);
             row[StringResolver.sen(-1292813052)] = rs_uniqueid;
 
             row[StringResolver.sen(-1292233167)] = as_remark;
 
-            row[StringResolver.sen(-1292658218)] = DataHelper.aqkc(imt[StringResolver.sen(-1292658218)]);
-            row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(imt[StringResolver.sen(-1292782629)]);
+            row[StringResolver.sen(-1292658218)] = DataHelper.ToText(imt[StringResolver.sen(-1292658218)]);
+            row[StringResolver.sen(-1292782629)] = DataHelper.ToText(imt[StringResolver.sen(-1292782629)]);
 
             row[StringResolver.sen(-1292803198)] = l_quantity;
             row[StringResolver.sen(-1292763996)] = skuid;
@@ -441,7 +441,7 @@ public sealed partial class EntryEditForm : XtraForm
             // table throws here.
             if (l_dt != null)
             {
-                l_prepayment = DataHelper.aqke(l_dt.Rows[0][StringResolver.sen(-1292176051)]);
+                l_prepayment = DataHelper.ToDecimal(l_dt.Rows[0][StringResolver.sen(-1292176051)]);
             }
 
             if ((l_prepayment) > 0)
@@ -461,7 +461,7 @@ public sealed partial class EntryEditForm : XtraForm
         ls_sno = currentCode.Trim();
         ls_cardno = alps.Text.Trim();
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
 
         if (ab_ask)
         {
@@ -487,7 +487,7 @@ public sealed partial class EntryEditForm : XtraForm
         // the history and the form goes to View.
         if (this.alpc == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
             // One reserved card number is never recorded in the history.
             if (this.alps.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -495,7 +495,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             alpc = DataHelper.EditMode.View;
             alst();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         else if (alpc == DataHelper.EditMode.Edit || alpc == DataHelper.EditMode.Update)
@@ -509,21 +509,21 @@ public sealed partial class EntryEditForm : XtraForm
             // whole batch runs in one call below.
             recordLoader.aeyl(ls_sno, ref sql_exec);
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
 
             QueueBatchUpdate(ls_sno, ref sql_exec);
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
 
             sql_exec.mdu(BatchWriter.BatchOperation.Delete, lineKey);
             sql_exec.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
             sql_exec.mdx();
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
             sql_exec.mdu(BatchWriter.BatchOperation.Delete, alnt);
             sql_exec.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
             sql_exec.mdx();
 
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
             // A status of zero means the batch went through; only then is the save written to the
             // audit log and the form switched to View.
@@ -534,7 +534,7 @@ public sealed partial class EntryEditForm : XtraForm
             if (ln_status == 0)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Passport, this.formMode, StringResolver.sen(-1292006199), string.Empty, ls_sno, AuditLog.AuditSource.Update, AccessChecker.aol,
-                    AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                    AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 this.alsw();
 
@@ -543,7 +543,7 @@ public sealed partial class EntryEditForm : XtraForm
 
                 alpc = DataHelper.EditMode.View;
                 this.alst();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -570,11 +570,11 @@ public sealed partial class EntryEditForm : XtraForm
 
     private void HandleReloadClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
 
         SaveDocument();
 
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void HandleEditClick(object sender, EventArgs e)
@@ -604,9 +604,9 @@ public sealed partial class EntryEditForm : XtraForm
 
     private void HandleSaveClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.SaveRecord(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void HandleCloseClick(object sender, EventArgs e)
@@ -666,7 +666,7 @@ public sealed partial class EntryEditForm : XtraForm
                 Messages.aptc(detailTable, ls_uniqueid);
             }
 
-            DataHelper.aqju((DataTable)this.alpn.DataSource);
+            DataHelper.RenumberRows((DataTable)this.alpn.DataSource);
 
             alta();
         }

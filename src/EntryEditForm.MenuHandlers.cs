@@ -130,32 +130,32 @@ public sealed partial class EntryEditForm : XtraForm
     }
     private void OnReportOneClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void OnReportTwoClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void OnReportThreeClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzn);
+        DataHelper.SetStatus(Messages.uzn);
     }
 
     private void OnReportFourClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vao);
+        DataHelper.SetStatus(Messages.vao);
     }
 
     private void OnReportFiveClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzp);
+        DataHelper.SetStatus(Messages.uzp);
     }
 
     private void OnReportSixClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzq);
+        DataHelper.SetStatus(Messages.uzq);
     }
 
     private void OnDetachKeyPreview(object sender, EventArgs e)
@@ -163,7 +163,7 @@ public sealed partial class EntryEditForm : XtraForm
         // Key preview is turned off while the form is inactive, so the shortcuts do not react in
         // other windows.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzz);
+        DataHelper.SetStatus(Messages.uzz);
     }
 
     private void OnAttachKeyPreview(object sender, EventArgs e)
@@ -180,32 +180,32 @@ public sealed partial class EntryEditForm : XtraForm
 
     private void OnReportSevenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void OnReportEightClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vag);
+        DataHelper.SetStatus(Messages.vag);
     }
 
     private void OnReportNineClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vah);
+        DataHelper.SetStatus(Messages.vah);
     }
 
     private void OnReportTenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vai);
+        DataHelper.SetStatus(Messages.vai);
     }
 
     private void OnReportElevenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vak);
+        DataHelper.SetStatus(Messages.vak);
     }
 
     private void OnReportTwelveClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.van);
+        DataHelper.SetStatus(Messages.van);
     }
 
     private void OnNoOpClick(object sender, EventArgs e)
@@ -214,62 +214,62 @@ public sealed partial class EntryEditForm : XtraForm
 
     private void OnReportFourteenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnReportFifteenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnReportSixteenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnReportSeventeenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnReportEighteenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnResetOneClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnResetTwoClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnResetThreeClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnResetFourClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnResetFiveClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnResetSixClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnReportNineteenClick(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vau);
+        DataHelper.SetStatus(Messages.vau);
     }
 
     private void OnInvalidRow(object sender, InvalidRowExceptionEventArgs e)
@@ -436,9 +436,9 @@ public sealed partial class EntryEditForm : XtraForm
         // the result is 0.
         foreach (DataRow row in detailTable.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292233167)]).Equals(code))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292233167)]).Equals(code))
             {
-                total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             }
         }
         return total;
@@ -795,7 +795,7 @@ public sealed partial class EntryEditForm : XtraForm
         // returns 0 whatever the factor is.
         foreach (DataRow row in table.Rows)
         {
-            value = DataHelper.aqke(row[StringResolver.sen(-1292656412)]);
+            value = DataHelper.ToDecimal(row[StringResolver.sen(-1292656412)]);
         }
         return value * factor;
     }

@@ -121,7 +121,7 @@ public sealed partial class EntryEditForm : XtraForm
         // is written.
         DateTime documentDate = DateTime.Now;
         int rowCount = 0;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
 
         if (alpc == DataHelper.EditMode.New)
         {
@@ -221,48 +221,48 @@ public sealed partial class EntryEditForm : XtraForm
 
             // Paso 2.
             // Convertir los datos de la grilla a registro en el dataset
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             foreach (DataRow line in lines.Rows)
             {
                 // These three reads keep only the converted value and discard it, so they do not
                 // change what is written below.
-                DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
 
-                decimal lineAmount = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                decimal lineAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                 // Each line's id is the header code followed by the id the grid holds. For
                 // example, code "A100" and grid id "3" give "A100" + "3". This keeps line ids
                 // unique across documents.
-                string newLineId = code + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                string newLineId = code + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
                 batch.mdu(BatchWriter.BatchOperation.Insert, lineKey);
                 batch.mdv(StringResolver.sen(-1292813052), newLineId);
-                batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                 batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292175477), DataHelper.aqke(line[StringResolver.sen(-1292175477)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                batch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
+                batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
 
                 batch.mdv(StringResolver.sen(-1292534219), lineAmount);
 
-                batch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                batch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
                 batch.mdx();
                 rowCount++;
 
                 // Progress for the lines is shown in a band from 20 to 80, after the header step
                 // was reported at 10 and 20.
-                DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
             }
 
             //
@@ -291,7 +291,7 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 // The audit entry is written only after the batch succeeds, so a failed save
                 // leaves no audit record.
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 // currentCode has to be updated before LoadRecord, so that later saves compare
                 // against the stored code.
@@ -304,7 +304,7 @@ public sealed partial class EntryEditForm : XtraForm
                 alpc = DataHelper.EditMode.View;
                 alst();
                 alsw();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
 
             }
             else
@@ -415,7 +415,7 @@ public sealed partial class EntryEditForm : XtraForm
             // Se revisan los registros de datos en la BD, 
             // si existen se generan registros de DELETE
             //
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             rowCount = 0;
 
             string detailSource = StringResolver.sen(-1292016820);
@@ -439,17 +439,17 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 foreach (DataRow storedLine in storedLines.Rows)
                 {
-                    lineId = DataHelper.aqkc(storedLine[StringResolver.sen(-1292813052)]);
-                    string storedMode = DataHelper.aqkc(storedLine[StringResolver.sen(-1292819850)]);
+                    lineId = DataHelper.ToText(storedLine[StringResolver.sen(-1292813052)]);
+                    string storedMode = DataHelper.ToText(storedLine[StringResolver.sen(-1292819850)]);
                     // A stored line that is no longer in the grid is queued for deletion. When its
                     // mode matches the resolved value, its dependent exclusion rows are queued for
                     // deletion first, so they are not left without a parent line.
-                    if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), lineId) == -1)
+                    if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), lineId) == -1)
                     {
                         // registro no existe en dataset, entonces se debe eliminar
                         if (storedMode.Equals(StringResolver.sen(-1292827420)))
                         {
-                            QueueLineExclusionDeletes(DataHelper.aqkc(storedLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(storedLine[StringResolver.sen(-1292813052)]), ref batch);
+                            QueueLineExclusionDeletes(DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292813052)]), ref batch);
                         }
 
                         batch.mdu(BatchWriter.BatchOperation.Delete, lineKey);
@@ -457,7 +457,7 @@ public sealed partial class EntryEditForm : XtraForm
                         batch.mdx();
 
                         // Mostrar en progress indicator
-                        DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 20);
+                        DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 20);
                     }
                 }
             }
@@ -472,38 +472,38 @@ public sealed partial class EntryEditForm : XtraForm
                 // skipped when the select returned no table.
                 foreach (DataRow line in lines.Rows)
                 {
-                    lineId = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                    lineId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
                     // The grid's status column decides the action. The edited rows are updated by
                     // their id, the new rows are inserted with a prefixed id, and all other rows
                     // only have one field refreshed.
-                    if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))  // Editado
+                    if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))  // Editado
                     {
-                        DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
 
-                        decimal lineAmount = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        decimal lineAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                         batch.mdu(BatchWriter.BatchOperation.Update, lineKey);
                         batch.mdv(StringResolver.sen(-1292813052), lineId);
                         batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.aqke(line[StringResolver.sen(-1292175477)]));
-                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
-                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
+                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
                         batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
+                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
 
                         batch.mdv(StringResolver.sen(-1292534219), lineAmount);
 
-                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                         // Edited lines keep their existing id. Only new lines get the code prefix.
                         batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
@@ -511,38 +511,38 @@ public sealed partial class EntryEditForm : XtraForm
                         batch.mdx();
                     }
 
-                    else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
+                    else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
                     {
-                        DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
+                        DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
 
-                        decimal lineAmount = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        decimal lineAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
                
                         // A new line gets the same "code + grid id" id that the new-document
                         // branch uses.
-                        string newLineId = code + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                        string newLineId = code + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
                         batch.mdu(BatchWriter.BatchOperation.Insert, lineKey);
                         batch.mdv(StringResolver.sen(-1292813052), newLineId);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                         batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.aqke(line[StringResolver.sen(-1292175477)]));
-                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
+                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
                         batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
+                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
 
                         batch.mdv(StringResolver.sen(-1292534219), lineAmount);
 
-                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                         batch.mdx();
                     }
@@ -554,14 +554,14 @@ public sealed partial class EntryEditForm : XtraForm
                         batch.mdu(BatchWriter.BatchOperation.Update, lineKey);
                         batch.mdv(StringResolver.sen(-1292813052), lineId);
                         batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
+                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
                         batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
                         batch.mdx();
                     }
 
                     rowCount++;
 
-                    DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                    DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
                 }
             }
 
@@ -596,7 +596,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 currentCode = code;
 
@@ -607,7 +607,7 @@ public sealed partial class EntryEditForm : XtraForm
 
                 alst();
                 alsw();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
             }
             else
             {
@@ -640,7 +640,7 @@ public sealed partial class EntryEditForm : XtraForm
         // table would throw an exception here.
         foreach (DataRow row in rows.Rows)
         {
-            rowId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            rowId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
             batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
             batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
             batch.mdx();
@@ -679,8 +679,8 @@ public sealed partial class EntryEditForm : XtraForm
 
         foreach (DataRow storedRow in storedRows.Rows)
         {
-            lineId = DataHelper.aqkc(storedRow[StringResolver.sen(-1292813052)]);
-            if (DataHelper.ajtl(detailTable, StringResolver.sen(-1292813052), lineId) == -1)
+            lineId = DataHelper.ToText(storedRow[StringResolver.sen(-1292813052)]);
+            if (DataHelper.FindRowIndex(detailTable, StringResolver.sen(-1292813052), lineId) == -1)
             {
                 // registro no existe en dataset, entonces se debe eliminar
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
@@ -693,39 +693,39 @@ public sealed partial class EntryEditForm : XtraForm
 
         foreach (DataRow row in detailTable.Rows)
         {
-            rowId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            rowId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-            string exclusionKey = DataHelper.aqkc(row[StringResolver.sen(-1292233167)]);
+            string exclusionKey = DataHelper.ToText(row[StringResolver.sen(-1292233167)]);
             // The lookup runs for every row. Its results are written only on the update and insert
             // paths.
             Messages.vbe(entryTable, exclusionKey, ref lookupValue, ref lookupText);
 
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))  // Editado
+            if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))  // Editado
             {
                 // This looks up the stored row for rowId. If the edited row is not found there,
                 // indexing the result can throw an exception, and the value read is not used
                 // afterwards.
-                storedValue = DataHelper.aqkc(DataHelper.aqjw(storedRows, StringResolver.sen(-1292813052), rowId)[StringResolver.sen(-1292658218)]);
+                storedValue = DataHelper.ToText(DataHelper.FindRow(storedRows, StringResolver.sen(-1292813052), rowId)[StringResolver.sen(-1292658218)]);
 
-                DataHelper.aqkc(row[StringResolver.sen(-1292658218)]);
-                decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                DataHelper.ToText(row[StringResolver.sen(-1292658218)]);
+                decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.aqkc(row[StringResolver.sen(-1292233167)]));
+                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(row[StringResolver.sen(-1292233167)]));
                 batch.mdv(StringResolver.sen(-1292813033), entryCode);
                 batch.mdv(StringResolver.sen(-1292819850), formMode);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), lookupValue);
                 batch.mdv(StringResolver.sen(-1292025924), lookupText);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 // The value for this column comes from a different column in the grid row.
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.aqkc(row[StringResolver.sen(-1292801657)]));
+                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
                 batch.mdv(StringResolver.sen(-1292202894), lineAmount);
 
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
@@ -733,21 +733,21 @@ public sealed partial class EntryEditForm : XtraForm
                 batch.mdx();
             }
 
-            else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
+            else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
             {
                 // New exclusion rows get the code-prefixed id, like document lines do. The
                 // exclusion id is prefixed as well, unless the form is in edit mode and the row's
                 // mode is not the resolved value, in which case the id is kept unchanged.
-                string newRowId = entryCode + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                exclusionId = entryCode + DataHelper.aqkc(row[StringResolver.sen(-1292233167)]);
-                string rowMode = DataHelper.aqkc(row[StringResolver.sen(-1292005421)]);
+                string newRowId = entryCode + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                exclusionId = entryCode + DataHelper.ToText(row[StringResolver.sen(-1292233167)]);
+                string rowMode = DataHelper.ToText(row[StringResolver.sen(-1292005421)]);
 
                 // Insert reads the amount from a different column than update does.
-                decimal newAmount = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
 
                 if (alpc == DataHelper.EditMode.Edit && !rowMode.Equals(StringResolver.sen(-1292793909)))
                 {
-                    exclusionId = DataHelper.aqkc(row[StringResolver.sen(-1292233167)]);
+                    exclusionId = DataHelper.ToText(row[StringResolver.sen(-1292233167)]);
                 }
 
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
@@ -755,16 +755,16 @@ public sealed partial class EntryEditForm : XtraForm
                 batch.mdv(StringResolver.sen(-1292233167), exclusionId);
                 batch.mdv(StringResolver.sen(-1292813033), entryCode);
                 batch.mdv(StringResolver.sen(-1292819850), formMode);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
                 batch.mdv(StringResolver.sen(-1292025940), lookupValue);
                 batch.mdv(StringResolver.sen(-1292025924), lookupText);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.aqkc(row[StringResolver.sen(-1292801657)]));
+                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
                 batch.mdv(StringResolver.sen(-1292202894), newAmount);
                 batch.mdx();
             }

@@ -125,10 +125,10 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
   DataHelper.ReadDateTime(headerPanel);DataHelper.ReadDateTime(printButton);DataHelper.ReadDateTime(saveButton);
   DataHelper.ReadDateTime(actionButton);DataHelper.ReadDateTime(copyButton);DataHelper.ReadDateTime(closeButton);DataHelper.CurrentUserId(itemView);
-  DataHelper.ajtq(columnCode);DataHelper.ajtq(columnName);DataHelper.ajtq(columnQuantity);DataHelper.ajtq(columnUnit);
-  DataHelper.ajtq(columnPrice);DataHelper.ajtq(columnExtra2);DataHelper.ajtq(columnExtra3);DataHelper.ajtq(columnExtra1);
-  DataHelper.ajtq(columnDiscount);DataHelper.ajtq(columnTax);DataHelper.ajtq(columnTotal);DataHelper.ajtq(columnWarehouse);
-  DataHelper.ajtq(columnNote);DataHelper.ajtq(columnBatchNo);DataHelper.ajtq(columnExpiryDate);}
+  DataHelper.ApplyColumnStyle(columnCode);DataHelper.ApplyColumnStyle(columnName);DataHelper.ApplyColumnStyle(columnQuantity);DataHelper.ApplyColumnStyle(columnUnit);
+  DataHelper.ApplyColumnStyle(columnPrice);DataHelper.ApplyColumnStyle(columnExtra2);DataHelper.ApplyColumnStyle(columnExtra3);DataHelper.ApplyColumnStyle(columnExtra1);
+  DataHelper.ApplyColumnStyle(columnDiscount);DataHelper.ApplyColumnStyle(columnTax);DataHelper.ApplyColumnStyle(columnTotal);DataHelper.ApplyColumnStyle(columnWarehouse);
+  DataHelper.ApplyColumnStyle(columnNote);DataHelper.ApplyColumnStyle(columnBatchNo);DataHelper.ApplyColumnStyle(columnExpiryDate);}
 
   /// <summary>
   /// Columns added without a type are strings, since that is the DataColumn default. The decimal
@@ -251,7 +251,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   refresh_16;DataHelper.ReadDateTime(this,Convert.ToByte(1), 
   StringResolver.GetString(-1292005394), StringResolver.GetString( 
   -1292608023), string.Empty);ResetForm();actionButton.Text =   
-  StringResolver.GetString(-1292816689);SetReadOnly(true);DataHelper.ajtm(Messages.uzj);break;}}
+  StringResolver.GetString(-1292816689);SetReadOnly(true);DataHelper.SetStatus(Messages.uzj);break;}}
 
   private void ResetForm()
   {numberEdit.Text = string.Empty;branchEdit.EditValue = AppSettings.ajlf;
@@ -273,20 +273,20 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   unitCode4 = string.Empty;pendingAmount = 0;pendingDiscount = 0;pendingTax = 0;pendingCost = 
   0;notesMemo.Text = string.Empty;itemGrid.DataSource = null; 
   this.userEdit.EditValue = AccessChecker.AccessLevel2;itemPicture.Image = null; 
-  DataHelper.ajtm(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.ebb(partnerLookup,  
+  DataHelper.SetStatus(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.ebb(partnerLookup,  
   StringResolver.GetString(-1292802192));comboBinder.ebd(optionCombo,true);this.
   comboBinder.ebc(categoryCombo);Messages.vbh(typeCombo);statusMemo.Text = string.Empty; 
   // The three tables are rebuilt empty on every reset. itemTable is then bound to the grid below,
   // which was set to null above.
   CreateItemTable();CreateSerialTable();CreateDetailTable();currencyPanel.Visible = AppSettings.ajpz; this.
   grandTotalEdit.EditValue = new System.Decimal(0);this.quantityTotalEdit. 
-  EditValue = new System.Decimal(0);DataHelper.ajto(rateEdit);
+  EditValue = new System.Decimal(0);DataHelper.FormatRateEdit(rateEdit);
   DataHelper.ReadDateTime(grandTotalEdit,true);DataHelper.CurrentUserId(quantityTotalEdit,true);DataHelper.CurrentUserId(secondaryTotalEdit, 
-  true);DataHelper.ajtm(nameRepository);DataHelper.CurrentUserId(quantityRepository);DataHelper.ajtn(priceRepository);
-  DataHelper.ajto(discountRepository);DataHelper.CurrentUserId(amountRepository);DataHelper.ajtp(columnUnit);
-  DataHelper.ajtn(columnDiscount);DataHelper.ajtm(columnTax);DataHelper.ajtn(columnTotal);
+  true);DataHelper.FormatAmountItem(nameRepository);DataHelper.CurrentUserId(quantityRepository);DataHelper.FormatAmountItem(priceRepository);
+  DataHelper.FormatRateItem(discountRepository);DataHelper.CurrentUserId(amountRepository);DataHelper.FormatQuantityColumn(columnUnit);
+  DataHelper.FormatAmountColumn(columnDiscount);DataHelper.FormatAmountColumn(columnTax);DataHelper.FormatAmountColumn(columnTotal);
   // The date editor gets a different helper call depending on whether the document is new.
-  DataHelper.ajto(columnWarehouse);DataHelper.ajtp(columnNote);if (editMode == 
+  DataHelper.FormatRateColumn(columnWarehouse);DataHelper.FormatQuantityColumn(columnNote);if (editMode == 
   DataHelper.EditMode.New){DataHelper.CurrentUserId(dateEdit);}else{DataHelper.
   ReadDateTime(dateEdit);}quantityTotal = 0;secondaryTotal = 0;defaultOptionText = optionCombo.Text;
   // The grid is bound only after the column defaults above are set. ApplyEntryLayout runs last, so

@@ -67,11 +67,11 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
         if (table.Rows.Count > 0)
         {
             System.Data.DataRow row = table.Rows[0];
-            codeTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292880829)]);
-            dateEdit.DateTime = DataHelper.aqkb(row[StringResolver.sen(-1292183021)]);
-            optionComboBox.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292038097)]);
-            detailTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292038083)]);
-            extraTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292037682)]);
+            codeTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292880829)]);
+            dateEdit.DateTime = DataHelper.ToDateTime(row[StringResolver.sen(-1292183021)]);
+            optionComboBox.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292038097)]);
+            detailTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292038083)]);
+            extraTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292037682)]);
         }
     }
 
@@ -116,7 +116,7 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
             // exception, goes to the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
                 // In Supervised mode the approval is recorded a second time after the save has
                 // succeeded.
                 if (AppSettings.ajsz == AppSettings.AccessMode.Supervised) approval.xxg(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);

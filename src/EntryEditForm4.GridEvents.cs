@@ -99,7 +99,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             // item column can't reuse stale values.
             cwg.jmp();
 
-            rowId = DataHelper.aqjt(itemTable);
+            rowId = DataHelper.MaxLineNumber(itemTable);
             quantity = 1;
 
             // If quantity or command id can't be read, quantity stays 1 and commandId stays -1, so
@@ -756,7 +756,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         }
 
         historyLog.ebb(currentCode, recordKey, false, "", "");
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void OpenDetailForm(object sender, System.EventArgs e)

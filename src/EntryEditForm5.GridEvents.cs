@@ -106,7 +106,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             // Called before the row cells are written; the values above are already held in
             // locals, so later writes do not depend on rowData.
             this.rowData.jmp();
-            seqno = DataHelper.aqjt(this.itemsTable);
+            seqno = DataHelper.MaxLineNumber(this.itemsTable);
             // Default quantity of one is kept when the quantity cell is empty or cannot be
             // converted.
             qty1 = decimal.One;
@@ -403,8 +403,8 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         // Sums amounts for detail rows whose code matches exactly; if no row matches the result is
         // zero.
         foreach (DataRow dr in this.detailRows.Rows) {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292233167)]).Equals(erpvendorno)) {
-                amount = amount + DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292233167)]).Equals(erpvendorno)) {
+                amount = amount + DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
             }
         }
         return amount;

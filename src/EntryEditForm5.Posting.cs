@@ -88,8 +88,8 @@ public sealed partial class EntryEditForm5 : XtraForm
 
         foreach (DataRow ldr_generated in ldt_query.Rows)
         {
-            amount = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292507873)]);
-            productCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292507858)]);
+            amount = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292507873)]);
+            productCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292507858)]);
             if (entryType.Equals("VD") || entryType.Equals("CE"))
             {
                 // For "VD" and "CE" the posted value comes from the calculator, not from the
@@ -137,8 +137,8 @@ public sealed partial class EntryEditForm5 : XtraForm
                         }
                         if (entryType.Equals("AD") || entryType.Equals("DV"))
                         {
-                            taxRate = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292745129)]);
-                            taxCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292657885)]);
+                            taxRate = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292745129)]);
+                            taxCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292657885)]);
                             taxValue = calculator.sex(amount, taxRate, taxCode);
                             // The tax is worked out on the unrounded amount and then subtracted
                             // from the rounded one. It is subtracted only when the rate is
@@ -249,8 +249,8 @@ public sealed partial class EntryEditForm5 : XtraForm
 
         foreach (DataRow ldr_generated in ldt_query.Rows)
         {
-            itemCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292127566)]);
-            quantity = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292127334)]);
+            itemCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292127566)]);
+            quantity = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292127334)]);
             stockPoster.pup(itemCode, stockCode, quantity * (-1), 0, ref batch);
             stockPoster.puq(itemCode, stockCode, quantity * decimal.MinusOne, 0, ref batch);
         }
@@ -301,8 +301,8 @@ public sealed partial class EntryEditForm5 : XtraForm
         
         foreach (DataRow ldr_generated_2 in totalRows.Rows)
         {
-            itemCode = DataHelper.aqkc(ldr_generated_2[StringResolver.sen(-1292165310)]);
-            quantity = DataHelper.aqke(ldr_generated_2[StringResolver.sen(-1292165291)]);
+            itemCode = DataHelper.ToText(ldr_generated_2[StringResolver.sen(-1292165310)]);
+            quantity = DataHelper.ToDecimal(ldr_generated_2[StringResolver.sen(-1292165291)]);
             documentCode = key;
             bool result=TryGetAmount(documentCode, itemCode, ref currentQuantity);
             // The quantity is rounded before it is used, so the stock postings and the stored row
@@ -371,21 +371,21 @@ public sealed partial class EntryEditForm5 : XtraForm
            
             quantity = 0;
 
-            key = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813052)]);
-            quantity = DataHelper.aqkf(ldr_generated[StringResolver.sen(-1292803198)]);
-            itemCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]);
-            factor = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292202894)]);
+            key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
+            quantity = DataHelper.ToInt(ldr_generated[StringResolver.sen(-1292803198)]);
+            itemCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]);
+            factor = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292202894)]);
             // The factor is cast to an integer, which rounds to the nearest whole number before
             // multiplying. A fractional factor such as 1.5 gives 2.
             expected = quantity * Convert.ToInt32(factor);
-            string itemType = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292658103)]);
+            string itemType = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292658103)]);
            
             if (itemType.Equals("CE"))
             {
                 count = CountRowsOfType(key);
                 if (expected != count)
                 {
-                    message = message + "Codigo: " + itemCode + " | " + "Descrição: " + (DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292782629)])) + "\n";
+                    message = message + "Codigo: " + itemCode + " | " + "Descrição: " + (DataHelper.ToText(ldr_generated[StringResolver.sen(-1292782629)])) + "\n";
                     missing++;
                 }
             }
@@ -429,7 +429,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         int count = 0;
         foreach (object obj in customersTable.Rows)
         {
-            if (DataHelper.aqkc(((DataRow)obj)[StringResolver.sen(-1292813052)]).Equals(key))
+            if (DataHelper.ToText(((DataRow)obj)[StringResolver.sen(-1292813052)]).Equals(key))
             {
                 count++;
             }
@@ -443,7 +443,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         int count = 0;
         foreach (object obj in customersTable.Rows)
         {
-            if (DataHelper.aqkc(((DataRow)obj)[StringResolver.sen(-1292234194)]).Equals(code))
+            if (DataHelper.ToText(((DataRow)obj)[StringResolver.sen(-1292234194)]).Equals(code))
             {
                 count++;
             }
@@ -467,8 +467,8 @@ public sealed partial class EntryEditForm5 : XtraForm
 
             foreach (DataRow ldr_generated in ldt_query.Rows)
             {
-                string key = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813052)]);
-                calculator.sew(key, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813033)]), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), ref batch);
+                string key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
+                calculator.sew(key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813033)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), ref batch);
             }
         
     }
@@ -514,26 +514,26 @@ public sealed partial class EntryEditForm5 : XtraForm
         foreach (DataRow ldr_generated in customersTable.Rows)
         {
             code = (codeEdit.Text).Trim();
-            lineCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149093)]);
-            if (DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292789343)]).Equals("A"))
+            lineCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]);
+            if (DataHelper.ToText(ldr_generated[StringResolver.sen(-1292789343)]).Equals("A"))
             {
                 // Rows marked "A" use a key built from the form code plus the row key. The other
                 // states use the row key alone.
-                key = code + DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813052)]);
-                calculator.sex(DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.aqke(ldr_generated[StringResolver.sen(-1292764141)]), ref batch );
+                key = code + DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
+                calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch );
                 if ((int)AppSettings.ajsx == 0)
                 {
-                    calculator.sew(key, code, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch );
+                    calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch );
                 }
             }
-            else if (DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292789343)]).Equals("I"))
+            else if (DataHelper.ToText(ldr_generated[StringResolver.sen(-1292789343)]).Equals("I"))
             {
-                key = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813052)]);
+                key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
                 // The deletes are queued only when oeo is set, so rows marked "I" by other paths
                 // are posted again without clearing their earlier records.
                 if (oeo)
                 {
-                    lineCode = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149093)]);
+                    lineCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]);
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                     batch.mdu("Bind8", "=", lineCode, StringResolver.sen(-1292827653));
                     batch.mdx();
@@ -542,19 +542,19 @@ public sealed partial class EntryEditForm5 : XtraForm
                     batch.mdu("Bind5", "=", key, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                calculator.sex(DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.aqke(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
+                calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
                 if ((int)AppSettings.ajsx == 0)
                 {
-                    calculator.sew(key, code, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), lineCode, ref batch);
+                    calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode, ref batch);
                 }
             }
             else
             {
-                key = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292813052)]);
-                calculator.sex(DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId,Convert.ToString(typeComboBox.EditValue), DataHelper.aqke(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
+                key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
+                calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId,Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
                 if ((int)AppSettings.ajsx ==  0)
                 {
-                    calculator.sew(key, code, DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch);
+                    calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch);
                 }
             }
         }
@@ -580,7 +580,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         if (ldt_query.Rows.Count > 0)
         {
             found = true;
-            amount = DataHelper.aqke(ldt_query.Rows[0][StringResolver.sen(-1292194736)]);
+            amount = DataHelper.ToDecimal(ldt_query.Rows[0][StringResolver.sen(-1292194736)]);
         }
        
         return found;
@@ -595,7 +595,7 @@ public sealed partial class EntryEditForm5 : XtraForm
        
         foreach (DataRow ldr_generated in totalRows.Rows)
         {
-            total += DataHelper.aqke(ldr_generated[StringResolver.sen(-1292165291)]);
+            total += DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292165291)]);
             
         }
 
@@ -616,65 +616,65 @@ public sealed partial class EntryEditForm5 : XtraForm
             return;
 
         okh();
-        if (!oeq) { categoryLookup.ebb(id, debitAccount, true, DataHelper.ajtl(), AccessChecker.AccessLevel2); }
+        if (!oeq) { categoryLookup.ebb(id, debitAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2); }
 
         if (ldt_gereadas != null)
         {
             if (ldt_gereadas.Rows.Count > 0)
             {
-                codeEdit.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292813033)]);
-                codeEdit2.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292803106)]);
-                warehouseCode = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292199483)]); typeComboBox.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292199483)]);
-                dateEdit.EditValue = DataHelper.ajtk(ldt_gereadas.Rows[0][StringResolver.sen(-1292807496)]);
-                customerLookUp.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292803160)]);
-                odj = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
-                odk = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026482)]);
-                odl = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026465)]);
-                odm = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026452)]);
-                supplierLookUp.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
-                odf = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
-                odg = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026482)]);
-                odh = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026465)]);
-                odi = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026452)]);
-                typeCombo.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292812728)]);
-                rateEdit.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292803073)]);
-                ohn.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292807592)]);
-                ofq.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292782082)]);
-                ofm.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292209551)]);
-                actionCombo.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292745119)]);
-                ofo.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292875567)]);
-                ofn.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292203579)]);
-                ofn.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292203579)]);
-                amountEdit.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292203979)]);
-                odn = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292027328)]);
-                odo = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292027310)]);
-                odp = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292027292)]);
-                odq = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292027274)]);
-                ocs = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203566)]);
-                oct = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203551)]);
-                ocu = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203535)]);
-                ocv = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203635)]);
-                ocw = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203619)]);
-                ocx = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292512559)]);
-                ocz = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026435)]);
-                oda = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292026547)]);
-                odb = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292203605)]);
+                codeEdit.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292813033)]);
+                codeEdit2.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292803106)]);
+                warehouseCode = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292199483)]); typeComboBox.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292199483)]);
+                dateEdit.EditValue = DataHelper.ToDbValue(ldt_gereadas.Rows[0][StringResolver.sen(-1292807496)]);
+                customerLookUp.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292803160)]);
+                odj = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
+                odk = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026482)]);
+                odl = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026465)]);
+                odm = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026452)]);
+                supplierLookUp.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
+                odf = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292181257)]);
+                odg = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026482)]);
+                odh = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026465)]);
+                odi = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026452)]);
+                typeCombo.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292812728)]);
+                rateEdit.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292803073)]);
+                ohn.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292807592)]);
+                ofq.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292782082)]);
+                ofm.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292209551)]);
+                actionCombo.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292745119)]);
+                ofo.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292875567)]);
+                ofn.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292203579)]);
+                ofn.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292203579)]);
+                amountEdit.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292203979)]);
+                odn = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292027328)]);
+                odo = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292027310)]);
+                odp = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292027292)]);
+                odq = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292027274)]);
+                ocs = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203566)]);
+                oct = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203551)]);
+                ocu = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203535)]);
+                ocv = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203635)]);
+                ocw = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203619)]);
+                ocx = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292512559)]);
+                ocz = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026435)]);
+                oda = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292026547)]);
+                odb = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292203605)]);
                 // The first column is used as a lower-cased string when it has a value. Otherwise
                 // the second column is used instead.
-                if (DataHelper.aqkj(ldt_gereadas.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+                if (DataHelper.ToNullableBool(ldt_gereadas.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
                 {
-                    string value = DataHelper.aqki(ldt_gereadas.Rows[0][StringResolver.sen(-1292209282)]).ToString();
+                    string value = DataHelper.ToBool(ldt_gereadas.Rows[0][StringResolver.sen(-1292209282)]).ToString();
                     oek = value.ToLower();
                 }
                 else
-                    oek = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292209400)]);
-                ohp.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292209373)]);
-                ojo.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292203705)]);
-                oho.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292511963)]);
-                fixedPrice = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292657885)]);
-                ofl.EditValue = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292478179)]);
-                oew = DataHelper.aqke(ldt_gereadas.Rows[0][StringResolver.sen(-1292478179)]);
-                oiv.EditValue = DataHelper.aqkc(ldt_gereadas.Rows[0][StringResolver.sen(-1292195147)]);
+                    oek = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292209400)]);
+                ohp.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292209373)]);
+                ojo.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292203705)]);
+                oho.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292511963)]);
+                fixedPrice = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292657885)]);
+                ofl.EditValue = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292478179)]);
+                oew = DataHelper.ToDecimal(ldt_gereadas.Rows[0][StringResolver.sen(-1292478179)]);
+                oiv.EditValue = DataHelper.ToText(ldt_gereadas.Rows[0][StringResolver.sen(-1292195147)]);
                 oco = (customerLookUp.EditValue).ToString();
                 // The loaders run before the mode switches to Edit, so that they see the form
                 // fields already filled.
@@ -718,44 +718,44 @@ public sealed partial class EntryEditForm5 : XtraForm
                 DataRow ldr_generated = itemsTable.NewRow();
                 // The line key is also read as a number to track the highest one, documentCounter,
                 // which new lines continue from.
-                int amount = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292813052)])));
-                ldr_generated[StringResolver.sen(-1292813052)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292813052)]);
+                int amount = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292813052)])));
+                ldr_generated[StringResolver.sen(-1292813052)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292813052)]);
                 ldr_generated[StringResolver.sen(-1292789343)] = "Nova";
                 // Lines load as "Nova", or as "Processada" when oeo is set.
                 if (oeo)
                     ldr_generated[StringResolver.sen(-1292789343)] = "Processada";
-                ldr_generated[StringResolver.sen(-1292658103)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292658103)]);
-                ldr_generated[StringResolver.sen(-1292819850)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292819850)]);
-                ldr_generated[StringResolver.sen(-1292803230)] = DataHelper.aqkf(ldt_query.Rows[index][StringResolver.sen(-1292803230)]);
-                ldr_generated[StringResolver.sen(-1292764032)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292764032)]);
-                ldr_generated[StringResolver.sen(-1292782629)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292782629)]);
-                ldr_generated[StringResolver.sen(-1292803198)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292803198)]);
-                ldr_generated[StringResolver.sen(-1292202819)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292202819)]);
-                ldr_generated[StringResolver.sen(-1292763996)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292763996)]);
-                ldr_generated[StringResolver.sen(-1292764141)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292764141)]);
-                ldr_generated[StringResolver.sen(-1292874886)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292874886)]);
-                ldr_generated[StringResolver.sen(-1292790349)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292790349)]);
-                ldr_generated[StringResolver.sen(-1292875567)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292875567)]);
-                ldr_generated[StringResolver.sen(-1292202913)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292202913)]);
-                ldr_generated[StringResolver.sen(-1292149384)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292149384)]);
-                ldr_generated[StringResolver.sen(-1292219442)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292219442)]);
-                ldr_generated[StringResolver.sen(-1292764251)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292764251)]);
-                ldr_generated[StringResolver.sen(-1292825454)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292825454)]);
-                ldr_generated[StringResolver.sen(-1292127566)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292127566)]);
-                LoadDetails(DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292149384)]), ref price, ref unit, ref factor);
+                ldr_generated[StringResolver.sen(-1292658103)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292658103)]);
+                ldr_generated[StringResolver.sen(-1292819850)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292819850)]);
+                ldr_generated[StringResolver.sen(-1292803230)] = DataHelper.ToInt(ldt_query.Rows[index][StringResolver.sen(-1292803230)]);
+                ldr_generated[StringResolver.sen(-1292764032)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292764032)]);
+                ldr_generated[StringResolver.sen(-1292782629)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292782629)]);
+                ldr_generated[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292803198)]);
+                ldr_generated[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292202819)]);
+                ldr_generated[StringResolver.sen(-1292763996)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292763996)]);
+                ldr_generated[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292764141)]);
+                ldr_generated[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292874886)]);
+                ldr_generated[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292790349)]);
+                ldr_generated[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292875567)]);
+                ldr_generated[StringResolver.sen(-1292202913)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292202913)]);
+                ldr_generated[StringResolver.sen(-1292149384)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292149384)]);
+                ldr_generated[StringResolver.sen(-1292219442)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292219442)]);
+                ldr_generated[StringResolver.sen(-1292764251)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292764251)]);
+                ldr_generated[StringResolver.sen(-1292825454)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292825454)]);
+                ldr_generated[StringResolver.sen(-1292127566)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292127566)]);
+                LoadDetails(DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292149384)]), ref price, ref unit, ref factor);
                 ldr_generated[StringResolver.sen(-1292741925)] = price;
                 ldr_generated[StringResolver.sen(-1292741942)] = unit;
                 ldr_generated[StringResolver.sen(-1292886874)] = factor;
                 // The same stored quantity fills two columns, so one can keep the loaded value
                 // while the other is edited.
-                ldr_generated[StringResolver.sen(-1292127334)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292127334)]);
-                ldr_generated[StringResolver.sen(-1292127317)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292127334)]);
-                ldr_generated[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292875567)]), DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292657885)]));
-                ldr_generated[StringResolver.sen(-1292202894)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292202894)]);
-                ldr_generated[StringResolver.sen(-1292744732)] = DataHelper.ajtk(ldt_query.Rows[index][StringResolver.sen(-1292744732)]);
-                ldr_generated[StringResolver.sen(-1292660283)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292660283)]);
-                ldr_generated[StringResolver.sen(-1292745024)] = DataHelper.aqkc(ldt_query.Rows[index][StringResolver.sen(-1292657885)]);
-                ldr_generated[StringResolver.sen(-1292203008)] = DataHelper.aqke(ldt_query.Rows[index][StringResolver.sen(-1292875567)]);
+                ldr_generated[StringResolver.sen(-1292127334)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292127334)]);
+                ldr_generated[StringResolver.sen(-1292127317)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292127334)]);
+                ldr_generated[StringResolver.sen(-1292725084)] = calculator.sex(DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292790349)]), DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292875567)]), DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292657885)]));
+                ldr_generated[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292202894)]);
+                ldr_generated[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(ldt_query.Rows[index][StringResolver.sen(-1292744732)]);
+                ldr_generated[StringResolver.sen(-1292660283)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292660283)]);
+                ldr_generated[StringResolver.sen(-1292745024)] = DataHelper.ToText(ldt_query.Rows[index][StringResolver.sen(-1292657885)]);
+                ldr_generated[StringResolver.sen(-1292203008)] = DataHelper.ToDecimal(ldt_query.Rows[index][StringResolver.sen(-1292875567)]);
                 itemsTable.Rows.Add(ldr_generated);
                 if (amount > documentCounter)
                     documentCounter = amount;
@@ -783,9 +783,9 @@ public sealed partial class EntryEditForm5 : XtraForm
             return;
 
         DataRow ldr_generated = ldt_query.Rows[0];
-        price = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292813691)]);
-        unit = DataHelper.aqkc(ldr_generated[StringResolver.sen(-1292764272)]);
-        factor = DataHelper.aqke(ldr_generated[StringResolver.sen(-1292764389)]);
+        price = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292813691)]);
+        unit = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764272)]);
+        factor = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764389)]);
 
         
     }

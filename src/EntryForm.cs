@@ -131,7 +131,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.ajgs(codeField, newValue);
                         if (dataAccess.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                         }
                     }
@@ -147,7 +147,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                         if (dataAccess.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                         }
                     }
@@ -168,7 +168,7 @@ public sealed class EntryForm : XtraForm
                 dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                 if (dataAccess.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                 }
 
@@ -302,7 +302,7 @@ public sealed class EntryForm : XtraForm
             // The audit entry is written only when the delete command returns 0.
             if (dataAccess.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
             ok = true;
         }
@@ -387,13 +387,13 @@ public sealed class EntryForm : XtraForm
         // The message set here is cleared again in FormClosing.
         if (AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet)
         {
-            DataHelper.ajtm(Messages.vba);
+            DataHelper.SetStatus(Messages.vba);
         }
 
     }
     private void EntryForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void gridView_PopupMenuShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
     {

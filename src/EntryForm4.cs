@@ -99,7 +99,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadShiftData()
     {
-        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.ajtl(), AppSettings.ajms);
+        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.ajms);
         if (!text.Equals(string.Empty))
         {
             decimal begin;
@@ -135,17 +135,17 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void InitializeFields()
     {
-        this.txtCashierName.EditValue = DataHelper.ajtl();
+        this.txtCashierName.EditValue = DataHelper.GetMachineName();
         this.txtUserId.EditValue = AccessChecker.AccessLevel2;
         this.txtTerminalNo.EditValue = AppSettings.ajms;
         this.txtCashierName.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtUserId.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtTerminalNo.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.dateStart.Properties.AppearanceDisabled.ForeColor = Color.Black;
-        DataHelper.ajtk(this.txtBeginning, true);
-        DataHelper.ajtk(this.txtSales, true);
-        DataHelper.ajtk(this.txtBalance, true);
-        DataHelper.ajtk(this.txtEnding, true);
+        DataHelper.FormatAmountEdit(this.txtBeginning, true);
+        DataHelper.FormatAmountEdit(this.txtSales, true);
+        DataHelper.FormatAmountEdit(this.txtBalance, true);
+        DataHelper.FormatAmountEdit(this.txtEnding, true);
         this.btnAdjust.Enabled = false;
         this.LoadShiftData();
     }
@@ -158,7 +158,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292408519), DateTime.Now);
         this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
         this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
-        this.dataAccess.ajgr(StringResolver.sen(-1292137271), DataHelper.ajtl());
+        this.dataAccess.ajgr(StringResolver.sen(-1292137271), DataHelper.GetMachineName());
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
         // When the query returns several rows, each one overwrites sales, so the last row's value
         // wins. No rows, or a null table, gives 0.
@@ -167,7 +167,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sales = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292046628)]);
+                sales = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292046628)]);
             }
         }
         dt = null;
@@ -207,9 +207,9 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in dt.Rows)
         {
-            begin = DataHelper.aqke(row[StringResolver.sen(-1292328672)]);
-            date = DataHelper.aqkb(row[StringResolver.sen(-1292328637)]);
-            sales = DataHelper.aqke(row[StringResolver.sen(-1292325181)]);
+            begin = DataHelper.ToDecimal(row[StringResolver.sen(-1292328672)]);
+            date = DataHelper.ToDateTime(row[StringResolver.sen(-1292328637)]);
+            sales = DataHelper.ToDecimal(row[StringResolver.sen(-1292325181)]);
             return;
         }
     }
@@ -256,7 +256,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         if (udbo.mdu(out mnr) == 0)
         {
             AuditLog.xxi(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
-                AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
         }
         else
         {
@@ -302,7 +302,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     {
         DataTable dt = null;
         this.dataAccess.ajgr(StringResolver.sen(-1292046661));
-        this.dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.ajtl());
+        this.dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
         this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
         this.dataAccess.ajgr(StringResolver.sen(-1292622855), date);
@@ -314,7 +314,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sales = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292325181)]);
+                sales = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292325181)]);
             }
         }
         dt = null;
@@ -335,7 +335,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         }
         base.Dispose();
         base.Close();
-        if (DataHelper.aqjk())
+        if (DataHelper.HasOpenDocuments())
         {
             MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
@@ -412,7 +412,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                c_mtyps[i] = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292325181)]);
+                c_mtyps[i] = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292325181)]);
             }
         }
         dt = null;
@@ -431,7 +431,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                c_mnme[i] = DataHelper.aqkc(dt.Rows[i][StringResolver.sen(-1292325653)]);
+                c_mnme[i] = DataHelper.ToText(dt.Rows[i][StringResolver.sen(-1292325653)]);
             }
         }
         dt = null;
@@ -450,7 +450,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                cc_mnme[i] = DataHelper.aqkc(dt.Rows[i][StringResolver.sen(-1292325801)]);
+                cc_mnme[i] = DataHelper.ToText(dt.Rows[i][StringResolver.sen(-1292325801)]);
             }
         }
         dt = null;
@@ -852,7 +852,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        if (DataHelper.aqjq())
+        if (DataHelper.HasOpenDocuments())
         {
             MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();

@@ -103,7 +103,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 chargeAmount = default(decimal);
             }
             this.primaryItem.jmp();
-            lineNumber = DataHelper.aqjt(this.entryTable);
+            lineNumber = DataHelper.MaxLineNumber(this.entryTable);
             // Quantity defaults to one in case the row has no readable quantity yet. The try block
             // below overwrites it when the grid holds a value, and if it throws partway, the
             // fields read before the failure keep their new values.

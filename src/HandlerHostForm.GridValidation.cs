@@ -202,9 +202,9 @@ partial class HandlerHostForm
         decimal sum = default(decimal);
         foreach (System.Data.DataRow dr in allRows.Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292233167)]).Equals(key))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292233167)]).Equals(key))
             {
-                sum += DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
+                sum += DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
             }
         }
         return sum;
@@ -554,9 +554,9 @@ partial class HandlerHostForm
             // changed. The user is warned and the new value is discarded.
             foreach (System.Data.DataRow dr in aave.Rows)
             {
-                if (DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]).Equals(lineId))
+                if (DataHelper.ToText(dr[StringResolver.sen(-1292813052)]).Equals(lineId))
                 {
-                    if (!DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]).Equals(string.Empty))
+                    if (!DataHelper.ToText(dr[StringResolver.sen(-1292149093)]).Equals(string.Empty))
                     {
                         System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.acnk,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning
@@ -729,7 +729,7 @@ partial class HandlerHostForm
         // These cleanup calls run on every close that gets this far, including when the user
         // discards changes.
         catalogService.ebb(accountCode, ownerKey, false, string.Empty, string.Empty);
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         AuditLogger.aqqg();
     }
 

@@ -108,7 +108,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		// shows the message at the end.
 		if (lookupResult == 0 || lookupResult == 1)
 		{
-			existingIndex = DataHelper.ajtk(this.entryTable, StringResolver.sen(-1292764032), StringResolver.sen(-1292763996), StringResolver.sen(-1292801657), itemCode, unit, entryType);
+			existingIndex = DataHelper.FindRow(this.entryTable, StringResolver.sen(-1292764032), StringResolver.sen(-1292763996), StringResolver.sen(-1292801657), itemCode, unit, entryType);
 			if (existingIndex == -1)
 			{
 				if (entryType.Equals(StringResolver.sen(-1292787851)))
@@ -198,7 +198,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// The row number is one more than the value DataHelper.aqjt returns for the table.
 				// The same number, minus one, is later used as the grid row handle to select the
 				// new row.
-				rowNumber = DataHelper.aqjt(this.entryTable);
+				rowNumber = DataHelper.MaxLineNumber(this.entryTable);
 				rowNumber++;
 				// aavi keeps rising across additions, so two rows added within the same tick still
 				// get distinct row ids.
@@ -307,7 +307,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// DataHelper.ajtk is treated as 1-based here: -1 means no match, and any other
 				// result is shifted down by one to index entryTable.Rows.
 				existingRow = this.entryTable.Rows[existingIndex - 1];
-				existingKind = DataHelper.aqkc(existingRow[StringResolver.sen(-1292789343)]);
+				existingKind = DataHelper.ToText(existingRow[StringResolver.sen(-1292789343)]);
 				if (!existingKind.Equals(StringResolver.sen(-1292793913)) && existingKind.Equals(StringResolver.sen(-1292794809)))
 				{
 					existingRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -315,7 +315,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// The stock check for a merged line passes the combined quantity (new plus already
 				// on the row), so it fails when the total exceeds what is allowed, even if the new
 				// amount alone would pass.
-				if (entryType.Equals(StringResolver.sen(-1292788691)) && !this.ledgerService.sew(itemCode, qty + DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]), unit, this.abcd.Text, remark, this.editMode, 1m))
+				if (entryType.Equals(StringResolver.sen(-1292788691)) && !this.ledgerService.sew(itemCode, qty + DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), unit, this.abcd.Text, remark, this.editMode, 1m))
 				{
 					return;
 				}
@@ -329,7 +329,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// The merged row keeps its own discounts and item discount, but its unit and price
 				// are overwritten with the values just resolved. Example: 2 on the row plus 3
 				// entered at price 10 gives quantity 5 at price 10.
-				existingRow[StringResolver.sen(-1292803198)] = qty + DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]);
+				existingRow[StringResolver.sen(-1292803198)] = qty + DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]);
 				existingRow[StringResolver.sen(-1292763996)] = unit;
 				existingRow[StringResolver.sen(-1292764141)] = price;
 				existingRow[StringResolver.sen(-1292658063)] = reference;
@@ -337,15 +337,15 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// The discounts are read back from the existing row, not recalculated, so the
 				// subtotal below is rebuilt from the stored discount percentages and the new total
 				// quantity.
-				disc1 = DataHelper.aqke(existingRow[StringResolver.sen(-1292874886)]);
-				disc2 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875628)]);
-				disc3 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875691)]);
-				disc4 = DataHelper.aqke(existingRow[StringResolver.sen(-1292875758)]);
+				disc1 = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292874886)]);
+				disc2 = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875628)]);
+				disc3 = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875691)]);
+				disc4 = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875758)]);
 				// The subtotal and net subtotal are recomputed for a merged row; the
 				// item-discount columns stay as they were when the row was first added.
-				subTotal = Messages.vbe(DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
+				subTotal = Messages.vbe(DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
 				existingRow[StringResolver.sen(-1292790349)] = subTotal;
-				existingRow[StringResolver.sen(-1292725084)] = this.ledgerService.sex(subTotal, DataHelper.aqke(existingRow[StringResolver.sen(-1292875567)]), DataHelper.aqkc(existingRow[StringResolver.sen(-1292745024)]));
+				existingRow[StringResolver.sen(-1292725084)] = this.ledgerService.sex(subTotal, DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875567)]), DataHelper.ToText(existingRow[StringResolver.sen(-1292745024)]));
 			}
 			this.abfj();
 			this.abfd();
@@ -404,7 +404,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			DocumentForm documentForm = new DocumentForm(documentId);
 			documentForm.wla();
 			documentForm.wlj();
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
 			// Both print paths log the action first and then call aowp; this order means a print
 			// that throws is neither logged nor marked.
 			this.catalogService.aowp(documentId);
@@ -414,7 +414,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			ProjectForm projectForm = new ProjectForm();
 			projectForm.anpb(documentId);
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
 			this.catalogService.aowp(documentId);
 			return;
 		}
@@ -655,15 +655,15 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnReportUzlClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzl);
+		DataHelper.SetStatus(Messages.uzl);
 	}
 	private void OnReportUzmClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzm);
+		DataHelper.SetStatus(Messages.uzm);
 	}
 	private void OnSearchOpen(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzn);
+		DataHelper.SetStatus(Messages.uzn);
 		if (AppSettings.ajpk.Equals(StringResolver.sen(-1292613515)))
 		{
 			this.abel.Visible = true;
@@ -673,19 +673,19 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnReportVaoClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vao);
+		DataHelper.SetStatus(Messages.vao);
 	}
 	private void OnReportUzpClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzp);
+		DataHelper.SetStatus(Messages.uzp);
 	}
 	private void OnReportUzqClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzq);
+		DataHelper.SetStatus(Messages.uzq);
 	}
 	private void OnReportUzrClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzr);
+		DataHelper.SetStatus(Messages.uzr);
 		// KeyPreview is turned off while this report runs; OnKeyPreviewEnable and
 		// OnKeyPreviewReenable turn it back on, and OnFormActivated does as well.
 		base.KeyPreview = false;
@@ -696,102 +696,102 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnReportUzsClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzs);
+		DataHelper.SetStatus(Messages.uzs);
 	}
 	private void OnReportUztClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzt);
+		DataHelper.SetStatus(Messages.uzt);
 	}
 	private void OnReportUzuClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzu);
+		DataHelper.SetStatus(Messages.uzu);
 	}
 	private void OnReportUzyClick(object sender, EventArgs e)
 	{
 		base.KeyPreview = false;
-		DataHelper.ajtm(Messages.uzy);
+		DataHelper.SetStatus(Messages.uzy);
 	}
 	private void OnReportVafClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 	private void OnReportVagClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vag);
+		DataHelper.SetStatus(Messages.vag);
 	}
 	private void OnReportVahClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vah);
+		DataHelper.SetStatus(Messages.vah);
 	}
 	private void OnReportVaiClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vai);
+		DataHelper.SetStatus(Messages.vai);
 		this.EditSettings(sender, e);
 	}
 	private void OnReportVakClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vak);
+		DataHelper.SetStatus(Messages.vak);
 	}
 	private void OnReportVanClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.van);
+		DataHelper.SetStatus(Messages.van);
 	}
 	private void OnReportVajClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaj);
+		DataHelper.SetStatus(Messages.vaj);
 	}
 	private void OnReportVapClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void OnReportVapSecondClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void OnReportVapThirdClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void OnReportVapFourthClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void OnReportVapFifthClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void OnClearCommandOne(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void OnClearCommandTwo(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void OnClearCommandThree(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void OnClearCommandFour(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void OnClearCommandFive(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void OnReportVafSecondClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 	private void OnReportUzsSecondClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzs);
+		DataHelper.SetStatus(Messages.uzs);
 	}
 	private void OnReportUzrSecondClick(object sender, EventArgs e)
 	{
 		base.KeyPreview = false;
-		DataHelper.ajtm(Messages.uzr);
+		DataHelper.SetStatus(Messages.uzr);
 	}
 	private void OnKeyPreviewReenable(object sender, EventArgs e)
 	{
@@ -799,11 +799,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	}
 	private void OnReportUzoClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzo);
+		DataHelper.SetStatus(Messages.uzo);
 	}
 	private void OnReportVavClick(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vav);
+		DataHelper.SetStatus(Messages.vav);
 	}
 	private void EditFirstValue(object sender, EventArgs e)
 	{

@@ -25,7 +25,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         // of a kind count once and their order has no effect.
         foreach (DataRow drCost in entryTable.Rows)
         {
-            mApply = DataHelper.aqkc(drCost[StringResolver.sen(-1292801657)]);
+            mApply = DataHelper.ToText(drCost[StringResolver.sen(-1292801657)]);
             if (mApply.Equals(StringResolver.sen(-1292787851)))
             {
                 vInterestApply = mApply;
@@ -81,8 +81,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         mRef = StringResolver.sen(-1292191987);
         foreach (DataRow drCost in entryTable.Rows)
         {
-            mApply = DataHelper.aqkc(drCost[StringResolver.sen(-1292801657)]);
-            git = DataHelper.aqkc(drCost[StringResolver.sen(-1292813052)]);
+            mApply = DataHelper.ToText(drCost[StringResolver.sen(-1292801657)]);
+            git = DataHelper.ToText(drCost[StringResolver.sen(-1292813052)]);
 
             // The two branches differ in order. This branch always computes the expected count and
             // only then checks the flag. The other branch checks the flag first, so with the flag
@@ -90,16 +90,16 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             if (mApply.Equals(StringResolver.sen(-1292788691)))
             {
                 mInt = 0;
-                mInt = DataHelper.aqkf(drCost[StringResolver.sen(-1292803198)]);
-                mNextAuthorID = DataHelper.aqkc(drCost[StringResolver.sen(-1292764032)]);
-                mNextAuthorName = DataHelper.aqkc(drCost[StringResolver.sen(-1292763996)]);
+                mInt = DataHelper.ToInt(drCost[StringResolver.sen(-1292803198)]);
+                mNextAuthorID = DataHelper.ToText(drCost[StringResolver.sen(-1292764032)]);
+                mNextAuthorName = DataHelper.ToText(drCost[StringResolver.sen(-1292763996)]);
                 mNextAssignAmt = ledgerService.sew(mNextAuthorID, mNextAuthorName, decimal.One);
                 // The expected count is the quantity times a per-item factor, truncated to int by
                 // Convert.ToInt32, which rounds to even. For example, quantity 3 with factor 2.0
                 // expects 6 rows, and a factor of 2.5 becomes 2, so it expects 6 as well.
                 mInt *= System.Convert.ToInt32(mNextAssignAmt);
 
-                if (DataHelper.aqkc(drCost[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+                if (DataHelper.ToText(drCost[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
                 {
                     // Expected rows for this kind are counted in detailTable by the same key
                     // column read into git.
@@ -109,7 +109,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         // Each mismatch adds one line to the message, holding the item ID and a
                         // second column from the entry row, so several mismatches show as one list
                         // in a single dialog.
-                        mRef = mRef + StringResolver.sen(-1292507418) + mNextAuthorID + StringResolver.sen(-1292822653) + DataHelper.aqkc(drCost[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                        mRef = mRef + StringResolver.sen(-1292507418) + mNextAuthorID + StringResolver.sen(-1292822653) + DataHelper.ToText(drCost[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                         vDetailRows++;
                     }
                 }
@@ -117,19 +117,19 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             else if (mApply.Equals(StringResolver.sen(-1292787851)))
             {
                 mInt = 0;
-                if (DataHelper.aqkc(drCost[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+                if (DataHelper.ToText(drCost[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
                 {
-                    mInt = DataHelper.aqkf(drCost[StringResolver.sen(-1292803198)]);
-                    mNextAuthorID = DataHelper.aqkc(drCost[StringResolver.sen(-1292764032)]);
-                    mNextAuthorName = DataHelper.aqkc(drCost[StringResolver.sen(-1292763996)]);
+                    mInt = DataHelper.ToInt(drCost[StringResolver.sen(-1292803198)]);
+                    mNextAuthorID = DataHelper.ToText(drCost[StringResolver.sen(-1292764032)]);
+                    mNextAuthorName = DataHelper.ToText(drCost[StringResolver.sen(-1292763996)]);
                     // Expected rows for this kind are counted in aave, not detailTable, so each
                     // kind is matched against its own table.
-                    mInt1 = CountLedgerRows(DataHelper.aqkc(drCost[StringResolver.sen(-1292813052)]));
+                    mInt1 = CountLedgerRows(DataHelper.ToText(drCost[StringResolver.sen(-1292813052)]));
                     mNextAssignAmt = ledgerService.sew(mNextAuthorID, mNextAuthorName, decimal.One);
                     mInt *= System.Convert.ToInt32(mNextAssignAmt);
                     if (mInt != mInt1)
                     {
-                        mRef = mRef + StringResolver.sen(-1292507418) + mNextAuthorID + StringResolver.sen(-1292822653) + DataHelper.aqkc(drCost[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                        mRef = mRef + StringResolver.sen(-1292507418) + mNextAuthorID + StringResolver.sen(-1292822653) + DataHelper.ToText(drCost[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                         vRows++;
                     }
                 }
@@ -178,7 +178,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         int vRows = 0;
         foreach (DataRow dr in aave.Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]).Equals(cAUT))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292813052)]).Equals(cAUT))
             {
                 vRows++;
             }
@@ -191,7 +191,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         int vRows = 0;
         foreach (DataRow dr in detailTable.Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]).Equals(cAUT))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292813052)]).Equals(cAUT))
             {
                 vRows++;
             }
@@ -204,7 +204,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         int vRow = 0;
         foreach (DataRow dr in aave.Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]).Equals(crefno))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292234194)]).Equals(crefno))
             {
                 vRow++;
             }
@@ -217,7 +217,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         int vRow = 0;
         foreach (DataRow dr in detailTable.Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]).Equals(crefno))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292234194)]).Equals(crefno))
             {
                 vRow++;
             }
@@ -243,10 +243,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow dr in dt.Rows)
         {
-            cAB = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
+            cAB = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
             string credit;
-            credit = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-            ledgerService.sew(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.aqkc(dr[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), ref cSql);
+            credit = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+            ledgerService.sew(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref cSql);
         }
     }
 
@@ -259,7 +259,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
     {
         foreach (DataRow dr in ((DataTable)entryGrid.DataSource).Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292788691)))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292788691)))
             {
                 string cCMD = string.Empty;
                 string cAB = string.Empty;
@@ -268,17 +268,17 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 cSql.mdu(BatchWriter.BatchOperation.Select);
                 cSql.mdu(cCMD);
                 cSql.mdv(StringResolver.sen(-1292027432), (object)cAUTN);
-                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]));
+                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
                 if (cSql.mdu(ref dt) > 0)
                 {
                     return;
                 }
                 foreach (DataRow drd in dt.Rows)
                 {
-                    cAB = DataHelper.aqkc(drd[StringResolver.sen(-1292149093)]);
+                    cAB = DataHelper.ToText(drd[StringResolver.sen(-1292149093)]);
                     string credit;
-                    credit = DataHelper.aqkc(drd[StringResolver.sen(-1292813052)]);
-                    ledgerService.sey(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.aqkc(drd[StringResolver.sen(-1292813033)]), DataHelper.aqkc(drd[StringResolver.sen(-1292764032)]), ref cSql);
+                    credit = DataHelper.ToText(drd[StringResolver.sen(-1292813052)]);
+                    ledgerService.sey(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(drd[StringResolver.sen(-1292813033)]), DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), ref cSql);
                 }
             }
         }
@@ -304,7 +304,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow dr in detailTable.Rows)
             {
-                vID = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
+                vID = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
                 cSql.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                 cSql.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
                 cSql.mdx();
@@ -321,9 +321,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             }
             foreach (DataRow dr in ((DataTable)entryGrid.DataSource).Rows)
             {
-                if (DataHelper.aqkc(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292788691)))
+                if (DataHelper.ToText(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292788691)))
                 {
-                    ledgerService.sff(vCode, DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]), currentUser, StringResolver.sen(-1292826780), ref cSql);
+                    ledgerService.sff(vCode, DataHelper.ToText(dr[StringResolver.sen(-1292813052)]), currentUser, StringResolver.sen(-1292826780), ref cSql);
                 }
             }
         }
@@ -332,30 +332,30 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // vCode is replaced with the document number here. From this point the account code
             // set in the edit branch is no longer used.
             vCode = docNumberEdit.Text.Trim();
-            vID = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            vID = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 // New rows use the document number plus the row key as their reference. Other rows
                 // keep their stored key and reference number.
-                vRef = vCode + DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                vRef = vCode + DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 vRefNo = string.Empty;
                 if ((int)AppSettings.ajsx == 0)
                 {
-                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
                 // vRefNo is cleared above for a new row, so it is posted with an empty reference
                 // number.
-                ledgerService.sew(vID, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
+                ledgerService.sew(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
             }
             else
             {
-                vRef = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                vRefNo = DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
+                vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                vRefNo = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
                 if ((int)AppSettings.ajsx == 0)
                 {
-                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
-                ledgerService.sew(vID, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
+                ledgerService.sew(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
             }
         }
     }
@@ -374,26 +374,26 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         vCode = accountCode.Trim();
         foreach (DataRow dr in ((DataTable)entryGrid.DataSource).Rows)
         {
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292787851)) && editMode == DataHelper.EditMode.Edit)
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292801657)]).Equals(StringResolver.sen(-1292787851)) && editMode == DataHelper.EditMode.Edit)
             {
                 cCMD = StringResolver.sen(-1292001545);
                 DataTable dt = null;
                 cSql.mdu(BatchWriter.BatchOperation.Select);
                 cSql.mdu(cCMD);
                 cSql.mdv(StringResolver.sen(-1292149839), (object)vCode);
-                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]));
+                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
                 if (cSql.mdu(ref dt) > 0)
                 {
                     return;
                 }
                 foreach (DataRow drd in dt.Rows)
                 {
-                    vID = DataHelper.aqkc(drd[StringResolver.sen(-1292149093)]);
+                    vID = DataHelper.ToText(drd[StringResolver.sen(-1292149093)]);
                     // ajtl returning -1 is read as "not found in aave". Only those stored rows get
                     // the sfb call.
-                    if (DataHelper.ajtl(aave, StringResolver.sen(-1292149093), vID) == -1)
+                    if (DataHelper.FindRowIndex(aave, StringResolver.sen(-1292149093), vID) == -1)
                     {
-                        ledgerService.sfb(vID, DataHelper.aqkc(drd[StringResolver.sen(-1292764032)]), DataHelper.aqkc(drd[StringResolver.sen(-1292813052)]), currentUser, ref cSql);
+                        ledgerService.sfb(vID, DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), DataHelper.ToText(drd[StringResolver.sen(-1292813052)]), currentUser, ref cSql);
                     }
                 }
             }
@@ -411,17 +411,17 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         foreach (DataRow dr in aave.Rows)
         {
             vCode = docNumberEdit.Text.Trim();
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
-                vRef = vCode + DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                ledgerService.sey(DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                vRef = vCode + DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                ledgerService.sey(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
             }
-            else if (DataHelper.aqkc(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
+            else if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
-                vRef = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 if (isReversal)
                 {
-                    vID = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
+                    vID = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
                     cSql.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                     cSql.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
                     cSql.mdx();
@@ -432,8 +432,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     cSql.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), (object)vRef, StringResolver.sen(-1292827653));
                     cSql.mdx();
                 }
-                vRef = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                ledgerService.sey(DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                ledgerService.sey(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
             }
         }
     }
@@ -475,9 +475,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow dr in dt.Rows)
         {
-            mAMT = DataHelper.aqke(dr[StringResolver.sen(-1292507873)]);
-            mAUT = DataHelper.aqkc(dr[StringResolver.sen(-1292785645)]);
-            vNextAuthorID = DataHelper.aqkc(dr[StringResolver.sen(-1292515840)]);
+            mAMT = DataHelper.ToDecimal(dr[StringResolver.sen(-1292507873)]);
+            mAUT = DataHelper.ToText(dr[StringResolver.sen(-1292785645)]);
+            vNextAuthorID = DataHelper.ToText(dr[StringResolver.sen(-1292515840)]);
             // Rounding away from zero at AppSettings.ajll places happens before the positive test.
             // For example, with 2 places 0.004 rounds to 0.00 and is skipped, while 0.005 rounds
             // to 0.01 and is posted.
@@ -569,9 +569,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow dr in dt.Rows)
         {
-            mAMT = DataHelper.aqke(dr[StringResolver.sen(-1292507873)]);
+            mAMT = DataHelper.ToDecimal(dr[StringResolver.sen(-1292507873)]);
             mAMT = Math.Round(mAMT, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            vAuthorID = DataHelper.aqkc(dr[StringResolver.sen(-1292507858)]);
+            vAuthorID = DataHelper.ToText(dr[StringResolver.sen(-1292507858)]);
             if (cType.Equals(StringResolver.sen(-1292804116)) || cType.Equals(StringResolver.sen(-1292813270)))
             {
                 mAmt1 = ledgerService.sex(vDoc, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), vAuthorID, cType, ref cSql);

@@ -109,7 +109,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
         // Any existing row in itemTable with the same code rejects the entry. The pending new row
         // is assumed not to count yet.
-        if (DataHelper.ajtl(itemTable, StringResolver.sen(-1292658218), code) > 0)
+        if (DataHelper.FindRowIndex(itemTable, StringResolver.sen(-1292658218), code) > 0)
         {
             e.ErrorText = Messages.uyw;
             e.Valid = false;
@@ -454,7 +454,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (!isNewRowPending)
             return;
 
-        if (DataHelper.ajtl(lineTable, StringResolver.sen(-1292658218), code) > 0)
+        if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292658218), code) > 0)
         {
             e.ErrorText = Messages.uyw;
             e.Valid = false;

@@ -146,16 +146,16 @@ public sealed partial class InvoiceForm : XtraForm
                     // The key must convert to an int, or Convert.ToInt32 throws and the remaining
                     // rows are not added. For example, keys "3", "12" and "7" leave mqg at 12 if
                     // it started lower.
-                    num = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(titik.Rows[i][StringResolver.sen(-1292813052)])));
-                    row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(titik.Rows[i][StringResolver.sen(-1292813052)]);
+                    num = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(titik.Rows[i][StringResolver.sen(-1292813052)])));
+                    row[StringResolver.sen(-1292813052)] = DataHelper.ToText(titik.Rows[i][StringResolver.sen(-1292813052)]);
                     row[StringResolver.sen(-1292789343)] = str;
-                    row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(titik.Rows[i][StringResolver.sen(-1292764032)]);
-                    row[StringResolver.sen(-1292657191)] = DataHelper.aqkc(titik.Rows[i][StringResolver.sen(-1292657191)]);
-                    row[StringResolver.sen(-1292803198)] = DataHelper.aqke(titik.Rows[i][StringResolver.sen(-1292803198)]);
-                    row[StringResolver.sen(-1292657176)] = DataHelper.aqke(titik.Rows[i][StringResolver.sen(-1292657176)]);
-                    row[StringResolver.sen(-1292657153)] = DataHelper.aqke(titik.Rows[i][StringResolver.sen(-1292657153)]);
-                    row[StringResolver.sen(-1292657278)] = DataHelper.aqke(titik.Rows[i][StringResolver.sen(-1292657278)]);
-                    row[StringResolver.sen(-1292657271)] = DataHelper.aqke(titik.Rows[i][StringResolver.sen(-1292657271)]);
+                    row[StringResolver.sen(-1292764032)] = DataHelper.ToText(titik.Rows[i][StringResolver.sen(-1292764032)]);
+                    row[StringResolver.sen(-1292657191)] = DataHelper.ToText(titik.Rows[i][StringResolver.sen(-1292657191)]);
+                    row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(titik.Rows[i][StringResolver.sen(-1292803198)]);
+                    row[StringResolver.sen(-1292657176)] = DataHelper.ToDecimal(titik.Rows[i][StringResolver.sen(-1292657176)]);
+                    row[StringResolver.sen(-1292657153)] = DataHelper.ToDecimal(titik.Rows[i][StringResolver.sen(-1292657153)]);
+                    row[StringResolver.sen(-1292657278)] = DataHelper.ToDecimal(titik.Rows[i][StringResolver.sen(-1292657278)]);
+                    row[StringResolver.sen(-1292657271)] = DataHelper.ToDecimal(titik.Rows[i][StringResolver.sen(-1292657271)]);
                     this.mqi.Rows.Add(row);
                     if (num > this.mqg)
                     {
@@ -200,16 +200,16 @@ public sealed partial class InvoiceForm : XtraForm
                     for (num = 0; num < titik.Rows.Count; num++)
                     {
                         DataRow row = this.mqj.NewRow();
-                        int num2 = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)])));
-                        row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)]);
+                        int num2 = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)])));
+                        row[StringResolver.sen(-1292813052)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)]);
                         row[StringResolver.sen(-1292789343)] = str;
-                        row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292764032)]);
-                        row[StringResolver.sen(-1292658218)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292658218)]);
-                        row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292782629)]);
-                        row[StringResolver.sen(-1292803198)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292803198)]);
-                        row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292763996)]);
-                        row[StringResolver.sen(-1292764141)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292764141)]);
-                        row[StringResolver.sen(-1292790349)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292790349)]);
+                        row[StringResolver.sen(-1292764032)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292764032)]);
+                        row[StringResolver.sen(-1292658218)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292658218)]);
+                        row[StringResolver.sen(-1292782629)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292782629)]);
+                        row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292803198)]);
+                        row[StringResolver.sen(-1292763996)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292763996)]);
+                        row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292764141)]);
+                        row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292790349)]);
                         this.mqj.Rows.Add(row);
                         if (num2 > this.mqe)
                         {
@@ -230,16 +230,16 @@ public sealed partial class InvoiceForm : XtraForm
                     for (num = 0; num < titik.Rows.Count; num++)
                     {
                         DataRow row2 = this.itemTable.NewRow();
-                        int num3 = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)])));
-                        row2[StringResolver.sen(-1292813052)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)]);
+                        int num3 = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)])));
+                        row2[StringResolver.sen(-1292813052)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)]);
                         row2[StringResolver.sen(-1292789343)] = str;
-                        row2[StringResolver.sen(-1292764032)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292764032)]);
-                        row2[StringResolver.sen(-1292658218)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292658218)]);
-                        row2[StringResolver.sen(-1292782629)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292782629)]);
-                        row2[StringResolver.sen(-1292803198)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292803198)]);
-                        row2[StringResolver.sen(-1292763996)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292763996)]);
-                        row2[StringResolver.sen(-1292764141)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292764141)]);
-                        row2[StringResolver.sen(-1292790349)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292790349)]);
+                        row2[StringResolver.sen(-1292764032)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292764032)]);
+                        row2[StringResolver.sen(-1292658218)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292658218)]);
+                        row2[StringResolver.sen(-1292782629)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292782629)]);
+                        row2[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292803198)]);
+                        row2[StringResolver.sen(-1292763996)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292763996)]);
+                        row2[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292764141)]);
+                        row2[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292790349)]);
                         this.itemTable.Rows.Add(row2);
                         if (num3 > this.mqe)
                         {
@@ -258,16 +258,16 @@ public sealed partial class InvoiceForm : XtraForm
                     for (num = 0; num < titik.Rows.Count; num++)
                     {
                         DataRow row3 = this.lineTable.NewRow();
-                        int num4 = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)])));
-                        row3[StringResolver.sen(-1292813052)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292813052)]);
+                        int num4 = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)])));
+                        row3[StringResolver.sen(-1292813052)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292813052)]);
                         row3[StringResolver.sen(-1292789343)] = str;
-                        row3[StringResolver.sen(-1292764032)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292764032)]);
-                        row3[StringResolver.sen(-1292658218)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292658218)]);
-                        row3[StringResolver.sen(-1292782629)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292782629)]);
-                        row3[StringResolver.sen(-1292803198)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292803198)]);
-                        row3[StringResolver.sen(-1292763996)] = DataHelper.aqkc(titik.Rows[num][StringResolver.sen(-1292763996)]);
-                        row3[StringResolver.sen(-1292764141)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292764141)]);
-                        row3[StringResolver.sen(-1292790349)] = DataHelper.aqke(titik.Rows[num][StringResolver.sen(-1292790349)]);
+                        row3[StringResolver.sen(-1292764032)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292764032)]);
+                        row3[StringResolver.sen(-1292658218)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292658218)]);
+                        row3[StringResolver.sen(-1292782629)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292782629)]);
+                        row3[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292803198)]);
+                        row3[StringResolver.sen(-1292763996)] = DataHelper.ToText(titik.Rows[num][StringResolver.sen(-1292763996)]);
+                        row3[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292764141)]);
+                        row3[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(titik.Rows[num][StringResolver.sen(-1292790349)]);
                         this.lineTable.Rows.Add(row3);
                         if (num4 > this.mqe)
                         {
@@ -321,25 +321,25 @@ public sealed partial class InvoiceForm : XtraForm
             {
                 foreach (DataRow row in hd.Rows)
                 {
-                    string endpoindId = DataHelper.aqkc(row[StringResolver.sen(-1292806155)]);
+                    string endpoindId = DataHelper.ToText(row[StringResolver.sen(-1292806155)]);
                     // For other types num keeps the last value set, but it is only compared to mqf
                     // for this same type, so the stale value is never used.
                     if (str2.Equals(StringResolver.sen(-1292826700)))
                     {
-                        num = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(row[StringResolver.sen(-1292791929)])));
+                        num = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(row[StringResolver.sen(-1292791929)])));
                     }
                     DataRow row2 = this.mqn.NewRow();
-                    row2[StringResolver.sen(-1292791929)] = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
+                    row2[StringResolver.sen(-1292791929)] = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
                     row2[StringResolver.sen(-1292784134)] = str;
-                    row2[StringResolver.sen(-1292764193)] = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                    row2[StringResolver.sen(-1292764272)] = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                    row2[StringResolver.sen(-1292656431)] = DataHelper.aqkf(row[StringResolver.sen(-1292656431)]);
-                    row2[StringResolver.sen(-1292764173)] = DataHelper.aqkc(row[StringResolver.sen(-1292764173)]);
-                    row2[StringResolver.sen(-1292663654)] = DataHelper.aqke(row[StringResolver.sen(-1292663654)]);
-                    row2[StringResolver.sen(-1292764953)] = DataHelper.aqke(row[StringResolver.sen(-1292764953)]);
-                    row2[StringResolver.sen(-1292656412)] = DataHelper.aqke(row[StringResolver.sen(-1292656412)]);
-                    row2[StringResolver.sen(-1292656458)] = DataHelper.aqke(row[StringResolver.sen(-1292656458)]);
-                    row2[StringResolver.sen(-1292656602)] = DataHelper.aqke(row[StringResolver.sen(-1292656602)]);
+                    row2[StringResolver.sen(-1292764193)] = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                    row2[StringResolver.sen(-1292764272)] = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                    row2[StringResolver.sen(-1292656431)] = DataHelper.ToInt(row[StringResolver.sen(-1292656431)]);
+                    row2[StringResolver.sen(-1292764173)] = DataHelper.ToText(row[StringResolver.sen(-1292764173)]);
+                    row2[StringResolver.sen(-1292663654)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292663654)]);
+                    row2[StringResolver.sen(-1292764953)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292764953)]);
+                    row2[StringResolver.sen(-1292656412)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656412)]);
+                    row2[StringResolver.sen(-1292656458)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656458)]);
+                    row2[StringResolver.sen(-1292656602)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656602)]);
                     // Rows whose identifier matches this value get one label in this column, and
                     // all other rows get the other.
                     if (endpoindId.Equals(StringResolver.sen(-1292826764)))
@@ -354,31 +354,31 @@ public sealed partial class InvoiceForm : XtraForm
                     // otherwise.
                     if (0 != this.mqp)
                     {
-                        row2[StringResolver.sen(-1292656398)] = DataHelper.aqkc(row[StringResolver.sen(-1292656398)]);
+                        row2[StringResolver.sen(-1292656398)] = DataHelper.ToText(row[StringResolver.sen(-1292656398)]);
                     }
                     // These two types carry the extra amount columns. The last type adds four more
                     // below.
                     if (str2.Equals(StringResolver.sen(-1292826836)) || str2.Equals(StringResolver.sen(-1292826852)))
                     {
-                        row2[StringResolver.sen(-1292656452)] = DataHelper.aqke(row[StringResolver.sen(-1292656452)]);
-                        row2[StringResolver.sen(-1292656574)] = DataHelper.aqke(row[StringResolver.sen(-1292656574)]);
-                        row2[StringResolver.sen(-1292656568)] = DataHelper.aqke(row[StringResolver.sen(-1292656568)]);
+                        row2[StringResolver.sen(-1292656452)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656452)]);
+                        row2[StringResolver.sen(-1292656574)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656574)]);
+                        row2[StringResolver.sen(-1292656568)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656568)]);
                         if (0 != this.mqp)
                         {
-                            row2[StringResolver.sen(-1292656392)] = DataHelper.aqkc(row[StringResolver.sen(-1292656392)]);
-                            row2[StringResolver.sen(-1292656498)] = DataHelper.aqkc(row[StringResolver.sen(-1292656498)]);
-                            row2[StringResolver.sen(-1292656492)] = DataHelper.aqkc(row[StringResolver.sen(-1292656492)]);
+                            row2[StringResolver.sen(-1292656392)] = DataHelper.ToText(row[StringResolver.sen(-1292656392)]);
+                            row2[StringResolver.sen(-1292656498)] = DataHelper.ToText(row[StringResolver.sen(-1292656498)]);
+                            row2[StringResolver.sen(-1292656492)] = DataHelper.ToText(row[StringResolver.sen(-1292656492)]);
                         }
-                        row2[StringResolver.sen(-1292656596)] = DataHelper.aqke(row[StringResolver.sen(-1292656596)]);
-                        row2[StringResolver.sen(-1292656590)] = DataHelper.aqke(row[StringResolver.sen(-1292656590)]);
-                        row2[StringResolver.sen(-1292656584)] = DataHelper.aqke(row[StringResolver.sen(-1292656584)]);
+                        row2[StringResolver.sen(-1292656596)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656596)]);
+                        row2[StringResolver.sen(-1292656590)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656590)]);
+                        row2[StringResolver.sen(-1292656584)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656584)]);
                     }
                     if (str2.Equals(StringResolver.sen(-1292826852)))
                     {
-                        row2[StringResolver.sen(-1292656534)] = DataHelper.aqke(row[StringResolver.sen(-1292656534)]);
-                        row2[StringResolver.sen(-1292656513)] = DataHelper.aqke(row[StringResolver.sen(-1292656513)]);
-                        row2[StringResolver.sen(-1292656640)] = DataHelper.aqke(row[StringResolver.sen(-1292656640)]);
-                        row2[StringResolver.sen(-1292656619)] = DataHelper.aqke(row[StringResolver.sen(-1292656619)]);
+                        row2[StringResolver.sen(-1292656534)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656534)]);
+                        row2[StringResolver.sen(-1292656513)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656513)]);
+                        row2[StringResolver.sen(-1292656640)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656640)]);
+                        row2[StringResolver.sen(-1292656619)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292656619)]);
                     }
                     this.mqn.Rows.Add(row2);
                     // mqf tracks the highest key for this one type only, and like the other
@@ -391,11 +391,11 @@ public sealed partial class InvoiceForm : XtraForm
                     // last one read wins.
                     if (endpoindId.Equals(StringResolver.sen(-1292826764)))
                     {
-                        this.mvp.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                        this.secondAmountEdit.EditValue = DataHelper.aqkf(row[StringResolver.sen(-1292656431)]);
-                        this.mul.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292764173)]);
-                        this.mui.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                        this.firstAmountEdit.EditValue = DataHelper.aqke(row[StringResolver.sen(-1292656412)]);
+                        this.mvp.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                        this.secondAmountEdit.EditValue = DataHelper.ToInt(row[StringResolver.sen(-1292656431)]);
+                        this.mul.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292764173)]);
+                        this.mui.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                        this.firstAmountEdit.EditValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292656412)]);
                         if (0 == this.mqp)
                         {
                             this.muh.EditValue = string.Empty;
@@ -450,7 +450,7 @@ public sealed partial class InvoiceForm : XtraForm
             this.mtk.Items.Clear();
             foreach (DataRow row in table.Rows)
             {
-                this.mtk.Items.Add(DataHelper.aqkc(row[StringResolver.sen(-1292883395)]));
+                this.mtk.Items.Add(DataHelper.ToText(row[StringResolver.sen(-1292883395)]));
             }
             table = null;
         }

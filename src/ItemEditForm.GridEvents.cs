@@ -130,7 +130,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			fieldCache.jmp();
 			// The next line number is the current count plus one. With 5 lines counted, the new
 			// line becomes 6.
-			lineNumber = DataHelper.aqjt(countTable);
+			lineNumber = DataHelper.MaxLineNumber(countTable);
 			quantity = 1;
 			try {
 				quantity = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)));
@@ -286,8 +286,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	private decimal SumItemQuantity(string code) {
 		decimal total = default(decimal);
 		foreach (DataRow row in itemTable.Rows) {
-			if (DataHelper.aqkc(row[StringResolver.sen(-1292233167)]).Equals(code)) {
-				total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+			if (DataHelper.ToText(row[StringResolver.sen(-1292233167)]).Equals(code)) {
+				total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
 			}
 		}
 		return total;
@@ -419,11 +419,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		}
 		// Only the last row's state is kept. With no rows, state stays empty.
 		foreach (object row in table.Rows) {
-			state = DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292806155)]);
+			state = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292806155)]);
 		}
 		if (state.Equals(AccountTypes.acck)) {
 			auditLogger.ebb(ownerCode, originalCode, false, string.Empty, string.Empty);
-			DataHelper.ajtm(Messages.uzh);
+			DataHelper.SetStatus(Messages.uzh);
 			return;
 		}
 		// A return of 1 from CheckPriceCounts keeps the form open.
@@ -451,7 +451,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			}
 		}
 		auditLogger.ebb(ownerCode, originalCode, false, string.Empty, string.Empty);
-		DataHelper.ajtm(Messages.uzh);
+		DataHelper.SetStatus(Messages.uzh);
 	}
 
 	private void PreviewButton_Click(object sender, System.EventArgs e) {
@@ -564,11 +564,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	}
 
 	private void ShowHint1(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.uzl);
+		DataHelper.SetStatus(Messages.uzl);
 	}
 
 	private void ShowHint2(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.uzm);
+		DataHelper.SetStatus(Messages.uzm);
 	}
 
 	/// <summary>
@@ -577,51 +577,51 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	/// </summary>
 	private void GridControl_Enter(object sender, System.EventArgs e) {
 		KeyPreview = false;
-		DataHelper.ajtm(Messages.uzx);
+		DataHelper.SetStatus(Messages.uzx);
 	}
 
 	private void ShowHint3(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 
 	private void ShowHint4(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 
 	private void ShowHint5(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 
 	private void ShowHint6(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 
 	private void ShowHint7(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 
 	private void ClearHint1(object sender, System.EventArgs e) {
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 	private void ClearHint2(object sender, System.EventArgs e) {
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 	private void ClearHint3(object sender, System.EventArgs e) {
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 	private void ClearHint4(object sender, System.EventArgs e) {
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 	private void ClearHint5(object sender, System.EventArgs e) {
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 	private void ShowHint8(object sender, System.EventArgs e) {
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 
 	private void GridView_RowChanged(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e) {
@@ -676,7 +676,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			return state;
 		}
 		foreach (object row in table.Rows) {
-			state = DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292806155)]);
+			state = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292806155)]);
 		}
 		return state;
 	}
@@ -723,7 +723,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			return;
 		}
 		foreach (object row in table.Rows) {
-			location = DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292507858)]);
+			location = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292507858)]);
 			if (docType.Equals(StringResolver.sen(-1292804116)) || docType.Equals(StringResolver.sen(-1292813270))) {
 				cost = calculator.sez(documentNo, StringResolver.sen(-1292814154), 1, location, docType, ref batch);
 				// With the setting on, the second document type posts to defaultGroup instead of

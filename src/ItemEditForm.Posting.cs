@@ -25,10 +25,10 @@ public sealed partial class ItemEditForm : XtraForm {
         }
         message = StringResolver.sen(-1292191987);
         foreach (DataRow row in countTable.Rows) {
-            code = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            expected = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-            name = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+            code = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            expected = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+            name = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
             // The expected number of price rows is the stored count times the row's factor. For
             // example, a count of 3 with a factor of 2 needs 6 price rows. Convert.ToInt32 rounds
             // a fractional factor to the nearest whole number (halves go to the even one) before
@@ -36,10 +36,10 @@ public sealed partial class ItemEditForm : XtraForm {
             expected *= Convert.ToInt32(factor);
             // Only rows whose flag column holds this value are checked. Other rows never count as
             // mismatches.
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780))) {
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780))) {
                 actual = CountPriceRows(code);
                 if (expected != actual) {
-                    message = message + StringResolver.sen(-1292507418) + name + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message = message + StringResolver.sen(-1292507418) + name + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     mismatches++;
                 }
             }
@@ -73,7 +73,7 @@ public sealed partial class ItemEditForm : XtraForm {
     private int CountPriceRows(string code) {
         int count = 0;
         foreach (object row in priceTable.Rows) {
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(code)) {
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(code)) {
                 count++;
             }
         }
@@ -96,9 +96,9 @@ public sealed partial class ItemEditForm : XtraForm {
         }
         state = 0;
         foreach (DataRow row in table.Rows) {
-            string rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            string prefixedCode = prefix + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            string rowStatus = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            string prefixedCode = prefix + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            string rowStatus = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (code.Equals(rowCode)) {
                 if (rowStatus.Equals(StringResolver.sen(-1292793913))) {
                     state = 1;
@@ -144,16 +144,16 @@ public sealed partial class ItemEditForm : XtraForm {
             return;
         }
         foreach (DataRow row in rows.Rows) {
-            firstAccount = DataHelper.aqkc(row[StringResolver.sen(-1292001096)]);
-            secondAccount = DataHelper.aqkc(row[StringResolver.sen(-1292001193)]);
-            altCode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-            rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292001178)]);
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292882605)]);
-            price = DataHelper.aqke(row[StringResolver.sen(-1292882591)]);
-            unit = DataHelper.aqkc(row[StringResolver.sen(-1292882562)]);
-            flag = DataHelper.aqkc(row[StringResolver.sen(-1292638781)]);
-            rowKey = DataHelper.aqkc(row[StringResolver.sen(-1292745097)]);
+            firstAccount = DataHelper.ToText(row[StringResolver.sen(-1292001096)]);
+            secondAccount = DataHelper.ToText(row[StringResolver.sen(-1292001193)]);
+            altCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+            rowCode = DataHelper.ToText(row[StringResolver.sen(-1292001178)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292882605)]);
+            price = DataHelper.ToDecimal(row[StringResolver.sen(-1292882591)]);
+            unit = DataHelper.ToText(row[StringResolver.sen(-1292882562)]);
+            flag = DataHelper.ToText(row[StringResolver.sen(-1292638781)]);
+            rowKey = DataHelper.ToText(row[StringResolver.sen(-1292745097)]);
             // The cost is taken for one unit of the row's unit and passed to every posting below
             // for that row.
             cost = calculator.sew(itemCode, unit, decimal.One, ref batch);
@@ -215,11 +215,11 @@ public sealed partial class ItemEditForm : XtraForm {
             return;
         }
         foreach (DataRow row in rows.Rows) {
-            priceKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            string unitCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            string linkedCode = DataHelper.aqkc(row[StringResolver.sen(-1292234194)]);
-            calculator.sez(priceKey + StringResolver.sen(-1292815795) + unitCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref batch);
-            calculator.sez(priceKey + StringResolver.sen(-1292815795) + linkedCode, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref batch);
+            priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            string unitCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            string linkedCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
+            calculator.sez(priceKey + StringResolver.sen(-1292815795) + unitCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
+            calculator.sez(priceKey + StringResolver.sen(-1292815795) + linkedCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
 
@@ -249,14 +249,14 @@ public sealed partial class ItemEditForm : XtraForm {
             return;
         }
         foreach (DataRow row in rows.Rows) {
-            priceKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            unitCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-            accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292817311)]);
+            priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            unitCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+            accountCode = DataHelper.ToText(row[StringResolver.sen(-1292817311)]);
             // A return of -1 means the stored price key was not found in the price table, which
             // means the user removed that row. The delete goes to the batch before its postings
             // are reversed.
-            if (DataHelper.ajtl(priceTable, StringResolver.sen(-1292149093), priceKey) == -1) {
+            if (DataHelper.FindRowIndex(priceTable, StringResolver.sen(-1292149093), priceKey) == -1) {
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                 batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, StringResolver.sen(-1292878063));
                 batch.mdu(StringResolver.sen(-1292149093), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292878063));
@@ -279,33 +279,33 @@ public sealed partial class ItemEditForm : XtraForm {
             }
         }
         foreach (DataRow row in priceTable.Rows) {
-            priceKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)) || status.Equals(StringResolver.sen(-1292139050))) {
                 // The status decides the posted code. One status puts the item code in front of
                 // the unit code (item "A1" and unit "02" give "A102"). The forced status uses the
                 // unit code alone.
                 if (status.Equals(StringResolver.sen(-1292793909))) {
-                    newCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                    newCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 } else if (status.Equals(StringResolver.sen(-1292139050))) {
-                    newCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                    newCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 }
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(priceKey, newCode, code, dateEdit.DateTime, itemKind, categoryEdit.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    calculator.sex(priceKey, newCode, code, dateEdit.DateTime, itemKind, categoryEdit.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                 }
                 // Under the flag, the stored row with the same price key is deleted before it is
                 // written again, so a re-post does not leave a duplicate.
                 if (dev) {
-                    priceKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                    priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
                     batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                calculator.sew(priceKey, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), newCode, (string)null, (string)null, code, itemKind, StringResolver.sen(-1292826692), ref batch);
-                calculator.sez(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), newCode, code, itemKind, Convert.ToString(categoryComboBox.EditValue), DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                calculator.sew(priceKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, (string)null, (string)null, code, itemKind, StringResolver.sen(-1292826692), ref batch);
+                calculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, code, itemKind, Convert.ToString(categoryComboBox.EditValue), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                 // Only force-marked rows get this extra call.
                 if (status.Equals(StringResolver.sen(-1292139050))) {
-                    calculator.sfc(newCode, DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), code, ref batch);
+                    calculator.sfc(newCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref batch);
                 }
             }
         }
@@ -326,25 +326,25 @@ public sealed partial class ItemEditForm : XtraForm {
         // The audit entry is written before the fields are filled, and it is written even when the
         // query returns no rows.
         if (!skipAudit) {
-            auditLogger.ebb(code, originalCode, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            auditLogger.ebb(code, originalCode, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
         if (record != null && record.Rows.Count > 0) {
-            codeEdit.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292813033)]);
-            nameEdit.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292803106)]);
-            categoryEdit.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292199483)]);
+            codeEdit.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292813033)]);
+            nameEdit.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292803106)]);
+            categoryEdit.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292199483)]);
             // The same column feeds both this field and the combo box. Later reversal postings
             // read this field.
-            del = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292199449)]);
-            categoryComboBox.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292199449)]);
-            dateEdit.EditValue = DataHelper.ajtk(record.Rows[0][StringResolver.sen(-1292807496)]);
-            nameEdit2.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292807592)]);
-            accountLookUp.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1292785645)]);
+            del = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292199449)]);
+            categoryComboBox.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292199449)]);
+            dateEdit.EditValue = DataHelper.ToDbValue(record.Rows[0][StringResolver.sen(-1292807496)]);
+            nameEdit2.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292807592)]);
+            accountLookUp.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292785645)]);
             typeCode = categoryEdit.Text;
             // These captured values are the baseline that PostCountRows compares against to detect
             // a changed date.
             lastDate = dateEdit.DateTime;
             if (itemKind.Equals(AccountTypes.accm)) {
-                subCategoryComboBox.EditValue = DataHelper.aqkc(record.Rows[0][StringResolver.sen(-1291999911)]);
+                subCategoryComboBox.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1291999911)]);
             }
             // Price rows are loaded before count rows because CheckPriceCounts compares the two.
             // Aux rows are filtered by the category text, which must already be set from the
@@ -377,8 +377,8 @@ public sealed partial class ItemEditForm : XtraForm {
         if (rows != null) {
             for (int i = 0; i < rows.Rows.Count; i++) {
                 DataRow newRow = countTable.NewRow();
-                number = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292813052)])));
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292813052)]);
+                number = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292813052)])));
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292813052)]);
                 // Outside silent mode, rows always start with the loaded status. Only silent mode
                 // with the flag set marks them with the other status.
                 if (!silentMode) {
@@ -388,19 +388,19 @@ public sealed partial class ItemEditForm : XtraForm {
                 } else {
                     newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 }
-                newRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292658103)]);
-                newRow[StringResolver.sen(-1292819850)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292819850)]);
-                newRow[StringResolver.sen(-1292803230)] = DataHelper.aqkf(rows.Rows[i][StringResolver.sen(-1292803230)]);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292782629)]);
-                newRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(rows.Rows[i][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292202894)] = DataHelper.aqke(rows.Rows[i][StringResolver.sen(-1292202894)]);
-                newRow[StringResolver.sen(-1292219442)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292219442)]);
-                newRow[StringResolver.sen(-1292764251)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292764251)]);
-                newRow[StringResolver.sen(-1292825454)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292825454)]);
-                newRow[StringResolver.sen(-1292744732)] = DataHelper.ajtk(rows.Rows[i][StringResolver.sen(-1292744732)]);
-                newRow[StringResolver.sen(-1292660283)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292660283)]);
+                newRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292658103)]);
+                newRow[StringResolver.sen(-1292819850)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292819850)]);
+                newRow[StringResolver.sen(-1292803230)] = DataHelper.ToInt(rows.Rows[i][StringResolver.sen(-1292803230)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292782629)]);
+                newRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(rows.Rows[i][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(rows.Rows[i][StringResolver.sen(-1292202894)]);
+                newRow[StringResolver.sen(-1292219442)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292219442)]);
+                newRow[StringResolver.sen(-1292764251)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292764251)]);
+                newRow[StringResolver.sen(-1292825454)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292825454)]);
+                newRow[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(rows.Rows[i][StringResolver.sen(-1292744732)]);
+                newRow[StringResolver.sen(-1292660283)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292660283)]);
                 countTable.Rows.Add(newRow);
                 // The field only ever increases, so it keeps any higher value it already held from
                 // before this load.
@@ -424,12 +424,12 @@ public sealed partial class ItemEditForm : XtraForm {
         if (rows != null) {
             for (int i = 0; i < rows.Rows.Count; i++) {
                 DataRow newRow = priceTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292193815)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292193815)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(rows.Rows[i][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292193815)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292193815)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(rows.Rows[i][StringResolver.sen(-1292764141)]);
                 priceTable.Rows.Add(newRow);
             }
         }
@@ -449,11 +449,11 @@ public sealed partial class ItemEditForm : XtraForm {
         if (rows != null) {
             for (int i = 0; i < rows.Rows.Count; i++) {
                 DataRow newRow = auxTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(rows.Rows[i][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(rows.Rows[i][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(rows.Rows[i][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(rows.Rows[i][StringResolver.sen(-1292764141)]);
                 auxTable.Rows.Add(newRow);
             }
         }
@@ -492,7 +492,7 @@ public sealed partial class ItemEditForm : XtraForm {
         } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)) && calculator.sew(string.Empty, code, itemKind, categoryComboBox.Text.Trim(), string.Empty) != 0) {
             return;
         }
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (confirm) {
             if (closeAction == DataHelper.EditMode.Add) {
                 message = string.Format(StringResolver.sen(-1292190026), (object)newCode);
@@ -504,7 +504,7 @@ public sealed partial class ItemEditForm : XtraForm {
             }
         }
         if (closeAction == DataHelper.EditMode.Add) {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // The entry code is handed back to the code tracker unless it equals this reserved
             // value.
             if (codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
@@ -512,11 +512,11 @@ public sealed partial class ItemEditForm : XtraForm {
             }
             closeAction = DataHelper.EditMode.None;
             dho();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         if (closeAction == DataHelper.EditMode.Edit || closeAction == DataHelper.EditMode.View) {
-            DataHelper.aqjo(15);
+            DataHelper.SetProgress(15);
             // Everything from here on goes into one batch, and nothing is applied until it is
             // executed below. The order matters: postings are reversed while the detail and header
             // rows still exist, because the reversal queries read them.
@@ -531,13 +531,13 @@ public sealed partial class ItemEditForm : XtraForm {
             calculator.apps(code, itemKind, ref batch);
             ReverseLinkedEntries(code, ref batch);
             calculator.sfc(code, itemKind, StringResolver.sen(-1292815795), ref batch);
-            DataHelper.aqjo(45);
+            DataHelper.SetProgress(45);
             ReverseMovements(code, ref batch);
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             batch.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
             batch.mdx();
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
             // The header row is deleted last, after its detail rows.
             batch.mdu(BatchWriter.BatchOperation.Delete, originalCode);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
@@ -549,7 +549,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // On failure the form keeps its current mode so the user can try again.
             if (result == 0) {
                 if (!silentMode) {
-                    AuditLog.xxi(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, runReference);
+                    AuditLog.xxi(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, runReference);
                 }
                 dhs();
                 if (codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
@@ -557,7 +557,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 }
                 closeAction = DataHelper.EditMode.None;
                 dho();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
             message = string.Format(StringResolver.sen(-1292325627), (object)newCode);
@@ -597,23 +597,23 @@ public sealed partial class ItemEditForm : XtraForm {
             return;
         }
         foreach (DataRow row in rows.Rows) {
-            name = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-            itemType = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-            kind = DataHelper.aqkc(row[StringResolver.sen(-1291998496)]);
+            name = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+            itemType = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+            kind = DataHelper.ToText(row[StringResolver.sen(-1291998496)]);
             // Rows of this kind carry no price column, so their price stays 0.
             price = default(decimal);
             if (!kind.Equals(AccountTypes.acck)) {
-                price = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                price = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
             }
             if (kind.Equals(AccountTypes.accj)) {
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref batch);
+                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     calculator.sew(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                 } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
-                    calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
+                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.acck)) {
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
@@ -624,23 +624,23 @@ public sealed partial class ItemEditForm : XtraForm {
                         calculator.sew(name, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                     } else {
                         calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
-                        string linkedCode = DataHelper.aqkc(row[StringResolver.sen(-1291998468)]);
-                        calculator.sex(linkedCode, code, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref batch);
+                        string linkedCode = DataHelper.ToText(row[StringResolver.sen(-1291998468)]);
+                        calculator.sex(linkedCode, code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     }
                 } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
-                    calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
+                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accl)) {
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref batch);
-                    calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                    calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                 } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
-                    calculator.sex(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
+                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accm)) {
-                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref batch);
-                calculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                 calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
             }
         }
@@ -653,10 +653,10 @@ public sealed partial class ItemEditForm : XtraForm {
     }
 
     private void SaveButton_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string result = string.Empty;
         SaveDocument(true, out result);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void NewButton_Click(object sender, EventArgs e) {
@@ -689,9 +689,9 @@ public sealed partial class ItemEditForm : XtraForm {
     }
 
     private void DeleteButton_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteRecord(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void CloseButton_Click(object sender, EventArgs e) {
@@ -730,7 +730,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // The unit code of the removed grid row is passed along with the price table so the
             // matching price rows can be handled before the grid is refreshed.
             Messages.vbf(priceTable, unitCode);
-            DataHelper.aqju((DataTable)gridControl.DataSource);
+            DataHelper.RenumberRows((DataTable)gridControl.DataSource);
             dhv();
         }
     }

@@ -70,7 +70,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // whatever that result is, as long as no exception was thrown.
                 if (dataClient.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
                 }
 
                 // An exception from the data calls skips this line, so the grid row stays in place
@@ -221,15 +221,15 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         decimal total = 0;
         foreach (DataRow row in categoryTable.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
         }
         foreach (DataRow row in itemsTable.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
         }
         foreach (DataRow row in brandTable.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
         }
         nkf.EditValue = total;
         nmf.EditValue = total;
@@ -572,7 +572,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             return;
         foreach (DataRow row in table.Rows)
         {
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             }
@@ -723,7 +723,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
         }
         // Rejects a unit already present in pricesTable unless it equals the row's current unit.
-        if (fieldName.Equals(StringResolver.sen(-1292763996)) && DataHelper.ajtl(pricesTable, StringResolver.sen(-1292763996), newValue) > 0 && !currentValue.Equals(newValue))
+        if (fieldName.Equals(StringResolver.sen(-1292763996)) && DataHelper.FindRowIndex(pricesTable, StringResolver.sen(-1292763996), newValue) > 0 && !currentValue.Equals(newValue))
         {
             e.ErrorText = Messages.uyy;
             e.Valid = false;

@@ -342,7 +342,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 				return;
 			}
 			// A count above zero means the code already exists in categoryTable.
-			if (DataHelper.ajtl(categoryTable, StringResolver.sen(-1292658218), input) > 0)
+			if (DataHelper.FindRowIndex(categoryTable, StringResolver.sen(-1292658218), input) > 0)
 			{
 				e.ErrorText = Messages.uyw;
 				e.Valid = false;
@@ -586,7 +586,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 			}
 		}
 		// The status message is cleared only on the path that actually closes.
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void RefreshTotalsOnButtonW(object sender, EventArgs e)
 	{
@@ -769,7 +769,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 	}
 	private void ShowStatusMessageOnCommandY(object sender, EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaz);
+		DataHelper.SetStatus(Messages.vaz);
 	}
 	private void CopyLookupValueOnChange(object sender, EventArgs e)
 	{
@@ -790,8 +790,8 @@ public sealed partial class ItemEditForm2 : XtraForm
 			{
 				continue;
 			}
-			quantity = DataHelper.aqke(row[StringResolver.sen(-1292657230)]);
-			code = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+			quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292657230)]);
+			code = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
 			if (quantity <= decimal.Zero)
 			{
 				// Stops at the first row with a zero or negative quantity, before any row is
@@ -802,7 +802,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 			if (largestQuantity < quantity)
 			{
 				largestQuantity = quantity;
-				largestAmount = DataHelper.aqke(row[StringResolver.sen(-1292657341)]);
+				largestAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292657341)]);
 			}
 		}
 		// The rate comes from the row with the largest quantity only. Example: if that row has
@@ -824,15 +824,15 @@ public sealed partial class ItemEditForm2 : XtraForm
 			{
 				continue;
 			}
-			code = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+			code = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
 			// Rows whose code equals the text of typeCombo keep their amount.
 			// ValidateRowNotEqualToInput keeps new rows from taking that code.
 			if (!typeText.Equals(code))
 			{
-				quantity = DataHelper.aqke(row[StringResolver.sen(-1292657230)]);
+				quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292657230)]);
 				// Example: a row with quantity 3 at rate 2.5 gets amount 7.5.
 				var amount = quantity * rate;
-				string state = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+				string state = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
 				row[StringResolver.sen(-1292657341)] = amount;
 				// A row already flagged new keeps that flag, and any other row is marked as
 				// changed, so a save can tell inserts from updates.

@@ -106,8 +106,8 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // This deletion pass runs before the grid lines are inserted or updated.
             foreach (DataRow row in existing.Rows)
             {
-                key = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), key) == -1)
+                key = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), key) == -1)
                 {
 
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884532));
@@ -128,7 +128,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         this.rowIndex = 0;
         foreach (DataRow line in lines.Rows)
         {
-            key = DataHelper.aqkc(line[StringResolver.sen(-1292789343)]);
+            key = DataHelper.ToText(line[StringResolver.sen(-1292789343)]);
             this.rowIndex++;
 
             // The line's status column chooses the operation. One value queues an insert, a second
@@ -140,17 +140,17 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.aqkf(line[StringResolver.sen(-1292657233)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
                 // In the insert branch, a blank note is simply left out rather than set to
                 // database null.
-                if (!DataHelper.aqkc(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
+                if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.aqkc(line[StringResolver.sen(-1292763918)]));
+                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.aqke(line[StringResolver.sen(-1292657230)]));
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.aqke(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.aqke(line[StringResolver.sen(-1292657328)]));
+                batch.mdv(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                batch.mdv(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.mdv(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
                 batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdx();
@@ -162,24 +162,24 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.aqkf(line[StringResolver.sen(-1292657233)]));
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.aqke(line[StringResolver.sen(-1292657230)]));
-                if (!DataHelper.aqkc(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
+                batch.mdv(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.aqkc(line[StringResolver.sen(-1292763918)]));
+                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
                 else
                 {
                     batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
                 }
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.aqke(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.aqke(line[StringResolver.sen(-1292657328)]));
+                batch.mdv(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.mdv(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
                 batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 // The row is matched on the key it had when it was loaded. The new key replaces it
                 // in the same statement.
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
                 batch.mdx();
             }
             else if (key.Equals(StringResolver.sen(-1292794809)))
@@ -189,7 +189,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
                 batch.mdx();
             }
         }
@@ -241,11 +241,11 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             foreach (DataRow row in rows.Rows)
             {
                 rowIndex++;
-                oldId = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                kind = DataHelper.aqkc(row[StringResolver.sen(-1292663962)]);
-                code = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                decimal firstValue = DataHelper.aqke(row[StringResolver.sen(-1292663957)]);
-                decimal secondValue = DataHelper.aqke(row[StringResolver.sen(-1292663937)]);
+                oldId = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                kind = DataHelper.ToText(row[StringResolver.sen(-1292663962)]);
+                code = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                decimal firstValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292663957)]);
+                decimal secondValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292663937)]);
                 // The kind column decides the key shape, which matches the shapes used when those
                 // rows are first inserted in SyncAllRecords. A row of any other kind keeps the
                 // newId from the previous iteration, or an empty string if it is the first row.
@@ -314,10 +314,10 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow row in existing.Rows)
             {
-                existingId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                existingId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 // Stored rows whose key is missing from the selected table are deleted, in the
                 // same way as in SaveRecord.
-                if (DataHelper.ajtl(source, StringResolver.sen(-1292813052), existingId) == -1)
+                if (DataHelper.FindRowIndex(source, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884491));
@@ -335,8 +335,8 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         this.detailRowIndex = 0;
         foreach (DataRow row in source.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
-            code = DataHelper.aqkc(row[StringResolver.sen(-1292658218)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
+            code = DataHelper.ToText(row[StringResolver.sen(-1292658218)]);
             this.detailRowIndex++;
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
@@ -348,11 +348,11 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdv(StringResolver.sen(-1292801657), group);
                 batch.mdx();
@@ -361,15 +361,15 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdv(StringResolver.sen(-1292801657), group);
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
@@ -379,7 +379,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
@@ -413,13 +413,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow row in existing.Rows)
             {
-                string kind = DataHelper.aqkc(row[StringResolver.sen(-1292658235)]);
-                string existingId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                string kind = DataHelper.ToText(row[StringResolver.sen(-1292658235)]);
+                string existingId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 // Each kind is checked only against its own table. A row of an unknown kind is
                 // never deleted here.
                 if (kind.Equals(StringResolver.sen(-1292826836)))
                 {
-                    if (DataHelper.ajtl(this.net, StringResolver.sen(-1292813052), existingId) == -1)
+                    if (DataHelper.FindRowIndex(this.net, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
                         batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
@@ -429,7 +429,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826852)))
                 {
-                    if (DataHelper.ajtl(this.optionsTable, StringResolver.sen(-1292813052), existingId) == -1)
+                    if (DataHelper.FindRowIndex(this.optionsTable, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
                         batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
@@ -437,7 +437,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                         batch.mdx();
                     }
                 }
-                else if (kind.Equals(StringResolver.sen(-1292826700)) && DataHelper.ajtl(this.pricesTable, StringResolver.sen(-1292813052), existingId) == -1)
+                else if (kind.Equals(StringResolver.sen(-1292826700)) && DataHelper.FindRowIndex(this.pricesTable, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
                     batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
@@ -450,7 +450,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         // keep their stored key.
         foreach (DataRow row in this.net.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 // These counters increase with every insert and are never reset in this method, so
@@ -459,30 +459,30 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // The key shape is prefix, name, a kind separator, the date-like value, a
                 // separator and the code. It has no tick count, so two new rows with the same
                 // value and code collide.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.aqkf(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.aqkf(row[StringResolver.sen(-1292657552)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdx();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.aqkf(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.aqkf(row[StringResolver.sen(-1292657552)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
                 batch.mdx();
@@ -490,37 +490,37 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in this.optionsTable.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 this.secondaryInsertCount++;
                 // Option keys add the tick count, so they differ on every save.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.aqke(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.aqke(row[StringResolver.sen(-1292657601)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdx();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.aqke(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.aqke(row[StringResolver.sen(-1292657601)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
                 batch.mdx();
@@ -528,33 +528,33 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in this.pricesTable.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 this.tertiaryInsertCount++;
                 // Price keys hold only the name and code, so a code can appear only once per name.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
+                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdx();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
+                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
                 batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
+                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
                 batch.mdx();

@@ -297,7 +297,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         }
         // Reached only when the close goes ahead. It passes an empty string to the same call
         // ShowSaveHelp makes with its message.
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void RefreshOnReferenceChange(object sender, EventArgs e)
@@ -476,7 +476,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void ShowSaveHelp(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaz);
+        DataHelper.SetStatus(Messages.vaz);
     }
 
     private void RestoreLookupValues(object sender, EventArgs e)

@@ -103,7 +103,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 
             this.itemData.jmp();
 
-            num7 = DataHelper.aqjt(this.entriesTable);
+            num7 = DataHelper.MaxLineNumber(this.entriesTable);
 
             // Quantity defaults to one when the cell is empty or not numeric, so a new line gets a
             // price for a single unit.
@@ -444,9 +444,9 @@ public sealed partial class ItemEntryForm2 : XtraForm
         decimal num = 0;
         foreach (DataRow dataRow in this.rowsTable.Rows)
         {
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292233167)]).Equals(strCd))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292233167)]).Equals(strCd))
             {
-                num += DataHelper.aqke(dataRow[StringResolver.sen(-1292790349)]);
+                num += DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292790349)]);
             }
         }
         return num;

@@ -267,7 +267,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		}
 		// This runs on every path that lets the form close, after the prompt has been handled.
 		auditLogger.ebb(searchKey, creditAccount, false, string.Empty, string.Empty);
-		DataHelper.ajtm(Messages.uzh);
+		DataHelper.SetStatus(Messages.uzh);
 	}
 	private void LookupItemClick(object sender, System.EventArgs e)
 	{
@@ -326,7 +326,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 				dg publisher = new dg(key);
 				publisher.euc();
 				publisher.eug();
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
@@ -334,7 +334,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			{
 				ph issuer = new ph();
 				issuer.qsg(key);
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
@@ -508,31 +508,31 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	}
 	private void ShowLookupHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzl);
+		DataHelper.SetStatus(Messages.uzl);
 	}
 	private void ShowSearchHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzm);
+		DataHelper.SetStatus(Messages.uzm);
 	}
 	private void ShowReportHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzn);
+		DataHelper.SetStatus(Messages.uzn);
 	}
 	private void ShowTaxHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vao);
+		DataHelper.SetStatus(Messages.vao);
 	}
 	private void ShowPrintHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzp);
+		DataHelper.SetStatus(Messages.uzp);
 	}
 	private void ShowExportHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzq);
+		DataHelper.SetStatus(Messages.uzq);
 	}
 	private void ShowSettingsHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzr);
+		DataHelper.SetStatus(Messages.uzr);
 		// KeyPreview is switched off here and in ShowPaymentHelp and switched back on by
 		// EnableKeyPreview and RefreshOnActivate. While it is off, form shortcuts do not fire over
 		// that editor.
@@ -544,113 +544,113 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	}
 	private void ShowCustomerHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzs);
+		DataHelper.SetStatus(Messages.uzs);
 	}
 	private void ShowSupplierHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzt);
+		DataHelper.SetStatus(Messages.uzt);
 	}
 	private void ShowStockHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.uzu);
+		DataHelper.SetStatus(Messages.uzu);
 	}
 	private void ShowPaymentHelp(object sender, System.EventArgs e)
 	{
 		base.KeyPreview = false;
-		DataHelper.ajtm(Messages.uzx);
+		DataHelper.SetStatus(Messages.uzx);
 	}
 	private void ShowDiscountHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 	private void ShowBatchHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vag);
+		DataHelper.SetStatus(Messages.vag);
 	}
 	private void ShowLedgerHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vah);
+		DataHelper.SetStatus(Messages.vah);
 	}
 	private void ShowInvoiceHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vai);
+		DataHelper.SetStatus(Messages.vai);
 		LookupNewItem(sender, e);
 	}
 	private void ShowOrderHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vak);
+		DataHelper.SetStatus(Messages.vak);
 	}
 	private void ShowReturnHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.van);
+		DataHelper.SetStatus(Messages.van);
 	}
 	private void ShowDeliveryHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaj);
+		DataHelper.SetStatus(Messages.vaj);
 	}
 	private void ShowGeneralHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void ShowAdditionalHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void ShowExtraHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void ShowMoreHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void ShowFurtherHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vap);
+		DataHelper.SetStatus(Messages.vap);
 	}
 	private void ClearMessageOne(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void ClearMessageTwo(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void ClearMessageThree(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void ClearMessageFour(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void ClearMessageFive(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 	private void ShowDiscountNoteHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vaf);
+		DataHelper.SetStatus(Messages.vaf);
 	}
 	private void ShowTaxCodeHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vak);
+		DataHelper.SetStatus(Messages.vak);
 	}
 	private void ShowAccountHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.val);
+		DataHelper.SetStatus(Messages.val);
 	}
 	private void ShowCostCentreHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.vam);
+		DataHelper.SetStatus(Messages.vam);
 	}
 	private void ShowAmountHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.van);
+		DataHelper.SetStatus(Messages.van);
 	}
 	private void ShowAmountNoteHelp(object sender, System.EventArgs e)
 	{
-		DataHelper.ajtm(Messages.van);
+		DataHelper.SetStatus(Messages.van);
 	}
 	private void EditRemarkOne(object sender, System.EventArgs e)
 	{
@@ -946,7 +946,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		int num = 0;
 		int num2 = 0;
 		string text = string.Empty;
-		if (DataHelper.ajtl(entriesTable, StringResolver.sen(-1292149384), itemCode) > -1)
+		if (DataHelper.FindRowIndex(entriesTable, StringResolver.sen(-1292149384), itemCode) > -1)
 		{
 			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
@@ -962,7 +962,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		{
 			num = 0;
 			lineCounter++;
-			num2 = DataHelper.aqjt(entriesTable);
+			num2 = DataHelper.MaxLineNumber(entriesTable);
 			// The line key joins the document code, the current tick count and a running counter
 			// with the same separator. The counter keeps keys apart when two lines are added
 			// within the same tick.
@@ -970,29 +970,29 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			// The new line's sequence number is one past the value DataHelper.aqjt returns for the
 			// current entries.
 			num2++;
-			string text2 = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292819850)]);
+			string text2 = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292819850)]);
 			dataRow = entriesTable.NewRow();
 			dataRow[StringResolver.sen(-1292813052)] = text;
 			dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793909);
-			dataRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292658103)]);
+			dataRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292658103)]);
 			dataRow[StringResolver.sen(-1292819850)] = text2;
 			dataRow[StringResolver.sen(-1292803230)] = num2;
-			dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292764032)]);
-			dataRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292782629)]);
+			dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292764032)]);
+			dataRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292782629)]);
 			// These two columns start at 0 on every copied line instead of being taken from the
 			// source row.
 			dataRow[StringResolver.sen(-1292803198)] = 0;
-			dataRow[StringResolver.sen(-1292202819)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292202819)]);
-			dataRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292763996)]);
-			dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292764141)]);
-			dataRow[StringResolver.sen(-1292874886)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292874886)]);
-			dataRow[StringResolver.sen(-1292875628)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292875628)]);
-			dataRow[StringResolver.sen(-1292875691)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292875691)]);
-			dataRow[StringResolver.sen(-1292875758)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292875758)]);
+			dataRow[StringResolver.sen(-1292202819)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292202819)]);
+			dataRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292763996)]);
+			dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292764141)]);
+			dataRow[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292874886)]);
+			dataRow[StringResolver.sen(-1292875628)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292875628)]);
+			dataRow[StringResolver.sen(-1292875691)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292875691)]);
+			dataRow[StringResolver.sen(-1292875758)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292875758)]);
 			dataRow[StringResolver.sen(-1292790349)] = 0;
-			dataRow[StringResolver.sen(-1292875567)] = DataHelper.aqke(dataTable.Rows[num][StringResolver.sen(-1292875567)]);
-			dataRow[StringResolver.sen(-1292202913)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292202913)]);
-			dataRow[StringResolver.sen(-1292149384)] = DataHelper.aqkc(dataTable.Rows[num][StringResolver.sen(-1292791929)]);
+			dataRow[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dataTable.Rows[num][StringResolver.sen(-1292875567)]);
+			dataRow[StringResolver.sen(-1292202913)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292202913)]);
+			dataRow[StringResolver.sen(-1292149384)] = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292791929)]);
 			entriesTable.Rows.Add(dataRow);
 			string text3 = StringResolver.sen(-1292827420);
 			text2.Equals(text3);

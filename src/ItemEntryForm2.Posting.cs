@@ -76,8 +76,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in result.Rows)
         {
-            unitPrice = DataHelper.aqke(row["HARGA_SATUAN_RE"]);
-            itemCode = DataHelper.aqkc(row["KODE_ITEM"]);
+            unitPrice = DataHelper.ToDecimal(row["HARGA_SATUAN_RE"]);
+            itemCode = DataHelper.ToText(row["KODE_ITEM"]);
             // Sales and sales returns take the amount from calculator.sfc per item, not from the
             // row's HARGA_SATUAN_RE. Only amounts above zero are journalled.
             if (transactionType.Equals("JUAL") || transactionType.Equals("RETURJUAL"))
@@ -117,8 +117,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // positive.
                 if (transactionType.Equals("BELI") && this.modeCombo.Text.Equals("NAIKVALUTA"))
                 {
-                    basePrice = DataHelper.aqke(row["HARGA_SATUAN"]);
-                    rateCode = DataHelper.aqkc(row["KODE_VALUTA"]);
+                    basePrice = DataHelper.ToDecimal(row["HARGA_SATUAN"]);
+                    rateCode = DataHelper.ToText(row["KODE_VALUTA"]);
                     adjustment = calculator.sex(unitPrice, basePrice, rateCode);
 
                     unitPrice = Math.Round(unitPrice, AppSettings.ajll);
@@ -240,8 +240,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row["NOMORREF_C"]);
-            amount = DataHelper.aqke(row["PRICING_ID"]);
+            itemCode = DataHelper.ToText(row["NOMORREF_C"]);
+            amount = DataHelper.ToDecimal(row["PRICING_ID"]);
             balancePoster.pup(itemCode, accountCode, amount * -1, 0, ref writer);
             balancePoster.puq(itemCode, accountCode, amount * -1, 0, ref writer);
         }
@@ -289,13 +289,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row["KODE_ITEM_GC"]);
-            amount = DataHelper.aqke(row["JUMLAH_GC"]);
+            itemCode = DataHelper.ToText(row["KODE_ITEM_GC"]);
+            amount = DataHelper.ToDecimal(row["JUMLAH_GC"]);
             reference = sourceNumber;
             // -1 from ajtl means the item is absent from pendingTable2. Its full stored amount is
             // then negated through pup and puq before the row is deleted, keeping balances in step
             // with the table.
-            if (DataHelper.ajtl(pendingTable2, "KODE_ITEM_GC", itemCode) == -1)
+            if (DataHelper.FindRowIndex(pendingTable2, "KODE_ITEM_GC", itemCode) == -1)
             {
                 balancePoster.pup(itemCode, accountCode, amount * -1, 0, ref writer);
                 balancePoster.puq(itemCode, accountCode, amount * -1, 0, ref writer);
@@ -308,8 +308,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow pendingRow in pendingTable2.Rows)
         {
-            itemCode = DataHelper.aqkc(pendingRow["KODE_ITEM_GC"]);
-            amount = DataHelper.aqke(pendingRow["JUMLAH_GC"]);
+            itemCode = DataHelper.ToText(pendingRow["KODE_ITEM_GC"]);
+            amount = DataHelper.ToDecimal(pendingRow["JUMLAH_GC"]);
             reference = sourceNumber;
             // When an existing row is found, only the difference is posted. Example: stored 30,
             // pending 50 posts +20. Stored 50, pending 30 posts -20.
@@ -371,21 +371,21 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow row in entriesTable.Rows)
         {
             quantity = 0;
-            lineRef = DataHelper.aqkc(row["NOMORREF_RD"]);
-            quantity = DataHelper.aqkf(row["JUMLAH_RD"]);
-            unitCode = DataHelper.aqkc(row["KODE_ITEM"]);
-            baseUnit = DataHelper.aqkc(row["HARGAPOKOK"]);
+            lineRef = DataHelper.ToText(row["NOMORREF_RD"]);
+            quantity = DataHelper.ToInt(row["JUMLAH_RD"]);
+            unitCode = DataHelper.ToText(row["KODE_ITEM"]);
+            baseUnit = DataHelper.ToText(row["HARGAPOKOK"]);
             factor = calculator.sew(unitCode, baseUnit, 1);
             // Convert.ToInt32 rounds the factor to the nearest integer before multiplying, so
             // fractional conversion factors are not kept. Example: a factor of 2.5 becomes 2.
             quantity *= System.Convert.ToInt32(factor);
-            if (DataHelper.aqkc(row["TANGGAL"]).Equals("MOVED ITEM"))
+            if (DataHelper.ToText(row["TANGGAL"]).Equals("MOVED ITEM"))
             {
                 count = CountByCode(lineRef);
 
                 if (quantity != count)
                 {
-                    message = message + "\r\n" + unitCode + " --> " + DataHelper.aqkc(row["KETERANGANRD"]) + " (salah data stok akan minus)";
+                    message = message + "\r\n" + unitCode + " --> " + DataHelper.ToText(row["KETERANGANRD"]) + " (salah data stok akan minus)";
                     mismatchCount++;
                 }
             }
@@ -435,7 +435,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         int count = 0;
         foreach (DataRow row in detailsTable.Rows)
         {
-            if (DataHelper.aqkc(row["NOMORREF_RD"]).Equals(code))
+            if (DataHelper.ToText(row["NOMORREF_RD"]).Equals(code))
             {
                 count++;
             }
@@ -449,7 +449,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         int count = 0;
         foreach (DataRow row in detailsTable.Rows)
         {
-            if (DataHelper.aqkc(row["NOMORREF_RDOLD"]).Equals(reference))
+            if (DataHelper.ToText(row["NOMORREF_RDOLD"]).Equals(reference))
             {
                 count++;
             }
@@ -477,9 +477,9 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in result.Rows)
         {
-            DataHelper.aqkc(row["KODE_ITEM_RD"]);
-            string lineRef = DataHelper.aqkc(row["NOMORREF_RD"]);
-            calculator.sew(lineRef, DataHelper.aqkc(row["NOMORREF_D"]), DataHelper.aqkc(row["ITEMSATUAN"]), DataHelper.aqkc(row["KODE_ITEM"]), ref writer);
+            DataHelper.ToText(row["KODE_ITEM_RD"]);
+            string lineRef = DataHelper.ToText(row["NOMORREF_RD"]);
+            calculator.sew(lineRef, DataHelper.ToText(row["NOMORREF_D"]), DataHelper.ToText(row["ITEMSATUAN"]), DataHelper.ToText(row["KODE_ITEM"]), ref writer);
         }
     }
 
@@ -510,12 +510,12 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
 
             foreach (DataRow storedRow in result.Rows)
             {
-                lineKey = DataHelper.aqkc(storedRow["KODE_ITEM_RD"]);
+                lineKey = DataHelper.ToText(storedRow["KODE_ITEM_RD"]);
                 // A stored line whose KODE_ITEM_RD is not in detailsTable is passed to
                 // calculator.sfb.
-                if (DataHelper.ajtl(detailsTable, "KODE_ITEM_RD", lineKey) == -1)
+                if (DataHelper.FindRowIndex(detailsTable, "KODE_ITEM_RD", lineKey) == -1)
                 {
-                    calculator.sfb(lineKey, DataHelper.aqkc(storedRow["KODE_ITEM"]), DataHelper.aqkc(storedRow["NOMORREF_RD"]), currencyCode, ref writer);
+                    calculator.sfb(lineKey, DataHelper.ToText(storedRow["KODE_ITEM"]), DataHelper.ToText(storedRow["NOMORREF_RD"]), currencyCode, ref writer);
                 }
             }
         }
@@ -533,21 +533,21 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow row in detailsTable.Rows)
         {
             documentNumber = ((TextEdit)this.codeEdit).Text.Trim();
-            if (DataHelper.aqkc(row["INPUTTYPE_RD"]).Equals("U"))
+            if (DataHelper.ToText(row["INPUTTYPE_RD"]).Equals("U"))
             {
                 // For "U" rows the unit reference is the document number followed by the line's
                 // NOMORREF_RD. "B" and other rows use NOMORREF_RD alone.
-                unitRef = documentNumber + DataHelper.aqkc(row["NOMORREF_RD"]);
-                calculator.sex(DataHelper.aqkc(row["KODE_ITEM_RD"]), DataHelper.aqkc(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.aqke(row["HARGASATUAN"]), ref writer);
+                unitRef = documentNumber + DataHelper.ToText(row["NOMORREF_RD"]);
+                calculator.sex(DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.ToDecimal(row["HARGASATUAN"]), ref writer);
             }
-            else if (DataHelper.aqkc(row["INPUTTYPE_RD"]).Equals("B"))
+            else if (DataHelper.ToText(row["INPUTTYPE_RD"]).Equals("B"))
             {
-                unitRef = DataHelper.aqkc(row["NOMORREF_RD"]);
+                unitRef = DataHelper.ToText(row["NOMORREF_RD"]);
                 // On reload, the line's INV_TEMP_D and INV_TEMP_C rows are deleted before sex and
                 // sfc write it again.
                 if (reloadRequested)
                 {
-                    lineKey = DataHelper.aqkc(row["KODE_ITEM_RD"]);
+                    lineKey = DataHelper.ToText(row["KODE_ITEM_RD"]);
                     writer.mdu(BatchWriter.BatchOperation.Delete, "DELETE FROM INV_TEMP_D");
                     writer.mdu("NOMORREF", "@NOMORREF", lineKey, "ASC");
                     writer.mdx();
@@ -557,13 +557,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     writer.mdx();
                 }
 
-                calculator.sex(DataHelper.aqkc(row["KODE_ITEM_RD"]), DataHelper.aqkc(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.aqke(row["HARGASATUAN"]), ref writer);
-                calculator.sfc(unitRef, DataHelper.aqkc(row["KODE_ITEM_RD"]), DataHelper.aqkc(row["KODE_ITEM"]), documentNumber, ref writer);
+                calculator.sex(DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.ToDecimal(row["HARGASATUAN"]), ref writer);
+                calculator.sfc(unitRef, DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), documentNumber, ref writer);
             }
             else
             {
-                unitRef = DataHelper.aqkc(row["NOMORREF_RD"]);
-                calculator.sez(DataHelper.aqkc(row["KODE_ITEM_RD"]), DataHelper.aqkc(row["KODE_ITEM"]), unitRef, searchKey, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.aqke(row["HARGASATUAN"]), ref writer);
+                unitRef = DataHelper.ToText(row["NOMORREF_RD"]);
+                calculator.sez(DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), unitRef, searchKey, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.ToDecimal(row["HARGASATUAN"]), ref writer);
             }
         }
     }
@@ -592,7 +592,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         if (result.Rows.Count > 0)
         {
             found = true;
-            amount = DataHelper.aqke(result.Rows[0]["JUMLAH_GC"]);
+            amount = DataHelper.ToDecimal(result.Rows[0]["JUMLAH_GC"]);
         }
 
         return found;
@@ -607,7 +607,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         total = 0;
         foreach (DataRow row in pendingTable2.Rows)
         {
-            total += DataHelper.aqke(row["JUMLAH_GC"]);
+            total += DataHelper.ToDecimal(row["JUMLAH_GC"]);
         }
 
         return total;
@@ -630,70 +630,70 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         ClearForm();
         if (!skipAudit)
         {
-            auditLogger.ebb(documentNumber, creditAccount, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            auditLogger.ebb(documentNumber, creditAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (header != null && (header.Rows.Count > 0))
         {
-            ((BaseEdit)this.codeEdit).EditValue = DataHelper.aqkc(header.Rows[0]["NOMORREF_D"]);
-            ((BaseEdit)this.codeEdit2).EditValue = DataHelper.aqkc(header.Rows[0]["kode_user"]);
-            branchCode2 = DataHelper.aqkc(header.Rows[0]["kode_kasir"]);
-            ((BaseEdit)this.typeCombo).EditValue = DataHelper.aqkc(header.Rows[0]["kode_kasir"]);
-            ((BaseEdit)this.transactionDate).EditValue = DataHelper.ajtk(header.Rows[0]["TANGGAL_C"]);
-            ((BaseEdit)this.customerLookUp).EditValue = DataHelper.aqkc(header.Rows[0]["KODE_KONSUMEN"]);
-            payeeName = DataHelper.aqkc(header.Rows[0]["NAMASALESMAN"]);
-            payeeCity = DataHelper.aqkc(header.Rows[0]["HP"]);
-            payeePhone = DataHelper.aqkc(header.Rows[0]["ALAMAT"]);
-            payeeFax = DataHelper.aqkc(header.Rows[0]["KOTA"]);
-            ((BaseEdit)this.supplierLookUp).EditValue = DataHelper.aqkc(header.Rows[0]["NAMASALESMAN"]);
-            supplierName = DataHelper.aqkc(header.Rows[0]["NAMASALESMAN"]);
-            supplierCity = DataHelper.aqkc(header.Rows[0]["HP"]);
-            supplierPhone = DataHelper.aqkc(header.Rows[0]["ALAMAT"]);
-            supplierFax = DataHelper.aqkc(header.Rows[0]["KOTA"]);
-            ((BaseEdit)this.categoryCombo).EditValue = DataHelper.aqkc(header.Rows[0]["NILAI_KURSTUKAR"]);
-            ((BaseEdit)this.rateEdit).EditValue = DataHelper.aqke(header.Rows[0]["DISKONPERSEN_C"]);
-            ((BaseEdit)this.remarkEdit).EditValue = DataHelper.aqkc(header.Rows[0]["NAMACUSTOMER_C"]);
-            ((BaseEdit)this.totalEdit).EditValue = DataHelper.aqke(header.Rows[0]["TOTAL_C"]);
-            ((BaseEdit)this.balanceEdit).EditValue = DataHelper.aqke(header.Rows[0]["SUBTOTAL_C"]);
-            ((BaseEdit)this.modeCombo).EditValue = DataHelper.aqkc(header.Rows[0]["KETERANGANPOTONGAN"]);
-            ((BaseEdit)this.discountEdit).EditValue = DataHelper.aqke(header.Rows[0]["N_DPP_C"]);
-            ((BaseEdit)this.taxEdit).EditValue = DataHelper.aqke(header.Rows[0]["pembayaran"]);
-            ((BaseEdit)this.taxEdit).EditValue = DataHelper.aqke(header.Rows[0]["pembayaran"]);
-            ((BaseEdit)this.noteEdit).EditValue = DataHelper.aqke(header.Rows[0]["SALDO"]);
+            ((BaseEdit)this.codeEdit).EditValue = DataHelper.ToText(header.Rows[0]["NOMORREF_D"]);
+            ((BaseEdit)this.codeEdit2).EditValue = DataHelper.ToText(header.Rows[0]["kode_user"]);
+            branchCode2 = DataHelper.ToText(header.Rows[0]["kode_kasir"]);
+            ((BaseEdit)this.typeCombo).EditValue = DataHelper.ToText(header.Rows[0]["kode_kasir"]);
+            ((BaseEdit)this.transactionDate).EditValue = DataHelper.ToDbValue(header.Rows[0]["TANGGAL_C"]);
+            ((BaseEdit)this.customerLookUp).EditValue = DataHelper.ToText(header.Rows[0]["KODE_KONSUMEN"]);
+            payeeName = DataHelper.ToText(header.Rows[0]["NAMASALESMAN"]);
+            payeeCity = DataHelper.ToText(header.Rows[0]["HP"]);
+            payeePhone = DataHelper.ToText(header.Rows[0]["ALAMAT"]);
+            payeeFax = DataHelper.ToText(header.Rows[0]["KOTA"]);
+            ((BaseEdit)this.supplierLookUp).EditValue = DataHelper.ToText(header.Rows[0]["NAMASALESMAN"]);
+            supplierName = DataHelper.ToText(header.Rows[0]["NAMASALESMAN"]);
+            supplierCity = DataHelper.ToText(header.Rows[0]["HP"]);
+            supplierPhone = DataHelper.ToText(header.Rows[0]["ALAMAT"]);
+            supplierFax = DataHelper.ToText(header.Rows[0]["KOTA"]);
+            ((BaseEdit)this.categoryCombo).EditValue = DataHelper.ToText(header.Rows[0]["NILAI_KURSTUKAR"]);
+            ((BaseEdit)this.rateEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["DISKONPERSEN_C"]);
+            ((BaseEdit)this.remarkEdit).EditValue = DataHelper.ToText(header.Rows[0]["NAMACUSTOMER_C"]);
+            ((BaseEdit)this.totalEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["TOTAL_C"]);
+            ((BaseEdit)this.balanceEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["SUBTOTAL_C"]);
+            ((BaseEdit)this.modeCombo).EditValue = DataHelper.ToText(header.Rows[0]["KETERANGANPOTONGAN"]);
+            ((BaseEdit)this.discountEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["N_DPP_C"]);
+            ((BaseEdit)this.taxEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["pembayaran"]);
+            ((BaseEdit)this.taxEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["pembayaran"]);
+            ((BaseEdit)this.noteEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["SALDO"]);
             // Coupon slots one to four are read from NILAI_KUPON2 to NILAI_KUPON5. SaveSummary
             // writes them back to NILAI_KUPON1_RE to NILAI_KUPON4_RE.
-            discountOne = DataHelper.aqke(header.Rows[0]["NILAI_KUPON2"]);
-            discountTwo = DataHelper.aqke(header.Rows[0]["NILAI_KUPON3"]);
-            discountThree = DataHelper.aqke(header.Rows[0]["NILAI_KUPON4"]);
-            discountFour = DataHelper.aqke(header.Rows[0]["NILAI_KUPON5"]);
-            addressLine = DataHelper.aqkc(header.Rows[0]["CatHarga_C"]);
-            cityName = DataHelper.aqkc(header.Rows[0]["CatDiskon_C"]);
-            postalCode = DataHelper.aqkc(header.Rows[0]["CatPajak_C"]);
-            phoneNumber = DataHelper.aqkc(header.Rows[0]["CatInclude_C"]);
-            faxNumber = DataHelper.aqkc(header.Rows[0]["CatPPN_C"]);
-            emailAddress = DataHelper.aqkc(header.Rows[0]["TIPEPPN"]);
-            contactName = DataHelper.aqkc(header.Rows[0]["CatKodeKonsumen"]);
-            bankName = DataHelper.aqkc(header.Rows[0]["CatWilayahKonsumen"]);
-            accountName = DataHelper.aqkc(header.Rows[0]["PENGIRIMAN"]);
+            discountOne = DataHelper.ToDecimal(header.Rows[0]["NILAI_KUPON2"]);
+            discountTwo = DataHelper.ToDecimal(header.Rows[0]["NILAI_KUPON3"]);
+            discountThree = DataHelper.ToDecimal(header.Rows[0]["NILAI_KUPON4"]);
+            discountFour = DataHelper.ToDecimal(header.Rows[0]["NILAI_KUPON5"]);
+            addressLine = DataHelper.ToText(header.Rows[0]["CatHarga_C"]);
+            cityName = DataHelper.ToText(header.Rows[0]["CatDiskon_C"]);
+            postalCode = DataHelper.ToText(header.Rows[0]["CatPajak_C"]);
+            phoneNumber = DataHelper.ToText(header.Rows[0]["CatInclude_C"]);
+            faxNumber = DataHelper.ToText(header.Rows[0]["CatPPN_C"]);
+            emailAddress = DataHelper.ToText(header.Rows[0]["TIPEPPN"]);
+            contactName = DataHelper.ToText(header.Rows[0]["CatKodeKonsumen"]);
+            bankName = DataHelper.ToText(header.Rows[0]["CatWilayahKonsumen"]);
+            accountName = DataHelper.ToText(header.Rows[0]["PENGIRIMAN"]);
             // When ISRETUR holds a value, it is lower-cased into statusText. Otherwise FTNOREF is
             // used.
-            if (DataHelper.aqkj(header.Rows[0]["ISRETUR"]).HasValue)
+            if (DataHelper.ToNullableBool(header.Rows[0]["ISRETUR"]).HasValue)
             {
-                string returnFlag = DataHelper.aqki(header.Rows[0]["ISRETUR"]).ToString();
+                string returnFlag = DataHelper.ToBool(header.Rows[0]["ISRETUR"]).ToString();
                 statusText = returnFlag.ToLower();
             }
             else
             {
-                statusText = DataHelper.aqkc(header.Rows[0]["FTNOREF"]);
+                statusText = DataHelper.ToText(header.Rows[0]["FTNOREF"]);
             }
 
-            ((BaseEdit)this.chargeEdit).EditValue = DataHelper.aqke(header.Rows[0]["BAYARTUNAI"]);
-            ((BaseEdit)this.extraEdit).EditValue = DataHelper.aqke(header.Rows[0]["TITIPANTUNAI"]);
-            ((BaseEdit)this.paidEdit).EditValue = DataHelper.aqke(header.Rows[0]["CASHLESS_RF"]);
-            fallbackUnit = DataHelper.aqkc(header.Rows[0]["KODE_VALUTA"]);
-            ((BaseEdit)this.amountEdit).EditValue = DataHelper.aqke(header.Rows[0]["TIP"]);
-            balanceAmount = DataHelper.aqke(header.Rows[0]["TIP"]);
-            ((BaseEdit)this.receiptEdit).EditValue = DataHelper.aqkc(header.Rows[0]["EXSOURCE"]);
+            ((BaseEdit)this.chargeEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["BAYARTUNAI"]);
+            ((BaseEdit)this.extraEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["TITIPANTUNAI"]);
+            ((BaseEdit)this.paidEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["CASHLESS_RF"]);
+            fallbackUnit = DataHelper.ToText(header.Rows[0]["KODE_VALUTA"]);
+            ((BaseEdit)this.amountEdit).EditValue = DataHelper.ToDecimal(header.Rows[0]["TIP"]);
+            balanceAmount = DataHelper.ToDecimal(header.Rows[0]["TIP"]);
+            ((BaseEdit)this.receiptEdit).EditValue = DataHelper.ToText(header.Rows[0]["EXSOURCE"]);
             customerKey = ((BaseEdit)this.customerLookUp).EditValue.ToString();
             transactionDateValue = transactionDate.DateTime;
             // Order matters here. The lines and summaries are loaded before editMode becomes Edit,
@@ -749,8 +749,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             for (index = 0; index < lines.Rows.Count; index++)
             {
                 newRow = entriesTable.NewRow();
-                lineNumber = System.Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(lines.Rows[index]["NOMORREF_RD"])));
-                newRow["NOMORREF_RD"] = DataHelper.aqkc(lines.Rows[index]["NOMORREF_RD"]);
+                lineNumber = System.Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(lines.Rows[index]["NOMORREF_RD"])));
+                newRow["NOMORREF_RD"] = DataHelper.ToText(lines.Rows[index]["NOMORREF_RD"]);
                 // Loaded rows are marked "P", or "T" on a reload.
                 newRow["INPUTTYPE_RD"] = "P";
                 if (reloadRequested)
@@ -758,37 +758,37 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     newRow["INPUTTYPE_RD"] = "T";
                 }
 
-                newRow["TANGGAL"] = DataHelper.aqkc(lines.Rows[index]["TANGGAL"]);
-                newRow["NOMORREF_REF"] = DataHelper.aqkc(lines.Rows[index]["NOMORREF_REF"]);
-                newRow["TANGGAL_RD"] = DataHelper.aqkf(lines.Rows[index]["TANGGAL_RD"]);
-                newRow["KODE_ITEM"] = DataHelper.aqkc(lines.Rows[index]["KODE_ITEM"]);
-                newRow["KETERANGANRD"] = DataHelper.aqkc(lines.Rows[index]["KETERANGANRD"]);
-                newRow["JUMLAH_RD"] = DataHelper.aqke(lines.Rows[index]["JUMLAH_RD"]);
-                newRow["HARGA_SATUAN_RD"] = DataHelper.aqke(lines.Rows[index]["HARGA_SATUAN_RD"]);
-                newRow["HARGAPOKOK"] = DataHelper.aqkc(lines.Rows[index]["HARGAPOKOK"]);
-                newRow["HARGASATUAN"] = DataHelper.aqke(lines.Rows[index]["HARGASATUAN"]);
-                newRow["DISKON_NOMINAL"] = DataHelper.aqke(lines.Rows[index]["DISKON_NOMINAL"]);
-                newRow["CHASH_DISCOUNT"] = DataHelper.aqke(lines.Rows[index]["CHASH_DISCOUNT"]);
-                newRow["N_DPP_C"] = DataHelper.aqke(lines.Rows[index]["N_DPP_C"]);
-                newRow["KABUATAN_RD"] = DataHelper.aqkc(lines.Rows[index]["KABUATAN_RD"]);
-                newRow["ITEMSATUAN"] = DataHelper.aqkc(lines.Rows[index]["ITEMSATUAN"]);
-                newRow["SATUAN_RD"] = DataHelper.aqkc(lines.Rows[index]["SATUAN_RD"]);
-                newRow["CUSTOM_FIELD_1"] = DataHelper.aqkc(lines.Rows[index]["CUSTOM_FIELD_1"]);
-                newRow["CUSTOM_FIELD_2"] = DataHelper.aqkc(lines.Rows[index]["CUSTOM_FIELD_2"]);
-                newRow["NOMORREF_C"] = DataHelper.aqkc(lines.Rows[index]["NOMORREF_C"]);
+                newRow["TANGGAL"] = DataHelper.ToText(lines.Rows[index]["TANGGAL"]);
+                newRow["NOMORREF_REF"] = DataHelper.ToText(lines.Rows[index]["NOMORREF_REF"]);
+                newRow["TANGGAL_RD"] = DataHelper.ToInt(lines.Rows[index]["TANGGAL_RD"]);
+                newRow["KODE_ITEM"] = DataHelper.ToText(lines.Rows[index]["KODE_ITEM"]);
+                newRow["KETERANGANRD"] = DataHelper.ToText(lines.Rows[index]["KETERANGANRD"]);
+                newRow["JUMLAH_RD"] = DataHelper.ToDecimal(lines.Rows[index]["JUMLAH_RD"]);
+                newRow["HARGA_SATUAN_RD"] = DataHelper.ToDecimal(lines.Rows[index]["HARGA_SATUAN_RD"]);
+                newRow["HARGAPOKOK"] = DataHelper.ToText(lines.Rows[index]["HARGAPOKOK"]);
+                newRow["HARGASATUAN"] = DataHelper.ToDecimal(lines.Rows[index]["HARGASATUAN"]);
+                newRow["DISKON_NOMINAL"] = DataHelper.ToDecimal(lines.Rows[index]["DISKON_NOMINAL"]);
+                newRow["CHASH_DISCOUNT"] = DataHelper.ToDecimal(lines.Rows[index]["CHASH_DISCOUNT"]);
+                newRow["N_DPP_C"] = DataHelper.ToDecimal(lines.Rows[index]["N_DPP_C"]);
+                newRow["KABUATAN_RD"] = DataHelper.ToText(lines.Rows[index]["KABUATAN_RD"]);
+                newRow["ITEMSATUAN"] = DataHelper.ToText(lines.Rows[index]["ITEMSATUAN"]);
+                newRow["SATUAN_RD"] = DataHelper.ToText(lines.Rows[index]["SATUAN_RD"]);
+                newRow["CUSTOM_FIELD_1"] = DataHelper.ToText(lines.Rows[index]["CUSTOM_FIELD_1"]);
+                newRow["CUSTOM_FIELD_2"] = DataHelper.ToText(lines.Rows[index]["CUSTOM_FIELD_2"]);
+                newRow["NOMORREF_C"] = DataHelper.ToText(lines.Rows[index]["NOMORREF_C"]);
                 // The old-reference and cost columns are filled with their initial empty or zero
                 // values, not with stored data.
                 newRow["NOMORREF_OLD"] = oldReference;
                 newRow["NOMORREF_RDOLD"] = oldLineReference;
                 newRow["N_HPP"] = costValue;
-                newRow["PRICING_ID"] = DataHelper.aqke(lines.Rows[index]["PRICING_ID"]);
-                newRow["SISASTOK"] = DataHelper.aqke(lines.Rows[index]["PRICING_ID"]);
-                newRow["N_NET_C"] = calculator.sex(DataHelper.aqke(lines.Rows[index]["CHASH_DISCOUNT"]), DataHelper.aqke(lines.Rows[index]["N_DPP_C"]), DataHelper.aqkc(lines.Rows[index]["KODE_VALUTA"]));
-                newRow["DISKON_C"] = DataHelper.aqke(lines.Rows[index]["DISKON_C"]);
-                newRow["ITEMSATUAN_ASAL"] = DataHelper.ajtk(lines.Rows[index]["ITEMSATUAN_ASAL"]);
-                newRow["KODE_ITEM_ASAL"] = DataHelper.aqkc(lines.Rows[index]["KODE_ITEM_ASAL"]);
-                newRow["KODE_ITEM_RESULT"] = DataHelper.aqkc(lines.Rows[index]["KODE_VALUTA"]);
-                newRow["JUMLAH_RD_RESULT"] = DataHelper.aqke(lines.Rows[index]["N_DPP_C"]);
+                newRow["PRICING_ID"] = DataHelper.ToDecimal(lines.Rows[index]["PRICING_ID"]);
+                newRow["SISASTOK"] = DataHelper.ToDecimal(lines.Rows[index]["PRICING_ID"]);
+                newRow["N_NET_C"] = calculator.sex(DataHelper.ToDecimal(lines.Rows[index]["CHASH_DISCOUNT"]), DataHelper.ToDecimal(lines.Rows[index]["N_DPP_C"]), DataHelper.ToText(lines.Rows[index]["KODE_VALUTA"]));
+                newRow["DISKON_C"] = DataHelper.ToDecimal(lines.Rows[index]["DISKON_C"]);
+                newRow["ITEMSATUAN_ASAL"] = DataHelper.ToDbValue(lines.Rows[index]["ITEMSATUAN_ASAL"]);
+                newRow["KODE_ITEM_ASAL"] = DataHelper.ToText(lines.Rows[index]["KODE_ITEM_ASAL"]);
+                newRow["KODE_ITEM_RESULT"] = DataHelper.ToText(lines.Rows[index]["KODE_VALUTA"]);
+                newRow["JUMLAH_RD_RESULT"] = DataHelper.ToDecimal(lines.Rows[index]["N_DPP_C"]);
                 entriesTable.Rows.Add(newRow);
                 if (lineNumber > lineCounter)
                 {
@@ -822,8 +822,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
 
         DataRow row = result.Rows[0];
-        balance = DataHelper.aqke(row["SALDOAKHIR_I"]);
-        categoryCode = DataHelper.aqkc(row["KODE_KATEGORI"]);
-        purchasePrice = DataHelper.aqke(row["HARGABELI_I"]);
+        balance = DataHelper.ToDecimal(row["SALDOAKHIR_I"]);
+        categoryCode = DataHelper.ToText(row["KODE_KATEGORI"]);
+        purchasePrice = DataHelper.ToDecimal(row["HARGABELI_I"]);
     }
 }

@@ -374,7 +374,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.ajgs(nameField, JBMC);
                     if (dataAccess.ajgt() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl() , AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName() , AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                 }
             }
@@ -387,7 +387,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
                     if (dataAccess.ajgt() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                 }
             }
@@ -406,7 +406,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                 dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
                 if (dataAccess.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
             }
         }
@@ -514,7 +514,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             // DataAccessException marks it as failed.
             if (dataAccess.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
             }
 
             flag = true;
@@ -636,13 +636,13 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	{
 		// The status text is set only outside view-only mode, while FormClosing always clears it.
 		if (AppSettings.ajsz != AccessMode.ViewOnly)
-			DataHelper.ajtm(Messages.vba);
+			DataHelper.SetStatus(Messages.vba);
 	}
 
 
 	private void ItemListForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 

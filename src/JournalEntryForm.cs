@@ -192,23 +192,23 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (accessChecker.aop(StringResolver.sen(-1292782013), AccessChecker.AccessLevel.View, false))
             txtBal.Visible = true;
 
-        DataHelper.ajtk(pnlBtns);
-        DataHelper.ajtk(btnNew);
-        DataHelper.ajtk(btnSave);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnPrint);
-        DataHelper.ajtk(btnClose);
+        DataHelper.StyleControl(pnlBtns);
+        DataHelper.StyleControl(btnNew);
+        DataHelper.StyleControl(btnSave);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnPrint);
+        DataHelper.StyleControl(btnClose);
 
-        DataHelper.ajtl(grdvwItms);
+        DataHelper.ApplyGridStyle(grdvwItms);
 
-        DataHelper.ajtq(grdclInd);
-        DataHelper.ajtq(grdclAcct);
-        DataHelper.ajtq(grdclNm);
-        DataHelper.ajtq(grdclRmks);
-        DataHelper.ajtq(grdclCurr);
-        DataHelper.ajtq(grdclRate);
-        DataHelper.ajtq(grdclAmt);
-        DataHelper.ajtq(grdclRef);
+        DataHelper.ApplyColumnStyle(grdclInd);
+        DataHelper.ApplyColumnStyle(grdclAcct);
+        DataHelper.ApplyColumnStyle(grdclNm);
+        DataHelper.ApplyColumnStyle(grdclRmks);
+        DataHelper.ApplyColumnStyle(grdclCurr);
+        DataHelper.ApplyColumnStyle(grdclRate);
+        DataHelper.ApplyColumnStyle(grdclAmt);
+        DataHelper.ApplyColumnStyle(grdclRef);
     }
 
     public void SetFormKind(string fmRtr_Nm)
@@ -254,9 +254,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 fmEnblEdtCntrls(false);
                 break;
@@ -267,9 +267,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 fmEnblEdtCntrls(false);
                 break;
@@ -280,9 +280,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 fmEnblEdtCntrls(false);
                 break;
@@ -293,15 +293,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
                 fmClrCntrls();
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 // Deleted is the only state that passes true here, making the editors read-only
                 // and disabling the grid.
                 fmEnblEdtCntrls(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -349,7 +349,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         txtUsr.EditValue = AccessChecker.AccessLevel2;
         txtTot.EditValue = (decimal)0;
         txtAmt.EditValue = (decimal)0;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
 
         //Combo
         comboBinder.ebh(cmbCurr);
@@ -381,18 +381,18 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         //Others
         fmInit();
-        DataHelper.ajto(txtExchngRate);
-        DataHelper.ajtk(txtTot, false);
-        DataHelper.ajtk(txtAmt, false);
-        DataHelper.ajtk(txtBal, true);
-        DataHelper.ajtm(rpsAmt);
-        DataHelper.ajtp(rpsRate);
-        DataHelper.ajtn(grdclAmt);
+        DataHelper.FormatRateEdit(txtExchngRate);
+        DataHelper.FormatAmountEdit(txtTot, false);
+        DataHelper.FormatAmountEdit(txtAmt, false);
+        DataHelper.FormatAmountEdit(txtBal, true);
+        DataHelper.FormatAmountItem(rpsAmt);
+        DataHelper.FormatRateItem(rpsRate);
+        DataHelper.FormatAmountColumn(grdclAmt);
         // The date editor is set one way for New and another for every other mode.
         if (editMode == DataHelper.EditMode.New)
-            DataHelper.ajtl(txtDt);
+            DataHelper.StyleEditableControl(txtDt);
         else
-            DataHelper.ajtk(txtDt);
+            DataHelper.StyleControl(txtDt);
 
         //Grdcntl
         grdItms.DataSource = itmsTbl;
@@ -519,13 +519,13 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         foreach (System.Data.DataRow dr in dt.Rows)
         {
-            rowCurr = DataHelper.aqkc(dr[StringResolver.sen(-1292812728)]);
+            rowCurr = DataHelper.ToText(dr[StringResolver.sen(-1292812728)]);
             rowTyp = comboBinder.ebf(rowCurr);
-            rowAmt = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
+            rowAmt = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
             // The row amount is rounded to the total's precision (ajll) before conversion, so the
             // sum only sees the amount as it is displayed.
             rowAmt = Math.Round(rowAmt, AppSettings.ajll);
-            rowRate = DataHelper.aqke(dr[StringResolver.sen(-1292803073)]);
+            rowRate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803073)]);
 
             if (vldTyp.Equals(StringResolver.sen(-1292820105)))
             {
@@ -702,7 +702,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         hdrDt = System.DateTime.Now;
 
         rwCnt = 0;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         // lkpRef.EditValue is used without a null check. An empty reference is stored as database
         // null at 670.
         hdrRef = lkpRef.EditValue.ToString();
@@ -816,25 +816,25 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             foreach (DataRow dtItm in dtItms.Rows)
             {
                 // On a new entry every row is inserted. Its code is polCod followed by the
                 // temporary row code created in the grid.
-                string trnsCod = polCod + DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
-                rmks = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813625)]);
-                bool isDflt = DataHelper.aqki(dtItm[StringResolver.sen(-1292789326)]);
-                itmRef = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789436)]);
+                string trnsCod = polCod + DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
+                rmks = DataHelper.ToText(dtItm[StringResolver.sen(-1292813625)]);
+                bool isDflt = DataHelper.ToBool(dtItm[StringResolver.sen(-1292789326)]);
+                itmRef = DataHelper.ToText(dtItm[StringResolver.sen(-1292789436)]);
 
                 SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
                 SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
+                SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
                 SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
+                SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
                 SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
+                SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
                 SavData.mdv(StringResolver.sen(-1292812757), isDflt);
                 if (!itmRef.Equals(string.Empty))
                     SavData.mdv(StringResolver.sen(-1292813649), itmRef);
@@ -847,29 +847,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 {
                     // A line is posted only when its amount is above zero. A zero row is still
                     // stored as a detail row, and lnNo advances only for lines that are posted.
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
                         dbAmt = default(decimal);
-                        crAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        crAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
-                        dbAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        dbAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
                         crAmt = default(decimal);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
 
                 rwCnt += 1;
-                DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
+                DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
             }
 
             // When the code saved differs from the one first shown, codeTracker queues cleanup for
@@ -898,7 +898,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
                              AppSettings.ajms,
-                             DataHelper.ajtl(),
+                             DataHelper.GetMachineName(),
                              AppSettings.ajlf,
                              System.DateTime.Now,
                              AppInfo.acno,
@@ -920,7 +920,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
                 fmEnblCntrls();
                 fmRfrshPrnt();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
@@ -1072,7 +1072,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             // Reads the detail rows currently stored for this record. If that read reports an
             // error, save stops with the failure message and nothing in the batch is sent.
             dataAccess.ajgr(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
@@ -1091,16 +1091,16 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             {
                 foreach (System.Data.DataRow dr in dtChks.Rows)
                 {
-                    string dr0 = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                    string dr0 = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                     // Stored detail rows whose code no longer appears in the grid are queued for
                     // deletion. These are lines the user removed.
-                    if (DataHelper.ajtl(dtItms, StringResolver.sen(-1292813052), dr0) == -1)
+                    if (DataHelper.FindRowIndex(dtItms, StringResolver.sen(-1292813052), dr0) == -1)
                     {
                         SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
                         SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), dr0, string.Empty);
                         SavData.mdx();
                         rwCnt += 1;
-                        DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 20);
+                        DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 20);
                     }
                 }
             }
@@ -1118,11 +1118,11 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             foreach (DataRow dtItm in dtItms.Rows)
             {
-                string rowCod = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
-                rmks = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813625)]);
-                string rowSts = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789343)]);
-                bool isDflt = DataHelper.aqki(dtItm[StringResolver.sen(-1292789326)]);
-                itmRef = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789436)]);
+                string rowCod = DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
+                rmks = DataHelper.ToText(dtItm[StringResolver.sen(-1292813625)]);
+                string rowSts = DataHelper.ToText(dtItm[StringResolver.sen(-1292789343)]);
+                bool isDflt = DataHelper.ToBool(dtItm[StringResolver.sen(-1292789326)]);
+                itmRef = DataHelper.ToText(dtItm[StringResolver.sen(-1292789436)]);
 
                 // Grid rows carry a status. Rows with the updated status are rewritten in place
                 // under their existing code. Rows with the new status are inserted under a code
@@ -1133,12 +1133,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
                     SavData.mdv(StringResolver.sen(-1292813052), rowCod);
                     SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
                     SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
                     SavData.mdv(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
                         SavData.mdv(StringResolver.sen(-1292813649), itmRef);
@@ -1148,20 +1148,20 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowCod, string.Empty);
                     SavData.mdx();
                 }
-                else if (DataHelper.aqkc(dtItm[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                else if (DataHelper.ToText(dtItm[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
                     // The prefix is added only on insert. An updated row already holds its stored
                     // code, so prefixing it again would break the key match at 997.
-                    string trnsCod = polCod + DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
+                    string trnsCod = polCod + DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
                     SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
                     SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
                     SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
                     SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
                     SavData.mdv(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
                         SavData.mdv(StringResolver.sen(-1292813649), itmRef);
@@ -1173,29 +1173,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
                         dbAmt = default(decimal);
-                        crAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        crAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
-                        dbAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        dbAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
                         crAmt = default(decimal);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
 
                 rwCnt += 1;
-                DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
+                DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
             }
 
             dtChks = null;
@@ -1222,7 +1222,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
                              AppSettings.ajms,
-                             DataHelper.ajtl(),
+                             DataHelper.GetMachineName(),
                              AppSettings.ajlf,
                              System.DateTime.Now,
                              AppInfo.acno,
@@ -1240,8 +1240,8 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
                 fmEnblCntrls();
                 fmRfrshPrnt();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -1266,21 +1266,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         // cleared and editMode is left unchanged.
         if (dt != null && dt.Rows.Count > 0)
         {
-            txtCod.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292813033)]);
-            txtBrnch.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292803106)]);
-            lkpAcct.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812401)]);
-            txtDt.EditValue = DataHelper.ajtk(dt.Rows[0][StringResolver.sen(-1292807496)]);
-            cmbCurr.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812728)]);
-            txtExchngRate.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803073)]);
-            txtAmt.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803198)]);
-            txtRmks.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292807592)]);
-            txtTot.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292782082)]);
-            lkpRef.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292813649)]);
+            txtCod.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292813033)]);
+            txtBrnch.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292803106)]);
+            lkpAcct.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812401)]);
+            txtDt.EditValue = DataHelper.ToDbValue(dt.Rows[0][StringResolver.sen(-1292807496)]);
+            cmbCurr.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812728)]);
+            txtExchngRate.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803073)]);
+            txtAmt.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803198)]);
+            txtRmks.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292807592)]);
+            txtTot.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292782082)]);
+            lkpRef.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292813649)]);
 
             // The saved amount and account are kept so that the balance checks at 871 and 879 can
             // compare against them.
-            orgnlAmt = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803198)]);
-            orgnlAcct = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812401)]);
+            orgnlAmt = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803198)]);
+            orgnlAcct = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812401)]);
 
             fmLdGrd(polCod);
             // Called with null arguments to set the reference column's read-only state for the
@@ -1314,21 +1314,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 DataRow dtRow = itmsTbl.NewRow();
                 // The highest existing row index is tracked so that new rows added at 1409
                 // continue the numbering instead of reusing an index.
-                selRwInd = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813052)])));
-                dtRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813052)]);
+                selRwInd = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813052)])));
+                dtRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813052)]);
                 // Loaded rows get a status other than new or updated. Unless edited, they are left
                 // as they are on save.
                 dtRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                dtRow[StringResolver.sen(-1292803230)] = DataHelper.aqkf(dt.Rows[row][StringResolver.sen(-1292803230)]);
-                dtRow[StringResolver.sen(-1292812401)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812401)]);
-                dtRow[StringResolver.sen(-1292813240)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813240)]);
-                dtRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812728)]);
-                dtRow[StringResolver.sen(-1292813625)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813625)]);
-                dtRow[StringResolver.sen(-1292803073)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803073)]);
-                dtRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803198)]);
+                dtRow[StringResolver.sen(-1292803230)] = DataHelper.ToInt(dt.Rows[row][StringResolver.sen(-1292803230)]);
+                dtRow[StringResolver.sen(-1292812401)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812401)]);
+                dtRow[StringResolver.sen(-1292813240)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813240)]);
+                dtRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812728)]);
+                dtRow[StringResolver.sen(-1292813625)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813625)]);
+                dtRow[StringResolver.sen(-1292803073)] = DataHelper.ToDecimal(dt.Rows[row][StringResolver.sen(-1292803073)]);
+                dtRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(dt.Rows[row][StringResolver.sen(-1292803198)]);
                 // A stored default flag that cannot be parsed as a boolean is read as false.
-                bool b1; dtRow[StringResolver.sen(-1292789326)] = bool.TryParse(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
-                dtRow[StringResolver.sen(-1292789436)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813649)]);
+                bool b1; dtRow[StringResolver.sen(-1292789326)] = bool.TryParse(DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
+                dtRow[StringResolver.sen(-1292789436)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813649)]);
                 itmsTbl.Rows.Add(dtRow);
 
                 if (selRwInd > maxItmInd)
@@ -1369,7 +1369,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         string orgnlpolCod = txtCod.Text.Trim();
         BatchWriter SavData;
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (al)
         {
             if (editMode == DataHelper.EditMode.New)
@@ -1383,7 +1383,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (editMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // Discarding a new entry hands its code back to codeTracker unless it still shows the
             // placeholder. The same happens after a stored record is deleted at 1259.
             if (txtCod.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -1393,7 +1393,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // through the Deleted state.
             editMode = DataHelper.EditMode.Deleted;
             fmEnblCntrls();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -1401,14 +1401,14 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         {
             SavData = new BatchWriter();
             string clsSecTmp = string.Empty;
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // This call, the detail delete and the header delete are queued in one batch, so they
             // are all sent in a single call.
             defaults.aeyl(polCod, ref SavData);
             SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
             SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
             SavData.mdx();
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             SavData.mdu(BatchWriter.BatchOperation.Delete, hdrTbl);
             SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
             SavData.mdx();
@@ -1431,7 +1431,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
                              AppSettings.ajms,
-                             DataHelper.ajtl(),
+                             DataHelper.GetMachineName(),
                              AppSettings.ajlf,
                              System.DateTime.Now,
                              AppInfo.acno,
@@ -1443,7 +1443,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
                 editMode = DataHelper.EditMode.Deleted;
                 fmEnblCntrls();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -1456,9 +1456,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmHndlSvChngsEvnts(object sender,
                                     EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         fmSetUp();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void fmHndlNwEvnts(object sender,
@@ -1493,9 +1493,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmHndlDltEvnts(object sender,
                                 EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         fmTrmntFrm(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void fmHndlClsEvnts(object sender,
@@ -1525,7 +1525,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         {
             grdvwItms.DeleteRow(rwInd);
             // The table is passed to DataHelper.aqju before the total is recomputed.
-            DataHelper.aqju((System.Data.DataTable)grdItms.DataSource);
+            DataHelper.RenumberRows((System.Data.DataTable)grdItms.DataSource);
             fmGetsSums();
         }
     }
@@ -1591,7 +1591,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             decimal tmpPrcnt = comboBinder.aown(tmpCurrTyp);
             tmpDflt = defaults.aqeh(nVal.ToString());
 
-            ind = DataHelper.aqjt(itmsTbl);
+            ind = DataHelper.MaxLineNumber(itmsTbl);
 
             try { eod = Convert.ToInt32(grdvwItms.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803230))); }
             catch (Exception) { }
@@ -1796,7 +1796,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             else if (dlgRslt == DialogResult.No && editMode == DataHelper.EditMode.New)
                 fmTrmntFrm(false);
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void fmRqstSrvcEvent(object sender,
@@ -1928,29 +1928,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     }
 
     private void fmHndlCodEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzl); }
+    { DataHelper.SetStatus(Messages.uzl); }
 
     private void fmHndlDtEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzm); }
+    { DataHelper.SetStatus(Messages.uzm); }
 
     private void fmHndlCurrEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzp); }
+    { DataHelper.SetStatus(Messages.uzp); }
 
     private void fmHndlRateEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzq); }
+    { DataHelper.SetStatus(Messages.uzq); }
 
     private void fmHndlGrdEntr(object sender, EventArgs e)
     {
         // Form-level key preview is turned off while the grid has focus, so that keys typed into
         // cells reach the grid. It is turned back on at 1736.
         this.KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
         fmLdAcctLkp();
     }
 
     private void fmHndlAcctEntr(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
+        DataHelper.SetStatus(Messages.uzv);
         if (AppSettings.ajsz == AppSettings.AccessMode.Client || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, false);
         else
@@ -1958,7 +1958,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     }
 
     private void fmHndlAmtEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzw); }
+    { DataHelper.SetStatus(Messages.uzw); }
 
     private void fmHndlGrdLv(object sender, EventArgs e)
     {
@@ -1971,25 +1971,25 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     }
 
     private void fmHndlRmksEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.vaf); }
+    { DataHelper.SetStatus(Messages.vaf); }
 
     private void fmHndlDelRwEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.vap); }
+    { DataHelper.SetStatus(Messages.vap); }
 
     private void fmHndlNwEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlSvEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlDltEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlPrntEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlClsEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void dgvItmsInvldRwExcptn(object sender,
                                       InvalidRowExceptionEventArgs e)

@@ -170,25 +170,25 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             colPrice.Visible = false;
         }
         // set panel
-        DataHelper.ajtk(this.panelButtons);
-        DataHelper.ajtk(this.btnNew);
-        DataHelper.ajtk(this.btnSave);
-        DataHelper.ajtk(this.btnDelete);
-        DataHelper.ajtk(this.btnPrint);
-        DataHelper.ajtk(this.btnClose);
+        DataHelper.StyleControl(this.panelButtons);
+        DataHelper.StyleControl(this.btnNew);
+        DataHelper.StyleControl(this.btnSave);
+        DataHelper.StyleControl(this.btnDelete);
+        DataHelper.StyleControl(this.btnPrint);
+        DataHelper.StyleControl(this.btnClose);
         // set grid
-        DataHelper.ajtl(this.gridViewItems);
-        DataHelper.ajtq(this.colRemark);
-        DataHelper.ajtq(this.colItemCode);
-        DataHelper.ajtq(this.colRefer);
-        DataHelper.ajtq(this.colDate);
-        DataHelper.ajtq(this.colDueDate);
-        DataHelper.ajtq(this.colStatus);
-        DataHelper.ajtq(this.colPrice);
-        DataHelper.ajtq(this.colOrderPrice);
-        DataHelper.ajtq(this.colPaid);
-        DataHelper.ajtq(this.colAmount);
-        DataHelper.ajtq(this.colAdjust);
+        DataHelper.ApplyGridStyle(this.gridViewItems);
+        DataHelper.ApplyColumnStyle(this.colRemark);
+        DataHelper.ApplyColumnStyle(this.colItemCode);
+        DataHelper.ApplyColumnStyle(this.colRefer);
+        DataHelper.ApplyColumnStyle(this.colDate);
+        DataHelper.ApplyColumnStyle(this.colDueDate);
+        DataHelper.ApplyColumnStyle(this.colStatus);
+        DataHelper.ApplyColumnStyle(this.colPrice);
+        DataHelper.ApplyColumnStyle(this.colOrderPrice);
+        DataHelper.ApplyColumnStyle(this.colPaid);
+        DataHelper.ApplyColumnStyle(this.colAmount);
+        DataHelper.ApplyColumnStyle(this.colAdjust);
     }
 
     /// <summary>
@@ -229,7 +229,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
 
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 SetReadOnly(false);
                 break;
@@ -241,7 +241,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.delete;
 
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 SetReadOnly(false);
                 break;
@@ -255,7 +255,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.delete;
 
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 SetReadOnly(false);
                 break;
@@ -267,12 +267,12 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
 
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
                 this.ClearForm();
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 SetReadOnly(true);
 
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -306,7 +306,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // CheckedChanged, which calls MarkChanged.
         this.chkBackOrder.Checked = false;
         this.cboPaymentStatus.Enabled = true;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
 
         Messages.vbe(this.cboPaymentStatus, StringResolver.sen(-1292609473));
         this.comboBinder.ebb(this.lookupRefer, StringResolver.sen(-1292726721));
@@ -327,24 +327,24 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         this.txtTotal.Enabled = false;
         this.txtCredit.Enabled = false;
         this.txtDebit.Enabled = false;
-        DataHelper.ajto(this.txtDiscount);
-        DataHelper.ajtk(this.txtTotal, true);
-        DataHelper.ajtk(this.txtCredit, true);
-        DataHelper.ajtk(this.txtDebit, true);
-        DataHelper.ajtm(this.repoPaidEdit);
-        DataHelper.ajtm(this.repoAdjustEdit);
-        DataHelper.ajtn(this.colOrderPrice);
-        DataHelper.ajtn(this.colPaid);
-        DataHelper.ajtn(this.colAmount);
-        DataHelper.ajtn(this.colAdjust);
-        DataHelper.ajtl(this.colPrice);
+        DataHelper.FormatRateEdit(this.txtDiscount);
+        DataHelper.FormatAmountEdit(this.txtTotal, true);
+        DataHelper.FormatAmountEdit(this.txtCredit, true);
+        DataHelper.FormatAmountEdit(this.txtDebit, true);
+        DataHelper.FormatAmountItem(this.repoPaidEdit);
+        DataHelper.FormatAmountItem(this.repoAdjustEdit);
+        DataHelper.FormatAmountColumn(this.colOrderPrice);
+        DataHelper.FormatAmountColumn(this.colPaid);
+        DataHelper.FormatAmountColumn(this.colAmount);
+        DataHelper.FormatAmountColumn(this.colAdjust);
+        DataHelper.FormatRateColumn(this.colPrice);
         if (editMode == DataHelper.EditMode.Addnew) {
-            DataHelper.ajtl(this.dateEntry);
+            DataHelper.StyleEditableControl(this.dateEntry);
         } else {
-            DataHelper.ajtk(this.dateEntry);
+            DataHelper.StyleControl(this.dateEntry);
         }
-        DataHelper.ajtk(this.datePeriodStart);
-        DataHelper.ajtk(this.datePeriodEnd);
+        DataHelper.StyleControl(this.datePeriodStart);
+        DataHelper.StyleControl(this.datePeriodEnd);
         // periodStart is the first day of this month. periodEnd becomes one millisecond before the
         // first of next month, for example 2024-02-01 00:00:00.000 minus 1 ms gives 2024-01-31
         // 23:59:59.999. This works for months of any length.
@@ -474,9 +474,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             return;
         }
         foreach (DataRow r in table.Rows) {
-            amount = DataHelper.aqke(r[StringResolver.sen(-1292183198)]);
+            amount = DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]);
             total += amount;
-            string rowDetail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
+            string rowDetail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
             if (rowDetail.Equals(StringResolver.sen(-1292814144)) || rowDetail.Equals(StringResolver.sen(-1292232875))) {
                 credit += Math.Abs(amount);
             } else {
@@ -616,7 +616,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         DateTime periodFrom = System.DateTime.Now;
         DateTime periodUntil = System.DateTime.Now;
         progress = 0;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         if (editMode == DataHelper.EditMode.Addnew) {
             // The placeholder code is replaced by a reserved number only now, so numbers are not
             // used up by entries that are never saved.
@@ -676,14 +676,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 insertWriter.mdv(StringResolver.sen(-1292803254), ApprovalReason);
             }
             insertWriter.mdx();
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             foreach (DataRow r in items.Rows) {
-                itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                 // Row keys are prefixed with the document code, so the same grid key is unique
                 // across documents.
-                string rowCode = code + DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                 // This condition checks the document total, not the row, and it is the same for
                 // every row. When the total is negative, no detail rows are inserted although the
                 // header is.
@@ -693,9 +693,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     insertWriter.mdv(StringResolver.sen(-1292813033), code);
                     insertWriter.mdv(StringResolver.sen(-1292165235), itemCode);
                     insertWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    insertWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
+                    insertWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    insertWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    insertWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
                     insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
                     insertWriter.mdv(StringResolver.sen(-1292803160), refer);
                     insertWriter.mdx();
@@ -703,7 +703,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     // or fails together with the rows.
                     documentValidator.pun(itemCode, detail, refer, true, ref insertWriter);
                     progress++;
-                    DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 80);
+                    DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
                 }
             }
             // Unless the payment status is the excluded value, an extra ledger entry for the whole
@@ -721,7 +721,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = insertWriter.mdu(out errorText);
             insertWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
                 if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
                     ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
                     approval.xxg(moduleCode, editMode, code, code);
@@ -742,8 +742,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 SetFormState();
 
                 RefreshBrowseForms();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
             // On a -2 result the form is switched to Modify before the error dialog, so Save stays
@@ -828,7 +828,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
             modifyWriter.mdx();
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             // Loads the stored rows so their stock effects can be reversed or reapplied against
             // what was actually saved.
             dataAccess.ajgr(StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338));
@@ -845,20 +845,20 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             progress = 0;
             if (existing != null) {
                 foreach (DataRow r in existing.Rows) {
-                    rowKey = DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                    rowKey = DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                     // Stored rows missing from the grid were removed by the user. Their stock
                     // effect is reversed (false) and the row is deleted.
-                    if (DataHelper.ajtl(items, StringResolver.sen(-1292813052), rowKey) == -1) {
-                        DataHelper.aqjw(existing, StringResolver.sen(-1292813052), rowKey);
-                        itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                        detail = Messages.vbt(DataHelper.aqkc(r[StringResolver.sen(-1292819850)]));
-                        refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                    if (DataHelper.FindRowIndex(items, StringResolver.sen(-1292813052), rowKey) == -1) {
+                        DataHelper.FindRow(existing, StringResolver.sen(-1292813052), rowKey);
+                        itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                        detail = Messages.vbt(DataHelper.ToText(r[StringResolver.sen(-1292819850)]));
+                        refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                         documentValidator.pun(itemCode, detail, refer, false, ref modifyWriter);
                         modifyWriter.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
                         modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
                         modifyWriter.mdx();
                         progress++;
-                        DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 20);
+                        DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 20);
                     }
                 }
             }
@@ -874,53 +874,53 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
 
             foreach (DataRow r in items.Rows) {
-                rowKey = DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                rowKey = DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                 // Rows marked as edited are updated in place. Their stored item and detail are
                 // read from the existing row before the effect is reapplied.
-                if (DataHelper.aqkc(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913))) {
+                if (DataHelper.ToText(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913))) {
                     modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
-                    detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                    modifyWriter.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(r[StringResolver.sen(-1292813052)]));
+                    detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                    modifyWriter.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(r[StringResolver.sen(-1292813052)]));
                     modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                    modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.aqkc(r[StringResolver.sen(-1292165235)]));
+                    modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
                     modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
+                    modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
                     modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.aqkc(r[StringResolver.sen(-1292803160)]));
+                    modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
                     modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
                     modifyWriter.mdx();
 
                     // This lookup expects the row to exist in the stored set. An edited row that
                     // was never saved has no matching stored row.
-                    DataRow existingRow = DataHelper.aqjw(existing, StringResolver.sen(-1292813052), rowKey);
-                    itemCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292165235)]);
-                    detail = DataHelper.aqkc(existingRow[StringResolver.sen(-1292819850)]);
-                    refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                    DataRow existingRow = DataHelper.FindRow(existing, StringResolver.sen(-1292813052), rowKey);
+                    itemCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292165235)]);
+                    detail = DataHelper.ToText(existingRow[StringResolver.sen(-1292819850)]);
+                    refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                     documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
-                } else if (DataHelper.aqkc(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
-                    itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                    detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                    refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
-                    string rowCode = code + DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                } else if (DataHelper.ToText(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
+                    itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                    detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                    refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
+                    string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                     if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
                         modifyWriter.mdu(BatchWriter.BatchOperation.Insert, detailTableName);
                         modifyWriter.mdv(StringResolver.sen(-1292813052), rowCode);
                         modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                        modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.aqkc(r[StringResolver.sen(-1292165235)]));
+                        modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
                         modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                        modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
+                        modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                        modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                        modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
                         modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                        modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.aqkc(r[StringResolver.sen(-1292803160)]));
+                        modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
                         modifyWriter.mdx();
                         documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
                     }
                 }
                 progress++;
-                DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 80);
+                DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
             }
             // Existing ledger entries for the old code are removed before the new ones are queued,
             // so a modify never doubles them.
@@ -940,7 +940,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = modifyWriter.mdu(out errorText);
             modifyWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
 
                 if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
                     confirm.xxg(moduleCode, editMode, code, currentCode);
@@ -958,8 +958,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 editMode = DataHelper.EditMode.Change;
                 SetFormState();
                 RefreshBrowseForms();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
             message = string.Format(StringResolver.sen(-1292203743), code);
@@ -989,13 +989,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         customer = string.Empty;
         foreach (DataRow r in rows.Rows) {
             string newCode = defaultOptions.aqee(StringResolver.sen(-1292810633));
-            DataHelper.aqkc(r[StringResolver.sen(-1292813625)]);
-            customer = DataHelper.aqkc(r[StringResolver.sen(-1292523205)]);
-            DataHelper.aqkc(r[StringResolver.sen(-1292806155)]);
-            amount = DataHelper.aqke(r[StringResolver.sen(-1292511523)]);
-            reference = DataHelper.aqkc(r[StringResolver.sen(-1292883443)]);
-            dueDate = DataHelper.ajtk(r[StringResolver.sen(-1292188156)], dateEntry.DateTime);
-            DataHelper.aqki(r[StringResolver.sen(-1292511610)]);
+            DataHelper.ToText(r[StringResolver.sen(-1292813625)]);
+            customer = DataHelper.ToText(r[StringResolver.sen(-1292523205)]);
+            DataHelper.ToText(r[StringResolver.sen(-1292806155)]);
+            amount = DataHelper.ToDecimal(r[StringResolver.sen(-1292511523)]);
+            reference = DataHelper.ToText(r[StringResolver.sen(-1292883443)]);
+            dueDate = DataHelper.ToDateTime(r[StringResolver.sen(-1292188156)], dateEntry.DateTime);
+            DataHelper.ToBool(r[StringResolver.sen(-1292511610)]);
             defaultOptions.aeyl(pReceiving, dueDate, string.Empty, customer, newCode, amount, 0M, pNote, reference, DefaultOptions.aeyf, StringResolver.sen(-1292826724), ref pWriter);
         }
     }
@@ -1012,26 +1012,26 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             return;
         }
         if (table != null && table.Rows.Count > 0) {
-            this.txtCode.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292813033)]);
-            this.txtStation.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803106)]);
-            this.dateEntry.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292807496)]);
+            this.txtCode.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292813033)]);
+            this.txtStation.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803106)]);
+            this.dateEntry.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292807496)]);
             // loadedRefer keeps the reference as loaded, so SaveData only revalidates it when the
             // user changes it.
-            this.loadedRefer = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
+            this.loadedRefer = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
             // While loading, this raises lookupRefer_EditValueChanged. Items are reloaded from the
             // reference only after the form is shown.
-            this.lookupRefer.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
-            this.lookupWarehouse.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188060)]);
-            this.txtStatus.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292812728)]);
-            this.txtDiscount.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
-            this.txtTotal.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292188073)]);
-            this.cboPaymentStatus.EditValue = Messages.vbk(DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188044)]));
-            this.txtRef2.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292883765)]);
-            this.memoNote.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
-            this.chkBackOrder.Checked = DataHelper.aqki(table.Rows[0][StringResolver.sen(-1292511610)]);
-            this.datePeriodStart.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292174770)]);
-            this.datePeriodEnd.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292174756)]);
-            this.extraReference = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292174742)]);
+            this.lookupRefer.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
+            this.lookupWarehouse.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188060)]);
+            this.txtStatus.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292812728)]);
+            this.txtDiscount.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
+            this.txtTotal.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292188073)]);
+            this.cboPaymentStatus.EditValue = Messages.vbk(DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188044)]));
+            this.txtRef2.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292883765)]);
+            this.memoNote.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
+            this.chkBackOrder.Checked = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292511610)]);
+            this.datePeriodStart.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292174770)]);
+            this.datePeriodEnd.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292174756)]);
+            this.extraReference = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292174742)]);
 
             this.currentCode = pCore;
             LoadItems(pCore);
@@ -1062,18 +1062,18 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (table != null) {
             for (int i = 0; i < table.Rows.Count; i++) {
                 DataRow newRow = itemTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292165235)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292165235)]);
-                newRow[StringResolver.sen(-1292807496)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292807496)]);
+                newRow[StringResolver.sen(-1292165235)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292165235)]);
+                newRow[StringResolver.sen(-1292807496)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292807496)]);
                 // The display column gets the converted detail text. The raw value goes in the
                 // hidden column that totals and saves read.
-                newRow[StringResolver.sen(-1292819850)] = Messages.vbs(DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]));
-                newRow[StringResolver.sen(-1292173896)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
-                newRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292812728)]);
-                newRow[StringResolver.sen(-1292183216)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183216)]);
-                newRow[StringResolver.sen(-1292183198)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183198)]);
-                newRow[StringResolver.sen(-1292803160)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292803160)]);
+                newRow[StringResolver.sen(-1292819850)] = Messages.vbs(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]));
+                newRow[StringResolver.sen(-1292173896)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
+                newRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292812728)]);
+                newRow[StringResolver.sen(-1292183216)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183216)]);
+                newRow[StringResolver.sen(-1292183198)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183198)]);
+                newRow[StringResolver.sen(-1292803160)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292803160)]);
                 itemTable.Rows.Add(newRow);
             }
         }
@@ -1117,19 +1117,19 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (table != null) {
             for (int i = 0; i < table.Rows.Count; i++) {
                 rowCounter++;
-                itemCode = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813033)]);
+                itemCode = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813033)]);
                 rowCode = StringResolver.sen(-1292815795) + txtStation.Text + itemCode + StringResolver.sen(-1292815795) + rowCounter.ToString();
-                price = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183216)]);
-                amount = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292181278)]);
-                detail = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
+                price = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183216)]);
+                amount = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292181278)]);
+                detail = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
                 newRow = itemTable.NewRow();
                 newRow[StringResolver.sen(-1292813052)] = rowCode;
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 newRow[StringResolver.sen(-1292165235)] = itemCode;
                 newRow[StringResolver.sen(-1292819850)] = Messages.vbs(detail);
                 newRow[StringResolver.sen(-1292173896)] = detail;
-                newRow[StringResolver.sen(-1292807496)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292807496)]);
-                newRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292812728)]);
+                newRow[StringResolver.sen(-1292807496)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292807496)]);
+                newRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292812728)]);
                 newRow[StringResolver.sen(-1292183216)] = price;
                 // Both credit-type details are stored with a negative amount. CalculateTotals then
                 // counts both of them as credit by their absolute value.
@@ -1137,7 +1137,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     amount *= -1;
                 }
                 newRow[StringResolver.sen(-1292183198)] = amount;
-                newRow[StringResolver.sen(-1292803160)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292181257)]);
+                newRow[StringResolver.sen(-1292803160)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292181257)]);
                 itemTable.Rows.Add(newRow);
             }
             gridItems.DataSource = itemTable;
@@ -1186,16 +1186,16 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 return;
             }
         }
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (editMode == DataHelper.EditMode.Addnew) {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // Only a real reserved number is written back. The placeholder was never reserved.
             if (txtCode.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
                 codeTracker.WriteValue(code);
             }
             editMode = DataHelper.EditMode.AddBack;
             SetFormState();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Change) {
@@ -1209,19 +1209,19 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             // header, so everything is undone in one batch.
             defaultOptions.aeyl(deleteCode, ref writer);
             RestoreItems(deleteCode, ref writer);
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             writer.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
             writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
             writer.mdx();
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             writer.mdu(BatchWriter.BatchOperation.Delete, headerTableName);
             writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
             writer.mdx();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             int result = writer.mdu(out errorText);
             writer = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
                 if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
                     confirm.xxg(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
                 }
@@ -1263,9 +1263,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             return;
         }
         foreach (DataRow r in table.Rows) {
-            itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-            detail = DataHelper.aqkc(r[StringResolver.sen(-1292819850)]);
-            refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+            itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+            detail = DataHelper.ToText(r[StringResolver.sen(-1292819850)]);
+            refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
             documentValidator.pun(itemCode, detail, refer, false, ref pWriter);
         }
     }
@@ -1288,9 +1288,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void btnSave_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         SaveData();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnNew_Click(object sender, EventArgs e) {
@@ -1309,9 +1309,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void btnDelete_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteData(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnClose_Click(object sender, EventArgs e) {
@@ -1423,7 +1423,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 DeleteData(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void btnPrint_Click(object sender, EventArgs e) {
@@ -1530,51 +1530,51 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void txtCode_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void dateEntry_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void lookupRefer_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzn);
+        DataHelper.SetStatus(Messages.uzn);
     }
 
     private void txtDiscount_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzq);
+        DataHelper.SetStatus(Messages.uzq);
     }
 
     private void gridItems_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void memoNote_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void btnRemove_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void btnNew_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnSave_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnDelete_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnPrint_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnClose_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void lookupWarehouse_EditValueChanged(object sender, EventArgs e) {
@@ -1616,7 +1616,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void datePeriodStart_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     /// <summary>
@@ -1637,7 +1637,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void datePeriodEnd_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void txtCode_Leave(object sender, EventArgs e) {

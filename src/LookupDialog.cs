@@ -93,16 +93,16 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(pnlBottom);
-        DataHelper.ajtk(btnAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnPayment);
-        DataHelper.ajtk(btnArAdvReceive);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnPaging2);
-        DataHelper.ajtk(btnPaging1);
-        DataHelper.ajtk(btnChoose);
+        DataHelper.StyleControl(pnlBottom);
+        DataHelper.StyleControl(btnAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnPayment);
+        DataHelper.StyleControl(btnArAdvReceive);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnPaging2);
+        DataHelper.StyleControl(btnPaging1);
+        DataHelper.StyleControl(btnChoose);
 
         // This is the first data load, after columns, search fields and button visibility are all
         // set.
@@ -173,25 +173,25 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         }
         gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuItemClicked));
 
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292819468), rb.sen(-1292883430), rb.sen(-1292883430), 80, false, string.Empty, true, 0);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292804601), rb.sen(-1292812728), rb.sen(-1292812728), 50, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292819461), rb.sen(-1292793560), rb.sen(-1292793560), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717750), rb.sen(-1292883395), rb.sen(-1292883395), 70, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670942), rb.sen(-1292670610), rb.sen(-1292670610), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670921), rb.sen(-1292670605), rb.sen(-1292670605), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717731), rb.sen(-1292717713), rb.sen(-1292717713), 100, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717711), rb.sen(-1292717809), rb.sen(-1292717809), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292726426), rb.sen(-1292717655), rb.sen(-1292717655), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292723264), rb.sen(-1292723243), rb.sen(-1292723243), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717658), rb.sen(-1292717640), rb.sen(-1292717640), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292806311), rb.sen(-1292670551), rb.sen(-1292670551), 80, false, rb.sen(-1292826732), true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292806293), rb.sen(-1292736445), rb.sen(-1292736445), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670959), rb.sen(-1292670627), rb.sen(-1292670627), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292725119), rb.sen(-1292724898), rb.sen(-1292724898), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717796), rb.sen(-1292717791), rb.sen(-1292717791), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717771), rb.sen(-1292714301), rb.sen(-1292714301), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292660096), rb.sen(-1292714286), rb.sen(-1292714286), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292807592), rb.sen(-1292813625), rb.sen(-1292813625), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292819468), rb.sen(-1292883430), rb.sen(-1292883430), 80, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292804601), rb.sen(-1292812728), rb.sen(-1292812728), 50, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292819461), rb.sen(-1292793560), rb.sen(-1292793560), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717750), rb.sen(-1292883395), rb.sen(-1292883395), 70, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670942), rb.sen(-1292670610), rb.sen(-1292670610), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670921), rb.sen(-1292670605), rb.sen(-1292670605), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717731), rb.sen(-1292717713), rb.sen(-1292717713), 100, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717711), rb.sen(-1292717809), rb.sen(-1292717809), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292726426), rb.sen(-1292717655), rb.sen(-1292717655), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292723264), rb.sen(-1292723243), rb.sen(-1292723243), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717658), rb.sen(-1292717640), rb.sen(-1292717640), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292806311), rb.sen(-1292670551), rb.sen(-1292670551), 80, false, rb.sen(-1292826732), true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292806293), rb.sen(-1292736445), rb.sen(-1292736445), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670959), rb.sen(-1292670627), rb.sen(-1292670627), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292725119), rb.sen(-1292724898), rb.sen(-1292724898), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717796), rb.sen(-1292717791), rb.sen(-1292717791), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717771), rb.sen(-1292714301), rb.sen(-1292714301), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292660096), rb.sen(-1292714286), rb.sen(-1292714286), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292807592), rb.sen(-1292813625), rb.sen(-1292813625), 150, false, string.Empty, true, 1);
 
         cmbSearchField.Properties.Items.Add(rb.sen(-1292819468));
         cmbSearchField.Properties.Items.Add(rb.sen(-1292819461));
@@ -656,7 +656,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         EntryEditForm3 entryForm = new EntryEditForm3(KeyValue);
         entryForm.akik = accessNote;
-        if (DataHelper.ajtk(entryForm, MdiParent, false, true, KeyValue))
+        if (DataHelper.IsAlreadyOpen(entryForm, MdiParent, false, true, KeyValue))
         {
             entryForm = null;
             return;
@@ -720,7 +720,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             command.ajgr(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
             if (command.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
             }
         }
         catch (DataAccessException error)
@@ -806,7 +806,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             RefreshData();
         }
 
-        DataHelper.ajtk(e.KeyCode, txtSearchString, QuoteGrid);
+        DataHelper.MoveFocus(e.KeyCode, txtSearchString, QuoteGrid);
     }
 
     /// <summary>
@@ -858,7 +858,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, txtSearchString, QuoteGrid);
+            DataHelper.MoveFocus(e.KeyCode, txtSearchString, QuoteGrid);
         }
     }
 
@@ -866,7 +866,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, QuoteGrid, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, QuoteGrid, btnClose);
         }
     }
 
@@ -874,7 +874,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, btnChoose, txtSearchString);
+            DataHelper.MoveFocus(e.KeyCode, btnChoose, txtSearchString);
         }
     }
 
@@ -892,7 +892,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, QuoteGrid, btnChoose);
+            DataHelper.MoveFocus(e.KeyCode, QuoteGrid, btnChoose);
         }
     }
 
@@ -1005,12 +1005,12 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LookupDialog_Shown(object sender, System.EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     private void LookupDialog_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     /// <summary>

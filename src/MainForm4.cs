@@ -176,7 +176,7 @@ public sealed class MainForm4 : XtraForm
                         mg_dbu.ajgs(mg_key_fname, obj);
                         if (mg_dbu.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
                     }
                 }
@@ -194,7 +194,7 @@ public sealed class MainForm4 : XtraForm
 
                         if (mg_dbu.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
                     }
                 }
@@ -218,7 +218,7 @@ public sealed class MainForm4 : XtraForm
 
                 if (mg_dbu.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
             }
         }
@@ -383,7 +383,7 @@ public sealed class MainForm4 : XtraForm
 
             if (mg_dbu.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
+                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
             }
 
             // The delete counts as done whenever no DataAccessException is thrown, whatever the
@@ -506,13 +506,13 @@ public sealed class MainForm4 : XtraForm
     {
         if (AppSettings.ajsz != AppSettings.AccessMode.Resto)
         {
-            DataHelper.ajtm(Messages.vba);
+            DataHelper.SetStatus(Messages.vba);
         }
     }
 
     private void mg_closing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(String.Empty);
+        DataHelper.SetStatus(String.Empty);
     }
 
     /// <summary>

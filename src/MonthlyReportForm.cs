@@ -131,10 +131,10 @@ public sealed class MonthlyReportForm : XtraForm
             string text = string.Empty;
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                string str = DataHelper.aqkc(dataRow["is_creditarea"]);
-                d1 = DataHelper.aqke(dataRow["total_serial_qty"]);
-                d2 = DataHelper.aqke(dataRow["total_return_serial_qty"]);
-                DataHelper.aqkc(dataRow["salesman_initial"]);
+                string str = DataHelper.ToText(dataRow["is_creditarea"]);
+                d1 = DataHelper.ToDecimal(dataRow["total_serial_qty"]);
+                d2 = DataHelper.ToDecimal(dataRow["total_return_serial_qty"]);
+                DataHelper.ToText(dataRow["salesman_initial"]);
                 // Reset per row: a salesman outside the credit area has no amount, rather than the
                 // previous salesman's.
                 d3 = 0m;
@@ -145,13 +145,13 @@ public sealed class MonthlyReportForm : XtraForm
 
                 var row = this._salesTable.NewRow();
                 row["monnam"] = DataHelper.ajtm(i);
-                row["salesman_initial"] = DataHelper.aqkc(dataRow["salesman_initial"]);
-                row["salesman_name"] = DataHelper.aqkc(dataRow["salesman_name"]);
+                row["salesman_initial"] = DataHelper.ToText(dataRow["salesman_initial"]);
+                row["salesman_name"] = DataHelper.ToText(dataRow["salesman_name"]);
                 row["dos"] = d3;
 
                 this._salesTable.Rows.Add(row);
 
-                var str1 = DataHelper.aqkc(dataRow["salesman_name"]);
+                var str1 = DataHelper.ToText(dataRow["salesman_name"]);
 
                 text = text + str1 + "-" + (string.Format("{0:#,##0.00}", d3)) + "K; ";
             }

@@ -96,7 +96,7 @@ public sealed partial class PricingForm : XtraForm
             }
 
             ProductData.jmp();
-            rowNumber = DataHelper.aqjt(entryTable);
+            rowNumber = DataHelper.MaxLineNumber(entryTable);
             quantity = 1;
             try
             {

@@ -38,25 +38,25 @@ public sealed partial class PricingForm : XtraForm
         {
             // Reset per row so a failed read cannot carry the previous row's quantity forward.
             quantity = 0;
-            itemKey = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-            quantity = DataHelper.aqkf(dr[StringResolver.sen(-1292803198)]);
-            itemName = DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]);
-            DataHelper.aqkc(dr[StringResolver.sen(-1292763996)]);
-            factor = DataHelper.aqke(dr[StringResolver.sen(-1292202894)]);
+            itemKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+            quantity = DataHelper.ToInt(dr[StringResolver.sen(-1292803198)]);
+            itemName = DataHelper.ToText(dr[StringResolver.sen(-1292764032)]);
+            DataHelper.ToText(dr[StringResolver.sen(-1292763996)]);
+            factor = DataHelper.ToDecimal(dr[StringResolver.sen(-1292202894)]);
             // The factor is truncated toward zero by Convert.ToInt32 before multiplying, so a
             // factor of 2.5 with quantity 4 gives 4 * 2 = 8 after banker's rounding (2.5 rounds to
             // 2), not 10.
             quantity = quantity * Convert.ToInt32(factor);
             // Only rows whose flag column matches this value are counted; other rows never add to
             // mismatchCount.
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 // Counting scans every item row per entry row, so the check grows with entries
                 // times items.
                 counted = CountByKey(itemKey);
                 if (quantity != counted)
                 {
-                    message += StringResolver.sen(-1292507418) + itemName + StringResolver.sen(-1292822653) + DataHelper.aqkc(dr[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message += StringResolver.sen(-1292507418) + itemName + StringResolver.sen(-1292822653) + DataHelper.ToText(dr[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     mismatchCount++;
                 }
             }
@@ -108,7 +108,7 @@ public sealed partial class PricingForm : XtraForm
         int t = 0;
         foreach (object row in itemsTable.Rows)
         {
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(key))
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(key))
             {
                 t++;
             }
@@ -125,7 +125,7 @@ public sealed partial class PricingForm : XtraForm
         int t = 0;
         foreach (object row in itemsTable.Rows)
         {
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292234194)]).Equals(key))
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292234194)]).Equals(key))
             {
                 t++;
             }
@@ -153,7 +153,7 @@ public sealed partial class PricingForm : XtraForm
         {
             foreach (object row in itemsTable.Rows)
             {
-                itemCode = DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292149093)]);
+                itemCode = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292149093)]);
                 batch.mdu(BatchOperation.Delete, StringResolver.sen(-1292534099));
                 batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemCode, StringResolver.sen(-1292827653));
                 batch.mdx();
@@ -174,28 +174,28 @@ public sealed partial class PricingForm : XtraForm
         foreach (DataRow dr in itemsTable.Rows)
         {
             number = aaks.Text.Trim();
-            itemCode = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
+            itemCode = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
             entryKey = string.Empty;
             pairKey = string.Empty;
 
             // Rows of this type get keys prefixed with the voucher number; other rows keep their
             // own key unchanged.
-            if (DataHelper.aqkc(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
-                entryKey = number + DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-                if (!DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]).Equals(string.Empty))
+                entryKey = number + DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+                if (!DataHelper.ToText(dr[StringResolver.sen(-1292234194)]).Equals(string.Empty))
                 {
                     // pairKey is only set when the row has a paired key, so a row without one
                     // keeps the empty pairKey set at the start of this row.
-                    pairKey = number + DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
+                    pairKey = number + DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
                 }
 
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
                 {
                     // bankEdit.EditValue is dereferenced directly, so a null bank selection throws
                     // here.
-                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref batch);
-                    journalPoster.sew(itemCode, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
+                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
+                    journalPoster.sew(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
                 }
             }
             else
@@ -208,19 +208,19 @@ public sealed partial class PricingForm : XtraForm
                     string expected = string.Empty;
                     if (entryTable != null)
                     {
-                        expected = DataHelper.aqkc(DataHelper.aqjw(entryTable, StringResolver.sen(-1292027754), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]))[StringResolver.sen(-1292789343)]);
+                        expected = DataHelper.ToText(DataHelper.FindRow(entryTable, StringResolver.sen(-1292027754), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]))[StringResolver.sen(-1292789343)]);
                     }
 
-                    MessageBox.Show(StringResolver.sen(-1292027751) + DataHelper.aqkc(dr[StringResolver.sen(-1292789343)]) + StringResolver.sen(-1292027904) + expected, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(StringResolver.sen(-1292027751) + DataHelper.ToText(dr[StringResolver.sen(-1292789343)]) + StringResolver.sen(-1292027904) + expected, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return -1;
                 }
 
-                entryKey = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                entryKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
 
                 if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
                 {
-                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), DataHelper.aqke(dr[StringResolver.sen(-1292764141)]), ref batch);
-                    journalPoster.sew(itemCode, DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
+                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
+                    journalPoster.sew(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
                 }
             }
         }
@@ -247,9 +247,9 @@ public sealed partial class PricingForm : XtraForm
 
         foreach (DataRow dr in table.Rows)
         {
-            DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
-            DataHelper.aqkc(dr[StringResolver.sen(-1292534664)]);
-            DataHelper.aqkc(dr[StringResolver.sen(-1292534678)]);
+            DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
+            DataHelper.ToText(dr[StringResolver.sen(-1292534664)]);
+            DataHelper.ToText(dr[StringResolver.sen(-1292534678)]);
         }
     }
 
@@ -274,12 +274,12 @@ public sealed partial class PricingForm : XtraForm
 
         foreach (DataRow dr in table.Rows)
         {
-            itemCode = DataHelper.aqkc(dr[StringResolver.sen(-1292149093)]);
-            string entryKey = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
-            string pairKey = DataHelper.aqkc(dr[StringResolver.sen(-1292234194)]);
+            itemCode = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
+            string entryKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
+            string pairKey = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
 
-            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + entryKey, DataHelper.aqkc(dr[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), ref batch);
-            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + pairKey, DataHelper.aqkc(dr[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dr[StringResolver.sen(-1292764032)]), ref batch);
+            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + entryKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
+            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + pairKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
 
@@ -354,8 +354,8 @@ public sealed partial class PricingForm : XtraForm
 
         foreach (DataRow dr in table.Rows)
         {
-            amount = DataHelper.aqke(dr[StringResolver.sen(-1292507873)]);
-            account = DataHelper.aqkc(dr[StringResolver.sen(-1292507858)]);
+            amount = DataHelper.ToDecimal(dr[StringResolver.sen(-1292507873)]);
+            account = DataHelper.ToText(dr[StringResolver.sen(-1292507858)]);
             // These two kinds are computed by the journal poster from the entered amount rather
             // than taken from the row amount.
             if (discountKind.Equals(StringResolver.sen(-1292804116)) || discountKind.Equals(StringResolver.sen(-1292813270)))
@@ -401,8 +401,8 @@ public sealed partial class PricingForm : XtraForm
 
                     if (discountKind.Equals(StringResolver.sen(-1292507371)) || discountKind.Equals(StringResolver.sen(-1292507960)))
                     {
-                        rate = DataHelper.aqke(dr[StringResolver.sen(-1292745129)]);
-                        basis = DataHelper.aqkc(dr[StringResolver.sen(-1292657885)]);
+                        rate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292745129)]);
+                        basis = DataHelper.ToText(dr[StringResolver.sen(-1292657885)]);
                         deduction = journalPoster.sex(amount, rate, basis);
                         amount = Math.Round(amount, AppSettings.ajll);
                         // The deduction from sex is only subtracted when the row rate is positive,
@@ -629,33 +629,33 @@ public sealed partial class PricingForm : XtraForm
 
         if (table != null && table.Rows.Count > 0)
         {
-            documentId = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292032205)]);
-            customerName = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292670627)]);
-            customerStreet = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292670610)]);
-            customerCity = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292670605)]);
-            customerPostCode = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659573)]);
-            customerRegion = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659674)]);
-            aaid = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659657)]);
-            aaie = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292670551)]);
-            taxAmount = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292430549)]);
-            netAmount = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292032353)]);
-            aail = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292431137)]);
-            dueDays = DataHelper.aqkf(table.Rows[0][StringResolver.sen(-1292430556)]);
+            documentId = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292032205)]);
+            customerName = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292670627)]);
+            customerStreet = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292670610)]);
+            customerCity = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292670605)]);
+            customerPostCode = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659573)]);
+            customerRegion = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659674)]);
+            aaid = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659657)]);
+            aaie = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292670551)]);
+            taxAmount = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292430549)]);
+            netAmount = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292032353)]);
+            aail = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292431137)]);
+            dueDays = DataHelper.ToInt(table.Rows[0][StringResolver.sen(-1292430556)]);
             // aaig keeps the loaded due days so SaveDocument can restore them if dueDays is later
             // made negative.
-            aaig = DataHelper.aqkf(table.Rows[0][StringResolver.sen(-1292430556)]);
-            paymentTerms = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292430529)]);
-            baseAmount2 = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292878778)]);
-            flagOne = DataHelper.aqki(table.Rows[0][StringResolver.sen(-1292431167)]);
-            contactEmail = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659594)]);
-            contactWeb = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659711)]);
-            referenceTwo = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659634)]);
-            aais = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659619)]);
-            aait = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659262)]);
-            noteTwo = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659238)]);
-            aain = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659560)]);
-            aaio = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292659532)]);
-            remarks = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292034513)]);
+            aaig = DataHelper.ToInt(table.Rows[0][StringResolver.sen(-1292430556)]);
+            paymentTerms = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292430529)]);
+            baseAmount2 = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292878778)]);
+            flagOne = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292431167)]);
+            contactEmail = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659594)]);
+            contactWeb = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659711)]);
+            referenceTwo = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659634)]);
+            aais = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659619)]);
+            aait = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659262)]);
+            noteTwo = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659238)]);
+            aain = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659560)]);
+            aaio = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292659532)]);
+            remarks = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292034513)]);
             if (markLoaded)
             {
                 documentLoaded = true;

@@ -135,7 +135,7 @@ public sealed class ProgressForm : DevExpress.XtraEditors.XtraForm
         {
             for (int r = 0; r < dt.Rows.Count; r++)
             {
-                dtbase = DataHelper.aqkc(dt.Rows[r]["HARI_KERJA"]);
+                dtbase = DataHelper.ToText(dt.Rows[r]["HARI_KERJA"]);
 
             }
         }

@@ -90,22 +90,22 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // Columns are registered in display order. The last argument is 0 only for this first
         // column.
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, string.Empty, true, 0);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717796), StringResolver.sen(-1292717791), StringResolver.sen(-1292717791), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717796), StringResolver.sen(-1292717791), StringResolver.sen(-1292717791), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 1);
 
         // These items must use the same captions that GetSortColumn checks, or the sort silently
         // falls back to the default column.
@@ -163,7 +163,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             if (query.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, approver);
             }
         }
@@ -258,14 +258,14 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(panelBottom);
-        DataHelper.ajtk(btnAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnPrevPage);
-        DataHelper.ajtk(btnNextPage);
-        DataHelper.ajtk(btnSelect);
+        DataHelper.StyleControl(panelBottom);
+        DataHelper.StyleControl(btnAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnPrevPage);
+        DataHelper.StyleControl(btnNextPage);
+        DataHelper.StyleControl(btnSelect);
 
         // The load sequence ends with an explicit reload, after the button visibility is settled.
         ReloadRecords();
@@ -559,7 +559,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         RecordEditForm2 editForm = new RecordEditForm2(code);
         editForm.bgl = approver;
-        if (DataHelper.ajtk(editForm, this.MdiParent, false, true, code)) return;
+        if (DataHelper.IsAlreadyOpen(editForm, this.MdiParent, false, true, code)) return;
 
         editForm.MdiParent = this.MdiParent;
         editForm.Show();
@@ -657,7 +657,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     {
         if (e.KeyCode == Keys.Return)
             ReloadRecords();
-        DataHelper.ajtk(e.KeyCode, txtKataPencari, gridControl);
+        DataHelper.MoveFocus(e.KeyCode, txtKataPencari, gridControl);
     }
 
     private void gridControl_KeyDown(object sender, KeyEventArgs e)
@@ -704,7 +704,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void cboSortColumn_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, txtKataPencari, gridControl);
+            DataHelper.MoveFocus(e.KeyCode, txtKataPencari, gridControl);
     }
 
     private void btnAdd_Enter(object sender, EventArgs e)
@@ -715,7 +715,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnAdd_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, gridControl, btnSelect);
+            DataHelper.MoveFocus(e.KeyCode, gridControl, btnSelect);
     }
 
     private void btnSelect_Enter(object sender, EventArgs e)
@@ -731,13 +731,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnSelect_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, gridControl, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, gridControl, btnClose);
     }
 
     private void btnClose_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, btnSelect, txtKataPencari);
+            DataHelper.MoveFocus(e.KeyCode, btnSelect, txtKataPencari);
     }
 
     private void gridControl_DoubleClick(object sender, EventArgs e)
@@ -762,7 +762,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
     private void RecordBrowserForm2_Shown(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     #endregion
@@ -773,7 +773,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void RecordBrowserForm2_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     #endregion
 

@@ -126,7 +126,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = true;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
+                DataHelper.SetFormTitle((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
                 this.buttonDelete.Text = StringResolver.sen(-1292816689);
                 this.SetReadOnly(false);
                 break;
@@ -136,7 +136,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = true;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.delete;
-                DataHelper.ajtk((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
+                DataHelper.SetFormTitle((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
                 this.buttonDelete.Text = StringResolver.sen(-1292824910);
                 this.SetReadOnly(false);
                 break;
@@ -146,7 +146,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = false;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.delete;
-                DataHelper.ajtk((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
+                DataHelper.SetFormTitle((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
                 this.buttonDelete.Text = StringResolver.sen(-1292824910);
                 this.SetReadOnly(false);
                 break;
@@ -156,12 +156,12 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = false;
                 this.buttonSave.Enabled = false;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
+                DataHelper.SetFormTitle((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
                 this.ClearForm();
                 this.buttonDelete.Text = StringResolver.sen(-1292816689);
                 this.SetReadOnly(true);
                 // Waiting mode also clears the form and locks the inputs until New is pressed.
-                DataHelper.ajtm(Messages.uzj); //eFJenisDokumen
+                DataHelper.SetStatus(Messages.uzj); //eFJenisDokumen
                 break;
         }
     }
@@ -221,7 +221,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         this.lookupCreditCard.EditValue = string.Empty;
         this.memoNote.Text = string.Empty;
         this.textUser.EditValue = AccessChecker.AccessLevel2;
-        DataHelper.ajtm(Messages.uzh); //eFColFocus
+        DataHelper.SetStatus(Messages.uzh); //eFColFocus
 
         this.comboBinder.ebh(this.comboCurrency);
         this.comboBinder.ebh(this.comboCreditCurrency);
@@ -253,20 +253,20 @@ public sealed partial class RecordEditForm4 : XtraForm
         this.lookupCard.EditValue = this.stockCardCode; //txtAccount
         this.lookupCreditCard.EditValue = this.emptyWarehouseCode; //tAkunKartu2
 
-        DataHelper.ajto(this.textRate);
-        DataHelper.ajto(this.textCreditRate);
-        DataHelper.ajtk(this.textAmount, false);
+        DataHelper.FormatRateEdit(this.textRate);
+        DataHelper.FormatRateEdit(this.textCreditRate);
+        DataHelper.FormatAmountEdit(this.textAmount, false);
 
-        DataHelper.ajtk(this.textBalance, true);
+        DataHelper.FormatAmountEdit(this.textBalance, true);
 
         // The date editor is prepared one way in add mode and another way in other modes.
         if (this.editMode == DataHelper.EditMode.Add)
         {
-            DataHelper.ajtl(this.dateOrder);
+            DataHelper.StyleEditableControl(this.dateOrder);
         }
         else
         {
-            DataHelper.ajtk(this.dateOrder);
+            DataHelper.StyleControl(this.dateOrder);
         }
 
         // A new record has no saved amount, so the balance check later covers the full amount.
@@ -311,12 +311,12 @@ public sealed partial class RecordEditForm4 : XtraForm
             this.textBalance.Visible = true;
         }
 
-        DataHelper.ajtk(this.panelButtons);
-        DataHelper.ajtk(this.buttonNew);
-        DataHelper.ajtk(this.buttonSave);
-        DataHelper.ajtk(this.buttonDelete);
-        DataHelper.ajtk(this.buttonPrint);
-        DataHelper.ajtk(this.buttonClose);
+        DataHelper.StyleControl(this.panelButtons);
+        DataHelper.StyleControl(this.buttonNew);
+        DataHelper.StyleControl(this.buttonSave);
+        DataHelper.StyleControl(this.buttonDelete);
+        DataHelper.StyleControl(this.buttonPrint);
+        DataHelper.StyleControl(this.buttonClose);
     }
 
     /// <summary>
@@ -343,7 +343,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.DeleteRecord(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
     #endregion 
 
@@ -438,17 +438,17 @@ public sealed partial class RecordEditForm4 : XtraForm
 
         if (tabel != null && tabel.Rows.Count > 0)
         {
-            this.textNumber.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813033)]);
-            this.textBranch.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292803106)]);
-            this.lookupAccount.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812401)]);
-            this.dateOrder.EditValue = DataHelper.ajtk(tabel.Rows[0][StringResolver.sen(-1292807496)]);
-            this.comboCurrency.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812728)]);
-            this.textRate.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803073)]);
-            this.textAmount.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803198)]);
+            this.textNumber.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813033)]);
+            this.textBranch.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292803106)]);
+            this.lookupAccount.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812401)]);
+            this.dateOrder.EditValue = DataHelper.ToDbValue(tabel.Rows[0][StringResolver.sen(-1292807496)]);
+            this.comboCurrency.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812728)]);
+            this.textRate.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803073)]);
+            this.textAmount.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803198)]);
             // The saved amount is kept for the balance check on a later edit.
-            this.originalAmount = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803198)]);
-            this.memoNote.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292807592)]);
-            this.lookupCard.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813649)]);
+            this.originalAmount = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803198)]);
+            this.memoNote.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292807592)]);
+            this.lookupCard.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813649)]);
             this.LoadDetail(noBukti);
             this.editMode = DataHelper.EditMode.Detail;
             this.ApplyMode();
@@ -470,11 +470,11 @@ public sealed partial class RecordEditForm4 : XtraForm
 
         if (tabel != null)
         {
-            this.textDetailId.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813052)]);
-            this.lookupCreditAccount.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812401)]);
-            this.textCreditRate.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803073)]);
-            this.comboCreditCurrency.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812728)]);
-            this.lookupCreditCard.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813649)]);
+            this.textDetailId.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813052)]);
+            this.lookupCreditAccount.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812401)]);
+            this.textCreditRate.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803073)]);
+            this.comboCreditCurrency.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812728)]);
+            this.lookupCreditCard.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813649)]);
         }
         tabel = null;
     }
@@ -590,7 +590,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         }
 
         DateTime tanggal = DateTime.Now;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         string kodeKurs = this.comboBinder.ebf(this.comboCurrency.Text);
         string kodeKurs2 = this.comboBinder.ebf(this.comboCreditCurrency.Text);
         string kartu = this.lookupCard.EditValue.ToString();
@@ -661,7 +661,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
             parm.mdx();
 
-            DataHelper.aqjo(40);
+            DataHelper.SetProgress(40);
             // The detail key joins the number, the branch and the current tick count, so two saves
             // of the same number in one branch still get different keys.
             string kodeRincian = NoBukti + StringResolver.sen(-1292815795) + this.textBranch.Text + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292803235);
@@ -731,7 +731,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
             parm.mdx();
 
-            DataHelper.aqjo(70);
+            DataHelper.SetProgress(70);
             // The tracker is told about the used number only when it differs from the number last
             // generated or loaded.
             if (!currentNumber.Equals(NoBukti))
@@ -769,11 +769,11 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
                 string infoKurs = this.comboBinder.ebb(tanggal);
                 if (infoKurs != string.Empty)
@@ -785,7 +785,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
                 this.RefreshOrderList();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
@@ -879,7 +879,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
             parm2.mdx();
 
-            DataHelper.aqjo(40);
+            DataHelper.SetProgress(40);
             string kodeRincian = this.textDetailId.EditValue.ToString();
 
             //nilai sesuai kurs
@@ -940,7 +940,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             parm2.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), kodeRincian, string.Empty);
             parm2.mdx();
 
-            DataHelper.aqjo(70);
+            DataHelper.SetProgress(70);
             if (!currentNumber.Equals(NoBukti))
             {
                 codeTracker.BuildDeleteQuery(currentNumber, NoBukti, ref parm2);
@@ -974,11 +974,11 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
                 string infoKurs = this.comboBinder.ebb(tanggal);
                 if (infoKurs != string.Empty)
@@ -990,7 +990,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
                 this.RefreshOrderList();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
@@ -1019,7 +1019,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         string MsgBox = string.Empty;
         string NoBuktiOld = this.currentNumber.Trim();
         string NoBuktiNew = this.textNumber.Text.Trim();
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
 
         if (showDialogConfirm)
         {
@@ -1039,7 +1039,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
         if (this.editMode == DataHelper.EditMode.Add) //mode add
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (textNumber.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 // Leaving add mode hands a generated number back to the tracker. A placeholder
@@ -1049,7 +1049,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             
             this.editMode = DataHelper.EditMode.Waiting;
             this.ApplyMode();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         else if (this.editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Detail) //mode edit
@@ -1060,7 +1060,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             string retError = string.Empty;
 
             //hapus header dan childs
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // Journal lines go first, then the details, then the header. All of them are matched
             // by the number of the loaded record.
             defaultOptions.aeyl(NoBuktiOld, ref parm2);
@@ -1068,7 +1068,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
             parm2.mdx();
 
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             parm2.mdu(BatchWriter.BatchOperation.Delete, cashOrderTable);
             parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
             parm2.mdx();
@@ -1079,7 +1079,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 RefreshOrderList();
                 // After a delete, the number is handed back to the tracker unless it is still the
@@ -1088,7 +1088,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
                 this.editMode = DataHelper.EditMode.Waiting;
                 this.ApplyMode(); //set ulang mode tampilan item
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
@@ -1133,9 +1133,9 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region BUTTONS -------------------------------------------------------------------------------------------
     private void buttonDelete_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.DeleteRecord(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void buttonNew_Click(object sender, EventArgs e)
@@ -1288,17 +1288,17 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region FOCUS EVENTS
     private void textNumber_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void dateOrder_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm); //eFColFocus..
+        DataHelper.SetStatus(Messages.uzm); //eFColFocus..
     }
 
     private void lookupAccount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
+        DataHelper.SetStatus(Messages.uzv);
         // The account list is reloaded each time the field is entered, using the same flag rule as
         // ClearForm.
         if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
@@ -1313,7 +1313,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void lookupCreditAccount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
+        DataHelper.SetStatus(Messages.uzv);
         if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupCreditAccount, StringResolver.sen(-1292815893), true, false);
@@ -1326,39 +1326,39 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void textAmount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzw);
+        DataHelper.SetStatus(Messages.uzw);
     }
 
     private void memoNote_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
     #endregion
 
     #region BUTTON FOCUS
     private void buttonNew_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonSave_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonDelete_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonPrint_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonClose_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     #endregion
 }

@@ -107,10 +107,10 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         if (tableData.Rows.Count > 0)
         {
             DataRow ro = tableData.Rows[0];
-            txt_ma.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292883347)]);
-            txt_ten.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659421)]);
-            lkp_phongban.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659864)]);
-            lkp_chucvu.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659843)]);
+            txt_ma.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292883347)]);
+            txt_ten.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659421)]);
+            lkp_phongban.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659864)]);
+            lkp_chucvu.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659843)]);
             // The key used for the later update is reset from the stored code, not from the
             // constructor argument.
             editingCode = txt_ma.Text;
@@ -164,7 +164,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660114), AuditLog.AuditSource.Insert,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, applicationVersion);
 
                 // The list forms are refreshed before the message box, so the grid already shows
@@ -202,7 +202,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660103), AuditLog.AuditSource.Update,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, applicationVersion);
 
                 Action();
@@ -268,11 +268,11 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
     }
     private void RecordEditForm5_Shown(object sender, System.EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaz);
+        DataHelper.SetStatus(Messages.vaz);
     }
     private void RecordEditForm5_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     /// <summary>
     /// The pickers are rebound each time the department picker gains focus, using the same

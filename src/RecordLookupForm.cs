@@ -306,12 +306,12 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         /// </summary>
         private void InitializeGrid()
            {
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670636), StringResolver.sen(-1292771887), StringResolver.sen(-1292771887), 80, false, string.Empty, false, -1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292792830), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670636), StringResolver.sen(-1292771887), StringResolver.sen(-1292771887), 80, false, string.Empty, false, -1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292792830), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, string.Empty, true, 1);
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670959));
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670942));
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670921));
@@ -614,7 +614,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               // also receives the edit box and the grid.
               if (e.KeyCode == Keys.Return)
                  RefreshResults();
-              DataHelper.ajtk(e.KeyCode, keywordEdit, resultGrid);
+              DataHelper.MoveFocus(e.KeyCode, keywordEdit, resultGrid);
            }
         private void OnGridKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
@@ -640,7 +640,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnSearchFieldKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, keywordEdit, resultGrid);
+                 DataHelper.MoveFocus(e.KeyCode, keywordEdit, resultGrid);
            }
         private void OnDefaultEnter(object sender, System.EventArgs e)
            {
@@ -649,7 +649,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnGridNavigateKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, resultGrid, addButton);
+                 DataHelper.MoveFocus(e.KeyCode, resultGrid, addButton);
            }
         private void OnAddEnter(object sender, System.EventArgs e)
            {
@@ -662,12 +662,12 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnAddKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, resultGrid, closeButton);
+                 DataHelper.MoveFocus(e.KeyCode, resultGrid, closeButton);
            }
         private void OnCloseKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, addButton, keywordEdit);
+                 DataHelper.MoveFocus(e.KeyCode, addButton, keywordEdit);
            }
         private void OnGridDoubleClick(object sender, System.EventArgs e)
            {
@@ -718,11 +718,11 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         /// </summary>
         private void OnFormShown(object sender, System.EventArgs e)
            {
-              DataHelper.ajtm(Messages.vbb);
+              DataHelper.SetStatus(Messages.vbb);
            }
         private void OnFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
            {
-              DataHelper.ajtm("");
+              DataHelper.SetStatus("");
            }
         private void OnGridPopupMenuShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
            {
@@ -760,7 +760,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                           access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
                           access.ajgr(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
                           if (access.ajgt() == 0)
-                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                     catch (DataAccessException ex)
                        {

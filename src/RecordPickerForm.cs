@@ -111,15 +111,15 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		}
 
 		// Kasih tampilan biar bagus
-		DataHelper.ajtk(bottomPanel);
-		DataHelper.ajtk(addButton);
-		DataHelper.ajtk(editButton);
-		DataHelper.ajtk(deleteButton);
-		DataHelper.ajtk(paymentButton);
-		DataHelper.ajtk(closeButton);
-		DataHelper.ajtk(previousButton);
-		DataHelper.ajtk(nextButton);
-		DataHelper.ajtk(selectButton);
+		DataHelper.StyleControl(bottomPanel);
+		DataHelper.StyleControl(addButton);
+		DataHelper.StyleControl(editButton);
+		DataHelper.StyleControl(deleteButton);
+		DataHelper.StyleControl(paymentButton);
+		DataHelper.StyleControl(closeButton);
+		DataHelper.StyleControl(previousButton);
+		DataHelper.StyleControl(nextButton);
+		DataHelper.StyleControl(selectButton);
 				
 		RefreshGrid();				
 	}
@@ -218,22 +218,22 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// Items chosen from the grid's context menu are passed to OnGridMenuItemClicked.
 		gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuItemClicked));
 
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, String.Empty, true, 0);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717796), StringResolver.sen(-1292726405), StringResolver.sen(-1292726405), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, String.Empty, true, 0);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717796), StringResolver.sen(-1292726405), StringResolver.sen(-1292726405), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, String.Empty, true, 1);
 
 		// The order of these items only sets the order of the sort list. A label can be sorted
 		// only if GetSortColumn has a matching branch for it.
@@ -643,7 +643,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		DetailForm5 detailForm = new DetailForm5(code);
 		detailForm.yll = approver;
 		
-		if (DataHelper.ajtk(detailForm, base.MdiParent, false, true, code))
+		if (DataHelper.IsAlreadyOpen(detailForm, base.MdiParent, false, true, code))
 		{
 			detailForm = null;
 			return;
@@ -725,7 +725,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 					AuditLog.AuditSource.aow,
 					AccessChecker.AccessLevel2,
 					AppSettings.ajms,
-					DataHelper.ajtl(),
+					DataHelper.GetMachineName(),
 					AppSettings.ajlf,
 					DateTime.Now,
 					AppInfo.acno,
@@ -815,7 +815,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 			RefreshGrid();
 		}
 
-		DataHelper.ajtk(e.KeyCode, searchTextEdit, gridControl);
+		DataHelper.MoveFocus(e.KeyCode, searchTextEdit, gridControl);
 	}
 
 	private void OnGridKeyDown(object sender, KeyEventArgs e)
@@ -864,7 +864,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, searchTextEdit, gridControl);
+			DataHelper.MoveFocus(e.KeyCode, searchTextEdit, gridControl);
 		}
 	}
 	
@@ -882,7 +882,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, gridControl, closeButton);
+			DataHelper.MoveFocus(e.KeyCode, gridControl, closeButton);
 		}
 	}	
 	
@@ -890,7 +890,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, selectButton, searchTextEdit);
+			DataHelper.MoveFocus(e.KeyCode, selectButton, searchTextEdit);
 		}
 	}
 	
@@ -898,7 +898,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, gridControl, selectButton);
+			DataHelper.MoveFocus(e.KeyCode, gridControl, selectButton);
 		}
 	}
 	
@@ -1046,12 +1046,12 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		// The text set when the form is shown is cleared again when it closes, so it does not stay
 		// behind after the window is gone.
-		DataHelper.ajtm(Messages.vbb);
+		DataHelper.SetStatus(Messages.vbb);
 	}
 	
 	private void OnFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
-		DataHelper.ajtm(String.Empty);
+		DataHelper.SetStatus(String.Empty);
 	}
 
 	private void OnGridPopupMenuShowing(Object sender, PopupMenuShowingEventArgs e)

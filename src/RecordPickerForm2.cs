@@ -104,15 +104,15 @@ public sealed class RecordPickerForm2 : XtraForm
             AKbtn_Delete.Visible = !AKblnSelectMode;
         }
         RefreshRecords();
-        DataHelper.ajtk(AKPC_MaintainPanel);
-        DataHelper.ajtk(AKbtn_View);
-        DataHelper.ajtk(AKbtn_Modify);
-        DataHelper.ajtk(AKbtn_Delete);
-        DataHelper.ajtk(AKbtn_GPP);
-        DataHelper.ajtk(AKbtn_Close);
-        DataHelper.ajtk(AKbtn_Next);
-        DataHelper.ajtk(AKbtn_Prev);
-        DataHelper.ajtk(AKRRS_RecordSelect);
+        DataHelper.StyleControl(AKPC_MaintainPanel);
+        DataHelper.StyleControl(AKbtn_View);
+        DataHelper.StyleControl(AKbtn_Modify);
+        DataHelper.StyleControl(AKbtn_Delete);
+        DataHelper.StyleControl(AKbtn_GPP);
+        DataHelper.StyleControl(AKbtn_Close);
+        DataHelper.StyleControl(AKbtn_Next);
+        DataHelper.StyleControl(AKbtn_Prev);
+        DataHelper.StyleControl(AKRRS_RecordSelect);
     }
     public void SetSelectedValue(string strReturnValue)
     {
@@ -153,8 +153,8 @@ public sealed class RecordPickerForm2 : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(MenuItem_Clicked));
 
-        DataHelper.ajtk(AKstt, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
-        DataHelper.ajtk(AKstt, StringResolver.sen(-1292717731), StringResolver.sen(-1292717713), StringResolver.sen(-1292717713), 300, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(AKstt, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(AKstt, StringResolver.sen(-1292717731), StringResolver.sen(-1292717713), StringResolver.sen(-1292717713), 300, false, string.Empty, true, 1);
         AKcmb_InvFilter.Properties.Items.Add(StringResolver.sen(-1292819468));
         AKcmb_InvFilter.Properties.Items.Add(StringResolver.sen(-1292717731));
         AKcmb_InvFilter.EditValue = StringResolver.sen(-1292819468);
@@ -511,7 +511,7 @@ public sealed class RecordPickerForm2 : XtraForm
             if (AKObjAKeyValueFilterPG.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, currentUser);
             }
         }
@@ -586,7 +586,7 @@ public sealed class RecordPickerForm2 : XtraForm
             RefreshRecords();
         }
 
-        DataHelper.ajtk(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
+        DataHelper.MoveFocus(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
     }
 
     /// <summary>
@@ -603,7 +603,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKcmb_InvFilter, AKbtn_View);
+            DataHelper.MoveFocus(e.KeyCode, AKcmb_InvFilter, AKbtn_View);
         }
     }
 
@@ -627,7 +627,7 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
+            DataHelper.MoveFocus(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
         }
     }
 
@@ -645,7 +645,7 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, sstcTranSummary, AKbtn_Close);
+            DataHelper.MoveFocus(e.KeyCode, sstcTranSummary, AKbtn_Close);
         }
     }
 
@@ -653,14 +653,14 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKRRS_RecordSelect, AKtxt_SearchText);
+            DataHelper.MoveFocus(e.KeyCode, AKRRS_RecordSelect, AKtxt_SearchText);
         }
     }
     private void btn_Close_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, sstcTranSummary, AKRRS_RecordSelect);
+            DataHelper.MoveFocus(e.KeyCode, sstcTranSummary, AKRRS_RecordSelect);
         }
     }
 
@@ -773,7 +773,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
     private void cgv_SelectData_Load(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     /// <summary>
@@ -781,7 +781,7 @@ public sealed class RecordPickerForm2 : XtraForm
     /// </summary>
     private void cmbInvFilter_SelectedIndexChanged(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void cgv_Summary_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)

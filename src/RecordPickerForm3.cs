@@ -95,15 +95,15 @@ public sealed class RecordPickerForm3 : XtraForm
         }
 
         ReloadPage();
-        DataHelper.ajtk(panel2);
-        DataHelper.ajtk(bntAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDel);
-        DataHelper.ajtk(btnReload);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnBack);
-        DataHelper.ajtk(btnNext);
-        DataHelper.ajtk(btnSelect);
+        DataHelper.StyleControl(panel2);
+        DataHelper.StyleControl(bntAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDel);
+        DataHelper.StyleControl(btnReload);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnBack);
+        DataHelper.StyleControl(btnNext);
+        DataHelper.StyleControl(btnSelect);
     }
 
     public void SetSelectedValue(string value)
@@ -148,8 +148,8 @@ public sealed class RecordPickerForm3 : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuCommand));
 
-        DataHelper.ajtk(dgvList, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
-        DataHelper.ajtk(dgvList, StringResolver.sen(-1292717711), StringResolver.sen(-1292717809), StringResolver.sen(-1292717809), 300, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(dgvList, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(dgvList, StringResolver.sen(-1292717711), StringResolver.sen(-1292717809), StringResolver.sen(-1292717809), 300, false, string.Empty, true, 1);
 
         cboSearchItem.Properties.Items.Add(StringResolver.sen(-1292819468));
         cboSearchItem.Properties.Items.Add(StringResolver.sen(-1292717711));
@@ -530,7 +530,7 @@ public sealed class RecordPickerForm3 : XtraForm
             if (access.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException ex)
@@ -606,7 +606,7 @@ public sealed class RecordPickerForm3 : XtraForm
             ReloadPage();
         }
 
-        DataHelper.ajtk(e.KeyCode, txtSearch, grdMain);
+        DataHelper.MoveFocus(e.KeyCode, txtSearch, grdMain);
 
     }
 
@@ -626,7 +626,7 @@ public sealed class RecordPickerForm3 : XtraForm
 
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, cboSearchItem, bntAdd);
+            DataHelper.MoveFocus(e.KeyCode, cboSearchItem, bntAdd);
         }
     }
 
@@ -649,7 +649,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, txtSearch, grdMain);
+            DataHelper.MoveFocus(e.KeyCode, txtSearch, grdMain);
         }
     }
 
@@ -667,7 +667,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, grdMain, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, grdMain, btnClose);
         }
     }
 
@@ -675,7 +675,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, btnSelect, txtSearch);
+            DataHelper.MoveFocus(e.KeyCode, btnSelect, txtSearch);
         }
     }
 
@@ -683,7 +683,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, grdMain, btnSelect);
+            DataHelper.MoveFocus(e.KeyCode, grdMain, btnSelect);
         }
     }
 
@@ -771,13 +771,13 @@ public sealed class RecordPickerForm3 : XtraForm
     /// </summary>
     private void RecordPickerForm3_Shown(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     //Form Closing
     private void RecordPickerForm3_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     /// <summary>

@@ -358,9 +358,9 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
 
         if (dtGroup.Rows.Count > 0) {
             System.Data.DataRow row = dtGroup.Rows[0];
-            this.txt_GroupCode.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292660283)]);
-            this.txt_GroupName.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292660268)]);
-            this.GET_Category.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292657092)]);
+            this.txt_GroupCode.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292660283)]);
+            this.txt_GroupName.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292660268)]);
+            this.GET_Category.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292657092)]);
             // The key is taken from the loaded row so the update filter matches the stored code.
             strGroupID = this.txt_GroupCode.Text;
         }
@@ -409,7 +409,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         if (x == 0) {
             // ทำการบันทึก Log
             AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+                AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
@@ -461,7 +461,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         if (x == 0) {
             // ทำการบันทึก Log
             AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+                AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
@@ -522,11 +522,11 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
     /// The value set when the form is shown is cleared on close.
     /// </summary>
     private void frmUT_EC_Group_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
-        DataHelper.ajtm(String.Empty);
+        DataHelper.SetStatus(String.Empty);
     }
 
     private void frmUT_EC_Group_Shown(object sender, System.EventArgs e) {
-        DataHelper.ajtm(Messages.vaz);
+        DataHelper.SetStatus(Messages.vaz);
     }
 
     protected override void Dispose(bool disposing) {

@@ -164,7 +164,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private void OnFormLoad(object sender, EventArgs e)
     {
         ResetForm();
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.ajtl(), AccessChecker.AccessLevel2);
+        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         loadMode = DataHelper.EditMode.Idle;
 
         gridHelper = new GridHelper(this);
@@ -174,23 +174,23 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         LoadDocument(GetDocumentCode());
 
-        DataHelper.ajtk(buttonPanel);
-        DataHelper.ajtk(deleteButton);
-        DataHelper.ajtk(saveButton);
-        DataHelper.ajtk(deleteButton);
-        DataHelper.ajtk(printButton);
-        DataHelper.ajtk(closeButton);
-        DataHelper.ajtk(reportButton);
+        DataHelper.StyleControl(buttonPanel);
+        DataHelper.StyleControl(deleteButton);
+        DataHelper.StyleControl(saveButton);
+        DataHelper.StyleControl(deleteButton);
+        DataHelper.StyleControl(printButton);
+        DataHelper.StyleControl(closeButton);
+        DataHelper.StyleControl(reportButton);
 
-        DataHelper.ajtl(gridView);
-        DataHelper.ajtq(rowNumberColumn);
-        DataHelper.ajtq(itemCodeColumn);
-        DataHelper.ajtq(descriptionColumn);
-        DataHelper.ajtq(quantityColumn);
-        DataHelper.ajtq(unitColumn);
-        DataHelper.ajtq(locationColumn);
-        DataHelper.ajtq(priceColumn);
-        DataHelper.ajtq(amountColumn);
+        DataHelper.ApplyGridStyle(gridView);
+        DataHelper.ApplyColumnStyle(rowNumberColumn);
+        DataHelper.ApplyColumnStyle(itemCodeColumn);
+        DataHelper.ApplyColumnStyle(descriptionColumn);
+        DataHelper.ApplyColumnStyle(quantityColumn);
+        DataHelper.ApplyColumnStyle(unitColumn);
+        DataHelper.ApplyColumnStyle(locationColumn);
+        DataHelper.ApplyColumnStyle(priceColumn);
+        DataHelper.ApplyColumnStyle(amountColumn);
     }
 
     private void OnGridMouseUp(object sender, MouseEventArgs e)
@@ -301,7 +301,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 printButton.Enabled = false;
                 detailButton.Enabled = false;
                 deleteButton.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -320,7 +320,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         userText.EditValue = AccessChecker.AccessLevel2;
         totalText.EditValue = 0M;
         itemPicture.Image = null;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         comboBinder.ebc(locationEditor);
         CreateGridTable();
         CreateOrderTable();
@@ -328,14 +328,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         picturePanel.Visible = AppSettings.ajpz;
         quantityTotalText.EditValue = 0.00M;
-        DataHelper.ajtl(quantityTotalText, true);
+        DataHelper.FormatQuantityEdit(quantityTotalText, true);
 
-        DataHelper.ajtk(totalText, true);
-        DataHelper.ajtm(priceEditor);
-        DataHelper.ajtl(quantityEditor);
-        DataHelper.ajtp(quantityColumn);
-        DataHelper.ajtn(priceColumn);
-        DataHelper.ajtn(amountColumn);
+        DataHelper.FormatAmountEdit(totalText, true);
+        DataHelper.FormatAmountItem(priceEditor);
+        DataHelper.FormatQuantityItem(quantityEditor);
+        DataHelper.FormatQuantityColumn(quantityColumn);
+        DataHelper.FormatAmountColumn(priceColumn);
+        DataHelper.FormatAmountColumn(amountColumn);
         grid.DataSource = gridTable;
         itemCodeColumn.OptionsColumn.AllowEdit = true;
         periodLabel.Text = StringResolver.sen(-1292783969) + GetPeriodStart().ToString(StringResolver.sen(-1292783937));
@@ -381,8 +381,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in table.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            totalQuantity += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            totalQuantity += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
         }
 
         // The amount total is rounded to the configured decimals. The quantity total is not
@@ -454,14 +454,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // only once, at batch.mdu(out error).
             foreach (DataRow removed in removedTable.Rows)
             {
-                string rowCode = DataHelper.aqkc(removed[StringResolver.sen(-1292813052)]);
-                string itemCode = DataHelper.aqkc(removed[StringResolver.sen(-1292764032)]);
-                decimal quantity = DataHelper.aqke(removed[StringResolver.sen(-1292803198)]);
-                string reference = DataHelper.aqkc(removed[StringResolver.sen(-1292819850)]);
+                string rowCode = DataHelper.ToText(removed[StringResolver.sen(-1292813052)]);
+                string itemCode = DataHelper.ToText(removed[StringResolver.sen(-1292764032)]);
+                decimal quantity = DataHelper.ToDecimal(removed[StringResolver.sen(-1292803198)]);
+                string reference = DataHelper.ToText(removed[StringResolver.sen(-1292819850)]);
 
-                string location = DataHelper.aqkc(removed[StringResolver.sen(-1292883443)]);
-                string unit = DataHelper.aqkc(removed[StringResolver.sen(-1292763996)]);
-                decimal rate = DataHelper.aqke(removed[StringResolver.sen(-1292534219)]);
+                string location = DataHelper.ToText(removed[StringResolver.sen(-1292883443)]);
+                string unit = DataHelper.ToText(removed[StringResolver.sen(-1292763996)]);
+                decimal rate = DataHelper.ToDecimal(removed[StringResolver.sen(-1292534219)]);
 
                 priceCalculator.sfa(documentCode, itemCode, rowCode, documentType, ref batch);
 
@@ -482,12 +482,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 }
                 else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                 {
-                    decimal cost = DataHelper.aqke(removed[StringResolver.sen(-1292764389)]);
+                    decimal cost = DataHelper.ToDecimal(removed[StringResolver.sen(-1292764389)]);
                     decimal extra;
                     extra = 0.00M;
-                    string sourceUnit = DataHelper.aqkc(removed[StringResolver.sen(-1292764272)]);
-                    string sourceItem = DataHelper.aqkc(removed[StringResolver.sen(-1292764193)]);
-                    decimal sourceQuantity = DataHelper.aqke(removed[StringResolver.sen(-1292813691)]);
+                    string sourceUnit = DataHelper.ToText(removed[StringResolver.sen(-1292764272)]);
+                    string sourceItem = DataHelper.ToText(removed[StringResolver.sen(-1292764193)]);
+                    decimal sourceQuantity = DataHelper.ToDecimal(removed[StringResolver.sen(-1292813691)]);
 
 
                     priceCalculator.sew(rowCode, documentCode, location, sourceItem, sourceQuantity, sourceUnit, cost, extra, ref batch);
@@ -498,12 +498,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             foreach (DataRow row in rows.Rows)
             {
-                string rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                string rowType = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+                string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                string rowType = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
 
                 // The price is rounded to the configured price decimals before it is passed to the
                 // cost postings. The stored price column receives the unrounded value.
-                decimal price = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), AppSettings.ajll);
+                decimal price = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), AppSettings.ajll);
 
                 // The row type decides the posting. One type marks lines already in the database
                 // that were edited, the next marks lines added on this screen, and the third marks
@@ -511,28 +511,28 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // untouched lines, are skipped.
                 if (rowType.Equals(StringResolver.sen(-1292793913)))
                 {
-                    string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string originalUnit = DataHelper.aqkc(row[StringResolver.sen(-1292091169)]);
-                    string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    string originalLocation = DataHelper.aqkc(row[StringResolver.sen(-1292090561)]);
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal originalQuantity = DataHelper.aqke(row[StringResolver.sen(-1292091185)]);
-                    decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string reference = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    decimal originalFactor = DataHelper.aqke(row[StringResolver.sen(-1292091293)]);
-                    decimal rate = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string originalUnit = DataHelper.ToText(row[StringResolver.sen(-1292091169)]);
+                    string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    string originalLocation = DataHelper.ToText(row[StringResolver.sen(-1292090561)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal originalQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292091185)]);
+                    decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string reference = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    decimal originalFactor = DataHelper.ToDecimal(row[StringResolver.sen(-1292091293)]);
+                    decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
                     batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
                     batch.mdv(StringResolver.sen(-1292813033), documentCode);
                     batch.mdv(StringResolver.sen(-1292819850), documentType);
                     batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                    batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                     batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
                     batch.mdv(StringResolver.sen(-1292534219), rate);
                     batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
@@ -546,16 +546,16 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         // single call.
                         priceCalculator.sew(itemCode, originalLocation, originalUnit, -1 * originalQuantity, originalFactor, location, unit, quantity, rate, reference, false, ref batch);
 
-                        string billCode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                        priceCalculator.sex(billCode, documentCode, periodStart, documentType, location, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
+                        string billCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                        priceCalculator.sex(billCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
                     }
                     else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
                     {
                         // newPrice and oldPrice are both read from the same current price cell, so
                         // this call receives identical old and new prices.
-                        decimal newPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                        decimal newPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                         decimal newExtra = 0;
-                        decimal oldPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                        decimal oldPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                         decimal oldExtra = 0;
 
                         priceCalculator.sew(rowCode, documentCode, itemCode, originalLocation, originalQuantity, originalUnit, newPrice, newExtra, location, quantity, unit, oldPrice, oldExtra, ref batch);
@@ -567,25 +567,25 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 else if (rowType.Equals(StringResolver.sen(-1292793909)))
                 {
 
-                    string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string reference = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal rate = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string reference = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
                     batch.mdu(BatchWriter.BatchOperation.Insert, mainTable);
                     batch.mdv(StringResolver.sen(-1292745097), rowCode);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
                     batch.mdv(StringResolver.sen(-1292813033), documentCode);
                     batch.mdv(StringResolver.sen(-1292819850), documentType);
                     batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292764193), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
+                    batch.mdv(StringResolver.sen(-1292764193), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
                     batch.mdv(StringResolver.sen(-1292534219), rate);
                     batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
                     batch.mdx();
@@ -605,9 +605,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                             periodStart,
                             documentType,
                             location,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]),
                             price,
                             firstExtra,
                             secondExtra,
@@ -621,9 +621,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                             periodStart,
                             documentType,
                             location,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]),
                             price,
                             firstExtra,
                             secondExtra,
@@ -633,13 +633,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 }
                 else if (rowType.Equals(StringResolver.sen(-1292127580)))
                 {
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
 
                     // The stored factor is written only when the row loaded with no positive
                     // factor, which happens when the database value was zero or missing and
                     // LoadSessionRows had to derive it.
-                    if (DataHelper.aqke(row[StringResolver.sen(-1292091151)]) <= 0.00M)
+                    if (DataHelper.ToDecimal(row[StringResolver.sen(-1292091151)]) <= 0.00M)
                     {
                         batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
                         batch.mdv(StringResolver.sen(-1292534219), factor);
@@ -654,7 +654,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         secondExtra = 0.00M;
 
                         string lineCode = rowCode;
-                        priceCalculator.sew(lineCode, documentCode, periodStart, documentType, location, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
+                        priceCalculator.sew(lineCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
                     }
                 }
             }
@@ -674,13 +674,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // without UI updates.
             if (!isBatchPost)
             {
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
             }
             if (saveResult == 0)
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 result = 0;
@@ -723,9 +723,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     if (!isBatchPost)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
             }
             else
@@ -749,10 +749,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // quantity, unit and factor become the new originals. The next edit is then reversed
             // against these values.
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-            row[StringResolver.sen(-1292090561)] = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-            row[StringResolver.sen(-1292091185)] = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-            row[StringResolver.sen(-1292091169)] = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-            row[StringResolver.sen(-1292091293)] = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+            row[StringResolver.sen(-1292090561)] = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+            row[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+            row[StringResolver.sen(-1292091169)] = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+            row[StringResolver.sen(-1292091293)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
         }
     }
 
@@ -840,16 +840,16 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in gridTable.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 // aqkf yields an int, so any fraction in the quantity is dropped before the
                 // comparison with the linked order rows.
-                int quantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
+                int quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
 
-                linkedCount = CountOrderRows(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
+                linkedCount = CountOrderRows(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
 
-                factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
 
                 // The expected count is the line quantity times the unit factor, converted to
                 // whole numbers. For example, 3 cartons at factor 12 expect 36 linked order rows.
@@ -857,7 +857,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // integer (banker's rounding), so a factor of 2.5 counts as 2.
                 if (quantity * Convert.ToInt32(factor) != linkedCount)
                 {
-                    line = StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]);
+                    line = StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]);
                     // The dialog text takes at most 51 mismatch lines, for counts 0 through 50, so
                     // the message box stays readable. Every mismatch still goes to mismatchLines
                     // and from there to the log file.
@@ -915,7 +915,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             // Counts the order rows that point at this line code. The lookup is linear in the size
             // of orderTable and runs once per relevant grid row.
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(rowCode))
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(rowCode))
             {
                 count++;
             }
@@ -942,12 +942,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in table.Rows)
         {
-            string code = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            string code = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
             if (rowCode.Equals(code))
             {
-                location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                rowState = DataHelper.aqkc(row[StringResolver.sen(-1292784134)]);
+                location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                rowState = DataHelper.ToText(row[StringResolver.sen(-1292784134)]);
                 return;
             }
         }
@@ -979,12 +979,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (System.Data.DataRow row in existing.Rows)
         {
-            linkNo = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            linkNo = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
             // Links stored in the database that are no longer in orderTable are released through
             // sfb, so orders dropped on screen are unlinked when the document is saved.
-            if (DataHelper.ajtl(orderTable, StringResolver.sen(-1292149093), linkNo) == -1)
+            if (DataHelper.FindRowIndex(orderTable, StringResolver.sen(-1292149093), linkNo) == -1)
             {
-                priceCalculator.sfb(linkNo, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
+                priceCalculator.sfb(linkNo, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
             }
         }
 
@@ -998,12 +998,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in orderTable.Rows)
         {
-            rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            rowType = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
-            linkNo = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            rowCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            rowType = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
+            linkNo = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
 
-            cost = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+            cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
 
             string location;
             location = string.Empty;
@@ -1110,31 +1110,31 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (index = 0; index <= table.Rows.Count - 1; index++)
             {
                 newRow = gridTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292745097)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292745097)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
+                newRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
                 // Row numbers are assigned in load order starting at 1, not read from the
                 // database.
                 newRow[StringResolver.sen(-1292803230)] = (index + 1);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292209554)]);
-                newRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
-                newRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292090561)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091185)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091151)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292534219)]);
-                newRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292091169)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                newRow[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]);
-                factor = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292209554)]);
+                newRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
+                newRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292090561)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091151)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292534219)]);
+                newRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292091169)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]);
+                factor = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
                 // A missing or non-positive stored factor is taken from the item's unit. If that
                 // also gives nothing positive, it falls back to 1, so later quantity times factor
                 // products never become zero through the factor.
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.sew(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;
@@ -1146,8 +1146,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     newRow[StringResolver.sen(-1292202894)] = factor;
                 }
 
-                decimal firstValue = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292788769)]);
-                decimal secondValue = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292584932)]);
+                decimal firstValue = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292788769)]);
+                decimal secondValue = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292584932)]);
                 // The status column is set from whether the two source values are equal.
                 // OnGridShowingEditor uses this status to block location editing on rows where the
                 // values differ.
@@ -1187,11 +1187,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = orderTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
                 orderTable.Rows.Add(newRow);
             }
         }
@@ -1222,7 +1222,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (confirm)
         {
             ApprovalDialog approval = new ApprovalDialog();
@@ -1240,11 +1240,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // nothing.
         if (loadMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             editMode = DataHelper.EditMode.Idle;
             loadMode = DataHelper.EditMode.New;
             ApplyEditMode();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             ResetForm();
         }
         else if (loadMode == DataHelper.EditMode.Edit || loadMode == DataHelper.EditMode.View)
@@ -1253,28 +1253,28 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             BatchWriter batch = new BatchWriter();
             string error = string.Empty;
 
-            DataHelper.aqjo(15);
+            DataHelper.SetProgress(15);
 
             if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
             {
                 priceCalculator.sew(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
             }
             priceCalculator.sex(documentCode, documentType, ref batch);
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
 
             // Stock reversal for each line must be queued before the line rows are deleted,
             // because ReverseDocumentRows reads those rows from the database while it builds the
             // batch.
             ReverseDocumentRows(documentCode, ref batch);
 
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
             batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
             batch.mdx();
 
 
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
             batch.mdu(BatchWriter.BatchOperation.Delete, secondaryTable);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
@@ -1288,13 +1288,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 editMode = DataHelper.EditMode.Idle;
                 loadMode = DataHelper.EditMode.New;
                 ApplyEditMode();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 ResetForm();
             }
             else
@@ -1321,23 +1321,23 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
             {
-                priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292883443)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764272)]),
-                    -1 * DataHelper.aqke(row[StringResolver.sen(-1292813691)]),
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292033226)]),
+                priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292883443)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
+                    -1 * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292033226)]),
                     false,
                     ref batch);
             }
             else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
             {
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
-                string rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292745097)]);
-                string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                string sourceUnit = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string sourceItem = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal sourceQuantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
+                string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292745097)]);
+                string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                string sourceUnit = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string sourceItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal sourceQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 decimal extra = 0;
                 priceCalculator.sew(rowCode, documentCode,
                     location,
@@ -1356,17 +1356,17 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnSaveClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string message = string.Empty;
         SaveEntries(true, out message);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnDeleteClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnCloseClick(object sender, EventArgs e)
@@ -1411,7 +1411,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             itemCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764032)).ToString();
             rowCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292813052)).ToString();
-            originalQuantity = DataHelper.aqke(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
+            originalQuantity = DataHelper.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
             originalUnit = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091169)).ToString();
             price = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764141)));
             originalFactor = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091293)));
@@ -1471,7 +1471,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // The removed line's order links are handed to vbf together with orderTable before the
         // grid data is refreshed.
         Messages.vbf(orderTable, rowCode);
-        DataHelper.aqju((DataTable)grid.DataSource);
+        DataHelper.RenumberRows((DataTable)grid.DataSource);
     }
     private void OnDetailClick(object sender, EventArgs e)
     {
@@ -1629,7 +1629,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             itemBuffer.jmp();
 
             int rowNumber = 0;
-            rowNumber = DataHelper.aqjt(gridTable);
+            rowNumber = DataHelper.MaxLineNumber(gridTable);
             decimal rowQuantity = 1;
             int existingNumber = -1;
             try
@@ -1657,7 +1657,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 maxRowIndex += 1;
                 rowNumber += 1;
-                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.ajlf + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ajtk(20) + StringResolver.sen(-1292815795) + rowNumber;
+                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.ajlf + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ToDbValue(20) + StringResolver.sen(-1292815795) + rowNumber;
                 // A blank type marks a row as added on this screen. A row that already has a type
                 // keeps it.
                 if (rowType.Equals(string.Empty))
@@ -2005,7 +2005,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
 
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void OnPrintClick(object sender, EventArgs e)
@@ -2091,7 +2091,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // The form stops previewing keys while the grid is focused so grid editing keys are not
         // taken by the form. OnGridKeyDown still forwards keys other than Delete.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void OnGridLeave(object sender, EventArgs e)
@@ -2107,57 +2107,57 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnInputEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void OnRemoveButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnDetailButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnListEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnGridButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnPanelEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnSaveButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnDeleteButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnPrintButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnCloseButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnInputEnter2(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void EditCustomValue1(object sender, EventArgs e)
@@ -2373,31 +2373,31 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = gridTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292745097)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292745097)]);
                 // Session rows get their own type, so the save handles them through the branch
                 // that writes only the factor and the batch cost.
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
-                newRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
+                newRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
                 newRow[StringResolver.sen(-1292803230)] = (index + 1);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292209554)]);
-                newRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
-                newRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292090561)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091185)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292209554)]);
+                newRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
+                newRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292090561)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
 
-                newRow[StringResolver.sen(-1292091151)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292534219)]);
+                newRow[StringResolver.sen(-1292091151)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292534219)]);
 
-                newRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292091169)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                newRow[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]);
-                decimal factor = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
+                newRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292091169)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]);
+                decimal factor = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
 
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.sew(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;
@@ -2429,13 +2429,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = orderTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 // Session order links get the type that, on save, deletes the stored link first
                 // and then posts it again.
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292139050);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
                 orderTable.Rows.Add(newRow);
             }
         }

@@ -229,7 +229,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.printButton.Enabled = false;
                 this.detailButton.Enabled = false;
                 this.newButton.Image = Resources.refresh_16;
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 return;
             default:
                 return;
@@ -246,7 +246,7 @@ public sealed class VoucherEntryForm : XtraForm
         // against the old rows.
         this.gridControl.DataSource = null;
         this.userEdit.EditValue = AccessChecker.AccessLevel2;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         // The last argument passed for the account lookup is the only difference between these two
         // branches, and it depends on the access mode.
         if (AppSettings.ajsz == AppSettings.AccessMode.Single || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
@@ -267,14 +267,14 @@ public sealed class VoucherEntryForm : XtraForm
         // Setting the date raises DateEdit_EditValueChanged, which refreshes the period labels. It
         // reloads posted data only when the posted check is on, and that check was cleared above.
         this.dateEdit.DateTime = System.DateTime.Today;
-        DataHelper.ajtl(this.quantityEditor);
-        DataHelper.ajtp(this.colOpeningStock);
-        DataHelper.ajtp(this.colStockIn);
-        DataHelper.ajtp(this.colStockOut);
-        DataHelper.ajtp(this.colSystemQty);
-        DataHelper.ajtp(this.colPhysicalQty);
-        DataHelper.ajtp(this.colSystemQty);
-        DataHelper.ajtp(this.colDifference);
+        DataHelper.FormatQuantityItem(this.quantityEditor);
+        DataHelper.FormatQuantityColumn(this.colOpeningStock);
+        DataHelper.FormatQuantityColumn(this.colStockIn);
+        DataHelper.FormatQuantityColumn(this.colStockOut);
+        DataHelper.FormatQuantityColumn(this.colSystemQty);
+        DataHelper.FormatQuantityColumn(this.colPhysicalQty);
+        DataHelper.FormatQuantityColumn(this.colSystemQty);
+        DataHelper.FormatQuantityColumn(this.colDifference);
         this.gridControl.DataSource = this.opnameTable;
         this.colItemCode.OptionsColumn.AllowEdit = true;
     }
@@ -413,10 +413,10 @@ public sealed class VoucherEntryForm : XtraForm
             // If more than one row comes back, the values from the last row win.
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                openingStock = DataHelper.aqke(dataRow[StringResolver.sen(-1292485451)]);
-                stockIn = DataHelper.aqke(dataRow[StringResolver.sen(-1292788769)]);
-                stockOut = DataHelper.aqke(dataRow[StringResolver.sen(-1292788765)]);
-                systemStock = DataHelper.aqke(dataRow[StringResolver.sen(-1292507638)]);
+                openingStock = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292485451)]);
+                stockIn = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292788769)]);
+                stockOut = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292788765)]);
+                systemStock = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507638)]);
             }
             dataTable = null;
         }
@@ -457,15 +457,15 @@ public sealed class VoucherEntryForm : XtraForm
         BatchWriter batch = new BatchWriter();
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            rowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-            itemCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]);
-            string status = DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]);
-            difference = DataHelper.aqke(dataRow[StringResolver.sen(-1292507606)]);
-            itemType = DataHelper.aqkc(dataRow[StringResolver.sen(-1292658103)]);
-            physicalQty = DataHelper.aqke(dataRow[StringResolver.sen(-1292507621)]);
-            systemQty = DataHelper.aqke(dataRow[StringResolver.sen(-1292507638)]);
-            unit = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]);
-            stockFlag = DataHelper.aqkc(dataRow[StringResolver.sen(-1292806155)]);
+            rowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+            itemCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]);
+            string status = DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]);
+            difference = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507606)]);
+            itemType = DataHelper.ToText(dataRow[StringResolver.sen(-1292658103)]);
+            physicalQty = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507621)]);
+            systemQty = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507638)]);
+            unit = DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]);
+            stockFlag = DataHelper.ToText(dataRow[StringResolver.sen(-1292806155)]);
             DateTime date = this.dateEdit.DateTime;
             // A row is written only when its status has the value that marks an unsaved row, its
             // stock flag has the one accepted value, and the counted quantity differs from the
@@ -479,15 +479,15 @@ public sealed class VoucherEntryForm : XtraForm
                 batch.mdv(StringResolver.sen(-1292507528), documentNumber);
                 batch.mdv(StringResolver.sen(-1292807496), date);
                 batch.mdv(StringResolver.sen(-1292764032), itemCode);
-                batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(dataRow[StringResolver.sen(-1292883443)]));
-                batch.mdv(StringResolver.sen(-1292764272), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]));
+                batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(dataRow[StringResolver.sen(-1292883443)]));
+                batch.mdv(StringResolver.sen(-1292764272), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]));
                 batch.mdv(StringResolver.sen(-1292507638), systemQty);
                 batch.mdv(StringResolver.sen(-1292507621), physicalQty);
                 batch.mdv(StringResolver.sen(-1292507606), difference);
-                batch.mdv(StringResolver.sen(-1292764389), DataHelper.aqke(dataRow[StringResolver.sen(-1292764389)]));
-                batch.mdv(StringResolver.sen(-1292878778), DataHelper.aqke(dataRow[StringResolver.sen(-1292878778)]));
+                batch.mdv(StringResolver.sen(-1292764389), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]));
+                batch.mdv(StringResolver.sen(-1292878778), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292878778)]));
                 batch.mdv(StringResolver.sen(-1292812401), this.accountLookUp.EditValue);
-                batch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+                batch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
                 batch.mdv(StringResolver.sen(-1292803177), this.userEdit.EditValue);
                 batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
                 batch.mdx();
@@ -496,8 +496,8 @@ public sealed class VoucherEntryForm : XtraForm
                 if (difference > 0m)
                 {
                     this.SaveDetails(rowId, StringResolver.sen(-1292787851), ref batch);
-                    decimal unitCost = DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]);
-                    this.priceCalculator.sew(DataHelper.aqkc(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.aqkc(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
+                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]);
+                    this.priceCalculator.sew(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
                     this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
                 }
                 else
@@ -511,7 +511,7 @@ public sealed class VoucherEntryForm : XtraForm
                         this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
                         if (itemType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            this.priceCalculator.sew(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.aqkc(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
+                            this.priceCalculator.sew(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
                         }
                     }
                 }
@@ -519,7 +519,7 @@ public sealed class VoucherEntryForm : XtraForm
             // Progress counts every row, written or not. With 40 rows, each row moves the bar one
             // fortieth of the way.
             processedCount++;
-            DataHelper.ajtk((decimal)dataTable.Rows.Count, processedCount, 1, 100);
+            DataHelper.UpdateProgress((decimal)dataTable.Rows.Count, processedCount, 1, 100);
         }
         // When no row qualifies, the batch is discarded and nothing reaches the database.
         if (savedCount == 0)
@@ -549,7 +549,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
             this.editMode = DataHelper.EditMode.Saved;
             this.ApplyEditMode();
             MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -632,11 +632,11 @@ public sealed class VoucherEntryForm : XtraForm
         }
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            amount = DataHelper.aqke(dataRow[StringResolver.sen(-1292507873)]);
+            amount = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507873)]);
             // Amounts are rounded away from zero to the configured number of decimals. With 2
             // decimals, 10.005 becomes 10.01.
             amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            accountCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292507858)]);
+            accountCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292507858)]);
             if (amount > 0m)
             {
                 this.journalLine++;
@@ -681,20 +681,20 @@ public sealed class VoucherEntryForm : XtraForm
         {
             quantity = 0;
             // Only the serial-tracked item type is checked; other rows are ignored.
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
-                quantity = DataHelper.aqkf(dataRow[StringResolver.sen(-1292507606)]);
-                itemCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]);
-                unit = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]);
+                quantity = DataHelper.ToInt(dataRow[StringResolver.sen(-1292507606)]);
+                itemCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]);
+                unit = DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]);
                 if (quantity > 0)
                 {
-                    detailCount = this.CountInDetails(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]));
+                    detailCount = this.CountInDetails(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]));
                 }
                 else
                 {
                     if (quantity < 0)
                     {
-                        detailCount = this.CountOutDetails(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]));
+                        detailCount = this.CountOutDetails(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]));
                     }
                     else
                     {
@@ -711,7 +711,7 @@ public sealed class VoucherEntryForm : XtraForm
                 quantity *= Convert.ToInt32(factor);
                 if (quantity != detailCount)
                 {
-                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(dataRow[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(dataRow[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     mismatchCount++;
                 }
             }
@@ -729,7 +729,7 @@ public sealed class VoucherEntryForm : XtraForm
         int count = 0;
         foreach (DataRow dataRow in this.inDetailTable.Rows)
         {
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
             {
                 count++;
             }
@@ -741,7 +741,7 @@ public sealed class VoucherEntryForm : XtraForm
         int count = 0;
         foreach (DataRow dataRow in this.outDetailTable.Rows)
         {
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
             {
                 count++;
             }
@@ -757,13 +757,13 @@ public sealed class VoucherEntryForm : XtraForm
         {
             foreach (DataRow dataRow in this.inDetailTable.Rows)
             {
-                if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
-                    detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-                    serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
+                    detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+                    serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
                     if (rowId.Equals(detailRowId))
                     {
-                        this.priceCalculator.sew(serialNumber, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.sew(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
                     }
                 }
             }
@@ -773,16 +773,16 @@ public sealed class VoucherEntryForm : XtraForm
         {
             foreach (DataRow dataRow in this.outDetailTable.Rows)
             {
-                if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
-                    detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-                    serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
+                    detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+                    serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
                     if (rowId.Equals(detailRowId))
                     {
                         // A serial going out gets two entries: the outgoing movement and a link
                         // back to the source row it was taken from.
-                        this.priceCalculator.sew(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]), ref batch);
-                        this.priceCalculator.sew(serialNumber, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
+                        this.priceCalculator.sew(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.sew(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
                     }
                 }
             }
@@ -850,23 +850,23 @@ public sealed class VoucherEntryForm : XtraForm
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
                 DataRow dataRow = this.opnameTable.NewRow();
-                string rowId = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
-                string itemType = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292658103)]);
-                difference = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507606)]);
+                string rowId = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                string itemType = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292658103)]);
+                difference = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507606)]);
                 dataRow[StringResolver.sen(-1292813052)] = rowId;
                 dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 dataRow[StringResolver.sen(-1292658103)] = itemType;
-                dataRow[StringResolver.sen(-1292806155)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292806155)]);
-                dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                dataRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292782629)]);
-                dataRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292883443)]);
-                dataRow[StringResolver.sen(-1292764272)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764272)]);
-                dataRow[StringResolver.sen(-1292507638)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507638)]);
-                dataRow[StringResolver.sen(-1292507621)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507621)]);
+                dataRow[StringResolver.sen(-1292806155)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292806155)]);
+                dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                dataRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292782629)]);
+                dataRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292883443)]);
+                dataRow[StringResolver.sen(-1292764272)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764272)]);
+                dataRow[StringResolver.sen(-1292507638)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507638)]);
+                dataRow[StringResolver.sen(-1292507621)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507621)]);
                 dataRow[StringResolver.sen(-1292507606)] = difference;
-                dataRow[StringResolver.sen(-1292764389)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292764389)]);
-                dataRow[StringResolver.sen(-1292878778)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292878778)]);
-                dataRow[StringResolver.sen(-1292813003)] = DataHelper.ajtk(dataTable.Rows[i][StringResolver.sen(-1292813003)]);
+                dataRow[StringResolver.sen(-1292764389)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292764389)]);
+                dataRow[StringResolver.sen(-1292878778)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292878778)]);
+                dataRow[StringResolver.sen(-1292813003)] = DataHelper.ToDbValue(dataTable.Rows[i][StringResolver.sen(-1292813003)]);
                 // A copy of the difference is kept so that a later delete reverses exactly the
                 // posted quantity, even if the shown difference changes.
                 dataRow[StringResolver.sen(-1291986269)] = difference;
@@ -909,11 +909,11 @@ public sealed class VoucherEntryForm : XtraForm
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
                 DataRow dataRow = this.stockDetailTable.NewRow();
-                dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                 dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                 this.stockDetailTable.Rows.Add(dataRow);
             }
         }
@@ -938,11 +938,11 @@ public sealed class VoucherEntryForm : XtraForm
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
                     DataRow dataRow = this.inDetailTable.NewRow();
-                    dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                    dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                     dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                    dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                    dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                    dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                    dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                    dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                    dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                     this.inDetailTable.Rows.Add(dataRow);
                 }
                 return;
@@ -966,12 +966,12 @@ public sealed class VoucherEntryForm : XtraForm
                     for (int i = 0; i < dataTable.Rows.Count; i++)
                     {
                         DataRow dataRow = this.outDetailTable.NewRow();
-                        dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                        dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                         dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                        dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                        dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                        dataRow[StringResolver.sen(-1292193815)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292193815)]);
-                        dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                        dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                        dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                        dataRow[StringResolver.sen(-1292193815)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292193815)]);
+                        dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                         this.outDetailTable.Rows.Add(dataRow);
                     }
                 }
@@ -981,7 +981,7 @@ public sealed class VoucherEntryForm : XtraForm
     private void NewDocument(bool confirm)
     {
         string documentNumber = this.GetDocumentNumber();
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (confirm && MessageBox.Show(string.Format(StringResolver.sen(-1292095410), documentNumber), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
@@ -1010,15 +1010,15 @@ public sealed class VoucherEntryForm : XtraForm
     {
         // The two helper calls around the save enclose the work; the same pairing is used around
         // NewDocument.
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.SaveOpname();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
     private void NewButton_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.NewDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
     private void CloseButton_Click(object sender, EventArgs e)
     {
@@ -1036,11 +1036,11 @@ public sealed class VoucherEntryForm : XtraForm
         }
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
-            string detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-            string sourceRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292234194)]);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), ref batch);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
+            string detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+            string sourceRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]);
+            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
     private void DeleteButton_Click(object sender, EventArgs e)
@@ -1156,7 +1156,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 return;
             }
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292094981), new object[0]), errorText);
@@ -1397,7 +1397,7 @@ public sealed class VoucherEntryForm : XtraForm
             parts[3] = StringResolver.sen(-1292822648);
             parts[4] = DateTime.Now.Ticks.ToString();
             parts[5] = StringResolver.sen(-1292822648);
-            parts[6] = DataHelper.ajtl();
+            parts[6] = DataHelper.GetMachineName();
             // The row id is the warehouse, the item code, the current ticks and one more value,
             // joined with separators. The ticks make two rows of the same item distinct.
             string newRowId = string.Concat(parts);
@@ -1601,7 +1601,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.itemLookup.jmt(this.priceCalculator.sfb(itemCode));
                 // A duplicate item is refused and its value is cleared; only the error message
                 // changes nothing else.
-                if (DataHelper.aqjx(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
+                if (DataHelper.ContainsValue(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
                 {
                     MessageBox.Show(string.Format(StringResolver.sen(-1292095069), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     SendKeys.Send(StringResolver.sen(-1292794871));
@@ -1657,7 +1657,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.NewDocument(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
     private void PrintButton_Click(object sender, EventArgs e)
     {
@@ -1731,7 +1731,7 @@ public sealed class VoucherEntryForm : XtraForm
         // Form key preview is switched off while the grid has focus, so the form shortcuts do not
         // take keys meant for grid editing. Leave switches it back on.
         base.KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
     private void GridControl_Leave(object sender, EventArgs e)
     {
@@ -1739,27 +1739,27 @@ public sealed class VoucherEntryForm : XtraForm
     }
     private void AccountLookUp_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vat);
+        DataHelper.SetStatus(Messages.vat);
     }
     private void DeleteButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
     private void DetailButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
     private void SaveButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void NewButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void CloseButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void GridView_InvalidRowException(object sender, InvalidRowExceptionEventArgs e)
     {

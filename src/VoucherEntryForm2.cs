@@ -153,28 +153,28 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         lblDescription.Visible = false;
 
         //The Form Level
-        DataHelper.ajtk(buttonPanel);
+        DataHelper.StyleControl(buttonPanel);
 
         //The ToolBar Buttons
-        DataHelper.ajtk(btnNew);
-        DataHelper.ajtk(btnSave);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnPrint);
-        DataHelper.ajtk(btnClose);
+        DataHelper.StyleControl(btnNew);
+        DataHelper.StyleControl(btnSave);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnPrint);
+        DataHelper.StyleControl(btnClose);
 
         //The Grid
-        DataHelper.ajtl(gridViewDetail);
+        DataHelper.ApplyGridStyle(gridViewDetail);
 
         //The Grid Fields
-        DataHelper.ajtq(colNo);
-        DataHelper.ajtq(colCode);
-        DataHelper.ajtq(colName);
-        DataHelper.ajtq(colMemo);
-        DataHelper.ajtq(colDebit);
-        DataHelper.ajtq(colCredit);
-        DataHelper.ajtq(colCurrency);
-        DataHelper.ajtq(colRate);
-        DataHelper.ajtq(colRemark);
+        DataHelper.ApplyColumnStyle(colNo);
+        DataHelper.ApplyColumnStyle(colCode);
+        DataHelper.ApplyColumnStyle(colName);
+        DataHelper.ApplyColumnStyle(colMemo);
+        DataHelper.ApplyColumnStyle(colDebit);
+        DataHelper.ApplyColumnStyle(colCredit);
+        DataHelper.ApplyColumnStyle(colCurrency);
+        DataHelper.ApplyColumnStyle(colRate);
+        DataHelper.ApplyColumnStyle(colRemark);
     }
 
     #region INISIALISASI VAR DAN CTRL
@@ -219,7 +219,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 btnDelete.Enabled = true;
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292789422), StringResolver.sen(-1292814171), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292789422), StringResolver.sen(-1292814171), string.Empty);
                 btnDelete.Text = StringResolver.sen(-1292816689);
 
                 SetReadOnly(false);
@@ -232,7 +232,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 btnDelete.Enabled = true;
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292789407), StringResolver.sen(-1292814171), currentId);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292789407), StringResolver.sen(-1292814171), currentId);
                 btnDelete.Text = StringResolver.sen(-1292824910);
 
                 SetReadOnly(false);
@@ -245,7 +245,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 btnDelete.Enabled = true;
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292789407), StringResolver.sen(-1292814171), currentId);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292789407), StringResolver.sen(-1292814171), currentId);
                 btnDelete.Text = StringResolver.sen(-1292824910);
 
                 SetReadOnly(false);
@@ -258,14 +258,14 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 btnDelete.Enabled = false;
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292789422), StringResolver.sen(-1292814171), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292789422), StringResolver.sen(-1292814171), string.Empty);
 
                 ResetForm();
 
                 btnDelete.Text = StringResolver.sen(-1292816689);
 
                 SetReadOnly(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -293,7 +293,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         // The status is reset to the value LoadEntry treats as keeping the special flag.
         status = StringResolver.sen(-1292826740);
 
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
 
         repoCodeLookup.ShowClearButton = false;
         defaultOptions.aeyl(repoCodeLookup);
@@ -307,16 +307,16 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         // entry do not carry over.
         InitDetailTable();
 
-        DataHelper.ajtm(repoDebit);
-        DataHelper.ajtm(repoCredit);
-        DataHelper.ajtp(repoRate);
-        DataHelper.ajtn(colDebit);
-        DataHelper.ajtn(colCredit);
-        DataHelper.ajtn(colAmount);
-        DataHelper.ajtl(colRate);
-        DataHelper.ajtk(txtTotalDebit, true);
-        DataHelper.ajtk(txtTotalCredit, true);
-        DataHelper.ajtk(dateEntry);
+        DataHelper.FormatAmountItem(repoDebit);
+        DataHelper.FormatAmountItem(repoCredit);
+        DataHelper.FormatRateItem(repoRate);
+        DataHelper.FormatAmountColumn(colDebit);
+        DataHelper.FormatAmountColumn(colCredit);
+        DataHelper.FormatAmountColumn(colAmount);
+        DataHelper.FormatRateColumn(colRate);
+        DataHelper.FormatAmountEdit(txtTotalDebit, true);
+        DataHelper.FormatAmountEdit(txtTotalCredit, true);
+        DataHelper.StyleControl(dateEntry);
 
         // Bind Data to Control
         gridDetail.DataSource = detailTable;
@@ -429,8 +429,8 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            totalDebit += DataHelper.aqke(row[StringResolver.sen(-1292813612)]);
-            totalCredit += DataHelper.aqke(row[StringResolver.sen(-1292813608)]);
+            totalDebit += DataHelper.ToDecimal(row[StringResolver.sen(-1292813612)]);
+            totalCredit += DataHelper.ToDecimal(row[StringResolver.sen(-1292813608)]);
         }
         txtTotalDebit.EditValue = Math.Round(totalDebit, AppSettings.ajll);
         txtTotalCredit.EditValue = Math.Round(totalCredit, AppSettings.ajll);
@@ -444,28 +444,28 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void AddDetailValues(BatchWriter writer, DataRow row, string rowId, string number)
     {
-        decimal debit = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292813612)]), AppSettings.ajll);
-        decimal credit = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292813608)]), AppSettings.ajll);
+        decimal debit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813612)]), AppSettings.ajll);
+        decimal credit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813608)]), AppSettings.ajll);
         // The side marker takes the first value only when debit is strictly greater. Equal
         // amounts, including zero on both sides, take the second value.
         string side = debit > credit ? StringResolver.sen(-1292826764) : StringResolver.sen(-1292826844);
-        string remark = DataHelper.aqkc(row[StringResolver.sen(-1292789436)]);
+        string remark = DataHelper.ToText(row[StringResolver.sen(-1292789436)]);
 
         writer.mdv(StringResolver.sen(-1292813052), rowId);
-        writer.mdv(StringResolver.sen(-1292825434), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
+        writer.mdv(StringResolver.sen(-1292825434), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
         writer.mdv(StringResolver.sen(-1292813033), number);
         writer.mdv(StringResolver.sen(-1292813019), status);
         writer.mdv(StringResolver.sen(-1292813003), dateEntry.EditValue);
         writer.mdv(StringResolver.sen(-1292825454), cboType.Text);
-        writer.mdv(StringResolver.sen(-1292813625), DataHelper.aqkc(row[StringResolver.sen(-1292813625)]));
-        writer.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(row[StringResolver.sen(-1292812401)]));
-        writer.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(row[StringResolver.sen(-1292812728)]));
+        writer.mdv(StringResolver.sen(-1292813625), DataHelper.ToText(row[StringResolver.sen(-1292813625)]));
+        writer.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(row[StringResolver.sen(-1292812401)]));
+        writer.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(row[StringResolver.sen(-1292812728)]));
         writer.mdv(StringResolver.sen(-1292813612), debit);
         writer.mdv(StringResolver.sen(-1292813608), credit);
         writer.mdv(StringResolver.sen(-1292813587), side);
-        writer.mdv(StringResolver.sen(-1292813570), DataHelper.aqke(row[StringResolver.sen(-1292813570)]));
-        writer.mdv(StringResolver.sen(-1292813691), DataHelper.aqke(row[StringResolver.sen(-1292813691)]));
-        writer.mdv(StringResolver.sen(-1292812757), DataHelper.aqki(row[StringResolver.sen(-1292789326)]));
+        writer.mdv(StringResolver.sen(-1292813570), DataHelper.ToDecimal(row[StringResolver.sen(-1292813570)]));
+        writer.mdv(StringResolver.sen(-1292813691), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]));
+        writer.mdv(StringResolver.sen(-1292812757), DataHelper.ToBool(row[StringResolver.sen(-1292789326)]));
         // An empty remark is stored as null instead of an empty string.
         if (!remark.Equals(string.Empty))
         {
@@ -552,7 +552,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         int processed = 0;
         int result;
         BatchWriter writer;
-        DataHelper.aqjo(20);
+        DataHelper.SetProgress(20);
 
         if (editMode == DataHelper.EditMode.New)
         {
@@ -578,10 +578,10 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 writer.mdu(BatchWriter.BatchOperation.Insert, tableName);
                 // Stored row ids are the voucher number with the grid id appended. The grid id
                 // already holds ticks and a sequence, so ids stay unique across vouchers.
-                AddDetailValues(writer, row, number + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), number);
+                AddDetailValues(writer, row, number + DataHelper.ToText(row[StringResolver.sen(-1292813052)]), number);
                 writer.mdx();
                 processed++;
-                DataHelper.ajtk(rows.Rows.Count, processed, 20, 80);
+                DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 80);
             }
             // A zero result means the whole batch was written. Only then is the audit entry made
             // and the form reloaded.
@@ -590,7 +590,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
                 FinishSave(number, startTime);
                 return;
             }
@@ -610,7 +610,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        DataHelper.aqjo(20);
+        DataHelper.SetProgress(20);
         // An edited entry must already have a real number. The placeholder is refused here instead
         // of being generated.
         if (txtNumber.Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
@@ -646,17 +646,17 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow savedRow in savedRows.Rows)
             {
-                string savedId = DataHelper.aqkc(savedRow[StringResolver.sen(-1292813052)]);
+                string savedId = DataHelper.ToText(savedRow[StringResolver.sen(-1292813052)]);
                 // A stored row that is no longer in the grid is queued for deletion. This must
                 // happen before the inserts and updates below, which only look at rows still in
                 // the grid.
-                if (DataHelper.ajtl(rows, StringResolver.sen(-1292813052), savedId) == -1)
+                if (DataHelper.FindRowIndex(rows, StringResolver.sen(-1292813052), savedId) == -1)
                 {
                     writer.mdu(BatchWriter.BatchOperation.Delete, tableName);
                     writer.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedId, string.Empty);
                     writer.mdx();
                     processed++;
-                    DataHelper.ajtk(rows.Rows.Count, processed, 20, 20);
+                    DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 20);
                 }
             }
 
@@ -671,8 +671,8 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
             foreach (DataRow row in rows.Rows)
             {
-                string rowId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                string rowState = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+                string rowId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                string rowState = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
 
                 // Rows marked as changed are updated in place under their existing id. Rows marked
                 // as added are inserted with the number prefix. Rows in any other state are
@@ -691,7 +691,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                     writer.mdx();
                 }
                 processed++;
-                DataHelper.ajtk(rows.Rows.Count, processed, 20, 80);
+                DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 80);
             }
             savedRows = null;
         }
@@ -700,9 +700,9 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         writer = null;
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+            AuditLog.xxi(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
             FinishSave(number, startTime);
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         message = string.Format(StringResolver.sen(-1292803278), number, errorText);
@@ -727,7 +727,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         editMode = DataHelper.EditMode.Saved;
         SetToolbar();
         RefreshListForms();
-        DataHelper.ajtm(Messages.uzk);
+        DataHelper.SetStatus(Messages.uzk);
     }
 
     /// <summary>
@@ -755,42 +755,42 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             foreach (DataRow source in dt.Rows)
             {
                 DataRow row = detailTable.NewRow();
-                decimal rate = DataHelper.aqke(source[StringResolver.sen(-1292813570)]);
-                int sequence = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(source[StringResolver.sen(-1292813052)])));
-                status = DataHelper.aqkc(source[StringResolver.sen(-1292813019)]);
+                decimal rate = DataHelper.ToDecimal(source[StringResolver.sen(-1292813570)]);
+                int sequence = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(source[StringResolver.sen(-1292813052)])));
+                status = DataHelper.ToText(source[StringResolver.sen(-1292813019)]);
 
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 // Every loaded row starts in the unchanged state, so a save without edits updates
                 // nothing.
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(source[StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292812401)] = DataHelper.aqkc(source[StringResolver.sen(-1292812401)]);
-                row[StringResolver.sen(-1292813240)] = DataHelper.aqkc(source[StringResolver.sen(-1292813240)]);
-                row[StringResolver.sen(-1292812728)] = DataHelper.aqkc(source[StringResolver.sen(-1292812728)]);
-                row[StringResolver.sen(-1292813612)] = DataHelper.aqke(source[StringResolver.sen(-1292813612)]);
-                row[StringResolver.sen(-1292813608)] = DataHelper.aqke(source[StringResolver.sen(-1292813608)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(source[StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292812401)] = DataHelper.ToText(source[StringResolver.sen(-1292812401)]);
+                row[StringResolver.sen(-1292813240)] = DataHelper.ToText(source[StringResolver.sen(-1292813240)]);
+                row[StringResolver.sen(-1292812728)] = DataHelper.ToText(source[StringResolver.sen(-1292812728)]);
+                row[StringResolver.sen(-1292813612)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292813612)]);
+                row[StringResolver.sen(-1292813608)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292813608)]);
                 row[StringResolver.sen(-1292813570)] = rate;
-                row[StringResolver.sen(-1292813691)] = DataHelper.aqke(source[StringResolver.sen(-1292813691)]);
-                row[StringResolver.sen(-1292813625)] = DataHelper.aqkc(source[StringResolver.sen(-1292813625)]);
+                row[StringResolver.sen(-1292813691)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292813691)]);
+                row[StringResolver.sen(-1292813625)] = DataHelper.ToText(source[StringResolver.sen(-1292813625)]);
                 // The special flag is kept only when the row's status equals the value ResetForm
                 // assigns. Otherwise it is forced to false.
                 if (status == StringResolver.sen(-1292826740))
                 {
-                    row[StringResolver.sen(-1292789326)] = DataHelper.aqki(source[StringResolver.sen(-1292812757)]);
+                    row[StringResolver.sen(-1292789326)] = DataHelper.ToBool(source[StringResolver.sen(-1292812757)]);
                 }
                 else
                 {
                     row[StringResolver.sen(-1292789326)] = false;
                 }
-                row[StringResolver.sen(-1292789436)] = DataHelper.aqkc(source[StringResolver.sen(-1292813649)]);
+                row[StringResolver.sen(-1292789436)] = DataHelper.ToText(source[StringResolver.sen(-1292813649)]);
 
                 detailTable.Rows.Add(row);
 
-                number = DataHelper.aqkc(source[StringResolver.sen(-1292817311)]);
-                type = DataHelper.aqkc(source[StringResolver.sen(-1292825454)]);
-                entryDate = DataHelper.ajtk(source[StringResolver.sen(-1292813003)]);
+                number = DataHelper.ToText(source[StringResolver.sen(-1292817311)]);
+                type = DataHelper.ToText(source[StringResolver.sen(-1292825454)]);
+                entryDate = DataHelper.ToDbValue(source[StringResolver.sen(-1292813003)]);
 
-                txtUser.EditValue = DataHelper.aqkc(source[StringResolver.sen(-1292813674)]);
+                txtUser.EditValue = DataHelper.ToText(source[StringResolver.sen(-1292813674)]);
 
                 // Tracks the largest sequence so that new row ids built in CellValueChanged never
                 // repeat one that is loaded.
@@ -859,7 +859,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in detailTable.Rows)
         {
-            if (!DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (!DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             }
@@ -883,7 +883,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         string message = string.Empty;
         string number = stored ? currentId : txtNumber.Text.Trim();
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (showConfirmation)
         {
             if (editMode == DataHelper.EditMode.New)
@@ -904,23 +904,23 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         if (editMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             ReleaseNumber(number);
             return;
         }
 
         if (stored)
         {
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             BatchWriter writer = new BatchWriter();
             string errorText = string.Empty;
             writer.mdu(BatchWriter.BatchOperation.Delete, tableName);
             writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
             writer.mdx();
-            DataHelper.aqjo(60);
+            DataHelper.SetProgress(60);
             if (writer.mdu(out errorText) == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
                 RefreshListForms();
                 ReleaseNumber(number);
                 return;
@@ -943,16 +943,16 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         editMode = DataHelper.EditMode.Deleted;
         SetToolbar();
-        DataHelper.aqjo(100);
+        DataHelper.SetProgress(100);
     }
     #endregion
 
     #region EVENT EVENTAN DARI FORM INI
     private void btnSave_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         SaveEntry();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnNew_Click(object sender, EventArgs e)
@@ -975,9 +975,9 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
     private void btnDelete_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteEntry(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnClose_Click(object sender, EventArgs e)
@@ -1012,7 +1012,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
             // Runs after the row is removed and before totals are recalculated, so the balance
             // shown matches the remaining rows.
-            DataHelper.aqju((DataTable)gridDetail.DataSource);
+            DataHelper.RenumberRows((DataTable)gridDetail.DataSource);
             CalculateTotals();
         }
     }
@@ -1112,7 +1112,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             string currency = defaultOptions.aeyo(value.ToString());
             decimal rate = comboBinder.aown(currency);
             bool special = defaultOptions.aqeh(value.ToString());
-            int nextNumber = DataHelper.aqjt(detailTable);
+            int nextNumber = DataHelper.MaxLineNumber(detailTable);
             int sequence = -1;
 
             try
@@ -1312,7 +1312,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     {
         if (status.Equals(StringResolver.sen(-1292826708)))
         {
-            DataHelper.ajtm(Messages.uzh);
+            DataHelper.SetStatus(Messages.uzh);
             return;
         }
         // View-only entries skip the prompt because the locked status returned above.
@@ -1337,7 +1337,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 DeleteEntry(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void btnPrint_Click(object sender, EventArgs e)
@@ -1463,22 +1463,22 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     #region KODE DEFAULT
     private void txtNumber_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void dateEntry_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void txtDescription_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void cboType_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vae);
+        DataHelper.SetStatus(Messages.vae);
     }
 
     /// <summary>
@@ -1488,7 +1488,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     private void gridDetail_Enter(object sender, EventArgs e)
     {
         this.KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
         defaultOptions.aeyl(repoCodeLookup);
     }
 
@@ -1507,27 +1507,27 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
     private void btnNew_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnSave_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnDelete_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnPrint_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnClose_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     #endregion
 

@@ -56,7 +56,7 @@ public class JournalTests : IDisposable
         DataRow row = chosen.Rows.Cast<DataRow>().Single();
         Assert.Equal("SN-2", row[StringResolver.sen(-1292149093)]);
         Assert.Equal("LINE-1", row[StringResolver.sen(-1292813052)]);
-        Assert.Equal(13m, DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
+        Assert.Equal(13m, DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
         Assert.Equal(DataRowState.Deleted, available.Rows[1].RowState);
     }
 
