@@ -33,12 +33,12 @@ public sealed partial class AllocationForm : XtraForm
                 price = this.calculator.sey(productId, allocation, this.statusCombo.Text, Convert.ToDecimal(this.amountEdit2.EditValue));
                 // Rounding happens before the value is stored and before the profit line uses it,
                 // so both columns rest on the same rounded price.
-                price = System.Math.Round(price, AppSettings.ajll);
+                price = System.Math.Round(price, AppSettings.DecimalPlaces);
                 row[StringResolver.sen(-1292764141)] = price;
                 // The profit price takes the percentage column off the already-rounded price,
                 // multiplies by the volume column, then rounds again. For example, price 200,
                 // percentage 10 and volume 3 give (200 − 20) × 3 = 540.
-                row[StringResolver.sen(-1292790349)] = System.Math.Round((price - ((DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m) * price)) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+                row[StringResolver.sen(-1292790349)] = System.Math.Round((price - ((DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m) * price)) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
                 row.EndEdit();
             }
@@ -50,7 +50,7 @@ public sealed partial class AllocationForm : XtraForm
     private void UpdateAmountEnabled()
     {
         // The amount editor is disabled exactly when the status text equals this setting.
-        if (this.statusCombo.Text.Equals(AppSettings.ajlh))
+        if (this.statusCombo.Text.Equals(AppSettings.BaseCurrency))
         {
             this.amountEdit2.Enabled = false;
         }
@@ -109,8 +109,8 @@ public sealed partial class AllocationForm : XtraForm
                         }
                         else
                         {
-                            discount = AppSettings.ajlw;
-                            discountText = AppSettings.ajqp;
+                            discount = AppSettings.DefaultTaxRate;
+                            discountText = AppSettings.DefaultTaxCode;
                             endPrice = this.calculator.sex(basePrice, discount, discountText);
                         }
                     }
@@ -199,7 +199,7 @@ public sealed partial class AllocationForm : XtraForm
             this.recordLoader.aeyl(documentNo, ref writer);
             this.PostPaymentJournal(documentNo, ref writer);
             DataHelper.SetProgress(30);
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
                 this.FillJournalLines(documentNo, ref writer);
             }
@@ -227,7 +227,7 @@ public sealed partial class AllocationForm : XtraForm
                 // change still run.
                 if (!this.isClosing)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.StatusMessage);
+                    AuditLog.xxi(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.StatusMessage);
                 }
                 this.RefreshOpenForms();
                 if (this.codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -265,12 +265,12 @@ public sealed partial class AllocationForm : XtraForm
                 {
                     // Each row goes to the Standard or the Alternate path, never both. Any other
                     // calculation mode queues nothing for that row.
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), documentNo, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
                         this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), this.departmentCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Alternate)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Alternate)
                     {
                         this.calculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref writer);
                     }

@@ -193,7 +193,7 @@ public sealed partial class AllocationForm : XtraForm
         this.InitializeComponent();
         this.currencyCode = documentNumber ?? string.Empty;
         this.accountCode = kind ?? string.Empty;
-        this.userCode = AppSettings.ajms;
+        this.userCode = AppSettings.UserName;
         this.ledgerAccount = DefaultOptions.aeym(AccountTypes.acez(this.accountCode));
         this.accessChecker = new AccessChecker();
         this.dataAccess = new DataAccess(AppContext.CurrentUser);

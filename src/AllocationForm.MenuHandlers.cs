@@ -521,7 +521,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             unitCode = Convert.ToString(e.Value);
             price = calculator.sey(itemCode, unitCode, statusCombo.Text, Convert.ToDecimal(amountEdit2.EditValue));
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             decimal quantity = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349)));
             decimal discount = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567)));
@@ -801,7 +801,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 // Under this setting a quantity of zero becomes one. A negative quantity is still
                 // made positive by the step below.
-                if (AppSettings.ajrm.Equals(StringResolver.sen(-1292827428)))
+                if (AppSettings.QuantityRule.Equals(StringResolver.sen(-1292827428)))
                 {
                     if (quantity == decimal.Zero)
                     {

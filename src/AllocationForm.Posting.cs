@@ -162,7 +162,7 @@ public sealed partial class AllocationForm : XtraForm
         if (connection == DataHelper.EditMode.New)
         {
             code = currencyCode;
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
             {
                 FillJournalLines(code, ref batch);
             }
@@ -185,7 +185,7 @@ public sealed partial class AllocationForm : XtraForm
                 }
                 // In any mode other than server calculation, the loop posts nothing for the row
                 // and only moves to the next one.
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
                 {
                     calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
                     calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
@@ -193,7 +193,7 @@ public sealed partial class AllocationForm : XtraForm
                 continue;
             }
             itemCode = DataHelper.ToText(row2[StringResolver.sen(-1292813052)]);
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
             {
                 calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
                 calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
@@ -252,15 +252,15 @@ public sealed partial class AllocationForm : XtraForm
         code = this.codeEdit.Text.Trim();
         // The query text depends on the calculation mode. When the mode is neither server nor
         // local, sql stays empty.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Server)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
         {
-            sql = StringResolver.sen(-1292192703) + amountColumn + StringResolver.sen(-1292192298) + AppSettings.ajll.ToString() + StringResolver.sen(-1292192483) + accountColumn + StringResolver.sen(-1292193188) + amountColumn;
+            sql = StringResolver.sen(-1292192703) + amountColumn + StringResolver.sen(-1292192298) + AppSettings.DecimalPlaces.ToString() + StringResolver.sen(-1292192483) + accountColumn + StringResolver.sen(-1292193188) + amountColumn;
         }
         else
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Local)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Local)
             {
-                sql = StringResolver.sen(-1292195623) + amountColumn + StringResolver.sen(-1292195731) + AppSettings.ajll.ToString() + StringResolver.sen(-1292192483) + accountColumn + StringResolver.sen(-1292193188) + amountColumn;
+                sql = StringResolver.sen(-1292195623) + amountColumn + StringResolver.sen(-1292195731) + AppSettings.DecimalPlaces.ToString() + StringResolver.sen(-1292192483) + accountColumn + StringResolver.sen(-1292193188) + amountColumn;
             }
         }
         DataTable data = null;
@@ -275,7 +275,7 @@ public sealed partial class AllocationForm : XtraForm
                 // Amounts are rounded to the configured number of decimals before they are tested
                 // or posted. For example, with 2 decimals, 12.345 becomes 12.35, and -12.345
                 // becomes -12.35.
-                amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+                amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                 account = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
                 if (paymentType.Equals(StringResolver.sen(-1292203655)))
                 {
@@ -287,14 +287,14 @@ public sealed partial class AllocationForm : XtraForm
                     // The deduction is rounded the same way before it is subtracted. It is only
                     // subtracted when both the setting and the selected mode match, so the posted
                     // amount can drop to zero or below after the positive check.
-                    decimal deduction = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
-                    if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)) && this.modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
+                    decimal deduction = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
+                    if (AppSettings.PaymentRule.Equals(StringResolver.sen(-1292812448)) && this.modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
                     {
                         amount -= deduction;
                     }
                     // This override runs after the default-account override, so for this payment
                     // type the account comes from the rate type whenever the setting is on.
-                    if (AppSettings.ajqn && paymentType.Equals(StringResolver.sen(-1292813270)))
+                    if (AppSettings.SeparateReturnAccount && paymentType.Equals(StringResolver.sen(-1292813270)))
                     {
                         account = recordLoader.aeyp(this.rateTypeCombo.EditValue.ToString());
                     }

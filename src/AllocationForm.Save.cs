@@ -99,7 +99,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         // AppSettings.ajll places. For example, with 2 places, a payable of 100.00 against 60.00 +
         // 30.00 + 10.00 passes, while 100.004 against 100.00 also passes because both sides round
         // to 100.00.
-        if (Math.Round(Convert.ToDecimal(payableEdit.EditValue), AppSettings.ajll) != Math.Round(Convert.ToDecimal(paidEdit.EditValue) + Convert.ToDecimal(advanceEdit.EditValue) + Convert.ToDecimal(changeEdit.EditValue), AppSettings.ajll))
+        if (Math.Round(Convert.ToDecimal(payableEdit.EditValue), AppSettings.DecimalPlaces) != Math.Round(Convert.ToDecimal(paidEdit.EditValue) + Convert.ToDecimal(advanceEdit.EditValue) + Convert.ToDecimal(changeEdit.EditValue), AppSettings.DecimalPlaces))
         {
             errmessage = StringResolver.sen(-1292194364);
             MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -109,7 +109,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         // The change field must agree, after rounding, with the sum that SumAmounts returns. This
         // is the one payment check that also fills dbError, so a save made while closing can
         // report why it stopped.
-        if (Math.Round(Convert.ToDecimal(changeEdit.EditValue), AppSettings.ajll) != Math.Round(SumAmounts(), AppSettings.ajll))
+        if (Math.Round(Convert.ToDecimal(changeEdit.EditValue), AppSettings.DecimalPlaces) != Math.Round(SumAmounts(), AppSettings.DecimalPlaces))
         {
             errmessage = StringResolver.sen(-1292194376);
             dbError = errmessage;
@@ -296,7 +296,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             insertBatch.mdv(StringResolver.sen(-1292203705), advanceEdit.EditValue);
             insertBatch.mdv(StringResolver.sen(-1292511963), changeEdit.EditValue);
             insertBatch.mdv(StringResolver.sen(-1292209400), paymentMode);
-            insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
             insertBatch.mdv(StringResolver.sen(-1292478179), amountEdit.EditValue);
             insertBatch.mdv(StringResolver.sen(-1292745119), modeCombo.EditValue);
             // The name column is written only when the name field is not blank, so a blank name
@@ -374,12 +374,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                 decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                 decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
+                lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                 // In average-cost mode the line removes stock, so its quantity is negated. For
                 // example, a line with qty 3 posts -3 at the line's cost. Lines whose type matches
                 // the compared value also get a cost posting. In FIFO mode the movement goes
                 // through sey instead. Any other mode posts no stock movement.
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
                     calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * qty, cost, account, false, ref insertBatch);
                     if (lineType.Equals(StringResolver.sen(-1292826732)))
@@ -389,7 +389,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                                        DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref insertBatch);
                     }
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                 {
                     calculator.sey(lineNo, docNo, refDoc, rateTypeCombo.Text, productId, qty, unit, ref insertBatch);
                 }
@@ -421,14 +421,14 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // Tax is zeroed for the journal only when both the mode and the setting match the
             // compared values. The tax field on the header row keeps its entered value.
-            if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.ajrj.Equals(StringResolver.sen(-1292824272)))
+            if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
             {
                 taxAmount = 0;
             }
             string remark = notesEdit.Text;
             // The cost-basis setting chooses which account and side the first payment line is
             // posted to. The second payment line is always posted.
-            if (AppSettings.ajsw == AppSettings.CostBasis.Detailed)
+            if (AppSettings.CostBasisMode == AppSettings.CostBasis.Detailed)
             {
                 PostPaymentLine(ref insertBatch, remark, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), saveDate);
             }
@@ -465,7 +465,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292195255), string.Empty, docNo, AuditLog.AuditSource.Insert,
-                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
+                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno,
                                  Application.ProductVersion, StatusMessage);
                 }
                 // These three fields record what was saved. The next edit compares against them to
@@ -695,13 +695,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         string account = DataHelper.ToText(oldRow[StringResolver.sen(-1292819850)]);
                         string refDoc = DataHelper.ToText(oldRow[StringResolver.sen(-1292127566)]);
                         PostSalesJournal(DataHelper.ToText(oldRow[StringResolver.sen(-1292813052)]), ref updateBatch);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             calculator.sew(DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), departmentCode, DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]),
                                            DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]), account, false, ref updateBatch);
                             calculator.sew(lineNo, DataHelper.ToText(oldRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), ref updateBatch);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             string storedProduct = DataHelper.ToText(storedRow[StringResolver.sen(-1292764032)]);
                             string storedUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
@@ -777,8 +777,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             // The average-cost call receives both the old and the new values. It
                             // returns the old quantity at the old cost and removes the new
@@ -794,7 +794,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                                                DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
                             }
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             calculator.sew(lineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newProduct, departmentCode, oldQty, oldUnit,
                                            rateTypeCombo.EditValue.ToString(), newQty, newUnit, ref updateBatch);
@@ -843,8 +843,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
@@ -854,7 +854,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                                                DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref updateBatch);
                             }
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             calculator.sey(newLineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), rateTypeCombo.Text, productId,
                                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), unit, ref updateBatch);
@@ -871,7 +871,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
+                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (lineType.Equals(StringResolver.sen(-1292826732)))
                         {
                             calculator.sew(existingLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(), productId,
@@ -893,7 +893,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         // For a line whose only change is outside these fields, the average-cost
                         // reversal still runs. The stored row then gets only its document number
                         // (which follows a renumbered header) and its line number updated.
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             calculator.sew(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
                         }
@@ -905,7 +905,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         updateBatch.mdx();
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.ajll);
+                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         // The cost posting is repeated only when the date or the number differs
                         // from the last save, since both are part of the posting.
                         if (!savedDate.Equals(dateEdit.DateTime) || !currencyCode.Equals(codeEdit.Text))
@@ -944,12 +944,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // The earlier journal entry filed under the old number is cleared here, before the new
             // entry is built below, so that the entry is not posted twice.
             recordLoader.aeyl(currencyCode, ref updateBatch);
-            if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.ajrj.Equals(StringResolver.sen(-1292824272)))
+            if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
             {
                 taxAmount = 0;
             }
             string remark = notesEdit.Text;
-            if (AppSettings.ajsw == AppSettings.CostBasis.Detailed)
+            if (AppSettings.CostBasisMode == AppSettings.CostBasis.Detailed)
             {
                 PostPaymentLine(ref updateBatch, remark, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), saveDate);
             }
@@ -981,7 +981,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!isClosing)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292194967), string.Empty, docNo, AuditLog.AuditSource.Update,
-                                 AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno,
+                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno,
                                  Application.ProductVersion, StatusMessage);
                 }
                 departmentCode = rateTypeCombo.Text;

@@ -73,11 +73,11 @@ using DevExpress.XtraGrid.Views.Grid;
                 itemsTotal = itemsTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
                 // Each line's tax is rounded before summing, so taxSum can differ from rounding
                 // the summed tax once.
-                taxSum = taxSum + Math.Round(DataHelper.ToDecimal(dr[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+                taxSum = taxSum + Math.Round(DataHelper.ToDecimal(dr[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
                 lineTotal = lineTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292127633)]);
                 count++;
             }
-            subtotal = Math.Round(subtotal, AppSettings.ajli);
+            subtotal = Math.Round(subtotal, AppSettings.TotalDecimals);
             decimal netValue
                 = Convert.ToDecimal(netEdit.EditValue);
 
@@ -85,13 +85,13 @@ using DevExpress.XtraGrid.Views.Grid;
             quantityEdit.EditValue = itemsTotal;
             // Net is the rounded subtotal less the rounded discount; it can go negative if the
             // discount exceeds the subtotal.
-            net = subtotal - Math.Round(Convert.ToDecimal(discountEdit.EditValue), AppSettings.ajll);
+            net = subtotal - Math.Round(Convert.ToDecimal(discountEdit.EditValue), AppSettings.DecimalPlaces);
             shipping = Convert.ToDecimal(shippingEdit.EditValue);
 
             if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
             {
                 amountEdit.EditValue = 0M;
-                taxAmountEdit.EditValue = Math.Round(taxSum, AppSettings.ajll);
+                taxAmountEdit.EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
             }
             else if (modeCombo.Text.Equals(StringResolver.sen(-1292730028)))
             {
@@ -99,14 +99,14 @@ using DevExpress.XtraGrid.Views.Grid;
                 {
                     // The tax base is 11/12 of net. For example, net 120.00 gives base 110.00, and
                     // a rate of 5 then gives tax 5.50.
-                    decimal taxBase = Math.Round(0.9166666666666666666666666667M * net, AppSettings.ajll);
+                    decimal taxBase = Math.Round(0.9166666666666666666666666667M * net, AppSettings.DecimalPlaces);
                     tax
-                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * taxBase, AppSettings.ajll);
+                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * taxBase, AppSettings.DecimalPlaces);
                 }
                 else
                 {
                     tax
-                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * net, AppSettings.ajll);
+                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * net, AppSettings.DecimalPlaces);
                 }
 
                 taxAmountEdit.EditValue = tax;
@@ -136,7 +136,7 @@ using DevExpress.XtraGrid.Views.Grid;
             
             // Payable is rounded half away from zero, unlike the default banker's rounding used
             // for the other amounts.
-            payable = Math.Round(payable, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            payable = Math.Round(payable, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
 
             payableEdit.EditValue = payable;
 

@@ -80,7 +80,7 @@ public sealed class AmountEntryForm : XtraForm
         writer.mdv(StringResolver.sen(-1292328672), value);
         writer.mdu(StringResolver.sen(-1292325236), StringResolver.sen(-1292828373), DataHelper.GetMachineName(), StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292328703), StringResolver.sen(-1292828373), AccessChecker.aol, StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292698490), StringResolver.sen(-1292828373), AppSettings.ajms, StringResolver.sen(-1292878063));
+        writer.mdu(StringResolver.sen(-1292698490), StringResolver.sen(-1292828373), AppSettings.UserName, StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292328672), StringResolver.sen(-1292828373), this.amount, StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292328637), StringResolver.sen(-1292828373), this.transactionDate, StringResolver.sen(-1292878063));
         writer.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
@@ -88,7 +88,7 @@ public sealed class AmountEntryForm : XtraForm
 
         if (writer.mdu(out message) == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
             MessageBox.Show(StringResolver.sen(-1292049680), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
@@ -107,7 +107,7 @@ public sealed class AmountEntryForm : XtraForm
         dataAccess.ajgr(StringResolver.sen(-1292049741));
         dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
-        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
+        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
 
         dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
         decimal nilai = 0;
@@ -191,7 +191,7 @@ public sealed class AmountEntryForm : XtraForm
         dataAccess.ajgr(StringResolver.sen(-1292049437));
         dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
-        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
+        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
         dataAccess.ajgr(StringResolver.sen(-1292049642), tgl);
 
         dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);

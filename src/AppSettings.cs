@@ -182,7 +182,6 @@ internal static class AppSettings
 
     /// <summary>The signed-in user's name.</summary>
     public static string UserName { get; set; } = string.Empty;
-    public static string ajms => UserName;
     public static string CurrentUserName => UserName;
     public static string LoginName => UserName;
 
@@ -196,7 +195,6 @@ internal static class AppSettings
 
     /// <summary>The branch (office, store) the session works for.</summary>
     public static string BranchCode { get; set; } = string.Empty;
-    public static string ajlf => BranchCode;
     public static string DefaultBranch => BranchCode;
     public static string OfficeCode => BranchCode;
     public static string StoreCode => BranchCode;
@@ -213,7 +211,6 @@ internal static class AppSettings
 
     /// <summary>The session's access mode.</summary>
     public static AccessMode CurrentAccessMode { get; set; } = AccessMode.Default;
-    public static AccessMode ajsz => CurrentAccessMode;
     public static AccessMode Mode => CurrentAccessMode;
     public static AccessMode gliTypePOS => CurrentAccessMode;
     public static AccessMode ApprovalMode => CurrentAccessMode;
@@ -246,27 +243,22 @@ internal static class AppSettings
 
     /// <summary>Places to which prices and line amounts are rounded.</summary>
     public static int DecimalPlaces { get; set; } = 2;
-    public static int ajll => DecimalPlaces;
     public static int AmountDecimals => DecimalPlaces;
     public static int PriceDecimals => DecimalPlaces;
     public static int DecimalDigits => DecimalPlaces;
 
     /// <summary>Places to which document totals are rounded.</summary>
     public static int TotalDecimals { get; set; } = 2;
-    public static int ajli => TotalDecimals;
 
     /// <summary>Places shown for quantities.</summary>
     public static int QuantityDecimals { get; set; } = 2;
 
     /// <summary>Rows per page of the paged lists.</summary>
     public static int PageSize { get; set; } = 50;
-    public static int ajle => PageSize;
 
     /// <summary>The working period (year and month); dates before its first day are in a closed period.</summary>
     public static int PeriodYear { get; set; } = DateTime.Today.Year;
     public static int PeriodMonth { get; set; } = 1;
-    public static int ajlz => PeriodYear;
-    public static int ajly => PeriodMonth;
 
     /// <summary>The year and month the books were opened.</summary>
     public static int ajmb { get; set; } = DateTime.Today.Year;
@@ -279,7 +271,6 @@ internal static class AppSettings
 
     /// <summary>The costing method.</summary>
     public static CalculationMode CostingMethod { get; set; } = CalculationMode.Fifo;
-    public static CalculationMode ajsx => CostingMethod;
     public static CalculationMode CostingMode => CostingMethod;
     public static CalculationMode Calculation => CostingMethod;
     public static CalculationMode ActiveCalculationMode => CostingMethod;
@@ -293,23 +284,18 @@ internal static class AppSettings
 
     /// <summary>How a line's cost is taken.</summary>
     public static CostBasis CostBasisMode { get; set; } = CostBasis.Average;
-    public static CostBasis ajsw => CostBasisMode;
 
     /// <summary>The option that exempts the average-cost checks; compared with option codes.</summary>
     public static string CostingOption { get; set; } = string.Empty;
-    public static string ajpp => CostingOption;
     public static string BatchOption => CostingOption;
 
     /// <summary>The cost check on line prices; compared with option codes.</summary>
     public static string CostCheckMode { get; set; } = string.Empty;
-    public static string ajqu => CostCheckMode;
 
     // == Prices, currency, tax ==
 
     /// <summary>The price level used while a document's prices are locked.</summary>
     public static string PriceLevel { get; set; } = string.Empty;
-    public static string ajlu => PriceLevel;
-    public static string ajlv => PriceLevel;
     public static string PricingMode => PriceLevel;
     public static string SizeMode => PriceLevel;
     public static string ServerVersion => PriceLevel;
@@ -320,14 +306,12 @@ internal static class AppSettings
 
     /// <summary>The base currency; its rate field stays disabled.</summary>
     public static string BaseCurrency { get; set; } = string.Empty;
-    public static string ajlh => BaseCurrency;
     public static string FixedRateType => BaseCurrency;
     public static string DefaultPriceType => BaseCurrency;
     public static string DefaultPriceLevel => BaseCurrency;
 
     /// <summary>Whether documents may carry other currencies than the base currency.</summary>
     public static bool MultiCurrency { get; set; }
-    public static bool ajqg => MultiCurrency;
     public static bool UseMultiCurrency => MultiCurrency;
 
     /// <summary>Whether the rate is looked up when a currency is chosen.</summary>
@@ -335,12 +319,10 @@ internal static class AppSettings
 
     /// <summary>The rate and code used when a document has none of its own.</summary>
     public static decimal DefaultTaxRate { get; set; }
-    public static decimal ajlw => DefaultTaxRate;
     public static decimal DefaultRate => DefaultTaxRate;
     public static decimal DefaultDiscountRate => DefaultTaxRate;
     public static decimal DefaultCommissionRate => DefaultTaxRate;
     public static string DefaultTaxCode { get; set; } = string.Empty;
-    public static string ajqp => DefaultTaxCode;
     public static string DefaultTaxType => DefaultTaxCode;
     public static string DefaultCurrency => DefaultTaxCode;
     public static string DefaultRateUnit => DefaultTaxCode;
@@ -349,7 +331,6 @@ internal static class AppSettings
 
     /// <summary>The rule that zeroes the tax or advance of a document paid by the matching method.</summary>
     public static string PaymentRule { get; set; } = string.Empty;
-    public static string ajrj => PaymentRule;
     public static string DiscountPolicy => PaymentRule;
 
     /// <summary>Whether the status rate is applied to a line.</summary>
@@ -363,12 +344,10 @@ internal static class AppSettings
 
     /// <summary>Whether a change of customer reapplies the customer's defaults; compared with option codes.</summary>
     public static string ConfirmMode { get; set; } = string.Empty;
-    public static string ajqt => ConfirmMode;
     public static string CustomerPriceMode => ConfirmMode;
 
     /// <summary>What a zero or negative quantity becomes; compared with option codes.</summary>
     public static string QuantityRule { get; set; } = string.Empty;
-    public static string ajrm => QuantityRule;
     public static string QuantityMode => QuantityRule;
 
     /// <summary>Whether lines are saved when the account changes; compared with option codes.</summary>
@@ -382,17 +361,14 @@ internal static class AppSettings
 
     /// <summary>Whether the search box opens with the item list; compared with option codes.</summary>
     public static string ItemLookupMode { get; set; } = string.Empty;
-    public static string ajpk => ItemLookupMode;
     public static string ActiveView => ItemLookupMode;
 
     /// <summary>Whether choosing a party also fills its default account or item.</summary>
     public static bool UseDefaultItem { get; set; }
-    public static bool ajrh => UseDefaultItem;
     public static bool UseCustomerSupplier => UseDefaultItem;
 
     /// <summary>Whether returns post to a separate account.</summary>
     public static bool SeparateReturnAccount { get; set; }
-    public static bool ajqn => SeparateReturnAccount;
     public static bool UseBranchAccount => SeparateReturnAccount;
 
     /// <summary>Whether items are grouped for posting.</summary>
@@ -410,11 +386,9 @@ internal static class AppSettings
 
     /// <summary>Whether records may be edited without the edit permission.</summary>
     public static bool FreeEdit { get; set; }
-    public static bool ajrc => FreeEdit;
 
     /// <summary>The name whose absence is reported when an item is entered.</summary>
     public static string CurrentName { get; set; } = string.Empty;
-    public static string ajqk => CurrentName;
 
     /// <summary>The default text of the journal search.</summary>
     public static string SearchText { get; set; } = string.Empty;
@@ -441,15 +415,10 @@ internal static class AppSettings
 
     /// <summary>Visibility of the optional grid columns and panels.</summary>
     public static bool ShowPicture { get; set; }
-    public static bool ajpz => ShowPicture;
     public static bool ShowRemark { get; set; }
-    public static bool ajqy => ShowRemark;
     public static bool ShowUnitGroup { get; set; }
-    public static bool ajqz => ShowUnitGroup;
     public static bool ShowTax { get; set; }
-    public static bool ajra => ShowTax;
     public static bool TrackUpdates { get; set; }
-    public static bool ajrb => TrackUpdates;
     public static bool ajqi { get; set; }
     public static bool ajri { get; set; }
 
@@ -471,9 +440,7 @@ internal static class AppSettings
 
     /// <summary>Whether receipts are exported, and the export format.</summary>
     public static bool ExportReceipts { get; set; }
-    public static bool ajph => ExportReceipts;
     public static string ReceiptFormat { get; set; } = string.Empty;
-    public static string ajpb => ReceiptFormat;
 
     /// <summary>The printer port of the slip printer.</summary>
     public static string ajop { get; set; } = string.Empty;
@@ -486,17 +453,11 @@ internal static class AppSettings
 
     /// <summary>Whether report headers take the branch name, and the address, phone and tax rows, from these settings.</summary>
     public static bool NotTaxBranchName { get; set; }
-    public static bool ajqm => NotTaxBranchName;
     public static bool NotTaxBranch { get; set; }
-    public static bool ajql => NotTaxBranch;
     public static string BranchName { get; set; } = string.Empty;
-    public static string ajsq => BranchName;
     public static string BranchAddress1 { get; set; } = string.Empty;
-    public static string ajsn => BranchAddress1;
     public static string BranchTel { get; set; } = string.Empty;
-    public static string ajso => BranchTel;
     public static string BranchTax { get; set; } = string.Empty;
-    public static string ajsp => BranchTax;
 
     /// <summary>Whether a form checks its lines for mismatches before it closes.</summary>
     public static MismatchCheckMode MismatchCheck { get; set; } = MismatchCheckMode.Disabled;

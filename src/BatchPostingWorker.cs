@@ -158,7 +158,7 @@ sealed partial class BatchPostingWorker
 
         // Package-level checks run once; ii keeps counting across this phase and the per-item
         // phase.
-        state.Message = validator.vec(AppSettings.ajlf, string.Empty, out jum);
+        state.Message = validator.vec(AppSettings.BranchCode, string.Empty, out jum);
         CollectResult(state.Message, jum, ref ii, ref pesan);
 
         state.Message = validator.vec(out jum);

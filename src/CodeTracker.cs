@@ -27,7 +27,7 @@ internal sealed partial class CodeTracker
 
         dataAccess.ajgr(StringResolver.sen(-1292124272));
         dataAccess.ajgr(StringResolver.sen(-1292124344), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.ajlf);
+        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
         DataTable table = null;
         // A positive return aborts with an empty string, as does a null table, so callers cannot
         // tell "no value" from a failed read.
@@ -60,7 +60,7 @@ internal sealed partial class CodeTracker
         dataAccess.ajgr(sql);
         dataAccess.ajgr(StringResolver.sen(-1292305048), (object)value);
         dataAccess.ajgr(StringResolver.sen(-1292124535), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.ajlf);
+        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
 
         table = null;
         if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
@@ -76,7 +76,7 @@ internal sealed partial class CodeTracker
             expobj.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292820105));
             expobj.mdu(sql);
             expobj.mdv(StringResolver.sen(-1292613711), (object)connectionKey);
-            expobj.mdv(StringResolver.sen(-1292813674), (object)AppSettings.ajlf);
+            expobj.mdv(StringResolver.sen(-1292813674), (object)AppSettings.BranchCode);
             // mdx must follow the conditions added above, before the batch is finalised through
             // mdu(out).
             expobj.mdx();
@@ -96,7 +96,7 @@ internal sealed partial class CodeTracker
         dataAccess.ajgt(StringResolver.sen(-1292813033), (object)value);
         dataAccess.ajgr(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
         dataAccess.ajgr(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        dataAccess.ajgr(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.ajlf, string.Empty);
+        dataAccess.ajgr(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
         dataAccess.ajgt();
         dataAccess = null;
     }
@@ -111,7 +111,7 @@ internal sealed partial class CodeTracker
         expobj.mdv(StringResolver.sen(-1292813033), (object)value);
         expobj.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
         expobj.mdu(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        expobj.mdu(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.ajlf, string.Empty);
+        expobj.mdu(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
         expobj.mdx();
     }
 

@@ -27,7 +27,7 @@ internal sealed partial class ComboBinder
     {
         DataRow row = this.First("SELECT currency FROM account WHERE code = @code", "code", customer ?? string.Empty);
         string currency = row == null ? string.Empty : DataHelper.ToText(row["currency"]);
-        return currency.Length > 0 ? currency : AppSettings.ajlh;
+        return currency.Length > 0 ? currency : AppSettings.BaseCurrency;
     }
 
     public void ReadRate(string currency, ref decimal rate, ref string first, ref string second, ref string third, ref string fourth) { this.ParseRate(currency, ref rate, ref first, ref second, ref third, ref fourth); }
@@ -80,7 +80,7 @@ internal sealed partial class ComboBinder
     public decimal aoww(string customer)
     {
         DataRow credit = this.First("SELECT credit_limit FROM customer_credit WHERE customer_code = @code AND branch = @branch",
-            "code", customer ?? string.Empty, "branch", AppSettings.ajlf);
+            "code", customer ?? string.Empty, "branch", AppSettings.BranchCode);
         return credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
     }
 

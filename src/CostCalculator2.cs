@@ -30,6 +30,6 @@ internal static class CostCalculator2
             // The average cost of one base unit, times the line's quantity in base units.
             cost += calculator.GetAverageCost(row.ItemCode, string.Empty, 1, ref unused) * calculator.ConvertQuantity(row.ItemCode, row.UnitCode, row.Quantity);
         }
-        return Math.Round(cost, AppSettings.ajll);
+        return Math.Round(cost, AppSettings.DecimalPlaces);
     }
 }

@@ -152,7 +152,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    costPrice = AppSettings.ajlw;
+                    costPrice = AppSettings.DefaultTaxRate;
                 }
                 margin = 0;
 
@@ -201,19 +201,19 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             if (isLocked)
             {
                 priceSource = StringResolver.sen(-1292030452);
-                if (AppSettings.ajlv.Equals(StringResolver.sen(-1292764961)))
+                if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                 {
                     price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
                 }
-                else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826700)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                 {
                     price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
                 }
-                else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826852)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
                     price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
                 }
-                else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826836)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                 {
                     price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
                 }
@@ -236,7 +236,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             // The price is rounded to the configured decimals before unit conversion and margin.
             // Every later amount for the row builds on this rounded value.
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
 
             // agkz may change both price and quantity for the chosen unit, which is why both are
             // passed by ref. The margin on the next line uses the converted price.
@@ -285,7 +285,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             if (hasPendingEdits)
             {
 
-                if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
                     effectivePrice = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                     minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
@@ -359,14 +359,14 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 // The start-date cell is filled with the current time only when the ajrb setting
                 // is on.
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
 
                 // Editing of the ciu column is turned off once a new row has been filled.
                 ciu.OptionsColumn.AllowEdit = false;
-                AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+                AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
                 #endregion
             }
             else
@@ -420,7 +420,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 hasUnsavedChanges = false;
             }
 
-            AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+            AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 
             // These five fields keep the values the row held after the item was chosen. The
             // low-price checks for the price, discount, DPP discount, VAT and luxury-tax columns
@@ -457,7 +457,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             #region Kode Barang
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // Quantity, discounts and taxes are read as absolute values, so a negative entry
                 // is treated like its positive counterpart in every calculation here.
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
@@ -470,7 +470,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 amountPaid = price;
                 if (hasPendingEdits)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -643,19 +643,19 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 if (isLocked)
                 {
                     priceSource = StringResolver.sen(-1292030452);
-                    if (AppSettings.ajlv.Equals(StringResolver.sen(-1292764961)))
+                    if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                     {
                         price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
                     }
-                    else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826700)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                     {
                         price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
                     }
-                    else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826852)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                     {
                         price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
                     }
-                    else if (AppSettings.ajlv.Equals(StringResolver.sen(-1292826836)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                     {
                         price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
                     }
@@ -675,7 +675,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), priceGroup);
                 }
 
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The net amount is computed from the rounded price, so the stored net always
                 // matches the displayed price.
                 netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
@@ -765,7 +765,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             {
                 // The typed price is made positive and rounded first. The net amount and the check
                 // below both use that value.
-                price = Math.Round(Math.Abs(Convert.ToDecimal(newValue)), AppSettings.ajll);
+                price = Math.Round(Math.Abs(Convert.ToDecimal(newValue)), AppSettings.DecimalPlaces);
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 // The discount is not made absolute in this branch, unlike the other reads, so a
                 // negative discount is used as entered.
@@ -784,7 +784,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 if (hasPendingEdits)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -850,7 +850,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             #region Diskon
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discountValue = Math.Abs(Convert.ToDecimal(newValue));
                 dppDiscount = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
@@ -866,7 +866,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 if (hasPendingEdits)
                 {
 
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
 
                         try
@@ -933,7 +933,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             #region Diskon DPP
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discountValue = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))));
@@ -950,7 +950,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 if (hasPendingEdits)
                 {
 
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -1015,7 +1015,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             #region PPN
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discountValue = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))));
                 dppDiscount = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
@@ -1031,7 +1031,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 if (hasPendingEdits)
                 {
 
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -1096,7 +1096,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             #region PPNBM
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discountValue = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))));
                 dppDiscount = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
@@ -1112,7 +1112,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 if (hasPendingEdits)
                 {
 
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
 
                         try
@@ -1179,7 +1179,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             {
                 // The stored net amount is rounded again to the configured decimals before it
                 // enters the margin.
-                netAmount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                netAmount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)).ToString();
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));

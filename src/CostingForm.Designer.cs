@@ -399,7 +399,7 @@ public sealed partial class CostingForm : XtraForm
         this.codeEdit3.EditValue = string.Empty;
         this.barcodeEdit.EditValue = string.Empty;
         this.searchEdit.EditValue = string.Empty;
-        this.descriptionEdit.EditValue = AppSettings.ajlf;
+        this.descriptionEdit.EditValue = AppSettings.BranchCode;
         this.focusEdit.EditValue = string.Empty;
         this.noteEdit.EditValue = string.Empty;
         this.itemLookup.EditValue = string.Empty;
@@ -457,9 +457,9 @@ public sealed partial class CostingForm : XtraForm
     {
         this.codeEdit.EditValue = StringResolver.sen(-1292803582);
         this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.sew() : DateTime.Now;
-        this.descriptionEdit.EditValue = AppSettings.ajlf;
-        this.typeCombo.EditValue = AppSettings.ajlh;
-        this.rateEdit.EditValue = this.comboFiller.GetRate(AppSettings.ajlh);
+        this.descriptionEdit.EditValue = AppSettings.BranchCode;
+        this.typeCombo.EditValue = AppSettings.BaseCurrency;
+        this.rateEdit.EditValue = this.comboFiller.GetRate(AppSettings.BaseCurrency);
         this.dueDate = this.orderDate.DateTime.AddDays((double)AppSettings.ajlg);
         this.isPosted = true;
     }
@@ -565,19 +565,19 @@ public sealed partial class CostingForm : XtraForm
             }
             subtotal += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             // Each line's tax is rounded before summing, as the lines show it.
-            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
             count++;
         }
-        subtotal = Math.Round(subtotal, AppSettings.ajli);
+        subtotal = Math.Round(subtotal, AppSettings.TotalDecimals);
         this.baseAmountEdit.EditValue = subtotal;
-        decimal net = subtotal - Math.Round(Convert.ToDecimal(this.balanceEdit.EditValue), AppSettings.ajll);
+        decimal net = subtotal - Math.Round(Convert.ToDecimal(this.balanceEdit.EditValue), AppSettings.DecimalPlaces);
         if (this.actionCombo.Text.Equals(StringResolver.sen(-1292612818)))
         {
-            this.totalEdit.EditValue = Math.Round(taxSum, AppSettings.ajll);
+            this.totalEdit.EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
         }
         else if (this.actionCombo.Text.Equals(StringResolver.sen(-1292730028)))
         {
-            decimal tax = Math.Round(Convert.ToDecimal(this.discountEdit.EditValue) / 100m * net, AppSettings.ajll);
+            decimal tax = Math.Round(Convert.ToDecimal(this.discountEdit.EditValue) / 100m * net, AppSettings.DecimalPlaces);
             this.totalEdit.EditValue = tax;
             net += tax;
         }
@@ -590,7 +590,7 @@ public sealed partial class CostingForm : XtraForm
         {
             payable += Convert.ToDecimal(this.markupEdit.EditValue);
         }
-        this.costEdit.EditValue = Math.Round(payable, AppSettings.ajll, MidpointRounding.AwayFromZero);
+        this.costEdit.EditValue = Math.Round(payable, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         ComboBinder.ebb(this.categoryCombo, false, count);
         this.RefreshDisplay();
     }

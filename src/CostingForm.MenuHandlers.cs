@@ -21,14 +21,14 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   // Mode visibility is refreshed only when the combo actually accepted the action value. A value
   // missing from its list leaves it unchanged.
   if (actionCombo.EditValue != null && actionCombo.EditValue.ToString().Equals(actionValue)) { RefreshModeVisibility(null, null); }
-  if (AppSettings.ajrh.Equals(true)) { accountLookup.EditValue = accountValue; }
+  if (AppSettings.UseDefaultItem.Equals(true)) { accountLookup.EditValue = accountValue; }
   // A credit period of zero days means none was set, so the due date falls back to the configured
   // default number of days after the order date.
   if (creditDays.Equals(0)) { dueDate = orderDate.DateTime.AddDays((double)AppSettings.ajlg); }
   else { dueDate = orderDate.DateTime.AddDays(creditDays); }
   // Customer items are reloaded only when the customer really changed. Recording the trimmed code
   // afterwards stops repeated change events from reloading the same customer.
-  if (AppSettings.ajqt.Equals(StringResolver.sen(-1292827428)) && !itemLookup.EditValue.ToString().Trim().Equals(lastCustomer.Trim()))
+  if (AppSettings.ConfirmMode.Equals(StringResolver.sen(-1292827428)) && !itemLookup.EditValue.ToString().Trim().Equals(lastCustomer.Trim()))
   {
    RecalculateRows();
    lastCustomer = itemLookup.EditValue.ToString().Trim();
@@ -113,7 +113,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
  }
  private void OpenOrderList(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzl); }
  private void OpenCustomerList(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzm); }
- private void OpenItemSearch(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzn); if (AppSettings.ajpk.Equals(StringResolver.sen(-1292613515))) { searchEdit.Visible = true; searchEdit.Focus(); searchEdit.SelectAll(); } }
+ private void OpenItemSearch(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzn); if (AppSettings.ItemLookupMode.Equals(StringResolver.sen(-1292613515))) { searchEdit.Visible = true; searchEdit.Focus(); searchEdit.SelectAll(); } }
  private void OpenReportView(object o, EventArgs e) { DataHelper.SetStatus(Messages.vao); }
  private void OpenPrintPreview(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzp); }
  private void OpenHistory(object o, EventArgs e) { DataHelper.SetStatus(Messages.uzq); }
@@ -176,7 +176,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
  /// The number format is built from the configured decimal count, so the logged total shows exactly
  /// that many places.
  /// </summary>
- private void ShowRowTotalMessage(object o, RowObjectEventArgs e) { UpdateLineTotals(); decimal total = Convert.ToDecimal(costEdit.EditValue); AuditLogger.aoav(StringResolver.sen(-1292022984), total.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString())); }
+ private void ShowRowTotalMessage(object o, RowObjectEventArgs e) { UpdateLineTotals(); decimal total = Convert.ToDecimal(costEdit.EditValue); AuditLogger.aoav(StringResolver.sen(-1292022984), total.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString())); }
  /// <summary>
  /// NoAction suppresses the grid's default invalid-row message box.
  /// </summary>
@@ -251,7 +251,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   qty = Convert.ToDecimal(costEdit.EditValue);
   // The amount is rounded to the configured decimals before the positive check. With 2 decimals,
   // 0.004 rounds to 0.00 and is rejected.
-  qty = Math.Round(qty, AppSettings.ajll);
+  qty = Math.Round(qty, AppSettings.DecimalPlaces);
   string err = string.Empty;
   // An invalid order date aborts the save without a message here.
   if (!Messages.vbe(orderDate.DateTime, true, out err))

@@ -65,7 +65,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
         // When the setting matches, the deletion is refused whenever the pricing check returns
         // anything but zero. This return shows no message.
-        if (AppSettings.ajsx == AppInfo.idu.ie && PricingCalculator.sew(@is, @add, true) != 0)
+        if (AppSettings.CostingMethod == AppInfo.idu.ie && PricingCalculator.sew(@is, @add, true) != 0)
         {
             return;
         }
@@ -120,7 +120,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 AuditLog.xxi(AuditLog.AuditAction.kdt, companyCode2, @get,
                     string.Empty, @add, AuditLog.AuditSource.cda,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, @for);
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, @for);
             }
 
             // Focus goes back to the code editor only after a delete that was confirmed.

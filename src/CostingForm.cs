@@ -638,7 +638,7 @@ public sealed partial class CostingForm : XtraForm
                 insertBatch.mdv(StringResolver.sen(-1292027292), amountThree);
                 insertBatch.mdv(StringResolver.sen(-1292027274), amountFour);
                 insertBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
-                insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+                insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
                 insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
                 // The stored cost value is derived from postDate, the item, the cost total and the
                 // line snapshot taken before the switch.
@@ -744,7 +744,7 @@ public sealed partial class CostingForm : XtraForm
 
                     insertBatch.mdx();
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         // Receipt lines reach the stock call with the quantity negated. A grid
                         // quantity of 5 is passed as -5, with the true flag.
@@ -757,7 +757,7 @@ public sealed partial class CostingForm : XtraForm
                             PricingCalculator.sew(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
                         }
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                     {
                         // The detailed calculation mode uses a separate call signature and has no
                         // channel-class posting.
@@ -950,12 +950,12 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
                     }
 
                     // In approval mode the notifier receives the same number twice, because there
                     // is no previous number for a new record.
-                    if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
+                    if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         var notifier = new ConfirmDialog(AppContext.CurrentUser);
                         notifier.xxg(companyCode2, editMode, documentNo, documentNo);
@@ -1399,14 +1399,14 @@ public sealed partial class CostingForm : XtraForm
 
                             var existingQty = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292803198)]);
 
-                            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
                                 PricingCalculator.sew(DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.ToText(existingLine[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
                                 // The second Standard-mode call takes the stored line serial,
                                 // document number and code.
                                 PricingCalculator.sew(existingSerial, DataHelper.ToText(existingLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
                             }
-                            else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
                                 var existingCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292764032)]);
                                 var existingSubCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292763996)]);
@@ -1512,7 +1512,7 @@ public sealed partial class CostingForm : XtraForm
                             // entirely.
                             if (oldQty != newQty || oldSubCode != newSubCode || oldPrice != newPrice)
                             {
-                                if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
                                     // This call gets both the stored values and the new values,
                                     // the new quantity negated, so it can undo the old effect and
@@ -1525,7 +1525,7 @@ public sealed partial class CostingForm : XtraForm
                                         PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
                                     }
                                 }
-                                else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                                 {
                                     // The detailed mode also reads the stored serial-number column
                                     // of the edited line.
@@ -1595,7 +1595,7 @@ public sealed partial class CostingForm : XtraForm
 
                             updateBatch.mdx();
 
-                            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
                                 PricingCalculator.sew(addedCode, categoryCombo.Text, addedSubCode, decimal.MinusOne * addedQty, addedPrice, addedAppCode, true, ref updateBatch);
 
@@ -1604,7 +1604,7 @@ public sealed partial class CostingForm : XtraForm
                                     PricingCalculator.sew(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
                                 }
                             }
-                            else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
                                 PricingCalculator.sew(addedSerial, documentNo, categoryCombo.Text, addedAppCode, addedCode, addedQty, addedSubCode, ref updateBatch);
                             }
@@ -1672,7 +1672,7 @@ public sealed partial class CostingForm : XtraForm
                             // into the new one, negated.
                             if (!branchCode.Equals(categoryCombo.Text))
                             {
-                                if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
                                     PricingCalculator.sew(prevCode, branchCode, prevSubCode, prevQty, prevPrice, categoryCombo.Text, curSubCode, decimal.MinusOne * curQty, curPrice, curAppCode, true, ref updateBatch);
                                 }
@@ -1684,7 +1684,7 @@ public sealed partial class CostingForm : XtraForm
                             // run.
                             if (!modifiedDate.Equals(orderDate.DateTime) || !documentNumber.Equals(codeEdit.Text))
                             {
-                                if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
                                     PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
                                 }
@@ -1890,10 +1890,10 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
                     }
 
-                    if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
+                    if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         // The approval notice passes both the new and the old number so a
                         // renumbering can be matched.

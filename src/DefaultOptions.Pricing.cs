@@ -37,7 +37,7 @@ internal sealed partial class DefaultOptions
     public bool IsForeignCurrency(string account)
     {
         string currency = this.aeyo(account ?? string.Empty);
-        return !string.IsNullOrEmpty(currency) && currency != AppSettings.ajlh;
+        return !string.IsNullOrEmpty(currency) && currency != AppSettings.BaseCurrency;
     }
 
     // ---------------------------------------------------------------- the handler-host form (HandlerHostForm), whose names of the line writers are the other way round

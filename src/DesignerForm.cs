@@ -126,7 +126,7 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
             {
                 // The audit entry is written before the grid refresh and the success message, so
                 // it is recorded even if the user then closes the dialog.
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
                 refreshGrid();
                 MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully",  txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // In add mode the dialog stays open and is emptied for the next entry, with the
@@ -160,7 +160,7 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
 
             if (sqlResult == 0)
             {
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
                 refreshGrid();
                 MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully", txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // After a successful update, later saves in the same dialog must target the row

@@ -251,9 +251,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// The price from the lookup is replaced by one worked out for the current unit,
 			// currency and exchange rate, so the row price follows the header settings.
 			unitPrice = calculator.sey(itemCode, unit, ((Control)rateCombo).Text, System.Convert.ToDecimal(((BaseEdit)exchangeRateEdit).EditValue));
-			unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
+			unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
 			taxAmount = calculator.sex(unitPrice, taxRate, null);
-			taxAmount = System.Math.Round(taxAmount, AppSettings.ajll);
+			taxAmount = System.Math.Round(taxAmount, AppSettings.DecimalPlaces);
 			// The factor for one unit gives the base-unit multiplier; for example a unit of 12
 			// base pieces stores 12, and OnValidateRow multiplies the quantity by it.
 			unitFactor = calculator.sew(itemCode, unit, 1m);
@@ -351,10 +351,10 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				// amount.
 				quantity = System.Math.Abs(System.Convert.ToDecimal(newValue));
 				discount = System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)));
-				unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
+				unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
 				// The discount is a percentage of the unit price; for example 3 × (100 − 10/100 ×
 				// 100) = 270.
-				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.ajll);
+				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.DecimalPlaces);
 				((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 				if (!rowState.Equals(StringResolver.sen(-1292793909)))
 				{
@@ -379,8 +379,8 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				unitPrice = System.Math.Abs(System.Convert.ToDecimal(newValue));
 				quantity = System.Math.Abs(System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
 				discount = System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)));
-				unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
-				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.ajll);
+				unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
+				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.DecimalPlaces);
 				((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 				if (!rowState.Equals(StringResolver.sen(-1292793909)))
 				{
@@ -417,8 +417,8 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				unitPrice = System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141)));
 				quantity = System.Math.Abs(System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
 				discount = System.Math.Abs(System.Convert.ToDecimal(newValue));
-				unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
-				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.ajll);
+				unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
+				amount = System.Math.Round(quantity * (unitPrice - discount / 100.0m * unitPrice), AppSettings.DecimalPlaces);
 				((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 				if (!rowState.Equals(StringResolver.sen(-1292793909)))
 				{
@@ -453,7 +453,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			{
 				// The stored amount is rounded again before tax so tax is always worked out on the
 				// displayed precision.
-				amount = System.Math.Round(System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+				amount = System.Math.Round(System.Convert.ToDecimal(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
 				taxRate = System.Math.Abs(System.Convert.ToDecimal(newValue));
 				taxAmount = calculator.sex(amount, taxRate, null);
 				((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), taxAmount);
@@ -521,7 +521,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// The price is looked up for the newly chosen unit, then rounded to the app's
 			// configured precision.
 			unitPrice = calculator.sey(itemCode, unit, ((Control)rateCombo).Text, System.Convert.ToDecimal(((BaseEdit)exchangeRateEdit).EditValue));
-			unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
+			unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
 			((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), unitPrice);
 			((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
 			// The amount is read back after the price write, whose handler has already worked it

@@ -158,18 +158,18 @@ public sealed partial class DocumentEditForm : XtraForm
             amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Each amount is rounded away from zero to the configured number of decimals before
             // posting. With 2 decimals, 1.005 becomes 1.01 and -1.005 becomes -1.01.
-            amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             account = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // Under the rounding cost basis, this posting type ignores the account read from the
             // row and uses the default account for the current account type.
-            if (AppSettings.ajsw == AppSettings.CostBasis.Rounding && postingType.Equals(StringResolver.sen(-1292817345))) { account = DefaultOptions.aeym(AccountTypes.acez(accountType)); }
+            if (AppSettings.CostBasisMode == AppSettings.CostBasis.Rounding && postingType.Equals(StringResolver.sen(-1292817345))) { account = DefaultOptions.aeym(AccountTypes.acez(accountType)); }
             // Rows with a zero or negative rounded amount post nothing and do not consume an entry
             // number.
             if (amount > 0)
             {
                 // When the setting is on, this posting type takes its account from the selected
                 // category, overriding both earlier choices.
-                if (AppSettings.ajqn && postingType.Equals(StringResolver.sen(-1292813270))) { account = journal.aeyp(categoryEdit.EditValue.ToString()); }
+                if (AppSettings.SeparateReturnAccount && postingType.Equals(StringResolver.sen(-1292813270))) { account = journal.aeyp(categoryEdit.EditValue.ToString()); }
                 // entryCount is form state and is never reset here. Entry numbers keep increasing
                 // across every call that shares the same count.
                 entryCount++;
@@ -411,7 +411,7 @@ public sealed partial class DocumentEditForm : XtraForm
                 // Amount = (price − discount% × price) × quantity, rounded with banker's rounding
                 // (the Math.Round default). For example, price 100, discount 10 and quantity 3
                 // gives 270.
-                row[StringResolver.sen(-1292790349)] = Math.Round(((price - (discount / 100) * price) * quantity), AppSettings.ajll);
+                row[StringResolver.sen(-1292790349)] = Math.Round(((price - (discount / 100) * price) * quantity), AppSettings.DecimalPlaces);
                 row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292875567)]);
                 row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826780);
@@ -458,11 +458,11 @@ public sealed partial class DocumentEditForm : XtraForm
             // Each price is re-fetched for the item, unit, currency and exchange rate. Any manual
             // price on the line is overwritten.
             price = calculator.sey(itemCode, unit, rateCombo.Text, Convert.ToDecimal(exchangeRateEdit.EditValue));
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             row[StringResolver.sen(-1292764141)] = price;
             // The amount formula matches the one used when copying lines. Tax columns are not
             // updated here.
-            row[StringResolver.sen(-1292790349)] = Math.Round((price - (DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100) * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((price - (DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100) * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
         }
 
@@ -516,7 +516,7 @@ public sealed partial class DocumentEditForm : XtraForm
     {
         // The exchange-rate field is editable only when the selected currency differs from the
         // base currency setting.
-        if (rateCombo.Text.Equals(AppSettings.ajlh))
+        if (rateCombo.Text.Equals(AppSettings.BaseCurrency))
         {
             exchangeRateEdit.Enabled = false;
         }
@@ -550,13 +550,13 @@ public sealed partial class DocumentEditForm : XtraForm
         string category = categoryEdit.EditValue.ToString();
         // Locked and Serial modes each run a pre-check, and any non-zero result aborts the commit.
         // Serial mode skips its check when the setting has the given value.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Locked)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
         {
             if (calculator.sex(string.Empty, id, accountType, string.Empty) != 0) { return; }
         }
-        else if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
+        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
         {
-            if (!AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)))
+            if (!AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)))
             {
                 if (calculator.sew(string.Empty, id, accountType, category, string.Empty) != 0) { return; }
             }
@@ -618,7 +618,7 @@ public sealed partial class DocumentEditForm : XtraForm
 
             // Locked mode queues an extra offset posting after the reversals and before the
             // document commands.
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Locked)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
             {
                 calculator.sew(string.Empty, id, accountType, PriceCalculator.PostingFlag.Offset, ref batch);
             }
@@ -641,7 +641,7 @@ public sealed partial class DocumentEditForm : XtraForm
                 if (!suppressMessages)
                 {
                     // The audit entry is skipped when messages are suppressed.
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+                    AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
                 }
                 RefreshOpenViews();
                 if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
@@ -677,13 +677,13 @@ public sealed partial class DocumentEditForm : XtraForm
             {
                 calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
             }
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Locked)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
             {
                 // Locked mode posts the negated quantity against originalCode, the category as
                 // loaded, not the one currently chosen.
                 calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), originalCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ((-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)])), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
             {
                 // Net amount = stored amount minus its computed tax. For example, an amount of 110
                 // with tax 10 gives 100.
@@ -765,7 +765,7 @@ public sealed partial class DocumentEditForm : XtraForm
 
         if (itemCode.Equals(string.Empty)) { return; }
 
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Locked)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
         {
             if (calculator.sex(lineKey, id, accountType, string.Empty) != 0) { return; }
         }

@@ -252,7 +252,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         }
         // Currency and exchange-rate controls are hidden when the setting is off; they are still
         // populated, so their values still exist behind the scenes.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             this.rateCombo.Visible = false;
             this.exchangeRateEdit.Visible = false;
@@ -436,7 +436,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         this.settingNine = this.journal.aqee(rb.sen(-1292805627));
         this.settingTen = this.journal.aqee(rb.sen(-1292805579));
         this.referenceEdit.Text = string.Empty;
-        this.codePrefixEdit.EditValue = AppSettings.ajlf;
+        this.codePrefixEdit.EditValue = AppSettings.BranchCode;
         // When the date is locked by permission, the date comes from the calculator instead of the
         // local clock, so a locked user cannot influence it through the PC time.
         if (!this.dateEdit.Properties.ReadOnly)
@@ -476,7 +476,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // The category text is captured after the combo is bound, so it is the baseline to compare
         // against for later changes.
         this.originalCode = this.categoryEdit.Text;
-        this.taxPanel.Visible = AppSettings.ajpz;
+        this.taxPanel.Visible = AppSettings.ShowPicture;
         DataHelper.FormatRateEdit(this.exchangeRateEdit);
         DataHelper.FormatQuantityEdit(this.debitTotalEdit, true);
         DataHelper.FormatQuantityEdit(this.creditTotalEdit, true);
@@ -517,11 +517,11 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         }
         this.refreshPending = false;
         this.detailColumn.Visible = AppSettings.ajqi;
-        this.netColumn.Visible = AppSettings.ajqy;
-        this.vatColumn.Visible = AppSettings.ajqz;
-        this.costColumn.Visible = AppSettings.ajra;
-        this.projectColumn.Visible = AppSettings.ajrb;
-        this.approvalColumn.Visible = AppSettings.ajrb;
+        this.netColumn.Visible = AppSettings.ShowRemark;
+        this.vatColumn.Visible = AppSettings.ShowUnitGroup;
+        this.costColumn.Visible = AppSettings.ShowTax;
+        this.projectColumn.Visible = AppSettings.TrackUpdates;
+        this.approvalColumn.Visible = AppSettings.TrackUpdates;
         this.statusColumn.OptionsColumn.AllowEdit = false;
         this.amountColumn.OptionsColumn.AllowEdit = false;
         this.statusColumn.Visible = false;
@@ -708,7 +708,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         }
         // Only the line total is rounded, to the configured number of decimals; debit and credit
         // keep full precision.
-        totalAmount = Math.Round(totalAmount, AppSettings.ajli);
+        totalAmount = Math.Round(totalAmount, AppSettings.TotalDecimals);
         this.rateEdit.EditValue = totalAmount;
         this.debitTotalEdit.EditValue = sumOfDebit;
         this.creditTotalEdit.EditValue = sumOfCredit;

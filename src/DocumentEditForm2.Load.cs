@@ -389,7 +389,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         decimal quantity = default(decimal);
 
         // Set before the null check, so it still runs when the grid has no data source.
-        amountEdit.Enabled = !statusComboBox.Text.Equals(AppSettings.ajlh);
+        amountEdit.Enabled = !statusComboBox.Text.Equals(AppSettings.BaseCurrency);
 
         if (lines == null)
         {
@@ -423,13 +423,13 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
             // The price is rounded before the amount is worked out, so the amount is based on the
             // rounded unit price.
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             line[StringResolver.sen(-1292764141)] = price;
             decimal discountPercent = DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]);
             // Line amount = (price − percent/100 × price) × quantity, rounded to the same decimal
             // places. With price 20, a discount of 10 and quantity 3, this gives (20 − 2) × 3 =
             // 54.
-            line[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            line[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
             line[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
             line.EndEdit();
         }
@@ -485,8 +485,8 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    taxRate = AppSettings.ajlw;
-                    taxCode = AppSettings.ajqp;
+                    taxRate = AppSettings.DefaultTaxRate;
+                    taxCode = AppSettings.DefaultTaxCode;
                     lineTax = priceCalculator.sex(lineAmount, taxRate, taxCode);
                 }
 
@@ -532,7 +532,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             decimal quantity = DataHelper.ToDecimal(component[StringResolver.sen(-1292803198)]);
             decimal amountValue = Convert.ToDecimal(amountEdit.EditValue);
             decimal price = priceCalculator.Calculate(componentCode, accountCode, unitCode, quantity, statusComboBox.Text, amountValue);
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             // The amount is quantity times the rounded price, with no discount. The product itself
             // is not rounded again.
             decimal lineAmount = quantity * price;
@@ -671,9 +671,9 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             if (result == 0)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Delete, documentType, StringResolver.sen(-1292013610), string.Empty, currentCode,
-                    AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
+                    AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
                     DateTime.Now, AppInfo.acno, Application.ProductVersion, SelectedValue);
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                 {
                     approval.xxg(documentType, DataHelper.EditMode.Delete, currentCode, string.Empty);
                 }

@@ -339,7 +339,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _defaultSetting = _defaults.aqee(StringResolver.sen(-1292805627));
         _postingLine = 0;
         _txtVoucher.Text = string.Empty;
-        _txtOffice.EditValue = AppSettings.ajlf;
+        _txtOffice.EditValue = AppSettings.BranchCode;
 
         // A read-only date takes its value from the price calculator instead of the local clock.
         if (!_dtpTransaksi.Properties.ReadOnly)
@@ -357,9 +357,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _picBox.Image = null;
         DataHelper.SetStatus(Messages.uzh);
         _comboBinder.ebb(_cbGCType, _nState, out fLocationFixed);
-        _cbGCType.SelectedItem = AppSettings.ajlf;
+        _cbGCType.SelectedItem = AppSettings.BranchCode;
         // This rebuilds the lookup choices for the access field.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Own || AppSettings.ajsz == AppSettings.AccessMode.All)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Own || AppSettings.CurrentAccessMode == AppSettings.AccessMode.All)
             _defaults.aeyl(_gcAccess, string.Empty, true, false);
         else
             _defaults.aeyl(_gcAccess, string.Empty, true, true);
@@ -367,7 +367,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _generateTemp();
         _generateTempDetil();
         _prevLocation = _cbGCType.Text;
-        _pnlPicture.Visible = AppSettings.ajpz;
+        _pnlPicture.Visible = AppSettings.ShowPicture;
         DataHelper.FormatQuantityEdit(_tbTotalQty, true);
         DataHelper.FormatAmountEdit(_tbSubTot, true);
         DataHelper.FormatQuantityItem(_repQty);
@@ -380,11 +380,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         _gridControl1.DataSource = dtTrans;
         _colCode.OptionsColumn.AllowEdit = true;
-        _colRemark.Visible = AppSettings.ajqy;
-        _colInfo1.Visible = AppSettings.ajqz;
-        _colInfo2.Visible = AppSettings.ajra;
-        _colDate.Visible = AppSettings.ajrb;
-        _colNote.Visible = AppSettings.ajrb;
+        _colRemark.Visible = AppSettings.ShowRemark;
+        _colInfo1.Visible = AppSettings.ShowUnitGroup;
+        _colInfo2.Visible = AppSettings.ShowTax;
+        _colDate.Visible = AppSettings.TrackUpdates;
+        _colNote.Visible = AppSettings.TrackUpdates;
         fRowChanged = false;
     }
 
@@ -490,7 +490,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             nCount++;
         }
         // The subtotal is rounded once after summing. The line totals are not rounded again.
-        nTotal = Math.Round(nTotal, AppSettings.ajli);
+        nTotal = Math.Round(nTotal, AppSettings.TotalDecimals);
         _tbTotalQty.EditValue = _totalQty;
         _tbSubTot.EditValue = nTotal;
         // The location may be locked depending on how many lines exist.
@@ -681,7 +681,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchAdd.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
             batchAdd.mdv(StringResolver.sen(-1292807496), tdTrans);
             batchAdd.mdv(StringResolver.sen(-1292819850), authorityGroupName);
-            batchAdd.mdv(StringResolver.sen(-1292812728), AppSettings.ajlh);
+            batchAdd.mdv(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
             batchAdd.mdv(StringResolver.sen(-1292803073), 1);
             batchAdd.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
             batchAdd.mdv(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
@@ -690,7 +690,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchAdd.mdv(StringResolver.sen(-1292803177), _txtUser.EditValue);
             batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
             batchAdd.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            batchAdd.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
             batchAdd.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
             if (!string.IsNullOrEmpty(auditReason))
             {
@@ -740,14 +740,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     // In Average mode each line queues a cost posting plus a stock movement at the
                     // chosen location. In Fifo mode it queues only the posting. The discounts are
                     // always zero here.
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
                         _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
                             DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                             DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
                         _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                     {
                         _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                             DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
@@ -776,7 +776,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 string sNotes = _Notes.Text;
                 // The first posting side depends on the cost basis setting. The second posting
                 // kind is always added.
-                if (AppSettings.ajsw == AppSettings.CostBasis.Standard)
+                if (AppSettings.CostBasisMode == AppSettings.CostBasis.Standard)
                     _addPosting(ref batchAdd, sNotes, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), tdTrans);
                 else
                     _addPosting(ref batchAdd, sNotes, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), tdTrans);
@@ -808,7 +808,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
-                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 nRes = 0;
@@ -955,7 +955,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             batchEdit.mdv(StringResolver.sen(-1292807496), tdTrans);
             batchEdit.mdv(StringResolver.sen(-1292819850), authorityGroupName);
             batchEdit.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
-            batchEdit.mdv(StringResolver.sen(-1292812728), AppSettings.ajlh);
+            batchEdit.mdv(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
             batchEdit.mdv(StringResolver.sen(-1292803073), 1);
             batchEdit.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
             batchEdit.mdv(StringResolver.sen(-1292203910), _totalQty);
@@ -1012,7 +1012,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         string sOldOffice = DataHelper.ToText(oldLine[StringResolver.sen(-1292819850)]);
                         _priceCalculator.sfa(DataHelper.ToText(oldLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]),
                             DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             // In Average mode the reversal uses _prevLocation because that is
                             // where the stock was booked.
@@ -1022,7 +1022,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                                 DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
                             _priceCalculator.sew(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             decimal nOldPrice = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292764389)]);
                             decimal nZero = 0;
@@ -1087,7 +1087,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
                         string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
@@ -1099,7 +1099,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             _priceCalculator.sew(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
                                 _cbGCType.Text, sNewUnit, nNewQty, nNewCost, sNewOffice, false, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             decimal nOldPrice = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292764141)]);
                             decimal nOldDisc = 0;
@@ -1140,14 +1140,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
                         string sPostId = sNewId;
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
                             _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
@@ -1159,7 +1159,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         // line to be posted again
                         string sRepostId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
                         decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
@@ -1189,7 +1189,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
                         batchEdit.mdx();
 
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
@@ -1228,7 +1228,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (Convert.ToDecimal(_tbSubTot.EditValue) > decimal.Zero)
             {
                 string sNotes = _Notes.Text;
-                if (AppSettings.ajsw == AppSettings.CostBasis.Standard)
+                if (AppSettings.CostBasisMode == AppSettings.CostBasis.Standard)
                     _addPosting(ref batchEdit, sNotes, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), tdTrans);
                 else
                     _addPosting(ref batchEdit, sNotes, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), tdTrans);
@@ -1259,7 +1259,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
-                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 _vtran = sNumber;
@@ -1283,7 +1283,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // In Average mode an interactive save opens the preview for the saved document.
-                if (!fAutoMode && AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                if (!fAutoMode && AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
                     PreviewForm preview = new PreviewForm(authorityGroupName, _txtVoucher.Text, this);
                     preview.jeu();
@@ -1471,11 +1471,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             nAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Amounts are rounded half away from zero. For example, 2.345 at 2 places gives 2.35
             // and -2.345 gives -2.35.
-            nAmount = Math.Round(nAmount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            nAmount = Math.Round(nAmount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             sAccount = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // With that setting on, the account for this kind comes from the selected location
             // instead of the query row.
-            if (AppSettings.ajqn && sKind.Equals(StringResolver.sen(-1292813270)))
+            if (AppSettings.SeparateReturnAccount && sKind.Equals(StringResolver.sen(-1292813270)))
             {
                 sAccount = _defaults.aeyp(_cbGCType.EditValue.ToString());
             }
@@ -1722,13 +1722,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         string sNumber = _txtVoucher.Text.Trim();
 
         // A non-zero result from the costing check stops the delete before any prompt.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
         {
             if (_priceCalculator.sex(string.Empty, sOldNumber, authorityGroupName, string.Empty) != 0)
                 return;
         }
-        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo
-                 && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272))
+        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo
+                 && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272))
                  && _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, _cbGCType.EditValue.ToString(), string.Empty) != 0)
         {
             return;
@@ -1786,7 +1786,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _priceCalculator.sex(sOldNumber, authorityGroupName, ref batch);
             _reversePostings(sOldNumber, ref batch);
             DataHelper.SetProgress(50);
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
             }
@@ -1807,7 +1807,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!fAutoMode)
                 {
                     AuditLog.xxi(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
-                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf,
+                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
                         DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
                 }
                 _refreshListForms();
@@ -1843,7 +1843,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in dtOld.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 // The negated quantity cancels the original movement. For example, a stored
                 // quantity of 4 is queued as -4.
@@ -1853,7 +1853,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
                     DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
                 decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
                 decimal nDisc = 0;
@@ -1927,7 +1927,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             return;
 
         // In Average mode a line the costing check refuses cannot be removed.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Average && _priceCalculator.sex(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && _priceCalculator.sex(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
             return;
 
         if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.sez(sNumber, sCode, sLineId, authorityGroupName) == 2)
@@ -2103,7 +2103,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
             }
             // The price is rounded to the configured places, while the cost is taken unrounded.
-            nPrice = Math.Round(_priceCalculator.sey(sCode, sUnit, AppSettings.ajlh, decimal.One), AppSettings.ajll);
+            nPrice = Math.Round(_priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One), AppSettings.DecimalPlaces);
             nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
             sLineId = string.Empty;
 
@@ -2133,7 +2133,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), sInfo2);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), nCost);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
@@ -2172,11 +2172,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                nPrice = Math.Round(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                nPrice = Math.Round(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // Negative entries are made positive. The total is quantity times price, rounded.
                 // For example, 2.5 times 4.10 gives 10.25.
                 nQty = Math.Abs(Convert.ToDecimal(value));
-                nTotal = Math.Round(nQty * nPrice, AppSettings.ajll);
+                nTotal = Math.Round(nQty * nPrice, AppSettings.DecimalPlaces);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), nTotal);
                 if (!sStatus.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -2193,8 +2193,8 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 nPrice = Math.Abs(Convert.ToDecimal(value));
                 nQty = Math.Abs(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
-                nPrice = Math.Round(nPrice, AppSettings.ajll);
-                nTotal = Math.Round(nQty * nPrice, AppSettings.ajll);
+                nPrice = Math.Round(nPrice, AppSettings.DecimalPlaces);
+                nTotal = Math.Round(nQty * nPrice, AppSettings.DecimalPlaces);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), nTotal);
                 if (!sStatus.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -2247,7 +2247,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (sField.Equals(StringResolver.sen(-1292763996)))
         {
             sUnit = Convert.ToString(e.Value);
-            nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.ajlh, decimal.One);
+            nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), nPrice);
             decimal nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), nCost);
@@ -2570,7 +2570,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     private void _gcAccess_Enter(object sender, EventArgs e)
     {
         DataHelper.SetStatus(Messages.vap);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Own || AppSettings.ajsz == AppSettings.AccessMode.All)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Own || AppSettings.CurrentAccessMode == AppSettings.AccessMode.All)
         {
             _defaults.aeyl(_gcAccess, string.Empty, true, false);
             return;

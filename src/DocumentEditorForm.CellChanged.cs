@@ -78,8 +78,8 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    chargeRate = AppSettings.ajlw;
-                    unit = AppSettings.ajqp;
+                    chargeRate = AppSettings.DefaultTaxRate;
+                    unit = AppSettings.DefaultTaxCode;
                 }
                 chargeAmount = 0;
             }
@@ -117,13 +117,13 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             price = CostCalculator.sey(itemCode, itemName, afde.Text, Convert.ToDecimal(amountEdit2.EditValue));
             // Math.Round on decimal uses round-half-to-even. With ajll at 2, 12.345 becomes 12.34
             // and 12.355 becomes 12.36.
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
 
             // The charge is computed on the unadjusted gross, price times quantity. For example, a
             // price of 5.00 and a quantity of 3 give a base of 15.00. The edit branches below use
             // the adjusted line amount instead.
             chargeAmount = CostCalculator.sex(price * quantity, chargeRate, unit);
-            chargeAmount = Math.Round(chargeAmount, AppSettings.ajll);
+            chargeAmount = Math.Round(chargeAmount, AppSettings.DecimalPlaces);
 
             conversionRate = CostCalculator.sew(itemCode, itemName, 1);
 
@@ -188,7 +188,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), chargeAmount);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), conversionRate);
 
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
@@ -245,7 +245,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // Only the value used in the calculation is made positive. The quantity cell keeps
                 // whatever sign was typed, because it is not written back.
                 quantity = Math.Abs(Convert.ToDecimal(value));
@@ -285,7 +285,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 secondAdjustment = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628)));
                 thirdAdjustment = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691)));
                 fourthAdjustment = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758)));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
@@ -342,7 +342,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 secondAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
@@ -399,7 +399,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 secondAdjustment = Math.Abs(Convert.ToDecimal(value));
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
@@ -449,7 +449,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 secondAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(value));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
@@ -499,7 +499,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 secondAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875628))));
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(value));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
@@ -545,7 +545,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             {
                 // The charge is based on the stored line amount, rounded again to ajll places, and
                 // not on a recomputed one. A stale line amount therefore gives a stale charge.
-                lineAmount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                lineAmount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 // A negative rate is taken as positive for the calculation. The rate cell itself
                 // is not rewritten.
                 chargeRate = Math.Abs(Convert.ToDecimal(value));

@@ -33,12 +33,12 @@ public sealed partial class DocumentEditorForm : XtraForm
 			itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
 			unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
 			price = this.afag.sey(itemCode, unit, this.afde.Text, Convert.ToDecimal(this.amountEdit2.EditValue));
-			price = Math.Round(price, AppSettings.ajll);
+			price = Math.Round(price, AppSettings.DecimalPlaces);
 			row[StringResolver.sen(-1292764141)] = price;
 			// Line amount is the discounted price times quantity, where the discount column is a
 			// percentage: price 200, discount 10 and quantity 3 give (200 - 10/100 * 200) * 3 =
 			// 540, rounded to AppSettings.ajll places.
-			row[StringResolver.sen(-1292790349)] = Math.Round((price - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+			row[StringResolver.sen(-1292790349)] = Math.Round((price - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
 			// Marks the row with a status value so the change to price and amount is carried into
 			// the save.
 			row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -99,8 +99,8 @@ public sealed partial class DocumentEditorForm : XtraForm
 						}
 						else
 						{
-							rate = AppSettings.ajlw;
-							currency = AppSettings.ajqp;
+							rate = AppSettings.DefaultTaxRate;
+							currency = AppSettings.DefaultTaxCode;
 							converted = this.afag.sex(amount, rate, currency);
 						}
 					}
@@ -143,7 +143,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 	/// </summary>
 	private void UpdateRateEditState()
 	{
-		if (this.afde.Text.Equals(AppSettings.ajlh))
+		if (this.afde.Text.Equals(AppSettings.BaseCurrency))
 		{
 			this.amountEdit2.Enabled = false;
 			return;
@@ -185,14 +185,14 @@ public sealed partial class DocumentEditorForm : XtraForm
 		string code = this.codeEdit.Text.Trim();
 		// In FIFO mode, and in Average mode unless ajpp matches the value compared, a nonzero
 		// result from these checks stops the delete before anything is written.
-		if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+		if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 		{
 			if (this.afag.sex(string.Empty, documentNumber, this.afay, string.Empty) != 0)
 			{
 				return;
 			}
 		}
-		else if (AppSettings.ajsx == AppSettings.CalculationMode.Average && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)) &&
+		else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) &&
 			this.afag.sew(string.Empty, documentNumber, this.afay, this.currencyComboEdit.EditValue.ToString(), string.Empty) != 0)
 		{
 			return;
@@ -275,7 +275,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 				}
 			}
 			DataHelper.SetProgress(50);
-			if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+			if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 			{
 				this.afag.sew(string.Empty, documentNumber, this.afay, PriceCalculator.PostingFlag.Reverse, ref batch);
 			}
@@ -304,7 +304,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 				if (!this.auditSuppressed)
 				{
 					AuditLog.xxi(AuditLog.AuditAction.Delete, this.afay, StringResolver.sen(-1292189740), string.Empty, documentNumber, AuditLog.AuditSource.Document, AccessChecker.aol,
-						AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion,
+						AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion,
 						this.permissionReason);
 				}
 				this.ClearFields();
@@ -356,7 +356,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 						DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
 				}
 			}
-			if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+			if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 			{
 				// FIFO layers are reversed by posting the line quantity with its sign flipped, so
 				// 5 becomes -5.
@@ -366,7 +366,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			}
 			else
 			{
-				if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+				if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
 				{
 					// In Average mode the net amount is the line amount minus what sew returns for
 					// it, then passed on with the line's cost.
@@ -455,7 +455,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			return;
 		}
-		if ((AppSettings.ajsx == AppSettings.CalculationMode.Fifo) && this.afag.sex(lineId, documentNumber, this.afay, string.Empty) != 0)
+		if ((AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) && this.afag.sex(lineId, documentNumber, this.afay, string.Empty) != 0)
 		{
 			return;
 		}

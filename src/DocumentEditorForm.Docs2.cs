@@ -341,7 +341,7 @@ public sealed partial class DocumentEditorForm
     {
         this.ClearFields();
         this.codeEdit.EditValue = StringResolver.sen(-1292803582);
-        this.currencyComboEdit.EditValue = AppSettings.ajqp;
+        this.currencyComboEdit.EditValue = AppSettings.DefaultTaxCode;
         this.afde.EditValue = AppSettings.BaseCurrency;
         this.generatedCode = this.codeSequence.ReadValue();
         this.generatedCodeEdit.EditValue = this.generatedCode;

@@ -153,7 +153,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         code = codeEdit.Text.Trim();
         // The decimal count from AppSettings.ajll is spliced into the SQL text as well as used for
         // rounding below, so the query and the entries stay at the same precision.
-        sql = StringResolver.sen(-1292192703) + tableName + StringResolver.sen(-1292192298) + AppSettings.ajll.ToString() + StringResolver.sen(-1292192483) + keyColumn + StringResolver.sen(-1292193188) + tableName;
+        sql = StringResolver.sen(-1292192703) + tableName + StringResolver.sen(-1292192298) + AppSettings.DecimalPlaces.ToString() + StringResolver.sen(-1292192483) + keyColumn + StringResolver.sen(-1292193188) + tableName;
 
         DataTable table = null;
         writer.mdu(BatchWriter.BatchOperation.Query);
@@ -181,19 +181,19 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // with a tax of 9.995 at two places the entry is 110 − 10.00 = 100.00.
                 if (methodComboEdit.Text.Equals(StringResolver.sen(-1292612818)) && type.Equals(StringResolver.sen(-1292813270)))
                 {
-                    decimal tax = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll, MidpointRounding.AwayFromZero);
-                    if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)))
+                    decimal tax = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
+                    if (AppSettings.PaymentRule.Equals(StringResolver.sen(-1292812448)))
                     {
                         amount -= tax;
                     }
                 }
                 // When AppSettings.ajqn is set, the account for this type comes from the currency
                 // rather than from the row, overriding the value read above.
-                if (AppSettings.ajqn && type.Equals(StringResolver.sen(-1292813270)))
+                if (AppSettings.SeparateReturnAccount && type.Equals(StringResolver.sen(-1292813270)))
                 {
                     account = entryWriter.aeyp(((object)currencyComboEdit.EditValue).ToString());
                 }
-                amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+                amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                 // afan is a running entry number shared across calls; it only grows, so entries
                 // written in one batch get distinct sequence numbers in call order.
                 afan++;
@@ -655,14 +655,14 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 row[StringResolver.sen(-1292875758)] = 0m;
                 // Net line value: price less the discount percent, times quantity, rounded. With
                 // price 20, discount 10 and quantity 3: (20 − 2) × 3 = 54.
-                row[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.ajll);
+                row[StringResolver.sen(-1292790349)] = Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.DecimalPlaces);
                 row[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]);
                 row[StringResolver.sen(-1292202913)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 row[StringResolver.sen(-1292202911)] = StringResolver.sen(-1292826732);
                 row[StringResolver.sen(-1292219442)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292219442)]);
                 row[StringResolver.sen(-1292764251)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764251)]);
                 row[StringResolver.sen(-1292825454)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292825454)]);
-                row[StringResolver.sen(-1292725084)] = afag.sex(Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.ajll), DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]));
+                row[StringResolver.sen(-1292725084)] = afag.sex(Math.Round((price - discountPercent / 100m * price) * quantity, AppSettings.DecimalPlaces), DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292875567)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292657885)]));
                 row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292202894)]);
                 row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292744732)]);
                 row[StringResolver.sen(-1292660283)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292660283)]);

@@ -264,7 +264,7 @@ using System.Windows.Forms;
                 // Under this setting, a zero quantity becomes 1 and is written back. Without the
                 // setting, zero passes through unchanged, because the next check returns for
                 // anything not negative.
-                if (AppSettings.ajrm.Equals(StringResolver.sen(-1292827428)))
+                if (AppSettings.QuantityRule.Equals(StringResolver.sen(-1292827428)))
                 {
                     if (quantity == decimal.Zero)
                     {
@@ -399,7 +399,7 @@ using System.Windows.Forms;
                 rateThree = DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]);
 
                 subtotal = Messages.vbe(quantity, unitPrice, cost, rateOne, rateTwo, rateThree);
-                subtotal = Math.Round(subtotal, AppSettings.ajll);
+                subtotal = Math.Round(subtotal, AppSettings.DecimalPlaces);
 
                 row[StringResolver.sen(-1292745063)] = cost;
 
@@ -518,12 +518,12 @@ using System.Windows.Forms;
                 colBatch.Visible = false;
                 colWeight.Visible = false;
                 afhe.Visible = false;
-                afgs.Visible = AppSettings.ajqy;
-                afgr.Visible = AppSettings.ajqz;
-                colDeliveryDate.Visible = AppSettings.ajra;
+                afgs.Visible = AppSettings.ShowRemark;
+                afgr.Visible = AppSettings.ShowUnitGroup;
+                colDeliveryDate.Visible = AppSettings.ShowTax;
                 colHold.Visible = AppSettings.ajri;
-                colRateTwo.Visible = AppSettings.ajrb;
-                colRateThree.Visible = AppSettings.ajrb;
+                colRateTwo.Visible = AppSettings.TrackUpdates;
+                colRateThree.Visible = AppSettings.TrackUpdates;
                 afds.OptionsColumn.AllowEdit = true;
                 colLineNo.VisibleIndex = columnIndex;
                 columnIndex++;
@@ -534,7 +534,7 @@ using System.Windows.Forms;
                 // columnIndex moves on past each optional column even when that column is hidden.
                 // Optional columns therefore keep their slot positions, and the gaps close when
                 // the grid orders the visible columns.
-                if (!AppSettings.ajqy)
+                if (!AppSettings.ShowRemark)
                 {
                     afgs.VisibleIndex = -1;
                 }
@@ -545,7 +545,7 @@ using System.Windows.Forms;
 
                 columnIndex++;
 
-                if (!AppSettings.ajqz)
+                if (!AppSettings.ShowUnitGroup)
                 {
                     afgr.VisibleIndex = -1;
                 }
@@ -556,7 +556,7 @@ using System.Windows.Forms;
 
                 columnIndex++;
 
-                if (!AppSettings.ajra)
+                if (!AppSettings.ShowTax)
                 {
                     colDeliveryDate.VisibleIndex = -1;
                 }
@@ -613,7 +613,7 @@ using System.Windows.Forms;
                 afhe.VisibleIndex = -1;
 
                 // Rate two and rate three always come last, after any extended columns.
-                if (!AppSettings.ajrb)
+                if (!AppSettings.TrackUpdates)
                 {
                     colRateTwo.VisibleIndex = -1;
                     colRateThree.VisibleIndex = -1;

@@ -318,8 +318,8 @@ public sealed partial class DocumentEntryForm
         }
         this.totalAmount = amount;
         this.subtotalEdit.EditValue = amount;
-        this.totalLabel.Text = amount.ToString("N" + AppSettings.ajll);
-        this.weightLabel.Text = quantity.ToString("N" + AppSettings.ajll);
+        this.totalLabel.Text = amount.ToString("N" + AppSettings.DecimalPlaces);
+        this.weightLabel.Text = quantity.ToString("N" + AppSettings.DecimalPlaces);
     }
 
     /// <summary>The save, delete and line buttons as the mode allows (New stays on: it refuses itself while a document is open; save is off in View).</summary>

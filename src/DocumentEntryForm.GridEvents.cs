@@ -119,16 +119,16 @@ public sealed partial class DocumentEntryForm : XtraForm
                 {
                     vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
                 }
-                vv_price = Math.Round(vv_price, AppSettings.ajll);
+                vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 vv_profitper = afth.sex(vv_price, vv_rate, (string)null);
-                vv_profitper = Math.Round(vv_profitper, AppSettings.ajll);
+                vv_profitper = Math.Round(vv_profitper, AppSettings.DecimalPlaces);
                 // hasChanges is set and then tested at once, so the cost check below always runs
                 // in this branch when the setting matches. It is cleared afterwards so the price
                 // and discount branches do not prompt again for the same edit.
                 hasChanges = true;
                 if (hasChanges)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         vv_cost = afth.sey(vv_stockcode, vv_batch, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                         // The cost check here only informs. Unlike the price and discount
@@ -185,7 +185,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), vv_profitper);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), vv_baseprice);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
@@ -198,7 +198,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 {
                     CopyLinesToTable(vv_stockcode, vv_linekey);
                     vv_price = aqfh(vv_linekey);
-                    vv_price = Math.Round(vv_price, AppSettings.ajll);
+                    vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), vv_price);
                 }
             }
@@ -255,7 +255,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                         vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
                     }
                 }
-                vv_price = Math.Round(vv_price, AppSettings.ajll);
+                vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 // Secondary discounts are always passed as zero here, so the amount reflects only
                 // the main discount.
                 vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
@@ -313,12 +313,12 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_disc2amt = 0;
                 vv_disc3amt = 0;
                 vv_disc4amt = 0;
-                vv_price = Math.Round(vv_price, AppSettings.ajll);
+                vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), vv_amount);
                 if (!afty.Equals(AccountTypes.accx) && !afty.Equals(AccountTypes.accy) && hasChanges)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -378,12 +378,12 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_disc2amt = 0;
                 vv_disc3amt = 0;
                 vv_disc4amt = 0;
-                vv_price = Math.Round(vv_price, AppSettings.ajll);
+                vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), vv_amount);
                 if (!afty.Equals(AccountTypes.accx) && !afty.Equals(AccountTypes.accy) && hasChanges)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -432,7 +432,7 @@ public sealed partial class DocumentEntryForm : XtraForm
             {
                 // Rate branch. It recomputes only profit from the stored amount rounded to the
                 // configured decimals; price and amount are left as they are.
-                vv_amount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                vv_amount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 vv_rate = Math.Abs(Convert.ToDecimal(xval));
                 vv_profitper = afth.sex(vv_amount, vv_rate, (string)null);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), vv_profitper);
@@ -550,7 +550,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vo_dd.ShowDialog();
             }
         }
-        vv_price = Math.Round(vv_price, AppSettings.ajll);
+        vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
         // Rounding happens before Abs, which is fine for decimal because rounding is symmetric
         // around zero here; the stored values are always non-negative.
         vv_qty = Math.Abs(vv_qty);

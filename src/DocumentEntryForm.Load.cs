@@ -56,7 +56,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         foreach (DataRow dr in dt.Rows)
         {
             prow = DataHelper.ToDecimal(dr[StringResolver.sen(-1291993592)]);
-            prow = Math.Round(prow, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            prow = Math.Round(prow, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             JPKODE = DataHelper.ToText(dr[StringResolver.sen(-1292507858)]);
             if (typekood.Equals(StringResolver.sen(-1292817345)))
             {
@@ -72,7 +72,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 // The account code from the query is replaced by one derived from categoryCombo2
                 // only when AppSettings.ajqn is set and the type matches the first branch; other
                 // types always keep the queried code.
-                if (AppSettings.ajqn && typekood.Equals(StringResolver.sen(-1292817345)))
+                if (AppSettings.SeparateReturnAccount && typekood.Equals(StringResolver.sen(-1292817345)))
                 {
                     JPKODE = afte.aeyp(categoryCombo2.EditValue.ToString());
                 }
@@ -424,7 +424,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 // AppSettings.ajll places with the default banker's rounding, unlike the
                 // away-from-zero rounding used when posting. Example: price 12.50, discount 10,
                 // quantity 3 gives (12.50 - 1.25) * 3 = 33.75.
-                target[StringResolver.sen(-1292790349)] = Math.Round((price - discount / 100m * price) * quantity, AppSettings.ajll);
+                target[StringResolver.sen(-1292790349)] = Math.Round((price - discount / 100m * price) * quantity, AppSettings.DecimalPlaces);
                 target[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dr[StringResolver.sen(-1292875567)]);
                 target[StringResolver.sen(-1292202913)] = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 target[StringResolver.sen(-1292219442)] = DataHelper.ToText(dr[StringResolver.sen(-1292219442)]);

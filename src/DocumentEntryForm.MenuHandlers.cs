@@ -63,7 +63,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                     amount = SumQuantityForKey(groupKey);
                     // Math.Round on a decimal uses banker's rounding by default. With two places,
                     // 2.345 becomes 2.34 and 2.355 becomes 2.36.
-                    amount = Math.Round(amount, AppSettings.ajll);
+                    amount = Math.Round(amount, AppSettings.DecimalPlaces);
                     factor = afth.sey(itemCode, newValue);
                     // The sum is rounded but the product is not. A sum of 10.50 with factor 1.5
                     // stores 15.750.
@@ -83,7 +83,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                     {
                         amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
                     }
-                    amount = Math.Round(amount, AppSettings.ajll);
+                    amount = Math.Round(amount, AppSettings.DecimalPlaces);
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), amount);
                 }
             }
@@ -99,7 +99,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 {
                     amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
                 }
-                amount = Math.Round(amount, AppSettings.ajll);
+                amount = Math.Round(amount, AppSettings.DecimalPlaces);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), amount);
             }
 
@@ -503,7 +503,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnCategoryChanged(object sender, EventArgs e)
     {
         // The category rate is only applied when AppSettings.ajqg is set.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             return;
         }
@@ -602,7 +602,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // and only when the customer differs from the last one refreshed.
         if (afty.Equals(AccountTypes.accz) || afty.Equals(AccountTypes.acda))
         {
-            if (AppSettings.ajqt.Equals(StringResolver.sen(-1292812448)) && !customerLookup.EditValue.ToString().Trim().Equals(lastCustomer.Trim()))
+            if (AppSettings.ConfirmMode.Equals(StringResolver.sen(-1292812448)) && !customerLookup.EditValue.ToString().Trim().Equals(lastCustomer.Trim()))
             {
                 RefreshTotals();
                 // lastCustomer is updated after the refresh, so leaving again with the same

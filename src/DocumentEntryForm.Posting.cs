@@ -162,7 +162,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
         // recalculation starts from the stock as it was before this document.
         if (editMode == DataHelper.EditMode.Edit) {
             documentCode = afua;
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                 ReverseDocumentDetails(documentCode, ref batch);
             }
             afth.sfb(documentCode, afty, StringResolver.sen(-1292826780), ref batch);
@@ -180,7 +180,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 if (!DataHelper.ToText(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
                     secondCode = documentCode + DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
                 }
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     decimal cost;
                     cost = 0m;
                     // Cost is calculated against the second code when the row has one, and
@@ -204,7 +204,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 // Existing rows already hold full codes, so no prefix is added here.
                 firstCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 secondCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     decimal cost;
                     cost = 0m;
                     if (!DataHelper.ToText(row[StringResolver.sen(-1292234194)]).Equals(string.Empty)) {
@@ -304,13 +304,13 @@ public sealed partial class DocumentEntryForm : XtraForm {
             if (DataHelper.FindRowIndex(afto, StringResolver.sen(-1292813052), lineCode) == -1) {
                 removedRow = DataHelper.FindRow(storedTable, StringResolver.sen(-1292813052), lineCode);
                 decimal removedQuantity = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292803198)]);
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     // The stored quantity times the stored factor gives the amount to restore.
                     // Worked number: 4 units × factor 6 = 24 base units.
                     afth.PostStock(previousItemCode, afub, previousUnit, DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)])),
                         previousRate, previousType, true, ref batch);
                     afth.sew(lineCode, DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292658218)]), ref batch);
-                } else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     string removedItemCode = DataHelper.ToText(removedRow[StringResolver.sen(-1292658218)]);
                     string removedUnit = DataHelper.ToText(removedRow[StringResolver.sen(-1292763996)]);
                     decimal removedPrice = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292338307)]);
@@ -357,7 +357,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // calculated one. Worked number: 4.50 × factor 12 × quantity 2 = 108.
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
                         cost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                         cost = afth.appj(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), code, date, afty, lineType,
                             categoryCombo2.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
                             DataHelper.ToText(line[StringResolver.sen(-1292763996)]), lineRate, ref batch);
@@ -389,11 +389,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 batch.mdx();
                 // The stored quantity is added back while the new quantity is taken out: MinusOne
                 // negates it. Worked number: stored 5 × 1 and new 3 × 1 give a net change of +2.
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     afth.AdjustStock(storedItem, afub, storedUnit, (storedQuantity * (storedFactor)), storedLineRate, categoryCombo2.Text, lineUnit,
                         (decimal.MinusOne * lineQuantity * factor), lineRate, lineType, true, ref batch);
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     decimal storedPrice = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292338307)]);
                     afth.sew(lineCode, code, lineItem, lineType, afub, (storedQuantity * (storedFactor)), storedUnit, storedPrice, categoryCombo2.EditValue.ToString(),
                         (lineQuantity * factor), lineUnit, ref batch);
@@ -427,7 +427,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 if (newLineStatus.Equals(StringResolver.sen(-1292826732))) {
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
                         newCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                         newCost = afth.appj(newLineCode, code, date, afty, newLineType, categoryCombo2.EditValue.ToString(),
                             DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
                             DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newLineRate, ref batch);
@@ -454,12 +454,12 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 batch.mdv(StringResolver.sen(-1291996731), newCost);
                 batch.mdv(StringResolver.sen(-1292534219), newLineRate);
                 batch.mdx();
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     // A new line has no stored quantity to restore, so only the negative new
                     // quantity is applied.
                     afth.PostStock(newItemCode, categoryCombo2.Text, newUnit, (decimal.MinusOne * newQuantity * factor), newLineRate, newLineType, true, ref batch);
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     afth.sew(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
                     newCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     newCost = newCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
@@ -520,7 +520,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 if (otherStatus.Equals(StringResolver.sen(-1292826732))) {
                     if (costSource.Equals(StringResolver.sen(-1292657589)) || costSource.Equals(StringResolver.sen(-1292657583))) {
                         otherCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]) * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    } else if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                    } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                         otherCost = afth.appj(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), code, date, afty, otherLineType,
                             categoryCombo2.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292658218)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]) * factor,
                             DataHelper.ToText(line[StringResolver.sen(-1292763996)]), otherLineRate, ref batch);
@@ -537,11 +537,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 batch.mdv(StringResolver.sen(-1292534219), otherLineRate);
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
                 batch.mdx();
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Average) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     afth.AdjustStock(otherStoredItem, afub, otherStoredUnit, (otherStoredQuantity * (otherStoredFactor)), otherStoredRate, categoryCombo2.Text, otherUnit,
                         (decimal.MinusOne * otherQuantity * factor), otherLineRate, otherLineType, true, ref batch);
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo) {
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     decimal otherStoredPrice = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
                     afth.sew(lineCode, code, otherItem, otherLineType, afub, (otherStoredQuantity * (otherStoredFactor)), otherStoredUnit, otherStoredPrice, categoryCombo2.EditValue.ToString(),
                         (otherQuantity * factor), otherUnit, ref batch);
@@ -603,7 +603,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
             amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Rounded to `AppSettings.ajll` decimals, with halves going away from zero. Worked
             // number: 2.345 at 2 decimals gives 2.35, and -2.345 gives -2.35.
-            amount = System.Math.Round(amount, AppSettings.ajll, System.MidpointRounding.AwayFromZero);
+            amount = System.Math.Round(amount, AppSettings.DecimalPlaces, System.MidpointRounding.AwayFromZero);
             accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // For these two types the amount is recalculated from the account and `afxe`, and the
             // rounded row amount is not used.

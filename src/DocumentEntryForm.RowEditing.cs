@@ -124,7 +124,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // negative one is written back as its absolute value, e.g. -3 becomes 3.
             if (xk <= 0)
             {
-                if (AppSettings.ajrm.Equals(StringResolver.GetString(-1292827428)))
+                if (AppSettings.QuantityRule.Equals(StringResolver.GetString(-1292827428)))
                 {
                     if (xk == 0)
                     {

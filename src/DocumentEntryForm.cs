@@ -262,7 +262,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			insertBatch.mdv(StringResolver.sen(-1292203692), 0);
 			insertBatch.mdv(StringResolver.sen(-1292209663), terminalId);
 			insertBatch.mdv(StringResolver.sen(-1292153344), 0);
-			insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+			insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
 			insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
 			// The authorization field is added only when a code was obtained, so an empty code
 			// leaves that column to the database default.
@@ -374,7 +374,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (!isDraft)
 				{
-					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
 				}
 
 				// Stored as the baseline for the next save: the code decides later Edit checks and
@@ -804,7 +804,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
 					}
 
 					savedCode = code;

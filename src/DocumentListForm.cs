@@ -119,7 +119,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         SetupMarkButton();
 
         // The mark button ends up hidden on every path here.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Viewer)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Viewer)
         {
             btnMark.Visible = false;
         }
@@ -568,13 +568,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Rounds the page count up. For example, 45 records at 20 per page give 45 / 20 = 2 with
         // remainder 5, so 3 pages; 40 records give exactly 2.
-        if (recordCount % AppSettings.ajle == 0)
+        if (recordCount % AppSettings.PageSize == 0)
         {
-            totalPages = recordCount / AppSettings.ajle;
+            totalPages = recordCount / AppSettings.PageSize;
         }
         else
         {
-            totalPages = recordCount / AppSettings.ajle + 1;
+            totalPages = recordCount / AppSettings.PageSize + 1;
         }
 
         this.pageCount = totalPages;
@@ -640,7 +640,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Page size and offset are appended as numbers. For example, pageIndex 2 at 20 per page
         // skips 40 rows and returns rows 41 to 60.
-        listSql += StringResolver.sen(-1292791090) + AppSettings.ajle + StringResolver.sen(-1292791085) + this.pageIndex * AppSettings.ajle + StringResolver.sen(-1292827653);
+        listSql += StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + this.pageIndex * AppSettings.PageSize + StringResolver.sen(-1292827653);
 
         this.listData.ajgr(listSql);
         this.listData.ajgr(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
@@ -753,7 +753,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     private void btnClear_Click(object sender, EventArgs e)
     {
         this.txtSearch.Text = string.Empty;
-        this.cboOffice.EditValue = AppSettings.ajlf;
+        this.cboOffice.EditValue = AppSettings.BranchCode;
         RefreshList();
     }
 
@@ -971,14 +971,14 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         // anything is queued.
         if (this.documentMode.Equals(ViewModes.ahdz))
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 if (this.priceCalculator.sex(string.Empty, number, docType, string.Empty) != 0)
                 {
                     return;
                 }
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)) && 
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && 
                 this.priceCalculator.sew(string.Empty, number, docType, party, string.Empty) != 0)
             {
                 return;
@@ -1010,7 +1010,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             this.priceCalculator.sex(number, docType, ref writer);
             this.ReverseStockItems(number, ref writer);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 this.priceCalculator.sew(string.Empty, number, docType, PriceCalculator.PostingFlag.Reverse, ref writer);
             }
@@ -1045,11 +1045,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
             else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
         }
         else
@@ -1105,7 +1105,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
@@ -1113,7 +1113,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
                 this.priceCalculator.sew(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
                 decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
                 decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292745063)]);
@@ -1152,13 +1152,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
             decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), number, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
                 this.priceCalculator.sew(itemCode, DataHelper.ToText(row[StringResolver.sen(-1292426256)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), quantity, price, 
                     DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
                 this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292426256)]), 
                     DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), 

@@ -63,13 +63,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             psum = priceCalculator.sey(pcode, pname, categoryCombo.Text, Convert.ToDecimal(unitPriceEdit.EditValue));
             // Rounded to AppSettings.ajll places before it is stored and before the line total is
             // derived from it.
-            psum = Math.Round(psum, AppSettings.ajll);
+            psum = Math.Round(psum, AppSettings.DecimalPlaces);
 
             row[StringResolver.sen(-1292764141)] = psum;
             // Division binds tighter than subtraction, so this is (price minus pct/100 of price)
             // times the quantity column. For example, price 10, pct 20 and quantity 3 give (10 -
             // 2) * 3 = 24. That result is rounded again to the same number of places.
-            row[StringResolver.sen(-1292790349)] = Math.Round((psum - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * psum) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((psum - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * psum) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
 
             // Every line recalculated here gets the same flag value, which marks it as repriced.
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -86,7 +86,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     {
         // Unit price cannot be edited while the category matches AppSettings.ajlh. Any other
         // category enables it.
-        if (((ComboBoxEdit)categoryCombo).Text.Equals(AppSettings.ajlh))
+        if (((ComboBoxEdit)categoryCombo).Text.Equals(AppSettings.BaseCurrency))
             unitPriceEdit.Enabled = false;
         else
             unitPriceEdit.Enabled = true;
@@ -151,8 +151,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                     }
                     else
                     {
-                        dsum = AppSettings.ajlw;
-                        dbName = AppSettings.ajqp;
+                        dsum = AppSettings.DefaultTaxRate;
+                        dbName = AppSettings.DefaultTaxCode;
                         newpsum = priceCalculator.sex(newdsum, dsum, dbName);
                     }
                 }
@@ -254,7 +254,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(30);
             // Item records are posted only in Standard calculation mode. Stock movements are
             // posted in every mode.
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
                 PostItemRecords(dbName, ref loX);
             }
@@ -289,7 +289,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // The audit entry is skipped when suppressClose is set.
                 if (!suppressClose)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
                 }
 
                 CloseOpenChildForms();
@@ -325,13 +325,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             // The calculation mode is checked for each row. Standard queues two calls per row,
             // Alternate queues one, and any other mode queues none.
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
                 string pcode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
                 priceCalculator.sex(pcode, bill, DataHelper.ToText(row[StringResolver.sen(-1292136228)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref loX);
                 priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), tmq, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), true, ref loX);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Alternate)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Alternate)
             {
                 priceCalculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref loX);
             }

@@ -139,7 +139,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (editMode == DataHelper.EditMode.Edit)
       {
         documentNumber = tmp;
-        if (0 == AppSettings.ajsx)
+        if (0 == AppSettings.CostingMethod)
         {
           PostItemRecords(documentNumber, ref batch);
         }
@@ -160,7 +160,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
               lineCode, null,
               DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
-          if (0 == AppSettings.ajsx)
+          if (0 == AppSettings.CostingMethod)
           {
             priceCalculator.sew
               ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
@@ -175,7 +175,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, null,
               DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
-          if (0 == AppSettings.ajsx)
+          if (0 == AppSettings.CostingMethod)
           {
             priceCalculator.sew
               ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
@@ -233,17 +233,17 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       }
 
       documentNumber = documentNumberEdit.Text.Trim();
-      if (0 == AppSettings.ajsx)
+      if (0 == AppSettings.CostingMethod)
       {
         query = StringResolver.sen(-1292192703) + columnName +
-               StringResolver.sen(-1292192298) + AppSettings.ajll +
+               StringResolver.sen(-1292192298) + AppSettings.DecimalPlaces +
                StringResolver.sen(-1292192483) + groupColumn +
                StringResolver.sen(-1292193188) + columnName;
       }
-      else if ((AppSettings.CalculationMode) 1 == AppSettings.ajsx)
+      else if ((AppSettings.CalculationMode) 1 == AppSettings.CostingMethod)
       {
         query = StringResolver.sen(-1292195623) + columnName +
-               StringResolver.sen(-1292195731) + AppSettings.ajll +
+               StringResolver.sen(-1292195731) + AppSettings.DecimalPlaces +
                StringResolver.sen(-1292192483) + groupColumn +
                StringResolver.sen(-1292193188) + columnName;
       }
@@ -262,7 +262,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
         amount = Math.Round
-          ( amount, AppSettings.ajll, MidpointRounding.AwayFromZero );
+          ( amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero );
         accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
         if (entryType.Equals(StringResolver.sen(-1292203655)))
         {
@@ -273,16 +273,16 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           decimal
             discount = Math.Round
-              ( DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll,
+              ( DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces,
                 MidpointRounding.AwayFromZero );
 
-          if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)) &&
+          if (AppSettings.PaymentRule.Equals(StringResolver.sen(-1292812448)) &&
               ((discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)))))
           {
             amount -= discount;
           }
 
-          if (AppSettings.ajqn && entryType.Equals(StringResolver.sen(-1292813270)))
+          if (AppSettings.SeparateReturnAccount && entryType.Equals(StringResolver.sen(-1292813270)))
           {
             accountCode = EntryPoster.aeyp(currencyCombo.EditValue.ToString());
           }
@@ -338,7 +338,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         key = docKey;
         bool
           exists = TryGetBalance(key, accountKey, ref existing);
-        amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+        amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         if (!exists)
         {
           ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
@@ -796,13 +796,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           lineTotal = default(decimal);
           basePrice = price;
           var
-            roundedStored = Math.Round( storedPrice, AppSettings.ajll );
-          price = Math.Round( price, AppSettings.ajll );
+            roundedStored = Math.Round( storedPrice, AppSettings.DecimalPlaces );
+          price = Math.Round( price, AppSettings.DecimalPlaces );
           if (roundedStored != price)
           {
             lineTotal = quantity*
                  (basePrice - discountPercent/new decimal( 100 )*basePrice);
-            lineTotal = Math.Round(lineTotal, AppSettings.ajll);
+            lineTotal = Math.Round(lineTotal, AppSettings.DecimalPlaces);
             newRow[StringResolver.sen(-1292764141)] = basePrice;
             newRow[StringResolver.sen(-1292790349)] = lineTotal;
             newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);

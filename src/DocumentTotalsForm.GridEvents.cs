@@ -101,12 +101,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
             // Price and per-unit discount are rounded to the configured decimal places before the
             // quantity multiplies them, so the line tax is computed from already-rounded inputs.
-            num = Math.Round(num, AppSettings.ajll);
-            num9 = Math.Round(num9, AppSettings.ajll);
+            num = Math.Round(num, AppSettings.DecimalPlaces);
+            num9 = Math.Round(num9, AppSettings.DecimalPlaces);
             // Line tax is worked out from the per-unit discounted price times the quantity read
             // from the row, which defaults to 1 when that cell cannot be read.
             num3 = this.priceCalculator.sex(((num9 != 0M) ? num9 : num) * num10, num2, str3);
-            num3 = Math.Round(num3, AppSettings.ajll);
+            num3 = Math.Round(num3, AppSettings.DecimalPlaces);
             decimal num14 = this.priceCalculator.sew(str2, str, 1M);
             string str12 = string.Empty;
             // A row index of zero or below, or one that could not be read, marks a row that has
@@ -159,7 +159,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292127650), num8);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), num14);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), str3);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
@@ -215,14 +215,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             {
                 // Quantity edits reread the stored price and discount so the amount always
                 // reflects the row's current values.
-                num = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                num = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // The absolute value is taken so a negative quantity cannot produce a negative
                 // line amount; validation later writes the absolute value back to the cell.
                 num10 = Math.Abs(Convert.ToDecimal(obj2));
                 num7 = Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)));
                 // Amount equals quantity times price less a percentage discount. Example: quantity
                 // 3, price 10.00, discount 5 gives 3 × (10.00 − 0.50) = 28.50.
-                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.ajll);
+                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.DecimalPlaces);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num4);
                 if (!str11.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -248,8 +248,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 num = Math.Abs(Convert.ToDecimal(obj2));
                 num10 = Math.Abs(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 num7 = Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)));
-                num = Math.Round(num, AppSettings.ajll);
-                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.ajll);
+                num = Math.Round(num, AppSettings.DecimalPlaces);
+                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.DecimalPlaces);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num4);
                 if (!str11.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -268,12 +268,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                num = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                num = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 num10 = Math.Abs(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 // A negative discount percentage is turned positive, so it always reduces the
                 // price rather than raising it.
                 num7 = Math.Abs(Convert.ToDecimal(obj2));
-                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.ajll);
+                num4 = Math.Round(num10 * (num - ((num7 / 100M) * num)), AppSettings.DecimalPlaces);
                 ((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num4);
                 if (!str11.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -298,7 +298,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             {
                 // For a tax-rate edit only the stored amount is needed; price, quantity and
                 // discount are not reread.
-                num4 = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                num4 = Math.Round(Convert.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 num2 = Math.Abs(Convert.ToDecimal(obj2));
                 str3 = Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
                 num3 = this.priceCalculator.sex(num4, num2, str3);
@@ -573,7 +573,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     {
         // Price lookup runs only when the setting is on; the same tag variable receives both tag
         // outputs, so only the later one is kept.
-        if (AppSettings.ajqg)
+        if (AppSettings.MultiCurrency)
         {
             decimal num;
             num = 0M;

@@ -108,8 +108,8 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     // and that check comes first.
     if (!autoCalcCheck.Checked)
     {
-        if (Math.Round(System.Convert.ToDecimal(netTotalEdit.EditValue), AppSettings.ajll)
-            != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.ajll))
+        if (Math.Round(System.Convert.ToDecimal(netTotalEdit.EditValue), AppSettings.DecimalPlaces)
+            != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.DecimalPlaces))
         {
             sMsg = StringResolver.sen(-1292194364);
             MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -119,7 +119,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     }
     else
     {
-        if (Math.Round(System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.ajll) > Math.Round(SumAmounts(), AppSettings.ajll))
+        if (Math.Round(System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.DecimalPlaces) > Math.Round(SumAmounts(), AppSettings.DecimalPlaces))
         {
             sMsg = StringResolver.sen(-1292194376);
             sOutInfo = sMsg;
@@ -132,8 +132,8 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
             return r;
         }
-        if (Math.Round(System.Convert.ToDecimal(netTotalEdit.EditValue), AppSettings.ajll)
-            != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.ajll))
+        if (Math.Round(System.Convert.ToDecimal(netTotalEdit.EditValue), AppSettings.DecimalPlaces)
+            != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.DecimalPlaces))
         {
             sMsg = StringResolver.sen(-1292194364);
             MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -327,7 +327,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         sqlHead.mdv(StringResolver.sen(-1292203705), adjustmentEdit.EditValue);
         sqlHead.mdv(StringResolver.sen(-1292511963), cashReceivedEdit.EditValue);
         sqlHead.mdv(StringResolver.sen(-1292209400), paymentKind);
-        sqlHead.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+        sqlHead.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
         sqlHead.mdv(StringResolver.sen(-1292478179), discountPercentEdit.EditValue);
         sqlHead.mdv(StringResolver.sen(-1292745119), discountTypeCombo.EditValue);
         // The reference column is only set when the box holds more than blanks. When it is left
@@ -406,7 +406,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
             // The quantity is passed as negative (-1 × qty) to the stock/price posting. Rows whose
             // kind matches the given value also get a second posting tied to the line.
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
                 priceCalculator.sew(itemCode, currencyCombo.Text, itemUnit, decimal.MinusOne * itemQty, rowAmount, rowParentCode, true, ref sqlHead);
                 if (rowKind.Equals(StringResolver.sen(-1292826732)))
@@ -414,7 +414,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     priceCalculator.sew(lineId, vNum, DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]), rowAmount, ref sqlHead);
                 }
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
             {
                 priceCalculator.sey(lineId, vNum, rowAccount, currencyCombo.Text, itemCode, itemQty, itemUnit, ref sqlHead);
             }
@@ -468,12 +468,12 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         }
         // For one discount type under one setting, the discount is left out of the ledger entry
         // but still stored in the header.
-        if (discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.ajrj.Equals(StringResolver.sen(-1292824272)))
+        if (discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
         {
             discountAmount = 0m;
         }
         string accountText = accountCombo.Text;
-        if (AppSettings.ajsw == AppSettings.CostBasis.Average)
+        if (AppSettings.CostBasisMode == AppSettings.CostBasis.Average)
         {
             PostLineEntry(ref sqlHead, accountText, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), t);
         }
@@ -507,7 +507,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
             }
             // The saved fields are refreshed only after success. The edit path compares against
             // them to find number, date and currency changes.
@@ -743,12 +743,12 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         FillReportParameters(DataHelper.ToText(selectRow[StringResolver.sen(-1292813052)]), ref sqlH);
                     }
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         priceCalculator.sew(DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), savedCurrency, DataHelper.ToText(selectRow[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292534219)]), oldParentCode, true, ref sqlH);
                         priceCalculator.sex(lineId, DataHelper.ToText(selectRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292149384)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), ref sqlH);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
                         string oldItemCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
                         string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
@@ -827,7 +827,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                         // the difference is applied.
                         ApplyDeltaToRows(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
                     }
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         // The old quantity and amount are reversed, and the new ones are posted
                         // negative, in a single call.
@@ -837,7 +837,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                             priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
                         }
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
                         priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newItemCode, savedCurrency, oldQty, oldUnit, currencyCombo.EditValue.ToString(), newQty, newUnit, ref sqlH);
                     }
@@ -886,7 +886,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         ApplyDeltaToRows(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), 0m);
                     }
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764032)]), currencyCombo.Text, DataHelper.ToText(row[StringResolver.sen(-1292763996)]), decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), rowAmount, rowParentCode, true, ref sqlH);
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
@@ -894,7 +894,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                             priceCalculator.sew(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
                         }
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.ByBatch)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
                         priceCalculator.sey(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), currencyCombo.Text, itemCode, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), itemUnit, ref sqlH);
                     }
@@ -928,7 +928,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                     decimal oldAmount = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
                     decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         priceCalculator.sew(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
                     }
@@ -990,12 +990,12 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // Ledger entries stored under the old number are cleared before new ones are posted, so an
         // edit never leaves double entries.
         EntryPoster.aeyl(savedDocumentNumber, ref sqlH);
-        if (discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.ajrj.Equals(StringResolver.sen(-1292824272)))
+        if (discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
         {
             discountAmount = 0m;
         }
         string accountText = accountCombo.Text;
-        if (AppSettings.ajsw == AppSettings.CostBasis.Average)
+        if (AppSettings.CostBasisMode == AppSettings.CostBasis.Average)
         {
             PostLineEntry(ref sqlH, accountText, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), t);
         }
@@ -1025,7 +1025,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
             }
             totalsDirty = false;
             savedCurrency = currencyCombo.Text;

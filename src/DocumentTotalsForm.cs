@@ -111,19 +111,19 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             sumOfAmounts += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             // Each line's tax is rounded before it is summed, so the total can differ from
             // rounding the sum once.
-            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
             receivedAmount += DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             lineCount++;
         }
 
-        grossAmount = Math.Round(grossAmount, AppSettings.ajli);
+        grossAmount = Math.Round(grossAmount, AppSettings.TotalDecimals);
 
         ((BaseEdit)grossTotalEdit).EditValue = grossAmount;
         ((BaseEdit)sumEdit).EditValue = sumOfAmounts;
 
         // The deduction is rounded to the same precision as the tax before it is subtracted, so
         // the net amount does not pick up extra decimals.
-        netAmount = grossAmount - Math.Round(Convert.ToDecimal(((BaseEdit)deductionEdit).EditValue), AppSettings.ajll);
+        netAmount = grossAmount - Math.Round(Convert.ToDecimal(((BaseEdit)deductionEdit).EditValue), AppSettings.DecimalPlaces);
 
         extraCharge = Convert.ToDecimal(((BaseEdit)extraChargeEdit).EditValue);
 
@@ -132,7 +132,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (((Control)discountTypeCombo).Text.Equals(StringResolver.sen(-1292612818)))
         {
             ((BaseEdit)discountPercentEdit).EditValue = 0m;
-            ((BaseEdit)discountAmountEdit).EditValue = Math.Round(taxSum, AppSettings.ajll);
+            ((BaseEdit)discountAmountEdit).EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
         }
         else if (((Control)discountTypeCombo).Text.Equals(StringResolver.sen(-1292730028)))
         {
@@ -140,12 +140,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             {
                 // With this note value, the percentage applies to 11/12 of the net amount.
                 // Example: net 120 gives a base of 110, and a 10 percent rate adds 11.
-                decimal taxBase = Math.Round(0.9166666666666666666666666667m * netAmount, AppSettings.ajll);
-                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * taxBase, AppSettings.ajll);
+                decimal taxBase = Math.Round(0.9166666666666666666666666667m * netAmount, AppSettings.DecimalPlaces);
+                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * taxBase, AppSettings.DecimalPlaces);
             }
             else
             {
-                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * netAmount, AppSettings.ajll);
+                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * netAmount, AppSettings.DecimalPlaces);
             }
             ((BaseEdit)discountAmountEdit).EditValue = taxAmount;
             netAmount = netAmount + Convert.ToDecimal(((BaseEdit)discountAmountEdit).EditValue);
@@ -170,7 +170,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         // Midpoint values round away from zero here, unlike the default banker's rounding used for
         // the other rounded amounts.
-        total = Math.Round(total, AppSettings.ajll, MidpointRounding.AwayFromZero);
+        total = Math.Round(total, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         ((BaseEdit)netTotalEdit).EditValue = total;
 
         settledAmount = Convert.ToDecimal(((BaseEdit)costEdit).EditValue) + Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue);
@@ -179,13 +179,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // the remainder.
         if (autoCalcCheck.Checked != true)
         {
-            receivedAmount = Math.Round(receivedAmount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            receivedAmount = Math.Round(receivedAmount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             ((BaseEdit)cashReceivedEdit).EditValue = receivedAmount;
             if (receivedAmount <= Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue))
             {
                 // Only reached when received cash does not exceed the net total; a negative
                 // remainder is floored to zero in the cost field, never shown as negative.
-                outstanding = Math.Round(Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue) - Convert.ToDecimal(((BaseEdit)cashReceivedEdit).EditValue) - Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue), AppSettings.ajll);
+                outstanding = Math.Round(Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue) - Convert.ToDecimal(((BaseEdit)cashReceivedEdit).EditValue) - Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue), AppSettings.DecimalPlaces);
                 if (outstanding < 0)
                 {
                     ((BaseEdit)costEdit).EditValue = 0m;

@@ -20,7 +20,7 @@ internal sealed partial class DocumentValidator
     /// </summary>
     public int pun(string customer, decimal amount)
     {
-        return new PriceCalculator(AppContext.CurrentUser).CheckCreditLimit(customer, amount, AppSettings.ajlf, true) ? -1 : 0;
+        return new PriceCalculator(AppContext.CurrentUser).CheckCreditLimit(customer, amount, AppSettings.BranchCode, true) ? -1 : 0;
     }
 
     /// <summary>What other documents have settled and paid of the document's open item (PriceCalculator.GetSettledAmount).</summary>

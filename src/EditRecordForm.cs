@@ -86,8 +86,8 @@ public sealed class EditRecordForm : XtraForm
             return;
         }
         AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, name, StringResolver.sen(this.IsEdit ? -1292722873 : -1292722769),
-            this.IsEdit ? AuditLog.AuditSource.Update : AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms,
-            DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.glc);
+            this.IsEdit ? AuditLog.AuditSource.Update : AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName,
+            DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.glc);
         foreach (Form form in Application.OpenForms)
         {
             MainForm4 list = form as MainForm4;

@@ -90,7 +90,7 @@ public sealed partial class EntryEditForm : XtraForm {
             }
 
             @do = alnn.sey(@and, @add, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
-            @do = Math.Round(@do, AppSettings.ajll);
+            @do = Math.Round(@do, AppSettings.DecimalPlaces);
             aqrt = alnn.sew(@and, @add, 1);
             // A value of zero or less, or the -1 left when the read above failed, marks a row that
             // has not been numbered yet; it gets a fresh key and number. Rows already numbered
@@ -126,7 +126,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292658165), @set);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292202894), aqrt);
                 // The timestamp is written only when this setting is on, and only for new rows.
-                if (AppSettings.ajrb == true) {
+                if (AppSettings.TrackUpdates == true) {
                     alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
 
@@ -139,7 +139,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 if (@get.Equals(StringResolver.sen(-1292827420))) {
                     BuildDetailRows(@and, @try);
                     @do = aqmr(@try);
-                    @do = Math.Round(@do, AppSettings.ajll);
+                    @do = Math.Round(@do, AppSettings.DecimalPlaces);
                     alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), @do);
                 }
             } else {
@@ -170,10 +170,10 @@ public sealed partial class EntryEditForm : XtraForm {
                 // positive.
                 @is = Math.Abs(Convert.ToDecimal(@int));
                 @for = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292874886)));
-                @do = Math.Round(@do, AppSettings.ajll);
+                @do = Math.Round(@do, AppSettings.DecimalPlaces);
                 // Line total = quantity × (price − discount% × price), rounded. For example,
                 // quantity 3, price 10.00 and discount 15 give 3 × (10 − 1.5) = 25.50.
-                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.ajll);
+                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.DecimalPlaces);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), @do);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292790349), @if);
                 @in = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292875567)));
@@ -206,8 +206,8 @@ public sealed partial class EntryEditForm : XtraForm {
                 @do = Math.Abs(Convert.ToDecimal(@int));
                 @is = Math.Abs(Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292803198))));
                 @for = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292874886)));
-                @do = Math.Round(@do, AppSettings.ajll);
-                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.ajll);
+                @do = Math.Round(@do, AppSettings.DecimalPlaces);
+                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.DecimalPlaces);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292790349), @if);
                 @in = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292875567)));
                 @or = alnn.sex(@if, @in, null);
@@ -222,8 +222,8 @@ public sealed partial class EntryEditForm : XtraForm {
                 @do = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141)));
                 @is = Math.Abs(Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292803198))));
                 @for = Math.Abs(Convert.ToDecimal(@int));
-                @do = Math.Round(@do, AppSettings.ajll);
-                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.ajll);
+                @do = Math.Round(@do, AppSettings.DecimalPlaces);
+                @if = Math.Round(@is * (@do - @for / 100 * @do), AppSettings.DecimalPlaces);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292790349), @if);
                 @in = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292875567)));
                 @or = alnn.sex(@if, @in, null);
@@ -237,7 +237,7 @@ public sealed partial class EntryEditForm : XtraForm {
             try {
                 // Only the rate changed, so the stored line total is reused and not recomputed
                 // from quantity and price.
-                @if = Math.Round(Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                @if = Math.Round(Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 @in = Math.Abs(Convert.ToDecimal(@int));
                 @or = alnn.sex(@if, @in, null);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292725084), @or);
@@ -301,7 +301,7 @@ public sealed partial class EntryEditForm : XtraForm {
             if (on.Equals(StringResolver.sen(-1292827420))) {
                 @in = Convert.ToString(by.Value);
                 @do = aqmr(@or);
-                @do = Math.Round(@do, AppSettings.ajll);
+                @do = Math.Round(@do, AppSettings.DecimalPlaces);
                 @for = alnn.sey(@if, @in);
                 // The price from the detail rows is multiplied by the factor for the new unit;
                 // that product is not rounded again.
@@ -316,7 +316,7 @@ public sealed partial class EntryEditForm : XtraForm {
                     @do = alnn.sew(@if, accountLookup.EditValue.ToString(), @in, @and, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), @is);
                 }
 
-                @do = Math.Round(@do, AppSettings.ajll);
+                @do = Math.Round(@do, AppSettings.DecimalPlaces);
                 alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), @do);
             }
 

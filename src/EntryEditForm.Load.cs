@@ -253,7 +253,7 @@ public sealed partial class EntryEditForm : XtraForm
 
         // Quantity entry is turned off for one configured price type, and this happens even when
         // the grid has no data source.
-        if (alpt.Text.Equals(AppSettings.ajlh))
+        if (alpt.Text.Equals(AppSettings.BaseCurrency))
         {
             quantityEdit.Enabled = false;
         }
@@ -290,13 +290,13 @@ public sealed partial class EntryEditForm : XtraForm
 
             // The unit price is rounded before it is stored and before it feeds the amount, so the
             // amount is built from the same rounded price the grid shows.
-            nAmt = Math.Round(nAmt, AppSettings.ajll);
+            nAmt = Math.Round(nAmt, AppSettings.DecimalPlaces);
             row[StringResolver.sen(-1292764141)] = nAmt;
 
             // Line amount is the unit price less its percentage discount, times quantity, rounded
             // to the configured decimals. With a price of 200, a discount of 10 and a quantity of
             // 3, it is (200 - 10 / 100 * 200) * 3 = 540.
-            row[StringResolver.sen(-1292790349)] = Math.Round((nAmt - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * nAmt) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.ajll);
+            row[StringResolver.sen(-1292790349)] = Math.Round((nAmt - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100 * nAmt) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
 
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
 
@@ -534,7 +534,7 @@ public sealed partial class EntryEditForm : XtraForm
             if (ln_status == 0)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Passport, this.formMode, StringResolver.sen(-1292006199), string.Empty, ls_sno, AuditLog.AuditSource.Update, AccessChecker.aol,
-                    AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                    AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 this.alsw();
 

@@ -421,7 +421,7 @@ public sealed partial class EntryEditForm : XtraForm
     {
         // alpd follows the account only under this setting and only when the trimmed values
         // differ.
-        if (AppSettings.ajqt.Equals(StringResolver.sen(-1292812448)) && !Convert.ToString(accountLookup.EditValue).Trim().Equals(alpd.Trim()))
+        if (AppSettings.ConfirmMode.Equals(StringResolver.sen(-1292812448)) && !Convert.ToString(accountLookup.EditValue).Trim().Equals(alpd.Trim()))
         {
             alpd = Convert.ToString(accountLookup.EditValue).Trim();
         }
@@ -449,7 +449,7 @@ public sealed partial class EntryEditForm : XtraForm
     /// </summary>
     private decimal ComputeNetAmount(decimal quantity, decimal price, decimal discountRate, decimal unused1, decimal unused2, decimal unused3)
     {
-        decimal result = Math.Round((price - discountRate / 100 * price) * quantity, AppSettings.ajll);
+        decimal result = Math.Round((price - discountRate / 100 * price) * quantity, AppSettings.DecimalPlaces);
         return result;
     }
     #endregion
@@ -682,7 +682,7 @@ public sealed partial class EntryEditForm : XtraForm
             // absolute value, so -5 becomes 5, whatever the setting.
             if (price <= decimal.Zero)
             {
-                if (AppSettings.ajrm.Equals(StringResolver.sen(-1292827428)))
+                if (AppSettings.QuantityRule.Equals(StringResolver.sen(-1292827428)))
                 {
                     if (price == decimal.Zero)
                     {
@@ -773,7 +773,7 @@ public sealed partial class EntryEditForm : XtraForm
             }
             // Rounded to the same digit count as the net amount, so both kinds of total agree in
             // scale.
-            amount = Math.Round(amount, AppSettings.ajll);
+            amount = Math.Round(amount, AppSettings.DecimalPlaces);
             alpo.SetRowCellValue(rowHandle, StringResolver.sen(-1292764141), amount);
             alpo.SetRowCellValue(rowHandle, StringResolver.sen(-1292658063), lookup.atz());
             alpo.RefreshData();

@@ -291,7 +291,7 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 // The audit entry is written only after the batch succeeds, so a failed save
                 // leaves no audit record.
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 // currentCode has to be updated before LoadRecord, so that later saves compare
                 // against the stored code.
@@ -596,7 +596,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
 
                 currentCode = code;
 

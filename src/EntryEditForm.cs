@@ -118,7 +118,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   /// </summary>
   private void OnFormLoad(object sender,System.EventArgs e)
   {ResetForm();if (editMode == DataHelper.EditMode.New){SetAutoNumber();}else if (editMode == 
-  DataHelper.EditMode.Edit){LoadRecord(recordNumber);}if (!AppSettings.ajqg) 
+  DataHelper.EditMode.Edit){LoadRecord(recordNumber);}if (!AppSettings.MultiCurrency) 
   {currencyCombo.Visible = false;rateEdit.Visible = false;rateLabel.  
   Visible = false;currencyLabel.Visible = false;}statusMemo.BackColor = 
   this.BackColor;this.statusMemo.BorderStyle = 
@@ -254,7 +254,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   StringResolver.GetString(-1292816689);SetReadOnly(true);DataHelper.SetStatus(Messages.uzj);break;}}
 
   private void ResetForm()
-  {numberEdit.Text = string.Empty;branchEdit.EditValue = AppSettings.ajlf;
+  {numberEdit.Text = string.Empty;branchEdit.EditValue = AppSettings.BranchCode;
   // A read-only date, for example one the user may not change, takes its value from
   // priceCalculator instead of the local clock. This test depends on the read-only state
   // SetReadOnly last set.
@@ -278,7 +278,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   comboBinder.ebc(categoryCombo);Messages.vbh(typeCombo);statusMemo.Text = string.Empty; 
   // The three tables are rebuilt empty on every reset. itemTable is then bound to the grid below,
   // which was set to null above.
-  CreateItemTable();CreateSerialTable();CreateDetailTable();currencyPanel.Visible = AppSettings.ajpz; this.
+  CreateItemTable();CreateSerialTable();CreateDetailTable();currencyPanel.Visible = AppSettings.ShowPicture; this.
   grandTotalEdit.EditValue = new System.Decimal(0);this.quantityTotalEdit. 
   EditValue = new System.Decimal(0);DataHelper.FormatRateEdit(rateEdit);
   DataHelper.ReadDateTime(grandTotalEdit,true);DataHelper.CurrentUserId(quantityTotalEdit,true);DataHelper.CurrentUserId(secondaryTotalEdit, 
@@ -297,9 +297,9 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   ajpl).Equals(StringResolver.GetString(-1292824272))){formatCode = 
   StringResolver.GetString(-1292826108);}else{formatCode =   
   StringResolver.GetString(-1292814085);}isModified = false;this.columnWarehouse.
-  Visible = AppSettings.ajqi;columnExtra1.Visible = AppSettings.ajqy;columnExtra2. 
-  Visible = AppSettings.ajqz;columnExtra3.Visible = AppSettings.ajra;this.columnBatchNo. 
-  Visible = AppSettings.ajrb;columnExpiryDate.Visible = AppSettings.ajrb;columnDiscount. 
+  Visible = AppSettings.ajqi;columnExtra1.Visible = AppSettings.ShowRemark;columnExtra2. 
+  Visible = AppSettings.ShowUnitGroup;columnExtra3.Visible = AppSettings.ShowTax;this.columnBatchNo. 
+  Visible = AppSettings.TrackUpdates;columnExpiryDate.Visible = AppSettings.TrackUpdates;columnDiscount. 
   Visible = false;columnTotal.Visible = false;grandTotalEdit.Visible =  
   false;this.addRowButton.Enabled = true;extraButton.Visible = 
   false;importButton.Visible = false;ApplyEntryLayout(codeKey);}
@@ -394,6 +394,6 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   // secondary totals are shown unrounded. Any recalculation also moves a Pending document back to
   // Edit.
   rowAmount = DataHelper.ReadDecimal(row[StringResolver.GetString(-1292790349)]);rowNet = priceCalculator.sex(rowAmount,rowPrice,(string)null);netTotal += rowNet;}amountTotal = System.Math. 
-  Round(amountTotal,AppSettings.ajli);this.grandTotalEdit.EditValue = amountTotal;quantityTotalEdit.EditValue = quantityTotal;secondaryTotalEdit.EditValue = secondaryTotal;LeavePendingMode();}
+  Round(amountTotal,AppSettings.TotalDecimals);this.grandTotalEdit.EditValue = amountTotal;quantityTotalEdit.EditValue = quantityTotal;secondaryTotalEdit.EditValue = secondaryTotal;LeavePendingMode();}
   #endregion
 }

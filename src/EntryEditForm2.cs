@@ -116,10 +116,10 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
             // exception, goes to the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
                 // In Supervised mode the approval is recorded a second time after the save has
                 // succeeded.
-                if (AppSettings.ajsz == AppSettings.AccessMode.Supervised) approval.xxg(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Supervised) approval.xxg(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
                 RefreshOpenLists();
                 System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292037742), codeTextEdit.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                 // Later saves from this dialog update the row under the code now shown.

@@ -78,8 +78,8 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    discountValue = AppSettings.ajlw;
-                    location = AppSettings.ajqp;
+                    discountValue = AppSettings.DefaultTaxRate;
+                    location = AppSettings.DefaultTaxCode;
                 }
 
                 total = 0;
@@ -118,12 +118,12 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             // overriding the price read from cwg above, then rounded to the configured number of
             // decimals.
             unitPrice = amountCalculator.sey(itemId, itemCode, currencyCombo.Text, System.Convert.ToDecimal(percentEdit2.EditValue));
-            unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
+            unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
 
             // Example: price 10.00 and quantity 3 pass 30.00 with the row discount and location to
             // sex for the net line total.
             total = amountCalculator.sex(unitPrice * quantity, discountValue, location);
-            total = System.Math.Round(total, AppSettings.ajll);
+            total = System.Math.Round(total, AppSettings.DecimalPlaces);
 
             stock = amountCalculator.sew(itemId, itemCode, 1);
 
@@ -164,7 +164,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, "cxtotharga", total);
                 gridView.SetRowCellValue(e.RowHandle, "cxstok", stock);
 
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, "cxwaktu", System.DateTime.Now);
                 }
@@ -203,7 +203,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                unitPrice = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxhargaper")), AppSettings.ajll);
+                unitPrice = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxhargaper")), AppSettings.DecimalPlaces);
 
                 // Negative quantities are made positive before the line is priced.
                 quantity = System.Math.Abs(System.Convert.ToDecimal(newValue));
@@ -212,7 +212,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 // Percentage discount applied per unit. Example: quantity 2, price 50, discount 10
                 // gives 2 * (50 - 5) = 90 as cxtotalha.
                 subtotal = quantity * (unitPrice - (discountPercent / 100) * (unitPrice));
-                subtotal = System.Math.Round(subtotal, AppSettings.ajll);
+                subtotal = System.Math.Round(subtotal, AppSettings.DecimalPlaces);
 
                 location = System.Convert.ToString(gridView.GetRowCellValue(e.RowHandle, "cxlokasi"));
 
@@ -275,10 +275,10 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 quantity = System.Math.Abs(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxjumlah")));
                 discountPercent = System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxdiskon"));
 
-                unitPrice = System.Math.Round(unitPrice, AppSettings.ajll);
+                unitPrice = System.Math.Round(unitPrice, AppSettings.DecimalPlaces);
 
                 subtotal = quantity * (unitPrice - (discountPercent / 100) * (unitPrice));
-                subtotal = System.Math.Round(subtotal, AppSettings.ajll);
+                subtotal = System.Math.Round(subtotal, AppSettings.DecimalPlaces);
 
                 location = System.Convert.ToString(gridView.GetRowCellValue(e.RowHandle, "cxlokasi"));
 
@@ -304,12 +304,12 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                unitPrice = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxhargaper")), AppSettings.ajll);
+                unitPrice = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxhargaper")), AppSettings.DecimalPlaces);
                 quantity = System.Math.Abs(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxjumlah")));
                 discountPercent = System.Math.Abs(System.Convert.ToDecimal(newValue));
 
                 subtotal = quantity * (unitPrice - (discountPercent / 100) * (unitPrice));
-                subtotal = System.Math.Round(subtotal, AppSettings.ajll);
+                subtotal = System.Math.Round(subtotal, AppSettings.DecimalPlaces);
 
                 location = System.Convert.ToString(gridView.GetRowCellValue(e.RowHandle, "cxlokasi"));
 
@@ -344,7 +344,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             {
                 // Only the fixed discount changed, so the stored subtotal is reused rather than
                 // recomputed from price and quantity.
-                subtotal = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxtotalha")), AppSettings.ajll);
+                subtotal = System.Math.Round(System.Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, "cxtotalha")), AppSettings.DecimalPlaces);
 
                 discountValue = System.Math.Abs(System.Convert.ToDecimal(newValue));
 
@@ -413,7 +413,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         {
             itemCode = System.Convert.ToString(e.Value);
             price = amountCalculator.sey(itemId, itemCode, currencyCombo.Text, System.Convert.ToDecimal(percentEdit2.EditValue));
-            price = System.Math.Round(price, AppSettings.ajll);
+            price = System.Math.Round(price, AppSettings.DecimalPlaces);
 
             gridView.SetRowCellValue(e.RowHandle, "cxhargaper", price);
 
@@ -693,7 +693,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         this.percentEdit.EditValue = System.Math.Abs(System.Convert.ToDecimal(this.percentEdit.EditValue));
         decimal amount = (System.Convert.ToDecimal(this.percentEdit.EditValue) / 100) * System.Convert.ToDecimal(this.baseTotalEdit.EditValue);
 
-        this.discountAmountEdit.EditValue = System.Math.Round(amount, AppSettings.ajll);
+        this.discountAmountEdit.EditValue = System.Math.Round(amount, AppSettings.DecimalPlaces);
 
         RecalculateTotals();
     }
@@ -769,7 +769,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
     private void FillPriceFromCatalog(object sender, System.EventArgs e)
     {
         // Does nothing unless the catalog price setting is on.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             return;
         }

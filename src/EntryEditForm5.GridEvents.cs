@@ -114,7 +114,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                 qty1 = System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)));
             } catch (System.Exception) {
             }
-            pprice = System.Math.Round(pprice, AppSettings.ajll);
+            pprice = System.Math.Round(pprice, AppSettings.DecimalPlaces);
             // Here the tax helper is given the line amount after quantity and item discount.
             amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
             amt = this.calculator.sex(amount, taxrate, taxtype);
@@ -145,7 +145,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), amt);
-            if (AppSettings.ajrb) {
+            if (AppSettings.TrackUpdates) {
                 ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), System.DateTime.Now);
             }
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292127566), sacctcode);
@@ -164,7 +164,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         } else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198))) {
             //--- 訂購數量 ---
             try {
-                pprice = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                pprice = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 itemno = ((object)(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)))).ToString();
                 unit = ((object)(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996)))).ToString();
                 // Quantity is forced non-negative here before the amount is computed, so a
@@ -202,7 +202,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             // not recalculate the amount or tax here.
             if (e.Column.FieldName.Equals(StringResolver.sen(-1292874886))) {
                 try {
-                    pprice = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                    pprice = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                     qty1 = System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                     // Discount is made non-negative before use, so a negative entry cannot raise
                     // the line amount through CalculateNetAmount.
@@ -223,7 +223,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                 try {
                     // Recalculates tax from the stored amount only; quantity and discounts are not
                     // re-read, so the amount must already be current.
-                    amount = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                    amount = System.Math.Round(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                     taxrate = System.Math.Abs(System.Convert.ToDecimal(obj));
                     taxtype = System.Convert.ToString(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
                     amt = this.calculator.sex(amount, taxrate, taxtype);
@@ -273,7 +273,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         }
         // Only the final result is rounded; intermediate steps keep full decimal precision, so
         // rounding each stage could differ by a unit in the last place.
-        return System.Math.Round(amount, AppSettings.ajll);
+        return System.Math.Round(amount, AppSettings.DecimalPlaces);
     }
 
     private void OnGridValidateRow(object sender, ValidateRowEventArgs e) {
@@ -382,7 +382,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         if (cf.Equals(StringResolver.sen(-1292763996))) {
             unit = System.Convert.ToString(e.Value);
             pprice = this.calculator.sex(itemno, mulv, unit, basecost);
-            pprice = System.Math.Round(pprice, AppSettings.ajll);
+            pprice = System.Math.Round(pprice, AppSettings.DecimalPlaces);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), pprice);
             decimal amount = Messages.vbe(System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)))), pprice, System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)))), 0, 0, 0);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);

@@ -99,7 +99,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 {
                     // For "CE", the product code is swapped for one derived from the type combo
                     // when the setting is on or when the company matches the given account type.
-                    if ((AppSettings.ajqn && entryType.Equals("CE")) || (companyId.Equals(AccountTypes.acdn) && entryType.Equals("CE")))
+                    if ((AppSettings.SeparateReturnAccount && entryType.Equals("CE")) || (companyId.Equals(AccountTypes.acdn) && entryType.Equals("CE")))
                     {
                         productCode = ledgerPoster.aeyp((typeComboBox.EditValue).ToString());
                     }
@@ -133,7 +133,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                             // The discount is a percentage of the family amount. Example: a 5%
                             // discount on 200 removes 10, rounded to the configured decimals.
                             decimal rateio = (discount / 100) * amount;
-                            amount -= Math.Round(rateio,AppSettings.ajll);
+                            amount -= Math.Round(rateio,AppSettings.DecimalPlaces);
                         }
                         if (entryType.Equals("AD") || entryType.Equals("DV"))
                         {
@@ -143,7 +143,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                             // The tax is worked out on the unrounded amount and then subtracted
                             // from the rounded one. It is subtracted only when the rate is
                             // positive.
-                            amount = Math.Round(amount, AppSettings.ajll);
+                            amount = Math.Round(amount, AppSettings.DecimalPlaces);
                             if (taxRate > 0)
                                 amount -= taxValue;
                         }
@@ -151,7 +151,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
                     // Final rounding is away from zero, so a midpoint such as 2.345 at two
                     // decimals becomes 2.35, not the banker's 2.34.
-                    amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+                    amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                     oce = oce + 1;
                     ledgerPoster.aeyl(productCode, amount, documentNumber, oce, code, "1", entryDate, "0", account, Convert.ToString(codeEdit2.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
                 }
@@ -307,7 +307,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             bool result=TryGetAmount(documentCode, itemCode, ref currentQuantity);
             // The quantity is rounded before it is used, so the stock postings and the stored row
             // get the same value.
-            quantity = Math.Round(quantity, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            quantity = Math.Round(quantity, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             // With no existing row for this document and item, a new row is inserted. Otherwise
             // the stored quantity is increased by the new one.
             if (!result)
@@ -492,7 +492,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         if (editMode == DataHelper.EditMode.Add )
         {
             code = defaultUnit.Trim();
-            if ((int)AppSettings.ajsx == 0)
+            if ((int)AppSettings.CostingMethod == 0)
             {
                 PostSummary(code, ref batch);
             }
@@ -521,7 +521,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 // states use the row key alone.
                 key = code + DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
                 calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch );
-                if ((int)AppSettings.ajsx == 0)
+                if ((int)AppSettings.CostingMethod == 0)
                 {
                     calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch );
                 }
@@ -543,7 +543,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                     batch.mdx();
                 }
                 calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
-                if ((int)AppSettings.ajsx == 0)
+                if ((int)AppSettings.CostingMethod == 0)
                 {
                     calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode, ref batch);
                 }
@@ -552,7 +552,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             {
                 key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
                 calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId,Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
-                if ((int)AppSettings.ajsx ==  0)
+                if ((int)AppSettings.CostingMethod ==  0)
                 {
                     calculator.sew(key, code, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), companyId, (typeComboBox.EditValue).ToString(), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), lineCode,ref batch);
                 }

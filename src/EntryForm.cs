@@ -74,7 +74,7 @@ public sealed class EntryForm : XtraForm
     {
         LoadData();
         // Checker stations get a read-only screen with the add, edit and delete buttons hidden.
-        if (AppSettings.ajsz == AppSettings.AccessMode.StationCeckerShortOutlet || AppSettings.ajsz == AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.StationCeckerShortOutlet || AppSettings.CurrentAccessMode == AppSettings.AccessMode.StationCeckerFullOutlet)
         {
             buttonAdd.Visible = false;
             buttonEdit.Visible = false;
@@ -90,7 +90,7 @@ public sealed class EntryForm : XtraForm
     private void gridView_MouseUp(object sender, MouseEventArgs e)
     {
         // The right-click menu is offered only outside checker stations.
-        if ((AppSettings.ajsz != AppSettings.AccessMode.StationCeckerShortOutlet && AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet) && e.Button == MouseButtons.Right)
+        if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerShortOutlet && AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet) && e.Button == MouseButtons.Right)
         {
             gridHelper.jjn(gridControl, e.Location, Control.MousePosition);
         }
@@ -131,7 +131,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.ajgs(codeField, newValue);
                         if (dataAccess.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                         }
                     }
@@ -147,7 +147,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                         if (dataAccess.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                         }
                     }
@@ -168,7 +168,7 @@ public sealed class EntryForm : XtraForm
                 dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                 if (dataAccess.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
                 }
 
@@ -302,7 +302,7 @@ public sealed class EntryForm : XtraForm
             // The audit entry is written only when the delete command returns 0.
             if (dataAccess.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }
             ok = true;
         }
@@ -328,7 +328,7 @@ public sealed class EntryForm : XtraForm
     {
         bool passNestedCatch = true;
         // Only the full-outlet checker mode skips shortcuts entirely.
-        if (AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet)
         {
             HandleShortcut(e.KeyCode, e.Control, ref passNestedCatch);
         }
@@ -385,7 +385,7 @@ public sealed class EntryForm : XtraForm
     private void EntryForm_Shown(object sender, EventArgs e)
     {
         // The message set here is cleared again in FormClosing.
-        if (AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet)
         {
             DataHelper.SetStatus(Messages.vba);
         }

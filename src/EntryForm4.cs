@@ -99,7 +99,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadShiftData()
     {
-        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.ajms);
+        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.UserName);
         if (!text.Equals(string.Empty))
         {
             decimal begin;
@@ -137,7 +137,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     {
         this.txtCashierName.EditValue = DataHelper.GetMachineName();
         this.txtUserId.EditValue = AccessChecker.AccessLevel2;
-        this.txtTerminalNo.EditValue = AppSettings.ajms;
+        this.txtTerminalNo.EditValue = AppSettings.UserName;
         this.txtCashierName.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtUserId.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtTerminalNo.Properties.AppearanceDisabled.ForeColor = Color.Black;
@@ -157,7 +157,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292536771), date);
         this.dataAccess.ajgr(StringResolver.sen(-1292408519), DateTime.Now);
         this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
+        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
         this.dataAccess.ajgr(StringResolver.sen(-1292137271), DataHelper.GetMachineName());
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
         // When the query returns several rows, each one overwrites sales, so the last row's value
@@ -256,7 +256,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         if (udbo.mdu(out mnr) == 0)
         {
             AuditLog.xxi(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
-                AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
         }
         else
         {
@@ -304,7 +304,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.dataAccess.ajgr(StringResolver.sen(-1292046661));
         this.dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
         this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
+        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
         this.dataAccess.ajgr(StringResolver.sen(-1292622855), date);
         this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
 
@@ -930,7 +930,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void OutputReport()
     {
-        if (AppSettings.ajpb != StringResolver.sen(-1292713233))
+        if (AppSettings.ReceiptFormat != StringResolver.sen(-1292713233))
         {
             this.WriteReportToPrinter();
             return;

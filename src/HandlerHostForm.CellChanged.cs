@@ -88,7 +88,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    chargeRate = AppSettings.ajlw;
+                    chargeRate = AppSettings.DefaultTaxRate;
                 }
                 chargeAmount = default(decimal);
             }
@@ -126,9 +126,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // The price is rounded to the configured number of decimals before the charge is
             // worked out. For example, with two decimals, 12.3456 becomes 12.35 and the charge is
             // based on 12.35.
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             chargeAmount = this.ledgerService.sex(price, chargeRate, chargeMode);
-            chargeAmount = Math.Round(chargeAmount, AppSettings.ajll);
+            chargeAmount = Math.Round(chargeAmount, AppSettings.DecimalPlaces);
             this.catalogService.ebb(((BaseEdit)this.customerLookup).EditValue.ToString(), productId, out discountSubType, out lineDiscount, out discA, out discB, out discC);
             // For this discount sub-type, the customer discount goes into the abab editor instead
             // of the line, and the line discount is reset to zero.
@@ -141,10 +141,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // unit and price.
             this.catalogService.ebb(productId, this.aavn, unitCode, this.apzc(), price, ref lineDiscount, ref discA, ref discB, ref discC, string.Empty);
             amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
-            chargeAmount = Math.Round(this.ledgerService.sex(amount, chargeRate, chargeMode), AppSettings.ajll);
+            chargeAmount = Math.Round(this.ledgerService.sex(amount, chargeRate, chargeMode), AppSettings.DecimalPlaces);
             if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
             {
-                if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
                     // The minimum check compares the net price after all discounts with the ledger
                     // minimum. A warning box appears only when a non-empty message comes back.
@@ -210,13 +210,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292801657), tranType);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658165), itemGroup);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitFactor);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
                 // Once an item has been placed on a new line, the abak column is made read-only.
                 this.abak.OptionsColumn.AllowEdit = false;
-                AuditLogger.aoav(itemCode, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+                AuditLogger.aoav(itemCode, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
             }
             else
             {
@@ -241,7 +241,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             }
             this.catalogService.ebb(this.abce, productId);
             Messages.vbh(this.statusComboRepository);
-            AuditLogger.aoav(itemCode, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+            AuditLogger.aoav(itemCode, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
             // These fields are the rollback snapshot read by the unit, price and discount branches
             // when the user cancels a minimum-price warning. They must be set after the final
             // price and discounts are known, or a cancel would restore stale values. This.quantity
@@ -273,7 +273,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                price = Math.Round(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                price = Math.Round(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // Quantity and the three tiered discounts are read as absolute values, so negative
                 // entries count as positive in the check. Any read failure drops the rest of this
                 // branch, including the status update below.
@@ -287,7 +287,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     this.quantity = price;
                     if (this.hasChanges)
                     {
-                        if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                        if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                         {
                             try
                             {
@@ -370,7 +370,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 {
                     price = this.ledgerService.sew(productId, ((BaseEdit)this.customerLookup).EditValue.ToString(), unitCode, quantityValue, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                 }
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is recalculated from the rounded price. The charge is then
                 // recalculated from this amount, not from the unit price.
                 amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
@@ -403,14 +403,14 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 discB = Math.Abs(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 discC = Math.Abs(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 chargeMode = Convert.ToString(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is written before the minimum check, so it reflects the new price
                 // even if the price is later restored.
                 amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -468,14 +468,14 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 discB = Math.Abs(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 discC = Math.Abs(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 chargeMode = Convert.ToString(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is written before the minimum check. If the discount is rolled back,
                 // the nested change event works the amount out again.
                 amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -528,7 +528,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             {
                 // The charge is recalculated from the stored line amount, rounded to the
                 // configured decimals. A negative rate counts as positive.
-                amount = Math.Round(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                amount = Math.Round(Convert.ToDecimal(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 chargeType = ((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)).ToString();
                 chargeMode = Convert.ToString(((ColumnView)this.gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
                 chargeRate = Math.Abs(Convert.ToDecimal(newValue));

@@ -105,7 +105,7 @@ partial class HandlerHostForm
         // Values are rounded to the configured decimals and made non-negative before being written
         // back. A negative quantity, price or amount typed in the grid is therefore stored as
         // positive.
-        price = Math.Round(price, AppSettings.ajll);
+        price = Math.Round(price, AppSettings.DecimalPlaces);
         qty = Math.Abs(qty);
         price = Math.Abs(price);
         amount = Math.Abs(amount);
@@ -177,7 +177,7 @@ partial class HandlerHostForm
             }
             // The rounding matches the precision used in row validation, so the two paths store
             // the same price.
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
 
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             var lineAmount = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349)));
@@ -622,7 +622,7 @@ partial class HandlerHostForm
         // Percent is taken of the base amount and rounded to the configured decimal places, e.g.
         // 12.5 percent of 840 gives 105.00 at two places.
         decimal amount = percent / 100 * baseAmount;
-        abae.EditValue = Math.Round(amount, AppSettings.ajll);
+        abae.EditValue = Math.Round(amount, AppSettings.DecimalPlaces);
         RecalculateAmount();
     }
 

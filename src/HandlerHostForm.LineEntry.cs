@@ -137,7 +137,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// Price is rounded to the configured decimals before any total is computed, so the
 				// stored price and the logged price match. For example, with two decimals 12.345
 				// becomes 12.34 under banker's rounding.
-				price = Math.Round(price, AppSettings.ajll);
+				price = Math.Round(price, AppSettings.DecimalPlaces);
 				// SelectionState.agkz may adjust both price and quantity by reference, so both
 				// must already be final before it is called; the stock check and totals below use
 				// the adjusted values.
@@ -170,8 +170,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 						}
 						else
 						{
-							itemDiscount = AppSettings.ajlw;
-							discountLabel = AppSettings.ajqp;
+							itemDiscount = AppSettings.DefaultTaxRate;
+							discountLabel = AppSettings.DefaultTaxCode;
 						}
 					}
 					netSubTotal = 0m;
@@ -218,7 +218,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					// and the flag is cleared again at its end.
 					if (this.hasChanges)
 					{
-						if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+						if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
 						{
 							netValue = Messages.vbf(qty, price, disc1, disc2, disc3, disc4);
 							basePrice = this.ledgerService.sey(itemCode, unit, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
@@ -275,13 +275,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				}
 				newRow[StringResolver.sen(-1292658063)] = reference;
 				newRow[StringResolver.sen(-1292658165)] = sequence;
-				if (AppSettings.ajrb)
+				if (AppSettings.TrackUpdates)
 				{
 					newRow[StringResolver.sen(-1292744732)] = DateTime.Now;
 				}
 				this.entryTable.Rows.Add(newRow);
 				this.abfj();
-				AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+				AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 				this.gridView.ClearSelection();
 				// Selecting by handle can throw when the grid order differs from insertion order.
 				// That exception is swallowed so the row that was already added is kept.
@@ -323,9 +323,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				{
 					price = this.ledgerService.sew(itemCode, this.customerLookup.EditValue.ToString(), unit, qty, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
 				}
-				price = Math.Round(price, AppSettings.ajll);
+				price = Math.Round(price, AppSettings.DecimalPlaces);
 				SelectionState.agkz(unit, ref price, ref qty);
-				AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+				AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 				// The merged row keeps its own discounts and item discount, but its unit and price
 				// are overwritten with the values just resolved. Example: 2 on the row plus 3
 				// entered at price 10 gives quantity 5 at price 10.
@@ -385,7 +385,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		string approver = string.Empty;
 		// The reprint guard applies only to the two modes handled below. Answering Yes to the
 		// prompt cancels the action, and No still requires an access approval.
-		if (AppSettings.ajpb == StringResolver.sen(-1292713263) || AppSettings.ajpb == StringResolver.sen(-1292713233))
+		if (AppSettings.ReceiptFormat == StringResolver.sen(-1292713263) || AppSettings.ReceiptFormat == StringResolver.sen(-1292713233))
 		{
 			if (this.catalogService.aowo(this.docNumberEdit.Text) > 0 && AppSettings.ajpj)
 			{
@@ -399,22 +399,22 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				}
 			}
 		}
-		if (AppSettings.ajpb == StringResolver.sen(-1292713263))
+		if (AppSettings.ReceiptFormat == StringResolver.sen(-1292713263))
 		{
 			DocumentForm documentForm = new DocumentForm(documentId);
 			documentForm.wla();
 			documentForm.wlj();
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
 			// Both print paths log the action first and then call aowp; this order means a print
 			// that throws is neither logged nor marked.
 			this.catalogService.aowp(documentId);
 			return;
 		}
-		if (AppSettings.ajpb == StringResolver.sen(-1292713233))
+		if (AppSettings.ReceiptFormat == StringResolver.sen(-1292713233))
 		{
 			ProjectForm projectForm = new ProjectForm();
 			projectForm.anpb(documentId);
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
 			this.catalogService.aowp(documentId);
 			return;
 		}
@@ -429,7 +429,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	private void RecalculateAmount(object sender, EventArgs e)
 	{
 		// When this setting is off, the exchange rate is left untouched on a currency change.
-		if (!AppSettings.ajqg) { return; };
+		if (!AppSettings.MultiCurrency) { return; };
 		decimal rate = 0m;
 		string unused = string.Empty;
 		this.catalogService.ebb(this.currencyEdit.Text, ref rate, ref this.aawe, ref unused, ref this.aawd, ref unused);
@@ -469,7 +469,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			this.abhx(null, null);
 		}
-		if (AppSettings.ajrh.Equals(true))
+		if (AppSettings.UseDefaultItem.Equals(true))
 		{
 			this.abch.EditValue = channel;
 		}
@@ -664,7 +664,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	private void OnSearchOpen(object sender, EventArgs e)
 	{
 		DataHelper.SetStatus(Messages.uzn);
-		if (AppSettings.ajpk.Equals(StringResolver.sen(-1292613515)))
+		if (AppSettings.ItemLookupMode.Equals(StringResolver.sen(-1292613515)))
 		{
 			this.abel.Visible = true;
 			this.abel.Focus();
@@ -865,7 +865,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	{
 		this.abfj();
 		decimal total = Convert.ToDecimal(this.abac.EditValue);
-		AuditLogger.aoav(StringResolver.sen(-1292022984), total.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll.ToString()));
+		AuditLogger.aoav(StringResolver.sen(-1292022984), total.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 	}
 	private void OnInvalidRowHandled(object sender, InvalidRowExceptionEventArgs e)
 	{

@@ -315,7 +315,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             vCode = accountCode;
             // When AppSettings.ajsx is 0, the extra sew calls are made here and in the loop below.
             // Otherwise only the final sew call per row runs.
-            if ((int)AppSettings.ajsx == 0)
+            if ((int)AppSettings.CostingMethod == 0)
             {
                 PostGridRows(vCode, ref cSql);
             }
@@ -339,7 +339,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 // keep their stored key and reference number.
                 vRef = vCode + DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 vRefNo = string.Empty;
-                if ((int)AppSettings.ajsx == 0)
+                if ((int)AppSettings.CostingMethod == 0)
                 {
                     ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
@@ -351,7 +351,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             {
                 vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 vRefNo = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
-                if ((int)AppSettings.ajsx == 0)
+                if ((int)AppSettings.CostingMethod == 0)
                 {
                     ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
@@ -481,7 +481,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // Rounding away from zero at AppSettings.ajll places happens before the positive test.
             // For example, with 2 places 0.004 rounds to 0.00 and is skipped, while 0.005 rounds
             // to 0.01 and is posted.
-            mAMT = Math.Round(mAMT, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            mAMT = Math.Round(mAMT, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             if (mAMT > decimal.Zero)
             {
                 mAmt1 = mAMT;
@@ -489,12 +489,12 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 if (discountTypeEdit.Text.Equals(StringResolver.sen(-1292612818)))
                 {
                     decimal vDiscount = Convert.ToDecimal(abad.EditValue);
-                    if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.PaymentRule.Equals(StringResolver.sen(-1292812448)))
                     {
                         mAmt1 -= vDiscount;
                     }
                 }
-                if (AppSettings.ajqn && cType.Equals(StringResolver.sen(-1292813270)))
+                if (AppSettings.SeparateReturnAccount && cType.Equals(StringResolver.sen(-1292813270)))
                 {
                     mAUT = ledgerWriter.aeyp(abcd.EditValue.ToString());
                 }
@@ -570,14 +570,14 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         foreach (DataRow dr in dt.Rows)
         {
             mAMT = DataHelper.ToDecimal(dr[StringResolver.sen(-1292507873)]);
-            mAMT = Math.Round(mAMT, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            mAMT = Math.Round(mAMT, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             vAuthorID = DataHelper.ToText(dr[StringResolver.sen(-1292507858)]);
             if (cType.Equals(StringResolver.sen(-1292804116)) || cType.Equals(StringResolver.sen(-1292813270)))
             {
                 mAmt1 = ledgerService.sex(vDoc, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), vAuthorID, cType, ref cSql);
                 if (mAmt1 > decimal.Zero)
                 {
-                    if (AppSettings.ajqn && cType.Equals(StringResolver.sen(-1292813270)))
+                    if (AppSettings.SeparateReturnAccount && cType.Equals(StringResolver.sen(-1292813270)))
                     {
                         vAuthorID = ledgerWriter.aeyp(abcd.EditValue.ToString());
                     }

@@ -156,7 +156,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             }
             // This price from rateCalculator replaces the one taken from itemData just above, so
             // only the rate lookup decides the stored price.
-            price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 
             // The status is set only on a row that has none yet. A row that already has a status
             // keeps it when its item changes.
@@ -180,7 +180,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
                 // Math.Abs turns a negative quantity into a positive one before pricing. For
                 // example, an entry of -3 at a rate of 2.50 gives an amount of 7.50.
                 quantity = Math.Abs(System.Convert.ToDecimal(newValue));
-                price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+                price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
                 amount = price * quantity;
                 // Writing the price and amount here raises this handler again for those columns.
                 // The price branch then recomputes the same amount.
@@ -250,7 +250,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
             unit = System.Convert.ToString(e.Value);
-            price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             mzw();
         }
@@ -499,7 +499,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             catch (Exception)
             {
             }
-            price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 
             if (status.Equals(string.Empty))
             {
@@ -519,7 +519,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
                 itemCode = lineGridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292658218)).ToString();
                 unit = lineGridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996)).ToString();
                 quantity = Math.Abs(System.Convert.ToDecimal(newValue));
-                price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+                price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
                 amount = price * quantity;
                 lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
@@ -579,7 +579,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (fieldName.Equals(StringResolver.sen(-1292763996)))
         {
             unit = System.Convert.ToString(e.Value);
-            price = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
             mzw();
         }

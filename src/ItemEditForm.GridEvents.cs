@@ -166,7 +166,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), spec);
 				gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), remark);
 				gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
-				if (AppSettings.ajrb) {
+				if (AppSettings.TrackUpdates) {
 					gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
 				}
 				keyColumn.OptionsColumn.AllowEdit = false;
@@ -650,7 +650,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 
 	private void ReloadAccountLookUp(object sender, System.EventArgs e) {
 		dhr();
-		if (AppSettings.ajsz == AppSettings.AccessMode.Local || AppSettings.ajsz == AppSettings.AccessMode.Standalone) {
+		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Local || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
 			editStateHelper.aeyl(accountLookUp, string.Empty, true, false);
 		} else {
 			editStateHelper.aeyl(accountLookUp, string.Empty, true, true);
@@ -728,7 +728,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				cost = calculator.sez(documentNo, StringResolver.sen(-1292814154), 1, location, docType, ref batch);
 				// With the setting on, the second document type posts to defaultGroup instead of
 				// the row's location. The cost is still computed from the row's location.
-				if (AppSettings.ajqn && docType.Equals(StringResolver.sen(-1292813270))) {
+				if (AppSettings.SeparateReturnAccount && docType.Equals(StringResolver.sen(-1292813270))) {
 					location = defaultGroup;
 				}
 				// sequenceNumber advances once per posted row and is not reset here, so numbering

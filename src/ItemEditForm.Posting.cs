@@ -264,7 +264,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 batch.mdx();
                 // In Primary mode, reversals are also queued for this row. The final call below
                 // runs in every mode.
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
                     calculator.sez(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemCode, ref batch);
                     calculator.sew(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
                 }
@@ -290,7 +290,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 } else if (status.Equals(StringResolver.sen(-1292139050))) {
                     newCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 }
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
                     calculator.sex(priceKey, newCode, code, dateEdit.DateTime, itemKind, categoryEdit.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                 }
                 // Under the flag, the stored row with the same price key is deleted before it is
@@ -485,11 +485,11 @@ public sealed partial class ItemEditForm : XtraForm {
         newCode = codeEdit.Text.Trim();
         // The pre-delete checks return nonzero when the item must not be removed. In that case
         // nothing is confirmed or queued.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
             if (calculator.sex(string.Empty, code, itemKind, string.Empty) != 0) {
                 return;
             }
-        } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)) && calculator.sew(string.Empty, code, itemKind, categoryComboBox.Text.Trim(), string.Empty) != 0) {
+        } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && calculator.sew(string.Empty, code, itemKind, categoryComboBox.Text.Trim(), string.Empty) != 0) {
             return;
         }
         DataHelper.SetProgress(0);
@@ -525,7 +525,7 @@ public sealed partial class ItemEditForm : XtraForm {
             batch.mdv();
             if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.accm) || itemKind.Equals(AccountTypes.acck)) {
                 editStateHelper.aeyl(code, ref batch);
-            } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.ajqn) {
+            } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.SeparateReturnAccount) {
                 editStateHelper.aeyl(code, ref batch);
             }
             calculator.apps(code, itemKind, ref batch);
@@ -549,7 +549,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // On failure the form keeps its current mode so the user can try again.
             if (result == 0) {
                 if (!silentMode) {
-                    AuditLog.xxi(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, runReference);
+                    AuditLog.xxi(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, runReference);
                 }
                 dhs();
                 if (codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
@@ -608,34 +608,34 @@ public sealed partial class ItemEditForm : XtraForm {
                 price = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
             }
             if (kind.Equals(AccountTypes.accj)) {
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     calculator.sew(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
-                } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
+                } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.acck)) {
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
                     calculator.sew(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     // In restricted access mode the reversal uses the shorter form and skips the
                     // linked-code entry.
-                    if (AppSettings.ajsz == AppSettings.AccessMode.Restricted) {
+                    if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted) {
                         calculator.sew(name, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                     } else {
                         calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                         string linkedCode = DataHelper.ToText(row[StringResolver.sen(-1291998468)]);
                         calculator.sex(linkedCode, code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     }
-                } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
+                } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accl)) {
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
-                } else if (AppSettings.ajsx == AppSettings.CalculationMode.Secondary) {
+                } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accm)) {
@@ -716,7 +716,7 @@ public sealed partial class ItemEditForm : XtraForm {
             return;
         }
         // In Primary mode a nonzero result means the row is still in use and must stay.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Primary) {
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
             if (calculator.sew(unitCode, code, itemKind, message) != 0) {
                 return;
             }

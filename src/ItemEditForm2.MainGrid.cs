@@ -70,7 +70,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // whatever that result is, as long as no exception was thrown.
                 if (dataClient.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
                 }
 
                 // An exception from the data calls skips this line, so the grid row stays in place
@@ -123,7 +123,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             catch (Exception) { }
             // This result replaces the rate read from lineFields just above, so only the
             // calculator's rate reaches the row.
-            rate = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            rate = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 
             string rowId = string.Empty;
             // A row with no state gets the new-row marker. Rows that already have a state keep it.
@@ -147,7 +147,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // Negative input is stored as positive, e.g. -3 becomes 3. With a rate of 2.50 the
                 // amount is 2.50 × 3 = 7.50.
                 quantity = Math.Abs(Convert.ToDecimal(value));
-                rate = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+                rate = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
                 amount = rate * quantity;
                 nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), rate);
                 nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
@@ -206,7 +206,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         if (focusedField.Equals(StringResolver.sen(-1292763996)))
         {
             unit = Convert.ToString(e.Value);
-            rate = rateCalculator.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+            rate = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
             nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), rate);
             RecalculateGrandTotals();
         }

@@ -811,7 +811,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 		var rate = largestAmount / largestQuantity;
 		// The code shown in the prompt is the last row read by the first loop, not necessarily the
 		// row the rate came from.
-		if (MessageBox.Show(StringResolver.sen(-1292661269) + code + StringResolver.sen(-1292661360) + rate.ToString(StringResolver.sen(-1292826732) + AppSettings.ajll) + StringResolver.sen(-1292661502), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
+		if (MessageBox.Show(StringResolver.sen(-1292661269) + code + StringResolver.sen(-1292661360) + rate.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces) + StringResolver.sen(-1292661502), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
 		{
 			return;
 		}

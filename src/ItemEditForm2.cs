@@ -34,7 +34,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // The key is a prefix, then the trimmed name, then the current tick count, each joined
             // by the same separator. The tick count makes keys from separate saves differ even
             // when the name is the same.
-            recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
+            recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
 
             batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
             batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -64,7 +64,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // The update also writes a freshly generated key. The stored header therefore gets a
             // new key on every save, while the WHERE clause below still finds it through the old
             // value.
-            recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
+            recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
             batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
             batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
             batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -136,7 +136,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // other status are skipped.
             if (key.Equals(StringResolver.sen(-1292793909)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
@@ -157,7 +157,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (key.Equals(StringResolver.sen(-1292793913)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -184,7 +184,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (key.Equals(StringResolver.sen(-1292794809)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -251,17 +251,17 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // newId from the previous iteration, or an empty string if it is the first row.
                 if (kind.Equals(StringResolver.sen(-1292826700)))
                 {
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + code;
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + code;
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826836)))
                 {
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + firstValue.ToString() + StringResolver.sen(-1292815795) + code;
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + firstValue.ToString() + StringResolver.sen(-1292815795) + code;
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826852)))
                 {
                     // This kind formats the second value with a fixed format string and appends
                     // the tick count. Its keys therefore change on every rekey.
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + secondValue.ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + secondValue.ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
                 }
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292791929), newId);
@@ -343,7 +343,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // The key is made from prefix, name, group, code, ticks and position. For example,
                 // group G and code C at tick 100 in row 2 give prefix, name, G, C, 100, 2, each
                 // joined by the separator.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -359,7 +359,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
@@ -377,7 +377,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
@@ -459,7 +459,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // The key shape is prefix, name, a kind separator, the date-like value, a
                 // separator and the code. It has no tick count, so two new rows with the same
                 // value and code collide.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
@@ -473,7 +473,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), newId);
@@ -495,7 +495,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 this.secondaryInsertCount++;
                 // Option keys add the tick count, so they differ on every save.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
@@ -510,7 +510,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
@@ -533,7 +533,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             {
                 this.tertiaryInsertCount++;
                 // Price keys hold only the name and code, so a code can appear only once per name.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), recordId);
                 batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
@@ -546,7 +546,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
                 batch.mdv(StringResolver.sen(-1292813052), newId);

@@ -594,7 +594,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
     private void WarnEmptyName(object sender, EventArgs e)
     {
         // This is only a notice when AppSettings.ajqk is blank or whitespace; it blocks nothing.
-        if (AppSettings.ajqk.Trim().Equals(string.Empty))
+        if (AppSettings.CurrentName.Trim().Equals(string.Empty))
         {
             MessageBox.Show(StringResolver.GetString(-1292661444), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
@@ -775,7 +775,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (fieldName.Equals(StringResolver.GetString(-1292763996)))
         {
             unit = Convert.ToString(e.Value);
-            price = priceCalculator.sey(code, unit, AppSettings.ajlh, decimal.One);
+            price = priceCalculator.sey(code, unit, AppSettings.BaseCurrency, decimal.One);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), price);
             RecalculateTotals();
         }
@@ -823,7 +823,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
             // The row price always comes from sey for this code and unit, with AppSettings.ajlh
             // and decimal.One.
-            price = priceCalculator.sey(code, unit, AppSettings.ajlh, decimal.One);
+            price = priceCalculator.sey(code, unit, AppSettings.BaseCurrency, decimal.One);
 
             string emptyValue = string.Empty;
             // An empty status gets the first status value. The quantity and price branches never
@@ -851,7 +851,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
                 // Only the total uses the absolute quantity; the cell keeps the sign as typed.
                 // Example: quantity -3 at price 2.50 gives a total of 7.50.
                 quantity = Math.Abs(Convert.ToDecimal(newValue));
-                price = priceCalculator.sey(code, unit, AppSettings.ajlh, decimal.One);
+                price = priceCalculator.sey(code, unit, AppSettings.BaseCurrency, decimal.One);
                 total = price * quantity;
 
                 lineGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), price);

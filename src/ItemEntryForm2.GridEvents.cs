@@ -85,8 +85,8 @@ public sealed partial class ItemEntryForm2 : XtraForm
                 }
                 else
                 {
-                    d4 = AppSettings.ajlw;
-                    text4 = AppSettings.ajqp;
+                    d4 = AppSettings.DefaultTaxRate;
+                    text4 = AppSettings.DefaultTaxCode;
                 }
                 d9 = default(decimal);
             }
@@ -120,7 +120,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             d3 = this.calculator.sew(text3, this.customerLookUp.EditValue.ToString(), text6, num5, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
             // Rounded before it is used below, so the grid value and the derived d9 come from the
             // same figure.
-            d3 = Math.Round(d3, AppSettings.ajll);
+            d3 = Math.Round(d3, AppSettings.DecimalPlaces);
             num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
             d9 = this.calculator.sex(num6, d4, text4);
             d10 = this.calculator.sew(text3, text6, decimal.One);
@@ -167,7 +167,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292741942), text16);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292127650), d8);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292886874), d6);
-            if (AppSettings.ajrb)
+            if (AppSettings.TrackUpdates)
             {
                 this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
             }
@@ -180,7 +180,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
         {
             try
             {
-                d3 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                d3 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 text3 = this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString();
                 text6 = this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996)).ToString();
                 // Quantity is stored as its absolute value, so entering -3 gives 3.
@@ -228,7 +228,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             {
                 try
                 {
-                    d3 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                    d3 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                     num5 = Math.Abs(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                     d5 = Math.Abs(Convert.ToDecimal(value));
                     text4 = this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
@@ -250,7 +250,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             {
                 try
                 {
-                    num6 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.ajll);
+                    num6 = Math.Round(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                     d4 = Math.Abs(Convert.ToDecimal(value));
                     text4 = Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
                     d9 = this.calculator.sex(num6, d4, text4);
@@ -308,7 +308,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             result -= ksg / 100m * result;
         }
         // Rounded only once, at the end, so the intermediate steps keep full precision.
-        return Math.Round(result, AppSettings.ajll);
+        return Math.Round(result, AppSettings.DecimalPlaces);
     }
 
     /// <summary>
@@ -422,7 +422,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             // Re-prices the line for the newly chosen value with the current quantity. The net
             // amount is recomputed below from the new price.
             num2 = this.calculator.sew(text, this.customerLookUp.EditValue.ToString(), text2, num, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
-            num2 = Math.Round(num2, AppSettings.ajll);
+            num2 = Math.Round(num2, AppSettings.DecimalPlaces);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num2);
             decimal num3 = Messages.vbe(num, num2, Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))), decimal.Zero, decimal.Zero, decimal.Zero);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num3);

@@ -198,7 +198,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// percent of 250 gives 25. The percentage is made non-negative first, and the result is
 		// rounded to the configured decimal places.
 		decimal amount = System.Convert.ToDecimal(balanceEdit.EditValue) / new decimal(100) * System.Convert.ToDecimal(totalEdit.EditValue);
-		percentAmountEdit.EditValue = System.Math.Round(amount, AppSettings.ajll);
+		percentAmountEdit.EditValue = System.Math.Round(amount, AppSettings.DecimalPlaces);
 		RefreshSummary();
 	}
 	private void AbsoluteQuantityChanged(object sender, System.EventArgs e)
@@ -240,7 +240,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	private void ConfirmClosing(object sender, FormClosingEventArgs e)
 	{
 		string text = codeEdit.Text;
-		if ((int)AppSettings.ajsx == 0 && ValidateLedger(true) == 1)
+		if ((int)AppSettings.CostingMethod == 0 && ValidateLedger(true) == 1)
 		{
 			e.Cancel = true;
 			return;
@@ -319,22 +319,22 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// Each writes an audit entry and then calls aowp with the same key. When publishing is
 		// off, or the provider matches neither, the detail dialog is shown instead.
 		string key = searchKey.Trim();
-		if (AppSettings.ajph.Equals(true))
+		if (AppSettings.ExportReceipts.Equals(true))
 		{
-			if (AppSettings.ajpb == StringResolver.sen(-1292713263))
+			if (AppSettings.ReceiptFormat == StringResolver.sen(-1292713263))
 			{
 				dg publisher = new dg(key);
 				publisher.euc();
 				publisher.eug();
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
-			if (AppSettings.ajpb == StringResolver.sen(-1292713233))
+			if (AppSettings.ReceiptFormat == StringResolver.sen(-1292713233))
 			{
 				ph issuer = new ph();
 				issuer.qsg(key);
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
@@ -353,7 +353,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	}
 	private void LoadRateOnEnter(object sender, System.EventArgs e)
 	{
-		if (!AppSettings.ajqg)
+		if (!AppSettings.MultiCurrency)
 		{
 			return;
 		}
@@ -392,7 +392,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		categoryCombo.EditValue = category;
 		infoLabel.Text = name;
 		modeCombo.EditValue = mode;
-		if (AppSettings.ajrh.Equals(true))
+		if (AppSettings.UseDefaultItem.Equals(true))
 		{
 			supplierLookUp.EditValue = supplier;
 		}

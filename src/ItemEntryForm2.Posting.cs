@@ -91,7 +91,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     // On a sales return, when AppSettings.ajqn is set or the branch equals
                     // AccountTypes.acdn, the item code is replaced by a code derived from
                     // typeCombo before posting.
-                    if (AppSettings.ajqn && transactionType.Equals("RETURJUAL") || branchCode.Equals(AccountTypes.acdn) && transactionType.Equals("RETURJUAL"))
+                    if (AppSettings.SeparateReturnAccount && transactionType.Equals("RETURJUAL") || branchCode.Equals(AccountTypes.acdn) && transactionType.Equals("RETURJUAL"))
                     {
                         itemCode = journalWriter.aeyp(((BaseEdit)this.typeCombo).EditValue.ToString());
                     }
@@ -121,7 +121,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     rateCode = DataHelper.ToText(row["KODE_VALUTA"]);
                     adjustment = calculator.sex(unitPrice, basePrice, rateCode);
 
-                    unitPrice = Math.Round(unitPrice, AppSettings.ajll);
+                    unitPrice = Math.Round(unitPrice, AppSettings.DecimalPlaces);
                     if (basePrice > 0)
                     {
                         unitPrice -= adjustment;

@@ -166,7 +166,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 			{
 			}
 			// The unit cost written to the row comes from aeac.sey for this code and unit.
-			unitCost = this.aeac.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+			unitCost = this.aeac.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 			string group = string.Empty;
 			// lineNumber <= 0, including the -1 left by a failed read, is treated as a new line.
 			// Only new lines get entryType filled and the group cell cleared to an empty string.
@@ -204,7 +204,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				quantity = Math.Abs(Convert.ToDecimal(newValue));
 				// The cost is fetched again for every quantity edit, so a typed-in cost is
 				// replaced.
-				unitCost = this.aeac.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+				unitCost = this.aeac.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 				amount = unitCost * quantity;
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), unitCost);
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292790349), amount);
@@ -267,7 +267,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		if (text3.Equals(StringResolver.GetString(-1292763996)))
 		{
 			text2 = Convert.ToString(e.Value);
-			num = this.aeac.sey(text, text2, AppSettings.ajlh, decimal.One);
+			num = this.aeac.sey(text, text2, AppSettings.BaseCurrency, decimal.One);
 			this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), num);
 			this.RecalculateTotals();
 		}
@@ -425,16 +425,16 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				decimal secondAmount = DataHelper.ReadDecimal(dataRow[StringResolver.GetString(-1292663937)]);
 				if (text2.Equals(StringResolver.GetString(-1292826700)))
 				{
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664049) + text3;
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664049) + text3;
 				}
 				else if (text2.Equals(StringResolver.GetString(-1292826836)))
 				{
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664043) + firstAmount.ToString() + StringResolver.GetString(-1292815795) + text3;
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664043) + firstAmount.ToString() + StringResolver.GetString(-1292815795) + text3;
 				}
 				else if (text2.Equals(StringResolver.GetString(-1292826852)))
 				{
 					// Appending DateTime.Now.Ticks makes this form differ on every call.
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664037) + secondAmount.ToString() + StringResolver.GetString(-1292815795) + text3 + StringResolver.GetString(-1292815795) + DateTime.Now.Ticks.ToString();
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664037) + secondAmount.ToString() + StringResolver.GetString(-1292815795) + text3 + StringResolver.GetString(-1292815795) + DateTime.Now.Ticks.ToString();
 				}
 				// Each row is updated using the groupKey read from that same row.
 				writer.mdu(BatchWriter.BatchOperation.Update, StringResolver.GetString(-1292884508));

@@ -199,7 +199,7 @@ public sealed partial class ItemLinesForm : XtraForm
     /// <summary>Stations that may only look (read-only and view-only access modes) get no search or reset and no editing in the grids.</summary>
     private void ApplyAccess()
     {
-        bool readOnly = AppSettings.ajsz == AppSettings.AccessMode.ReadOnly || AppSettings.ajsz == AppSettings.AccessMode.ViewOnly;
+        bool readOnly = AppSettings.CurrentAccessMode == AppSettings.AccessMode.ReadOnly || AppSettings.CurrentAccessMode == AppSettings.AccessMode.ViewOnly;
         this.addMenuItem.Visible = !readOnly;
         this.saveMenuItem.Visible = !readOnly;
         foreach (GridView view in new GridView[] { this.itemGridView, this.detailGridView, this.firstGridView, this.secondGridView, this.mainGridView })

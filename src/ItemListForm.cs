@@ -309,7 +309,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	private void ItemListForm_Load(object sender, System.EventArgs e)
 	{
 		ReloadGrid();
-		if (AppSettings.ajsz == AccessMode.ReadOnly || AppSettings.ajsz == AccessMode.ViewOnly)
+		if (AppSettings.CurrentAccessMode == AccessMode.ReadOnly || AppSettings.CurrentAccessMode == AccessMode.ViewOnly)
 		{
 			this.btnAdd.Visible = false;
 			this.btnEdit.Visible = false;
@@ -328,7 +328,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	{
 		// The menu is offered only in modes that can change data, matching the buttons hidden in
 		// ItemListForm_Load.
-		if (AppSettings.ajsz != AccessMode.ReadOnly && AppSettings.ajsz != AccessMode.ViewOnly && e.Button == MouseButtons.Right)
+		if (AppSettings.CurrentAccessMode != AccessMode.ReadOnly && AppSettings.CurrentAccessMode != AccessMode.ViewOnly && e.Button == MouseButtons.Right)
 			this.gridHelper.jjn(gridControl1, e.Location, Control.MousePosition);
 	}
 
@@ -374,7 +374,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.ajgs(nameField, JBMC);
                     if (dataAccess.ajgt() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName() , AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName() , AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                 }
             }
@@ -387,7 +387,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
                     if (dataAccess.ajgt() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                 }
             }
@@ -406,7 +406,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                 dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
                 if (dataAccess.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
             }
         }
@@ -514,7 +514,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             // DataAccessException marks it as failed.
             if (dataAccess.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
             }
 
             flag = true;
@@ -576,7 +576,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		// Cancel always ends up true, so the test below never sets Handled and key presses still
 		// reach the focused control.
 		bool Cancel = true;
-		if (AppSettings.ajsz != AccessMode.ViewOnly)
+		if (AppSettings.CurrentAccessMode != AccessMode.ViewOnly)
 			this.ItemListForm_Popup(e.KeyCode, e.Control, ref Cancel);
 		if (!Cancel)
 			e.Handled = Cancel;
@@ -635,7 +635,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	private void ItemListForm_Shown(object sender, System.EventArgs e)
 	{
 		// The status text is set only outside view-only mode, while FormClosing always clears it.
-		if (AppSettings.ajsz != AccessMode.ViewOnly)
+		if (AppSettings.CurrentAccessMode != AccessMode.ViewOnly)
 			DataHelper.SetStatus(Messages.vba);
 	}
 

@@ -178,7 +178,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         // When AppSettings.ajqg is off, the currency and rate fields are hidden in both the header
         // and the grid.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             cmbCurr.Visible = false;
             txtExchngRate.Visible = false;
@@ -309,7 +309,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     void fmLdAcctLkp()
     {
         rpsAcct.ShowClearButton = false;
-        if (AppSettings.ajsz == AppSettings.AccessMode.Standalone || AppSettings.ajsz == AppSettings.AccessMode.Client)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client)
             defaults.aeyl(rpsAcct);
         else if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
             defaults.aeyl(rpsAcct, StringResolver.sen(-1292827412));
@@ -337,7 +337,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         //Text Boxes
         txtCod.Text = string.Empty;
-        txtBrnch.EditValue = AppSettings.ajlf;
+        txtBrnch.EditValue = AppSettings.BranchCode;
         txtDt.EditValue = DateTime.Now;
         cmbCurr.Text = string.Empty;
         lkpAcct.EditValue = string.Empty;
@@ -357,7 +357,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         //Search Look Up
         comboBinder.ebb(rpsRef);
         fmLdAcctLkp();
-        if (AppSettings.ajsz == AppSettings.AccessMode.Client || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, false);
             defaults.aeyl(lkpRef);
@@ -524,7 +524,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             rowAmt = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
             // The row amount is rounded to the total's precision (ajll) before conversion, so the
             // sum only sees the amount as it is displayed.
-            rowAmt = Math.Round(rowAmt, AppSettings.ajll);
+            rowAmt = Math.Round(rowAmt, AppSettings.DecimalPlaces);
             rowRate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803073)]);
 
             if (vldTyp.Equals(StringResolver.sen(-1292820105)))
@@ -534,7 +534,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // rounded to AppSettings.ajli places. Example: row amount 100, row rate 4, header
                 // rate 2 gives 100 / 4 = 25, then 25 * 2 = 50. The row rate must be non-zero,
                 // because decimal division by zero throws DivideByZeroException.
-                totAmt += Math.Round(Math.Round(rowAmt / rowRate, AppSettings.ajli) * exchngRate, AppSettings.ajli);
+                totAmt += Math.Round(Math.Round(rowAmt / rowRate, AppSettings.TotalDecimals) * exchngRate, AppSettings.TotalDecimals);
             }
             else if (vldTyp.Equals(StringResolver.sen(-1292806254)))
             {
@@ -542,7 +542,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // by the header rate. Example: row amount 100, row rate 4, header rate 2 gives 100
                 // * 4 = 400, then 400 / 2 = 200. The header rate cannot be zero here, because
                 // txtExchngRate_EditValueChanged replaces any value of zero or below with 1.
-                totAmt += Math.Round(Math.Round(rowAmt * rowRate, AppSettings.ajli) / exchngRate, AppSettings.ajli);
+                totAmt += Math.Round(Math.Round(rowAmt * rowRate, AppSettings.TotalDecimals) / exchngRate, AppSettings.TotalDecimals);
             }
             else if (vldTyp.Equals(string.Empty))
             {
@@ -550,15 +550,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // divided when the row currency type matches the first branch's type and
                 // multiplied otherwise. The header exchange rate is not used.
                 if (rowTyp.Equals(StringResolver.sen(-1292820105)))
-                    totAmt += Math.Round(rowAmt / rowRate, AppSettings.ajli);
+                    totAmt += Math.Round(rowAmt / rowRate, AppSettings.TotalDecimals);
                 else
-                    totAmt += Math.Round(rowAmt * rowRate, AppSettings.ajli);
+                    totAmt += Math.Round(rowAmt * rowRate, AppSettings.TotalDecimals);
             }
         }
 
         // Row results are rounded to ajli while they are added up, and the total is rounded to
         // ajll once at the end. The save check at 605 compares against this rounded figure.
-        totAmt = Math.Round(totAmt, AppSettings.ajll);
+        totAmt = Math.Round(totAmt, AppSettings.DecimalPlaces);
         txtTot.EditValue = totAmt;
 
         // Recomputing the total counts as an edit, so a Saved record moves back to Modified.
@@ -664,8 +664,8 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         totAmt = Convert.ToDecimal(txtTot.EditValue);
         bal = Convert.ToDecimal(txtBal.EditValue);
 
-        amt = Math.Round(amt, AppSettings.ajll);
-        totAmt = Math.Round(totAmt, AppSettings.ajll);
+        amt = Math.Round(amt, AppSettings.DecimalPlaces);
+        totAmt = Math.Round(totAmt, AppSettings.DecimalPlaces);
 
         amtMsg = string.Empty;
         diffMsg = string.Empty;
@@ -777,7 +777,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             SavData.mdv(StringResolver.sen(-1292807592), txtRmks.EditValue);
             SavData.mdv(StringResolver.sen(-1292803177), txtUsr.EditValue);
             SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            SavData.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            SavData.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
 
             if (!String.IsNullOrEmpty(ApprovalReference))
                 SavData.mdv(StringResolver.sen(-1292803254), ApprovalReference);
@@ -897,9 +897,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
+                             AppSettings.UserName,
                              DataHelper.GetMachineName(),
-                             AppSettings.ajlf,
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
                              AppInfo.acno,
                              Application.ProductVersion,
@@ -1221,9 +1221,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
+                             AppSettings.UserName,
                              DataHelper.GetMachineName(),
-                             AppSettings.ajlf,
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
                              AppInfo.acno,
                              Application.ProductVersion,
@@ -1430,9 +1430,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
+                             AppSettings.UserName,
                              DataHelper.GetMachineName(),
-                             AppSettings.ajlf,
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
                              AppInfo.acno,
                              Application.ProductVersion,
@@ -1763,7 +1763,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         }
 
         // Rows in the currency AppSettings.ajlh always get a rate of 1.
-        if (currCod.Equals(AppSettings.ajlh))
+        if (currCod.Equals(AppSettings.BaseCurrency))
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803073), 1);
 
         isItmsRwAdd = false;
@@ -1813,7 +1813,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     {
         // The exchange rate cannot be edited when the header currency is the one in
         // AppSettings.ajlh.
-        if (cmbCurr.Text.Equals(AppSettings.ajlh))
+        if (cmbCurr.Text.Equals(AppSettings.BaseCurrency))
             txtExchngRate.Enabled = false;
         else txtExchngRate.Enabled = true;
     }
@@ -1951,7 +1951,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmHndlAcctEntr(object sender, EventArgs e)
     {
         DataHelper.SetStatus(Messages.uzv);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Client || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, false);
         else
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, true);

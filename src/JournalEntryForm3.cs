@@ -161,7 +161,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         // When this setting is off, the status and discount fields and the matching grid columns
         // are hidden. Their values are still written on save.
-        if (!AppSettings.ajqg) {
+        if (!AppSettings.MultiCurrency) {
             this.txtStatus.Visible = false;
             this.txtDiscount.Visible = false;
             this.lblStatus.Visible = false;
@@ -284,7 +284,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     private void ClearForm() {
         this.extraReference = this.defaultOptions.aqee(StringResolver.sen(-1292810751));
         this.txtCode.Text = string.Empty;
-        this.txtStation.EditValue = AppSettings.ajlf;
+        this.txtStation.EditValue = AppSettings.BranchCode;
         // A read-only date means the user may not choose it, so the value comes from
         // priceCalculator instead of the local clock.
         if (!this.dateEntry.Properties.ReadOnly) {
@@ -313,7 +313,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         // Server and standalone modes list warehouses without a filter. The other modes pass a
         // filter value and different flags.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Server || AppSettings.ajsz == AppSettings.AccessMode.Standalone) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Server || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
             this.defaultOptions.aeyl(this.lookupWarehouse, string.Empty, true, false);
         } else {
             this.defaultOptions.aeyl(this.lookupWarehouse, StringResolver.sen(-1292815893), true, true);
@@ -407,7 +407,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             this.cboPaymentStatus.Enabled = false;
         }
         // Terminal and client modes never show btnEditValue, whatever the earlier checks set.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Terminal || AppSettings.ajsz == AppSettings.AccessMode.Client) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Terminal || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client) {
             btnEditValue.Enabled = false;
             btnEditValue.Visible = false;
         }
@@ -667,7 +667,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             insertWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
             insertWriter.mdv(StringResolver.sen(-1292803177), txtUser.EditValue);
             insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            insertWriter.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            insertWriter.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
             insertWriter.mdv(StringResolver.sen(-1292511610), chkBackOrder.Checked);
             insertWriter.mdv(StringResolver.sen(-1292174770), periodFrom);
             insertWriter.mdv(StringResolver.sen(-1292174756), periodUntil);
@@ -721,8 +721,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = insertWriter.mdu(out errorText);
             insertWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
                     ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
                     approval.xxg(moduleCode, editMode, code, code);
                 }
@@ -940,9 +940,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = modifyWriter.mdu(out errorText);
             modifyWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
 
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
                     confirm.xxg(moduleCode, editMode, code, currentCode);
                 }
 
@@ -1150,7 +1150,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// value.
     /// </summary>
     private void UpdateDiscountState() {
-        if (txtStatus.Text.Equals(AppSettings.ajlh)) {
+        if (txtStatus.Text.Equals(AppSettings.BaseCurrency)) {
             txtDiscount.Enabled = false;
             return;
         }
@@ -1221,8 +1221,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             int result = writer.mdu(out errorText);
             writer = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
+                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
                     confirm.xxg(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
                 }
                 RefreshBrowseForms();
@@ -1604,7 +1604,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void lookupWarehouse_Enter(object sender, EventArgs e) {
-        if (AppSettings.ajsz == AppSettings.AccessMode.Server || AppSettings.ajsz == AppSettings.AccessMode.Standalone) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Server || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
             defaultOptions.aeyl(lookupWarehouse, string.Empty, true, false);
             return;
         }

@@ -54,7 +54,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // Visibility depends on both the access mode and inquiry mode; ShowPicker sets inquiry
         // mode before ShowDialog, so it is already known when Load runs.
-        if (AppSettings.ajsz == AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.ViewOnly)
         {
             btnAdd.Visible = false;
             btnEdit.Visible = false;
@@ -62,7 +62,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             btnPayment.Visible = false;
             btnArAdvReceive.Visible = false;
         }
-        else if (AppSettings.ajsz == AppSettings.AccessMode.Restricted)
+        else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted)
         {
             btnAdd.Visible = false;
             btnDelete.Visible = false;
@@ -163,7 +163,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         gridHelper = new GridHelper(this);
         // In Restricted mode the grid helper is set up with a different set of flags from the
         // other modes.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Restricted)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted)
         {
             gridHelper.jjn(false, false, false, true, false);
         }
@@ -216,7 +216,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (isInquiryMode) return;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.ViewOnly)
         {
             if (e.Button == MouseButtons.Right)
             {
@@ -353,13 +353,13 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // Rounds the record count up to whole pages of AppSettings.ajle rows, for example 45
         // records at 20 per page give 3 pages and 40 records give 2.
-        if (j % AppSettings.ajle == 0)
+        if (j % AppSettings.PageSize == 0)
         {
-            i = j / AppSettings.ajle;
+            i = j / AppSettings.PageSize;
         }
         else
         {
-            i = j / AppSettings.ajle + 1;
+            i = j / AppSettings.PageSize + 1;
         }
 
         totalPages = i;
@@ -423,7 +423,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // The page size and a row offset of currentPage times the page size go into the query
         // text, for example page index 2 at 20 rows per page skips 40 rows.
-        AddSql += rb.sen(-1292791090) + AppSettings.ajle.ToString() + rb.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + rb.sen(-1292827653);
+        AddSql += rb.sen(-1292791090) + AppSettings.PageSize.ToString() + rb.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + rb.sen(-1292827653);
 
         mainQuery.ajgr(AddSql);
 
@@ -637,7 +637,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         string accessNote = string.Empty;
         // When AppSettings.ajrc is true, the edit permission check is skipped and accessNote stays
         // empty.
-        if (!AppSettings.ajrc && !accessChecker.aop(rb.sen(-1292726884), AccessChecker.AccessLevel.Edit, true, out accessNote)) return;
+        if (!AppSettings.FreeEdit && !accessChecker.aop(rb.sen(-1292726884), AccessChecker.AccessLevel.Edit, true, out accessNote)) return;
 
         int rowselected = -1;
         string KeyValue = string.Empty;
@@ -720,7 +720,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             command.ajgr(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
             if (command.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
+                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
             }
         }
         catch (DataAccessException error)

@@ -96,7 +96,7 @@ public sealed class MainForm4 : XtraForm
         LoadRecords();
 
         // Counter and restaurant modes hide add, edit and delete; every other mode shows them.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Konter || AppSettings.ajsz == AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Konter || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Resto)
         {
             mg_bt_create.Visible = false;
             mg_bt_modif.Visible = false;
@@ -117,8 +117,8 @@ public sealed class MainForm4 : XtraForm
     {
         // Right-click actions are offered only outside counter and restaurant modes, matching the
         // hidden buttons.
-        if (AppSettings.ajsz != AppSettings.AccessMode.Konter 
-            && AppSettings.ajsz != AppSettings.AccessMode.Resto 
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Konter 
+            && AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto 
             && e.Button == MouseButtons.Right)
         {
             mg_loadwait.jjn(grid, e.Location, System.Windows.Forms.Control.MousePosition);
@@ -176,7 +176,7 @@ public sealed class MainForm4 : XtraForm
                         mg_dbu.ajgs(mg_key_fname, obj);
                         if (mg_dbu.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
                     }
                 }
@@ -194,7 +194,7 @@ public sealed class MainForm4 : XtraForm
 
                         if (mg_dbu.ajgt() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
                     }
                 }
@@ -218,7 +218,7 @@ public sealed class MainForm4 : XtraForm
 
                 if (mg_dbu.ajgt() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
             }
         }
@@ -383,7 +383,7 @@ public sealed class MainForm4 : XtraForm
 
             if (mg_dbu.ajgt() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
+                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
             }
 
             // The delete counts as done whenever no DataAccessException is thrown, whatever the
@@ -421,7 +421,7 @@ public sealed class MainForm4 : XtraForm
     {
         bool draw = true;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto)
         {
             mg_keydown(e.KeyCode, e.Control, out draw);
         }
@@ -504,7 +504,7 @@ public sealed class MainForm4 : XtraForm
     /// </summary>
     private void mg_shown(object sender, EventArgs e)
     {
-        if (AppSettings.ajsz != AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto)
         {
             DataHelper.SetStatus(Messages.vba);
         }

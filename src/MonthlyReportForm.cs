@@ -176,11 +176,11 @@ public sealed class MonthlyReportForm : XtraForm
 
         if (RptOption.Equals("USD") || RptOption.Equals(string.Empty))
         {
-            ds = Math.Round(FCAmt / SysExch, AppSettings.ajll);
+            ds = Math.Round(FCAmt / SysExch, AppSettings.DecimalPlaces);
         }
         else if (RptOption.Equals("MMK"))
         {
-            ds = Math.Round(FCAmt * SysExch, AppSettings.ajll);
+            ds = Math.Round(FCAmt * SysExch, AppSettings.DecimalPlaces);
         }
 
         return ds;
@@ -193,19 +193,19 @@ public sealed class MonthlyReportForm : XtraForm
         DataTable dt = null;
         //System document header Data
         DataTableBuilder headerBuilder = new DataTableBuilder();
-        if (AppSettings.ajqm)
+        if (AppSettings.NotTaxBranchName)
         {
-            headerBuilder.acgx("comp_name", AppSettings.ajsq);
+            headerBuilder.acgx("comp_name", AppSettings.BranchName);
         }
         else
         {
             headerBuilder.acgx("comp_name", DateHelper.aihz("ZALTEREL_name"));
         }
-        if (AppSettings.ajql)
+        if (AppSettings.NotTaxBranch)
         {
-            headerBuilder.acgx("hdr1", AppSettings.ajsn);
-            headerBuilder.acgx("hdr2", AppSettings.ajso);
-            headerBuilder.acgx("hdr3", AppSettings.ajsp);
+            headerBuilder.acgx("hdr1", AppSettings.BranchAddress1);
+            headerBuilder.acgx("hdr2", AppSettings.BranchTel);
+            headerBuilder.acgx("hdr3", AppSettings.BranchTax);
         }
         else
         {

@@ -76,8 +76,8 @@ public sealed partial class PricingForm : XtraForm
                 }
                 else
                 {
-                    taxRate = AppSettings.ajlw;
-                    taxCode = AppSettings.ajqp;
+                    taxRate = AppSettings.DefaultTaxRate;
+                    taxCode = AppSettings.DefaultTaxCode;
                 }
 
                 taxAmount = 0;
@@ -118,22 +118,22 @@ public sealed partial class PricingForm : XtraForm
 
             if (isLocked)
             {
-                if (AppSettings.ajlu.Equals(StringResolver.sen(-1292764961)))
+                if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                 {
                     price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826700)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                 {
                     price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826852)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
                     price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826836)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                 {
                     price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
@@ -150,7 +150,7 @@ public sealed partial class PricingForm : XtraForm
                     Convert.ToDecimal(amountEdit.EditValue), priceLevel);
             }
 
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             RateProvider.agkz(unit, ref price, ref quantity);
             taxAmount = journalPoster.sex(price, taxRate, taxCode);
             comboLoader.ebb(accountLookup.EditValue.ToString(), itemCode, out discountMode, out discount1, out discount2, out discount3, out discount4);
@@ -164,7 +164,7 @@ public sealed partial class PricingForm : XtraForm
             aajm = true;
             if (aajm)
             {
-                if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
                     netPrice = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
                     priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
@@ -219,7 +219,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), taxAmount);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitCost);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), taxCode);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732),
                         DateTime.Now);
@@ -279,22 +279,22 @@ public sealed partial class PricingForm : XtraForm
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
                 if (isLocked)
                 {
-                    if (AppSettings.ajlu.Equals(StringResolver.sen(-1292764961)))
+                    if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                     {
                         price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826700)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                     {
                         price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826852)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                     {
                         price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826836)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                     {
                         price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
@@ -314,7 +314,7 @@ public sealed partial class PricingForm : XtraForm
                         Convert.ToDecimal(amountEdit.EditValue), priceLevel);
                 }
 
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
@@ -353,7 +353,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -367,7 +367,7 @@ public sealed partial class PricingForm : XtraForm
                 selectedTotal = price;
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -432,7 +432,7 @@ public sealed partial class PricingForm : XtraForm
             try
             {
                 price = Math.Abs(Convert.ToDecimal(newValue));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle,
@@ -448,7 +448,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -509,7 +509,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(Convert.ToDecimal(newValue));
@@ -524,7 +524,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -585,7 +585,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -600,7 +600,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -661,7 +661,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -676,7 +676,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -737,7 +737,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -752,7 +752,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -813,7 +813,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 subtotal = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 itemType = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)).ToString();
                 taxCode = Convert.ToString(gridView.GetRowCellValue(e.RowHandle,
                     StringResolver.sen(-1292745024)));

@@ -166,7 +166,7 @@ public sealed partial class PricingForm : XtraForm
         {
             number = documentNumber;
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Serial) PostAccountLines(number, ref batch);
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial) PostAccountLines(number, ref batch);
 
             journalPoster.sfb(number, branchCode, StringResolver.sen(-1292826780), ref batch);
         }
@@ -190,7 +190,7 @@ public sealed partial class PricingForm : XtraForm
                     pairKey = number + DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
                 }
 
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
                 {
                     // bankEdit.EditValue is dereferenced directly, so a null bank selection throws
                     // here.
@@ -217,7 +217,7 @@ public sealed partial class PricingForm : XtraForm
 
                 entryKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
 
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Serial)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
                 {
                     journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
                     journalPoster.sew(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
@@ -373,7 +373,7 @@ public sealed partial class PricingForm : XtraForm
                 {
                     // The account comes from the bank selection when the global setting is on or
                     // when the branch is of this type, but only for the second kind.
-                    if (AppSettings.ajqn && discountKind.Equals(StringResolver.sen(-1292813270)) || branchCode.Equals(AccountTypes.acda) && discountKind.Equals(StringResolver.sen(-1292813270)))
+                    if (AppSettings.SeparateReturnAccount && discountKind.Equals(StringResolver.sen(-1292813270)) || branchCode.Equals(AccountTypes.acda) && discountKind.Equals(StringResolver.sen(-1292813270)))
                     {
                         account = ledgerWriter.aeyp(bankEdit.EditValue.ToString());
                     }
@@ -396,7 +396,7 @@ public sealed partial class PricingForm : XtraForm
                         // For example, percent 10 on amount 250 gives a reduction of 25 and an
                         // amount of 225 after rounding to the configured decimals.
                         decimal reduction = (percent / 100) * amount;
-                        amount = amount - (Math.Round(reduction, AppSettings.ajll));
+                        amount = amount - (Math.Round(reduction, AppSettings.DecimalPlaces));
                     }
 
                     if (discountKind.Equals(StringResolver.sen(-1292507371)) || discountKind.Equals(StringResolver.sen(-1292507960)))
@@ -404,7 +404,7 @@ public sealed partial class PricingForm : XtraForm
                         rate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292745129)]);
                         basis = DataHelper.ToText(dr[StringResolver.sen(-1292657885)]);
                         deduction = journalPoster.sex(amount, rate, basis);
-                        amount = Math.Round(amount, AppSettings.ajll);
+                        amount = Math.Round(amount, AppSettings.DecimalPlaces);
                         // The deduction from sex is only subtracted when the row rate is positive,
                         // even though it is always computed.
                         if (rate > 0)
@@ -416,7 +416,7 @@ public sealed partial class PricingForm : XtraForm
 
                 // Final rounding uses away-from-zero, unlike the earlier Math.Round calls, which
                 // use banker's rounding.
-                amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+                amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                 entryCounter += 1;
                 ledgerWriter.aeyl(account, amount, reference, entryCounter, number, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), sourceType, Convert.ToString(codeEdit.EditValue), Convert.ToString(modeCombo.EditValue), Convert.ToDecimal(amountEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
             }
@@ -524,7 +524,7 @@ public sealed partial class PricingForm : XtraForm
             batch.mdv(StringResolver.sen(-1292659674), customerRegion);
             batch.mdv(StringResolver.sen(-1292659657), aaid);
             batch.mdv(StringResolver.sen(-1292670551), aaie);
-            batch.mdv(StringResolver.sen(-1292883443), AppSettings.ajlf);
+            batch.mdv(StringResolver.sen(-1292883443), AppSettings.BranchCode);
 
             // Optional contact fields are written only when non-empty, so on update an emptied
             // field leaves its stored value unchanged.

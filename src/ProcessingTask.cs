@@ -80,7 +80,7 @@ internal sealed partial class ProcessingTask
         string errors = string.Empty;
         // This first insert runs once for the table named in settings, ahead of and apart from the
         // chosen tables.
-        progress.statusText = importer.agsj(AppSettings.ajlf, string.Empty, out result);
+        progress.statusText = importer.agsj(AppSettings.BranchCode, string.Empty, out result);
         if (result > 0)
         {
             failures++;

@@ -82,7 +82,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     {
         gridOptionEditor = new GridHelper(this);
         // In Limited mode the grid helper gets a different option set from the other modes.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Limited) gridOptionEditor.jjn(false, false, false, true, false);
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Limited) gridOptionEditor.jjn(false, false, false, true, false);
         else
             gridOptionEditor.jjn(true, true, true, false, false);
         // Context-menu choices come back through popUpActionClicked.
@@ -163,7 +163,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             if (query.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, approver);
             }
         }
@@ -226,13 +226,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // ViewOnly hides every edit button. Limited and other modes show Add always, and show Edit
         // and Delete only outside lookup mode.
-        if (AppSettings.ajsz == AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.ViewOnly)
         {
             this.btnAdd.Visible = false;
             this.btnEdit.Visible = false;
             this.btnDelete.Visible = false;
         }
-        else if (AppSettings.ajsz == AppSettings.AccessMode.Limited)
+        else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Limited)
         {
             this.btnAdd.Visible = false;
             this.btnEdit.Visible = false;
@@ -278,7 +278,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         // The custom right-click menu is never shown in picker mode or in ViewOnly mode.
         if (isLookup) return;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.ViewOnly)
         {
             if (e.Button == MouseButtons.Right)
                 gridOptionEditor.jjn(gridControl, e.Location, Control.MousePosition);
@@ -349,9 +349,9 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // Page count is the total divided by page size, rounded up. With a page size of 20: 45
         // rows give 3 pages, 40 rows give 2, and 0 rows give 0.
-        if (jumlah % AppSettings.ajle == 0) intPageCount = jumlah / AppSettings.ajle;
+        if (jumlah % AppSettings.PageSize == 0) intPageCount = jumlah / AppSettings.PageSize;
         else
-            intPageCount = (jumlah / AppSettings.ajle) + 1;
+            intPageCount = (jumlah / AppSettings.PageSize) + 1;
 
         pageCount = intPageCount;
 
@@ -403,8 +403,8 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // The offset is pageIndex times the page size. With pageIndex 2 and a page size of 20,
         // rows start at offset 40.
-        strSQL += StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085)
-            + (pageIndex * AppSettings.ajle).ToString() + StringResolver.sen(-1292777063);
+        strSQL += StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085)
+            + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
 
         dataQuery.ajgr(strSQL);
         AddSearchParameters(dataQuery);
@@ -540,7 +540,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     {
         string approver = string.Empty;
         // When ajrc is set, the permission check is skipped and approver stays empty.
-        if (!AppSettings.ajrc && !accessChecker.aop(StringResolver.sen(-1292720884), AccessChecker.AccessLevel.Edit, true, out approver)) return;
+        if (!AppSettings.FreeEdit && !accessChecker.aop(StringResolver.sen(-1292720884), AccessChecker.AccessLevel.Edit, true, out approver)) return;
 
         int selectedRow = -1;
         string code = string.Empty;

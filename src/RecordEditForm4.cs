@@ -209,7 +209,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void ClearForm()
     {
         this.textNumber.Text = string.Empty;
-        this.textBranch.EditValue = AppSettings.ajlf;
+        this.textBranch.EditValue = AppSettings.BranchCode;
         this.dateOrder.EditValue = DateTime.Now;
         this.comboCurrency.Text = string.Empty;
         this.comboCreditCurrency.Text = string.Empty;
@@ -227,7 +227,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         this.comboBinder.ebh(this.comboCreditCurrency);
 
         //COA.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupAccount, StringResolver.sen(-1292815893), true, false); //reload akun akuntansi per account active(bergabung:1 atau tidak: 0)
             this.defaultOptions.aeyl(this.lookupCreditAccount, StringResolver.sen(-1292815893), true, false); //reload akun akuntansi per account active(bergabung:1 atau tidak: 0)
@@ -291,7 +291,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         }
 
         // With multi-currency off, all currency and rate inputs are hidden.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             this.comboCurrency.Visible = false;
             this.textRate.Visible = false;
@@ -362,7 +362,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     {
         // A currency equal to the configured base currency needs no rate, so the rate field is
         // disabled.
-        if (this.comboCurrency.Text.Equals(AppSettings.ajlh))
+        if (this.comboCurrency.Text.Equals(AppSettings.BaseCurrency))
         {
             this.textRate.Enabled = false;
             return;
@@ -372,7 +372,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void UpdateCreditRateState()
     {
-        if (this.comboCreditCurrency.Text.Equals(AppSettings.ajlh))
+        if (this.comboCreditCurrency.Text.Equals(AppSettings.BaseCurrency))
         {
             this.textCreditRate.Enabled = false;
             return;
@@ -571,7 +571,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         Convert.ToDecimal(this.textBalance.EditValue);
         // The amount is rounded to the configured precision before the zero check and the balance
         // check, so a value that rounds to 0 is rejected.
-        nominal = Math.Round(nominal, AppSettings.ajll);
+        nominal = Math.Round(nominal, AppSettings.DecimalPlaces);
         if (nominal <= 0)
         {
             MsgBox = StringResolver.sen(-1292780088);
@@ -654,7 +654,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             // On insert the user is written to a different column than on update.
             parm.mdv(StringResolver.sen(-1292803177), this.textUser.EditValue);
             parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            parm.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            parm.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
             if (!string.IsNullOrEmpty(AuthorizationNote))
             {
                 parm.mdv(StringResolver.sen(-1292803254), AuthorizationNote);
@@ -675,7 +675,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                     // The amount is divided by the debit rate and rounded, then multiplied by the
                     // credit rate. With amount 1000, rate 2 and credit rate 3, this gives 1000 / 2
                     // = 500, then 500 × 3 = 1500.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajli) * Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.TotalDecimals) * Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(StringResolver.sen(-1292806254)))
                 {
@@ -683,17 +683,17 @@ public sealed partial class RecordEditForm4 : XtraForm
                     // credit rate. With amount 1000, rate 2 and credit rate 3, this gives 2000 / 3
                     // = 666.666…, which becomes 666.67 at the final rounding if two decimals are
                     // configured.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajli) / Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.TotalDecimals) / Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(string.Empty))
                 {
                     if (kodeKurs2.Equals(StringResolver.sen(-1292820105)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajli);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.TotalDecimals);
                     }
                     else if (kodeKurs2.Equals(StringResolver.sen(-1292806254)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajli);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.TotalDecimals);
                     }
                     else
                     {
@@ -708,7 +708,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
             // Any exception in the conversion, such as a division by a zero rate, is swallowed.
             // The detail line is then written with 0.
-            nilai = Math.Round(nilai, AppSettings.ajll);
+            nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
             parm.mdu(BatchWriter.BatchOperation.Insert, journalDetailTable);
@@ -769,7 +769,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
@@ -890,21 +890,21 @@ public sealed partial class RecordEditForm4 : XtraForm
                 {
                     // Same conversion as in add mode. Here the intermediate rounding uses the
                     // amount precision setting instead of the rate precision setting.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajll) * Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.DecimalPlaces) * Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(StringResolver.sen(-1292806254)))
                 {
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajll) / Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.DecimalPlaces) / Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(string.Empty))
                 {
                     if (kodeKurs2.Equals(StringResolver.sen(-1292820105)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajll);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.DecimalPlaces);
                     }
                     else if (kodeKurs2.Equals(StringResolver.sen(-1292806254)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajll);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.DecimalPlaces);
                     }
                     else
                     {
@@ -915,7 +915,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             catch (Exception)
             {
             }
-            nilai = Math.Round(nilai, AppSettings.ajll);
+            nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
             parm2.mdu(BatchWriter.BatchOperation.Update, journalDetailTable);
@@ -974,7 +974,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
@@ -1079,7 +1079,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
 
                 RefreshOrderList();
                 // After a delete, the number is handed back to the tracker unless it is still the
@@ -1301,7 +1301,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         DataHelper.SetStatus(Messages.uzv);
         // The account list is reloaded each time the field is entered, using the same flag rule as
         // ClearForm.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupAccount, StringResolver.sen(-1292815893), true, false);
         }
@@ -1314,7 +1314,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void lookupCreditAccount_Enter(object sender, EventArgs e)
     {
         DataHelper.SetStatus(Messages.uzv);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupCreditAccount, StringResolver.sen(-1292815893), true, false);
         }

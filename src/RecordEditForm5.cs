@@ -69,7 +69,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         txt_ma.EditValue = string.Empty;
         txt_ten.EditValue = string.Empty;
         // lkp_phongban
-        if (AppSettings.ajsz == AppSettings.AccessMode.Manager || AppSettings.ajsz == AppSettings.AccessMode.Admin)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Manager || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Admin)
         {
             defaultOptions.aeyl(lkp_phongban, string.Empty, true, false);
             defaultOptions.aeyl(lkp_chucvu, string.Empty, true, false);
@@ -164,7 +164,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660114), AuditLog.AuditSource.Insert,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, applicationVersion);
 
                 // The list forms are refreshed before the message box, so the grid already shows
@@ -202,7 +202,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660103), AuditLog.AuditSource.Update,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, applicationVersion);
 
                 Action();
@@ -280,7 +280,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void lkp_phongban_Enter(object sender, EventArgs e)
     {
-        if (AppSettings.ajsz == AppSettings.AccessMode.Manager || AppSettings.ajsz == AppSettings.AccessMode.Admin)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Manager || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Admin)
         {
             defaultOptions.aeyl(lkp_phongban, string.Empty, true, false);
             defaultOptions.aeyl(lkp_chucvu, string.Empty, true, false);

@@ -368,10 +368,10 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               countAccess = null;
               // Ceiling division by the page size. For example, 45 rows with a page size of 20
               // gives 2 full pages plus 1 partial page, so 3 pages. 40 rows gives exactly 2 pages.
-              if (totalCount % AppSettings.ajle == 0)
-                 pageCount = totalCount / AppSettings.ajle;
+              if (totalCount % AppSettings.PageSize == 0)
+                 pageCount = totalCount / AppSettings.PageSize;
               else
-                 pageCount = (totalCount / AppSettings.ajle) + 1;
+                 pageCount = (totalCount / AppSettings.PageSize) + 1;
 
               totalPages = pageCount;
               // Fewer pages may now exist, for example after a narrower keyword or a delete. In
@@ -418,7 +418,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
 
               // Adds the page limit and the offset. With a page size of 20 and pageIndex 2, the
               // offset is 40, so rows 41 to 60 are returned.
-              query = query + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (pageIndex * AppSettings.ajle).ToString() + StringResolver.sen(-1292777063);
+              query = query + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
               dataAccess.ajgr(query);
               dataAccess.ajgr(StringResolver.sen(-1292790395), filterCode);
               dataAccess.ajgr(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
@@ -760,7 +760,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                           access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
                           access.ajgr(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
                           if (access.ajgt() == 0)
-                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                     catch (DataAccessException ex)
                        {

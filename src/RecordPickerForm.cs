@@ -79,14 +79,14 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// not change.
 		ascendingButton.Checked = true;
 
-		if (AppSettings.ajsz == AppSettings.AccessMode.aig)
+		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aig)
 		{
 			addButton.Visible = false;
 			editButton.Visible = false;
 			deleteButton.Visible = false;
 			paymentButton.Visible = false;
 		}
-		else if (AppSettings.ajsz == AppSettings.AccessMode.aif)
+		else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aif)
 		{
 			addButton.Visible = false;
 			editButton.Visible = true;
@@ -202,7 +202,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		gridHelper = new GridHelper(this);
 		
-		if (AppSettings.ajsz == AppSettings.AccessMode.aif)
+		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aif)
 		{
 			gridHelper.jjn(
 				false, false, false, true, false
@@ -262,7 +262,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 		// The custom right-click menu is shown only outside picking mode and outside the aig
 		// access mode. The built-in grid menu is always suppressed in OnGridPopupMenuShowing.
-		if ((AppSettings.ajsz != AppSettings.AccessMode.aig) && (e.Button == System.Windows.Forms.MouseButtons.Right))
+		if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.aig) && (e.Button == System.Windows.Forms.MouseButtons.Right))
 		{
 			gridHelper.jjn(gridControl, e.Location, Control.MousePosition);
 		}
@@ -370,13 +370,13 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// Pages are rounded up, so a partly filled last page still counts. With a page size of 20,
 		// 45 records give 2 pages plus one more, 3 in all, and 40 records give exactly 2. A count
 		// of zero gives zero pages.
-		if (recordCount % AppSettings.ajle == 0)
+		if (recordCount % AppSettings.PageSize == 0)
 		{
-			totalPages = recordCount / AppSettings.ajle;
+			totalPages = recordCount / AppSettings.PageSize;
 		}
 		else
 		{
-			totalPages = recordCount / AppSettings.ajle + 1;
+			totalPages = recordCount / AppSettings.PageSize + 1;
 		}
 
 		pageCount = totalPages;
@@ -445,7 +445,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 		// The offset is the zero-based page times the page size. For example, page index 2 with a
 		// page size of 20 skips 40 rows and loads rows 41 to 60.
-		dataSql = dataSql + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + StringResolver.sen(-1292827653);
+		dataSql = dataSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
 
 		dataQuery.ajgr(dataSql);
@@ -616,7 +616,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		String approver = String.Empty;
 		// When AppSettings.ajrc is set, the permission prompt is skipped and the approver stays
 		// empty. The detail form then gets no approver name.
-		if (!AppSettings.ajrc)
+		if (!AppSettings.FreeEdit)
 		{
 			if (!accessChecker.aop(StringResolver.sen(-1292708266), AccessChecker.AccessLevel.c, true, out approver))
 			{
@@ -724,9 +724,9 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 					StringResolver.sen(-1292708413),
 					AuditLog.AuditSource.aow,
 					AccessChecker.AccessLevel2,
-					AppSettings.ajms,
+					AppSettings.UserName,
 					DataHelper.GetMachineName(),
-					AppSettings.ajlf,
+					AppSettings.BranchCode,
 					DateTime.Now,
 					AppInfo.acno,
 					Application.ProductVersion,

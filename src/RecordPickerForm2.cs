@@ -91,7 +91,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         tgb_SortAscending.Checked = true;
 
-        if (AppSettings.ajsz == AppSettings.AccessMode.Bistro)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Bistro)
         {
             AKbtn_View.Visible = false;
             AKbtn_Modify.Visible = false;
@@ -167,7 +167,7 @@ public sealed class RecordPickerForm2 : XtraForm
     private void vigv_open_CustomerView(object sender, MouseEventArgs e)
     {
         if (AKblnSelectMode) { return; }
-        if ((AppSettings.ajsz != AppSettings.AccessMode.Bistro) && (e.Button == System.Windows.Forms.MouseButtons.Right))
+        if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.Bistro) && (e.Button == System.Windows.Forms.MouseButtons.Right))
         {
             gridHelper.jjn(sstcTranSummary, e.Location, Control.MousePosition);
         }
@@ -242,13 +242,13 @@ public sealed class RecordPickerForm2 : XtraForm
 
         // This is ceiling division by the page size ajle. With ajle = 20, 45 rows give 3 pages and
         // 40 rows give 2. No rows gives 0 pages.
-        if (lRecordCount % AppSettings.ajle == 0)
+        if (lRecordCount % AppSettings.PageSize == 0)
         {
-            iTotalPages = lRecordCount / AppSettings.ajle;
+            iTotalPages = lRecordCount / AppSettings.PageSize;
         }
         else
         {
-            iTotalPages = lRecordCount / AppSettings.ajle + 1;
+            iTotalPages = lRecordCount / AppSettings.PageSize + 1;
         }
 
         NAST_iMaxPageIndex = iTotalPages;
@@ -313,7 +313,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         // The row offset is the page index times the page size. With ajle = 20, index 2 skips 40
         // rows.
-        sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.ajle + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.ajle) + StringResolver.sen(-1292827653);
+        sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.PageSize) + StringResolver.sen(-1292827653);
 
         GRM_Database.ajgr(sQueryToFetchAllRecords);
         GRM_Database.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
@@ -511,7 +511,7 @@ public sealed class RecordPickerForm2 : XtraForm
             if (AKObjAKeyValueFilterPG.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
                     AppInfo.acno, Application.ProductVersion, currentUser);
             }
         }

@@ -81,7 +81,7 @@ public sealed class RecordPickerForm3 : XtraForm
         btnSortAsc.Checked = true;
         // In Doctor access mode the add, edit and delete buttons are hidden. The right-click menu
         // is withheld in that mode as well.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Doctor)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Doctor)
         {
             btnEdit.Visible = false;
             bntAdd.Visible = false;
@@ -167,7 +167,7 @@ public sealed class RecordPickerForm3 : XtraForm
             return;
         }
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.Doctor)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Doctor)
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
@@ -261,13 +261,13 @@ public sealed class RecordPickerForm3 : XtraForm
         //end gen command --------------------------------------
 
         //จำนวนหน้าทั้งหมด --------------------------------------
-        if (rowCount % AppSettings.ajle == 0)
+        if (rowCount % AppSettings.PageSize == 0)
         {
-            pageCount = rowCount / AppSettings.ajle;
+            pageCount = rowCount / AppSettings.PageSize;
         }
         else
         {
-            pageCount = rowCount / AppSettings.ajle + 1;
+            pageCount = rowCount / AppSettings.PageSize + 1;
         }
 
         totalPages = pageCount;
@@ -333,7 +333,7 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         // The offset is currentPage times the page size: the third page (index 2) at 10 per page
         // skips 20 rows.
-        pageSql = pageSql + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + StringResolver.sen(-1292827653);
+        pageSql = pageSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
         pageQuery.ajgr(pageSql);
         pageQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
@@ -530,7 +530,7 @@ public sealed class RecordPickerForm3 : XtraForm
             if (access.ajgt() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException ex)

@@ -55,9 +55,9 @@ internal sealed class ReportDataLoader
 		this.dataSet.Relations.Add(dataRelation);
 		dataTable = null;
 		builder = new DataTableBuilder();
-		if (AppSettings.ajqm)
+		if (AppSettings.NotTaxBranchName)
 		{
-			builder.acgx(StringResolver.sen(-1292806229), AppSettings.ajsq);
+			builder.acgx(StringResolver.sen(-1292806229), AppSettings.BranchName);
 		}
 		else
 		{
@@ -65,11 +65,11 @@ internal sealed class ReportDataLoader
 		}
 		// When this flag is off, a fourth header field is added that the settings branch leaves
 		// out.
-		if (AppSettings.ajql)
+		if (AppSettings.NotTaxBranch)
 		{
-			builder.acgx(StringResolver.sen(-1292806313), AppSettings.ajsn);
-			builder.acgx(StringResolver.sen(-1292806311), AppSettings.ajso);
-			builder.acgx(StringResolver.sen(-1292806293), AppSettings.ajsp);
+			builder.acgx(StringResolver.sen(-1292806313), AppSettings.BranchAddress1);
+			builder.acgx(StringResolver.sen(-1292806311), AppSettings.BranchTel);
+			builder.acgx(StringResolver.sen(-1292806293), AppSettings.BranchTax);
 		}
 		else
 		{

@@ -323,7 +323,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         this.txt_GroupCode.EditValue = String.Empty;
         this.txt_GroupName.EditValue = String.Empty;
 
-        if ((AppSettings.ajsz == AppSettings.AccessMode.Administrator) || (AppSettings.ajsz == AppSettings.AccessMode.Developer)) {
+        if ((AppSettings.CurrentAccessMode == AppSettings.AccessMode.Administrator) || (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Developer)) {
             objDefaultOptions.aeyl(GET_Category, "", true, false);
         } else {
             objDefaultOptions.aeyl(GET_Category, "", true, true);
@@ -409,7 +409,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         if (x == 0) {
             // ทำการบันทึก Log
             AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
@@ -461,7 +461,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         if (x == 0) {
             // ทำการบันทึก Log
             AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
@@ -511,7 +511,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
     /// mode just as in ResetGroupForm.
     /// </summary>
     private void GET_Category_Enter(object sender, System.EventArgs e) {
-        if ((AppSettings.ajsz == AppSettings.AccessMode.Administrator) || (AppSettings.ajsz == AppSettings.AccessMode.Developer)) {
+        if ((AppSettings.CurrentAccessMode == AppSettings.AccessMode.Administrator) || (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Developer)) {
             objDefaultOptions.aeyl(GET_Category, "", true, false);
         } else {
             objDefaultOptions.aeyl(GET_Category, "", true, true);

@@ -62,7 +62,7 @@ public sealed class SelectionDialog : XtraForm
         this.targetMessage = targetMessage;
         this.targetValue = targetValue;
         this.options = new DefaultOptions();
-        if (AppSettings.ajsz == AppSettings.AccessMode.addy || AppSettings.ajsz == AppSettings.AccessMode.adeg)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.addy || AppSettings.CurrentAccessMode == AppSettings.AccessMode.adeg)
         {
             this.EnableTarget(false);
             return;

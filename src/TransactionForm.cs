@@ -217,14 +217,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private string GetPeriodText()
     {
         // Period text built from the year and the formatted month of the working period.
-        return AppSettings.ajlz.ToString() + StringResolver.sen(-1292815795) + AppSettings.ajly.ToString(StringResolver.sen(-1292775080));
+        return AppSettings.PeriodYear.ToString() + StringResolver.sen(-1292815795) + AppSettings.PeriodMonth.ToString(StringResolver.sen(-1292775080));
     }
 
     private DateTime GetPeriodStart()
     {
         // The first day of the working month. It is stamped on every saved line and used for the
         // cost postings.
-        return new DateTime(AppSettings.ajlz, AppSettings.ajly, 1);
+        return new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1);
     }
 
     private void CreateGridTable()
@@ -312,7 +312,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     {
         comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
         defaultOptions = new DefaultOptions();
-        locationText.EditValue = AppSettings.ajlf;
+        locationText.EditValue = AppSettings.BranchCode;
         defaultValue = defaultOptions.aqee(StringResolver.sen(-1292805627));
         // The grid is unbound while its tables are rebuilt, then bound to the new gridTable
         // further down.
@@ -326,7 +326,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         CreateOrderTable();
         CreatePrintTable();
 
-        picturePanel.Visible = AppSettings.ajpz;
+        picturePanel.Visible = AppSettings.ShowPicture;
         quantityTotalText.EditValue = 0.00M;
         DataHelper.FormatQuantityEdit(quantityTotalText, true);
 
@@ -387,7 +387,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         // The amount total is rounded to the configured decimals. The quantity total is not
         // rounded.
-        total = Math.Round(total, AppSettings.ajli);
+        total = Math.Round(total, AppSettings.TotalDecimals);
         totalText.EditValue = total;
 
         quantityTotalText.EditValue = totalQuantity;
@@ -472,7 +472,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // and cost postings below add their own operations to the same batch.
                 batch.mdx();
 
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                 {
                     // In batch-costing mode the removed line's stock is posted back with the
                     // quantity negated. Quantity and unit here are the values captured when the
@@ -480,7 +480,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     priceCalculator.sew(itemCode, location, unit, -1 * quantity, rate, reference, false, ref batch);
                     priceCalculator.sew(rowCode, documentCode, documentType, PriceCalculator.PostingFlag.RemoveLine, ref batch);
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
                     decimal cost = DataHelper.ToDecimal(removed[StringResolver.sen(-1292764389)]);
                     decimal extra;
@@ -503,7 +503,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 // The price is rounded to the configured price decimals before it is passed to the
                 // cost postings. The stored price column receives the unrounded value.
-                decimal price = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), AppSettings.ajll);
+                decimal price = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), AppSettings.DecimalPlaces);
 
                 // The row type decides the posting. One type marks lines already in the database
                 // that were edited, the next marks lines added on this screen, and the third marks
@@ -539,7 +539,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     batch.mdx();
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
                         // Reverses the line as it was last loaded or saved (original location,
                         // unit, quantity negated and factor) and posts it as it is now, in a
@@ -549,7 +549,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         string billCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
                         priceCalculator.sex(billCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
                         // newPrice and oldPrice are both read from the same current price cell, so
                         // this call receives identical old and new prices.
@@ -597,7 +597,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     string lineCode = rowCode;
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
                         priceCalculator.sew(itemCode, location, unit, quantity, rate, reference, false, ref batch);
                         priceCalculator.sew(lineCode,
@@ -614,7 +614,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                             rate,
                             ref batch);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
                         priceCalculator.sew(lineCode,
                             documentCode,
@@ -647,7 +647,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         batch.mdx();
                     }
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
                         decimal firstExtra;
                         firstExtra = 0.00M; decimal secondExtra;
@@ -680,7 +680,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 result = 0;
@@ -711,7 +711,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                         // A print preview is offered only in batch-costing mode, and it receives
                         // the row codes gathered by AddPrintCode.
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                         {
                             PreviewForm preview = new PreviewForm(documentType, documentCode, this);
                             preview.jes(printTable);
@@ -1085,11 +1085,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         string query = string.Empty;
 
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
         {
             query = StringResolver.sen(-1292090974);
         }
-        else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
         {
             query = StringResolver.sen(-1292087623);
         }
@@ -1201,7 +1201,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private void DeleteDocument(bool confirm)
     {
         string documentCode = GetDocumentCode();
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
         {
             // In batch-costing mode a non-zero result from sex stops the delete without showing
             // any message here.
@@ -1255,7 +1255,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             DataHelper.SetProgress(15);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
                 priceCalculator.sew(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
             }
@@ -1288,7 +1288,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 editMode = DataHelper.EditMode.Idle;
@@ -1319,7 +1319,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
                 priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
                     DataHelper.ToText(row[StringResolver.sen(-1292883443)]),
@@ -1330,7 +1330,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     false,
                     ref batch);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
                 string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292745097)]);
@@ -1434,7 +1434,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // lines have to pass the batch check and must not be reported as blocked (result 2).
         if (!rowType.Equals(StringResolver.sen(-1292793909)))
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
                 if (priceCalculator.sex(rowCode, documentCode, documentType, string.Empty) != 0)
                 {
@@ -1643,8 +1643,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             // The price from the lookup is replaced by the unit price from sey and rounded to the
             // configured price decimals.
-            price = priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1);
-            price = Math.Round(price, AppSettings.ajll);
+            price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
 
             decimal factor = priceCalculator.sew(itemCode, unit, 1);
 
@@ -1657,7 +1657,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 maxRowIndex += 1;
                 rowNumber += 1;
-                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.ajlf + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ToDbValue(20) + StringResolver.sen(-1292815795) + rowNumber;
+                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.BranchCode + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ToDbValue(20) + StringResolver.sen(-1292815795) + rowNumber;
                 // A blank type marks a row as added on this screen. A row that already has a type
                 // keeps it.
                 if (rowType.Equals(string.Empty))
@@ -1669,7 +1669,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803230), rowNumber);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292782629), description);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850), reference);
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292883443), AppSettings.ajlf);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292883443), AppSettings.BranchCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), unit);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), rowQuantity);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
@@ -1702,8 +1702,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // is quantity times price, rounded.
                 quantity = Math.Abs(Convert.ToDecimal(newValue));
                 decimal discount = 0;
-                price = Math.Round(price, AppSettings.ajll);
-                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
+                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.DecimalPlaces);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 
@@ -1726,8 +1726,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Abs(Convert.ToDecimal(newValue));
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 decimal discount = 0;
-                price = Math.Round(price, AppSettings.ajll);
-                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
+                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.DecimalPlaces);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 
@@ -1777,7 +1777,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             unit = Convert.ToString(e.Value);
 
-            price = priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1);
+            price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
 
             decimal factor = priceCalculator.sew(itemCode, unit, 1);

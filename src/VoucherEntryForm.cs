@@ -239,7 +239,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         this.defaultOptions = new DefaultOptions();
         this.postedCheck.Checked = false;
-        this.branchEdit.EditValue = AppSettings.ajlf;
+        this.branchEdit.EditValue = AppSettings.BranchCode;
         this.accountLookUp.EditValue = this.defaultOptions.aqee(StringResolver.sen(-1292805211));
         this.optionValue = this.defaultOptions.aqee(StringResolver.sen(-1292805627));
         // The grid is unbound first so that rebuilding the tables below raises no grid events
@@ -249,7 +249,7 @@ public sealed class VoucherEntryForm : XtraForm
         DataHelper.SetStatus(Messages.uzh);
         // The last argument passed for the account lookup is the only difference between these two
         // branches, and it depends on the access mode.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Single || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Single || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.accountLookUp, string.Empty, true, false);
         }
@@ -360,9 +360,9 @@ public sealed class VoucherEntryForm : XtraForm
         }
         else
         {
-            if (periodYear == AppSettings.ajlz)
+            if (periodYear == AppSettings.PeriodYear)
             {
-                openingDate = new DateTime(AppSettings.ajlz, AppSettings.ajly, 1);
+                openingDate = new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1);
             }
             else
             {
@@ -549,7 +549,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
             this.editMode = DataHelper.EditMode.Saved;
             this.ApplyEditMode();
             MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -635,7 +635,7 @@ public sealed class VoucherEntryForm : XtraForm
             amount = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507873)]);
             // Amounts are rounded away from zero to the configured number of decimals. With 2
             // decimals, 10.005 becomes 10.01.
-            amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             accountCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292507858)]);
             if (amount > 0m)
             {
@@ -1156,7 +1156,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 return;
             }
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292094981), new object[0]), errorText);
@@ -1383,7 +1383,7 @@ public sealed class VoucherEntryForm : XtraForm
             this.itemLookup.jmp();
             // The cost read from the lookup is replaced by the cost for this unit at the
             // configured price level.
-            unitCost = this.priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1m);
+            unitCost = this.priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1m);
             decimal openingStock;
             decimal stockIn;
             decimal stockOut;

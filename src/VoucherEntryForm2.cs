@@ -145,7 +145,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             LoadEntry(currentId);
         }
 
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             chkShowCurrency.Visible = false;
         }
@@ -276,7 +276,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ResetForm()
     {
-        txtUser.EditValue = AppSettings.ajlf;
+        txtUser.EditValue = AppSettings.BranchCode;
         txtNumber.Text = string.Empty;
         dateEntry.EditValue = DateTime.Now;
         txtDescription.Text = string.Empty;
@@ -432,8 +432,8 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             totalDebit += DataHelper.ToDecimal(row[StringResolver.sen(-1292813612)]);
             totalCredit += DataHelper.ToDecimal(row[StringResolver.sen(-1292813608)]);
         }
-        txtTotalDebit.EditValue = Math.Round(totalDebit, AppSettings.ajll);
-        txtTotalCredit.EditValue = Math.Round(totalCredit, AppSettings.ajll);
+        txtTotalDebit.EditValue = Math.Round(totalDebit, AppSettings.DecimalPlaces);
+        txtTotalCredit.EditValue = Math.Round(totalCredit, AppSettings.DecimalPlaces);
         // Recalculating marks a Saved form as edited, so any grid change enables Save again.
         MarkEdited();
     }
@@ -444,8 +444,8 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void AddDetailValues(BatchWriter writer, DataRow row, string rowId, string number)
     {
-        decimal debit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813612)]), AppSettings.ajll);
-        decimal credit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813608)]), AppSettings.ajll);
+        decimal debit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813612)]), AppSettings.DecimalPlaces);
+        decimal credit = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292813608)]), AppSettings.DecimalPlaces);
         // The side marker takes the first value only when debit is strictly greater. Equal
         // amounts, including zero on both sides, take the second value.
         string side = debit > credit ? StringResolver.sen(-1292826764) : StringResolver.sen(-1292826844);
@@ -590,7 +590,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
                 FinishSave(number, startTime);
                 return;
             }
@@ -700,7 +700,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         writer = null;
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+            AuditLog.xxi(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
             FinishSave(number, startTime);
             DataHelper.SetProgress(100);
             return;
@@ -920,7 +920,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(60);
             if (writer.mdu(out errorText) == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.GetMachineName(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
                 RefreshListForms();
                 ReleaseNumber(number);
                 return;

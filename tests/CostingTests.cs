@@ -373,7 +373,7 @@ public class CostingTests : IDisposable
         Button(form, "New (F9)").PerformClick();
 
         Assert.Equal("-1292803582", Find<TextEdit>(form, "codeEdit").Text);
-        Assert.Equal(AppSettings.ajlh, Find<ComboBoxEdit>(form, "typeCombo").EditValue);
+        Assert.Equal(AppSettings.BaseCurrency, Find<ComboBoxEdit>(form, "typeCombo").EditValue);
         Assert.Equal(DateTime.Today, Find<DateEdit>(form, "orderDate").DateTime.Date);
         Assert.True(Button(form, "Save (F11)").Enabled);
         Assert.False(Button(form, "New (F9)").Enabled);

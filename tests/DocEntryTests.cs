@@ -125,7 +125,7 @@ public class DocEntryTests : FormDriver
 
         form.ShowDialog();
 
-        Assert.Equal(32.25m.ToString("N" + AppSettings.ajll), total);
+        Assert.Equal(32.25m.ToString("N" + AppSettings.DecimalPlaces), total);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class Issue25Tests : FormDriver, IDisposable
     {
         Sql("INSERT INTO item (code, barcode, name, unit, price) VALUES (@p0, @p1, 'item of issue 25', 'PCS', 4)", this.item, this.barcode);
         Sql("INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p1, 0, 4), (@p0, 'PCS', @p2, 0, 4) ON CONFLICT DO NOTHING",
-            this.item, AppSettings.ajlh, AppSettings.PriceGroup);
+            this.item, AppSettings.BaseCurrency, AppSettings.PriceGroup);
     }
 
     public new void Dispose()

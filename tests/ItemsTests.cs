@@ -176,7 +176,7 @@ public class ItemsTests : IDisposable
     [Fact]
     public void InvoiceFormPricesAnItemLineAndSumsItIntoTheSummary()
     {
-        Insert("item_price", "item_code", "IT" + Run, "unit", "pc", "price_level", AppSettings.ajlh, "min_quantity", 0m, "price", 2.5m);
+        Insert("item_price", "item_code", "IT" + Run, "unit", "pc", "price_level", AppSettings.BaseCurrency, "min_quantity", 0m, "price", 2.5m);
         InvoiceForm sheet = new InvoiceForm();
         Modals.Run(() => sheet.Show());
         DataTable items = Field<DataTable>(sheet, "itemTable");
