@@ -103,7 +103,7 @@ public sealed partial class AllocationForm : XtraForm
                         {
                             // The parsed text comes out of the code editor and replaces the row's
                             // existing discount text.
-                            discount = this.calculator.sex(this.codeEdit2.Text, out parsedText);
+                            discount = this.calculator.GetDocumentRate(this.codeEdit2.Text, out parsedText);
                             discountText = parsedText;
                             endPrice = this.calculator.sex(basePrice, discount, discountText);
                         }
@@ -203,8 +203,8 @@ public sealed partial class AllocationForm : XtraForm
             {
                 this.FillJournalLines(documentNo, ref writer);
             }
-            this.calculator.sey(documentNo, this.accountCode, ref writer);
-            this.calculator.sfb(documentNo, this.accountCode, StringResolver.sen(-1292826780), ref writer);
+            this.calculator.DeletePayment(documentNo, this.accountCode, ref writer);
+            this.calculator.DeleteStockCard(documentNo, this.accountCode, StringResolver.sen(-1292826780), ref writer);
             this.PostUnitPrices(documentNo, ref writer);
             DataHelper.SetProgress(60);
             // The posting journal and the summary journal are each queued as an update keyed by
@@ -267,12 +267,12 @@ public sealed partial class AllocationForm : XtraForm
                     // calculation mode queues nothing for that row.
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
-                        this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), documentNo, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
-                        this.calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), this.departmentCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                        this.calculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), documentNo, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
+                        this.calculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), this.departmentCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Alternate)
                     {
-                        this.calculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref writer);
+                        this.calculator.GiveBackToLayers(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref writer);
                     }
                 }
             }

@@ -319,7 +319,7 @@ public sealed partial class AllocationForm : XtraForm
         this.statusCombo.EditValue = null;
         this.rateTypeCombo.EditValue = string.Empty;
         this.modeCombo.EditValue = string.Empty;
-        this.dateEdit.EditValue = this.dateEdit.Properties.ReadOnly ? this.calculator.sew() : DateTime.Now;
+        this.dateEdit.EditValue = this.dateEdit.Properties.ReadOnly ? this.calculator.GetServerTime() : DateTime.Now;
         foreach (TextEdit number in new TextEdit[] { this.amountEdit, this.subtotalEdit, this.quantityEdit, this.discountEdit,
             this.netEdit, this.taxAmountEdit, this.shippingEdit, this.payableEdit, this.paidEdit, this.advanceEdit, this.changeEdit })
         {

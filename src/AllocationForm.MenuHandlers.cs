@@ -528,7 +528,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             string discountType = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
             decimal lineAmount = calculator.sex(quantity, discount, discountType);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), lineAmount);
-            decimal unitRatio = calculator.sew(itemCode, unitCode, decimal.One);
+            decimal unitRatio = calculator.ConvertQuantity(itemCode, unitCode, decimal.One);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitRatio);
         }
     }
@@ -728,7 +728,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             amountEdit.Enabled = true;
             if (rateMode.Equals(StringResolver.sen(-1292827420)))
             {
-                amountEdit.EditValue = calculator.sex(codeEdit2.Text, out discountText);
+                amountEdit.EditValue = calculator.GetDocumentRate(codeEdit2.Text, out discountText);
             }
             else
             {

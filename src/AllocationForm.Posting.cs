@@ -126,7 +126,7 @@ public sealed partial class AllocationForm : XtraForm
             {
                 prefix = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                 string code = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                calculator.sey(prefix + StringResolver.sen(-1292815795) + code, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
+                calculator.DeleteSerialEntry(prefix + StringResolver.sen(-1292815795) + code, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
             }
         }
     }
@@ -166,7 +166,7 @@ public sealed partial class AllocationForm : XtraForm
             {
                 FillJournalLines(code, ref batch);
             }
-            calculator.sfb(code, accountCode, StringResolver.sen(-1292826780), ref batch);
+            calculator.DeleteStockCard(code, accountCode, StringResolver.sen(-1292826780), ref batch);
         }
         foreach (DataRow row2 in itemsTable.Rows)
         {
@@ -187,16 +187,16 @@ public sealed partial class AllocationForm : XtraForm
                 // and only moves to the next one.
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
                 {
-                    calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
-                    calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
+                    calculator.PostSerialEntry(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
+                    calculator.AddStockOut(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
                 }
                 continue;
             }
             itemCode = DataHelper.ToText(row2[StringResolver.sen(-1292813052)]);
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
             {
-                calculator.sew(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
-                calculator.sew(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
+                calculator.PostSerialEntry(lineId, itemCode, code, this.zlp.DateTime, accountCode, this.rateTypeCombo.EditValue.ToString(), DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row2[StringResolver.sen(-1292764141)]), ref batch);
+                calculator.AddStockOut(lineId, DataHelper.ToText(row2[StringResolver.sen(-1292764032)]), itemCode, parentCode, null, code, accountCode, StringResolver.sen(-1292826692), ref batch);
             }
         }
     }

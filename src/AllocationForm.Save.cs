@@ -241,7 +241,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                saveDate = calculator.sew();
+                saveDate = calculator.GetServerTime();
             }
             // This check on the line items runs only when DataHelper.ajtk(items) is true. A
             // non-empty result stops the save, and a dialog is shown only when asilent is true.
@@ -381,17 +381,17 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 // through sey instead. Any other mode posts no stock movement.
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
-                    calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * qty, cost, account, false, ref insertBatch);
+                    calculator.PostStock(productId, rateTypeCombo.Text, unit, decimal.MinusOne * qty, cost, account, false, ref insertBatch);
                     if (lineType.Equals(StringResolver.sen(-1292826732)))
                     {
-                        calculator.sew(lineNo, docNo, saveDate, accountCode, DataHelper.ToText(row[StringResolver.sen(-1292819850)]), rateTypeCombo.EditValue.ToString(),
+                        calculator.PostCostLayer(lineNo, docNo, saveDate, accountCode, DataHelper.ToText(row[StringResolver.sen(-1292819850)]), rateTypeCombo.EditValue.ToString(),
                                        DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                                        DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref insertBatch);
                     }
                 }
                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                 {
-                    calculator.sey(lineNo, docNo, refDoc, rateTypeCombo.Text, productId, qty, unit, ref insertBatch);
+                    calculator.TakeFromLayers(lineNo, docNo, refDoc, rateTypeCombo.Text, productId, qty, unit, ref insertBatch);
                 }
                 progress++;
                 if (!isClosing)
@@ -416,7 +416,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 if (Convert.ToDecimal(advanceEdit.EditValue) != decimal.Zero)
                 {
-                    calculator.sew(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref insertBatch);
+                    calculator.PostPayment(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref insertBatch);
                 }
             }
             // Tax is zeroed for the journal only when both the mode and the setting match the
@@ -697,15 +697,15 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         PostSalesJournal(DataHelper.ToText(oldRow[StringResolver.sen(-1292813052)]), ref updateBatch);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            calculator.sew(DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), departmentCode, DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]),
+                            calculator.PostStock(DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), departmentCode, DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]),
                                            DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]), account, false, ref updateBatch);
-                            calculator.sew(lineNo, DataHelper.ToText(oldRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), ref updateBatch);
+                            calculator.DeleteCostLayer(lineNo, DataHelper.ToText(oldRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]), ref updateBatch);
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             string storedProduct = DataHelper.ToText(storedRow[StringResolver.sen(-1292764032)]);
                             string storedUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
-                            calculator.sez(lineNo, docNo, refDoc, departmentCode, storedProduct, storedQty, storedUnit, ref updateBatch);
+                            calculator.GiveBackToLayers(lineNo, docNo, refDoc, departmentCode, storedProduct, storedQty, storedUnit, ref updateBatch);
                         }
                         updateBatch.mdu(BatchWriter.BatchOperation.Delete, postingJournal);
                         updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
@@ -784,19 +784,19 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                             // returns the old quantity at the old cost and removes the new
                             // quantity, which is negated. For example, a line changed from 2 to 5
                             // units returns 2 and removes 5.
-                            calculator.sew(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
+                            calculator.AdjustStock(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
                             // The cost posting for a changed line is skipped while closing. The
                             // new-line and renumbered paths do not skip it.
                             if (lineType.Equals(StringResolver.sen(-1292826732)) && !isClosing)
                             {
-                                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
+                                calculator.PostCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
                                                DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                                                DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
                             }
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
-                            calculator.sew(lineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newProduct, departmentCode, oldQty, oldUnit,
+                            calculator.ChangeLayerUse(lineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newProduct, departmentCode, oldQty, oldUnit,
                                            rateTypeCombo.EditValue.ToString(), newQty, newUnit, ref updateBatch);
                         }
                     }
@@ -846,17 +846,17 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            calculator.sew(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
+                            calculator.PostStock(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
                             {
-                                calculator.sew(newLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
+                                calculator.PostCostLayer(newLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
                                                DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                                                DataHelper.ToText(row[StringResolver.sen(-1292763996)]), cost, ref updateBatch);
                             }
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
-                            calculator.sey(newLineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), rateTypeCombo.Text, productId,
+                            calculator.TakeFromLayers(newLineNo, docNo, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), rateTypeCombo.Text, productId,
                                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), unit, ref updateBatch);
                         }
                     }
@@ -874,7 +874,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (lineType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            calculator.sew(existingLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(), productId,
+                            calculator.PostCostLayer(existingLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(), productId,
                                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), unit, cost, ref updateBatch);
                         }
                     }
@@ -895,7 +895,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         // (which follows a renumbered header) and its line number updated.
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            calculator.sew(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
+                            calculator.AdjustStock(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
                         }
                         updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
                         updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
@@ -912,7 +912,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         {
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
                             {
-                                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
+                                calculator.PostCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292813052)]), docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(),
                                                DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                                                DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newCost, ref updateBatch);
                             }
@@ -935,10 +935,10 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 // When the note changed, the earlier advance posting under the old number is
                 // removed before the new one is queued.
-                calculator.sey(currencyCode, accountCode, ref updateBatch);
+                calculator.DeletePayment(currencyCode, accountCode, ref updateBatch);
                 if (Convert.ToDecimal(advanceEdit.EditValue) != decimal.Zero)
                 {
-                    calculator.sew(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref updateBatch);
+                    calculator.PostPayment(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref updateBatch);
                 }
             }
             // The earlier journal entry filed under the old number is cleared here, before the new

@@ -148,7 +148,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 {
                     // This sex overload also returns the cost basis through the out parameter. The
                     // margin calculation below uses that basis.
-                    costPrice = PricingCalculator.sex(descriptionEdit.Text, out costBasis);
+                    costPrice = PricingCalculator.GetDocumentRate(descriptionEdit.Text, out costBasis);
                 }
                 else
                 {
@@ -203,19 +203,19 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 priceSource = StringResolver.sen(-1292030452);
                 if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
                 }
             }
             else
@@ -225,11 +225,11 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 // group is passed.
                 if (priceGroup.Equals(string.Empty))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                 }
                 else
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), priceGroup);
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), priceGroup);
                 }
 
             }
@@ -306,7 +306,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             // This is the base price for a quantity of one in the row's unit. It is stored only on
             // new rows.
-            unitBasePrice = PricingCalculator.sew(itemCode, unitCode, decimal.One);
+            unitBasePrice = PricingCalculator.ConvertQuantity(itemCode, unitCode, decimal.One);
             rowKey = string.Empty;
             // Zero and negative row numbers both count as a new line. Only a positive number from
             // the grid keeps the existing row identity.
@@ -645,19 +645,19 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     priceSource = StringResolver.sen(-1292030452);
                     if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                     {
-                        price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
+                        price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292764961));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                     {
-                        price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
+                        price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826700));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
+                        price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826852));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                     {
-                        price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
+                        price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), StringResolver.sen(-1292826836));
                     }
                 }
                 else if (priceGroup.Equals(string.Empty))
@@ -667,12 +667,12 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     // unit price is kept.
                     if (PricingCalculator.appk(itemCode).Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
+                        price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                     }
                 }
                 else if (priceGroup.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = PricingCalculator.sew(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), priceGroup);
+                    price = PricingCalculator.Calculate(itemCode, itemLookup.EditValue.ToString(), unitCode, quantity, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue), priceGroup);
                 }
 
                 price = Math.Round(price, AppSettings.DecimalPlaces);

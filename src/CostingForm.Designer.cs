@@ -406,7 +406,7 @@ public sealed partial class CostingForm : XtraForm
         this.accountLookup.EditValue = string.Empty;
         this.typeCombo.EditValue = null;
         this.actionCombo.EditValue = string.Empty;
-        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.sew() : DateTime.Now;
+        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.GetServerTime() : DateTime.Now;
         foreach (TextEdit number in new TextEdit[] { this.rateEdit, this.transferEdit, this.paymentTypeEdit, this.baseAmountEdit,
             this.percentEdit, this.discountEdit, this.totalEdit, this.markupEdit, this.costEdit, this.balanceEdit })
         {
@@ -456,7 +456,7 @@ public sealed partial class CostingForm : XtraForm
     private void LoadDefaults()
     {
         this.codeEdit.EditValue = StringResolver.sen(-1292803582);
-        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.sew() : DateTime.Now;
+        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.GetServerTime() : DateTime.Now;
         this.descriptionEdit.EditValue = AppSettings.BranchCode;
         this.typeCombo.EditValue = AppSettings.BaseCurrency;
         this.rateEdit.EditValue = this.comboFiller.GetRate(AppSettings.BaseCurrency);

@@ -65,7 +65,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
         // When the setting matches, the deletion is refused whenever the pricing check returns
         // anything but zero. This return shows no message.
-        if (AppSettings.CostingMethod == AppInfo.idu.ie && PricingCalculator.sew(@is, @add, true) != 0)
+        if (AppSettings.CostingMethod == AppInfo.idu.ie && PricingCalculator.CheckBalance(@is, @add, true) != 0)
         {
             return;
         }

@@ -507,7 +507,7 @@ public sealed partial class CostingForm : XtraForm
                 }
                 else
                 {
-                    postDate = PricingCalculator.sew();
+                    postDate = PricingCalculator.GetServerTime();
                 }
 
                 // The pending check runs only when ajtk reports true for the lines. A non-empty
@@ -748,20 +748,20 @@ public sealed partial class CostingForm : XtraForm
                     {
                         // Receipt lines reach the stock call with the quantity negated. A grid
                         // quantity of 5 is passed as -5, with the true flag.
-                        PricingCalculator.sew(entryCode, categoryCombo.Text, subCode, decimal.MinusOne * entryQty, linePrice, appCode, true, ref insertBatch);
+                        PricingCalculator.PostStock(entryCode, categoryCombo.Text, subCode, decimal.MinusOne * entryQty, linePrice, appCode, true, ref insertBatch);
 
                         // Lines of the matching channel class also get their own posting row,
                         // keyed by the full line serial.
                         if (channelClass.Equals(StringResolver.sen(-1292826732)))
                         {
-                            PricingCalculator.sew(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
+                            PricingCalculator.PostCostLayer(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
                         }
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                     {
                         // The detailed calculation mode uses a separate call signature and has no
                         // channel-class posting.
-                        PricingCalculator.sew(lineSerial, documentNo, categoryCombo.Text, appCode, entryCode, entryQty, subCode, ref insertBatch);
+                        PricingCalculator.PostAverageCost(lineSerial, documentNo, categoryCombo.Text, appCode, entryCode, entryQty, subCode, ref insertBatch);
                     }
 
                     rowCount++;
@@ -794,7 +794,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (subtotalB != 0)
                     {
-                        PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref insertBatch);
+                        PricingCalculator.PostPayment(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref insertBatch);
                     }
                 }
 
@@ -807,7 +807,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         returnNo = documentNo + StringResolver.sen(-1292027364);
 
-                        PricingCalculator.sew(returnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref insertBatch);
+                        PricingCalculator.PostPayment(returnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref insertBatch);
                     }
                 }
 
@@ -1126,7 +1126,7 @@ public sealed partial class CostingForm : XtraForm
                     }
                     else
                     {
-                        postDate = PricingCalculator.sew();
+                        postDate = PricingCalculator.GetServerTime();
                     }
                 }
                 else
@@ -1401,10 +1401,10 @@ public sealed partial class CostingForm : XtraForm
 
                             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
-                                PricingCalculator.sew(DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.ToText(existingLine[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
+                                PricingCalculator.PostStock(DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.ToText(existingLine[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
                                 // The second Standard-mode call takes the stored line serial,
                                 // document number and code.
-                                PricingCalculator.sew(existingSerial, DataHelper.ToText(existingLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
+                                PricingCalculator.DeleteCostLayer(existingSerial, DataHelper.ToText(existingLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
                             }
                             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
@@ -1413,7 +1413,7 @@ public sealed partial class CostingForm : XtraForm
                                 var existingSerNo = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292338307)]);
                                 // The detailed mode also needs the stored serial-number column of
                                 // the removed line.
-                                PricingCalculator.sew(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
+                                PricingCalculator.ReverseAverageCost(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
                             }
 
                             updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryCode);
@@ -1518,11 +1518,11 @@ public sealed partial class CostingForm : XtraForm
                                     // the new quantity negated, so it can undo the old effect and
                                     // apply the new one. With old quantity 5 and new quantity 8,
                                     // it receives 5 and -8.
-                                    PricingCalculator.sew(oldCode, branchCode, oldSubCode, oldQty, oldPrice, categoryCombo.Text, newSubCode, decimal.MinusOne * newQty, newPrice, lineAppCode, true, ref updateBatch);
+                                    PricingCalculator.AdjustStock(oldCode, branchCode, oldSubCode, oldQty, oldPrice, categoryCombo.Text, newSubCode, decimal.MinusOne * newQty, newPrice, lineAppCode, true, ref updateBatch);
 
                                     if (lineChannel.Equals(StringResolver.sen(-1292826732)))
                                     {
-                                        PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
+                                        PricingCalculator.PostCostLayer(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
                                     }
                                 }
                                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
@@ -1530,7 +1530,7 @@ public sealed partial class CostingForm : XtraForm
                                     // The detailed mode also reads the stored serial-number column
                                     // of the edited line.
                                     var oldSerNo = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
-                                    PricingCalculator.sew(serialNo, documentNo, newCode, lineAppCode, branchCode, oldQty, oldSubCode, oldSerNo, categoryCombo.EditValue.ToString(), newQty, newSubCode, ref updateBatch);
+                                    PricingCalculator.AdjustAverageCost(serialNo, documentNo, newCode, lineAppCode, branchCode, oldQty, oldSubCode, oldSerNo, categoryCombo.EditValue.ToString(), newQty, newSubCode, ref updateBatch);
                                 }
 
                                 needsSave = true;
@@ -1597,16 +1597,16 @@ public sealed partial class CostingForm : XtraForm
 
                             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
-                                PricingCalculator.sew(addedCode, categoryCombo.Text, addedSubCode, decimal.MinusOne * addedQty, addedPrice, addedAppCode, true, ref updateBatch);
+                                PricingCalculator.PostStock(addedCode, categoryCombo.Text, addedSubCode, decimal.MinusOne * addedQty, addedPrice, addedAppCode, true, ref updateBatch);
 
                                 if (addedChannel.Equals(StringResolver.sen(-1292826732)))
                                 {
-                                    PricingCalculator.sew(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
+                                    PricingCalculator.PostCostLayer(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
                                 }
                             }
                             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
-                                PricingCalculator.sew(addedSerial, documentNo, categoryCombo.Text, addedAppCode, addedCode, addedQty, addedSubCode, ref updateBatch);
+                                PricingCalculator.PostAverageCost(addedSerial, documentNo, categoryCombo.Text, addedAppCode, addedCode, addedQty, addedSubCode, ref updateBatch);
                             }
 
                             needsSave = true;
@@ -1630,7 +1630,7 @@ public sealed partial class CostingForm : XtraForm
                             // grid no longer holds that serial.
                             if (deletedChannel.Equals(StringResolver.sen(-1292826732)))
                             {
-                                PricingCalculator.sew(deletedSerial, documentNo, postDate, companyCode2, deletedAppCode, categoryCombo.EditValue.ToString(), deletedCode, deletedQty, deletedSubCode, deletedPrice, ref updateBatch);
+                                PricingCalculator.PostCostLayer(deletedSerial, documentNo, postDate, companyCode2, deletedAppCode, categoryCombo.EditValue.ToString(), deletedCode, deletedQty, deletedSubCode, deletedPrice, ref updateBatch);
                             }
                         }
                         else
@@ -1674,7 +1674,7 @@ public sealed partial class CostingForm : XtraForm
                             {
                                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
-                                    PricingCalculator.sew(prevCode, branchCode, prevSubCode, prevQty, prevPrice, categoryCombo.Text, curSubCode, decimal.MinusOne * curQty, curPrice, curAppCode, true, ref updateBatch);
+                                    PricingCalculator.AdjustStock(prevCode, branchCode, prevSubCode, prevQty, prevPrice, categoryCombo.Text, curSubCode, decimal.MinusOne * curQty, curPrice, curAppCode, true, ref updateBatch);
                                 }
                             }
 
@@ -1686,7 +1686,7 @@ public sealed partial class CostingForm : XtraForm
                             {
                                 if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
-                                    PricingCalculator.sew(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
+                                    PricingCalculator.PostCostLayer(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
                                 }
 
                                 needsSave = true;
@@ -1726,11 +1726,11 @@ public sealed partial class CostingForm : XtraForm
                     // The earlier posting filed under the old document number is removed before a
                     // new one is added under documentNo. Without the removal, renumbering would
                     // leave two postings.
-                    PricingCalculator.sfa(documentNumber, companyCode2, StringResolver.sen(-1292023726), ref updateBatch);
+                    PricingCalculator.DeletePayment(documentNumber, companyCode2, StringResolver.sen(-1292023726), ref updateBatch);
 
                     if (subtotalB != 0)
                     {
-                        PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref updateBatch);
+                        PricingCalculator.PostPayment(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref updateBatch);
                     }
                 }
 
@@ -1738,7 +1738,7 @@ public sealed partial class CostingForm : XtraForm
                 // plus a fixed suffix. It is recreated only if commission and the reference type
                 // still call for it, so turning commission off drops the entry.
                 oldReturnNo = documentNumber + StringResolver.sen(-1292027364);
-                PricingCalculator.sfa(oldReturnNo, companyCode2, StringResolver.sen(-1292021688), ref updateBatch);
+                PricingCalculator.DeletePayment(oldReturnNo, companyCode2, StringResolver.sen(-1292021688), ref updateBatch);
 
                 if (commissionRate > 0)
                 {
@@ -1746,7 +1746,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         newReturnNo = documentNo + StringResolver.sen(-1292027364);
 
-                        PricingCalculator.sew(newReturnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref updateBatch);
+                        PricingCalculator.PostPayment(newReturnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref updateBatch);
                     }
                 }
 

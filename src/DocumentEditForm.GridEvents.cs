@@ -74,11 +74,11 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 
         // The line quantity is converted to the item's base unit before the dialog is built, so
         // the dialog always works in base units whatever unit the row shows.
-        baseQuantity = calculator.sew(itemCode, unit, quantity);
+        baseQuantity = calculator.ConvertQuantity(itemCode, unit, quantity);
         decimal baseUnitPrice = calculator.sey(itemCode, unit);
         // The row price is paired with the base-unit price of the same item so the dialog gets a
         // price on the same base as the converted quantity.
-        decimal convertedPrice = calculator.sew(unitPrice, baseUnitPrice);
+        decimal convertedPrice = calculator.PerBaseUnit(unitPrice, baseUnitPrice);
 
         EntryDialog dialog = new EntryDialog(itemCode, lineKey, null, baseQuantity, accountType, rowState, convertedPrice, historyRows);
         dialog.ShowDialog();
@@ -256,7 +256,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			taxAmount = System.Math.Round(taxAmount, AppSettings.DecimalPlaces);
 			// The factor for one unit gives the base-unit multiplier; for example a unit of 12
 			// base pieces stores 12, and OnValidateRow multiplies the quantity by it.
-			unitFactor = calculator.sew(itemCode, unit, 1m);
+			unitFactor = calculator.ConvertQuantity(itemCode, unit, 1m);
 			lineKey = String.Empty;
 			// Writing the discount cell below raises this handler again; this flag keeps that
 			// write from asking the user whether the line needs detail.
@@ -532,7 +532,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), taxAmount);
 			// The base-unit factor is stored for the new unit so later base-quantity work uses the
 			// right multiplier.
-			decimal unitFactor = calculator.sew(itemCode, unit, 1m);
+			decimal unitFactor = calculator.ConvertQuantity(itemCode, unit, 1m);
 			((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitFactor);
 		}
 		RecalculateTotals();
@@ -593,7 +593,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
                 // 36.
                 baseQuantity = unitFactor * quantity;
                 decimal baseUnitPrice = calculator.sey(itemCode, System.Convert.ToString(((ColumnView)gridView).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996))));
-                decimal convertedPrice = calculator.sew(unitPrice, baseUnitPrice);
+                decimal convertedPrice = calculator.PerBaseUnit(unitPrice, baseUnitPrice);
                 EntryDialog dialog = new EntryDialog(itemCode, lineKey, null, baseQuantity, accountType, rowState, convertedPrice, historyRows);
                 dialog.ShowDialog();
             }

@@ -552,20 +552,20 @@ public sealed partial class DocumentEditForm : XtraForm
         // Serial mode skips its check when the setting has the given value.
         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
         {
-            if (calculator.sex(string.Empty, id, accountType, string.Empty) != 0) { return; }
+            if (calculator.CheckStockReversal(string.Empty, id, accountType, string.Empty) != 0) { return; }
         }
         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
         {
             if (!AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)))
             {
-                if (calculator.sew(string.Empty, id, accountType, category, string.Empty) != 0) { return; }
+                if (calculator.CheckCostReversal(string.Empty, id, accountType, category, string.Empty) != 0) { return; }
             }
         }
         // Documents with this special reference skip the status check. For all others, status 2
         // blocks the commit.
         if (documentId.Trim().ToUpper() != StringResolver.sen(-1292803582))
         {
-            if (calculator.appp(id, accountType) == 2)
+            if (calculator.GetPostingState(id, accountType) == 2)
             {
                 if (confirm)
                 {
@@ -612,7 +612,7 @@ public sealed partial class DocumentEditForm : XtraForm
             // single batch, so they are applied or rejected together with the re-post.
             batch = new BatchWriter();
             journal.aeyl(id, ref batch);
-            calculator.sex(id, accountType, ref batch);
+            calculator.ReverseStock(id, accountType, ref batch);
             ReverseStockPostings(id, ref batch);
             DataHelper.SetProgress(50);
 
@@ -620,7 +620,7 @@ public sealed partial class DocumentEditForm : XtraForm
             // document commands.
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
             {
-                calculator.sew(string.Empty, id, accountType, PriceCalculator.PostingFlag.Offset, ref batch);
+                calculator.ReversePosting(string.Empty, id, accountType, PriceCalculator.PostingFlag.Offset, ref batch);
             }
 
             batch.mdu(BatchWriter.BatchOperation.Near, selectCommand);
@@ -671,17 +671,17 @@ public sealed partial class DocumentEditForm : XtraForm
             // but still take the mode-specific step below.
             if (accountType.Equals(AccountTypes.accn) || accountType.Equals(AccountTypes.acco))
             {
-                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
+                calculator.UpdateLedger(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
             }
             else if (accountType.Equals(AccountTypes.acct) || accountType.Equals(AccountTypes.accu))
             {
-                calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
+                calculator.UpdateDetail(DataHelper.ToText(row[StringResolver.sen(-1292190550)]), DataHelper.ToText(row[StringResolver.sen(-1292460482)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292190532)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 0, ref batch);
             }
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
             {
                 // Locked mode posts the negated quantity against originalCode, the category as
                 // loaded, not the one currently chosen.
-                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), originalCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ((-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)])), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
+                calculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), originalCode, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ((-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)])), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
             {
@@ -695,7 +695,7 @@ public sealed partial class DocumentEditForm : XtraForm
                 string itemKey = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
                 string storeKey = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
-                calculator.sew(serialKey, id, batchKey, storeKey, quantity, itemKey, netAmount, cost, ref batch);
+                calculator.RemoveBatch(serialKey, id, batchKey, storeKey, quantity, itemKey, netAmount, cost, ref batch);
             }
         }
         table = null;
@@ -767,14 +767,14 @@ public sealed partial class DocumentEditForm : XtraForm
 
         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Locked)
         {
-            if (calculator.sex(lineKey, id, accountType, string.Empty) != 0) { return; }
+            if (calculator.CheckStockReversal(lineKey, id, accountType, string.Empty) != 0) { return; }
         }
 
         if (documentId.Trim().ToUpper() != StringResolver.sen(-1292803582))
         {
             // A status of 2 for this line blocks its deletion, except on documents with the
             // special reference.
-            if (calculator.sez(id, itemCode, lineKey, accountType) == 2)
+            if (calculator.GetDetailState(id, itemCode, lineKey, accountType) == 2)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;

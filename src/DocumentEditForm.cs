@@ -445,7 +445,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         }
         else
         {
-            this.dateEdit.EditValue = this.calculator.sew();
+            this.dateEdit.EditValue = this.calculator.GetServerTime();
         }
         this.codeEdit.EditValue = string.Empty;
         this.categoryLookup.EditValue = string.Empty;

@@ -313,7 +313,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 // multiplying or dividing by it never uses zero.
                 if (conversionFactor <= decimal.Zero)
                 {
-                    conversionFactor = priceCalculator.sew(
+                    conversionFactor = priceCalculator.ConvertQuantity(
                         DataHelper.ToText(source[StringResolver.sen(-1292764032)]),
                         DataHelper.ToText(source[StringResolver.sen(-1292763996)]),
                         decimal.One);

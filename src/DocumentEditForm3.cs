@@ -345,7 +345,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (!_dtpTransaksi.Properties.ReadOnly)
             _dtpTransaksi.EditValue = DateTime.Now;
         else
-            _dtpTransaksi.EditValue = _priceCalculator.sew();
+            _dtpTransaksi.EditValue = _priceCalculator.GetServerTime();
 
         _tbSubTot.EditValue = new decimal(0);
         _tbTotalQty.EditValue = new decimal(0);
@@ -668,7 +668,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                tdTrans = _priceCalculator.sew();
+                tdTrans = _priceCalculator.GetServerTime();
             }
 
             // Every insert, posting and release below is queued into this one batch. Nothing
@@ -742,10 +742,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     // always zero here.
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
-                        _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
+                        _priceCalculator.AddStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
                             DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
                             DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
-                        _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
+                        _priceCalculator.PostStock(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                     {
@@ -1010,17 +1010,17 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     if (DataHelper.FindRowIndex(dtLines, StringResolver.sen(-1292813052), sOldId) == -1)
                     {
                         string sOldOffice = DataHelper.ToText(oldLine[StringResolver.sen(-1292819850)]);
-                        _priceCalculator.sfa(DataHelper.ToText(oldLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]),
+                        _priceCalculator.RemoveStockIn(DataHelper.ToText(oldLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]),
                             DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             // In Average mode the reversal uses _prevLocation because that is
                             // where the stock was booked.
-                            _priceCalculator.sew(DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
+                            _priceCalculator.PostStock(DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
                                 DataHelper.ToText(oldLine[StringResolver.sen(-1292763996)]),
                                 decimal.MinusOne * DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
-                            _priceCalculator.sew(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
+                            _priceCalculator.ReversePosting(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
@@ -1029,7 +1029,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             string sOldUnit = DataHelper.ToText(oldLine[StringResolver.sen(-1292764272)]);
                             string sOldItem = DataHelper.ToText(oldLine[StringResolver.sen(-1292764193)]);
                             decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292813691)]);
-                            _priceCalculator.sew(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
+                            _priceCalculator.RemoveBatch(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
                         }
                         batchEdit.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
                         batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sOldId, string.Empty);
@@ -1089,14 +1089,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                            _priceCalculator.UpdateStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // In Average mode, one call moves the old quantity out of the old
                             // location and the new quantity into the current one. For example, an
                             // old quantity of 5 becomes -5 at the old location and +7 at the new
                             // one.
-                            _priceCalculator.sew(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
+                            _priceCalculator.AdjustStock(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
                                 _cbGCType.Text, sNewUnit, nNewQty, nNewCost, sNewOffice, false, ref batchEdit);
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
@@ -1105,7 +1105,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             decimal nOldDisc = 0;
                             decimal nNewPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nNewDisc = 0;
-                            _priceCalculator.sew(sLineId, sNumber, sNewCode, _prevLocation, nOldQty, sOldUnit, nOldPrice, nOldDisc,
+                            _priceCalculator.UpdateBatch(sLineId, sNumber, sNewCode, _prevLocation, nOldQty, sOldUnit, nOldPrice, nOldDisc,
                                 _cbGCType.Text, nNewQty, sNewUnit, nNewPrice, nNewDisc, ref batchEdit);
                         }
                     }
@@ -1142,10 +1142,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         string sPostId = sNewId;
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                            _priceCalculator.AddStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
-                            _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
+                            _priceCalculator.PostStock(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
                         }
                         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
@@ -1164,7 +1164,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
-                            _priceCalculator.sew(sRepostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                            _priceCalculator.AddStockCard(sRepostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
                         }
@@ -1195,14 +1195,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
                             string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
-                            _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                            _priceCalculator.UpdateStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
                                 DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
                                 DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // Stock is moved only when the header location changed since the last
                             // load or save.
                             if (!_prevLocation.Equals(_cbGCType.Text))
                             {
-                                _priceCalculator.sew(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
+                                _priceCalculator.AdjustStock(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
                                     _cbGCType.Text, sNewUnit, nNewQty, nNewCost, sNewOffice, false, ref batchEdit);
                             }
                         }
@@ -1351,7 +1351,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 sCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
                 sUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 nDetailCount = _countDetails(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
-                nFactor = _priceCalculator.sew(sCode, sUnit, decimal.One);
+                nFactor = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
                 // A detail-type line needs exactly its quantity times the unit factor in detail
                 // rows. For example, quantity 3 with a factor of 12 needs 36 rows, and 35 or 37
                 // rows both mark the line as incomplete.
@@ -1518,7 +1518,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                 if (DataHelper.FindRowIndex(_dt, StringResolver.sen(-1292149093), sSerial) == -1)
                 {
-                    _priceCalculator.sfb(sSerial, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                    _priceCalculator.DeleteStockCard(sSerial, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                         DataHelper.ToText(row[StringResolver.sen(-1292813052)]), authorityGroupName, ref batch);
                 }
             }
@@ -1541,7 +1541,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 // New detail rows get the document number as a prefix, like their lines do.
                 sDetailId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                _priceCalculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
             }
@@ -1561,10 +1561,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                _priceCalculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
-                _priceCalculator.sfc(sDetailId, DataHelper.ToText(row[StringResolver.sen(-1292149093)]),
+                _priceCalculator.KeepStockIn(sDetailId, DataHelper.ToText(row[StringResolver.sen(-1292149093)]),
                     DataHelper.ToText(row[StringResolver.sen(-1292764032)]), sNumber, ref batch);
             }
             else
@@ -1724,18 +1724,18 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // A non-zero result from the costing check stops the delete before any prompt.
         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
         {
-            if (_priceCalculator.sex(string.Empty, sOldNumber, authorityGroupName, string.Empty) != 0)
+            if (_priceCalculator.CheckStockReversal(string.Empty, sOldNumber, authorityGroupName, string.Empty) != 0)
                 return;
         }
         else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo
                  && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272))
-                 && _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, _cbGCType.EditValue.ToString(), string.Empty) != 0)
+                 && _priceCalculator.CheckCostReversal(string.Empty, sOldNumber, authorityGroupName, _cbGCType.EditValue.ToString(), string.Empty) != 0)
         {
             return;
         }
 
         // Result 2 blocks the delete. The message is shown only for interactive calls.
-        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.appp(sOldNumber, authorityGroupName) == 2)
+        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.GetPostingState(sOldNumber, authorityGroupName) == 2)
         {
             if (fAsk)
             {
@@ -1783,12 +1783,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // Stock, cost and ledger reversals are queued before the rows they refer to are
             // deleted. Lines go before the header.
             _defaults.aeyl(sOldNumber, ref batch);
-            _priceCalculator.sex(sOldNumber, authorityGroupName, ref batch);
+            _priceCalculator.ReverseStock(sOldNumber, authorityGroupName, ref batch);
             _reversePostings(sOldNumber, ref batch);
             DataHelper.SetProgress(50);
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
+                _priceCalculator.ReversePosting(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
             }
             batch.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
             batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
@@ -1847,7 +1847,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 // The negated quantity cancels the original movement. For example, a stored
                 // quantity of 4 is queued as -4.
-                _priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), _prevLocation,
+                _priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), _prevLocation,
                     DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
                     decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
@@ -1862,7 +1862,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 string sUnit = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
                 string sItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 decimal nQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
-                _priceCalculator.sew(sPostId, vtran, sLocation, sItem, nQty, sUnit, nPrice, nDisc, ref batch);
+                _priceCalculator.RemoveBatch(sPostId, vtran, sLocation, sItem, nQty, sUnit, nPrice, nDisc, ref batch);
             }
         }
         dtOld = null;
@@ -1927,10 +1927,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             return;
 
         // In Average mode a line the costing check refuses cannot be removed.
-        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && _priceCalculator.sex(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && _priceCalculator.CheckStockReversal(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
             return;
 
-        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.sez(sNumber, sCode, sLineId, authorityGroupName) == 2)
+        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.GetDetailState(sNumber, sCode, sLineId, authorityGroupName) == 2)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292190641), sCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
@@ -1990,7 +1990,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // The dialog limit is based on cost times quantity. For example, a cost of 12.50 times a
         // quantity of 4 gives 50.00.
         decimal nAmount = nCost * nQty;
-        decimal nLimit = _priceCalculator.sew(nPrice, nAmount);
+        decimal nLimit = _priceCalculator.PerBaseUnit(nPrice, nAmount);
         EntryDialog dialog = new EntryDialog(sCode, sLineId, null, nAmount, authorityGroupName, sStatus, nLimit, _dt);
         dialog.ShowDialog();
         // Only a confirmed dialog marks the document as edited.
@@ -2104,7 +2104,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             // The price is rounded to the configured places, while the cost is taken unrounded.
             nPrice = Math.Round(_priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One), AppSettings.DecimalPlaces);
-            nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
+            nCost = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
             sLineId = string.Empty;
 
             // A row without a sequence number is new. It gets a fresh id built from the office,
@@ -2249,7 +2249,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             sUnit = Convert.ToString(e.Value);
             nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), nPrice);
-            decimal nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
+            decimal nCost = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), nCost);
         }
     }
@@ -2296,7 +2296,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (fInitNewRow)
             {
                 nAmount = nCost * nQty;
-                decimal nLimit = _priceCalculator.sew(nPrice, nAmount);
+                decimal nLimit = _priceCalculator.PerBaseUnit(nPrice, nAmount);
                 EntryDialog dialog = new EntryDialog(sCode, sLineId, null, nAmount, authorityGroupName, sStatus, nLimit, _dt);
                 dialog.ShowDialog();
             }

@@ -74,7 +74,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 }
                 else if (afby.Equals(StringResolver.sen(-1292827420)))
                 {
-                    chargeRate = CostCalculator.sex(referenceEdit.Text, out unit);
+                    chargeRate = CostCalculator.GetDocumentRate(referenceEdit.Text, out unit);
                 }
                 else
                 {
@@ -125,7 +125,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             chargeAmount = CostCalculator.sex(price * quantity, chargeRate, unit);
             chargeAmount = Math.Round(chargeAmount, AppSettings.DecimalPlaces);
 
-            conversionRate = CostCalculator.sew(itemCode, itemName, 1);
+            conversionRate = CostCalculator.GetConversion(itemCode, itemName, 1);
 
             lineKey = string.Empty;
             // The adjustment branches below prompt only while afar is false. It is set before the

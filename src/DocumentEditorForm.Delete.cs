@@ -93,7 +93,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 						if (this.afby.Equals(StringResolver.sen(-1292827420)))
 						{
 							string referenceCurrency;
-							rate = this.afag.sex(this.referenceEdit.Text, out referenceCurrency);
+							rate = this.afag.GetDocumentRate(this.referenceEdit.Text, out referenceCurrency);
 							currency = referenceCurrency;
 							converted = this.afag.sex(amount, rate, currency);
 						}
@@ -187,19 +187,19 @@ public sealed partial class DocumentEditorForm : XtraForm
 		// result from these checks stops the delete before anything is written.
 		if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 		{
-			if (this.afag.sex(string.Empty, documentNumber, this.afay, string.Empty) != 0)
+			if (this.afag.CheckStockReversal(string.Empty, documentNumber, this.afay, string.Empty) != 0)
 			{
 				return;
 			}
 		}
 		else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) &&
-			this.afag.sew(string.Empty, documentNumber, this.afay, this.currencyComboEdit.EditValue.ToString(), string.Empty) != 0)
+			this.afag.CheckCostReversal(string.Empty, documentNumber, this.afay, this.currencyComboEdit.EditValue.ToString(), string.Empty) != 0)
 		{
 			return;
 		}
 		// Documents whose code differs from the value compared here are refused when appp returns
 		// 2, and the user is told only when confirm is true.
-		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.appp(documentNumber, this.afay) == 2)
+		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.GetPostingState(documentNumber, this.afay) == 2)
 		{
 			if (confirm)
 			{
@@ -253,8 +253,8 @@ public sealed partial class DocumentEditorForm : XtraForm
 			// 241, so a failure there leaves nothing partly posted.
 			batch = new BatchWriter();
 			this.entryWriter.aeyl(documentNumber, ref batch);
-			this.afag.sey(documentNumber, this.afay, ref batch);
-			this.afag.sex(documentNumber, this.afay, ref batch);
+			this.afag.DeletePayment(documentNumber, this.afay, ref batch);
+			this.afag.ReverseStock(documentNumber, this.afay, ref batch);
 			this.ReverseLinePostings(documentNumber, ref batch);
 			decimal balance = 0m;
 			this.afac.ajgr(StringResolver.sen(-1292190114));
@@ -271,13 +271,13 @@ public sealed partial class DocumentEditorForm : XtraForm
 				}
 				if (balance != 0m)
 				{
-					this.afag.sew(this.afel.Text, balance * decimal.MinusOne, ref batch);
+					this.afag.UpdateFund(this.afel.Text, balance * decimal.MinusOne, ref batch);
 				}
 			}
 			DataHelper.SetProgress(50);
 			if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 			{
-				this.afag.sew(string.Empty, documentNumber, this.afay, PriceCalculator.PostingFlag.Reverse, ref batch);
+				this.afag.ReversePosting(string.Empty, documentNumber, this.afay, PriceCalculator.PostingFlag.Reverse, ref batch);
 			}
 			// Rows in afaw are deleted before rows in afav, and each delete is closed with mdx
 			// before the next one is added.
@@ -343,7 +343,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			if (this.afay.Equals(AccountTypes.accn) || this.afay.Equals(AccountTypes.acco))
 			{
-				this.afag.sew(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
+				this.afag.UpdateLedger(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
 					DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292190532)]),
 					DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
 			}
@@ -351,7 +351,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			{
 				if (this.afay.Equals(AccountTypes.acct) || this.afay.Equals(AccountTypes.accu))
 				{
-					this.afag.sex(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
+					this.afag.UpdateDetail(DataHelper.ToText(line[StringResolver.sen(-1292190550)]), DataHelper.ToText(line[StringResolver.sen(-1292460482)]),
 						DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292190532)]),
 						DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), 0m, ref batch);
 				}
@@ -360,7 +360,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			{
 				// FIFO layers are reversed by posting the line quantity with its sign flipped, so
 				// 5 becomes -5.
-				this.afag.sew(DataHelper.ToText(line[StringResolver.sen(-1292764193)]), this.categoryCode, DataHelper.ToText(line[StringResolver.sen(-1292764272)]),
+				this.afag.PostStock(DataHelper.ToText(line[StringResolver.sen(-1292764193)]), this.categoryCode, DataHelper.ToText(line[StringResolver.sen(-1292764272)]),
 					-1m * DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]),
 					DataHelper.ToText(line[StringResolver.sen(-1292819850)]), false, ref batch);
 			}
@@ -380,7 +380,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 					string unit = DataHelper.ToText(line[StringResolver.sen(-1292764272)]);
 					string itemCode = DataHelper.ToText(line[StringResolver.sen(-1292764193)]);
 					decimal quantity = DataHelper.ToDecimal(line[StringResolver.sen(-1292813691)]);
-					this.afag.sew(lineId, documentNumber, warehouse, itemCode, quantity, unit, netAmount, cost, ref batch);
+					this.afag.RemoveBatch(lineId, documentNumber, warehouse, itemCode, quantity, unit, netAmount, cost, ref batch);
 				}
 			}
 		}
@@ -455,11 +455,11 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			return;
 		}
-		if ((AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) && this.afag.sex(lineId, documentNumber, this.afay, string.Empty) != 0)
+		if ((AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) && this.afag.CheckStockReversal(lineId, documentNumber, this.afay, string.Empty) != 0)
 		{
 			return;
 		}
-		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.sez(documentNumber, itemCode, lineId, this.afay) == 2)
+		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.GetDetailState(documentNumber, itemCode, lineId, this.afay) == 2)
 		{
 			MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
@@ -518,7 +518,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		// The discount passed on is the per-unit factor times quantity: a factor of 2 and quantity
 		// 4 give 8.
 		decimal customerDiscount = discountFactor * quantity;
-		decimal netPrice = this.afag.sew(price, customerDiscount);
+		decimal netPrice = this.afag.PerBaseUnit(price, customerDiscount);
 		EntryDialog dialog = new EntryDialog(itemCode, lineId, null, customerDiscount, this.afay, status, netPrice, this.afal);
 		dialog.ShowDialog();
 		if (dialog.aptt())

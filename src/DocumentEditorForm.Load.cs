@@ -234,7 +234,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // editor.
                 if (DataHelper.FindRowIndex(afal, StringResolver.sen(-1292149093), sourceCode) == -1)
                 {
-                    afag.sfb(sourceCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), afay, ref writer);
+                    afag.DeleteStockCard(sourceCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), afay, ref writer);
                 }
             }
 
@@ -259,7 +259,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // New lines get a code made of the document code followed by the row's own code,
                 // so the same row code in two documents yields two distinct line codes.
                 lineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                afag.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
+                afag.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
             }
             else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
@@ -278,8 +278,8 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                     writer.mdx();
 
                 }
-                afag.sew(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
-                afag.sfc(lineCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref writer);
+                afag.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);
+                afag.KeepStockIn(lineCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref writer);
             }
             else
             {
@@ -496,7 +496,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // zero.
                 if (rate <= 0)
                 {
-                    rate = afag.sew(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292763996)]), 1m);
+                    rate = afag.ConvertQuantity(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292763996)]), 1m);
                     if (rate <= 0)
                     {
                         rate = 1m;

@@ -169,7 +169,7 @@ using System.Windows.Forms;
                 // fills afco through its out parameter. Otherwise the carried amount is used.
                 if (afby.Equals(StringResolver.sen(-1292827420)))
                 {
-                    amountEdit.EditValue = afag.sex(referenceEdit.Text, out afco);
+                    amountEdit.EditValue = afag.GetDocumentRate(referenceEdit.Text, out afco);
                 }
                 else
                 {
@@ -351,7 +351,7 @@ using System.Windows.Forms;
         private void OnDiscountValidated(object sender, EventArgs e)
         {
             decimal difference = Convert.ToDecimal(baseAmountEdit.EditValue) - baseAmount;
-            if (afag.sew(accountLookUp.EditValue.ToString(), difference, referenceEdit.EditValue.ToString(), true))
+            if (afag.CheckCreditLimit(accountLookUp.EditValue.ToString(), difference, referenceEdit.EditValue.ToString(), true))
             {
                 return;
             }

@@ -113,11 +113,11 @@ public sealed partial class DocumentEntryForm : XtraForm
                     // Price depends on item, customer, batch, quantity and category, so it must be
                     // computed after the quantity is read. The overload with a price code is used
                     // only when the row already carries one.
-                    vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
+                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                 }
                 else
                 {
-                    vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
+                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
                 }
                 vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 vv_profitper = afth.sex(vv_price, vv_rate, (string)null);
@@ -150,7 +150,7 @@ public sealed partial class DocumentEntryForm : XtraForm
             }
             // Base price for one unit, without customer or quantity. OnRowValidating later
             // multiplies it by the quantity for the serial detail dialog.
-            vv_baseprice = afth.sew(vv_stockcode, vv_batch, 1m);
+            vv_baseprice = afth.ConvertQuantity(vv_stockcode, vv_batch, 1m);
             vv_linekey = string.Empty;
             // A row is new when no positive row number was read. Only new rows get a line key and
             // row number, so the key stays stable across later item changes.
@@ -248,11 +248,11 @@ public sealed partial class DocumentEntryForm : XtraForm
                 {
                     if (vv_pricecode.Equals(string.Empty))
                     {
-                        vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
+                        vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                     }
                     else
                     {
-                        vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
+                        vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_pricecode);
                     }
                 }
                 vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
@@ -526,11 +526,11 @@ public sealed partial class DocumentEntryForm : XtraForm
             {
                 if (vv_lookup.atz().Equals(string.Empty))
                 {
-                    vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
+                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                 }
                 else
                 {
-                    vv_price = afth.sew(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_lookup.atz());
+                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_lookup.atz());
                 }
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), vv_lookup.atz());
             }

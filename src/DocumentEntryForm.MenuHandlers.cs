@@ -77,11 +77,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                     {
                         // Reads the customer, category text and afxe as they are now. A null
                         // customer EditValue throws here.
-                        amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
+                        amount = afth.Calculate(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                     }
                     else
                     {
-                        amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
+                        amount = afth.Calculate(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
                     }
                     amount = Math.Round(amount, AppSettings.DecimalPlaces);
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), amount);
@@ -93,11 +93,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
                 if (unitCode.Equals(string.Empty))
                 {
-                    amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
+                    amount = afth.Calculate(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                 }
                 else
                 {
-                    amount = afth.sew(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
+                    amount = afth.Calculate(itemCode, customerLookup.EditValue.ToString(), newValue, quantity, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), unitCode);
                 }
                 amount = Math.Round(amount, AppSettings.DecimalPlaces);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), amount);
@@ -112,7 +112,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
             // The factor is looked up for a fixed quantity of one, independent of the row
             // quantity.
-            decimal unitFactor = afth.sew(itemCode, newValue, decimal.One);
+            decimal unitFactor = afth.ConvertQuantity(itemCode, newValue, decimal.One);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitFactor);
         }
     }
@@ -287,7 +287,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
                 // This check uses a quantity of one, because no quantity has been entered yet for
                 // a new code. On failure the row is rejected and a key is sent to the grid.
-                if (!afth.sew(detailPanel.apcs(), decimal.One, detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
+                if (!afth.CheckStock(detailPanel.apcs(), decimal.One, detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
                 {
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     e.Valid = false;
@@ -318,7 +318,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         {
             // The entered quantity is checked together with committedQty. A null value skips the
             // check. A non-numeric value throws, because it is not inside a try.
-            if (e.Value != null && !afth.sew(detailPanel.apcs(), Convert.ToDecimal(e.Value), detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
+            if (e.Value != null && !afth.CheckStock(detailPanel.apcs(), Convert.ToDecimal(e.Value), detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
             {
                 SendKeys.Send(StringResolver.sen(-1292794871));
                 e.Valid = false;

@@ -39,7 +39,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
             quantity = DataHelper.ToInt(header[StringResolver.sen(-1292803198)]);
             itemCode = DataHelper.ToText(header[StringResolver.sen(-1292764032)]);
             unit = DataHelper.ToText(header[StringResolver.sen(-1292763996)]);
-            factor = afth.sew(itemCode, unit, 1m);
+            factor = afth.ConvertQuantity(itemCode, unit, 1m);
             // Convert.ToInt32 on a decimal rounds to the nearest integer, with ties going to the
             // even number. So a factor of 2.5 becomes 2, and fractional factors do not scale
             // exactly. Worked number: quantity 3 with factor 12 expects 36 detail rows.
@@ -65,7 +65,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                             itemCode = DataHelper.ToText(line[StringResolver.sen(-1292658218)]);
                             unit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
                             actualCount = CountDetailsBySecondCode(DataHelper.ToText(line[StringResolver.sen(-1292813052)]));
-                            factor = afth.sew(itemCode, unit, 1m);
+                            factor = afth.ConvertQuantity(itemCode, unit, 1m);
                             // The expected detail count for a component is its quantity times its
                             // own rounded factor times the scaled parent quantity. Worked number:
                             // component 2 × factor 1 × parent 3 = 6 rows with that second code.
@@ -165,7 +165,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                 ReverseDocumentDetails(documentCode, ref batch);
             }
-            afth.sfb(documentCode, afty, StringResolver.sen(-1292826780), ref batch);
+            afth.DeleteStockCard(documentCode, afty, StringResolver.sen(-1292826780), ref batch);
         }
         foreach (System.Data.DataRow row in detailsTable.Rows) {
             // The document code is reread from the edit box for every row. This replaces `afua`,
@@ -194,7 +194,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                             DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                             DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
-                    afth.sew(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                    afth.AddStockOut(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
                         StringResolver.sen(-1292826692), ref batch);
                     // The cost record is keyed by the second code. The same cost is written
                     // whichever code it was calculated from.
@@ -216,7 +216,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                             DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                             DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                     }
-                    afth.sew(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
+                    afth.AddStockOut(detailId, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), firstCode, secondCode, null, documentCode, afty,
                         StringResolver.sen(-1292826692), ref batch);
                     InsertCostRecord(ref batch, secondCode, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), cost);
                 }
@@ -243,9 +243,9 @@ public sealed partial class DocumentEntryForm : XtraForm {
             string secondCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
             // Each stored detail is reversed twice: once under detail id, separator and first
             // code, and once more with the second code.
-            afth.sey(detailId + StringResolver.sen(-1292815795) + firstCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+            afth.DeleteSerialEntry(detailId + StringResolver.sen(-1292815795) + firstCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                 ref batch);
-            afth.sey(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+            afth.DeleteSerialEntry(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                 ref batch);
         }
     }
@@ -309,14 +309,14 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // Worked number: 4 units × factor 6 = 24 base units.
                     afth.PostStock(previousItemCode, afub, previousUnit, DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292803198)]) * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)])),
                         previousRate, previousType, true, ref batch);
-                    afth.sew(lineCode, DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292658218)]), ref batch);
+                    afth.DeleteCostLayer(lineCode, DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292658218)]), ref batch);
                 } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     string removedItemCode = DataHelper.ToText(removedRow[StringResolver.sen(-1292658218)]);
                     string removedUnit = DataHelper.ToText(removedRow[StringResolver.sen(-1292763996)]);
                     decimal removedPrice = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292338307)]);
                     // FIFO mode hands back the removed quantity, scaled the same way, together
                     // with its stored price.
-                    afth.sew(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
+                    afth.ReverseAverageCost(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
                 }
                 batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
                 batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
@@ -395,7 +395,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 }
                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     decimal storedPrice = DataHelper.ToDecimal(storedRow[StringResolver.sen(-1292338307)]);
-                    afth.sew(lineCode, code, lineItem, lineType, afub, (storedQuantity * (storedFactor)), storedUnit, storedPrice, categoryCombo2.EditValue.ToString(),
+                    afth.AdjustAverageCost(lineCode, code, lineItem, lineType, afub, (storedQuantity * (storedFactor)), storedUnit, storedPrice, categoryCombo2.EditValue.ToString(),
                         (lineQuantity * factor), lineUnit, ref batch);
                     // The FIFO cost can be read only after the movement above has been queued. A
                     // second update then overwrites the cost column written a moment ago.
@@ -460,7 +460,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     afth.PostStock(newItemCode, categoryCombo2.Text, newUnit, (decimal.MinusOne * newQuantity * factor), newLineRate, newLineType, true, ref batch);
                 }
                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
-                    afth.sew(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
+                    afth.PostAverageCost(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
                     newCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     newCost = newCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
                     batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
@@ -543,7 +543,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 }
                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo) {
                     decimal otherStoredPrice = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
-                    afth.sew(lineCode, code, otherItem, otherLineType, afub, (otherStoredQuantity * (otherStoredFactor)), otherStoredUnit, otherStoredPrice, categoryCombo2.EditValue.ToString(),
+                    afth.AdjustAverageCost(lineCode, code, otherItem, otherLineType, afub, (otherStoredQuantity * (otherStoredFactor)), otherStoredUnit, otherStoredPrice, categoryCombo2.EditValue.ToString(),
                         (otherQuantity * factor), otherUnit, ref batch);
                     otherCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     otherCost = otherCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);

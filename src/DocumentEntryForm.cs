@@ -209,7 +209,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			}
 			else
 			{
-				date = ItemWriter.sew();
+				date = ItemWriter.GetServerTime();
 			}
 
 			// The limit check runs only when limitSetting is on. A non-empty message cancels the

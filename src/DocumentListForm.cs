@@ -973,20 +973,20 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                if (this.priceCalculator.sex(string.Empty, number, docType, string.Empty) != 0)
+                if (this.priceCalculator.CheckStockReversal(string.Empty, number, docType, string.Empty) != 0)
                 {
                     return;
                 }
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && 
-                this.priceCalculator.sew(string.Empty, number, docType, party, string.Empty) != 0)
+                this.priceCalculator.CheckCostReversal(string.Empty, number, docType, party, string.Empty) != 0)
             {
                 return;
             }
 
             // A result of 2 blocks the delete; the message is shown only when the caller asks for
             // it.
-            if (this.priceCalculator.appp(number, docType) == 2)
+            if (this.priceCalculator.GetPostingState(number, docType) == 2)
             {
                 if (showMessage)
                 {
@@ -1007,18 +1007,18 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         // rows of this document.
         if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
         {
-            this.priceCalculator.sex(number, docType, ref writer);
+            this.priceCalculator.ReverseStock(number, docType, ref writer);
             this.ReverseStockItems(number, ref writer);
 
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                this.priceCalculator.sew(string.Empty, number, docType, PriceCalculator.PostingFlag.Reverse, ref writer);
+                this.priceCalculator.ReversePosting(string.Empty, number, docType, PriceCalculator.PostingFlag.Reverse, ref writer);
             }
         }
         else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
         {
             this.ReverseAccountEntries(number, ref writer);
-            this.priceCalculator.sfb(number, docType, StringResolver.sen(-1292826780), ref writer);
+            this.priceCalculator.DeleteStockCard(number, docType, StringResolver.sen(-1292826780), ref writer);
             this.ReverseLinkedItems(number, ref writer);
         }
 
@@ -1079,7 +1079,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             accountCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
             string accountName = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
             
-            this.priceCalculator.sey(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref writer);
+            this.priceCalculator.DeleteSerialEntry(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref writer);
         }
     }
 
@@ -1110,7 +1110,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
                 string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
                 string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
-                this.priceCalculator.sew(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 
+                this.priceCalculator.PostStock(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
@@ -1122,7 +1122,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
                 string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
                 string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
-                this.priceCalculator.sew(batchCode, number, partyCode, itemCode, quantity, locationCode, price, cost, ref writer);
+                this.priceCalculator.RemoveBatch(batchCode, number, partyCode, itemCode, quantity, locationCode, price, cost, ref writer);
             }
         }
         table = null;
@@ -1154,13 +1154,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), number, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
-                this.priceCalculator.sew(itemCode, DataHelper.ToText(row[StringResolver.sen(-1292426256)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), quantity, price, 
+                this.priceCalculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), number, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
+                this.priceCalculator.PostStock(itemCode, DataHelper.ToText(row[StringResolver.sen(-1292426256)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), quantity, price, 
                     DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
-                this.priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292426256)]), 
+                this.priceCalculator.ReverseAverageCost(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292426256)]), 
                     DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), 
                     DataHelper.ToDecimal(row[StringResolver.sen(-1292338307)]), ref writer);
             }

@@ -145,7 +145,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                     else if (groupCode.Equals(StringResolver.sen(-1292827420)))
                     {
                         string send;
-                        dsum = priceCalculator.sex(codePrefixEdit.Text, out send);
+                        dsum = priceCalculator.GetDocumentRate(codePrefixEdit.Text, out send);
                         dbName = send;
                         newpsum = priceCalculator.sex(newdsum, dsum, dbName);
                     }
@@ -158,7 +158,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    dsum = priceCalculator.sew(pcode, pname, out dbName);
+                    dsum = priceCalculator.GetSupplierRate(pcode, pname, out dbName);
                     newpsum = priceCalculator.sex(newdsum, dsum, dbName);
                 }
 
@@ -259,8 +259,8 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 PostItemRecords(dbName, ref loX);
             }
 
-            priceCalculator.sey(dbName, parentCode, ref loX);
-            priceCalculator.sfb(dbName, parentCode, StringResolver.sen(-1292826780), ref loX);
+            priceCalculator.DeletePayment(dbName, parentCode, ref loX);
+            priceCalculator.DeleteStockCard(dbName, parentCode, StringResolver.sen(-1292826780), ref loX);
             // Reads the stock rows through the same writer and queues one movement per row.
             PostStockMovements(dbName, ref loX);
 
@@ -328,12 +328,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
                 string pcode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
-                priceCalculator.sex(pcode, bill, DataHelper.ToText(row[StringResolver.sen(-1292136228)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref loX);
-                priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), tmq, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), true, ref loX);
+                priceCalculator.Post(pcode, bill, DataHelper.ToText(row[StringResolver.sen(-1292136228)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref loX);
+                priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), tmq, DataHelper.ToText(row[StringResolver.sen(-1292764272)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), true, ref loX);
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Alternate)
             {
-                priceCalculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref loX);
+                priceCalculator.GiveBackToLayers(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292195147)]), DataHelper.ToText(row[StringResolver.sen(-1292490902)]), DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), ref loX);
             }
         }
         TabA = null;

@@ -33,7 +33,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
           unitName = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
           actualCount = CountRowsWithCode(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
-          ratio = priceCalculator.sew(itemCode, unitName, decimal.One);
+          ratio = priceCalculator.ConvertQuantity(itemCode, unitName, decimal.One);
           if (quantity * Convert.ToInt32(ratio) != actualCount)
           {
             message = message + StringResolver.sen(-1292507418) +
@@ -113,7 +113,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         itemKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
         var lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-        priceCalculator.sex
+        priceCalculator.Post
           ( itemKey + StringResolver.sen(-1292815795) + lineCode,
             DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292149384)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch );
       }
@@ -144,7 +144,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           PostItemRecords(documentNumber, ref batch);
         }
 
-        priceCalculator.sfb(documentNumber, parentCode, StringResolver.sen(-1292826780), ref batch);
+        priceCalculator.DeleteStockCard(documentNumber, parentCode, StringResolver.sen(-1292826780), ref batch);
       }
 
       foreach (DataRow row in lookupTable.Rows)
@@ -155,14 +155,14 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
               ( StringResolver.sen(-1292793909) ))
         {
           lineCode = documentNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-          priceCalculator.sew
+          priceCalculator.AddStockOut
             ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
               lineCode, null,
               DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
           if (0 == AppSettings.CostingMethod)
           {
-            priceCalculator.sew
+            priceCalculator.PostSerialCard
               ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
                 currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
                 DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );
@@ -171,13 +171,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         else
         {
           lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-          priceCalculator.sew
+          priceCalculator.AddStockOut
             ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, null,
               DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
           if (0 == AppSettings.CostingMethod)
           {
-            priceCalculator.sew
+            priceCalculator.PostSerialCard
               ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
                 currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
                 DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );

@@ -107,7 +107,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // from the row, which defaults to 1 when that cell cannot be read.
             num3 = this.priceCalculator.sex(((num9 != 0M) ? num9 : num) * num10, num2, str3);
             num3 = Math.Round(num3, AppSettings.DecimalPlaces);
-            decimal num14 = this.priceCalculator.sew(str2, str, 1M);
+            decimal num14 = this.priceCalculator.ConvertQuantity(str2, str, 1M);
             string str12 = string.Empty;
             // A row index of zero or below, or one that could not be read, marks a row that has
             // not yet been numbered, so it takes the full initialisation; an existing row only has

@@ -259,7 +259,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // chosen day is combined with the current time of day.
         if (documentDateEdit.Properties.ReadOnly)
         {
-            t = priceCalculator.sew();
+            t = priceCalculator.GetServerTime();
         }
         else
         {
@@ -408,7 +408,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             // kind matches the given value also get a second posting tied to the line.
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
             {
-                priceCalculator.sew(itemCode, currencyCombo.Text, itemUnit, decimal.MinusOne * itemQty, rowAmount, rowParentCode, true, ref sqlHead);
+                priceCalculator.PostStock(itemCode, currencyCombo.Text, itemUnit, decimal.MinusOne * itemQty, rowAmount, rowParentCode, true, ref sqlHead);
                 if (rowKind.Equals(StringResolver.sen(-1292826732)))
                 {
                     priceCalculator.sew(lineId, vNum, DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]), rowAmount, ref sqlHead);
@@ -416,7 +416,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             }
             else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
             {
-                priceCalculator.sey(lineId, vNum, rowAccount, currencyCombo.Text, itemCode, itemQty, itemUnit, ref sqlHead);
+                priceCalculator.TakeFromLayers(lineId, vNum, rowAccount, currencyCombo.Text, itemCode, itemQty, itemUnit, ref sqlHead);
             }
             i++;
             if (!suppressClose)
@@ -463,7 +463,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (System.Convert.ToDecimal(adjustmentEdit.EditValue) != 0.0m)
             {
-                priceCalculator.sew(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlHead);
+                priceCalculator.PostPayment(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlHead);
             }
         }
         // For one discount type under one setting, the discount is left out of the ledger entry
@@ -745,14 +745,14 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     }
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
-                        priceCalculator.sew(DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), savedCurrency, DataHelper.ToText(selectRow[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292534219)]), oldParentCode, true, ref sqlH);
-                        priceCalculator.sex(lineId, DataHelper.ToText(selectRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292149384)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), ref sqlH);
+                        priceCalculator.PostStock(DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), savedCurrency, DataHelper.ToText(selectRow[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(selectRow[StringResolver.sen(-1292534219)]), oldParentCode, true, ref sqlH);
+                        priceCalculator.Post(lineId, DataHelper.ToText(selectRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292149384)]), DataHelper.ToText(selectRow[StringResolver.sen(-1292764032)]), ref sqlH);
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
                         string oldItemCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
                         string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
-                        priceCalculator.sez(lineId, vNum, oldAccount, savedCurrency, oldItemCode, oldQty, oldUnit, ref sqlH);
+                        priceCalculator.GiveBackToLayers(lineId, vNum, oldAccount, savedCurrency, oldItemCode, oldQty, oldUnit, ref sqlH);
                     }
                     sqlH.mdu(BatchWriter.BatchOperation.Delete, lineTableName);
                     sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
@@ -831,7 +831,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         // The old quantity and amount are reversed, and the new ones are posted
                         // negative, in a single call.
-                        priceCalculator.sew(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
+                        priceCalculator.AdjustStock(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
                         {
                             priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), newAmount, ref sqlH);
@@ -839,7 +839,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
-                        priceCalculator.sew(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newItemCode, savedCurrency, oldQty, oldUnit, currencyCombo.EditValue.ToString(), newQty, newUnit, ref sqlH);
+                        priceCalculator.ChangeLayerUse(lineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), newItemCode, savedCurrency, oldQty, oldUnit, currencyCombo.EditValue.ToString(), newQty, newUnit, ref sqlH);
                     }
                 }
                 else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
@@ -888,7 +888,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     }
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
-                        priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764032)]), currencyCombo.Text, DataHelper.ToText(row[StringResolver.sen(-1292763996)]), decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), rowAmount, rowParentCode, true, ref sqlH);
+                        priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764032)]), currencyCombo.Text, DataHelper.ToText(row[StringResolver.sen(-1292763996)]), decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), rowAmount, rowParentCode, true, ref sqlH);
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
                         {
                             priceCalculator.sew(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode, currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), rowAmount, ref sqlH);
@@ -896,7 +896,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.ByBatch)
                     {
-                        priceCalculator.sey(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), currencyCombo.Text, itemCode, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), itemUnit, ref sqlH);
+                        priceCalculator.TakeFromLayers(newLineId, vNum, DataHelper.ToText(row[StringResolver.sen(-1292127566)]), currencyCombo.Text, itemCode, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), itemUnit, ref sqlH);
                     }
                 }
                 else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
@@ -930,7 +930,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
-                        priceCalculator.sew(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
+                        priceCalculator.AdjustStock(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
                     }
                     sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
                     sqlH.mdv(StringResolver.sen(-1292813052), lineId);
@@ -981,10 +981,10 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             // The earlier adjustment posting, keyed on the old number, is reversed before the new
             // one is posted.
-            priceCalculator.sey(savedDocumentNumber, parentCode, ref sqlH);
+            priceCalculator.DeletePayment(savedDocumentNumber, parentCode, ref sqlH);
             if (System.Convert.ToDecimal(adjustmentEdit.EditValue) != 0.0m)
             {
-                priceCalculator.sew(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlH);
+                priceCalculator.PostPayment(vNum, adjustmentAccount, t, parentCode, System.Convert.ToDecimal(adjustmentEdit.EditValue), customerLookup.EditValue.ToString(), codePrefixEdit.EditValue.ToString(), StringResolver.sen(-1292195262), ref sqlH);
             }
         }
         // Ledger entries stored under the old number are cleared before new ones are posted, so an

@@ -91,7 +91,7 @@ public sealed partial class EntryEditForm : XtraForm {
 
             @do = alnn.sey(@and, @add, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
             @do = Math.Round(@do, AppSettings.DecimalPlaces);
-            aqrt = alnn.sew(@and, @add, 1);
+            aqrt = alnn.GetConversion(@and, @add, 1);
             // A value of zero or less, or the -1 left when the read above failed, marks a row that
             // has not been numbered yet; it gets a fresh key and number. Rows already numbered
             // only have their looked-up fields refreshed.
@@ -311,9 +311,9 @@ public sealed partial class EntryEditForm : XtraForm {
                 // An empty class value selects the overload without it, so an empty string is
                 // never passed on.
                 if (@is.Equals(string.Empty)) {
-                    @do = alnn.sew(@if, accountLookup.EditValue.ToString(), @in, @and, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
+                    @do = alnn.Calculate(@if, accountLookup.EditValue.ToString(), @in, @and, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
                 } else {
-                    @do = alnn.sew(@if, accountLookup.EditValue.ToString(), @in, @and, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), @is);
+                    @do = alnn.Calculate(@if, accountLookup.EditValue.ToString(), @in, @and, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), @is);
                 }
 
                 @do = Math.Round(@do, AppSettings.DecimalPlaces);
@@ -324,7 +324,7 @@ public sealed partial class EntryEditForm : XtraForm {
             System.Decimal @int = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292875567)));
             System.Decimal let = alnn.sex(@get, @int, null);
             alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292725084), let);
-            System.Decimal @new = alnn.sew(@if, @in, System.Decimal.One);
+            System.Decimal @new = alnn.ConvertQuantity(@if, @in, System.Decimal.One);
             alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292202894), @new);
         }
     }
@@ -500,10 +500,10 @@ public sealed partial class EntryEditForm : XtraForm {
                 _prodClass.atz(@prodClass);
                 if ((int)_prodClass.aoti() == 0) {
                     if (_prodClass.atz().Equals(string.Empty)) {
-                        _cost = alnn.sew(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
+                        _cost = alnn.Calculate(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
                                                             Convert.ToDecimal(quantityEdit.EditValue));
                     } else {
-                        _cost = alnn.sew(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
+                        _cost = alnn.Calculate(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
                                                                     Convert.ToDecimal(quantityEdit.EditValue), _prodClass.atz());
                     }
 

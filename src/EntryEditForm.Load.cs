@@ -215,7 +215,7 @@ public sealed partial class EntryEditForm : XtraForm
                 // always carries a positive rate.
                 if (ld_rate <= 0)
                 {
-                    ld_rate = alnn.sew(
+                    ld_rate = alnn.ConvertQuantity(
                         DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292658218)]),
                         DataHelper.ToText(imt.Rows[i][StringResolver.sen(-1292763996)]),
                         decimal.One);
@@ -277,13 +277,13 @@ public sealed partial class EntryEditForm : XtraForm
             // is passed through.
             if (rs_discountypeid.Equals(string.Empty))
             {
-                nAmt = alnn.sew(rs_num, accountLookup.EditValue.ToString(), skuid,
+                nAmt = alnn.Calculate(rs_num, accountLookup.EditValue.ToString(), skuid,
                     ld_quantity, alpt.Text,
                     Convert.ToDecimal(quantityEdit.EditValue));
             }
             else
             {
-                nAmt = alnn.sew(rs_num, accountLookup.EditValue.ToString(), skuid,
+                nAmt = alnn.Calculate(rs_num, accountLookup.EditValue.ToString(), skuid,
                     ld_quantity, alpt.Text,
                     Convert.ToDecimal(quantityEdit.EditValue), rs_discountypeid);
             }
@@ -382,7 +382,7 @@ public sealed partial class EntryEditForm : XtraForm
             // Amount is taken straight as price times quantity, with no discount and no rounding,
             // unlike the recalculation pass.
             decimal l_amt = l_price * l_quantity;
-            decimal l_rate = alnn.sew(ls_code, skuid, decimal.One);
+            decimal l_rate = alnn.ConvertQuantity(ls_code, skuid, decimal.One);
 
             // Unique id is built from the project name, the current tick count and a running
             // counter; the counter keeps ids distinct when several rows are made within the same

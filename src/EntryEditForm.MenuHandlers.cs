@@ -765,11 +765,11 @@ public sealed partial class EntryEditForm : XtraForm
             // one is set.
             if (lookup.atz().Equals(string.Empty))
             {
-                amount = alnn.sew(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
+                amount = alnn.Calculate(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
             }
             else
             {
-                amount = alnn.sew(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), lookup.atz());
+                amount = alnn.Calculate(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), lookup.atz());
             }
             // Rounded to the same digit count as the net amount, so both kinds of total agree in
             // scale.

@@ -159,7 +159,7 @@ public sealed partial class EntryEditForm : XtraForm
             }
             else
             {
-                documentDate = alnn.sew();
+                documentDate = alnn.GetServerTime();
             }
 
             // The calls used are mdu(operation, table) to open a row, mdv(column, value) to set

@@ -260,7 +260,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   // SetReadOnly last set.
   if (!this.dateEdit.Properties.ReadOnly){this.dateEdit. 
   EditValue = System.DateTime.Now;}else{this.dateEdit.  
-  EditValue = priceCalculator.sew();}this.partnerLookup.EditValue = 
+  EditValue = priceCalculator.GetServerTime();}this.partnerLookup.EditValue = 
   string.Empty;currencyCombo.Text = string.Empty; 
   defaultValue1 = defaultOptions.aqee(StringResolver.GetString(-1292810981));defaultValue2 = 
   defaultOptions.aqee(StringResolver.GetString(-1292810952));defaultValue3 =  

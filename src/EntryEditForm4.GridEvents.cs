@@ -74,7 +74,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 }
                 else if (pricingMode.Equals(StringResolver.sen(-1292827420)))
                 {
-                    discountValue = amountCalculator.sex(codeEdit2.Text, out location);
+                    discountValue = amountCalculator.GetDocumentRate(codeEdit2.Text, out location);
                 }
                 else
                 {
@@ -125,7 +125,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             total = amountCalculator.sex(unitPrice * quantity, discountValue, location);
             total = System.Math.Round(total, AppSettings.DecimalPlaces);
 
-            stock = amountCalculator.sew(itemId, itemCode, 1);
+            stock = amountCalculator.GetConversion(itemId, itemCode, 1);
 
             // A command id of zero or less means the row has never been stored, so it gets a fresh
             // id and command key; an existing row keeps them and only its item fields are
@@ -427,7 +427,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
 
             gridView.SetRowCellValue(e.RowHandle, "cxtotharga", tot);
 
-            decimal stock = amountCalculator.sew(itemId, itemCode, 1);
+            decimal stock = amountCalculator.GetConversion(itemId, itemCode, 1);
 
             gridView.SetRowCellValue(e.RowHandle, "cxstok", stock);
         }

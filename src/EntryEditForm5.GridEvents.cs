@@ -118,7 +118,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             // Here the tax helper is given the line amount after quantity and item discount.
             amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
             amt = this.calculator.sex(amount, taxrate, taxtype);
-            unitfactor = this.calculator.sew(itemno, unit, decimal.One);
+            unitfactor = this.calculator.ConvertQuantity(itemno, unit, decimal.One);
             this.documentCounter++;
             seqno++;
             // Row key combines the form's code text, the current clock ticks and a per-form
@@ -392,7 +392,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             // follows the new amount.
             decimal amt = this.calculator.sex(amount, taxrate, taxtype);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), amt);
-            decimal unitfactor = this.calculator.sew(itemno, unit, decimal.One);
+            decimal unitfactor = this.calculator.ConvertQuantity(itemno, unit, decimal.One);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitfactor);
         }
     }

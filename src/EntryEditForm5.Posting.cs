@@ -497,7 +497,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 PostSummary(code, ref batch);
             }
 
-            calculator.sex(code, companyId, ref batch);
+            calculator.ReverseStock(code, companyId, ref batch);
         }
             
        

@@ -84,7 +84,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 {
                     // This overload also returns the charge mode that is later passed to the
                     // charge calculation.
-                    chargeRate = this.ledgerService.sex(this.abbg.Text, out chargeMode);
+                    chargeRate = this.ledgerService.GetDocumentRate(this.abbg.Text, out chargeMode);
                 }
                 else
                 {
@@ -122,7 +122,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             }
             // The price from the item is discarded and re-read for this customer, unit, quantity,
             // currency and the abaz value. The ledger price is what the line keeps.
-            price = this.ledgerService.sew(productId, ((BaseEdit)this.customerLookup).EditValue.ToString(), unitCode, quantityValue, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
+            price = this.ledgerService.Calculate(productId, ((BaseEdit)this.customerLookup).EditValue.ToString(), unitCode, quantityValue, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
             // The price is rounded to the configured number of decimals before the charge is
             // worked out. For example, with two decimals, 12.3456 becomes 12.35 and the charge is
             // based on 12.35.
@@ -167,7 +167,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 // inherit a pending check.
                 this.hasChanges = false;
             }
-            unitFactor = this.ledgerService.sew(productId, unitCode, decimal.One);
+            unitFactor = this.ledgerService.ConvertQuantity(productId, unitCode, decimal.One);
             entryKey = string.Empty;
             // A stored run number of zero or less, or one that could not be read, means this row
             // has no line yet. In that case a new line key and line number are assigned. Otherwise
@@ -368,7 +368,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 // keep the price already in the row.
                 if (tranType.Equals(StringResolver.sen(-1292788691)))
                 {
-                    price = this.ledgerService.sew(productId, ((BaseEdit)this.customerLookup).EditValue.ToString(), unitCode, quantityValue, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
+                    price = this.ledgerService.Calculate(productId, ((BaseEdit)this.customerLookup).EditValue.ToString(), unitCode, quantityValue, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                 }
                 price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is recalculated from the rounded price. The charge is then

@@ -63,11 +63,11 @@ partial class HandlerHostForm
             {
                 if (lookup.atz().Equals(string.Empty))
                 {
-                    price = ledgerService.sew(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue));
+                    price = ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue));
                 }
                 else
                 {
-                    price = ledgerService.sew(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), lookup.atz());
+                    price = ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), lookup.atz());
                 }
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), lookup.atz());
             }
@@ -95,7 +95,7 @@ partial class HandlerHostForm
                 if (addingRow)
                 {
                     decimal baseQty = unitFactor * qty;
-                    decimal value = ledgerService.sew(price, baseQty);
+                    decimal value = ledgerService.PerBaseUnit(price, baseQty);
                     var dialog = new EntryDialog(itemCode, lineId, null, baseQty, currentUser, stockRef, value, aave);
                     dialog.ShowDialog();
                 }
@@ -168,8 +168,8 @@ partial class HandlerHostForm
             unitName = Convert.ToString(e.Value);
             if (trackingType.Equals(StringResolver.sen(-1292788691)))
             {
-                price = priceLevel.Equals(string.Empty) ? (ledgerService.sew(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue))) :
-                    (ledgerService.sew(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), priceLevel));
+                price = priceLevel.Equals(string.Empty) ? (ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue))) :
+                    (ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), priceLevel));
             }
             else if (trackingType.Equals(StringResolver.sen(-1292787851)))
             {
@@ -187,7 +187,7 @@ partial class HandlerHostForm
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), rateAmount);
             // A quantity of one converts to the number of base units per selected unit. Row
             // validation multiplies by this factor.
-            var unitFactor = ledgerService.sew(itemCode, unitName, decimal.One);
+            var unitFactor = ledgerService.ConvertQuantity(itemCode, unitName, decimal.One);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitFactor);
             return;
         }
@@ -347,7 +347,7 @@ partial class HandlerHostForm
                         // is sent to leave the editor.
                         if (trackingType.Equals(StringResolver.sen(-1292788691)))
                         {
-                            if (!ledgerService.sew(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
+                            if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
                                     editMode, availableStock))
                             {
                                 SendKeys.Send(StringResolver.sen(-1292794871));
@@ -412,7 +412,7 @@ partial class HandlerHostForm
                         primaryItem.jmv(discountMode);
                         if (trackingType.Equals(StringResolver.sen(-1292788691)))
                         {
-                            if (!ledgerService.sew(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
+                            if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
                                     editMode, availableStock))
                             {
                                 SendKeys.Send(StringResolver.sen(-1292794871));
@@ -478,7 +478,7 @@ partial class HandlerHostForm
                     primaryItem.jmv(discountMode);
                     if (trackingType.Equals(StringResolver.sen(-1292788691)))
                     {
-                        if (!ledgerService.sew(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(), editMode,
+                        if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(), editMode,
                                 availableStock))
                         {
                             SendKeys.Send(StringResolver.sen(-1292794871));
@@ -514,7 +514,7 @@ partial class HandlerHostForm
                 {
                     // The typed quantity is checked against available stock for the item, unit and
                     // warehouse. A failing check keeps the old value.
-                    if (!ledgerService.sew(secondaryItem.apcs(), Convert.ToDecimal(e.Value), secondaryItem.jmt(), abcd.Text,
+                    if (!ledgerService.CheckStock(secondaryItem.apcs(), Convert.ToDecimal(e.Value), secondaryItem.jmt(), abcd.Text,
                             secondaryItem.jna(), editMode, availableStock))
                     {
                         SendKeys.Send(StringResolver.sen(-1292794871));

@@ -128,7 +128,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				}
 				if (entryType.Equals(StringResolver.sen(-1292788691)))
 				{
-					price = this.ledgerService.sew(itemCode, this.customerLookup.EditValue.ToString(), unit, qty, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
+					price = this.ledgerService.Calculate(itemCode, this.customerLookup.EditValue.ToString(), unit, qty, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
 				}
 				else if (entryType.Equals(StringResolver.sen(-1292787851)))
 				{
@@ -166,7 +166,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 						}
 						else if (this.aawt.Equals(StringResolver.sen(-1292827420)))
 						{
-							itemDiscount = this.ledgerService.sex(this.abbg.Text, out discountLabel);
+							itemDiscount = this.ledgerService.GetDocumentRate(this.abbg.Text, out discountLabel);
 						}
 						else
 						{
@@ -209,7 +209,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					// The stock or ledger check runs before the row is built. If it fails, nothing
 					// is added and the input fields are left unchanged so the entry can be
 					// corrected.
-					if (!this.ledgerService.sew(itemCode, qty, unit, this.abcd.Text, remark, this.editMode, 1m))
+					if (!this.ledgerService.CheckStock(itemCode, qty, unit, this.abcd.Text, remark, this.editMode, 1m))
 					{
 						return;
 					}
@@ -240,7 +240,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				}
 				subTotal = Messages.vbe(qty, price, disc1, disc2, disc3, disc4);
 				netSubTotal = this.ledgerService.sex(subTotal, itemDiscount, discountLabel);
-				conversion = this.ledgerService.sew(itemCode, unit, 1m);
+				conversion = this.ledgerService.ConvertQuantity(itemCode, unit, 1m);
 				newRow = this.entryTable.NewRow();
 				newRow[StringResolver.sen(-1292813052)] = rowId;
 				newRow[StringResolver.sen(-1292803230)] = rowNumber;
@@ -315,13 +315,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				// The stock check for a merged line passes the combined quantity (new plus already
 				// on the row), so it fails when the total exceeds what is allowed, even if the new
 				// amount alone would pass.
-				if (entryType.Equals(StringResolver.sen(-1292788691)) && !this.ledgerService.sew(itemCode, qty + DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), unit, this.abcd.Text, remark, this.editMode, 1m))
+				if (entryType.Equals(StringResolver.sen(-1292788691)) && !this.ledgerService.CheckStock(itemCode, qty + DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), unit, this.abcd.Text, remark, this.editMode, 1m))
 				{
 					return;
 				}
 				if (entryType.Equals(StringResolver.sen(-1292788691)))
 				{
-					price = this.ledgerService.sew(itemCode, this.customerLookup.EditValue.ToString(), unit, qty, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
+					price = this.ledgerService.Calculate(itemCode, this.customerLookup.EditValue.ToString(), unit, qty, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
 				}
 				price = Math.Round(price, AppSettings.DecimalPlaces);
 				SelectionState.agkz(unit, ref price, ref qty);

@@ -93,7 +93,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 mInt = DataHelper.ToInt(drCost[StringResolver.sen(-1292803198)]);
                 mNextAuthorID = DataHelper.ToText(drCost[StringResolver.sen(-1292764032)]);
                 mNextAuthorName = DataHelper.ToText(drCost[StringResolver.sen(-1292763996)]);
-                mNextAssignAmt = ledgerService.sew(mNextAuthorID, mNextAuthorName, decimal.One);
+                mNextAssignAmt = ledgerService.ConvertQuantity(mNextAuthorID, mNextAuthorName, decimal.One);
                 // The expected count is the quantity times a per-item factor, truncated to int by
                 // Convert.ToInt32, which rounds to even. For example, quantity 3 with factor 2.0
                 // expects 6 rows, and a factor of 2.5 becomes 2, so it expects 6 as well.
@@ -125,7 +125,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     // Expected rows for this kind are counted in aave, not detailTable, so each
                     // kind is matched against its own table.
                     mInt1 = CountLedgerRows(DataHelper.ToText(drCost[StringResolver.sen(-1292813052)]));
-                    mNextAssignAmt = ledgerService.sew(mNextAuthorID, mNextAuthorName, decimal.One);
+                    mNextAssignAmt = ledgerService.ConvertQuantity(mNextAuthorID, mNextAuthorName, decimal.One);
                     mInt *= System.Convert.ToInt32(mNextAssignAmt);
                     if (mInt != mInt1)
                     {
@@ -246,7 +246,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             cAB = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
             string credit;
             credit = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
-            ledgerService.sew(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref cSql);
+            ledgerService.DeleteCostLayer(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref cSql);
         }
     }
 
@@ -278,7 +278,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     cAB = DataHelper.ToText(drd[StringResolver.sen(-1292149093)]);
                     string credit;
                     credit = DataHelper.ToText(drd[StringResolver.sen(-1292813052)]);
-                    ledgerService.sey(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(drd[StringResolver.sen(-1292813033)]), DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), ref cSql);
+                    ledgerService.DeleteSerialEntry(cAB + StringResolver.sen(-1292815795) + credit, DataHelper.ToText(drd[StringResolver.sen(-1292813033)]), DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), ref cSql);
                 }
             }
         }
@@ -341,11 +341,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 vRefNo = string.Empty;
                 if ((int)AppSettings.CostingMethod == 0)
                 {
-                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                    ledgerService.PostSerialEntry(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
                 // vRefNo is cleared above for a new row, so it is posted with an empty reference
                 // number.
-                ledgerService.sew(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
+                ledgerService.AddStockOut(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
             }
             else
             {
@@ -353,9 +353,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 vRefNo = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
                 if ((int)AppSettings.CostingMethod == 0)
                 {
-                    ledgerService.sew(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                    ledgerService.PostSerialEntry(vID, vRef, vCode, postingDateEdit.DateTime, currentUser, abcd.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
                 }
-                ledgerService.sew(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
+                ledgerService.AddStockOut(vID, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vRefNo, null, vCode, currentUser, StringResolver.sen(-1292826692), ref cSql);
             }
         }
     }
@@ -393,7 +393,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     // the sfb call.
                     if (DataHelper.FindRowIndex(aave, StringResolver.sen(-1292149093), vID) == -1)
                     {
-                        ledgerService.sfb(vID, DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), DataHelper.ToText(drd[StringResolver.sen(-1292813052)]), currentUser, ref cSql);
+                        ledgerService.DeleteStockCard(vID, DataHelper.ToText(drd[StringResolver.sen(-1292764032)]), DataHelper.ToText(drd[StringResolver.sen(-1292813052)]), currentUser, ref cSql);
                     }
                 }
             }
@@ -414,7 +414,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 vRef = vCode + DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
-                ledgerService.sey(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                ledgerService.AddStockIn(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
             }
             else if (DataHelper.ToText(dr[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
@@ -433,7 +433,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     cSql.mdx();
                 }
                 vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
-                ledgerService.sey(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
+                ledgerService.AddStockIn(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
             }
         }
     }

@@ -141,7 +141,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			}
 			// The price is always looked up for a quantity of 1 in the row's unit. Quantity does
 			// not scale it here.
-			price = calculator.sew(itemId, unit, 1);
+			price = calculator.GetConversion(itemId, unit, 1);
 			rowKey = string.Empty;
 			if (existingLine <= 0) {
 				dec++;
@@ -274,7 +274,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		}
 		if (focusedField.Equals(StringResolver.sen(-1292763996))) {
 			unit = Convert.ToString(e.Value);
-			decimal price = calculator.sew(code, unit, 1);
+			decimal price = calculator.GetConversion(code, unit, 1);
 			gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), price);
 		}
 	}

@@ -172,10 +172,10 @@ public sealed partial class ItemEditForm : XtraForm {
                 int state = GetRowState(rowKey, code);
                 if (state == 1) {
                     if (flag.Equals(StringResolver.sen(-1292826780))) {
-                        calculator.sew(rowCode, oldCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
+                        calculator.ReversePosting(rowCode, oldCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
                         calculator.sew(firstAccount, secondAccount, rowCode, code, dateEdit.DateTime, itemKind, categoryComboBox.Text, itemCode, quantity, unit, price, decimal.Zero, decimal.Zero, rowKey, cost, ref batch);
                     } else {
-                        calculator.sew(altCode, oldCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
+                        calculator.ReversePosting(altCode, oldCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
                         calculator.sew(firstAccount, secondAccount, altCode, code, dateEdit.DateTime, itemKind, categoryComboBox.Text, itemCode, quantity, unit, price, decimal.Zero, decimal.Zero, rowKey, cost, ref batch);
                     }
                 } else if (state == 2) {
@@ -188,7 +188,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 // This runs for every row, not once, whenever the date or the owner code differs
                 // from the values captured at load time.
                 if (!lastDate.Equals(dateEdit.DateTime) || !ownerCode.Equals(codeEdit.Text)) {
-                    calculator.sew(dateEdit.DateTime, altCode, codeEdit.EditValue.ToString(), ref batch);
+                    calculator.UpdateLineDate(dateEdit.DateTime, altCode, codeEdit.EditValue.ToString(), ref batch);
                 }
             }
         }
@@ -218,8 +218,8 @@ public sealed partial class ItemEditForm : XtraForm {
             priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
             string unitCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
             string linkedCode = DataHelper.ToText(row[StringResolver.sen(-1292234194)]);
-            calculator.sez(priceKey + StringResolver.sen(-1292815795) + unitCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
-            calculator.sez(priceKey + StringResolver.sen(-1292815795) + linkedCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
+            calculator.DeleteSerialEntry(priceKey + StringResolver.sen(-1292815795) + unitCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
+            calculator.DeleteSerialEntry(priceKey + StringResolver.sen(-1292815795) + linkedCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
 
@@ -265,8 +265,8 @@ public sealed partial class ItemEditForm : XtraForm {
                 // In Primary mode, reversals are also queued for this row. The final call below
                 // runs in every mode.
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-                    calculator.sez(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemCode, ref batch);
-                    calculator.sew(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
+                    calculator.DeleteSerialEntry(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemCode, ref batch);
+                    calculator.ReversePosting(priceKey + StringResolver.sen(-1292815795) + unitCode, accountCode, itemKind, PriceCalculator.PostingFlag.Add, ref batch);
                 }
                 calculator.sex(accountCode, priceKey, unitCode, itemKind, string.Empty, ref batch);
             }
@@ -291,7 +291,7 @@ public sealed partial class ItemEditForm : XtraForm {
                     newCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 }
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(priceKey, newCode, code, dateEdit.DateTime, itemKind, categoryEdit.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
+                    calculator.PostSerialEntry(priceKey, newCode, code, dateEdit.DateTime, itemKind, categoryEdit.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                 }
                 // Under the flag, the stored row with the same price key is deleted before it is
                 // written again, so a re-post does not leave a duplicate.
@@ -301,11 +301,11 @@ public sealed partial class ItemEditForm : XtraForm {
                     batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                calculator.sew(priceKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, (string)null, (string)null, code, itemKind, StringResolver.sen(-1292826692), ref batch);
-                calculator.sez(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, code, itemKind, Convert.ToString(categoryComboBox.EditValue), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
+                calculator.AddStockOut(priceKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, (string)null, (string)null, code, itemKind, StringResolver.sen(-1292826692), ref batch);
+                calculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, code, itemKind, Convert.ToString(categoryComboBox.EditValue), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
                 // Only force-marked rows get this extra call.
                 if (status.Equals(StringResolver.sen(-1292139050))) {
-                    calculator.sfc(newCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref batch);
+                    calculator.KeepStockIn(newCode, DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), code, ref batch);
                 }
             }
         }
@@ -486,10 +486,10 @@ public sealed partial class ItemEditForm : XtraForm {
         // The pre-delete checks return nonzero when the item must not be removed. In that case
         // nothing is confirmed or queued.
         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-            if (calculator.sex(string.Empty, code, itemKind, string.Empty) != 0) {
+            if (calculator.CheckStockReversal(string.Empty, code, itemKind, string.Empty) != 0) {
                 return;
             }
-        } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && calculator.sew(string.Empty, code, itemKind, categoryComboBox.Text.Trim(), string.Empty) != 0) {
+        } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && calculator.CheckCostReversal(string.Empty, code, itemKind, categoryComboBox.Text.Trim(), string.Empty) != 0) {
             return;
         }
         DataHelper.SetProgress(0);
@@ -528,9 +528,9 @@ public sealed partial class ItemEditForm : XtraForm {
             } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.SeparateReturnAccount) {
                 editStateHelper.aeyl(code, ref batch);
             }
-            calculator.apps(code, itemKind, ref batch);
+            calculator.ReverseStock(code, itemKind, ref batch);
             ReverseLinkedEntries(code, ref batch);
-            calculator.sfc(code, itemKind, StringResolver.sen(-1292815795), ref batch);
+            calculator.DeleteStockCard(code, itemKind, StringResolver.sen(-1292815795), ref batch);
             DataHelper.SetProgress(45);
             ReverseMovements(code, ref batch);
             DataHelper.SetProgress(60);
@@ -609,39 +609,39 @@ public sealed partial class ItemEditForm : XtraForm {
             }
             if (kind.Equals(AccountTypes.accj)) {
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
-                    calculator.sew(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
-                    calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
+                    calculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                    calculator.ReversePosting(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                    calculator.AdjustStock(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                 } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.acck)) {
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-                    calculator.sew(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                    calculator.ReversePosting(string.Empty, code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
                     // In restricted access mode the reversal uses the shorter form and skips the
                     // linked-code entry.
                     if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted) {
-                        calculator.sew(name, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
+                        calculator.PostStock(name, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                     } else {
-                        calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
+                        calculator.AdjustStock(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                         string linkedCode = DataHelper.ToText(row[StringResolver.sen(-1291998468)]);
-                        calculator.sex(linkedCode, code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                        calculator.DeleteCostLayer(linkedCode, code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
                     }
                 } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accl)) {
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
-                    calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
-                    calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
-                    calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
+                    calculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                    calculator.ReversePosting(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                    calculator.AdjustStock(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
                 } else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Secondary) {
                     calculator.sex(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, typeCode, del, name, quantity * decimal.MinusOne, unit, ref batch);
                 }
             } else if (kind.Equals(AccountTypes.accm)) {
-                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
-                calculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
-                calculator.sew(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
+                calculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref batch);
+                calculator.ReversePosting(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), code, kind, PriceCalculator.PostingFlag.Remove, ref batch);
+                calculator.AdjustStock(name, typeCode, unit, quantity, price, del, unit, decimal.MinusOne * quantity, price, itemType, false, ref batch);
             }
         }
     }

@@ -81,7 +81,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
                 }
                 else if (this.calcMethod.Equals(StringResolver.sen(-1292827420)))
                 {
-                    d4 = this.calculator.sex(this.codeEdit2.Text, out text4);
+                    d4 = this.calculator.GetDocumentRate(this.codeEdit2.Text, out text4);
                 }
                 else
                 {
@@ -117,13 +117,13 @@ public sealed partial class ItemEntryForm2 : XtraForm
             }
             // The price read from itemData above is replaced here by the computed one. d6 still
             // holds the itemData value and is written to its own column.
-            d3 = this.calculator.sew(text3, this.customerLookUp.EditValue.ToString(), text6, num5, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
+            d3 = this.calculator.Calculate(text3, this.customerLookUp.EditValue.ToString(), text6, num5, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
             // Rounded before it is used below, so the grid value and the derived d9 come from the
             // same figure.
             d3 = Math.Round(d3, AppSettings.DecimalPlaces);
             num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
             d9 = this.calculator.sex(num6, d4, text4);
-            d10 = this.calculator.sew(text3, text6, decimal.One);
+            d10 = this.calculator.ConvertQuantity(text3, text6, decimal.One);
 
             string text20 = string.Empty;
             // Both counters are incremented before use, so the first line gets 1, not 0. The ID
@@ -366,7 +366,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
                 this.LoadPendingItems(text6);
                 // Example: jumlahnya 4 and quantity 3 give 12.
                 decimal num2 = jumlahnya * d;
-                decimal num3 = this.calculator.sew(num, num2);
+                decimal num3 = this.calculator.PerBaseUnit(num, num2);
 
                 var frm = new EntryDialog(text2, text4, null, num2, this.currencyCode, text, num3, this.detailsTable);
                 frm.ShowDialog();
@@ -421,7 +421,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             text2 = e.Value.ToString();
             // Re-prices the line for the newly chosen value with the current quantity. The net
             // amount is recomputed below from the new price.
-            num2 = this.calculator.sew(text, this.customerLookUp.EditValue.ToString(), text2, num, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
+            num2 = this.calculator.Calculate(text, this.customerLookUp.EditValue.ToString(), text2, num, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
             num2 = Math.Round(num2, AppSettings.DecimalPlaces);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num2);
             decimal num3 = Messages.vbe(num, num2, Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))), decimal.Zero, decimal.Zero, decimal.Zero);
@@ -430,7 +430,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             string text4 = Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
             decimal num4 = this.calculator.sex(num3, d, text4);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), num4);
-            decimal d2 = this.calculator.sew(text, text2, decimal.One);
+            decimal d2 = this.calculator.ConvertQuantity(text, text2, decimal.One);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), d2);
         }
     }

@@ -375,7 +375,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             quantity = DataHelper.ToInt(row["JUMLAH_RD"]);
             unitCode = DataHelper.ToText(row["KODE_ITEM"]);
             baseUnit = DataHelper.ToText(row["HARGAPOKOK"]);
-            factor = calculator.sew(unitCode, baseUnit, 1);
+            factor = calculator.GetConversion(unitCode, baseUnit, 1);
             // Convert.ToInt32 rounds the factor to the nearest integer before multiplying, so
             // fractional conversion factors are not kept. Example: a factor of 2.5 becomes 2.
             quantity *= System.Convert.ToInt32(factor);
@@ -515,7 +515,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // calculator.sfb.
                 if (DataHelper.FindRowIndex(detailsTable, "KODE_ITEM_RD", lineKey) == -1)
                 {
-                    calculator.sfb(lineKey, DataHelper.ToText(storedRow["KODE_ITEM"]), DataHelper.ToText(storedRow["NOMORREF_RD"]), currencyCode, ref writer);
+                    calculator.DeleteStockCard(lineKey, DataHelper.ToText(storedRow["KODE_ITEM"]), DataHelper.ToText(storedRow["NOMORREF_RD"]), currencyCode, ref writer);
                 }
             }
         }
@@ -558,7 +558,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 }
 
                 calculator.sex(DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.ToDecimal(row["HARGASATUAN"]), ref writer);
-                calculator.sfc(unitRef, DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), documentNumber, ref writer);
+                calculator.KeepStockIn(unitRef, DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), documentNumber, ref writer);
             }
             else
             {

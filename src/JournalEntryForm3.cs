@@ -290,7 +290,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (!this.dateEntry.Properties.ReadOnly) {
             this.dateEntry.EditValue = System.DateTime.Now;
         } else {
-            this.dateEntry.EditValue = this.priceCalculator.sew();
+            this.dateEntry.EditValue = this.priceCalculator.GetServerTime();
         }
         this.txtRef2.EditValue = string.Empty;
         this.lookupRefer.EditValue = string.Empty;
@@ -645,7 +645,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // the same day keep their order.
                 entryDate = new System.DateTime(dateEntry.DateTime.Year, dateEntry.DateTime.Month, dateEntry.DateTime.Day, System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
             } else {
-                entryDate = priceCalculator.sew();
+                entryDate = priceCalculator.GetServerTime();
             }
             periodFrom = new System.DateTime(datePeriodStart.DateTime.Year, datePeriodStart.DateTime.Month, datePeriodStart.DateTime.Day, datePeriodStart.DateTime.Hour, datePeriodStart.DateTime.Minute, datePeriodStart.DateTime.Second);
             periodUntil = new System.DateTime(datePeriodEnd.DateTime.Year, datePeriodEnd.DateTime.Month, datePeriodEnd.DateTime.Day, datePeriodEnd.DateTime.Hour, datePeriodEnd.DateTime.Minute, datePeriodEnd.DateTime.Second);

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed partial class PriceCalculator
 {
-    public void sew(string documentNo, string account, DateTime date, string docType, decimal amount, string customer, string branch, string note, ref BatchWriter batch) { this.PostPayment(documentNo, account, date, docType, amount, customer, branch, note, ref batch); }
 
 
     public decimal GetTaxRate(string code, out string note) { return this.sew(code, out note); }
@@ -35,8 +34,6 @@ internal sealed partial class PriceCalculator
             "quantity", this.ConvertQuantity(item, unit, quantity));
     }
 
-    public void sey(string lineId, string documentNo, string reference, string location, string item, decimal quantity, string unit, ref BatchWriter batch) { this.TakeFromLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch); }
-
     /// <summary>
     /// A line that took goods out FIFO is removed: its quantity comes back into the location's stock
     /// and what it took of the cost layers goes back to them.
@@ -50,8 +47,6 @@ internal sealed partial class PriceCalculator
             "line", lineId, "document", documentNo);
     }
 
-    public void sez(string lineId, string documentNo, string reference, string location, string item, decimal quantity, string unit, ref BatchWriter batch) { this.GiveBackToLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch); }
-
     /// <summary>A FIFO line changed: it gives back what it took and takes its new quantity.</summary>
     public void ChangeLayerUse(string lineId, string documentNo, string reference, string item, string oldLocation, decimal oldQuantity, string oldUnit,
         string location, decimal quantity, string unit, ref BatchWriter batch)
@@ -60,16 +55,11 @@ internal sealed partial class PriceCalculator
         this.TakeFromLayers(lineId, documentNo, reference, location, item, quantity, unit, ref batch);
     }
 
-    public void sew(string lineId, string documentNo, string reference, string item, string oldLocation, decimal oldQuantity, string oldUnit,
-        string location, decimal quantity, string unit, ref BatchWriter batch) { this.ChangeLayerUse(lineId, documentNo, reference, item, oldLocation, oldQuantity, oldUnit, location, quantity, unit, ref batch); }
-
     // ---------------------------------------------------------------- the sale voucher's names (CostingForm)
 
     /// <summary>A line's price for the customer in the currency at the rate (the price level given, or the default one).</summary>
     public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
     public decimal GetPrice(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.Calculate(item, customer, unit, quantity, currency, rate, level); }
-    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate) { return this.Calculate(item, customer, unit, quantity, currency, rate); }
-    public decimal sew(string item, string customer, string unit, decimal quantity, string currency, decimal rate, string level) { return this.Calculate(item, customer, unit, quantity, currency, rate, level); }
 
     public decimal GetConversionFactor(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
     public decimal CalculateCommission(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
@@ -107,8 +97,6 @@ internal sealed partial class PriceCalculator
         return 1;
     }
 
-    public int sew(string lineId, string documentNo, bool showMessage) { return this.CheckBalance(lineId, documentNo, showMessage); }
-
     /// <summary>What a partner's entries come to (payments, credit and approved balance adjustments).</summary>
     public decimal GetBalance(string partner)
     {
@@ -137,8 +125,6 @@ internal sealed partial class PriceCalculator
         Queue(batch, "DELETE FROM payment WHERE document_no = @document AND doc_type = @type AND note = @note",
             "document", documentNo, "type", docType, "note", note);
     }
-
-    public void sfa(string documentNo, string docType, string note, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, note, ref batch); }
     public void AppendLinkCommands(string documentNo, string docType, string note, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, note, ref batch); }
     public void DeletePayments(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
     public void AppendStockCommands(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
@@ -166,9 +152,7 @@ internal sealed partial class PriceCalculator
     public void TransferStock(string item, string oldLocation, string oldUnit, decimal oldQuantity, decimal oldCost, string newLocation, string newUnit, decimal newQuantity, decimal newCost, string category, bool inUnit, ref BatchWriter batch) { this.AdjustStock(item, oldLocation, oldUnit, oldQuantity, oldCost, newLocation, newUnit, newQuantity, newCost, category, inUnit, ref batch); }
     public void PostInventoryMovement(string lineId, string documentNo, DateTime date, string user, string category, string location, string item, decimal quantity, string unit, decimal cost, ref BatchWriter batch) { this.PostCostLayer(lineId, documentNo, date, user, category, location, item, quantity, unit, cost, ref batch); }
     public void PostFifoStock(string lineId, string documentNo, string location, string category, string item, decimal quantity, string unit, ref BatchWriter batch) { this.PostAverageCost(lineId, documentNo, location, category, item, quantity, unit, ref batch); }
-    public void sew(string lineId, string documentNo, string location, string category, string item, decimal quantity, string unit, ref BatchWriter batch) { this.PostAverageCost(lineId, documentNo, location, category, item, quantity, unit, ref batch); }
     public void ReverseFifoStock(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal price, ref BatchWriter batch) { this.ReverseAverageCost(lineId, documentNo, location, item, quantity, unit, price, ref batch); }
     public void AppendCommissionEntry(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal price, ref BatchWriter batch) { this.ReverseAverageCost(lineId, documentNo, location, item, quantity, unit, price, ref batch); }
     public void UpdateFifoStock(string lineId, string documentNo, string item, string category, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, string newLocation, decimal newQuantity, string newUnit, ref BatchWriter batch) { this.AdjustAverageCost(lineId, documentNo, item, category, oldLocation, oldQuantity, oldUnit, oldPrice, newLocation, newQuantity, newUnit, ref batch); }
-    public void sew(string lineId, string documentNo, string item, string category, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, string newLocation, decimal newQuantity, string newUnit, ref BatchWriter batch) { this.AdjustAverageCost(lineId, documentNo, item, category, oldLocation, oldQuantity, oldUnit, oldPrice, newLocation, newQuantity, newUnit, ref batch); }
 }

@@ -16,15 +16,11 @@ internal sealed partial class PriceCalculator
         new DocumentValidator().UpdateBalance(invoice, ViewModes.Ledger, -discount, -paid, ref batch);
     }
 
-    public void sew(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch) { this.UpdateLedger(invoice, fund, location, discount, paid, extra, ref batch); }
-
     /// <summary>The same reversal for a receivable (detail) document's settlement line.</summary>
     public void UpdateDetail(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch)
     {
         new DocumentValidator().UpdateBalance(invoice, ViewModes.Detail, -discount, -paid, ref batch);
     }
-
-    public void sex(string invoice, string fund, string location, decimal discount, decimal paid, decimal extra, ref BatchWriter batch) { this.UpdateDetail(invoice, fund, location, discount, paid, extra, ref batch); }
 
     /// <summary>
     /// After a serial is taken in again by a re-posted line, the document keeps only that line's
@@ -36,8 +32,6 @@ internal sealed partial class PriceCalculator
             + "AND direction = 'in' AND line_id <> @line",
             "serial", serial, "item", item, "document", documentNo, "line", lineId);
     }
-
-    public void sfc(string lineId, string serial, string item, string documentNo, ref BatchWriter batch) { this.KeepStockIn(lineId, serial, item, documentNo, ref batch); }
 
     /// <summary>
     /// The stored value of a document's stock card lines (quantity × price, times the sign; lines of

@@ -37,7 +37,6 @@ internal sealed partial class PriceCalculator
     // ---------------------------------------------------------------- a party's advance and credit
 
     public void PostAdvance(string party, decimal amount, ref BatchWriter batch) { this.UpdateFund(party, amount, ref batch); }
-    public void sew(string party, decimal amount, ref BatchWriter batch) { this.UpdateFund(party, amount, ref batch); }
 
     /// <summary>What is left of the party's advance (its fund balance) after <paramref name="amount"/> is taken from it.</summary>
     public decimal GetAvailableCredit(string party, decimal amount)
@@ -51,16 +50,12 @@ internal sealed partial class PriceCalculator
         return !this.CheckCreditLimit(party, advance - paid, AppSettings.BranchCode, false);
     }
 
-    public bool sew(string party, decimal amount, string branch, bool showMessage) { return this.CheckCreditLimit(party, amount, branch, showMessage); }
-
     /// <summary>The rate and currency of a document's journal lines (rate 1 and no currency when it has none).</summary>
     public decimal GetDocumentRate(string documentNo, out string currency)
     {
         currency = this.Ask("SELECT min(currency) FROM journal WHERE document_no = @p0", string.Empty, documentNo);
         return this.Ask("SELECT max(rate) FROM journal WHERE document_no = @p0", 1m, documentNo);
     }
-
-    public decimal sex(string documentNo, out string currency) { return this.GetDocumentRate(documentNo, out currency); }
 
     // ---------------------------------------------------------------- prices and amounts
 
@@ -141,7 +136,6 @@ internal sealed partial class PriceCalculator
 
     public void PostExtension(string documentNo, string branch, DateTime date, string docType, decimal amount, string party, string reference, string account, ref BatchWriter batch) { this.PostPayment(documentNo, account, date, docType, amount, party, branch, reference, ref batch); }
     public void RemoveExtension(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
-    public void sey(string documentNo, string docType, ref BatchWriter batch) { this.DeletePayment(documentNo, docType, ref batch); }
 
     // the customer voucher's names for the line tax and the item's tax rate
     public decimal Calculate(decimal amount, decimal rate, string kind) { return this.sex(amount, rate, kind); }
@@ -151,12 +145,6 @@ internal sealed partial class PriceCalculator
 
     /// <summary>The customer voucher's line on its stock card (the goods go out as on a sale), under the voucher's name.</summary>
     public void sew(string lineId, string documentNo, string parent, string docType, string location, string item, decimal quantity, string unit, decimal cost, ref BatchWriter batch) { this.Post(lineId, documentNo, parent, docType, string.Empty, location, item, quantity, unit, cost, ref batch); }
-
-    /// <summary>Removes the stock card of a voucher line (taken off, changed or voided).</summary>
-    public void sex(string lineId, string documentNo, string parent, string item, ref BatchWriter batch) { this.Post(lineId, documentNo, parent, item, ref batch); }
-
-    /// <summary>A line's discount rate looked up under its item and parent (the parent's when it has one).</summary>
-    public decimal sew(string item, string parent, out string note) { return this.GetSupplierRate(item, parent, out note); }
 
     /// <summary>The price in <paramref name="unit"/> of what costs <paramref name="baseCost"/> in <paramref name="baseUnit"/>.</summary>
     public decimal sew(string item, string baseUnit, string unit, decimal baseCost) { return this.sex(item, baseUnit, unit, baseCost); }
@@ -169,6 +157,4 @@ internal sealed partial class PriceCalculator
     {
         this.AddStockCard(lineId, documentNo, this.GetServerTime(), docType, location, item, decimal.MinusOne, string.Empty, price, price, 0m, 0m, ref batch);
     }
-
-    public void sew(string lineId, string documentNo, string parent, string docType, string location, string item, string serial, decimal price, ref BatchWriter batch) { this.PostSerialCard(lineId, documentNo, parent, docType, location, item, serial, price, ref batch); }
 }

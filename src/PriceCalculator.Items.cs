@@ -35,7 +35,6 @@ internal sealed partial class PriceCalculator
     /// <summary>A removed line's cost layer goes (DeleteCostLayer).</summary>
     public void RemoveCost(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
     public void RemoveStockEntry(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
-    public void sex(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
 
     /// <summary>A posting applied to the document's stock cards (ReversePosting).</summary>
     public void RemoveStock(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
@@ -74,24 +73,8 @@ internal sealed partial class PriceCalculator
         this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, extra, ref batch);
     }
 
-    /// <summary>A document's new date on a line's stock card (UpdateLineDate).</summary>
-    public void sew(DateTime date, string lineId, string documentNo, ref BatchWriter batch) { this.UpdateLineDate(date, lineId, documentNo, ref batch); }
-
-    /// <summary>The document's stock cards and cost layers go (ReverseStock).</summary>
-    public void apps(string documentNo, string docType, ref BatchWriter batch) { this.ReverseStock(documentNo, docType, ref batch); }
-
-    /// <summary>The document's stock cards of the type go (DeleteStockCard).</summary>
-    public void sfc(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeleteStockCard(documentNo, docType, kind, ref batch); }
-
-    /// <summary>A serial's movement on a line goes; the key is the serial and the line joined (DeleteSerialEntry).</summary>
-    public void sez(string serialAndLine, string documentNo, string item, ref BatchWriter batch) { this.DeleteSerialEntry(serialAndLine, documentNo, item, ref batch); }
-
     /// <summary>A removed serial row: the serials its line took out go (RemoveStockOut).</summary>
     public void sex(string documentNo, string serial, string lineId, string docType, string kind, ref BatchWriter batch) { this.RemoveStockOut(documentNo, lineId, docType, kind, ref batch); }
-
-    /// <summary>A line takes a serial in (PostSerialEntry, AddStockIn), in the movement form's orders.</summary>
-    public void sex(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch) { this.PostSerialEntry(serial, lineId, documentNo, date, user, location, item, price, ref batch); }
-    public void sez(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
 
     /// <summary>
     /// Whether a package item's unit may change from its old one: 1 while no stock card holds the

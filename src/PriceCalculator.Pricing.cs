@@ -219,16 +219,7 @@ internal sealed partial class PriceCalculator
 
     public void CancelBatch(string batchKey) { this.ReleaseBatch(batchKey); }
 
-    // ---------------------------------------------------------------- the handler-host form (HandlerHostForm)
-
-    /// <summary>Whether the location has stock for the line (CheckStock).</summary>
-    public bool sew(string item, decimal quantity, string unit, string location, string category, DataHelper.EditMode mode, decimal lineBaseQuantity)
-    {
-        return this.CheckStock(item, quantity, unit, location, category, mode, lineBaseQuantity);
-    }
-
     public decimal sex(string documentNo, string currency, decimal rate, string account, string kind, ref BatchWriter batch) { return this.sew(documentNo, currency, rate, account, kind, ref batch); }
-    public void sey(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
     public decimal ComputeTaxAlt(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateCostShare(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal CalculateCost(decimal price, decimal units) { return this.PerBaseUnit(price, units); }

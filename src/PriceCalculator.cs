@@ -54,8 +54,6 @@ internal sealed partial class PriceCalculator
         return this.Ask("SELECT localtimestamp", DateTime.Now);
     }
 
-    public DateTime sew() { return this.GetServerTime(); }
-
     /// <summary>The database server's date.</summary>
     public DateTime GetServerDate()
     {
@@ -69,8 +67,6 @@ internal sealed partial class PriceCalculator
     {
         return this.Ask("SELECT factor FROM item_unit WHERE item_code = @p0 AND unit = @p1", (decimal)fallback, item, unit);
     }
-
-    public decimal sew(string item, string unit, int fallback) { return this.GetConversion(item, unit, fallback); }
 
     /// <summary>The unit's factor (1 for a unit the item does not have).</summary>
     public decimal sey(string item, string unit)
@@ -86,8 +82,6 @@ internal sealed partial class PriceCalculator
     {
         return quantity * this.sey(item, unit);
     }
-
-    public decimal sew(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
     public decimal Calculate(string item, string unit, decimal quantity) { return this.ConvertQuantity(item, unit, quantity); }
 
     /// <summary>The item's base unit (the unit of factor 1); empty when none is set.</summary>
@@ -101,8 +95,6 @@ internal sealed partial class PriceCalculator
     {
         return units == 0m ? price : price / units;
     }
-
-    public decimal sew(decimal price, decimal units) { return this.PerBaseUnit(price, units); }
     public decimal Calculate(decimal price, decimal units) { return this.PerBaseUnit(price, units); }
     public decimal ComputeAmount(decimal price, decimal units) { return this.PerBaseUnit(price, units); }
 
@@ -113,8 +105,6 @@ internal sealed partial class PriceCalculator
     {
         return amount * rate / 100m;
     }
-
-    public decimal sex(decimal amount, decimal rate) { return this.Percent(amount, rate); }
     public decimal sex(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal GetDiscount(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
     public decimal sew(decimal amount, decimal rate, string kind) { return this.Percent(amount, rate); }
@@ -179,7 +169,6 @@ internal sealed partial class PriceCalculator
     }
 
     public void UpdateStock(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
-    public void sew(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
     public void UpdateCost(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
     public void ProcessPurchase(string item, string location, string unit, decimal quantity, decimal cost, string category, bool inUnit, ref BatchWriter batch) { this.PostStock(item, location, unit, quantity, cost, category, inUnit, ref batch); }
 
@@ -215,7 +204,6 @@ internal sealed partial class PriceCalculator
     }
 
     public void ReplaceStock(string item, string oldLocation, string oldUnit, decimal oldQuantity, decimal oldCost, string newLocation, string newUnit, decimal newQuantity, decimal newCost, string category, bool inUnit, ref BatchWriter batch) { this.AdjustStock(item, oldLocation, oldUnit, oldQuantity, oldCost, newLocation, newUnit, newQuantity, newCost, category, inUnit, ref batch); }
-    public void sew(string item, string oldLocation, string oldUnit, decimal oldQuantity, decimal oldCost, string newLocation, string newUnit, decimal newQuantity, decimal newCost, string category, bool inUnit, ref BatchWriter batch) { this.AdjustStock(item, oldLocation, oldUnit, oldQuantity, oldCost, newLocation, newUnit, newQuantity, newCost, category, inUnit, ref batch); }
 
     /// <summary>
     /// An issue line changed from <paramref name="oldQuantity"/> to <paramref name="newQuantity"/>
@@ -253,8 +241,6 @@ internal sealed partial class PriceCalculator
         this.PostStock(item, location, unit, quantity, price, string.Empty, true, ref batch);
     }
 
-    public void sew(string lineId, string documentNo, string location, string item, decimal quantity, string unit, decimal price, ref BatchWriter batch) { this.ReverseAverageCost(lineId, documentNo, location, item, quantity, unit, price, ref batch); }
-
     /// <summary>A changed line gives its old goods back at the old price and takes the new ones out.</summary>
     public void AdjustAverageCost(string lineId, string documentNo, string item, string category, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldPrice, string newLocation, decimal newQuantity, string newUnit, ref BatchWriter batch)
     {
@@ -274,7 +260,6 @@ internal sealed partial class PriceCalculator
     }
 
     public void AddStockCard(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit, decimal price, decimal cost, decimal tax, ref BatchWriter batch) { this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, 0m, ref batch); }
-    public void sew(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit, decimal price, decimal cost, decimal tax, decimal extra, ref BatchWriter batch) { this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, extra, ref batch); }
     public void sew(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit, decimal price, decimal cost, decimal tax, ref BatchWriter batch) { this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, 0m, ref batch); }
 
     /// <summary>Replaces a document line's stock card.</summary>
@@ -284,15 +269,11 @@ internal sealed partial class PriceCalculator
         this.AddStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, extra, ref batch);
     }
 
-    public void sex(string lineId, string documentNo, DateTime date, string docType, string location, string item, decimal quantity, string unit, decimal price, decimal cost, decimal tax, decimal extra, ref BatchWriter batch) { this.UpdateStockCard(lineId, documentNo, date, docType, location, item, quantity, unit, price, cost, tax, extra, ref batch); }
-
     /// <summary>Removes the stock cards of a document of a type.</summary>
     public void DeleteStockCard(string documentNo, string docType, string kind, ref BatchWriter batch)
     {
         Queue(batch, "DELETE FROM stock_card WHERE document_no = @document AND doc_type = @type", "document", documentNo, "type", docType);
     }
-
-    public void sfb(string documentNo, string docType, string kind, ref BatchWriter batch) { this.DeleteStockCard(documentNo, docType, kind, ref batch); }
 
     /// <summary>Removes the stock card of one line of a document.</summary>
     public void DeleteStockCard(string documentNo, string item, string lineId, string docType, ref BatchWriter batch)
@@ -300,8 +281,6 @@ internal sealed partial class PriceCalculator
         Queue(batch, "DELETE FROM stock_card WHERE document_no = @document AND item_code = @item AND line_id = @line AND doc_type = @type",
             "document", documentNo, "item", item, "line", lineId, "type", docType);
     }
-
-    public void sfb(string documentNo, string item, string lineId, string docType, ref BatchWriter batch) { this.DeleteStockCard(documentNo, item, lineId, docType, ref batch); }
 
     /// <summary>Gives a line's stock card the state of a posting (a reversal, say).</summary>
     public void MarkStockCard(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch)
@@ -324,8 +303,6 @@ internal sealed partial class PriceCalculator
         Queue(batch, "UPDATE stock_card SET state = @state WHERE document_no = @document AND doc_type = @type",
             "state", flag.ToString(), "document", documentNo, "type", docType);
     }
-
-    public void sew(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
     public void ProcessPurchase(string lineId, string documentNo, string docType, PostingFlag flag, ref BatchWriter batch) { this.ReversePosting(lineId, documentNo, docType, flag, ref batch); }
 
     /// <summary>Removes a document's stock cards and its cost layers (its goods leave the books).</summary>
@@ -334,8 +311,6 @@ internal sealed partial class PriceCalculator
         Queue(batch, "DELETE FROM stock_card WHERE document_no = @document AND doc_type = @type", "document", documentNo, "type", docType);
         Queue(batch, "DELETE FROM cost_layer WHERE document_no = @document", "document", documentNo);
     }
-
-    public void sex(string documentNo, string docType, ref BatchWriter batch) { this.ReverseStock(documentNo, docType, ref batch); }
     public void ProcessSales(string documentNo, string docType, ref BatchWriter batch) { this.ReverseStock(documentNo, docType, ref batch); }
 
     // ---------------------------------------------------------------- cost layers (FIFO)
@@ -350,9 +325,6 @@ internal sealed partial class PriceCalculator
             "item", item, "quantity", baseQuantity, "unit", unit, "cost", cost);
     }
 
-    public void sew(string lineId, string documentNo, string item, ref BatchWriter batch) { this.DeleteCostLayer(lineId, documentNo, item, ref batch); }
-    public void sew(string lineId, string documentNo, DateTime date, string user, string category, string location, string item, decimal quantity, string unit, decimal cost, ref BatchWriter batch) { this.PostCostLayer(lineId, documentNo, date, user, category, location, item, quantity, unit, cost, ref batch); }
-
     /// <summary>Removes the cost layer of a document's line.</summary>
     public void DeleteCostLayer(string lineId, string documentNo, string item, ref BatchWriter batch)
     {
@@ -365,8 +337,6 @@ internal sealed partial class PriceCalculator
     {
         this.DeleteCostLayer(lineId, documentNo, item, ref batch);
     }
-
-    public void sew(string lineId, string documentNo, string location, string item, decimal quantity, string batchNumber, decimal netPrice, decimal cost, ref BatchWriter batch) { this.RemoveBatch(lineId, documentNo, location, item, quantity, batchNumber, netPrice, cost, ref batch); }
     public void ProcessPurchase(string lineId, string documentNo, string location, string item, decimal quantity, string batchNumber, decimal netPrice, decimal cost, ref BatchWriter batch) { this.RemoveBatch(lineId, documentNo, location, item, quantity, batchNumber, netPrice, cost, ref batch); }
 
     /// <summary>Replaces the cost layer of a changed line by one of its new item, quantity and cost.</summary>
@@ -375,8 +345,6 @@ internal sealed partial class PriceCalculator
         Queue(batch, "DELETE FROM cost_layer WHERE line_id = @line AND document_no = @document", "line", lineId, "document", documentNo);
         this.PostCostLayer(lineId, documentNo, this.GetServerTime(), AccessChecker.AccessLevel2, location, location, item, quantity, unit, cost, ref batch);
     }
-
-    public void sew(string lineId, string documentNo, string item, string oldLocation, decimal oldQuantity, string oldUnit, decimal oldNetPrice, decimal oldCost, string location, decimal quantity, string unit, decimal netPrice, decimal cost, ref BatchWriter batch) { this.UpdateBatch(lineId, documentNo, item, oldLocation, oldQuantity, oldUnit, oldNetPrice, oldCost, location, quantity, unit, netPrice, cost, ref batch); }
 
     /// <summary>
     /// Where a document's postings stand: 2 when later documents have used goods it brought in (a
@@ -391,10 +359,7 @@ internal sealed partial class PriceCalculator
             + "WHEN EXISTS (SELECT 1 FROM stock_card WHERE document_no = @p0 AND doc_type = @p1) OR EXISTS (SELECT 1 FROM cost_layer WHERE document_no = @p0) THEN 1 ELSE 0 END",
             0, documentNo, docType);
     }
-
-    public int appp(string documentNo, string docType) { return this.GetPostingState(documentNo, docType); }
     public int CheckReturns(string documentNo, string docType) { return this.GetPostingState(documentNo, docType); }
-    public int sex(string documentNo, string docType) { return this.GetPostingState(documentNo, docType); }
 
     /// <summary>
     /// Whether a document's goods can be taken back: the number of its items whose stock at the
@@ -412,8 +377,6 @@ internal sealed partial class PriceCalculator
         return 1;
     }
 
-    public int sex(string lineId, string documentNo, string docType, string party) { return this.CheckStockReversal(lineId, documentNo, docType, party); }
-
     /// <summary>
     /// Whether a document's cost layers can be taken back: 1 (shown) when later documents have used
     /// some of them, else 0.
@@ -428,8 +391,6 @@ internal sealed partial class PriceCalculator
         MessageBox.Show(documentNo + ": " + usedItem, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         return 1;
     }
-
-    public int sew(string lineId, string documentNo, string docType, string party, string kind) { return this.CheckCostReversal(lineId, documentNo, docType, party, kind); }
     public int ProcessPurchase(string lineId, string documentNo, string docType, string party, string kind) { return this.CheckCostReversal(lineId, documentNo, docType, party, kind); }
     public int ProcessSales(string lineId, string documentNo, string docType, string party) { return this.CheckStockReversal(lineId, documentNo, docType, party); }
 
@@ -442,8 +403,6 @@ internal sealed partial class PriceCalculator
             + "VALUES (@serial, @item, @line, @document, @type, @location, @price, 'in')",
             "serial", serial, "item", item, "line", lineId, "document", documentNo, "type", docType, "location", location, "price", price);
     }
-
-    public void sew(string serial, string item, string lineId, string documentNo, string docType, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
     public void sey(string serial, string item, string lineId, string docType, string documentNo, string group, string location, decimal price, ref BatchWriter batch) { this.AddStockIn(serial, item, lineId, documentNo, docType, location, price, ref batch); }
 
     /// <summary>A document line takes a serial number in (the argument order of the document entry forms).</summary>
@@ -451,8 +410,6 @@ internal sealed partial class PriceCalculator
     {
         this.AddStockIn(serial, item, lineId, documentNo, string.Empty, location, price, ref batch);
     }
-
-    public void sew(string serial, string lineId, string documentNo, DateTime date, string user, string location, string item, decimal price, ref BatchWriter batch) { this.PostSerialEntry(serial, lineId, documentNo, date, user, location, item, price, ref batch); }
 
     /// <summary>A document line takes a serial number out.</summary>
     public void AddStockOut(string serial, string item, string lineId, string reference, string location, string documentNo, string docType, string kind, ref BatchWriter batch)
@@ -463,7 +420,6 @@ internal sealed partial class PriceCalculator
     }
 
     public void PostSerialHistory(string serial, string item, string lineId, string reference, string location, string documentNo, string docType, string kind, ref BatchWriter batch) { this.AddStockOut(serial, item, lineId, reference, location, documentNo, docType, kind, ref batch); }
-    public void sew(string serial, string item, string lineId, string reference, string location, string documentNo, string docType, string kind, ref BatchWriter batch) { this.AddStockOut(serial, item, lineId, reference, location, documentNo, docType, kind, ref batch); }
 
     /// <summary>Removes the serials a document line took in.</summary>
     public void RemoveStockIn(string documentNo, string item, string lineId, string docType, ref BatchWriter batch)
@@ -472,8 +428,6 @@ internal sealed partial class PriceCalculator
             "document", documentNo, "item", item, "line", lineId);
     }
 
-    public void sfa(string documentNo, string item, string lineId, string docType, ref BatchWriter batch) { this.RemoveStockIn(documentNo, item, lineId, docType, ref batch); }
-
     /// <summary>Removes the serials a document line took out.</summary>
     public void RemoveStockOut(string documentNo, string lineId, string docType, string kind, ref BatchWriter batch)
     {
@@ -481,16 +435,12 @@ internal sealed partial class PriceCalculator
             "document", documentNo, "line", lineId);
     }
 
-    public void sfe(string documentNo, string lineId, string docType, string kind, ref BatchWriter batch) { this.RemoveStockOut(documentNo, lineId, docType, kind, ref batch); }
-
     /// <summary>Removes a serial's movement on a document (the key is the serial and the line id joined by the key separator).</summary>
     public void DeleteSerialEntry(string serialAndLine, string documentNo, string item, ref BatchWriter batch)
     {
         Queue(batch, "DELETE FROM serial_entry WHERE serial_no || @separator || line_id = @key AND document_no = @document AND item_code = @item",
             "separator", StringResolver.Get(-1292815795), "key", serialAndLine, "document", documentNo, "item", item);
     }
-
-    public void sey(string serialAndLine, string documentNo, string item, ref BatchWriter batch) { this.DeleteSerialEntry(serialAndLine, documentNo, item, ref batch); }
 
     /// <summary>
     /// Where a line's serials stand: 2 when a serial it took in has gone out on another document,
@@ -503,8 +453,6 @@ internal sealed partial class PriceCalculator
             + "WHEN EXISTS (SELECT 1 FROM serial_entry WHERE document_no = @p0 AND item_code = @p1 AND line_id = @p2) THEN 1 ELSE 0 END",
             0, documentNo, item, lineId);
     }
-
-    public int sez(string documentNo, string item, string lineId, string docType) { return this.GetDetailState(documentNo, item, lineId, docType); }
 
     // ---------------------------------------------------------------- payments, credit and funds
 
@@ -566,12 +514,6 @@ internal sealed partial class PriceCalculator
     }
 
     public void ProcessPurchase(string fund, decimal amount, ref BatchWriter batch) { this.UpdateFund(fund, amount, ref batch); }
-
-    /// <summary>The item's base unit, for the item fields.</summary>
-    public string sfb(string item)
-    {
-        return this.GetBaseUnit(item);
-    }
 
     /// <summary>Queues one statement with its named values (name, value, name, value...).</summary>
     private static void Queue(BatchWriter batch, string sql, params object[] namesAndValues)

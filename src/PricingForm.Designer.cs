@@ -120,33 +120,33 @@ public sealed partial class PricingForm : XtraForm
             {
                 if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                 }
                 else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
                 }
             }
             else if (priceLevel.Equals(""))
             {
-                price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                     Convert.ToDecimal(amountEdit.EditValue));
             }
             else
             {
-                price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                     Convert.ToDecimal(amountEdit.EditValue), priceLevel);
             }
 
@@ -182,7 +182,7 @@ public sealed partial class PricingForm : XtraForm
                 aajm = false;
             }
 
-            unitCost = journalPoster.sew(itemCode, unit, 1);
+            unitCost = journalPoster.GetConversion(itemCode, unit, 1);
             rowKey = "";
             if (rowId <= 0)
             {
@@ -281,22 +281,22 @@ public sealed partial class PricingForm : XtraForm
                 {
                     if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                     }
                     else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
                     }
                 }
@@ -304,13 +304,13 @@ public sealed partial class PricingForm : XtraForm
                 {
                     if (journalPoster.appk(itemCode).Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue));
                     }
                 }
                 else if (priceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), priceLevel);
                 }
 

@@ -168,7 +168,7 @@ public sealed partial class PricingForm : XtraForm
 
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial) PostAccountLines(number, ref batch);
 
-            journalPoster.sfb(number, branchCode, StringResolver.sen(-1292826780), ref batch);
+            journalPoster.DeleteStockCard(number, branchCode, StringResolver.sen(-1292826780), ref batch);
         }
 
         foreach (DataRow dr in itemsTable.Rows)
@@ -194,8 +194,8 @@ public sealed partial class PricingForm : XtraForm
                 {
                     // bankEdit.EditValue is dereferenced directly, so a null bank selection throws
                     // here.
-                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
-                    journalPoster.sew(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
+                    journalPoster.PostSerialEntry(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
+                    journalPoster.AddStockOut(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
                 }
             }
             else
@@ -219,8 +219,8 @@ public sealed partial class PricingForm : XtraForm
 
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Serial)
                 {
-                    journalPoster.sew(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
-                    journalPoster.sew(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
+                    journalPoster.PostSerialEntry(itemCode, entryKey, number, dateEdit.DateTime, branchCode, bankEdit.EditValue.ToString(), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref batch);
+                    journalPoster.AddStockOut(itemCode, DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), entryKey, pairKey, null, number, branchCode, StringResolver.sen(-1292826692), ref batch);
                 }
             }
         }
@@ -278,8 +278,8 @@ public sealed partial class PricingForm : XtraForm
             string entryKey = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
             string pairKey = DataHelper.ToText(dr[StringResolver.sen(-1292234194)]);
 
-            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + entryKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
-            journalPoster.sey(itemCode + StringResolver.sen(-1292815795) + pairKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
+            journalPoster.DeleteSerialEntry(itemCode + StringResolver.sen(-1292815795) + entryKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
+            journalPoster.DeleteSerialEntry(itemCode + StringResolver.sen(-1292815795) + pairKey, DataHelper.ToText(dr[StringResolver.sen(-1292813033)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
 

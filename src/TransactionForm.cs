@@ -463,7 +463,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 string unit = DataHelper.ToText(removed[StringResolver.sen(-1292763996)]);
                 decimal rate = DataHelper.ToDecimal(removed[StringResolver.sen(-1292534219)]);
 
-                priceCalculator.sfa(documentCode, itemCode, rowCode, documentType, ref batch);
+                priceCalculator.RemoveStockIn(documentCode, itemCode, rowCode, documentType, ref batch);
 
                 batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
                 batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
@@ -477,8 +477,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     // In batch-costing mode the removed line's stock is posted back with the
                     // quantity negated. Quantity and unit here are the values captured when the
                     // row was removed, taken from the original-quantity and original-unit columns.
-                    priceCalculator.sew(itemCode, location, unit, -1 * quantity, rate, reference, false, ref batch);
-                    priceCalculator.sew(rowCode, documentCode, documentType, PriceCalculator.PostingFlag.RemoveLine, ref batch);
+                    priceCalculator.PostStock(itemCode, location, unit, -1 * quantity, rate, reference, false, ref batch);
+                    priceCalculator.ReversePosting(rowCode, documentCode, documentType, PriceCalculator.PostingFlag.RemoveLine, ref batch);
                 }
                 else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
@@ -490,7 +490,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     decimal sourceQuantity = DataHelper.ToDecimal(removed[StringResolver.sen(-1292813691)]);
 
 
-                    priceCalculator.sew(rowCode, documentCode, location, sourceItem, sourceQuantity, sourceUnit, cost, extra, ref batch);
+                    priceCalculator.RemoveBatch(rowCode, documentCode, location, sourceItem, sourceQuantity, sourceUnit, cost, extra, ref batch);
                 }
 
             }
@@ -544,10 +544,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         // Reverses the line as it was last loaded or saved (original location,
                         // unit, quantity negated and factor) and posts it as it is now, in a
                         // single call.
-                        priceCalculator.sew(itemCode, originalLocation, originalUnit, -1 * originalQuantity, originalFactor, location, unit, quantity, rate, reference, false, ref batch);
+                        priceCalculator.AdjustStock(itemCode, originalLocation, originalUnit, -1 * originalQuantity, originalFactor, location, unit, quantity, rate, reference, false, ref batch);
 
                         string billCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
-                        priceCalculator.sex(billCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
+                        priceCalculator.UpdateStockCard(billCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
                     }
                     else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
@@ -558,7 +558,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         decimal oldPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                         decimal oldExtra = 0;
 
-                        priceCalculator.sew(rowCode, documentCode, itemCode, originalLocation, originalQuantity, originalUnit, newPrice, newExtra, location, quantity, unit, oldPrice, oldExtra, ref batch);
+                        priceCalculator.UpdateBatch(rowCode, documentCode, itemCode, originalLocation, originalQuantity, originalUnit, newPrice, newExtra, location, quantity, unit, oldPrice, oldExtra, ref batch);
                     }
 
                     AddPrintCode(rowCode);
@@ -599,8 +599,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
-                        priceCalculator.sew(itemCode, location, unit, quantity, rate, reference, false, ref batch);
-                        priceCalculator.sew(lineCode,
+                        priceCalculator.PostStock(itemCode, location, unit, quantity, rate, reference, false, ref batch);
+                        priceCalculator.AddStockCard(lineCode,
                             documentCode,
                             periodStart,
                             documentType,
@@ -654,7 +654,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                         secondExtra = 0.00M;
 
                         string lineCode = rowCode;
-                        priceCalculator.sew(lineCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
+                        priceCalculator.AddStockCard(lineCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
                     }
                 }
             }
@@ -984,7 +984,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // sfb, so orders dropped on screen are unlinked when the document is saved.
             if (DataHelper.FindRowIndex(orderTable, StringResolver.sen(-1292149093), linkNo) == -1)
             {
-                priceCalculator.sfb(linkNo, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
+                priceCalculator.DeleteStockCard(linkNo, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
             }
         }
 
@@ -1012,7 +1012,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             if (rowType.Equals(StringResolver.sen(-1292793909)))
             {
-                priceCalculator.sew(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
+                priceCalculator.AddStockIn(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
             }
             else if (rowType.Equals(StringResolver.sen(-1292139050)))
             {
@@ -1023,7 +1023,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292827653));
                     batch.mdx();
                 }
-                priceCalculator.sew(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
+                priceCalculator.AddStockIn(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
             }
             else if (rowType.Equals(StringResolver.sen(-1292794809)) && rowState.Equals(StringResolver.sen(-1292793913)))
             {
@@ -1134,7 +1134,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // products never become zero through the factor.
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.GetConversion(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;
@@ -1205,7 +1205,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             // In batch-costing mode a non-zero result from sex stops the delete without showing
             // any message here.
-            if (priceCalculator.sex(string.Empty, documentCode, documentType, string.Empty) != 0)
+            if (priceCalculator.CheckStockReversal(string.Empty, documentCode, documentType, string.Empty) != 0)
             {
                 return;
             }
@@ -1213,7 +1213,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         // A result of 2 means the document cannot be deleted. The reason is shown only for
         // interactive deletes, so silent calls return quietly.
-        if (priceCalculator.appp(documentCode, documentType) == 2)
+        if (priceCalculator.GetPostingState(documentCode, documentType) == 2)
         {
             if (confirm)
             {
@@ -1257,9 +1257,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                priceCalculator.sew(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
+                priceCalculator.ReversePosting(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
             }
-            priceCalculator.sex(documentCode, documentType, ref batch);
+            priceCalculator.ReverseStock(documentCode, documentType, ref batch);
             DataHelper.SetProgress(30);
 
             // Stock reversal for each line must be queued before the line rows are deleted,
@@ -1321,7 +1321,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                priceCalculator.sew(DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
                     DataHelper.ToText(row[StringResolver.sen(-1292883443)]),
                     DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
                     -1 * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
@@ -1339,7 +1339,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 string sourceItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
                 decimal sourceQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 decimal extra = 0;
-                priceCalculator.sew(rowCode, documentCode,
+                priceCalculator.RemoveBatch(rowCode, documentCode,
                     location,
                     sourceItem,
                     sourceQuantity,
@@ -1436,13 +1436,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                if (priceCalculator.sex(rowCode, documentCode, documentType, string.Empty) != 0)
+                if (priceCalculator.CheckStockReversal(rowCode, documentCode, documentType, string.Empty) != 0)
                 {
                     return;
                 }
             }
 
-            if (priceCalculator.sez(documentCode, itemCode, rowCode, documentType) == 2)
+            if (priceCalculator.GetDetailState(documentCode, itemCode, rowCode, documentType) == 2)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -1526,7 +1526,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         // The dialog works in base units. For example, 2 units at factor 6 are passed as 12.
         decimal amount = factor * quantity;
-        decimal total = priceCalculator.sew(price, amount);
+        decimal total = priceCalculator.PerBaseUnit(price, amount);
         EntryDialog dialog = new EntryDialog(itemCode, rowCode, null, amount, documentType, rowType, total, orderTable);
         dialog.ShowDialog();
         // The form is marked modified only when the dialog reports a change.
@@ -1646,7 +1646,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
             price = Math.Round(price, AppSettings.DecimalPlaces);
 
-            decimal factor = priceCalculator.sew(itemCode, unit, 1);
+            decimal factor = priceCalculator.GetConversion(itemCode, unit, 1);
 
             string rowCode = string.Empty;
             // A row without a positive row number is new. It gets a generated code made of the
@@ -1780,7 +1780,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
 
-            decimal factor = priceCalculator.sew(itemCode, unit, 1);
+            decimal factor = priceCalculator.GetConversion(itemCode, unit, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), factor);
         }
     }
@@ -1827,7 +1827,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             if (isNewRow)
             {
                 decimal amount = factor * quantity;
-                decimal total = priceCalculator.sew(price, amount);
+                decimal total = priceCalculator.PerBaseUnit(price, amount);
 
                 EntryDialog dialog = new EntryDialog(itemCode, rowCode, null, amount, documentType, rowType, total, orderTable);
                 dialog.ShowDialog();
@@ -2397,7 +2397,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.GetConversion(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;

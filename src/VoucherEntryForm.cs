@@ -497,8 +497,8 @@ public sealed class VoucherEntryForm : XtraForm
                 {
                     this.SaveDetails(rowId, StringResolver.sen(-1292787851), ref batch);
                     decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]);
-                    this.priceCalculator.sew(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
-                    this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
+                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
+                    this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
                 }
                 else
                 {
@@ -508,10 +508,10 @@ public sealed class VoucherEntryForm : XtraForm
                     if (difference < 0m)
                     {
                         this.SaveDetails(rowId, StringResolver.sen(-1292788691), ref batch);
-                        this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
+                        this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
                         if (itemType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            this.priceCalculator.sew(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
+                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
                         }
                     }
                 }
@@ -705,7 +705,7 @@ public sealed class VoucherEntryForm : XtraForm
                 // factor. A difference of -2 in a unit with factor 12 needs 24 serial rows in the
                 // negative-side table.
                 quantity = Math.Abs(quantity);
-                factor = this.priceCalculator.sew(itemCode, unit, 1m);
+                factor = this.priceCalculator.ConvertQuantity(itemCode, unit, 1m);
                 // Both the quantity and the factor are whole numbers at this point, so fractional
                 // differences or factors lose their fractions before comparing.
                 quantity *= Convert.ToInt32(factor);
@@ -763,7 +763,7 @@ public sealed class VoucherEntryForm : XtraForm
                     serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
                     if (rowId.Equals(detailRowId))
                     {
-                        this.priceCalculator.sew(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.AddStockIn(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
                     }
                 }
             }
@@ -781,8 +781,8 @@ public sealed class VoucherEntryForm : XtraForm
                     {
                         // A serial going out gets two entries: the outgoing movement and a link
                         // back to the source row it was taken from.
-                        this.priceCalculator.sew(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
-                        this.priceCalculator.sew(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
+                        this.priceCalculator.PostSerialEntry(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.AddStockOut(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
                     }
                 }
             }
@@ -1039,8 +1039,8 @@ public sealed class VoucherEntryForm : XtraForm
             serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
             string detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
             string sourceRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            this.priceCalculator.DeleteCostLayer(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            this.priceCalculator.DeleteCostLayer(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
     private void DeleteButton_Click(object sender, EventArgs e)
@@ -1078,12 +1078,12 @@ public sealed class VoucherEntryForm : XtraForm
         }
         // A serial-tracked row with a positive difference cannot be deleted once the check on its
         // serials returns 2.
-        if (itemType.Equals(StringResolver.sen(-1292826780)) && difference > 0m && this.priceCalculator.sez(documentNumber, itemCode, rowId, this.transactionType) == 2)
+        if (itemType.Equals(StringResolver.sen(-1292826780)) && difference > 0m && this.priceCalculator.GetDetailState(documentNumber, itemCode, rowId, this.transactionType) == 2)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
-        if (difference > 0m && this.priceCalculator.sex(string.Empty, documentNumber, this.transactionType, string.Empty) != 0)
+        if (difference > 0m && this.priceCalculator.CheckStockReversal(string.Empty, documentNumber, this.transactionType, string.Empty) != 0)
         {
             return;
         }
@@ -1101,7 +1101,7 @@ public sealed class VoucherEntryForm : XtraForm
                     Messages.vbf(this.inDetailTable, rowId);
                     if (this.postedCheck.Checked)
                     {
-                        this.priceCalculator.sfa(documentNumber, itemCode, rowId, this.transactionType, ref batch);
+                        this.priceCalculator.RemoveStockIn(documentNumber, itemCode, rowId, this.transactionType, ref batch);
                     }
                 }
                 else
@@ -1111,7 +1111,7 @@ public sealed class VoucherEntryForm : XtraForm
                         Messages.vbf(this.outDetailTable, rowId);
                         if (this.postedCheck.Checked)
                         {
-                            this.priceCalculator.sfe(documentNumber, rowId, this.transactionType, StringResolver.sen(-1292826780), ref batch);
+                            this.priceCalculator.RemoveStockOut(documentNumber, rowId, this.transactionType, StringResolver.sen(-1292826780), ref batch);
                         }
                     }
                 }
@@ -1121,17 +1121,17 @@ public sealed class VoucherEntryForm : XtraForm
                 this.defaultOptions.aeyl(rowId, ref batch);
                 // Stock is reversed by minus the original difference. A posted difference of +5
                 // reduces stock by 5.
-                this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, decimal.MinusOne * originalDifference, 1m, stockFlag, false, ref batch);
+                this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, decimal.MinusOne * originalDifference, 1m, stockFlag, false, ref batch);
                 if (difference > 0m)
                 {
-                    this.priceCalculator.sew(string.Empty, documentNumber, this.transactionType, PriceCalculator.PostingFlag.Delete, ref batch);
+                    this.priceCalculator.ReversePosting(string.Empty, documentNumber, this.transactionType, PriceCalculator.PostingFlag.Delete, ref batch);
                 }
                 else
                 {
                     if (difference < 0m)
                     {
                         this.RestoreDetails(rowId, ref batch);
-                        this.priceCalculator.sew(rowId, documentNumber, itemCode, ref batch);
+                        this.priceCalculator.DeleteCostLayer(rowId, documentNumber, itemCode, ref batch);
                     }
                 }
                 batch.mdu(BatchWriter.BatchOperation.Delete, this.tableName);
@@ -1221,7 +1221,7 @@ public sealed class VoucherEntryForm : XtraForm
             // Completeness uses the same rule as ValidateDetailCounts: the absolute difference
             // times the unit factor must equal the serial count.
             expectedCount = Math.Abs(expectedCount);
-            decimal factor = this.priceCalculator.sew(itemCode, unit, 1m);
+            decimal factor = this.priceCalculator.ConvertQuantity(itemCode, unit, 1m);
             expectedCount *= Convert.ToInt32(factor);
             if (expectedCount == detailCount)
             {
@@ -1230,9 +1230,9 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (difference > 0m)
         {
-            quantity = this.priceCalculator.sew(itemCode, unit, difference);
+            quantity = this.priceCalculator.ConvertQuantity(itemCode, unit, difference);
             decimal unitFactor = this.priceCalculator.sey(itemCode, unit);
-            decimal unitPrice = this.priceCalculator.sew(unitCost, unitFactor);
+            decimal unitPrice = this.priceCalculator.PerBaseUnit(unitCost, unitFactor);
             EntryDialog entryDialog = new EntryDialog(itemCode, rowId, null, quantity, this.transactionType, status, unitPrice, this.inDetailTable);
             // Reloaded rows open read-only. They allow removing only when their serial count is
             // complete.
@@ -1258,7 +1258,7 @@ public sealed class VoucherEntryForm : XtraForm
         {
             if (difference < 0m)
             {
-                quantity = this.priceCalculator.sew(itemCode, unit, Math.Abs(difference));
+                quantity = this.priceCalculator.ConvertQuantity(itemCode, unit, Math.Abs(difference));
                 DetailForm2 detailForm = new DetailForm2(itemCode, rowId, (string)null, this.GetDocumentNumber(), quantity, this.transactionType, status, this.outDetailTable, this.stockDetailTable);
                 if (status.Equals(StringResolver.sen(-1292794809)))
                 {
@@ -1598,7 +1598,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.itemLookup.jmw(itemType);
                 this.itemLookup.jmq(cost);
                 this.itemLookup.jna(stockFlag);
-                this.itemLookup.jmt(this.priceCalculator.sfb(itemCode));
+                this.itemLookup.jmt(this.priceCalculator.GetBaseUnit(itemCode));
                 // A duplicate item is refused and its value is cleared; only the error message
                 // changes nothing else.
                 if (DataHelper.ContainsValue(this.opnameTable, StringResolver.sen(-1292764032), itemCode))

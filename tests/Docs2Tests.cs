@@ -357,7 +357,7 @@ public class Docs2Tests : IDisposable
 
         batch = new BatchWriter();
         batch.mdv();
-        prices.sex("L-" + this.code, this.code, "P", "I-1", ref batch);
+        prices.Post("L-" + this.code, this.code, "P", "I-1", ref batch);
         Assert.Equal(0, batch.mdu(out error));
         Assert.Equal(0L, Sql("SELECT count(*) FROM stock_card WHERE document_no = @p0", this.code));
     }

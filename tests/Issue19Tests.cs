@@ -90,8 +90,8 @@ public class Issue19Tests : IDisposable
         this.Insert("currency", "code", "C" + Run, "rate", 2m, "operation", "*");
         PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
         // As CostingForm and HandlerHostForm call it: item, customer, unit, quantity, currency, rate.
-        Assert.Equal(10m, prices.sew("PR" + Run, "CU" + Run, "pc", 1m, AppSettings.BaseCurrency, 1m));
-        Assert.Equal(5m, prices.sew("PR" + Run, "CU" + Run, "pc", 1m, "C" + Run, 2m));
+        Assert.Equal(10m, prices.Calculate("PR" + Run, "CU" + Run, "pc", 1m, AppSettings.BaseCurrency, 1m));
+        Assert.Equal(5m, prices.Calculate("PR" + Run, "CU" + Run, "pc", 1m, "C" + Run, 2m));
     }
 
     [Fact]
