@@ -431,15 +431,15 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 ref param_taxTypeCode, ref param_priceFixPackUnitCode);
             if (result == 0 || result == 1)
             {
-                itemRecord.jmp(param_itemCode);
-                itemRecord.jmr(param_itemName);
-                itemRecord.jms(param_barcode);
-                itemRecord.jmt(param_origin);
-                itemRecord.jmw(param_unitCode);
-                itemRecord.jmq(param_eachPrice);
-                itemRecord.jna(param_statusCode);
-                itemRecord.jmv(param_taxTypeCode);
-                itemRecord.jmu(param_groupCode);
+                itemRecord.SetItemCode(param_itemCode);
+                itemRecord.SetItemId(param_itemName);
+                itemRecord.SetName(param_barcode);
+                itemRecord.SetUnit(param_origin);
+                itemRecord.SetItemType(param_unitCode);
+                itemRecord.SetPrice(param_eachPrice);
+                itemRecord.SetCategory(param_statusCode);
+                itemRecord.SetTax(param_taxTypeCode);
+                itemRecord.SetUnitGroup(param_groupCode);
                 // These values have not been filled by the lookup, so they keep the defaults they
                 // were declared with (empty strings and zero).
                 itemRecord.jnb(param_currentItemCode);

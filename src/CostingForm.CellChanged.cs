@@ -118,18 +118,18 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
             #region Product Id
-            itemCode = resultRecord.apcs();
-            itemName = resultRecord.jms();
-            unitCode = resultRecord.jmt();
-            groupCode = resultRecord.jmw();
-            price = resultRecord.apcv();
-            taxCode = resultRecord.jna();
-            warehouseCode = resultRecord.jmu();
-            locationCode = resultRecord.jmv();
-            resultRecord.jmr();
-            subGroupCode = resultRecord.jmx();
+            itemCode = resultRecord.GetItemCode();
+            itemName = resultRecord.GetName();
+            unitCode = resultRecord.GetUnit();
+            groupCode = resultRecord.GetItemType();
+            price = resultRecord.GetPrice();
+            taxCode = resultRecord.GetCategory();
+            warehouseCode = resultRecord.GetUnitGroup();
+            locationCode = resultRecord.GetTax();
+            resultRecord.GetItemId();
+            subGroupCode = resultRecord.GetItemType();
             priceSource = resultRecord.jmy();
-            brandCode = resultRecord.jmz();
+            brandCode = resultRecord.GetBrandCode();
             stockQuantity = resultRecord.apcy();
 
             // The cost price depends on the action and on customerCode. Every action resets the
@@ -168,7 +168,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 costPrice = 0;
                 margin = 0;
             }
-            resultRecord.jmp();
+            resultRecord.GetItemCode();
 
             // The next row number is derived from the cached rows. It is incremented only when a
             // new line is added.

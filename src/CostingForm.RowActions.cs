@@ -214,9 +214,9 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             //* Save value
 
-            selectionDetails.jmp(@if);
-            selectionDetails.jmt(@in);
-            selectionDetails.jna(@add);
+            selectionDetails.SetItemCode(@if);
+            selectionDetails.SetUnit(@in);
+            selectionDetails.SetCategory(@add);
         }
         catch (Exception) { }
 

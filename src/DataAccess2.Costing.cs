@@ -56,13 +56,9 @@ internal sealed partial class DataAccess2
     public void SetType(string value) { this.SetItemType(value); }
     public void SetDescription(string value) { this.description = value; this.SetUnit(value); }
     public string GetDescription() { return this.description; }
-    public string jmr() { return this.GetItemId(); }
     public void SetLocation(string value) { this.jnb(value); }
     public string GetLocation() { return this.GetLocationCode(); }
     public void SetBrand(string value) { this.jnc(value); }
-    public string jmz() { return this.GetBrandCode(); }
-    /// <summary>The group SetGroup (DataAccess2.Docs2) keeps, in the item type's place.</summary>
-    public string jmx() { return this.GetItemType(); }
     public void SetModel(string value) { this.model = value ?? string.Empty; }
     public string jmy() { return this.model; }
     public void SetRemarks(string value) { this.remarks = value ?? string.Empty; }

@@ -6,6 +6,4 @@ internal sealed partial class DataAccess2
 {
     /// <summary>The price stored as a number under jmp (the look-up's price).</summary>
     public decimal apct() { return this.apcw(); }
-
-    public void jmx(string value) { this.SetTax(value); }
 }

@@ -32,9 +32,6 @@ internal sealed partial class DataAccess2
     public void SetDiscountNote(string value) { this.discountNote = value ?? string.Empty; }
     public string jnf() { return this.discountNote; }
 
-    /// <summary>The line's location, as the customer voucher reads it back.</summary>
-    public string jnb() { return this.GetLocationCode(); }
-
     // ---- the customer voucher's line lookup (DocumentTotalsForm): what it stores, read back by its cell handler
 
     public void SetRemark(string value) { this.SetRemarks(value); }

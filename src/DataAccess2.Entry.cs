@@ -6,17 +6,8 @@ internal sealed partial class DataAccess2
     /// <summary>The price the lookup found (set as a number under jmr).</summary>
     public void jmr(decimal value) { this.listPrice = value; }
     public decimal apcw() { return this.listPrice; }
-
-    public decimal apdc() { return this.GetDiscountPercent(); }
-    public decimal apda() { return this.GetVolume(); }
-    public decimal apdb() { return this.GetWeight(); }
     public decimal apde() { return this.secondDiscount; }
-    public string jnc() { return this.GetBrandCode(); }
-    public string jnd() { return this.GetBatchCode(); }
 
     /// <summary>The item document's price, stored under jmp in two of its modes (the price as a number).</summary>
     public void jmp(decimal value) { this.listPrice = value; }
-
-    /// <summary>The item document's second extra text, read back under jmy (its second discount's place keeps numbers only).</summary>
-    public void jmy(string value) { this.SetModel(value); }
 }

@@ -18,70 +18,51 @@ internal sealed partial class DataAccess2
 
     public void SetItemCode(string value) { this.code = value; }
     public string GetItemCode() { return this.code; }
-    public void jmp(string value) { this.SetItemCode(value); }
     public void ItemCode(string value) { this.SetItemCode(value); }
-    public string jmp() { return this.GetItemCode(); }
-    public string apcs() { return this.GetItemCode(); }
     public string GetCode() { return this.GetItemCode(); }
     public string ItemCode() { return this.GetItemCode(); }
 
     /// <summary>The item's second code: its barcode, id or specification, as the form has it.</summary>
     public void SetItemId(string value) { this.secondCode = value; }
     public string GetItemId() { return this.secondCode; }
-    public void jmr(string value) { this.SetItemId(value); }
     public void ItemBarcode(string value) { this.SetItemId(value); }
     public void SetSpec(string value) { this.SetItemId(value); }
-    public string apcx() { return this.GetItemId(); }
     public string GetQuantity() { return this.GetItemId(); }
 
     public void SetName(string value) { this.name = value; }
     public string GetName() { return this.name; }
-    public void jms(string value) { this.SetName(value); }
     public void ItemName(string value) { this.SetName(value); }
     public void SetItemName(string value) { this.SetName(value); }
-    public string jms() { return this.GetName(); }
     public string ItemName() { return this.GetName(); }
     public string GetItemName() { return this.GetName(); }
 
     public void SetUnit(string value) { this.unit = value; }
     public string GetUnit() { return this.unit; }
-    public void jmt(string value) { this.SetUnit(value); }
     public void ItemUnit(string value) { this.SetUnit(value); }
-    public string jmt() { return this.GetUnit(); }
     public string ItemUnit() { return this.GetUnit(); }
 
     public void SetItemType(string value) { this.type = value; }
     public string GetItemType() { return this.type; }
-    public void jmw(string value) { this.SetItemType(value); }
     public void ItemType(string value) { this.SetItemType(value); }
-    public string jmw() { return this.GetItemType(); }
     public string ItemType() { return this.GetItemType(); }
 
     public void SetPrice(decimal value) { this.price = value; }
     public decimal GetPrice() { return this.price; }
-    public void jmq(decimal value) { this.SetPrice(value); }
     public void ItemPrice(decimal value) { this.SetPrice(value); }
-    public decimal apcv() { return this.GetPrice(); }
     public decimal GetItemPrice() { return this.GetPrice(); }
 
     public void SetCategory(string value) { this.category = value; }
     public string GetCategory() { return this.category; }
-    public void jna(string value) { this.SetCategory(value); }
     public void ItemGroup(string value) { this.SetCategory(value); }
-    public string jna() { return this.GetCategory(); }
     public string ItemGroup() { return this.GetCategory(); }
 
     /// <summary>The first extra text: the item's tax code or storage place, as the form has it.</summary>
     public void SetTax(string value) { this.extra1 = value; }
     public string GetTax() { return this.extra1; }
-    public void jmv(string value) { this.SetTax(value); }
-    public string jmv() { return this.GetTax(); }
 
     /// <summary>The second extra text: the item's unit group or category, as the form has it.</summary>
     public void SetUnitGroup(string value) { this.extra2 = value; }
     public string GetUnitGroup() { return this.extra2; }
-    public void jmu(string value) { this.SetUnitGroup(value); }
-    public string jmu() { return this.GetUnitGroup(); }
 
     public void jmu(decimal value) { this.taxRate = value; }
     public decimal apcz() { return this.taxRate; }

@@ -204,15 +204,15 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)) == true)
 		{
 			//代號修改，值帶回單價
-			itemCode = entryState.apcs();
-			itemName = entryState.jms();
-			unit = entryState.jmt();
-			detailFlag = entryState.jmw();
-			unitPrice = entryState.apcv();
+			itemCode = entryState.GetItemCode();
+			itemName = entryState.GetName();
+			unit = entryState.GetUnit();
+			detailFlag = entryState.GetItemType();
+			unitPrice = entryState.GetPrice();
 
-			specification = entryState.jna();
-			storageCode = entryState.jmv();
-			category = entryState.jmu();
+			specification = entryState.GetCategory();
+			storageCode = entryState.GetTax();
+			category = entryState.GetUnitGroup();
 			// The tax rate depends on the adjustment setting; only the first setting takes the
 			// item's own rate, and every other setting leaves the line untaxed.
 			if (((Control)adjustmentEdit).Text.Equals(StringResolver.sen(-1292612818)) == true)
@@ -232,7 +232,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			}
 			// entryState is cleared once its values are copied, so a later code change cannot
 			// reuse a stale lookup.
-			entryState.jmp();
+			entryState.GetItemCode();
 			lineNumber = DataHelper.MaxLineNumber(lineRows);
 			// New lines default to a quantity of 1; if the row already holds a quantity, the read
 			// below replaces it.
@@ -711,16 +711,16 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			// OnCellValueChanged to read after the code cell is written.
 			if (lookupResult == 0 || lookupResult == 1)
 			{
-				entryState.jmp(itemCode);
-				entryState.jmr(secondaryCode);
-				entryState.jms(itemName);
-				entryState.jmt(unit);
-				entryState.jmw(detailFlag);
-				entryState.jmq(unitPrice);
+				entryState.SetItemCode(itemCode);
+				entryState.SetItemId(secondaryCode);
+				entryState.SetName(itemName);
+				entryState.SetUnit(unit);
+				entryState.SetItemType(detailFlag);
+				entryState.SetPrice(unitPrice);
 
-				entryState.jna(specification);
-				entryState.jmv(storageCode);
-				entryState.jmu(category);
+				entryState.SetCategory(specification);
+				entryState.SetTax(storageCode);
+				entryState.SetUnitGroup(category);
 				// This matches the adjustment rule in OnCellValueChanged: only the first setting
 				// keeps the item's tax rate, others store zero.
 				if (((Control)adjustmentEdit).Text.Equals(StringResolver.sen(-1292612818)) == true)

@@ -2082,15 +2082,15 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // handler relies on that event having run first.
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            sCode = _itemBuffer.apcs();
-            sName = _itemBuffer.jms();
-            sUnit = _itemBuffer.jmt();
-            sType = _itemBuffer.jmw();
-            nPrice = _itemBuffer.apcv();
-            sOffice = _itemBuffer.jna();
-            sInfo1 = _itemBuffer.jmv();
-            sInfo2 = _itemBuffer.jmu();
-            _itemBuffer.jmp();
+            sCode = _itemBuffer.GetItemCode();
+            sName = _itemBuffer.GetName();
+            sUnit = _itemBuffer.GetUnit();
+            sType = _itemBuffer.GetItemType();
+            nPrice = _itemBuffer.GetPrice();
+            sOffice = _itemBuffer.GetCategory();
+            sInfo1 = _itemBuffer.GetTax();
+            sInfo2 = _itemBuffer.GetUnitGroup();
+            _itemBuffer.GetItemCode();
             nNo = DataHelper.MaxLineNumber(dtTrans);
             // The quantity defaults to 1 when the row has none yet.
             nQty = decimal.One;
@@ -2366,15 +2366,15 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                                         ref sType, ref sOffice, ref sInfo1, ref sInfo2);
             if (nResult == 0 || nResult == 1)
             {
-                _itemBuffer.jmp(sCode);
-                _itemBuffer.jmr(sAlias);
-                _itemBuffer.jms(sName);
-                _itemBuffer.jmt(sUnit);
-                _itemBuffer.jmw(sType);
-                _itemBuffer.jmq(nPrice);
-                _itemBuffer.jna(sOffice);
-                _itemBuffer.jmv(sInfo1);
-                _itemBuffer.jmu(sInfo2);
+                _itemBuffer.SetItemCode(sCode);
+                _itemBuffer.SetItemId(sAlias);
+                _itemBuffer.SetName(sName);
+                _itemBuffer.SetUnit(sUnit);
+                _itemBuffer.SetItemType(sType);
+                _itemBuffer.SetPrice(nPrice);
+                _itemBuffer.SetCategory(sOffice);
+                _itemBuffer.SetTax(sInfo1);
+                _itemBuffer.SetUnitGroup(sInfo2);
                 // A zero or negative price needs a Yes to keep the item.
                 if (nPrice <= decimal.Zero
                     && MessageBox.Show(StringResolver.sen(-1292190980) + sCode + StringResolver.sen(-1292191093), AppInfo.acnk,

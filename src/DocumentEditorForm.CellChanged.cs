@@ -50,14 +50,14 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            itemCode = EntryFields.apcs();
-            entryCode = EntryFields.jms();
-            itemName = EntryFields.jmt();
-            firstDetail = EntryFields.jmw();
-            price = EntryFields.apcv();
-            secondDetail = EntryFields.jna();
-            thirdDetail = EntryFields.jmv();
-            fourthDetail = EntryFields.jmu();
+            itemCode = EntryFields.GetItemCode();
+            entryCode = EntryFields.GetName();
+            itemName = EntryFields.GetUnit();
+            firstDetail = EntryFields.GetItemType();
+            price = EntryFields.GetPrice();
+            secondDetail = EntryFields.GetCategory();
+            thirdDetail = EntryFields.GetTax();
+            fourthDetail = EntryFields.GetUnitGroup();
             baseValue = EntryFields.apcy();
 
             if (methodComboEdit.Text.Equals(StringResolver.sen(-1292612818)))
@@ -96,7 +96,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
             // Every EntryFields value this branch needs is read before this call, so the call
             // comes after the reads.
-            EntryFields.jmp();
+            EntryFields.GetItemCode();
             // The next number comes from itemsTable. It is incremented only on the new-row path,
             // so editing an existing line never uses it up.
             nextLineNo = DataHelper.MaxLineNumber(itemsTable);

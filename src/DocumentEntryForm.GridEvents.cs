@@ -54,10 +54,10 @@ public sealed partial class DocumentEntryForm : XtraForm
         // assigns a line key and row number.
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            vv_stockcode = mainBuffer.apcs();
-            vv_name = mainBuffer.jms();
-            vv_batch = mainBuffer.jmt();
-            vv_group = mainBuffer.jmw();
+            vv_stockcode = mainBuffer.GetItemCode();
+            vv_name = mainBuffer.GetName();
+            vv_batch = mainBuffer.GetUnit();
+            vv_group = mainBuffer.GetItemType();
             // For the accx and accy account types the price comes from apct, otherwise from apcv.
             // The non-accx/accy path below overwrites it with a customer-specific price anyway.
             if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy))
@@ -66,14 +66,14 @@ public sealed partial class DocumentEntryForm : XtraForm
             }
             else
             {
-                vv_price = mainBuffer.apcv();
+                vv_price = mainBuffer.GetPrice();
             }
-            vv_serialmode = mainBuffer.jna();
-            vv_remark = mainBuffer.jmu();
-            vv_remarkserial = mainBuffer.jmv();
+            vv_serialmode = mainBuffer.GetCategory();
+            vv_remark = mainBuffer.GetUnitGroup();
+            vv_remarkserial = mainBuffer.GetTax();
             // jmr and jmp are called for their effect on mainBuffer; their results are not used.
-            mainBuffer.jmr();
-            vv_extra1 = mainBuffer.jmx();
+            mainBuffer.GetItemId();
+            vv_extra1 = mainBuffer.GetItemType();
             vv_extra2 = mainBuffer.jmy();
             if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
             {
@@ -90,7 +90,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_rate = 0;
                 vv_profitper = 0;
             }
-            mainBuffer.jmp();
+            mainBuffer.GetItemCode();
             // Starts from the current row count source aftl; it is incremented once below only
             // when the row is new.
             vv_rowno = DataHelper.MaxLineNumber(aftl);

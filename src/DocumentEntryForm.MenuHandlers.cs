@@ -222,7 +222,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             {
                 e.ErrorText = Messages.uyx;
                 e.Valid = false;
-                detailPanel.jmp();
+                detailPanel.GetItemCode();
                 return;
             }
 
@@ -247,11 +247,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // at the end.
             if (lookupResult == 0 || lookupResult == 1)
             {
-                mainBuffer.jmp(foundCode);
-                mainBuffer.jmr(itemName);
-                mainBuffer.jms(barCode);
-                mainBuffer.jmt(unit);
-                mainBuffer.jmw(unitName);
+                mainBuffer.SetItemCode(foundCode);
+                mainBuffer.SetItemId(itemName);
+                mainBuffer.SetName(barCode);
+                mainBuffer.SetUnit(unit);
+                mainBuffer.SetItemType(unitName);
                 // The same account-type split decides which buffer setter gets the price.
                 if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy))
                 {
@@ -259,11 +259,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    mainBuffer.jmq(price);
+                    mainBuffer.SetPrice(price);
                 }
-                mainBuffer.jna(taxType);
-                mainBuffer.jmx(extra1);
-                mainBuffer.jmy(extra2);
+                mainBuffer.SetCategory(taxType);
+                mainBuffer.SetTax(extra1);
+                mainBuffer.SetModel(extra2);
 
                 // Weight is kept only in one mode. Every other mode stores zero.
                 if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
@@ -279,15 +279,15 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                     mainBuffer.jmu(decimal.Zero);
                 }
 
-                detailPanel.jmp(foundCode);
-                detailPanel.jmt(unit);
-                detailPanel.jna(taxType);
-                mainBuffer.jmu(currency);
-                mainBuffer.jmv(rate);
+                detailPanel.SetItemCode(foundCode);
+                detailPanel.SetUnit(unit);
+                detailPanel.SetCategory(taxType);
+                mainBuffer.SetUnitGroup(currency);
+                mainBuffer.SetTax(rate);
 
                 // This check uses a quantity of one, because no quantity has been entered yet for
                 // a new code. On failure the row is rejected and a key is sent to the grid.
-                if (!afth.CheckStock(detailPanel.apcs(), decimal.One, detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
+                if (!afth.CheckStock(detailPanel.GetItemCode(), decimal.One, detailPanel.GetUnit(), categoryCombo2.Text, detailPanel.GetCategory(), editMode, committedQty))
                 {
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     e.Valid = false;
@@ -318,7 +318,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         {
             // The entered quantity is checked together with committedQty. A null value skips the
             // check. A non-numeric value throws, because it is not inside a try.
-            if (e.Value != null && !afth.CheckStock(detailPanel.apcs(), Convert.ToDecimal(e.Value), detailPanel.jmt(), categoryCombo2.Text, detailPanel.jna(), editMode, committedQty))
+            if (e.Value != null && !afth.CheckStock(detailPanel.GetItemCode(), Convert.ToDecimal(e.Value), detailPanel.GetUnit(), categoryCombo2.Text, detailPanel.GetCategory(), editMode, committedQty))
             {
                 SendKeys.Send(StringResolver.sen(-1292794871));
                 e.Valid = false;

@@ -56,22 +56,22 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
             str2 = ((object)e.Value).ToString();
-            str2 = this.rowValues.apcs();
-            str = this.rowValues.jms();
-            str4 = this.rowValues.jmt();
-            str5 = this.rowValues.jmw();
-            num = this.rowValues.apcv();
-            str6 = this.rowValues.jna();
-            str7 = this.rowValues.jmv();
-            str8 = this.rowValues.jmu();
-            str9 = this.rowValues.jnd();
-            str10 = this.rowValues.jnc();
-            str13 = this.rowValues.jmt();
-            num9 = this.rowValues.apdb();
-            num6 = this.rowValues.apda();
+            str2 = this.rowValues.GetItemCode();
+            str = this.rowValues.GetName();
+            str4 = this.rowValues.GetUnit();
+            str5 = this.rowValues.GetItemType();
+            num = this.rowValues.GetPrice();
+            str6 = this.rowValues.GetCategory();
+            str7 = this.rowValues.GetTax();
+            str8 = this.rowValues.GetUnitGroup();
+            str9 = this.rowValues.GetBatchCode();
+            str10 = this.rowValues.GetBrandCode();
+            str13 = this.rowValues.GetUnit();
+            num9 = this.rowValues.GetWeight();
+            num6 = this.rowValues.GetVolume();
             num8 = this.rowValues.apde();
-            this.rowValues.jnb();
-            num7 = this.rowValues.apdc();
+            this.rowValues.GetLocationCode();
+            num7 = this.rowValues.GetDiscountPercent();
             if (((System.Windows.Forms.Control)this.discountTypeCombo).Text.Equals(StringResolver.sen(-1292612818)))
             {
                 num2 = this.rowValues.apcz();

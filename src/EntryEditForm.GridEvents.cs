@@ -52,15 +52,15 @@ public sealed partial class EntryEditForm : XtraForm {
         }
 
         if (by.Column.FieldName.Equals(StringResolver.sen(-1292764032))) {
-            @and = aloy.apcs();
-            @new = aloy.jms();
-            @add = aloy.jmt();
-            @not = aloy.jmw();
+            @and = aloy.GetItemCode();
+            @new = aloy.GetName();
+            @add = aloy.GetUnit();
+            @not = aloy.GetItemType();
             @set = aloy.jmy();
-            @do = aloy.apcv();
-            @out = aloy.jmv();
-            @ref = aloy.jmu();
-            @get = aloy.jna();
+            @do = aloy.GetPrice();
+            @out = aloy.GetTax();
+            @ref = aloy.GetUnitGroup();
+            @get = aloy.GetCategory();
             // Only the first matching mode takes the looked-up value; every other mode forces it
             // and the value written below to zero.
             if (alsf.Text.Equals(StringResolver.sen(-1292612818))) {
@@ -76,7 +76,7 @@ public sealed partial class EntryEditForm : XtraForm {
 
             // Called after every getter above has been read, so those values are captured before
             // this call.
-            aloy.jmp();
+            aloy.GetItemCode();
             // The value from the table is incremented below and stored in the row only when the
             // row has no positive number yet.
             let = DataHelper.MaxLineNumber(entryTable);
@@ -396,22 +396,22 @@ public sealed partial class EntryEditForm : XtraForm {
 
             // Results 0 and 1 both count as found; any other value rejects the code.
             if (@if == 0 || @if == 1) {
-                aloy.jmp(@is);
-                aloy.jmr(@add);
-                aloy.jms(@and);
-                aloy.jmt(@for);
-                aloy.jmw(@get);
-                aloy.jmy(@int);
+                aloy.SetItemCode(@is);
+                aloy.SetItemId(@add);
+                aloy.SetName(@and);
+                aloy.SetUnit(@for);
+                aloy.SetItemType(@get);
+                aloy.SetModel(@int);
                 // These two modes store the value through jmp, the others through jmq.
                 if (formMode.Equals(AccountTypes.acem) || formMode.Equals(AccountTypes.acen)) {
                     aloy.jmp(@or);
                 } else {
-                    aloy.jmq(@or);
+                    aloy.SetPrice(@or);
                 }
 
-                aloy.jna(let);
-                aloy.jmu(@new);
-                aloy.jmv(@not);
+                aloy.SetCategory(let);
+                aloy.SetUnitGroup(@new);
+                aloy.SetTax(@not);
                 if (alsf.Text.Equals(StringResolver.sen(-1292612818))) {
                     aloy.jmu(@out);
                 } else if (alsf.Text.Equals(StringResolver.sen(-1292730028))) {

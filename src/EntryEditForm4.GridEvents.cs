@@ -50,13 +50,13 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
         // handler, so validation must run before this branch reads them.
         if (e.Column.FieldName.Equals("cxidbarang"))
         {
-            itemId = cwg.apcs();
-            itemKey = cwg.jms();
-            itemCode = cwg.jmt();
-            currency = cwg.jmw();
-            unitPrice = cwg.apcv();
-            currencyName = cwg.jmv();
-            spmValue = cwg.jmu();
+            itemId = cwg.GetItemCode();
+            itemKey = cwg.GetName();
+            itemCode = cwg.GetUnit();
+            currency = cwg.GetItemType();
+            unitPrice = cwg.GetPrice();
+            currencyName = cwg.GetTax();
+            spmValue = cwg.GetUnitGroup();
 
             // Only "NON PAJAK" rows carry a fixed discount and location; every other action forces
             // the discount to zero.
@@ -97,7 +97,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
 
             // Clears the stored item selection after it has been read, so the next change of the
             // item column can't reuse stale values.
-            cwg.jmp();
+            cwg.GetItemCode();
 
             rowId = DataHelper.MaxLineNumber(itemTable);
             quantity = 1;
@@ -509,15 +509,15 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             // item id.
             if (result == 0 || result == 1)
             {
-                cwg.jmp(itemId);
-                cwg.jmr(itemName);
-                cwg.jms(itemKey);
-                cwg.jmt(itemCode);
-                cwg.jmw(currency);
-                cwg.jmq(stock);
-                cwg.jna(unit);
-                cwg.jmv(currencyName);
-                cwg.jmu(spmValue);
+                cwg.SetItemCode(itemId);
+                cwg.SetItemId(itemName);
+                cwg.SetName(itemKey);
+                cwg.SetUnit(itemCode);
+                cwg.SetItemType(currency);
+                cwg.SetPrice(stock);
+                cwg.SetCategory(unit);
+                cwg.SetTax(currencyName);
+                cwg.SetUnitGroup(spmValue);
 
                 // Zero or negative stock asks the user whether to keep the item. Answering No
                 // cancels the edit and invalidates the cell.

@@ -75,21 +75,21 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
         // Item-code column: copies every field that OnEditorValidating stored in rowData into the
         // grid row. This relies on validation having run first and filled rowData for this item.
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032))) {
-            itemno = this.rowData.apcs();
-            itemname = this.rowData.jms();
-            unit = this.rowData.jmt();
-            serial = this.rowData.jmw();
+            itemno = this.rowData.GetItemCode();
+            itemname = this.rowData.GetName();
+            unit = this.rowData.GetUnit();
+            serial = this.rowData.GetItemType();
             pprice = this.rowData.apcw();
-            mugrp = this.rowData.jna();
-            colorcd = this.rowData.jmv();
-            sizename = this.rowData.jmu();
-            pbrandcd = this.rowData.jnd();
-            sacctcode = this.rowData.jnc();
-            mulv = this.rowData.jmt();
-            basecost = this.rowData.apdb();
-            mulvqty = this.rowData.apda();
+            mugrp = this.rowData.GetCategory();
+            colorcd = this.rowData.GetTax();
+            sizename = this.rowData.GetUnitGroup();
+            pbrandcd = this.rowData.GetBatchCode();
+            sacctcode = this.rowData.GetBrandCode();
+            mulv = this.rowData.GetUnit();
+            basecost = this.rowData.GetWeight();
+            mulvqty = this.rowData.GetVolume();
             unitrate = this.rowData.apde();
-            discs = this.rowData.apdc();
+            discs = this.rowData.GetDiscountPercent();
             // Tax rate and tax type are taken from the item only for one action; for every other
             // action the rate is zero and the tax type stays empty.
             if (((string)(this.actionCombo.Text)).Equals(StringResolver.sen(-1292612818))) {
@@ -105,7 +105,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             }
             // Called before the row cells are written; the values above are already held in
             // locals, so later writes do not depend on rowData.
-            this.rowData.jmp();
+            this.rowData.GetItemCode();
             seqno = DataHelper.MaxLineNumber(this.itemsTable);
             // Default quantity of one is kept when the quantity cell is empty or cannot be
             // converted.
@@ -469,15 +469,15 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             switch (iret) {
                 case 0:
                 case 1:
-                    this.rowData.jmp(itemno);
-                    this.rowData.jmr(itemname);
-                    this.rowData.jms(unit);
-                    this.rowData.jmt(spec);
-                    this.rowData.jmw(serial);
+                    this.rowData.SetItemCode(itemno);
+                    this.rowData.SetItemId(itemname);
+                    this.rowData.SetName(unit);
+                    this.rowData.SetUnit(spec);
+                    this.rowData.SetItemType(serial);
                     this.rowData.jmr(pprice);
-                    this.rowData.jna(mugrp);
-                    this.rowData.jmu(premark);
-                    this.rowData.jmv(sacctcode);
+                    this.rowData.SetCategory(mugrp);
+                    this.rowData.SetUnitGroup(premark);
+                    this.rowData.SetTax(sacctcode);
                     this.rowData.jnb(colorcd);
                     this.rowData.jnc(sizename);
                     this.rowData.jnd(pbrandcd);

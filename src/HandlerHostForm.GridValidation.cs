@@ -280,7 +280,7 @@ partial class HandlerHostForm
             {
                 e.ErrorText = Messages.uyx;
                 e.Valid     = false;
-                secondaryItem.jmp();
+                secondaryItem.GetItemCode();
                 return;
             }
 
@@ -337,9 +337,9 @@ partial class HandlerHostForm
                             primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                         }
 
-                        secondaryItem.jmp(dt[1]);
-                        secondaryItem.jmt(unit);
-                        secondaryItem.jna(stockType);
+                        secondaryItem.SetItemCode(dt[1]);
+                        secondaryItem.SetUnit(unit);
+                        secondaryItem.SetCategory(stockType);
                         primaryItem.jmu(discountPcsEach);
                         primaryItem.jmv(discountMode);
                         // For this tracking type, one unit must be available in stock before the
@@ -347,7 +347,7 @@ partial class HandlerHostForm
                         // is sent to leave the editor.
                         if (trackingType.Equals(StringResolver.sen(-1292788691)))
                         {
-                            if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
+                            if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), decimal.One, secondaryItem.GetUnit(), abcd.Text, secondaryItem.GetCategory(),
                                     editMode, availableStock))
                             {
                                 SendKeys.Send(StringResolver.sen(-1292794871));
@@ -405,14 +405,14 @@ partial class HandlerHostForm
                             primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                         }
 
-                        secondaryItem.jmp(itemCode);
-                        secondaryItem.jmt(unit);
-                        secondaryItem.jna(stockType);
+                        secondaryItem.SetItemCode(itemCode);
+                        secondaryItem.SetUnit(unit);
+                        secondaryItem.SetCategory(stockType);
                         primaryItem.jmu(discountPcsEach);
                         primaryItem.jmv(discountMode);
                         if (trackingType.Equals(StringResolver.sen(-1292788691)))
                         {
-                            if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(),
+                            if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), decimal.One, secondaryItem.GetUnit(), abcd.Text, secondaryItem.GetCategory(),
                                     editMode, availableStock))
                             {
                                 SendKeys.Send(StringResolver.sen(-1292794871));
@@ -471,14 +471,14 @@ partial class HandlerHostForm
                         primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                     }
 
-                    secondaryItem.jmp(itemCode);
-                    secondaryItem.jmt(unit);
-                    secondaryItem.jna(stockType);
+                    secondaryItem.SetItemCode(itemCode);
+                    secondaryItem.SetUnit(unit);
+                    secondaryItem.SetCategory(stockType);
                     primaryItem.jmu(discountPcsEach);
                     primaryItem.jmv(discountMode);
                     if (trackingType.Equals(StringResolver.sen(-1292788691)))
                     {
-                        if (!ledgerService.CheckStock(secondaryItem.apcs(), decimal.One, secondaryItem.jmt(), abcd.Text, secondaryItem.jna(), editMode,
+                        if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), decimal.One, secondaryItem.GetUnit(), abcd.Text, secondaryItem.GetCategory(), editMode,
                                 availableStock))
                         {
                             SendKeys.Send(StringResolver.sen(-1292794871));
@@ -514,8 +514,8 @@ partial class HandlerHostForm
                 {
                     // The typed quantity is checked against available stock for the item, unit and
                     // warehouse. A failing check keeps the old value.
-                    if (!ledgerService.CheckStock(secondaryItem.apcs(), Convert.ToDecimal(e.Value), secondaryItem.jmt(), abcd.Text,
-                            secondaryItem.jna(), editMode, availableStock))
+                    if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), Convert.ToDecimal(e.Value), secondaryItem.GetUnit(), abcd.Text,
+                            secondaryItem.GetCategory(), editMode, availableStock))
                     {
                         SendKeys.Send(StringResolver.sen(-1292794871));
                         e.Valid = false;

@@ -61,14 +61,14 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             // The look-up results are stored in itemData so that HandleItemCellChanged can read
             // them when the cell value is committed. That handler runs after this validation, so
             // this order must be kept.
-            itemData.jmp(resolvedCode);
-            itemData.jmr(name);
-            itemData.jms(unitLabel);
-            itemData.jmt(unit);
-            itemData.jmw(group);
-            itemData.jmq(price);
-            itemData.jna(barcode);
-            itemData.jmv(note);
+            itemData.SetItemCode(resolvedCode);
+            itemData.SetItemId(name);
+            itemData.SetName(unitLabel);
+            itemData.SetUnit(unit);
+            itemData.SetItemType(group);
+            itemData.SetPrice(price);
+            itemData.SetCategory(barcode);
+            itemData.SetTax(note);
             // Writing back the resolved code means the grid stores the looked-up form, not the raw
             // text the user typed.
             e.Value = resolvedCode;
@@ -141,10 +141,10 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292658218)))
         {
-            itemCode = itemData.apcs();
-            unitLabel = itemData.jms();
-            unit = itemData.jmt();
-            price = itemData.apcv();
+            itemCode = itemData.GetItemCode();
+            unitLabel = itemData.GetName();
+            unit = itemData.GetUnit();
+            price = itemData.GetPrice();
             // Quantity defaults to one if the row's quantity cannot be read or converted.
             quantity = decimal.One;
             try
@@ -419,14 +419,14 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         result = lookupService.uxx(code, false, true, ref resolvedCode, ref name, ref unitLabel, ref unit, ref price, ref group, ref barcode);
         if (result == 0 || result == 1)
         {
-            itemData.jmp(resolvedCode);
-            itemData.jmr(name);
-            itemData.jms(unitLabel);
-            itemData.jmt(unit);
-            itemData.jmw(group);
-            itemData.jmq(price);
-            itemData.jna(barcode);
-            itemData.jmv(note);
+            itemData.SetItemCode(resolvedCode);
+            itemData.SetItemId(name);
+            itemData.SetName(unitLabel);
+            itemData.SetUnit(unit);
+            itemData.SetItemType(group);
+            itemData.SetPrice(price);
+            itemData.SetCategory(barcode);
+            itemData.SetTax(note);
             e.Value = resolvedCode;
         }
         else
@@ -487,10 +487,10 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         {
             // This value is overwritten immediately by the code stored during validation.
             itemCode = System.Convert.ToString(e.Value);
-            itemCode = itemData.apcs();
-            unitLabel = itemData.jms();
-            unit = itemData.jmt();
-            price = itemData.apcv();
+            itemCode = itemData.GetItemCode();
+            unitLabel = itemData.GetName();
+            unit = itemData.GetUnit();
+            price = itemData.GetPrice();
             quantity = decimal.One;
             try
             {

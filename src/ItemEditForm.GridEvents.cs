@@ -119,15 +119,15 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		} catch (System.Exception) {
 		}
 		if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032))) {
-			itemId = fieldCache.apcs();
-			description = fieldCache.jms();
-			unit = fieldCache.jmt();
-			kind = fieldCache.jmw();
-			fieldCache.apcv();
-			attribute = fieldCache.jna();
-			spec = fieldCache.jmv();
-			remark = fieldCache.jmu();
-			fieldCache.jmp();
+			itemId = fieldCache.GetItemCode();
+			description = fieldCache.GetName();
+			unit = fieldCache.GetUnit();
+			kind = fieldCache.GetItemType();
+			fieldCache.GetPrice();
+			attribute = fieldCache.GetCategory();
+			spec = fieldCache.GetTax();
+			remark = fieldCache.GetUnitGroup();
+			fieldCache.GetItemCode();
 			// The next line number is the current count plus one. With 5 lines counted, the new
 			// line becomes 6.
 			lineNumber = DataHelper.MaxLineNumber(countTable);
@@ -353,15 +353,15 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			// Results 0 and 1 both accept the code and fill fieldCache for CellValueChanged to
 			// read. Any other result clears the value and marks the cell invalid.
 			if (result == 0 || result == 1) {
-				fieldCache.jmp(code);
-				fieldCache.jmr(itemId);
-				fieldCache.jms(description);
-				fieldCache.jmt(unit);
-				fieldCache.jmw(kind);
-				fieldCache.jmq(cost);
-				fieldCache.jna(attribute);
-				fieldCache.jmv(spec);
-				fieldCache.jmu(remark);
+				fieldCache.SetItemCode(code);
+				fieldCache.SetItemId(itemId);
+				fieldCache.SetName(description);
+				fieldCache.SetUnit(unit);
+				fieldCache.SetItemType(kind);
+				fieldCache.SetPrice(cost);
+				fieldCache.SetCategory(attribute);
+				fieldCache.SetTax(spec);
+				fieldCache.SetUnitGroup(remark);
 				if (result == 0) {
 					e.Value = code;
 					return;

@@ -111,9 +111,9 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292658218)))
         {
             itemCode = Convert.ToString(e.Value);
-            group = lineFields.jms();
-            unit = lineFields.jmt();
-            rate = lineFields.apcv();
+            group = lineFields.GetName();
+            unit = lineFields.GetUnit();
+            rate = lineFields.GetPrice();
             // Quantity falls back to 1 when the quantity cell is empty or can't be converted.
             quantity = decimal.One;
             try

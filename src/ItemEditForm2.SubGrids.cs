@@ -295,15 +295,15 @@ public sealed partial class ItemEditForm2 : XtraForm
 			// rejects the entry.
 			if (result == 0 || result == 1)
 			{
-				lineFields.jmp(codePart);
-				lineFields.jmr(secondPart);
-				lineFields.jms(thirdPart);
-				lineFields.jmt(fourthPart);
-				lineFields.jmw(fifthPart);
-				lineFields.jmq(amountPart);
-				lineFields.jna(sixthPart);
+				lineFields.SetItemCode(codePart);
+				lineFields.SetItemId(secondPart);
+				lineFields.SetName(thirdPart);
+				lineFields.SetUnit(fourthPart);
+				lineFields.SetItemType(fifthPart);
+				lineFields.SetPrice(amountPart);
+				lineFields.SetCategory(sixthPart);
 				// seventhPart is never filled by the parser, so the empty string is passed on.
-				lineFields.jmv(seventhPart);
+				lineFields.SetTax(seventhPart);
 				if (result == 0)
 				{
 					e.Value = codePart;

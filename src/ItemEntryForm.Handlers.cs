@@ -138,14 +138,14 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             int lookupResult = detailSource.uxx(enteredCode, true, false, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
             if (lookupResult == 0 || lookupResult == 1)
             {
-                itemData.jmp(resolvedCode);
-                itemData.jmr(nameValue);
-                itemData.jms(descriptionValue);
-                itemData.jmt(unitValue);
-                itemData.jmw(categoryValue);
-                itemData.jmq(amountValue);
-                itemData.jna(typeValue);
-                itemData.jmv(extraValue);
+                itemData.SetItemCode(resolvedCode);
+                itemData.SetItemId(nameValue);
+                itemData.SetName(descriptionValue);
+                itemData.SetUnit(unitValue);
+                itemData.SetItemType(categoryValue);
+                itemData.SetPrice(amountValue);
+                itemData.SetCategory(typeValue);
+                itemData.SetTax(extraValue);
 
                 if (lookupResult == 0)
                 {
@@ -671,14 +671,14 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             int lookupResult = detailSource.uxx(enteredCode, false, true, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
             if (lookupResult == 0 || lookupResult == 1)
             {
-                itemData.jmp(resolvedCode);
-                itemData.jmr(nameValue);
-                itemData.jms(descriptionValue);
-                itemData.jmt(unitValue);
-                itemData.jmw(categoryValue);
-                itemData.jmq(amountValue);
-                itemData.jna(typeValue);
-                itemData.jmv(extraValue);
+                itemData.SetItemCode(resolvedCode);
+                itemData.SetItemId(nameValue);
+                itemData.SetName(descriptionValue);
+                itemData.SetUnit(unitValue);
+                itemData.SetItemType(categoryValue);
+                itemData.SetPrice(amountValue);
+                itemData.SetCategory(typeValue);
+                itemData.SetTax(extraValue);
 
                 if (lookupResult == 0)
                 {
@@ -806,9 +806,9 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (e.Column.FieldName.Equals(StringResolver.GetString(-1292658218)))
         {
             code = Convert.ToString(e.Value);
-            description = itemData.jms();
-            unit = itemData.jmt();
-            price = itemData.apcv();
+            description = itemData.GetName();
+            unit = itemData.GetUnit();
+            price = itemData.GetPrice();
             // Quantity starts at one and stays one only if reading the cell throws. A null cell
             // converts to zero.
             quantity = decimal.One;

@@ -52,21 +52,21 @@ public sealed partial class ItemEntryForm2 : XtraForm
         }
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            text3 = this.itemData.apcs();
-            text2 = this.itemData.jms();
-            text6 = this.itemData.jmt();
-            text8 = this.itemData.jmw();
+            text3 = this.itemData.GetItemCode();
+            text2 = this.itemData.GetName();
+            text6 = this.itemData.GetUnit();
+            text8 = this.itemData.GetItemType();
             d3 = this.itemData.apcw();
-            text10 = this.itemData.jna();
-            text9 = this.itemData.jmv();
-            text7 = this.itemData.jmu();
-            text14 = this.itemData.jnd();
-            text13 = this.itemData.jnc();
-            text16 = this.itemData.jmt();
+            text10 = this.itemData.GetCategory();
+            text9 = this.itemData.GetTax();
+            text7 = this.itemData.GetUnitGroup();
+            text14 = this.itemData.GetBatchCode();
+            text13 = this.itemData.GetBrandCode();
+            text16 = this.itemData.GetUnit();
             d6 = this.itemData.apcw();
-            d7 = this.itemData.apda();
+            d7 = this.itemData.GetVolume();
             d8 = this.itemData.apde();
-            d5 = this.itemData.apdc();
+            d5 = this.itemData.GetDiscountPercent();
             if (this.modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
             {
                 if (this.calcMethod.Equals(StringResolver.sen(-1292812448)))
@@ -101,7 +101,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
                 d9 = default(decimal);
             }
 
-            this.itemData.jmp();
+            this.itemData.GetItemCode();
 
             num7 = DataHelper.MaxLineNumber(this.entriesTable);
 

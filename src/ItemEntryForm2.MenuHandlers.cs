@@ -102,18 +102,18 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			// rejects the cell and clears its value.
 			if (result == 0 || result == 1)
 			{
-				itemData.jmp(itemCode);
-				itemData.jmr(itemName);
-				itemData.jms(unitName);
-				itemData.jmt(groupName);
-				itemData.jmw(brandName);
-				itemData.jmq(salePrice);
+				itemData.SetItemCode(itemCode);
+				itemData.SetItemId(itemName);
+				itemData.SetName(unitName);
+				itemData.SetUnit(groupName);
+				itemData.SetItemType(brandName);
+				itemData.SetPrice(salePrice);
 				itemData.jmr(costPrice);
-				itemData.jna(originName);
-				itemData.jmu(note);
-				itemData.jmv(description);
+				itemData.SetCategory(originName);
+				itemData.SetUnitGroup(note);
+				itemData.SetTax(description);
 				itemData.jmx(DataHelper.ToDecimal(extraOne));
-				itemData.jmy(extraTwo);
+				itemData.SetModel(extraTwo);
 				itemData.jmz(DataHelper.ToDecimal(extraThree));
 				itemData.jnb(extraFour);
 				itemData.jnc(extraFive);

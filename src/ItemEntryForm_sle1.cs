@@ -65,14 +65,14 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 			lookupResult = this.aead.uxx(itemCode, false, true, ref resolvedCode, ref secondValue, ref thirdValue, ref fourthValue, ref lookupAmount, ref fifthValue, ref sixthValue);
 			if (lookupResult == 0 || lookupResult == 1)
 			{
-				this.aeat.jmp(resolvedCode);
-				this.aeat.jmr(secondValue);
-				this.aeat.jms(thirdValue);
-				this.aeat.jmt(fourthValue);
-				this.aeat.jmw(fifthValue);
-				this.aeat.jmq(lookupAmount);
-				this.aeat.jna(sixthValue);
-				this.aeat.jmv(emptyValue);
+				this.aeat.SetItemCode(resolvedCode);
+				this.aeat.SetItemId(secondValue);
+				this.aeat.SetName(thirdValue);
+				this.aeat.SetUnit(fourthValue);
+				this.aeat.SetItemType(fifthValue);
+				this.aeat.SetPrice(lookupAmount);
+				this.aeat.SetCategory(sixthValue);
+				this.aeat.SetTax(emptyValue);
 				if (lookupResult == 0)
 				{
 					e.Value = resolvedCode;
@@ -151,9 +151,9 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		if (e.Column.FieldName.Equals(StringResolver.GetString(-1292658218)))
 		{
 			itemCode = Convert.ToString(e.Value);
-			defaultValue = this.aeat.jms();
-			unit = this.aeat.jmt();
-			unitCost = this.aeat.apcv();
+			defaultValue = this.aeat.GetName();
+			unit = this.aeat.GetUnit();
+			unitCost = this.aeat.GetPrice();
 			// Stays 1 only if the read throws. A null cell converts to 0, and then lineNumber also
 			// becomes 0.
 			quantity = decimal.One;

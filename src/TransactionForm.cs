@@ -1617,16 +1617,16 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // The item details come from itemBuffer, which OnGridValidatingEditor filled just
             // before this value was committed. jmp() then clears the buffer so a stale lookup
             // cannot be reused.
-            itemCode = itemBuffer.apcs();
+            itemCode = itemBuffer.GetItemCode();
 
-            description = itemBuffer.jms();
-            string unit = itemBuffer.jmt();
-            string category = itemBuffer.jmw();
+            description = itemBuffer.GetName();
+            string unit = itemBuffer.GetUnit();
+            string category = itemBuffer.GetItemType();
 
-            price = itemBuffer.apcv();
-            string reference = itemBuffer.jna();
+            price = itemBuffer.GetPrice();
+            string reference = itemBuffer.GetCategory();
 
-            itemBuffer.jmp();
+            itemBuffer.GetItemCode();
 
             int rowNumber = 0;
             rowNumber = DataHelper.MaxLineNumber(gridTable);
@@ -1917,14 +1917,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // keeps the editor open with an error.
             if (lookup == 0 || lookup == 1)
             {
-                itemBuffer.jmp(itemCode);
-                itemBuffer.jmr(alias);
-                itemBuffer.jms(description);
-                itemBuffer.jmt(unit);
-                itemBuffer.jmw(category);
-                itemBuffer.jmq(itemPrice);
-                itemBuffer.jna(reference);
-                itemBuffer.jmv(variant);
+                itemBuffer.SetItemCode(itemCode);
+                itemBuffer.SetItemId(alias);
+                itemBuffer.SetName(description);
+                itemBuffer.SetUnit(unit);
+                itemBuffer.SetItemType(category);
+                itemBuffer.SetPrice(itemPrice);
+                itemBuffer.SetCategory(reference);
+                itemBuffer.SetTax(variant);
 
                 // A zero or negative item price needs the user's confirmation. Answering No
                 // rejects the entry.

@@ -1373,14 +1373,14 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            string itemCode = this.itemLookup.apcs();
-            string itemName = this.itemLookup.jms();
-            string unit = this.itemLookup.jmt();
-            itemType = this.itemLookup.jmw();
-            decimal unitCost = this.itemLookup.apcv();
-            this.itemLookup.apcx();
-            string stockFlag = this.itemLookup.jna();
-            this.itemLookup.jmp();
+            string itemCode = this.itemLookup.GetItemCode();
+            string itemName = this.itemLookup.GetName();
+            string unit = this.itemLookup.GetUnit();
+            itemType = this.itemLookup.GetItemType();
+            decimal unitCost = this.itemLookup.GetPrice();
+            this.itemLookup.GetItemId();
+            string stockFlag = this.itemLookup.GetCategory();
+            this.itemLookup.GetItemCode();
             // The cost read from the lookup is replaced by the cost for this unit at the
             // configured price level.
             unitCost = this.priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1m);
@@ -1591,14 +1591,14 @@ public sealed class VoucherEntryForm : XtraForm
             int found = this.detailSource.uxx(input, ref itemCode, ref barcode, ref itemName, ref unit, ref cost, ref itemType, ref stockFlag, DataHelper.InputMode.Default);
             if (found == 0 || found == 1)
             {
-                this.itemLookup.jmp(itemCode);
-                this.itemLookup.jmr(barcode);
-                this.itemLookup.jms(itemName);
-                this.itemLookup.jmt(unit);
-                this.itemLookup.jmw(itemType);
-                this.itemLookup.jmq(cost);
-                this.itemLookup.jna(stockFlag);
-                this.itemLookup.jmt(this.priceCalculator.GetBaseUnit(itemCode));
+                this.itemLookup.SetItemCode(itemCode);
+                this.itemLookup.SetItemId(barcode);
+                this.itemLookup.SetName(itemName);
+                this.itemLookup.SetUnit(unit);
+                this.itemLookup.SetItemType(itemType);
+                this.itemLookup.SetPrice(cost);
+                this.itemLookup.SetCategory(stockFlag);
+                this.itemLookup.SetUnit(this.priceCalculator.GetBaseUnit(itemCode));
                 // A duplicate item is refused and its value is cleared; only the error message
                 // changes nothing else.
                 if (DataHelper.ContainsValue(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
