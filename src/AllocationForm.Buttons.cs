@@ -509,6 +509,6 @@ public sealed partial class AllocationForm : XtraForm
         }
         this.allowEditColumn.OptionsColumn.AllowEdit = false;
         this.pictureLoader.uxx(productId, this.photoBox, this.infoLabel);
-        this.lookupBinder.ebb(this.comboRepository, productId);
+        this.lookupBinder.FillUnits(this.comboRepository, productId);
     }
 }

@@ -539,7 +539,7 @@ public sealed partial class AllocationForm : XtraForm
         {
             if (!zkz)
             {
-                lookupBinder.ebb(documentCode, summaryJournal, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+                lookupBinder.SetLock(documentCode, summaryJournal, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
             }
             if ((data != null) && (data.Rows.Count > 0))
             {

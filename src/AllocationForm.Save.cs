@@ -129,7 +129,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 if (departmentCode != string.Empty && rateTypeCombo.EditValue.ToString() != departmentCode)
                 {
-                    bool valid = lookupBinder.aowx(rateTypeCombo.EditValue.ToString());
+                    bool valid = lookupBinder.IsWarehouseOpen(rateTypeCombo.EditValue.ToString());
                     errmessage = string.Empty;
                     if (!valid)
                     {
@@ -141,7 +141,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                bool valid = lookupBinder.aowx(rateTypeCombo.EditValue.ToString());
+                bool valid = lookupBinder.IsWarehouseOpen(rateTypeCombo.EditValue.ToString());
                 errmessage = string.Empty;
                 if (!valid)
                 {
@@ -484,7 +484,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 {
                     if (!isClosing)
                     {
-                        string notice = lookupBinder.ebb(saveDate);
+                        string notice = lookupBinder.GetPeriodNotice(saveDate);
                         if (notice != string.Empty)
                         {
                             errmessage += notice;
@@ -997,7 +997,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 {
                     if (!isClosing)
                     {
-                        string notice = lookupBinder.ebb(saveDate);
+                        string notice = lookupBinder.GetPeriodNotice(saveDate);
                         if (notice != string.Empty)
                         {
                             errmessage += notice;

@@ -153,7 +153,7 @@ using DevExpress.XtraGrid.Views.Grid;
                 changeEdit.EditValue = 0M;
             }
 
-            ComboBinder.ebb(rateTypeCombo, showAllItems, count);
+            ComboBinder.UpdateWarehouseState(rateTypeCombo, showAllItems, count);
 
             zqd();
         }

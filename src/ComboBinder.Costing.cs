@@ -18,8 +18,6 @@ internal sealed partial class ComboBinder
 
     public void FillUnitItems(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
 
-    public static void ebb(ComboBoxEdit combo, bool locked, int lineCount) { UpdateWarehouseState(combo, locked, lineCount); }
-
     public void UpdateEntryState(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
 
     /// <summary>The currency a customer's documents are kept in: his account's, else the home currency.</summary>
@@ -84,8 +82,6 @@ internal sealed partial class ComboBinder
         return credit == null ? 0m : DataHelper.ToDecimal(credit["credit_limit"]);
     }
 
-    public bool aowv(string account) { return this.IsOwnerActive(account); }
-
     public string ebe(DataTable serials, DateTime date) { return this.ebd(serials, date); }
 
     /// <summary>
@@ -107,12 +103,6 @@ internal sealed partial class ComboBinder
     {
         discount1 = discount2 = discount3 = discount4 = 0m;
         this.ApplyDiscounts(item, company, unit, AppSettings.PriceLevel, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
-    }
-
-    public void ebb(string item, string company, string unit, string warehouse, decimal price, ref decimal discount1,
-        ref decimal discount2, ref decimal discount3, ref decimal discount4, string postingMethod)
-    {
-        this.GetCostBreakdown(item, company, unit, warehouse, price, ref discount1, ref discount2, ref discount3, ref discount4, postingMethod);
     }
 
     /// <summary>
@@ -149,12 +139,6 @@ internal sealed partial class ComboBinder
         amount = DataHelper.ToDecimal(rows.Rows[0][2]);
         included = false;
         cost = DataHelper.ToDecimal(rows.Rows[0][4]);
-    }
-
-    public void ebb(string item, string unit, string warehouse, decimal quantity, ref decimal amount, ref string code,
-        ref string name, ref bool included, ref decimal cost, ref string mode, ref DataTable batches)
-    {
-        this.GetTransactionOptions(item, unit, warehouse, quantity, ref amount, ref code, ref name, ref included, ref cost, ref mode, ref batches);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 /// <summary>The inventory document's customer text (DocumentEntryForm): the name its info box shows.</summary>
 internal sealed partial class ComboBinder
 {
-    public string ebh(string customer) { return this.GetAccountName(customer); }
 }

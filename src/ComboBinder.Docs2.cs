@@ -148,9 +148,6 @@ internal sealed partial class ComboBinder
     /// <summary>The closed-period notice of the voucher's date (the same for each of its lines).</summary>
     public string ebc(DataTable lines, DateTime date, string documentKind) { return this.GetPeriodNotice(date); }
 
-    /// <summary>The currency the customer's documents are kept in.</summary>
-    public string ebg(string customer) { return this.GetStatus(customer); }
-
     /// <summary>
     /// The voucher's currency defaults: the currency's rate. The currency table keeps no accounts
     /// and no tags, so those the caller holds stay as they are.

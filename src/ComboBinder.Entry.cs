@@ -20,8 +20,6 @@ internal sealed partial class ComboBinder
         return row == null ? string.Empty : DataHelper.ToText(row["fund_no"]);
     }
 
-    public string aoxa(string userId, string station, string userName) { return this.GetOpenFund(userId, station, userName); }
-
     /// <summary>
     /// The lines of a document that consume more of an item than is in stock (over all locations):
     /// "item (stock)" for each, comma separated; empty when every line is covered. The lines give
@@ -161,9 +159,6 @@ internal sealed partial class ComboBinder
             total[secondColumn] = total[amountColumn];
         }
     }
-
-    public static void ebb(DataTable lines, ref DataTable totals, DataTable removed, decimal percent, decimal left, DataAccess database,
-        string paymentKind, string fixedPrice, bool round) { Distribute(lines, ref totals, removed, percent, left, database, paymentKind, fixedPrice, round); }
 
     // ---- the sales invoice (EntryEditForm4)
 

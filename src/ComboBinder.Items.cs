@@ -41,8 +41,6 @@ internal sealed partial class ComboBinder
         this.Bind(lookup, "SELECT " + StringResolver.sen(-1292825454) + ", " + StringResolver.sen(-1292735180) +
             " FROM " + StringResolver.sen(-1292885273));
     }
-
-    public void ebo(LookUpEdit lookup) { this.LoadCategories(lookup); }
     public void LoadPeriods(LookUpEdit lookup) { this.LoadCategories(lookup); }
 
     /// <summary>Gives the look-up the names that MainForm4 keeps (table TTHDR).</summary>
@@ -50,8 +48,6 @@ internal sealed partial class ComboBinder
     {
         this.Bind(lookup, "SELECT mg_key_fname FROM TTHDR ORDER BY mg_key_fname");
     }
-
-    public void ebn(LookUpEdit lookup) { this.LoadUnits(lookup); }
     public void LoadStatuses(LookUpEdit lookup) { this.LoadUnits(lookup); }
 
     /// <summary>The account that a warehouse's movements post to: its default account option.</summary>

@@ -16,6 +16,4 @@ internal sealed partial class ComboBinder
         references.DisplayMember = "name";
         references.DataSource = rows;
     }
-
-    public void ebb(RepositoryItemSearchLookUpEdit references) { this.BindReferences(references); }
 }

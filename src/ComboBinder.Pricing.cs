@@ -44,9 +44,6 @@ internal sealed partial class ComboBinder
         return this.First("SELECT 1 FROM journal WHERE document_no = @document LIMIT 1", "document", documentNo ?? string.Empty) != null;
     }
 
-    /// <summary>The next number of the table's number column (NextNumber).</summary>
-    public string ebc(string table, string column) { return this.NextNumber(table, column); }
-
     public void Register(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
     public void ReleaseLock(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
     public void LoadLookup(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }

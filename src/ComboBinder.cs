@@ -49,8 +49,6 @@ internal sealed partial class ComboBinder
         DataRow row = this.First("SELECT rate FROM currency WHERE code = @code", "code", currency);
         return row == null ? 1m : DataHelper.ToDecimal(row["rate"]);
     }
-
-    public decimal aown(string currency) { return this.GetRate(currency); }
     public decimal GetExchangeRate(string currency) { return this.GetRate(currency); }
 
     /// <summary>How an amount in the currency is converted with its rate: "*" (multiplied) or "/" (divided); "" for a currency not in the table (the empty one included).</summary>
@@ -87,8 +85,6 @@ internal sealed partial class ComboBinder
         DataRow row = this.First("SELECT is_open FROM warehouse WHERE code = @code", "code", warehouse);
         return row != null && DataHelper.ToBoolean(row["is_open"]);
     }
-
-    public bool aowx(string warehouse) { return this.IsWarehouseOpen(warehouse); }
     public bool IsValid(string warehouse) { return this.IsWarehouseOpen(warehouse); }
 
     // ---- closed periods ----
@@ -109,15 +105,12 @@ internal sealed partial class ComboBinder
 
     public string GetDateWarning(DateTime date) { return this.GetPeriodNotice(date); }
     public string GetDateNotice(DateTime date) { return this.GetPeriodNotice(date); }
-    public string ebb(DateTime date) { return this.GetPeriodNotice(date); }
 
     /// <summary>Whether the document dated so may still be changed: empty, or the closed period's notice.</summary>
     public string CheckEditable(string document, DateTime date, string documentType)
     {
         return this.GetPeriodNotice(date);
     }
-
-    public string ebb(string document, DateTime date, string documentType) { return this.CheckEditable(document, date, documentType); }
 
     // ---- documents held open ----
 
@@ -135,8 +128,6 @@ internal sealed partial class ComboBinder
             this.Run("DELETE FROM document_lock WHERE table_name = @table AND document_code = @document", "table", table, "document", document);
         }
     }
-
-    public void ebb(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
     public void RegisterAccess(string document, string table, bool hold, string station, string userId) { this.SetLock(document, table, hold, station, userId); }
 
     /// <summary>
@@ -165,9 +156,6 @@ internal sealed partial class ComboBinder
         return DataHelper.ToText(rows.Rows[0]["user_id"]) + " / " + DataHelper.ToText(rows.Rows[0]["station"]);
     }
 
-    public string aoxd(string document, string table, string station, string userId) { return this.CheckLocked(document, table, station, userId); }
-    public string ebb(string document, string table, string station, string userId) { return this.CheckLocked(document, table, station, userId); }
-
     // ---- item names ----
 
     /// <summary>The item's name, empty when there is no such item.</summary>
@@ -176,8 +164,6 @@ internal sealed partial class ComboBinder
         DataRow row = this.First("SELECT name FROM item WHERE code = @code", "code", itemCode);
         return row == null ? string.Empty : DataHelper.ToText(row["name"]);
     }
-
-    public string ebb(string itemCode) { return this.GetName(itemCode); }
 
     /// <summary>The item's base unit, empty when there is no such item.</summary>
     public string GetUnit(string itemCode)
@@ -216,7 +202,6 @@ internal sealed partial class ComboBinder
     }
 
     public void BindUnits(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
-    public void ebb(RepositoryItemComboBox units, string itemCode) { this.FillUnits(units, itemCode); }
 
     /// <summary>Lists the warehouses (branches, locations); withEmpty puts an empty entry first, for "all".</summary>
     public void BindBranches(ComboBoxEdit combo, bool withEmpty)
@@ -225,9 +210,6 @@ internal sealed partial class ComboBinder
     }
 
     public void Bind(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
-    public void ebb(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
-    public void ebc(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
-    public void ebd(ComboBoxEdit combo, bool withEmpty) { this.BindBranches(combo, withEmpty); }
     public void ebc(ComboBoxEdit combo) { this.BindBranches(combo, false); }
 
     public void ebc(RepositoryItemComboBox locations)
@@ -247,8 +229,6 @@ internal sealed partial class ComboBinder
             || mode == DataHelper.EditMode.AddNew || mode == DataHelper.EditMode.Addnew || mode == DataHelper.EditMode.Insert);
         UpdateWarehouseState(combo, locked, 0);
     }
-
-    public void ebb(ComboBoxEdit combo, DataHelper.EditMode mode, out bool locked) { this.FillWarehouses(combo, mode, out locked); }
 
     /// <summary>The warehouse can be changed only while it is not fixed and the document has no lines yet.</summary>
     public static void UpdateWarehouseState(ComboBoxEdit combo, bool locked, int lineCount)
@@ -276,5 +256,4 @@ internal sealed partial class ComboBinder
 
     public void BindLookup(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
     public void BindCustomers(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
-    public void ebb(LookUpEdit lookup, string sql) { this.Bind(lookup, sql); }
 }

@@ -259,10 +259,10 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             // Discounts and taxes are refined against the rounded, unit-converted price. This call
             // must therefore stay after the rounding and agkz.
-            comboFiller.ebb(itemCode, companyCode, unitCode, aoum(), price, ref discountValue, ref dppDiscount, ref vatAmount, ref luxuryTaxAmount, entryCode);
+            comboFiller.GetCostBreakdown(itemCode, companyCode, unitCode, aoum(), price, ref discountValue, ref dppDiscount, ref vatAmount, ref luxuryTaxAmount, entryCode);
 
 
-            comboFiller.ebb(itemCode, unitCode, aoum(), quantity, ref batchAmount, ref batchCode, ref batchName, ref batchFlag, ref batchRate, ref batchMode, ref batchTable);
+            comboFiller.GetTransactionOptions(itemCode, unitCode, aoum(), quantity, ref batchAmount, ref batchCode, ref batchName, ref batchFlag, ref batchRate, ref batchMode, ref batchTable);
 
 
             // The batch picker appears only for the matching batch mode and when a table was
@@ -398,7 +398,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292022856), batchAmount);
                 #endregion
             }
-            comboFiller.ebb(gridComboRepository, itemCode);
+            comboFiller.FillUnits(gridComboRepository, itemCode);
 
             // Batch entries are synced only while hasUnsavedChanges is set, and the flag is
             // cleared afterwards. An empty batch code adds nothing, but the flag is still cleared.
@@ -575,7 +575,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 // Batches are offered again for the new quantity. The row's current batch was
                 // captured first so it can be compared and released.
-                comboFiller.ebb(itemCode, unitCode, aoum(), quantity, ref batchAmount, ref batchCode, ref batchName, ref batchFlag, ref batchRate, ref batchMode, ref batchTable);
+                comboFiller.GetTransactionOptions(itemCode, unitCode, aoum(), quantity, ref batchAmount, ref batchCode, ref batchName, ref batchFlag, ref batchRate, ref batchMode, ref batchTable);
                 if (batchMode == StringResolver.sen(-1292827428) && batchTable != null && batchTable.Rows.Count > 0)
                 {
                     picker = new RowPickerForm(batchTable);

@@ -253,7 +253,7 @@ public sealed partial class CostingForm : XtraForm
         this.comboFiller.ebh(this.typeCombo);
         this.comboFiller.ebc(this.categoryCombo);
         this.comboFiller.FillLookup(this.itemLookup, StringResolver.sen(-1292802915));
-        this.comboFiller.ebb(this.accountLookup, StringResolver.sen(-1292726721));
+        this.comboFiller.Bind(this.accountLookup, StringResolver.sen(-1292726721));
         this.ClearForm();
         this.editMode = DataHelper.EditMode.None;
         if (this.documentNumber.Length > 0)
@@ -591,7 +591,7 @@ public sealed partial class CostingForm : XtraForm
             payable += Convert.ToDecimal(this.markupEdit.EditValue);
         }
         this.costEdit.EditValue = Math.Round(payable, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
-        ComboBinder.ebb(this.categoryCombo, false, count);
+        ComboBinder.UpdateWarehouseState(this.categoryCombo, false, count);
         this.RefreshDisplay();
     }
 

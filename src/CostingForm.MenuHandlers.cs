@@ -195,7 +195,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   {
    // The lookup is repopulated before the picked value is assigned, so the value can be found
    // among its items.
-   comboFiller.ebb(accountLookup, StringResolver.sen(-1292726721));
+   comboFiller.Bind(accountLookup, StringResolver.sen(-1292726721));
    accountLookup.EditValue = fr.GetSelectedValue();
    RefreshDisplay();
   }

@@ -293,7 +293,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             //* Set group selected
 
-            comboFiller.ebb(gridComboRepository, @if);
+            comboFiller.FillUnits(gridComboRepository, @if);
         }
     }
     #endregion Event

@@ -170,7 +170,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         // Category uses its own lookup method, while code, name, group and unit
                         // all go through aowv.
-                        var categoryValid = comboFiller.aowx(categoryCombo.EditValue.ToString());
+                        var categoryValid = comboFiller.IsWarehouseOpen(categoryCombo.EditValue.ToString());
 
                         message = string.Empty;
 
@@ -187,7 +187,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotCode != baselineCode)
                     {
-                        var codeValid = comboFiller.aowv(baselineCode);
+                        var codeValid = comboFiller.IsOwnerActive(baselineCode);
 
                         message = string.Empty;
 
@@ -204,7 +204,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotName != baselineName)
                     {
-                        var nameValid = comboFiller.aowv(baselineName);
+                        var nameValid = comboFiller.IsOwnerActive(baselineName);
 
                         message = string.Empty;
 
@@ -221,7 +221,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotGroup != baselineGroup)
                     {
-                        var groupValid = comboFiller.aowv(baselineGroup);
+                        var groupValid = comboFiller.IsOwnerActive(baselineGroup);
 
                         message = string.Empty;
 
@@ -238,7 +238,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotUnit != baselineUnit)
                     {
-                        var unitValid = comboFiller.aowv(baselineUnit);
+                        var unitValid = comboFiller.IsOwnerActive(baselineUnit);
 
                         message = string.Empty;
 
@@ -254,7 +254,7 @@ public sealed partial class CostingForm : XtraForm
             else
             {
                 // New records always have their category checked, even if it is blank or empty.
-                var categoryValid = comboFiller.aowx(categoryCombo.EditValue.ToString());
+                var categoryValid = comboFiller.IsWarehouseOpen(categoryCombo.EditValue.ToString());
 
                 message = string.Empty;
 
@@ -267,7 +267,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (baselineCode != string.Empty)
                 {
-                    var codeValid = comboFiller.aowv(baselineCode);
+                    var codeValid = comboFiller.IsOwnerActive(baselineCode);
 
                     message = string.Empty;
 
@@ -281,7 +281,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (baselineName != string.Empty)
                 {
-                    var nameValid = comboFiller.aowv(baselineName);
+                    var nameValid = comboFiller.IsOwnerActive(baselineName);
 
                     message = string.Empty;
 
@@ -295,7 +295,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (baselineGroup != string.Empty)
                 {
-                    var groupValid = comboFiller.aowv(baselineGroup);
+                    var groupValid = comboFiller.IsOwnerActive(baselineGroup);
 
                     message = string.Empty;
 
@@ -309,7 +309,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (baselineUnit != string.Empty)
                 {
-                    var unitValid = comboFiller.aowv(baselineUnit);
+                    var unitValid = comboFiller.IsOwnerActive(baselineUnit);
 
                     message = string.Empty;
 
@@ -974,7 +974,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showErrors && !isImport)
                     {
-                        var noticeText = comboFiller.ebb(postDate);
+                        var noticeText = comboFiller.GetPeriodNotice(postDate);
 
                         if (noticeText != string.Empty)
                         {
@@ -1908,7 +1908,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showErrors && !isImport)
                     {
-                        var noticeText = comboFiller.ebb(postDate);
+                        var noticeText = comboFiller.GetPeriodNotice(postDate);
 
                         if (noticeText != string.Empty)
                         {

@@ -48,7 +48,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;
@@ -73,7 +73,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;
@@ -95,7 +95,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;

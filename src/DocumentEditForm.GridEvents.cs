@@ -153,7 +153,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		// item, which always locks the column.
 		editableColumn.OptionsColumn.AllowEdit = false;
 		imageLoader.uxx(itemCode, previewPicture, previewLabel);
-		comboBinder.ebb(statusItemsRepository, itemCode);
+		comboBinder.FillUnits(statusItemsRepository, itemCode);
 	}
 	/// <summary>
 	/// 格值变动
@@ -324,7 +324,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
 			}
 			// The status choices are reloaded for the new item so the dropdown matches it.
-			comboBinder.ebb(statusItemsRepository, itemCode);
+			comboBinder.FillUnits(statusItemsRepository, itemCode);
 		}
 		else if (e.Column.FieldName.Equals(StringResolver.sen(-1292219442)) == true)
 		{

@@ -466,9 +466,9 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         this.comboBinder.ebh(this.rateCombo);
         this.sourceLabel.Text = rb.sen(-1292802206);
         this.customerLabel.Text = rb.sen(-1292811468);
-        this.comboBinder.ebb(this.categoryLookup, rb.sen(-1292802192));
+        this.comboBinder.Bind(this.categoryLookup, rb.sen(-1292802192));
         this.noteColumn.Caption = rb.sen(-1292608127);
-        this.comboBinder.ebb(this.categoryEdit, this.editMode, out this.lookupFlag);
+        this.comboBinder.FillWarehouses(this.categoryEdit, this.editMode, out this.lookupFlag);
         this.comboBinder.ebc(this.adjustmentEdit);
         this.CreateItemsTable();
         this.CreatePaymentsTable();

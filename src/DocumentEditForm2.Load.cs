@@ -156,7 +156,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             // The audit entry is written before the row count is checked, so it is also recorded
             // for a code that returns no header row.
-            auditLog.ebb(documentCode, insertActionName, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+            auditLog.SetLock(documentCode, insertActionName, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (header != null && header.Rows.Count > 0)

@@ -332,7 +332,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // off.
         if (!fNoLock)
         {
-            _comboBinder.ebb(_vtran, tblHeader, false, string.Empty, string.Empty);
+            _comboBinder.SetLock(_vtran, tblHeader, false, string.Empty, string.Empty);
         }
         _defaults = new DefaultOptions();
         _gcAccess.EditValue = _defaults.aqee(StringResolver.sen(-1292805241));
@@ -356,7 +356,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         _picBox.Image = null;
         DataHelper.SetStatus(Messages.uzh);
-        _comboBinder.ebb(_cbGCType, _nState, out fLocationFixed);
+        _comboBinder.FillWarehouses(_cbGCType, _nState, out fLocationFixed);
         _cbGCType.SelectedItem = AppSettings.BranchCode;
         // This rebuilds the lookup choices for the access field.
         if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Own || AppSettings.CurrentAccessMode == AppSettings.AccessMode.All)
@@ -588,7 +588,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 // location is no longer allowed.
                 if (_prevLocation != string.Empty && _cbGCType.EditValue.ToString() != _prevLocation)
                 {
-                    bool isAllowed = _comboBinder.aowx(_cbGCType.EditValue.ToString());
+                    bool isAllowed = _comboBinder.IsWarehouseOpen(_cbGCType.EditValue.ToString());
                     sqry = string.Empty;
                     if (!isAllowed)
                     {
@@ -600,7 +600,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                bool isAllowed = _comboBinder.aowx(_cbGCType.EditValue.ToString());
+                bool isAllowed = _comboBinder.IsWarehouseOpen(_cbGCType.EditValue.ToString());
                 sqry = string.Empty;
                 if (!isAllowed)
                 {
@@ -823,7 +823,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 {
                     if (!fAutoMode)
                     {
-                        string sWarning = _comboBinder.ebb(tdTrans);
+                        string sWarning = _comboBinder.GetPeriodNotice(tdTrans);
                         if (sWarning != string.Empty)
                         {
                             sqry += sWarning;
@@ -937,7 +937,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A non-empty result from this check blocks the save, and the text is passed back to
             // the caller.
-            sqry = _comboBinder.ebb(_vtran, tdTrans, authorityGroupName);
+            sqry = _comboBinder.CheckEditable(_vtran, tdTrans, authorityGroupName);
             if (sqry != string.Empty)
             {
                 sMessage = sqry;
@@ -1274,7 +1274,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 {
                     if (!fAutoMode)
                     {
-                        string sWarning = _comboBinder.ebb(tdTrans);
+                        string sWarning = _comboBinder.GetPeriodNotice(tdTrans);
                         if (sWarning != string.Empty)
                         {
                             sqry += sWarning;
@@ -1597,7 +1597,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             // The lock on the document is taken unless fNoLock is set. _clearAllFields and
             // FormClosing release it.
-            _comboBinder.ebb(vtran, tblHeader, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+            _comboBinder.SetLock(vtran, tblHeader, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (dtHeader != null && dtHeader.Rows.Count > 0)
@@ -2042,7 +2042,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         _colCode.OptionsColumn.AllowEdit = false;
         _detailSource.uxx(sCode, _picBox, _lblPicture);
-        _comboBinder.ebb(_repUnit, sCode);
+        _comboBinder.FillUnits(_repUnit, sCode);
     }
 
     private void _gridView1_CellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -2151,7 +2151,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), sInfo2);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
             }
-            _comboBinder.ebb(_repUnit, sCode);
+            _comboBinder.FillUnits(_repUnit, sCode);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292219442)))
         {
@@ -2435,7 +2435,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
         }
         // The document lock is released on every close that gets this far.
-        _comboBinder.ebb(_vtran, tblHeader, false, string.Empty, string.Empty);
+        _comboBinder.SetLock(_vtran, tblHeader, false, string.Empty, string.Empty);
         DataHelper.SetStatus(Messages.uzh);
     }
 

@@ -223,7 +223,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), unit);
             }
             // This runs for both new and existing lines, after the row cells are written.
-            BalanceService.ebb(repositoryCombo, itemCode);
+            BalanceService.FillUnits(repositoryCombo, itemCode);
         }
 
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292219442)))

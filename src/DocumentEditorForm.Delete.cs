@@ -573,6 +573,6 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		this.afds.OptionsColumn.AllowEdit = false;
 		this.afai.uxx(itemCode, this.afeg, this.affa);
-		this.afad.ebb(this.repositoryCombo, itemCode);
+		this.afad.FillUnits(this.repositoryCombo, itemCode);
 	}
 }

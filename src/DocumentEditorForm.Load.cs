@@ -310,7 +310,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         afif();
         if (!isAuditSuppressed)
         {
-            afad.ebb(code, afav, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+            afad.SetLock(code, afav, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (table != null && table.Rows.Count > 0)

@@ -222,7 +222,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), vv_profitper);
             }
-            aftd.ebb(categoryRepository, vv_stockcode);
+            aftd.FillUnits(categoryRepository, vv_stockcode);
             // The stored price and discount are the values the price and discount branches restore
             // when the user cancels a below-cost confirmation.
             afut = vv_price;

@@ -105,7 +105,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         afzt();
         if (!skipSave)
         {
-            aftd.ebb(documentId, documentType, true, DataHelper.GetMachineName(), AccessChecker.aol);
+            aftd.SetLock(documentId, documentType, true, DataHelper.GetMachineName(), AccessChecker.aol);
         }
         if (header != null && header.Rows.Count > 0)
         {

@@ -439,7 +439,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         }
 
         // Runs on every close that is not cancelled.
-        aftd.ebb(afua, documentType, false, string.Empty, string.Empty);
+        aftd.SetLock(afua, documentType, false, string.Empty, string.Empty);
         DataHelper.SetStatus(Messages.uzh);
     }
 
@@ -450,11 +450,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // Only a result of 1 applies the pick. Any other result clears the customer.
         if (frm.ShowPicker() == 1)
         {
-            aftd.ebb(customerLookup, StringResolver.sen(-1292802192));
+            aftd.Bind(customerLookup, StringResolver.sen(-1292802192));
             customerLookup.EditValue = frm.GetSelectedResult();
             // The category comes from the picked customer, and totals are refreshed before afzw
             // runs.
-            categoryCombo.EditValue = aftd.ebg(frm.GetSelectedResult());
+            categoryCombo.EditValue = aftd.GetStatus(frm.GetSelectedResult());
             RefreshTotals();
             afzw();
             return;
@@ -535,8 +535,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnCustomerChanged(object sender, EventArgs e)
     {
         // A cleared (null) customer is read as no customer.
-        categoryCombo.EditValue = aftd.ebg(Convert.ToString(customerLookup.EditValue));
-        afys.Text = aftd.ebh(Convert.ToString(customerLookup.EditValue));
+        categoryCombo.EditValue = aftd.GetStatus(Convert.ToString(customerLookup.EditValue));
+        afys.Text = aftd.GetAccountName(Convert.ToString(customerLookup.EditValue));
         afzw();
     }
 

@@ -118,7 +118,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (savedCategory != string.Empty && categoryCombo2.EditValue.ToString() != savedCategory)
 				{
-					bool categoryValid = RecordService.aowx(categoryCombo2.EditValue.ToString());
+					bool categoryValid = RecordService.IsWarehouseOpen(categoryCombo2.EditValue.ToString());
 
 					message = string.Empty;
 
@@ -132,7 +132,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			}
 			else
 			{
-				bool categoryValid = RecordService.aowx(categoryCombo2.EditValue.ToString());
+				bool categoryValid = RecordService.IsWarehouseOpen(categoryCombo2.EditValue.ToString());
 
 				message = string.Empty;
 
@@ -397,7 +397,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						string notice = RecordService.ebb(date);
+						string notice = RecordService.GetPeriodNotice(date);
 
 						if (notice != string.Empty)
 						{
@@ -823,7 +823,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					{
 						if (!isDraft)
 						{
-							string notice = RecordService.ebb(date);
+							string notice = RecordService.GetPeriodNotice(date);
 
 							if (notice != string.Empty)
 							{

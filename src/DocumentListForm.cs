@@ -104,7 +104,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         isLoaded = true;
 
         btnSortDescending.Checked = true;
-        comboBinder.ebc(cboOffice, true);
+        comboBinder.BindBranches(cboOffice, true);
 
         RefreshList();
 
@@ -831,7 +831,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        message = comboBinder.aoxd(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
+        message = comboBinder.CheckLocked(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
         if (message != string.Empty)
         {
             MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -923,7 +923,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             count++;
             number = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292817311)).ToString();
             type = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292806155)).ToString();
-            message = comboBinder.aoxd(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
+            message = comboBinder.CheckLocked(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
 
             if (message != string.Empty)
             {

@@ -547,6 +547,6 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         editableColumn.OptionsColumn.AllowEdit = false;
         tly.uxx(pcode, tpk, tqb);
-        dataLinker.ebb(repositoryCombo, pcode);
+        dataLinker.FillUnits(repositoryCombo, pcode);
     }
 }

@@ -521,7 +521,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       if (!tnq)
       {
-        dataLinker.ebb
+        dataLinker.SetLock
           ( documentKey, sourceKey, true, DataHelper.GetMachineName(),
             AccessChecker.AccessLevel2);
       }

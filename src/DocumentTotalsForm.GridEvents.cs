@@ -190,7 +190,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             }
             // The repository combo is rebound for the chosen item after every item change, for new
             // and existing rows alike.
-            this.dataLinker.ebb(this.repositoryCombo, str2);
+            this.dataLinker.FillUnits(this.repositoryCombo, str2);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292219442)))
         {
@@ -480,7 +480,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 }
             }
             // The link for this document is released on every close that is not cancelled.
-            this.dataLinker.ebb(this.tmp, this.sourceKey, false, string.Empty, string.Empty);
+            this.dataLinker.SetLock(this.tmp, this.sourceKey, false, string.Empty, string.Empty);
             DataHelper.SetStatus(Messages.uzh);
         }
     }
@@ -502,9 +502,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // A result of 1 means a record was picked; anything else clears the customer.
                 if (picker.ShowSelectionDialog() == 1)
                 {
-                    this.dataLinker.ebb(this.customerLookup, StringResolver.sen(-1292802915));
+                    this.dataLinker.Bind(this.customerLookup, StringResolver.sen(-1292802915));
                     ((DevExpress.XtraEditors.BaseEdit)this.customerLookup).EditValue = picker.GetSelectedValue();
-                    ((DevExpress.XtraEditors.BaseEdit)this.categoryCombo).EditValue = this.dataLinker.ebg(picker.GetSelectedValue());
+                    ((DevExpress.XtraEditors.BaseEdit)this.categoryCombo).EditValue = this.dataLinker.GetStatus(picker.GetSelectedValue());
                 }
                 else
                 {

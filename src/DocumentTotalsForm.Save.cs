@@ -151,7 +151,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             // skips the check.
             if (savedCurrency != string.Empty && currencyCombo.EditValue.ToString() != savedCurrency)
             {
-                bool blOutput = dataLinker.aowx(currencyCombo.EditValue.ToString());
+                bool blOutput = dataLinker.IsWarehouseOpen(currencyCombo.EditValue.ToString());
 
                 sMsg = string.Empty;
                 if (!blOutput)
@@ -164,7 +164,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         }
         else
         {
-            bool blOutput = dataLinker.aowx(currencyCombo.EditValue.ToString());
+            bool blOutput = dataLinker.IsWarehouseOpen(currencyCombo.EditValue.ToString());
 
             sMsg = string.Empty;
             if (!blOutput)
@@ -525,7 +525,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             {
                 if (!suppressClose)
                 {
-                    string timeMsg = dataLinker.ebb(t);
+                    string timeMsg = dataLinker.GetPeriodNotice(t);
                     if (timeMsg != string.Empty)
                     {
                         sMsg += timeMsg;
@@ -1041,7 +1041,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             {
                 if (!suppressClose)
                 {
-                    string timeMsg = dataLinker.ebb(t);
+                    string timeMsg = dataLinker.GetPeriodNotice(t);
                     if (timeMsg != string.Empty)
                     {
                         sMsg += timeMsg;

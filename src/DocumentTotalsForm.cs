@@ -216,7 +216,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        ComboBinder.ebb(currencyCombo, isFiltered, lineCount);
+        ComboBinder.UpdateWarehouseState(currencyCombo, isFiltered, lineCount);
 
         // Once any line exists, customer, lookup, auto-calculate and discount type are locked so
         // the lines and their totals cannot diverge. They unlock only when the grid is empty

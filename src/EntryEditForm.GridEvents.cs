@@ -159,7 +159,7 @@ public sealed partial class EntryEditForm : XtraForm {
             }
 
 
-            alnk.ebb(rowTypeRepository, @and);
+            alnk.FillUnits(rowTypeRepository, @and);
         } else if (by.Column.FieldName.Equals(StringResolver.sen(-1292803198))) {
             try {
                 @do = Convert.ToDecimal(alpo.GetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141)));
@@ -574,7 +574,7 @@ public sealed partial class EntryEditForm : XtraForm {
     }
 
     private void LoadLookupValue(object @as, System.EventArgs by) {
-        quantityEdit.EditValue = alnk.aown(alpt.Text);
+        quantityEdit.EditValue = alnk.GetRate(alpt.Text);
         RecalculateEntries();
     }
 

@@ -729,6 +729,6 @@ public sealed partial class EntryEditForm : XtraForm
 
         codeColumn.OptionsColumn.AllowEdit = false;
         alno.uxx(ls_num, imageEdit, statusLabel);
-        alnk.ebb(rowTypeRepository, ls_num);
+        alnk.FillUnits(rowTypeRepository, ls_num);
     }
 }

@@ -107,9 +107,9 @@ public sealed partial class EntryEditForm : XtraForm
         }
 
         // Runs before EditValue is set, and alpt is then filled from the same selected result.
-        alnk.ebb(accountLookup, StringResolver.sen(-1292802192));
+        alnk.Bind(accountLookup, StringResolver.sen(-1292802192));
         accountLookup.EditValue = lookupDialog.GetSelectedResult();
-        alpt.EditValue = alnk.ebg(lookupDialog.GetSelectedResult());
+        alpt.EditValue = alnk.GetStatus(lookupDialog.GetSelectedResult());
         ReturnToEditMode();
     }
 

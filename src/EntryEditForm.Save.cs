@@ -101,7 +101,7 @@ public sealed partial class EntryEditForm : XtraForm
             // one loaded with the record, so an unchanged warehouse that aowx would now reject can
             // still be saved. An empty alny means there was nothing to compare against, so the
             // value is not checked.
-            if (alny != string.Empty && ((BaseEdit)alro).EditValue.ToString() != alny && !alnk.aowx(((BaseEdit)alro).EditValue.ToString()))
+            if (alny != string.Empty && ((BaseEdit)alro).EditValue.ToString() != alny && !alnk.IsWarehouseOpen(((BaseEdit)alro).EditValue.ToString()))
             {
                 MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -110,7 +110,7 @@ public sealed partial class EntryEditForm : XtraForm
         else
         {
             // A new document always has its warehouse checked, whatever value it had before.
-            if (!alnk.aowx(((BaseEdit)alro).EditValue.ToString()))
+            if (!alnk.IsWarehouseOpen(((BaseEdit)alro).EditValue.ToString()))
             {
                 MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;

@@ -273,8 +273,8 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   unitCode4 = string.Empty;pendingAmount = 0;pendingDiscount = 0;pendingTax = 0;pendingCost = 
   0;notesMemo.Text = string.Empty;itemGrid.DataSource = null; 
   this.userEdit.EditValue = AccessChecker.AccessLevel2;itemPicture.Image = null; 
-  DataHelper.SetStatus(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.ebb(partnerLookup,  
-  StringResolver.GetString(-1292802192));comboBinder.ebd(optionCombo,true);this.
+  DataHelper.SetStatus(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.Bind(partnerLookup,  
+  StringResolver.GetString(-1292802192));comboBinder.BindBranches(optionCombo,true);this.
   comboBinder.ebc(categoryCombo);Messages.vbh(typeCombo);statusMemo.Text = string.Empty; 
   // The three tables are rebuilt empty on every reset. itemTable is then bound to the grid below,
   // which was set to null above.

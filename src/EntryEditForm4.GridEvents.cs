@@ -197,7 +197,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, "cxlokasi", location);
             }
 
-            historyLog.ebb(categoryRepository, itemId);
+            historyLog.FillUnits(categoryRepository, itemId);
         }
         else if (e.Column.FieldName.Equals("cxjumlah"))
         {
@@ -755,7 +755,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        historyLog.ebb(currentCode, recordKey, false, "", "");
+        historyLog.SetLock(currentCode, recordKey, false, "", "");
         DataHelper.SetStatus(Messages.uzh);
     }
 
@@ -774,7 +774,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
             return;
         }
 
-        this.percentEdit2.EditValue = historyLog.aown(currencyCombo.Text);
+        this.percentEdit2.EditValue = historyLog.GetRate(currencyCombo.Text);
         UpdatePricing();
     }
     private void OnFilterChanged(object sender, System.EventArgs e)

@@ -159,7 +159,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             // The amount column is locked while a new row is being filled; OnGridValidateRow
             // unlocks it again once a new-row handle is validated.
             this.amountColumn.OptionsColumn.AllowEdit = false;
-            this.categoryLookup.ebb(this.categoryRepository, itemno);
+            this.categoryLookup.FillUnits(this.categoryRepository, itemno);
 
         } else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198))) {
             //--- 訂購數量 ---

@@ -297,7 +297,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         okd();
         
         
-        ComboBinder.ebb((DataTable)gridControl.DataSource, ref totalRows, totalRows, Convert.ToDecimal(ofm.EditValue), Convert.ToDecimal(ofl.EditValue), database, (actionCombo.EditValue).ToString(), fixedPrice,false);
+        ComboBinder.Distribute((DataTable)gridControl.DataSource, ref totalRows, totalRows, Convert.ToDecimal(ofm.EditValue), Convert.ToDecimal(ofl.EditValue), database, (actionCombo.EditValue).ToString(), fixedPrice,false);
         
         foreach (DataRow ldr_generated_2 in totalRows.Rows)
         {
@@ -616,7 +616,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             return;
 
         okh();
-        if (!oeq) { categoryLookup.ebb(id, debitAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2); }
+        if (!oeq) { categoryLookup.SetLock(id, debitAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2); }
 
         if (ldt_gereadas != null)
         {

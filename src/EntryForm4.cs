@@ -99,7 +99,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadShiftData()
     {
-        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.UserName);
+        string text = this.comboBinder.GetOpenFund(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.UserName);
         if (!text.Equals(string.Empty))
         {
             decimal begin;

@@ -139,7 +139,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             }
             // This second call may adjust the line and tiered discounts in place, using the item,
             // unit and price.
-            this.catalogService.ebb(productId, this.aavn, unitCode, this.apzc(), price, ref lineDiscount, ref discA, ref discB, ref discC, string.Empty);
+            this.catalogService.GetCostBreakdown(productId, this.aavn, unitCode, this.apzc(), price, ref lineDiscount, ref discA, ref discB, ref discC, string.Empty);
             amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
             chargeAmount = Math.Round(this.ledgerService.sex(amount, chargeRate, chargeMode), AppSettings.DecimalPlaces);
             if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
@@ -239,7 +239,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292801657), tranType);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658165), itemGroup);
             }
-            this.catalogService.ebb(this.abce, productId);
+            this.catalogService.FillUnits(this.abce, productId);
             Messages.vbh(this.statusComboRepository);
             AuditLogger.aoav(itemCode, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
             // These fields are the rollback snapshot read by the unit, price and discount branches

@@ -728,7 +728,7 @@ partial class HandlerHostForm
 
         // These cleanup calls run on every close that gets this far, including when the user
         // discards changes.
-        catalogService.ebb(accountCode, ownerKey, false, string.Empty, string.Empty);
+        catalogService.SetLock(accountCode, ownerKey, false, string.Empty, string.Empty);
         DataHelper.SetStatus(Messages.uzh);
         AuditLogger.aqqg();
     }
@@ -740,9 +740,9 @@ partial class HandlerHostForm
         // follows the chosen partner.
         if (dialog.ShowPicker() == 1)
         {
-            catalogService.ebb(customerLookup, StringResolver.sen(-1292802192));
+            catalogService.Bind(customerLookup, StringResolver.sen(-1292802192));
             customerLookup.EditValue = dialog.GetSelectedResult();
-            currencyEdit.EditValue = catalogService.ebg(dialog.GetSelectedResult());
+            currencyEdit.EditValue = catalogService.GetStatus(dialog.GetSelectedResult());
         }
     }
 }

@@ -193,7 +193,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					// The catalog can rewrite all four discounts by reference, so it must run
 					// after the customer-group discounts above and before the subtotal is
 					// computed.
-					this.catalogService.ebb(itemCode, this.aavn, unit, this.apzc(), price, ref disc1, ref disc2, ref disc3, ref disc4, string.Empty);
+					this.catalogService.GetCostBreakdown(itemCode, this.aavn, unit, this.apzc(), price, ref disc1, ref disc2, ref disc3, ref disc4, string.Empty);
 				}
 				// The row number is one more than the value DataHelper.aqjt returns for the table.
 				// The same number, minus one, is later used as the grid row handle to select the
@@ -891,7 +891,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		RecordBrowserForm2 browser = new RecordBrowserForm2();
 		if (browser.ShowPicker() == 1)
 		{
-			this.catalogService.ebb(this.abch, StringResolver.sen(-1292726721));
+			this.catalogService.Bind(this.abch, StringResolver.sen(-1292726721));
 			this.abch.EditValue = browser.GetSelectedValue();
 			this.abfc();
 		}

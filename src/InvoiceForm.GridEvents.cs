@@ -169,7 +169,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), unit);
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
-            comboLoader.ebb(itemComboBox, itemCode);
+            comboLoader.FillUnits(itemComboBox, itemCode);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
         {
@@ -278,7 +278,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (rowHandle >= 0)
             isNewRowPending = false;
 
-        comboLoader.ebb(itemComboBox, itemCode);
+        comboLoader.FillUnits(itemComboBox, itemCode);
         // Refreshes the totals once that were deferred through refreshPending, then clears the
         // flag.
         if (refreshPending)
@@ -510,7 +510,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), unit);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
-            comboLoader.ebb(lineComboBox, itemCode);
+            comboLoader.FillUnits(lineComboBox, itemCode);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
         {
@@ -605,7 +605,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (rowHandle >= 0)
             isNewRowPending = false;
 
-        comboLoader.ebb(lineComboBox, itemCode);
+        comboLoader.FillUnits(lineComboBox, itemCode);
         if (refreshPending)
         {
             mzw();

@@ -697,14 +697,14 @@ public sealed partial class InvoiceForm : XtraForm
     private void OnOpenFirstDialog(object sender, EventArgs e)
     {
         new RecordListForm().ShowDialog();
-        this.comboLoader.ebo(this.myt);
+        this.comboLoader.LoadCategories(this.myt);
         this.mzg();
     }
 
     private void OnOpenSecondDialog(object sender, EventArgs e)
     {
         new MainForm4().ShowDialog();
-        this.comboLoader.ebn(this.mxy);
+        this.comboLoader.LoadUnits(this.mxy);
         this.mzg();
     }
 

@@ -87,7 +87,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			}
 			keyColumn.OptionsColumn.AllowEdit = false;
 			rowValidator.uxx(code, imageEdit, statusLabel);
-			auditLogger.ebb(unitRepository, code);
+			auditLogger.FillUnits(unitRepository, code);
 		}
 	}
 
@@ -180,7 +180,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), remark);
 				gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
 			}
-			auditLogger.ebb(unitRepository, itemId);
+			auditLogger.FillUnits(unitRepository, itemId);
 		} else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198))) {
 			try {
 				// Rows still in the initial status keep it. Only rows with another status are
@@ -422,7 +422,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			state = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292806155)]);
 		}
 		if (state.Equals(AccountTypes.acck)) {
-			auditLogger.ebb(ownerCode, originalCode, false, string.Empty, string.Empty);
+			auditLogger.SetLock(ownerCode, originalCode, false, string.Empty, string.Empty);
 			DataHelper.SetStatus(Messages.uzh);
 			return;
 		}
@@ -450,7 +450,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				DeleteRecord(false);
 			}
 		}
-		auditLogger.ebb(ownerCode, originalCode, false, string.Empty, string.Empty);
+		auditLogger.SetLock(ownerCode, originalCode, false, string.Empty, string.Empty);
 		DataHelper.SetStatus(Messages.uzh);
 	}
 

@@ -326,7 +326,7 @@ public sealed partial class ItemEditForm : XtraForm {
         // The audit entry is written before the fields are filled, and it is written even when the
         // query returns no rows.
         if (!skipAudit) {
-            auditLogger.ebb(code, originalCode, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+            auditLogger.SetLock(code, originalCode, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
         if (record != null && record.Rows.Count > 0) {
             codeEdit.EditValue = DataHelper.ToText(record.Rows[0][StringResolver.sen(-1292813033)]);

@@ -169,8 +169,8 @@ public sealed partial class ItemEditForm2 : XtraForm
     /// <summary>Fills the lists, then reads the card given by name (Edit) or leaves the new one (Add).</summary>
     private void ItemEditForm2_Load(object sender, EventArgs e)
     {
-        this.comboLoader.ebo(this.categoryCombo);
-        this.comboLoader.ebn(this.brandCombo);
+        this.comboLoader.LoadCategories(this.categoryCombo);
+        this.comboLoader.LoadUnits(this.brandCombo);
         this.comboLoader.ebm(this.typeCombo);
         this.comboLoader.ebm(this.copySourceLookUp);
         if (this.lastFilter.Length > 0)

@@ -136,7 +136,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), unit);
             nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), quantity);
             nhi.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), rate);
-            comboLoader.ebb(nnn, itemCode);
+            comboLoader.FillUnits(nnn, itemCode);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
         {

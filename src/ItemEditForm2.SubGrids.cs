@@ -382,7 +382,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 		{
 			addingRow = false;
 		}
-		comboLoader.ebb(selectedCodeLabel, code);
+		comboLoader.FillUnits(selectedCodeLabel, code);
 		if (refreshPending)
 		{
 			RecalculateGrandTotals();
@@ -753,11 +753,11 @@ public sealed partial class ItemEditForm2 : XtraForm
 	}
 	private void RefreshViewOnCommandU(object sender, EventArgs e)
 	{
-		comboLoader.ebn(brandCombo);
+		comboLoader.LoadUnits(brandCombo);
 	}
 	private void RefreshViewOnCommandV(object sender, EventArgs e)
 	{
-		comboLoader.ebo(categoryCombo);
+		comboLoader.LoadCategories(categoryCombo);
 	}
 	private void DisableKeyPreviewOnCommandW(object sender, EventArgs e)
 	{

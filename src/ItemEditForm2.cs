@@ -587,7 +587,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         RecordListForm form = new RecordListForm();
         form.ShowDialog();
-        comboLoader.ebo(this.categoryCombo);
+        comboLoader.LoadCategories(this.categoryCombo);
         npm();
     }
     private void OpenBrandEditor(object sender, EventArgs e)
@@ -598,7 +598,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         MainForm4 form = new MainForm4();
         form.ShowDialog();
-        comboLoader.ebn(this.brandCombo);
+        comboLoader.LoadUnits(this.brandCombo);
         npm();
     }
     private void OpenReportForm(object sender, EventArgs e)

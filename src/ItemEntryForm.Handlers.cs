@@ -235,7 +235,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             newRowPending = false;
         }
 
-        comboLoader.ebb(unitCombo, code);
+        comboLoader.FillUnits(unitCombo, code);
         if (recalcPending)
         {
             RecalculateTotals();
@@ -456,12 +456,12 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadUnitLookup(object sender, EventArgs e)
     {
-        comboLoader.ebn(statusEdit);
+        comboLoader.LoadUnits(statusEdit);
     }
 
     private void LoadPeriodLookup(object sender, EventArgs e)
     {
-        comboLoader.ebo(periodCombo);
+        comboLoader.LoadCategories(periodCombo);
     }
 
     private void DisableKeyPreviewOnGridEnter(object sender, EventArgs e)
@@ -744,7 +744,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             newRowPending = false;
         }
 
-        comboLoader.ebb(subtypeCombo, code);
+        comboLoader.FillUnits(subtypeCombo, code);
         if (recalcPending)
         {
             RecalculateTotals();
@@ -838,7 +838,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292803198), quantity);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), price);
 
-            comboLoader.ebb(subtypeCombo, code);
+            comboLoader.FillUnits(subtypeCombo, code);
         }
         else if (e.Column.FieldName.Equals(StringResolver.GetString(-1292803198)))
         {

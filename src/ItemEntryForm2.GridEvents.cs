@@ -174,7 +174,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             // Once a unit is chosen, the amount column is locked. HandleValidateRow unlocks it
             // again only for rows with a negative handle.
             this.amountColumn.OptionsColumn.AllowEdit = false;
-            this.auditLogger.ebb(this.comboRepository, text3);
+            this.auditLogger.FillUnits(this.comboRepository, text3);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
         {

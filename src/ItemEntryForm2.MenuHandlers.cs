@@ -266,7 +266,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			}
 		}
 		// This runs on every path that lets the form close, after the prompt has been handled.
-		auditLogger.ebb(searchKey, creditAccount, false, string.Empty, string.Empty);
+		auditLogger.SetLock(searchKey, creditAccount, false, string.Empty, string.Empty);
 		DataHelper.SetStatus(Messages.uzh);
 	}
 	private void LookupItemClick(object sender, System.EventArgs e)
@@ -288,9 +288,9 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		LookupDialog dialog = new LookupDialog();
 		if (dialog.ShowPicker() == 1)
 		{
-			auditLogger.ebb(customerLookUp, StringResolver.sen(-1292802192));
+			auditLogger.Bind(customerLookUp, StringResolver.sen(-1292802192));
 			customerLookUp.EditValue = dialog.GetSelectedResult();
-			categoryCombo.EditValue = auditLogger.ebg(dialog.GetSelectedResult());
+			categoryCombo.EditValue = auditLogger.GetStatus(dialog.GetSelectedResult());
 			UpdateTotals();
 			return;
 		}
@@ -725,7 +725,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		RecordBrowserForm2 browser = new RecordBrowserForm2();
 		if (browser.ShowPicker() == 1)
 		{
-			auditLogger.ebb(supplierLookUp, StringResolver.sen(-1292726721));
+			auditLogger.Bind(supplierLookUp, StringResolver.sen(-1292726721));
 			supplierLookUp.EditValue = browser.GetSelectedValue();
 			UpdateTotals();
 			return;

@@ -630,7 +630,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         ClearForm();
         if (!skipAudit)
         {
-            auditLogger.ebb(documentNumber, creditAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+            auditLogger.SetLock(documentNumber, creditAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (header != null && (header.Rows.Count > 0))

@@ -190,7 +190,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), unitCost);
 			}
 			// Reloads the unit choices for the new code.
-			this.comboLoader.ebb(this.unitComboEditor, itemCode);
+			this.comboLoader.FillUnits(this.unitComboEditor, itemCode);
 		}
 		else if (e.Column.FieldName.Equals(StringResolver.GetString(-1292803198)))
 		{
@@ -294,7 +294,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		{
 			this.newRowPending = false;
 		}
-		this.comboLoader.ebb(this.unitComboEditor, text);
+		this.comboLoader.FillUnits(this.unitComboEditor, text);
 		// Recalculates totals once for a raised aear flag, then clears the flag.
 		if (this.aear)
 		{

@@ -355,7 +355,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         comboBinder.ebh(cmbCurr);
 
         //Search Look Up
-        comboBinder.ebb(rpsRef);
+        comboBinder.BindReferences(rpsRef);
         fmLdAcctLkp();
         if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
@@ -911,7 +911,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 fmShowData(polCod);
 
                 tmpSn = string.Format(StringResolver.sen(-1292803327), polCod);
-                string kpHstry = comboBinder.ebb(hdrDt);
+                string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
                 MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1231,7 +1231,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 txnCod = polCod;
                 fmShowData(polCod);
                 tmpSn = string.Format(StringResolver.sen(-1292803327), polCod);
-                string kpHstry = comboBinder.ebb(hdrDt);
+                string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
                 MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1588,7 +1588,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         {
             string tmpCurrCdo = defaults.aqeg(nVal.ToString());
             string tmpCurrTyp = defaults.aeyo(nVal.ToString());
-            decimal tmpPrcnt = comboBinder.aown(tmpCurrTyp);
+            decimal tmpPrcnt = comboBinder.GetRate(tmpCurrTyp);
             tmpDflt = defaults.aqeh(nVal.ToString());
 
             ind = DataHelper.MaxLineNumber(itmsTbl);
@@ -1700,7 +1700,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             string tmpCurrCdo = defaults.aqeg(acctCod);
             string tmpCurrTyp = defaults.aeyo(acctCod);
             bool tmpDflt = defaults.aqeh(acctCod);
-            decimal tmpPrcnt = comboBinder.aown(tmpCurrTyp);
+            decimal tmpPrcnt = comboBinder.GetRate(tmpCurrTyp);
 
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292813240), tmpCurrCdo);
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292812728), tmpCurrTyp);
@@ -1821,7 +1821,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmChngExchngVal(object sender,
                                  EventArgs e)
     {
-        txtExchngRate.EditValue = comboBinder.aown(cmbCurr.Text);
+        txtExchngRate.EditValue = comboBinder.GetRate(cmbCurr.Text);
         fmShwCurrLbl();
     }
 

@@ -309,7 +309,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         DataHelper.SetStatus(Messages.uzh);
 
         Messages.vbe(this.cboPaymentStatus, StringResolver.sen(-1292609473));
-        this.comboBinder.ebb(this.lookupRefer, StringResolver.sen(-1292726721));
+        this.comboBinder.Bind(this.lookupRefer, StringResolver.sen(-1292726721));
 
         // Server and standalone modes list warehouses without a filter. The other modes pass a
         // filter value and different flags.
@@ -594,7 +594,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (editMode == DataHelper.EditMode.Modify) {
             if (((object)lookupRefer.EditValue).ToString() != string.Empty) {
                 if (loadedRefer != ((object)lookupRefer.EditValue).ToString()) {
-                    bool yesno = comboBinder.aowv(((object)lookupRefer.EditValue).ToString());
+                    bool yesno = comboBinder.IsOwnerActive(((object)lookupRefer.EditValue).ToString());
                     message = string.Empty;
                     if (yesno == false) {
                         message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
@@ -604,7 +604,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 }
             }
         } else {
-            bool yesno = comboBinder.aowv(((object)lookupRefer.EditValue).ToString());
+            bool yesno = comboBinder.IsOwnerActive(((object)lookupRefer.EditValue).ToString());
             message = string.Empty;
             if (yesno == false) {
                 message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
@@ -732,7 +732,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // Change, which is set again below.
                 LoadData(code);
                 message = string.Format(StringResolver.sen(-1292803327), code);
-                string dateNote = comboBinder.ebb(entryDate);
+                string dateNote = comboBinder.GetPeriodNotice(entryDate);
                 if (dateNote != string.Empty) {
                     message += dateNote;
                 }
@@ -949,7 +949,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 currentCode = code;
                 LoadData(code);
                 message = string.Format(StringResolver.sen(-1292803327), code);
-                string dateNote = comboBinder.ebb(entryDate);
+                string dateNote = comboBinder.GetPeriodNotice(entryDate);
                 if (dateNote != string.Empty) {
                     message += dateNote;
                 }
@@ -1521,7 +1521,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     private void btnBrowse_Click(object sender, EventArgs e) {
         RecordBrowserForm2 browser = new RecordBrowserForm2();
         if (browser.ShowPicker() == 1) {
-            comboBinder.ebb(lookupRefer, StringResolver.sen(-1292726721));
+            comboBinder.Bind(lookupRefer, StringResolver.sen(-1292726721));
             lookupRefer.EditValue = browser.GetSelectedValue();
             LoadReferItems(browser.GetSelectedValue());
             return;
@@ -1581,7 +1581,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // The warehouse sets the status, and the status sets the default discount and whether it
         // can be edited.
         txtStatus.EditValue = defaultOptions.aeyo(Convert.ToString(lookupWarehouse.EditValue));
-        txtDiscount.EditValue = comboBinder.aown(txtStatus.Text);
+        txtDiscount.EditValue = comboBinder.GetRate(txtStatus.Text);
         UpdateDiscountState();
         CalculateTotals();
     }

@@ -160,7 +160,7 @@ public sealed partial class PricingForm : XtraForm
                 discount1 = 0;
             }
 
-            comboLoader.ebb(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
+            comboLoader.GetCostBreakdown(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
             aajm = true;
             if (aajm)
             {
@@ -250,7 +250,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
             }
 
-            comboLoader.ebb(statusRepository, itemCode);
+            comboLoader.FillUnits(statusRepository, itemCode);
             selectedTotal = price;
             selectedRate = discount1;
             selectedValue = discount2;

@@ -512,7 +512,7 @@ public sealed partial class PricingForm : XtraForm
     {
         if (documentId.Trim().Equals(string.Empty))
         {
-            documentId = comboLoader.ebc(StringResolver.sen(-1292881308), StringResolver.sen(-1292771887));
+            documentId = comboLoader.NextNumber(StringResolver.sen(-1292881308), StringResolver.sen(-1292771887));
 
             batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292881308));
             batch.mdv(StringResolver.sen(-1292771887), documentId);

@@ -775,7 +775,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.LoadRecord(NoBukti);
                 DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
-                string infoKurs = this.comboBinder.ebb(tanggal);
+                string infoKurs = this.comboBinder.GetPeriodNotice(tanggal);
                 if (infoKurs != string.Empty)
                 {
                     MsgBox += infoKurs;
@@ -980,7 +980,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.LoadRecord(NoBukti);
                 DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
-                string infoKurs = this.comboBinder.ebb(tanggal);
+                string infoKurs = this.comboBinder.GetPeriodNotice(tanggal);
                 if (infoKurs != string.Empty)
                 {
                     MsgBox += infoKurs;
@@ -1101,14 +1101,14 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region SELECTED CHANGE ----------------------------------------------------------------------------------
     private void comboCurrency_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.textRate.EditValue = this.comboBinder.aown(this.comboCurrency.Text);
+        this.textRate.EditValue = this.comboBinder.GetRate(this.comboCurrency.Text);
         this.UpdateRateState();
         this.MarkModified();
     }
 
     private void comboCreditCurrency_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.textCreditRate.EditValue = this.comboBinder.aown(this.comboCreditCurrency.Text);
+        this.textCreditRate.EditValue = this.comboBinder.GetRate(this.comboCreditCurrency.Text);
         this.UpdateCreditRateState();
         this.MarkModified();
     }

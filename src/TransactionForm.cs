@@ -164,7 +164,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private void OnFormLoad(object sender, EventArgs e)
     {
         ResetForm();
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         loadMode = DataHelper.EditMode.Idle;
 
         gridHelper = new GridHelper(this);
@@ -310,7 +310,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void ResetForm()
     {
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
         defaultOptions = new DefaultOptions();
         locationText.EditValue = AppSettings.BranchCode;
         defaultValue = defaultOptions.aqee(StringResolver.sen(-1292805627));
@@ -1587,7 +1587,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         detailSource.uxx(itemCode, itemPicture, pictureLabel);
 
-        comboBinder.ebb(unitEditor, itemCode);
+        comboBinder.FillUnits(unitEditor, itemCode);
     }
 
     private void OnGridCellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -1689,7 +1689,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292091153), StringResolver.sen(-1292824272));
             }
 
-            comboBinder.ebb(unitEditor, itemCode);
+            comboBinder.FillUnits(unitEditor, itemCode);
 
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
@@ -2003,7 +2003,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
 
         DataHelper.SetStatus(Messages.uzh);
     }

@@ -257,7 +257,7 @@ public sealed class VoucherEntryForm : XtraForm
         {
             this.defaultOptions.aeyl(this.accountLookUp, string.Empty, true, true);
         }
-        this.comboBinder.ebb(this.warehouseCombo, true);
+        this.comboBinder.BindBranches(this.warehouseCombo, true);
         this.CreateMainTable();
         this.CreateDetailTables();
         this.CreateStockDetailTable();
@@ -441,7 +441,7 @@ public sealed class VoucherEntryForm : XtraForm
         string unit = string.Empty;
         string stockFlag = string.Empty;
         // The selected warehouse must pass the combo binder check before anything is written.
-        if (!this.comboBinder.aowx(this.warehouseCombo.EditValue.ToString()))
+        if (!this.comboBinder.IsWarehouseOpen(this.warehouseCombo.EditValue.ToString()))
         {
             MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;

@@ -297,7 +297,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         repoCodeLookup.ShowClearButton = false;
         defaultOptions.aeyl(repoCodeLookup);
-        comboBinder.ebb(repoRemarkLookup);
+        comboBinder.BindReferences(repoRemarkLookup);
 
         configReader = new ConfigReader2();
         debitRemark = configReader.tgj(StringResolver.sen(-1292789379));
@@ -718,7 +718,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         currentId = number;
         LoadEntry(number);
         string message = string.Format(StringResolver.sen(-1292803327), number);
-        string elapsed = comboBinder.ebb(startTime);
+        string elapsed = comboBinder.GetPeriodNotice(startTime);
         if (elapsed != string.Empty)
         {
             message += elapsed;
@@ -1110,7 +1110,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         {
             string name = defaultOptions.aqeg(value.ToString());
             string currency = defaultOptions.aeyo(value.ToString());
-            decimal rate = comboBinder.aown(currency);
+            decimal rate = comboBinder.GetRate(currency);
             bool special = defaultOptions.aqeh(value.ToString());
             int nextNumber = DataHelper.MaxLineNumber(detailTable);
             int sequence = -1;
@@ -1179,7 +1179,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
                 string currency = defaultOptions.aeyo(code);
                 string query = comboBinder.ebf(currency);
-                decimal rate = comboBinder.aown(currency);
+                decimal rate = comboBinder.GetRate(currency);
                 decimal nominal = Convert.ToDecimal(value);
                 // When the edited side is cleared to zero, the amount is recomputed from the other
                 // side. The remark is also treated as empty so that a default remark is not

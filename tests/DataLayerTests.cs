@@ -297,7 +297,7 @@ public class ComboBinderTests : IDisposable
         binder.SetLock("D-1", Table, true, "PC1", "anna");
 
         Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC1", "anna"));
-        Assert.Equal("anna / PC1", binder.aoxd("D-1", Table, "PC2", "ben"));
+        Assert.Equal("anna / PC1", binder.CheckLocked("D-1", Table, "PC2", "ben"));
         binder.SetLock("D-1", Table, false, string.Empty, string.Empty);
         Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC2", "ben"));
     }
@@ -306,7 +306,7 @@ public class ComboBinderTests : IDisposable
     public void AmountsConvertWithTheCurrencysStoredRate()
     {
         ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
-        Assert.Equal(1m, binder.aown(Currency));
+        Assert.Equal(1m, binder.GetRate(Currency));
         binder.RegisterCurrency(Currency);
         DataAccess access = new DataAccess(AppContext.CurrentUser);
         access.BeginCommand(DataAccess.CommandKind.Update, "currency");
