@@ -368,7 +368,7 @@ public sealed partial class AllocationForm : XtraForm
                 {
                     this.AccumulateSummary(allocationKey, quantity);
                 }
-                Messages.vbf(this.itemsTable, productName);
+                Messages.RemoveRows(this.itemsTable, productName);
                 // The totals are recalculated after the table has been passed to the data helper.
                 DataHelper.RenumberRows((DataTable) this.itemsGrid.DataSource);
                 this.RecalculateTotals();

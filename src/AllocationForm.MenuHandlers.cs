@@ -692,7 +692,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             dataRow[StringResolver.sen(-1292874886)] = DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]);
             // This column is computed from a quantity of one together with the first row's price
             // and second amount, with the remaining inputs set to zero.
-            dataRow[StringResolver.sen(-1292790349)] = Messages.vbe(decimal.One, DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]), decimal.Zero, decimal.Zero, decimal.Zero);
+            dataRow[StringResolver.sen(-1292790349)] = Messages.CalculateNet(decimal.One, DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292874886)]), decimal.Zero, decimal.Zero, decimal.Zero);
             dataRow[StringResolver.sen(-1292875567)] = DataHelper.ToDecimal(dataTable.Rows[rowIndex][StringResolver.sen(-1292875567)]);
             dataRow[StringResolver.sen(-1292202913)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292202913)]);
             dataRow[StringResolver.sen(-1292149384)] = DataHelper.ToText(dataTable.Rows[rowIndex][StringResolver.sen(-1292791929)]);

@@ -47,7 +47,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         docNo = codeEdit.Text.Trim();
         // This date check comes before the empty-field checks, so a date it turns down ends the
         // save even when the document number is also blank.
-        if (!Messages.vbe(dateEdit.DateTime, asilent, out dbError))
+        if (!Messages.CheckPeriod(dateEdit.DateTime, asilent, out dbError))
         {
             return ret;
         }
@@ -374,7 +374,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                 decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                 decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                 // In average-cost mode the line removes stock, so its quantity is negated. For
                 // example, a line with qty 3 posts -3 at the line's cost. Lines whose type matches
                 // the compared value also get a cost posting. In FIFO mode the movement goes
@@ -777,7 +777,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             // The average-cost call receives both the old and the new values. It
@@ -843,7 +843,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             calculator.PostStock(productId, rateTypeCombo.Text, unit, decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), cost, account, true, ref updateBatch);
@@ -871,7 +871,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         if (lineType.Equals(StringResolver.sen(-1292826732)))
                         {
                             calculator.PostCostLayer(existingLineNo, docNo, saveDate, accountCode, account, rateTypeCombo.EditValue.ToString(), productId,
@@ -905,7 +905,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         updateBatch.mdx();
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
-                        lineNet = Math.Round(Messages.vbe(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
+                        lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         // The cost posting is repeated only when the date or the number differs
                         // from the last save, since both are part of the posting.
                         if (!savedDate.Equals(dateEdit.DateTime) || !currencyCode.Equals(codeEdit.Text))

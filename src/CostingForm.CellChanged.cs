@@ -287,7 +287,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
-                    effectivePrice = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                    effectivePrice = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                     minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                     lowPriceWarning = comboFiller.ebb(effectivePrice, minimumPrice, false);
                     if (lowPriceWarning != null && lowPriceWarning != string.Empty)
@@ -486,7 +486,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         // From here on, price holds the result of vbf over the whole line, not the
                         // typed unit price. Both the minimum-price comparison and the rollback
                         // test use this value.
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         unitWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (unitWarning != null && unitWarning != string.Empty)
@@ -678,7 +678,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The net amount is computed from the rounded price, so the stored net always
                 // matches the displayed price.
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), netAmount);
@@ -776,7 +776,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 // The net amount is written before the minimum-price check. If the price is rolled
                 // back, the handler runs again for the restored price and rewrites the net.
@@ -795,7 +795,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         priceWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (priceWarning != null && priceWarning != string.Empty)
@@ -859,7 +859,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), netAmount);
 
@@ -879,7 +879,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                         }
 
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         discountWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (discountWarning != null && discountWarning != string.Empty)
@@ -943,7 +943,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), netAmount);
 
@@ -961,7 +961,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         dppWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (dppWarning != null && dppWarning != string.Empty)
@@ -1024,7 +1024,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), netAmount);
 
@@ -1042,7 +1042,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         vatWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (vatWarning != null && vatWarning != string.Empty)
@@ -1105,7 +1105,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
                 costBasis = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
-                netAmount = Messages.vbe(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                netAmount = Messages.CalculateNet(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), netAmount);
 
@@ -1124,7 +1124,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
+                        price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);
                         minimumPrice = PricingCalculator.sey(itemCode, unitCode, typeCombo.Text, Convert.ToDecimal(rateEdit.EditValue));
                         luxuryTaxWarning = comboFiller.ebb(price, minimumPrice, true);
                         if (luxuryTaxWarning != null && luxuryTaxWarning != string.Empty)

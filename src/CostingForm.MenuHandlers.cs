@@ -254,7 +254,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   qty = Math.Round(qty, AppSettings.DecimalPlaces);
   string err = string.Empty;
   // An invalid order date aborts the save without a message here.
-  if (!Messages.vbe(orderDate.DateTime, true, out err))
+  if (!Messages.CheckPeriod(orderDate.DateTime, true, out err))
   { return; }
   if (qty <= 0)
   {

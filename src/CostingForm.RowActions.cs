@@ -104,7 +104,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            Messages.vbf(itemTable, @is);
+            Messages.RemoveRows(itemTable, @is);
 
             DataHelper.RenumberRows((DataTable)gridControl.DataSource);
 

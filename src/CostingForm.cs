@@ -78,7 +78,7 @@ public sealed partial class CostingForm : XtraForm
 
         // The date rule is checked first, and its text goes straight into resultMessage. That lets
         // callers with showErrors false still read why the save stopped.
-        if (!Messages.vbe(orderDate.DateTime, showErrors, out resultMessage))
+        if (!Messages.CheckPeriod(orderDate.DateTime, showErrors, out resultMessage))
         {
             return result;
         }

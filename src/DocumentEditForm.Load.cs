@@ -787,7 +787,7 @@ public sealed partial class DocumentEditForm : XtraForm
 
             // History rows for the deleted line are removed along with the grid row, so quantity
             // validation stays consistent.
-            Messages.vbf(historyRows, lineKey);
+            Messages.RemoveRows(historyRows, lineKey);
             DataHelper.RenumberRows((DataTable)gridControl.DataSource);
             RecalculateTotals();
         }

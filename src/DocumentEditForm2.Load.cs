@@ -181,7 +181,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             discountTextEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292209551)]);
             discountEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292875567)]);
             lineNetEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292203579)]);
-            typeComboBox.EditValue = Messages.vbo(DataHelper.ToText(headerRow[StringResolver.sen(-1292801657)]));
+            typeComboBox.EditValue = Messages.Translate(DataHelper.ToText(headerRow[StringResolver.sen(-1292801657)]));
             unitEdit.EditValue = DataHelper.ToDecimal(headerRow[StringResolver.sen(-1292203979)]);
 
             // When the nullable column holds a value, its lower-case text is used. Otherwise the

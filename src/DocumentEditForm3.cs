@@ -533,7 +533,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         sNumber = _txtVoucher.Text.Trim();
         // The date check runs first, so a closed or invalid period stops the save before the other
         // field checks.
-        if (!Messages.vbe(_dtpTransaksi.DateTime, fShow, out sMessage))
+        if (!Messages.CheckPeriod(_dtpTransaksi.DateTime, fShow, out sMessage))
             return nRes;
 
         if (_txtVoucher.Text.Trim().Equals(string.Empty))
@@ -1942,7 +1942,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // consistent.
             _gridView1.DeleteRow(nRow);
             _gridView1.SelectRow(nRow);
-            Messages.vbf(_dt, sLineId);
+            Messages.RemoveRows(_dt, sLineId);
             DataHelper.RenumberRows((DataTable)_gridControl1.DataSource);
             _calculateTotals();
         }

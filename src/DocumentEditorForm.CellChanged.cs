@@ -256,7 +256,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // Any conversion failure in this block, such as a DBNull cell, jumps to the empty
                 // catch. Cells written before the failure stay changed and the rest are left as
                 // they were.
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 // The line amount is written before the charge is recalculated, because the charge
@@ -286,7 +286,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 thirdAdjustment = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691)));
                 fourthAdjustment = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758)));
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), lineAmount);
@@ -343,7 +343,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), lineAmount);
@@ -400,7 +400,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), lineAmount);
@@ -450,7 +450,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(value));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), lineAmount);
@@ -500,7 +500,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 thirdAdjustment = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 fourthAdjustment = Math.Abs(Convert.ToDecimal(value));
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                lineAmount = Messages.vbe(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
+                lineAmount = Messages.CalculateNet(quantity, price, firstAdjustment, secondAdjustment, thirdAdjustment, fourthAdjustment);
                 unit = Convert.ToString(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), lineAmount);

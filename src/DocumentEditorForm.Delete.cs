@@ -470,7 +470,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			// that moves into that position.
 			this.gridView.DeleteRow(rowHandle);
 			this.gridView.SelectRow(rowHandle);
-			Messages.vbf(this.afal, lineId);
+			Messages.RemoveRows(this.afal, lineId);
 			DataHelper.RenumberRows((DataTable)this.dataGrid.DataSource);
 			this.UpdateTotals();
 		}

@@ -398,7 +398,7 @@ using System.Windows.Forms;
                 rateTwo = DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]);
                 rateThree = DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]);
 
-                subtotal = Messages.vbe(quantity, unitPrice, cost, rateOne, rateTwo, rateThree);
+                subtotal = Messages.CalculateNet(quantity, unitPrice, cost, rateOne, rateTwo, rateThree);
                 subtotal = Math.Round(subtotal, AppSettings.DecimalPlaces);
 
                 row[StringResolver.sen(-1292745063)] = cost;

@@ -258,7 +258,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
                 // Secondary discounts are always passed as zero here, so the amount reflects only
                 // the main discount.
-                vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
+                vv_amount = Messages.CalculateNet(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), vv_price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), vv_amount);
                 // Any row not in the new state is marked with the changed state, so a new row
@@ -314,7 +314,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_disc3amt = 0;
                 vv_disc4amt = 0;
                 vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
-                vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
+                vv_amount = Messages.CalculateNet(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), vv_amount);
                 if (!afty.Equals(AccountTypes.accx) && !afty.Equals(AccountTypes.accy) && hasChanges)
                 {
@@ -330,7 +330,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                         }
                         // vbf derives the effective unit price after the discounts; that net
                         // value, not the entered price, is compared with cost.
-                        vv_price = Messages.vbf(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
+                        vv_price = Messages.CalculateCost(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                         vv_cost = afth.sey(vv_stockcode, vv_batch, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                         vv_pricewarning = aftd.ebb(vv_price, vv_cost, true);
                         if (vv_pricewarning != null && vv_pricewarning != string.Empty)
@@ -379,7 +379,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                 vv_disc3amt = 0;
                 vv_disc4amt = 0;
                 vv_price = Math.Round(vv_price, AppSettings.DecimalPlaces);
-                vv_amount = Messages.vbe(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
+                vv_amount = Messages.CalculateNet(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), vv_amount);
                 if (!afty.Equals(AccountTypes.accx) && !afty.Equals(AccountTypes.accy) && hasChanges)
                 {
@@ -393,7 +393,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                         catch (Exception)
                         {
                         }
-                        vv_price = Messages.vbf(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
+                        vv_price = Messages.CalculateCost(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                         vv_cost = afth.sey(vv_stockcode, vv_batch, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                         vv_discwarning = aftd.ebb(vv_price, vv_cost, true);
                         if (vv_discwarning != null && vv_discwarning != string.Empty)

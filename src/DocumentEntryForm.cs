@@ -54,7 +54,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		code = codeEdit.Text.Trim();
 		// When this date check fails, its message comes back through statusString and nothing is
 		// written.
-		if (!Messages.vbe(dateEdit.DateTime, display, out statusString))
+		if (!Messages.CheckPeriod(dateEdit.DateTime, display, out statusString))
 		{
 			return result;
 		}

@@ -224,7 +224,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
     private void SetupMarkButton()
     {
-        Messages.vbe(this.btnMark);
+        Messages.SetMarkHint(this.btnMark);
     }
 
     /// <summary>

@@ -420,7 +420,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             if (isRedu != StringResolver.sen(-1292793909))
                 AccumulateSourceQuantity(sf, total);
 
-            Messages.vbf(lookupTable, pname);
+            Messages.RemoveRows(lookupTable, pname);
             DataHelper.RenumberRows((DataTable)dataGrid.DataSource);
             RecalculateTotals();
         }

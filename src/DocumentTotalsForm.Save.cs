@@ -50,7 +50,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     vNum = documentNumberEdit.Text.Trim();
     // The date check runs before the number check, and it alone fills sOutInfo itself. It sees
     // sendResult and so decides for itself whether to show anything.
-    if (!Messages.vbe(documentDateEdit.DateTime, sendResult, out sOutInfo))
+    if (!Messages.CheckPeriod(documentDateEdit.DateTime, sendResult, out sOutInfo))
     {
         return r;
     }

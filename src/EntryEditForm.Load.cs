@@ -36,7 +36,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             alsk.EditValue = DataHelper.ToDecimal(temp_dt.Rows[0][StringResolver.sen(-1292782082)]);
 
-            alrl.EditValue = Messages.vbo(DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292801657)]));
+            alrl.EditValue = Messages.Translate(DataHelper.ToText(temp_dt.Rows[0][StringResolver.sen(-1292801657)]));
 
             // When the first state column holds a value it wins and is lowered to lower case;
             // otherwise the second column is used as it stands.
@@ -663,7 +663,7 @@ public sealed partial class EntryEditForm : XtraForm
             // with it.
             if (ls_uom.Equals(StringResolver.sen(-1292827420)))
             {
-                Messages.aptc(detailTable, ls_uniqueid);
+                Messages.RemoveRows(detailTable, ls_uniqueid);
             }
 
             DataHelper.RenumberRows((DataTable)this.alpn.DataSource);

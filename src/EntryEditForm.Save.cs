@@ -173,7 +173,7 @@ public sealed partial class EntryEditForm : XtraForm
             batch.mdv(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
             batch.mdv(StringResolver.sen(-1292807496), documentDate);
             batch.mdv(StringResolver.sen(-1292819850), formMode);
-            batch.mdv(StringResolver.sen(-1292801657), Messages.vbn(((Control)alrl).Text));
+            batch.mdv(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
             batch.mdv(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
 
             // These three columns are added only when their fields are not blank, so an empty
@@ -381,7 +381,7 @@ public sealed partial class EntryEditForm : XtraForm
             batch.mdv(StringResolver.sen(-1292807496), documentDate);
             batch.mdv(StringResolver.sen(-1292819850), formMode);
             batch.mdv(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
-            batch.mdv(StringResolver.sen(-1292801657), Messages.vbn(((Control)alrl).Text));
+            batch.mdv(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
             batch.mdv(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
             batch.mdv(StringResolver.sen(-1292812728), ((BaseEdit)alpt).EditValue);
             batch.mdv(StringResolver.sen(-1292803073), ((BaseEdit)quantityEdit).EditValue);

@@ -116,7 +116,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             }
             pprice = System.Math.Round(pprice, AppSettings.DecimalPlaces);
             // Here the tax helper is given the line amount after quantity and item discount.
-            amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
+            amount = Messages.CalculateNet(qty1, pprice, discs, disc2, disc3, disc4);
             amt = this.calculator.sex(amount, taxrate, taxtype);
             unitfactor = this.calculator.ConvertQuantity(itemno, unit, decimal.One);
             this.documentCounter++;
@@ -174,7 +174,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                 discs = System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)));
                 taxtype = ((object)(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)))).ToString();
                 mugrp = ((object)(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)))).ToString();
-                amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
+                amount = Messages.CalculateNet(qty1, pprice, discs, disc2, disc3, disc4);
                 ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), pprice);
                 ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 // The row status is overwritten only when it is not the value that line 117 stamps
@@ -208,7 +208,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                     // the line amount through CalculateNetAmount.
                     discs = System.Math.Abs(System.Convert.ToDecimal(obj));
                     taxtype = ((object)(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)))).ToString();
-                    amount = Messages.vbe(qty1, pprice, discs, disc2, disc3, disc4);
+                    amount = Messages.CalculateNet(qty1, pprice, discs, disc2, disc3, disc4);
                     ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                     if (!str.Equals(StringResolver.sen(-1292793909))) {
                         ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292789343), StringResolver.sen(-1292793913));
@@ -384,7 +384,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
             pprice = this.calculator.sex(itemno, mulv, unit, basecost);
             pprice = System.Math.Round(pprice, AppSettings.DecimalPlaces);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), pprice);
-            decimal amount = Messages.vbe(System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)))), pprice, System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)))), 0, 0, 0);
+            decimal amount = Messages.CalculateNet(System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198)))), pprice, System.Math.Abs(System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886)))), 0, 0, 0);
             ((ColumnView)(this.off)).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
             decimal taxrate = System.Convert.ToDecimal(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567)));
             string taxtype = System.Convert.ToString(((ColumnView)(this.off)).GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));

@@ -140,7 +140,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             // This second call may adjust the line and tiered discounts in place, using the item,
             // unit and price.
             this.catalogService.GetCostBreakdown(productId, this.aavn, unitCode, this.apzc(), price, ref lineDiscount, ref discA, ref discB, ref discC, string.Empty);
-            amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
+            amount = Messages.CalculateNet(quantityValue, price, lineDiscount, discA, discB, discC);
             chargeAmount = Math.Round(this.ledgerService.sex(amount, chargeRate, chargeMode), AppSettings.DecimalPlaces);
             if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
             {
@@ -150,7 +150,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     // minimum. A warning box appears only when a non-empty message comes back.
                     // When the net price is at or below the minimum, a second message follows. On
                     // item selection both boxes are informational only and nothing is rolled back.
-                    decimal netPrice = Messages.vbf(quantityValue, price, lineDiscount, discA, discB, discC);
+                    decimal netPrice = Messages.CalculateCost(quantityValue, price, lineDiscount, discA, discB, discC);
                     minPrice = this.ledgerService.sey(productId, unitCode, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                     string warning = this.catalogService.ebb(netPrice, minPrice, false);
                     if (warning != null && warning != string.Empty)
@@ -299,7 +299,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                             catch (Exception)
                             {
                             }
-                            price = Messages.vbf(quantityValue, price, lineDiscount, discA, discB, discC);
+                            price = Messages.CalculateCost(quantityValue, price, lineDiscount, discA, discB, discC);
                             minPrice = this.ledgerService.sey(productId, unitCode, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                             string warning = this.catalogService.ebb(price, minPrice, true);
                             if (warning != null && warning != string.Empty)
@@ -373,7 +373,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is recalculated from the rounded price. The charge is then
                 // recalculated from this amount, not from the unit price.
-                amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
+                amount = Messages.CalculateNet(quantityValue, price, lineDiscount, discA, discB, discC);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 if (!entryStatus.Equals(StringResolver.sen(-1292793909)))
@@ -406,7 +406,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is written before the minimum check, so it reflects the new price
                 // even if the price is later restored.
-                amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
+                amount = Messages.CalculateNet(quantityValue, price, lineDiscount, discA, discB, discC);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
                 {
@@ -420,7 +420,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         catch (Exception)
                         {
                         }
-                        price = Messages.vbf(quantityValue, price, lineDiscount, discA, discB, discC);
+                        price = Messages.CalculateCost(quantityValue, price, lineDiscount, discA, discB, discC);
                         minPrice = this.ledgerService.sey(productId, unitCode, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                         string warning = this.catalogService.ebb(price, minPrice, true);
                         if (warning != null && warning != string.Empty)
@@ -471,7 +471,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Round(price, AppSettings.DecimalPlaces);
                 // The amount is written before the minimum check. If the discount is rolled back,
                 // the nested change event works the amount out again.
-                amount = Messages.vbe(quantityValue, price, lineDiscount, discA, discB, discC);
+                amount = Messages.CalculateNet(quantityValue, price, lineDiscount, discA, discB, discC);
                 ((ColumnView)this.gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
                 if (tranType.Equals(StringResolver.sen(-1292788691)) && this.hasChanges)
                 {
@@ -485,7 +485,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         catch (Exception)
                         {
                         }
-                        price = Messages.vbf(quantityValue, price, lineDiscount, discA, discB, discC);
+                        price = Messages.CalculateCost(quantityValue, price, lineDiscount, discA, discB, discC);
                         minPrice = this.ledgerService.sey(productId, unitCode, this.currencyEdit.Text, Convert.ToDecimal(((BaseEdit)this.abaz).EditValue));
                         string warning = this.catalogService.ebb(price, minPrice, true);
                         if (warning != null && warning != string.Empty)

@@ -220,7 +220,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					{
 						if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
 						{
-							netValue = Messages.vbf(qty, price, disc1, disc2, disc3, disc4);
+							netValue = Messages.CalculateCost(qty, price, disc1, disc2, disc3, disc4);
 							basePrice = this.ledgerService.sey(itemCode, unit, this.currencyEdit.Text, Convert.ToDecimal(this.abaz.EditValue));
 							warning = this.catalogService.ebb(netValue, basePrice, false);
 							if (warning != null && warning != string.Empty)
@@ -238,7 +238,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 						this.hasChanges = false;
 					}
 				}
-				subTotal = Messages.vbe(qty, price, disc1, disc2, disc3, disc4);
+				subTotal = Messages.CalculateNet(qty, price, disc1, disc2, disc3, disc4);
 				netSubTotal = this.ledgerService.sex(subTotal, itemDiscount, discountLabel);
 				conversion = this.ledgerService.ConvertQuantity(itemCode, unit, 1m);
 				newRow = this.entryTable.NewRow();
@@ -343,7 +343,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				disc4 = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875758)]);
 				// The subtotal and net subtotal are recomputed for a merged row; the
 				// item-discount columns stay as they were when the row was first added.
-				subTotal = Messages.vbe(DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
+				subTotal = Messages.CalculateNet(DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]), price, disc1, disc2, disc3, disc4);
 				existingRow[StringResolver.sen(-1292790349)] = subTotal;
 				existingRow[StringResolver.sen(-1292725084)] = this.ledgerService.sex(subTotal, DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875567)]), DataHelper.ToText(existingRow[StringResolver.sen(-1292745024)]));
 			}

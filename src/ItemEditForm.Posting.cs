@@ -729,7 +729,7 @@ public sealed partial class ItemEditForm : XtraForm {
             gridView.SelectRow(rowHandle);
             // The unit code of the removed grid row is passed along with the price table so the
             // matching price rows can be handled before the grid is refreshed.
-            Messages.vbf(priceTable, unitCode);
+            Messages.RemoveRows(priceTable, unitCode);
             DataHelper.RenumberRows((DataTable)gridControl.DataSource);
             dhv();
         }

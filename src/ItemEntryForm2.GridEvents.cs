@@ -121,7 +121,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             // Rounded before it is used below, so the grid value and the derived d9 come from the
             // same figure.
             d3 = Math.Round(d3, AppSettings.DecimalPlaces);
-            num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
+            num6 = Messages.CalculateNet(num5, d3, d5, d11, d12, d13);
             d9 = this.calculator.sex(num6, d4, text4);
             d10 = this.calculator.ConvertQuantity(text3, text6, decimal.One);
 
@@ -190,7 +190,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
                 text10 = this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)).ToString();
                 // d11, d12 and d13 are never assigned in this method, so they are always passed as
                 // zero here.
-                num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
+                num6 = Messages.CalculateNet(num5, d3, d5, d11, d12, d13);
                 this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), d3);
                 this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num6);
                 // Compared against text, which was read before any edit, so a status set in this
@@ -232,7 +232,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
                     num5 = Math.Abs(Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                     d5 = Math.Abs(Convert.ToDecimal(value));
                     text4 = this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                    num6 = Messages.vbe(num5, d3, d5, d11, d12, d13);
+                    num6 = Messages.CalculateNet(num5, d3, d5, d11, d12, d13);
                     this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num6);
                     if (!text.Equals(StringResolver.sen(-1292793909)))
                     {
@@ -424,7 +424,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
             num2 = this.calculator.Calculate(text, this.customerLookUp.EditValue.ToString(), text2, num, this.categoryCombo.Text, Convert.ToDecimal(this.rateEdit.EditValue));
             num2 = Math.Round(num2, AppSettings.DecimalPlaces);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), num2);
-            decimal num3 = Messages.vbe(num, num2, Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))), decimal.Zero, decimal.Zero, decimal.Zero);
+            decimal num3 = Messages.CalculateNet(num, num2, Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292874886))), decimal.Zero, decimal.Zero, decimal.Zero);
             this.gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), num3);
             decimal d = Convert.ToDecimal(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567)));
             string text4 = Convert.ToString(this.gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)));

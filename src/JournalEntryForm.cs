@@ -609,7 +609,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         // Messages.vbe both validates the date and fills fmtdDt. A false result stops the save
         // before any other check.
-        if (!Messages.vbe(txtDt.DateTime, true, out fmtdDt)) return;
+        if (!Messages.CheckPeriod(txtDt.DateTime, true, out fmtdDt)) return;
 
         if (txtCod.Text.Trim().Equals(string.Empty))
         {

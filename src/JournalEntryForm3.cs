@@ -308,7 +308,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         this.cboPaymentStatus.Enabled = true;
         DataHelper.SetStatus(Messages.uzh);
 
-        Messages.vbe(this.cboPaymentStatus, StringResolver.sen(-1292609473));
+        Messages.FillPaymentTypes(this.cboPaymentStatus, StringResolver.sen(-1292609473));
         this.comboBinder.Bind(this.lookupRefer, StringResolver.sen(-1292726721));
 
         // Server and standalone modes list warehouses without a filter. The other modes pass a
@@ -534,7 +534,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         code = this.txtCode.Text.Trim();
 
-        if (!Messages.vbe(dateEntry.DateTime, true, out errorText)) {
+        if (!Messages.CheckPeriod(dateEntry.DateTime, true, out errorText)) {
             return;
         }
         if (txtCode.Text.Trim().Equals(string.Empty)) {
@@ -662,7 +662,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             insertWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
             insertWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
             insertWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188044), Messages.vbj(this.cboPaymentStatus.EditValue.ToString()));
+            insertWriter.mdv(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
             insertWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
             insertWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
             insertWriter.mdv(StringResolver.sen(-1292803177), txtUser.EditValue);
@@ -812,7 +812,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             modifyWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
             modifyWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
             modifyWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188044), Messages.vbj(this.cboPaymentStatus.EditValue.ToString()));
+            modifyWriter.mdv(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
             modifyWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
             modifyWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
             modifyWriter.mdv(StringResolver.sen(-1292804050), txtUser.EditValue);
@@ -1025,7 +1025,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             this.txtStatus.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292812728)]);
             this.txtDiscount.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
             this.txtTotal.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292188073)]);
-            this.cboPaymentStatus.EditValue = Messages.vbk(DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188044)]));
+            this.cboPaymentStatus.EditValue = Messages.ToPaymentName(DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188044)]));
             this.txtRef2.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292883765)]);
             this.memoNote.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
             this.chkBackOrder.Checked = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292511610)]);
@@ -1275,7 +1275,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// second reference. Any other status unticks back order.
     /// </summary>
     private void UpdatePaymentState() {
-        if (Messages.vbj(cboPaymentStatus.Text).Equals(StringResolver.sen(-1292523214))) {
+        if (Messages.ToPaymentCode(cboPaymentStatus.Text).Equals(StringResolver.sen(-1292523214))) {
             txtRef2.Enabled = false;
             txtRef2.EditValue = string.Empty;
             chkBackOrder.Checked = true;

@@ -240,15 +240,11 @@ internal static partial class Messages
         return Math.Round(NetPrice(price, discount1, discount2, discount3, discount4), AppSettings.DecimalPlaces);
     }
 
-    public static decimal vbf(decimal quantity, decimal price, decimal discount1, decimal discount2, decimal discount3, decimal discount4) => CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
-
     /// <summary>A line's amount: quantity times the unit price after its four discounts, rounded to AppSettings.DecimalPlaces.</summary>
     public static decimal CalculateNet(decimal quantity, decimal price, decimal discount1, decimal discount2, decimal discount3, decimal discount4)
     {
         return Math.Round(quantity * NetPrice(price, discount1, discount2, discount3, discount4), AppSettings.DecimalPlaces);
     }
-
-    public static decimal vbe(decimal quantity, decimal price, decimal discount1, decimal discount2, decimal discount3, decimal discount4) => CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
 
     static decimal NetPrice(decimal price, params decimal[] discounts)
     {
@@ -286,8 +282,6 @@ internal static partial class Messages
         }
         return message.Length == 0;
     }
-
-    public static bool vbe(DateTime date, bool show, out string message) => CheckPeriod(date, show, out message);
     public static bool ValidatePeriod(DateTime date, bool show, out string message) => CheckPeriod(date, show, out message);
     public static bool ValidateDate(DateTime date, bool show, out string message) => CheckPeriod(date, show, out message);
     public static bool CheckPostingDate(DateTime date, bool show, out string message) => CheckPeriod(date, show, out message);
@@ -308,8 +302,6 @@ internal static partial class Messages
 
     /// <summary>Removes the detail rows (serials, stock rows...) that belong to the line <paramref name="lineId"/>.</summary>
     public static void RemoveRows(DataTable table, string lineId) => DeleteByKey(table, lineId, LinkColumn);
-    public static void vbf(DataTable table, string lineId) => RemoveRows(table, lineId);
-    public static void aptc(DataTable table, string lineId) => RemoveRows(table, lineId);
     public static void RemoveRow(DataTable table, string lineId) => RemoveRows(table, lineId);
     public static void RemoveEntry(DataTable table, string lineId) => RemoveRows(table, lineId);
     public static void RemoveByKey(DataTable table, string lineId) => RemoveRows(table, lineId);
@@ -369,8 +361,6 @@ internal static partial class Messages
         }
     }
 
-    public static void vbe(DataTable table) => DataTable_SetColumnsDefaultSettings(table);
-
     static object Blank(Type type)
     {
         if (type == typeof(string))
@@ -407,19 +397,15 @@ internal static partial class Messages
 
     /// <summary>The code of a payment kind shown by its name.</summary>
     public static string ToPaymentCode(string name) => Look(PaymentList, name, true);
-    public static string vbj(string name) => ToPaymentCode(name);
 
     /// <summary>The name a payment kind's code is shown by.</summary>
     public static string ToPaymentName(string code) => Look(PaymentList, code, false);
-    public static string vbk(string code) => ToPaymentName(code);
 
     /// <summary>The code of a document type shown by its name.</summary>
     public static string ToCode(string name) => Look(TypeList, name, true);
-    public static string vbn(string name) => ToCode(name);
 
     /// <summary>The name a document type's code is shown by.</summary>
     public static string Translate(string code) => Look(TypeList, code, false);
-    public static string vbo(string code) => Translate(code);
 
     /// <summary>The name a detail line's kind is shown by, and the kind of a name shown.</summary>
     public static string vbs(string code) => Look(DetailList, code, false);
@@ -467,8 +453,6 @@ internal static partial class Messages
         combo.EditValue = selected;
     }
 
-    public static void vbe(ComboBoxEdit combo, string selected) => FillPaymentTypes(combo, selected);
-
     /// <summary>Offers the document types in a combo, or in a grid column's combo.</summary>
     public static void vbh(ComboBoxEdit combo) => Fill(combo.Properties.Items, TypeList);
     public static void vbh(RepositoryItemComboBox combo) => Fill(combo.Items, TypeList);
@@ -482,7 +466,6 @@ internal static partial class Messages
     }
 
     public static void ApplyMarkMenu(DropDownButton button) => SetMarkHint(button);
-    public static void vbe(DropDownButton button) => SetMarkHint(button);
 
     /// <summary>The hints of the value editors that the forms open (tax, phone, unit, payment, region).</summary>
     public static string vbe() => nameof(vbe);

@@ -72,7 +72,7 @@ internal sealed partial class PriceCalculator
     public void UpdateItemPrice(string item, string unit, decimal price, decimal discount1, decimal discount2, decimal discount3, decimal discount4,
         string level, decimal minimumQuantity, bool afterDiscounts, ref BatchWriter batch)
     {
-        decimal listPrice = afterDiscounts ? Messages.vbe(1m, price, discount1, discount2, discount3, discount4) : price;
+        decimal listPrice = afterDiscounts ? Messages.CalculateNet(1m, price, discount1, discount2, discount3, discount4) : price;
         Queue(batch, "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@item, @unit, @level, @quantity, @price) "
             + "ON CONFLICT (item_code, unit, price_level, min_quantity) DO UPDATE SET price = EXCLUDED.price",
             "item", item, "unit", unit, "level", level ?? string.Empty, "quantity", minimumQuantity, "price", listPrice);

@@ -166,7 +166,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
-                    netPrice = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                    netPrice = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                     priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                     message = comboLoader.ebb(netPrice, priceLimit, false);
                     if (message != null && message != "")
@@ -315,7 +315,7 @@ public sealed partial class PricingForm : XtraForm
                 }
 
                 price = Math.Round(price, AppSettings.DecimalPlaces);
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (!rowStatus.Equals(StringResolver.sen(-1292793909)))
@@ -379,7 +379,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
@@ -444,7 +444,7 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
@@ -461,7 +461,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
@@ -520,7 +520,7 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
@@ -537,7 +537,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
@@ -596,7 +596,7 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
@@ -613,7 +613,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
@@ -672,7 +672,7 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
@@ -689,7 +689,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
@@ -748,7 +748,7 @@ public sealed partial class PricingForm : XtraForm
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 discount4 = Math.Abs(Convert.ToDecimal(newValue));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
@@ -765,7 +765,7 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")

@@ -504,7 +504,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         int retApaAja = -1;
         string NoBukti = this.textNumber.Text.Trim();
 
-        if (!Messages.vbe(this.dateOrder.DateTime, true, out retError))
+        if (!Messages.CheckPeriod(this.dateOrder.DateTime, true, out retError))
         {
             return;
         }

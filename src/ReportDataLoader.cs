@@ -31,7 +31,7 @@ internal sealed class ReportDataLoader
 			return null;
 		}
 		WordsConverter.AddWordsColumn(dataTable, StringResolver.sen(-1292511523));
-		Messages.vbe(dataTable);
+		Messages.DataTable_SetColumnsDefaultSettings(dataTable);
 		this.dataSet.Tables.Add(dataTable);
 		// Each query loads into a fresh table reference, since a table can belong to only one data
 		// set.

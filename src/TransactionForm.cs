@@ -1470,7 +1470,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         // The removed line's order links are handed to vbf together with orderTable before the
         // grid data is refreshed.
-        Messages.vbf(orderTable, rowCode);
+        Messages.RemoveRows(orderTable, rowCode);
         DataHelper.RenumberRows((DataTable)grid.DataSource);
     }
     private void OnDetailClick(object sender, EventArgs e)

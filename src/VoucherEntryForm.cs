@@ -1098,7 +1098,7 @@ public sealed class VoucherEntryForm : XtraForm
             {
                 if (difference > 0m)
                 {
-                    Messages.vbf(this.inDetailTable, rowId);
+                    Messages.RemoveRows(this.inDetailTable, rowId);
                     if (this.postedCheck.Checked)
                     {
                         this.priceCalculator.RemoveStockIn(documentNumber, itemCode, rowId, this.transactionType, ref batch);
@@ -1108,7 +1108,7 @@ public sealed class VoucherEntryForm : XtraForm
                 {
                     if (difference < 0m)
                     {
-                        Messages.vbf(this.outDetailTable, rowId);
+                        Messages.RemoveRows(this.outDetailTable, rowId);
                         if (this.postedCheck.Checked)
                         {
                             this.priceCalculator.RemoveStockOut(documentNumber, rowId, this.transactionType, StringResolver.sen(-1292826780), ref batch);
@@ -1456,7 +1456,7 @@ public sealed class VoucherEntryForm : XtraForm
                         {
                             if (difference >= 0m)
                             {
-                                Messages.vbf(this.outDetailTable, rowId);
+                                Messages.RemoveRows(this.outDetailTable, rowId);
                             }
                         }
                         else
@@ -1465,7 +1465,7 @@ public sealed class VoucherEntryForm : XtraForm
                             {
                                 if (difference <= 0m)
                                 {
-                                    Messages.vbf(this.inDetailTable, rowId);
+                                    Messages.RemoveRows(this.inDetailTable, rowId);
                                 }
                             }
                         }
