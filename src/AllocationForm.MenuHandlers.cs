@@ -657,12 +657,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
-        dataAccess.ajgr(StringResolver.sen(-1292182244));
-        dataAccess.ajgr(StringResolver.sen(-1292755013), key);
+        dataAccess.SetQuery(StringResolver.sen(-1292182244));
+        dataAccess.AddParameter(StringResolver.sen(-1292755013), key);
         dataTable = null;
         // A positive return from the query is treated as failure, and the method returns without
         // recalculating totals.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }

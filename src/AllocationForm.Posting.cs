@@ -466,11 +466,11 @@ public sealed partial class AllocationForm : XtraForm
     {
         DataTable data;
         bool found = false;
-        dataAccess.ajgr(StringResolver.sen(-1292195517));
-        dataAccess.ajgr(StringResolver.sen(-1292194791), documentCode);
-        dataAccess.ajgr(StringResolver.sen(-1292195556), accountId);
+        dataAccess.SetQuery(StringResolver.sen(-1292195517));
+        dataAccess.AddParameter(StringResolver.sen(-1292194791), documentCode);
+        dataAccess.AddParameter(StringResolver.sen(-1292195556), accountId);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             if (data == null)
             {
@@ -493,11 +493,11 @@ public sealed partial class AllocationForm : XtraForm
     {
         DataTable data;
         bool found = false;
-        dataAccess.ajgr(StringResolver.sen(-1292195540));
-        dataAccess.ajgr(StringResolver.sen(-1292194791), documentCode);
-        dataAccess.ajgr(StringResolver.sen(-1292195556), accountId);
+        dataAccess.SetQuery(StringResolver.sen(-1292195540));
+        dataAccess.AddParameter(StringResolver.sen(-1292194791), documentCode);
+        dataAccess.AddParameter(StringResolver.sen(-1292195556), accountId);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             if (data == null)
             {
@@ -532,10 +532,10 @@ public sealed partial class AllocationForm : XtraForm
     /// </summary>
     private void LoadDocument(string documentCode)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292192828));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292192828));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         DataTable data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             if (!zkz)
             {
@@ -628,10 +628,10 @@ public sealed partial class AllocationForm : XtraForm
     /// </summary>
     private void LoadHeader(string documentCode, ref decimal amount, ref string unitName, ref decimal quantity)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292184052));
-        dataAccess.ajgr(StringResolver.sen(-1292152701), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292184052));
+        dataAccess.AddParameter(StringResolver.sen(-1292152701), documentCode);
         DataTable data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             if (data == null || data.Rows.Count == 0)
             {
@@ -650,10 +650,10 @@ public sealed partial class AllocationForm : XtraForm
     /// </summary>
     private void LoadTotals(string documentCode, ref decimal amount, ref string unitName, ref decimal quantity)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292183554));
-        dataAccess.ajgr(StringResolver.sen(-1292152701), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292183554));
+        dataAccess.AddParameter(StringResolver.sen(-1292152701), documentCode);
         DataTable data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             if (data == null || data.Rows.Count == 0)
             {
@@ -683,10 +683,10 @@ public sealed partial class AllocationForm : XtraForm
         zeroBalance = 0M;
         emptyText = string.Empty;
         zla = false;
-        dataAccess.ajgr(StringResolver.sen(-1292183682));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292183682));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             zpv();
             if (data != null)
@@ -763,10 +763,10 @@ public sealed partial class AllocationForm : XtraForm
     private void LoadLines(string documentCode)
     {
         DataTable data;
-        dataAccess.ajgr(StringResolver.sen(-1292184486));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292184486));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             zpx();
             if (data != null)
@@ -794,10 +794,10 @@ public sealed partial class AllocationForm : XtraForm
     private void LoadTaxLines(string documentCode)
     {
         DataTable data;
-        dataAccess.ajgr(StringResolver.sen(-1292184526));
-        dataAccess.ajgr(StringResolver.sen(-1292534707), this.rateTypeCombo.Text);
+        dataAccess.SetQuery(StringResolver.sen(-1292184526));
+        dataAccess.AddParameter(StringResolver.sen(-1292534707), this.rateTypeCombo.Text);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             zpw();
             if (data != null)
@@ -827,10 +827,10 @@ public sealed partial class AllocationForm : XtraForm
     private void LoadBalances(string documentCode)
     {
         DataTable data;
-        dataAccess.ajgr(StringResolver.sen(-1292184192));
-        dataAccess.ajgr(StringResolver.sen(-1292194791), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292184192));
+        dataAccess.AddParameter(StringResolver.sen(-1292194791), documentCode);
         data = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref data, true) <= 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref data, true) <= 0)
         {
             zpy();
             discountAmount = 0M;

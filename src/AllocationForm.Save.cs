@@ -215,7 +215,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // The number must be free in both the summary journal and the history journal. A
             // result of 1 from either lookup means the number is already taken.
-            errID = dataAccess.ajgr(summaryJournal, StringResolver.sen(-1292813033), docNo);
+            errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), docNo);
             if (errID == 1)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
@@ -223,7 +223,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 codeEdit.Focus();
                 return ret;
             }
-            errID = dataAccess.ajgr(historyJournal, StringResolver.sen(-1292813033), docNo);
+            errID = dataAccess.Count(historyJournal, StringResolver.sen(-1292813033), docNo);
             if (errID == 1)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
@@ -538,7 +538,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // A result of 0 here means the previously saved record no longer exists. The form is
             // then reset to no mode instead of writing an update.
-            errID = dataAccess.ajgr(summaryJournal, StringResolver.sen(-1292813033), currencyCode);
+            errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), currencyCode);
             if (errID == 0)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803927), currencyCode);
@@ -551,7 +551,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // when DataHelper.ajtk(items) holds, and the code field is set back to the old number.
             if (!docNo.Equals(currencyCode))
             {
-                errID = dataAccess.ajgr(summaryJournal, StringResolver.sen(-1292813033), docNo);
+                errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), docNo);
                 if (errID == 1)
                 {
                     errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
@@ -559,7 +559,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     codeEdit.Focus();
                     return ret;
                 }
-                errID = dataAccess.ajgr(historyJournal, StringResolver.sen(-1292813033), docNo);
+                errID = dataAccess.Count(historyJournal, StringResolver.sen(-1292813033), docNo);
                 if (errID == 1)
                 {
                     errmessage = string.Format(StringResolver.sen(-1292803575), docNo);

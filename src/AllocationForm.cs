@@ -186,10 +186,10 @@ using DevExpress.XtraGrid.Views.Grid;
             decimal
                 amount = 0M;
 
-            dataAccess.ajgr(StringResolver.sen(-1292194028));
-            dataAccess.ajgr(StringResolver.sen(-1292194612), (object)documentId);
+            dataAccess.SetQuery(StringResolver.sen(-1292194028));
+            dataAccess.AddParameter(StringResolver.sen(-1292194612), (object)documentId);
             // A positive return aborts with nothing queued.
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             {
                 return;
             }
@@ -227,9 +227,9 @@ using DevExpress.XtraGrid.Views.Grid;
             decimal
                 amount = 0M;
 
-            dataAccess.ajgr(StringResolver.sen(-1292194715));
-            dataAccess.ajgr(StringResolver.sen(-1292194791), (object)documentId);
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+            dataAccess.SetQuery(StringResolver.sen(-1292194715));
+            dataAccess.AddParameter(StringResolver.sen(-1292194791), (object)documentId);
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             {
                 return;
             }

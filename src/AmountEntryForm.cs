@@ -104,12 +104,12 @@ public sealed class AmountEntryForm : XtraForm
     {
         System.Data.DataTable dt = null;
 
-        dataAccess.ajgr(StringResolver.sen(-1292049741));
-        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
-        dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
-        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
+        dataAccess.SetQuery(StringResolver.sen(-1292049741));
+        dataAccess.AddParameter(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
+        dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.aol);
+        dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
 
-        dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
         decimal nilai = 0;
 
         if (dt != null)
@@ -188,13 +188,13 @@ public sealed class AmountEntryForm : XtraForm
         string tgl = date.ToString(StringResolver.sen(-1292049470));
         dt = null;
 
-        dataAccess.ajgr(StringResolver.sen(-1292049437));
-        dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
-        dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.aol);
-        dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
-        dataAccess.ajgr(StringResolver.sen(-1292049642), tgl);
+        dataAccess.SetQuery(StringResolver.sen(-1292049437));
+        dataAccess.AddParameter(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
+        dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.aol);
+        dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
+        dataAccess.AddParameter(StringResolver.sen(-1292049642), tgl);
 
-        dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
         string ket = string.Empty;
 
         if (dt != null)

@@ -50,11 +50,11 @@ sealed partial class BatchPostingWorker
         System.Data.DataTable table;
         string query = StringResolver.sen(-1292217009);
         DataAccess access = new DataAccess(connection);
-        access.ajgr(query);
+        access.SetQuery(query);
         table = null;
 
         // A positive result ends the load early and keeps whatever list was already set.
-        if (access.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (access.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return;
 
         if (table == null)

@@ -25,13 +25,13 @@ internal sealed partial class CodeTracker
         // A new DataAccess is created on each call, so nothing from a previous call carries over.
         dataAccess = new DataAccess(AppContext.CurrentUser);
 
-        dataAccess.ajgr(StringResolver.sen(-1292124272));
-        dataAccess.ajgr(StringResolver.sen(-1292124344), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292124272));
+        dataAccess.AddParameter(StringResolver.sen(-1292124344), (object)connectionKey);
+        dataAccess.AddParameter(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
         DataTable table = null;
         // A positive return aborts with an empty string, as does a null table, so callers cannot
         // tell "no value" from a failed read.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return string.Empty;
 
         if (table == null)
@@ -57,13 +57,13 @@ internal sealed partial class CodeTracker
         string sql = string.Empty;
         sql += StringResolver.sen(-1292124319);
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(sql);
-        dataAccess.ajgr(StringResolver.sen(-1292305048), (object)value);
-        dataAccess.ajgr(StringResolver.sen(-1292124535), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
+        dataAccess.SetQuery(sql);
+        dataAccess.AddParameter(StringResolver.sen(-1292305048), (object)value);
+        dataAccess.AddParameter(StringResolver.sen(-1292124535), (object)connectionKey);
+        dataAccess.AddParameter(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
 
         table = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return;
 
         if (table == null)
@@ -92,12 +92,12 @@ internal sealed partial class CodeTracker
     public void DeleteValue(string filter, string value)
     {
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292613724));
-        dataAccess.ajgt(StringResolver.sen(-1292813033), (object)value);
-        dataAccess.ajgr(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
-        dataAccess.ajgr(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        dataAccess.ajgr(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
-        dataAccess.ajgt();
+        dataAccess.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292613724));
+        dataAccess.AddParameter(StringResolver.sen(-1292813033), (object)value);
+        dataAccess.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
+        dataAccess.AddWhere(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
+        dataAccess.AddWhere(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
+        dataAccess.ExecuteCommand();
         dataAccess = null;
     }
 

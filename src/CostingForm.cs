@@ -478,7 +478,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // The number must be free in both the header table and the ccr table. A status of
                 // 1 means it is taken.
-                status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNo);
+                status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNo);
 
                 if (status == 1)
                 {
@@ -488,7 +488,7 @@ public sealed partial class CostingForm : XtraForm
                     return result;
                 }
 
-                status = SqlExecutor.ajgr(ccr, StringResolver.sen(-1292813033), documentNo);
+                status = SqlExecutor.Count(ccr, StringResolver.sen(-1292813033), documentNo);
 
                 if (status == 1)
                 {
@@ -1067,7 +1067,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // The record being edited must still exist under its loaded number. If it is gone,
                 // the form drops to None mode.
-                status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNumber);
+                status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNumber);
 
                 if (status == 0)
                 {
@@ -1086,7 +1086,7 @@ public sealed partial class CostingForm : XtraForm
                 // number.
                 if (!documentNo.Equals(documentNumber))
                 {
-                    status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNo);
+                    status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNo);
 
                     if (status == 1)
                     {
@@ -1096,7 +1096,7 @@ public sealed partial class CostingForm : XtraForm
                         return result;
                     }
 
-                    status = SqlExecutor.ajgr(ccr, StringResolver.sen(-1292813033), documentNo);
+                    status = SqlExecutor.Count(ccr, StringResolver.sen(-1292813033), documentNo);
 
                     if (status == 1)
                     {

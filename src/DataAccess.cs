@@ -68,8 +68,6 @@ internal sealed class DataAccess
         this.Current.AppendText(sql);
         this.Current.AppendValue(value);
     }
-
-    public void ajgr(string sql) { this.SetQuery(sql); }
     public void SetSql(string sql) { this.SetQuery(sql); }
     public void SetCommandText(string sql) { this.SetQuery(sql); }
     public void SetCommand(string sql) { this.SetQuery(sql); }
@@ -91,8 +89,6 @@ internal sealed class DataAccess
             : kind == CommandKind.Update ? SqlStatement.Kind.Update : SqlStatement.Kind.Delete;
         this.statement = new SqlStatement(built, table);
     }
-
-    public void ajgr(CommandKind kind, string table) { this.BeginCommand(kind, table); }
     public void Begin(CommandKind kind, string table) { this.BeginCommand(kind, table); }
     public void SetCommand(CommandKind kind, string table) { this.BeginCommand(kind, table); }
     public void Add(CommandKind kind, string table) { this.BeginCommand(kind, table); }
@@ -115,10 +111,6 @@ internal sealed class DataAccess
         }
         this.Current.AddValue(name, value);
     }
-
-    public void ajgr(string name, object value) { this.AddParameter(name, value); }
-    public void ajgs(string name, object value) { this.AddParameter(name, value); }
-    public void ajgt(string name, object value) { this.AddParameter(name, value); }
     public void SetParameter(string name, object value) { this.AddParameter(name, value); }
     public void Query(string name, object value) { this.AddParameter(name, value); }
     public void Execute(string name, object value) { this.AddParameter(name, value); }
@@ -158,8 +150,6 @@ internal sealed class DataAccess
     {
         this.AddWhere(field, "=", value, string.Empty);
     }
-
-    public void ajgr(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void AddCondition(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void Where(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void jtSetQueryCondition(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
@@ -199,7 +189,6 @@ internal sealed class DataAccess
     }
 
     public int Execute(string tableName, ref DataTable table, out string error, bool reset) { return this.Fill(tableName, ref table, out error, reset); }
-    public int ajgr(string tableName, ref DataTable table, bool reset) { return this.Fill(tableName, ref table, reset); }
     public int FillTable(string tableName, ref DataTable table, bool reset) { return this.Fill(tableName, ref table, reset); }
     public int ExecuteQuery(string tableName, ref DataTable table, bool reset) { return this.Fill(tableName, ref table, reset); }
     public int Execute(string tableName, ref DataTable table, bool reset) { return this.Fill(tableName, ref table, reset); }
@@ -233,8 +222,6 @@ internal sealed class DataAccess
         this.RunStatement(true);
         return 0;
     }
-
-    public int ajgt() { return this.ExecuteCommand(); }
     public int Execute() { return this.ExecuteCommand(); }
     public int Run() { return this.ExecuteCommand(); }
     public int jtExecuteCommand() { return this.ExecuteCommand(); }
@@ -289,8 +276,6 @@ internal sealed class DataAccess
             return -1;
         }
     }
-
-    public int ajgr(string table, string field, object value) { return this.Count(table, field, value); }
     public int RecordExists(string table, string field, object value) { return this.Count(table, field, value); }
     public int CountRows(string table, string field, object value) { return this.Count(table, field, value); }
     public int Exists(string table, string field, object value) { return this.Count(table, field, value); }
@@ -311,8 +296,6 @@ internal sealed class DataAccess
             return null;
         }
     }
-
-    public DataTable aqix(string table, string field, object value) { return this.GetRows(table, field, value); }
     public DataTable GetRecord(string table, string field, object value) { return this.GetRows(table, field, value); }
 
     /// <summary>

@@ -182,12 +182,12 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void LoadHeader(string id)
     {
-        database.ajgr(StringResolver.sen(-1292192828));
-        database.ajgr(StringResolver.sen(-1292803658), id);
+        database.SetQuery(StringResolver.sen(-1292192828));
+        database.AddParameter(StringResolver.sen(-1292803658), id);
         DataTable header = null;
         // A positive return means the read failed. The form is left untouched and isLoaded keeps
         // its previous value.
-        if (database.ajgr(selectCommand, ref header, true) > 0) { return; }
+        if (database.Fill(selectCommand, ref header, true) > 0) { return; }
         // isLoaded stays false while fields are filled, so change handlers such as
         // RecalculateLines return early instead of repricing loaded lines.
         isLoaded = false;
@@ -286,10 +286,10 @@ public sealed partial class DocumentEditForm : XtraForm
         DataTable table;
         int lineNumber = 0;
 
-        database.ajgr(StringResolver.sen(-1292192875));
-        database.ajgr(StringResolver.sen(-1292803658), id);
+        database.SetQuery(StringResolver.sen(-1292192875));
+        database.AddParameter(StringResolver.sen(-1292803658), id);
         table = null;
-        if (database.ajgr(selectCommand, ref table, true) > 0) { return; }
+        if (database.Fill(selectCommand, ref table, true) > 0) { return; }
 
         CreateItemsTable();
         if (table != null)
@@ -347,12 +347,12 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void LoadFromSource(string sourceId)
     {
-        database.ajgr(StringResolver.sen(-1292006950));
-        database.ajgr(StringResolver.sen(-1292803658), sourceId);
+        database.SetQuery(StringResolver.sen(-1292006950));
+        database.AddParameter(StringResolver.sen(-1292803658), sourceId);
         DataTable table = null;
         // The source queries run against a different command from the one used for the document's
         // own header and lines.
-        if (database.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
+        if (database.Fill(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
         if (table != null && 0 < table.Rows.Count)
         {
             categoryLookup.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
@@ -372,10 +372,10 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void LoadSourceLines(string sourceId)
     {
-        database.ajgr(StringResolver.sen(-1292007006));
-        database.ajgr(StringResolver.sen(-1292803658), sourceId);
+        database.SetQuery(StringResolver.sen(-1292007006));
+        database.AddParameter(StringResolver.sen(-1292803658), sourceId);
         DataTable table = null;
-        if (database.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
+        if (database.Fill(StringResolver.sen(-1292822807), ref table, true) > 0) { return; }
 
         CreateItemsTable();
         if (table != null)
@@ -658,11 +658,11 @@ public sealed partial class DocumentEditForm : XtraForm
 
     private void ReverseStockPostings(string id, ref BatchWriter batch)
     {
-        database.ajgr(StringResolver.sen(-1291995571));
-        database.ajgr(StringResolver.sen(-1292803658), id);
+        database.SetQuery(StringResolver.sen(-1291995571));
+        database.AddParameter(StringResolver.sen(-1292803658), id);
         DataTable table = null;
 
-        if (database.ajgr(selectCommand, ref table, true) > 0) { return; }
+        if (database.Fill(selectCommand, ref table, true) > 0) { return; }
         if (table == null) { return; }
 
         foreach (DataRow row in table.Rows)

@@ -24,11 +24,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         // call runs it and fills the table. A result above zero means the read failed, so the
         // method returns before anything is queued.
         string entryKey = string.Empty;
-        dataGateway.ajgr(StringResolver.sen(-1292017473));
-        dataGateway.ajgr(StringResolver.sen(-1292803658), documentCode);
-        dataGateway.ajgr(StringResolver.sen(-1292017627), lineCode);
+        dataGateway.SetQuery(StringResolver.sen(-1292017473));
+        dataGateway.AddParameter(StringResolver.sen(-1292803658), documentCode);
+        dataGateway.AddParameter(StringResolver.sen(-1292017627), lineCode);
         DataTable entries = null;
-        if (dataGateway.ajgr(StringResolver.sen(-1292815181), ref entries, true) > 0)
+        if (dataGateway.Fill(StringResolver.sen(-1292815181), ref entries, true) > 0)
         {
             return;
         }
@@ -53,12 +53,12 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         decimal lineQuantity = default(decimal);
         string lineUnit = string.Empty;
         string currentCode = currentId.Trim();
-        dataGateway.ajgr(StringResolver.sen(-1292017205));
-        dataGateway.ajgr(StringResolver.sen(-1292803658), currentCode);
+        dataGateway.SetQuery(StringResolver.sen(-1292017205));
+        dataGateway.AddParameter(StringResolver.sen(-1292803658), currentCode);
         DataTable savedEntries = null;
         // If the read fails, nothing is queued at all, including the updates and inserts below, so
         // the batch can still run without these entries.
-        if (dataGateway.ajgr(StringResolver.sen(-1292815181), ref savedEntries, true) > 0)
+        if (dataGateway.Fill(StringResolver.sen(-1292815181), ref savedEntries, true) > 0)
         {
             return;
         }
@@ -143,10 +143,10 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     // populate the header fields of a document
     private void LoadDocument(string documentCode)
     {
-        dataGateway.ajgr(StringResolver.sen(-1292175881));
-        dataGateway.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataGateway.SetQuery(StringResolver.sen(-1292175881));
+        dataGateway.AddParameter(StringResolver.sen(-1292803658), documentCode);
         DataTable header = null;
-        if (dataGateway.ajgr(StringResolver.sen(-1292815181), ref header, true) > 0)
+        if (dataGateway.Fill(StringResolver.sen(-1292815181), ref header, true) > 0)
         {
             return;
         }
@@ -256,10 +256,10 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     private void LoadLineItems(string documentCode)
     {
         int lineSequence = 0;
-        dataGateway.ajgr(StringResolver.sen(-1292017262));
-        dataGateway.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataGateway.SetQuery(StringResolver.sen(-1292017262));
+        dataGateway.AddParameter(StringResolver.sen(-1292803658), documentCode);
         DataTable lines = null;
-        if (dataGateway.ajgr(StringResolver.sen(-1292815181), ref lines, true) > 0)
+        if (dataGateway.Fill(StringResolver.sen(-1292815181), ref lines, true) > 0)
         {
             return;
         }
@@ -341,11 +341,11 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     // populate the pending rows of a document
     private void LoadPendingRows(string documentCode)
     {
-        dataGateway.ajgr(StringResolver.sen(-1292013937));
-        dataGateway.ajgr(StringResolver.sen(-1292803658), documentCode);
-        dataGateway.ajgr(StringResolver.sen(-1292727336), documentType);
+        dataGateway.SetQuery(StringResolver.sen(-1292013937));
+        dataGateway.AddParameter(StringResolver.sen(-1292803658), documentCode);
+        dataGateway.AddParameter(StringResolver.sen(-1292727336), documentType);
         DataTable pending = null;
-        if (dataGateway.ajgr(StringResolver.sen(-1292815181), ref pending, true) > 0)
+        if (dataGateway.Fill(StringResolver.sen(-1292815181), ref pending, true) > 0)
         {
             return;
         }
@@ -578,7 +578,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             }
 
             decimal postedAmount = default(decimal);
-            DataTable header = dataGateway.aqix(StringResolver.sen(-1292880966), StringResolver.sen(-1292813033), currentId);
+            DataTable header = dataGateway.GetRows(StringResolver.sen(-1292880966), StringResolver.sen(-1292813033), currentId);
             if (header != null && header.Rows.Count > 0)
             {
                 postedAmount = DataHelper.ToDecimal(header.Rows[0][StringResolver.sen(-1292176051)]);

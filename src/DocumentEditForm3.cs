@@ -641,7 +641,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A number must be free in both header tables. A hit in either one rejects the save
             // before any batch is built.
-            nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), sNumber);
+            nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), sNumber);
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
@@ -649,7 +649,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _txtVoucher.Focus();
                 return nRes;
             }
-            nResult = _dataAccess.ajgr(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
+            nResult = _dataAccess.Count(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
@@ -874,7 +874,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // If the document was removed elsewhere, the form closes it instead of writing an
             // update that would find no row.
-            nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), _vtran);
+            nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), _vtran);
             if (nResult == 0)
             {
                 sqry = string.Format(StringResolver.sen(-1292803927), _vtran);
@@ -887,7 +887,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // Renumbering must pass the same two-table uniqueness check as a new document.
             if (!sNumber.Equals(_vtran))
             {
-                nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), sNumber);
+                nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), sNumber);
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
@@ -895,7 +895,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     _txtVoucher.Focus();
                     return nRes;
                 }
-                nResult = _dataAccess.ajgr(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
+                nResult = _dataAccess.Count(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
@@ -1584,10 +1584,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     {
         // The query and its parameter are set on _dataAccess first. The read afterwards runs with
         // them.
-        _dataAccess.ajgr(StringResolver.sen(-1292192828));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1292192828));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         DataTable dtHeader = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtHeader, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtHeader, true) > 0)
             return;
 
         // Fields are cleared only after a successful read, so a failed read leaves the form as it
@@ -1626,10 +1626,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     {
         DataTable dtLines;
         int nLineNo = 0;
-        _dataAccess.ajgr(StringResolver.sen(-1291988138));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988138));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         dtLines = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtLines, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtLines, true) > 0)
             return;
 
         _generateTemp();
@@ -1678,11 +1678,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _loadDetails(string vtran)
     {
-        _dataAccess.ajgr(StringResolver.sen(-1291988814));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
-        _dataAccess.ajgr(StringResolver.sen(-1292193692), authorityGroupName);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988814));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.AddParameter(StringResolver.sen(-1292193692), authorityGroupName);
         DataTable dtDetail = null;
-        if (_dataAccess.ajgr(StringResolver.sen(-1292638781), ref dtDetail, true) > 0)
+        if (_dataAccess.Fill(StringResolver.sen(-1292638781), ref dtDetail, true) > 0)
             return;
 
         _generateTempDetil();
@@ -1833,10 +1833,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void _reversePostings(string vtran, ref BatchWriter batch)
     {
-        _dataAccess.ajgr(StringResolver.sen(-1291988931));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988931));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         DataTable dtOld = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtOld, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtOld, true) > 0)
             return;
         if (dtOld == null)
             return;

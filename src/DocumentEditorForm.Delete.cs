@@ -257,13 +257,13 @@ public sealed partial class DocumentEditorForm : XtraForm
 			this.afag.ReverseStock(documentNumber, this.afay, ref batch);
 			this.ReverseLinePostings(documentNumber, ref batch);
 			decimal balance = 0m;
-			this.afac.ajgr(StringResolver.sen(-1292190114));
-			this.afac.ajgr(StringResolver.sen(-1292803658), documentNumber);
-			this.afac.ajgr(StringResolver.sen(-1292189754), this.afel.Text);
+			this.afac.SetQuery(StringResolver.sen(-1292190114));
+			this.afac.AddParameter(StringResolver.sen(-1292803658), documentNumber);
+			this.afac.AddParameter(StringResolver.sen(-1292189754), this.afel.Text);
 			DataTable balances = null;
 			// Only the last row's balance is kept. A nonzero balance is posted back with its sign
 			// flipped, so 125 becomes -125.
-			if (this.afac.ajgr(StringResolver.sen(-1292815181), ref balances, true) == 0 && balances != null)
+			if (this.afac.Fill(StringResolver.sen(-1292815181), ref balances, true) == 0 && balances != null)
 			{
 				foreach (DataRow balanceRow in balances.Rows)
 				{
@@ -328,10 +328,10 @@ public sealed partial class DocumentEditorForm : XtraForm
 	/// </summary>
 	private void ReverseLinePostings(string documentNumber, ref BatchWriter batch)
 	{
-		this.afac.ajgr(StringResolver.sen(-1292189717));
-		this.afac.ajgr(StringResolver.sen(-1292803658), documentNumber);
+		this.afac.SetQuery(StringResolver.sen(-1292189717));
+		this.afac.AddParameter(StringResolver.sen(-1292803658), documentNumber);
 		DataTable lines = null;
-		if (this.afac.ajgr(this.afaw, ref lines, true) > 0)
+		if (this.afac.Fill(this.afaw, ref lines, true) > 0)
 		{
 			return;
 		}

@@ -299,10 +299,10 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void LoadDocument(string code)
     {
-        afac.ajgr(StringResolver.sen(-1292192828));
-        afac.ajgr(StringResolver.sen(-1292803658), (object)code);
+        afac.SetQuery(StringResolver.sen(-1292192828));
+        afac.AddParameter(StringResolver.sen(-1292803658), (object)code);
         DataTable table = null;
-        if (afac.ajgr(afaw, ref table, true) > 0)
+        if (afac.Fill(afaw, ref table, true) > 0)
         {
             return;
         }
@@ -437,10 +437,10 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         DataRow row;
         decimal rate;
         int lineNumber = 0;
-        afac.ajgr(StringResolver.sen(-1292192875));
-        afac.ajgr(StringResolver.sen(-1292803658), (object)code);
+        afac.SetQuery(StringResolver.sen(-1292192875));
+        afac.AddParameter(StringResolver.sen(-1292803658), (object)code);
         table = null;
-        if (afac.ajgr(afaw, ref table, true) > 0)
+        if (afac.Fill(afaw, ref table, true) > 0)
         {
             return;
         }
@@ -525,11 +525,11 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void LoadSourceRows(string code)
     {
-        afac.ajgr(StringResolver.sen(-1292193552));
-        afac.ajgr(StringResolver.sen(-1292803658), (object)code);
-        afac.ajgr(StringResolver.sen(-1292193692), (object)afay);
+        afac.SetQuery(StringResolver.sen(-1292193552));
+        afac.AddParameter(StringResolver.sen(-1292803658), (object)code);
+        afac.AddParameter(StringResolver.sen(-1292193692), (object)afay);
         DataTable table = null;
-        if (afac.ajgr(StringResolver.sen(-1292638781), ref table, true) > 0)
+        if (afac.Fill(StringResolver.sen(-1292638781), ref table, true) > 0)
         {
             return;
         }
@@ -556,10 +556,10 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void LoadHeader(string code)
     {
-        afac.ajgr(StringResolver.sen(-1292193674));
-        afac.ajgr(StringResolver.sen(-1292803658), (object)code);
+        afac.SetQuery(StringResolver.sen(-1292193674));
+        afac.AddParameter(StringResolver.sen(-1292803658), (object)code);
         DataTable table = null;
-        if (afac.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0)
+        if (afac.Fill(StringResolver.sen(-1292822807), ref table, true) > 0)
         {
             return;
         }
@@ -617,12 +617,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     void BuildLinesFromSource(string code)
     {
-        afac.ajgr(StringResolver.sen(-1292193736));
-        afac.ajgr(StringResolver.sen(-1292803658), (object)code);
+        afac.SetQuery(StringResolver.sen(-1292193736));
+        afac.AddParameter(StringResolver.sen(-1292803658), (object)code);
         DataRow row;
         int i;
         DataTable table = null;
-        if (afac.ajgr(StringResolver.sen(-1292822807), ref table, true) > 0)
+        if (afac.Fill(StringResolver.sen(-1292822807), ref table, true) > 0)
         {
             return;
         }

@@ -91,10 +91,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     #region Loading
     private void LoadDocument(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292032827));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
+        dataAccess.SetQuery(StringResolver.sen(-1292032827));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
         DataTable header = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref header, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref header, true) > 0)
         {
             return;
         }
@@ -214,10 +214,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void LoadDetailRows(string documentId)
     {
         int rowNumber = 0;
-        dataAccess.ajgr(StringResolver.sen(-1291993549));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
+        dataAccess.SetQuery(StringResolver.sen(-1291993549));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
         DataTable source = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }
@@ -278,12 +278,12 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadSummaryRows(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292184486));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
+        dataAccess.SetQuery(StringResolver.sen(-1292184486));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
         DataTable source = null;
         // A positive return from ajgr means the query failed; the table is then left as it was,
         // without clearing.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }
@@ -307,12 +307,12 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadCategoryRows(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292184526));
+        dataAccess.SetQuery(StringResolver.sen(-1292184526));
         // Category rows are selected by the categoryCombo2 text, not by documentId, so
         // LoadDocument must set that combo before calling this.
-        dataAccess.ajgr(StringResolver.sen(-1292534707), categoryCombo2.Text);
+        dataAccess.AddParameter(StringResolver.sen(-1292534707), categoryCombo2.Text);
         DataTable source = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }
@@ -338,11 +338,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadHeaderFields(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292032693));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
-        dataAccess.ajgr(StringResolver.sen(-1292768695), afty);
+        dataAccess.SetQuery(StringResolver.sen(-1292032693));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
+        dataAccess.AddParameter(StringResolver.sen(-1292768695), afty);
         DataTable header = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref header, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref header, true) > 0)
         {
             return;
         }
@@ -371,10 +371,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void GenerateDetailLines(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1291993282));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
+        dataAccess.SetQuery(StringResolver.sen(-1291993282));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
         DataTable source = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }
@@ -456,11 +456,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadHistoryRows(string documentId)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292033052));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
-        dataAccess.ajgr(StringResolver.sen(-1292727336), afty);
+        dataAccess.SetQuery(StringResolver.sen(-1292033052));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
+        dataAccess.AddParameter(StringResolver.sen(-1292727336), afty);
         DataTable source = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }
@@ -498,12 +498,12 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void AddHistoryRows(string documentId, string sourceKey, string parentKey, string accountType)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292033834));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentId);
-        dataAccess.ajgr(StringResolver.sen(-1292727336), accountType);
-        dataAccess.ajgr(StringResolver.sen(-1292033993), sourceKey);
+        dataAccess.SetQuery(StringResolver.sen(-1292033834));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
+        dataAccess.AddParameter(StringResolver.sen(-1292727336), accountType);
+        dataAccess.AddParameter(StringResolver.sen(-1292033993), sourceKey);
         DataTable source = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref source, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
             return;
         }

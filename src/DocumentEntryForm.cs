@@ -181,7 +181,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 			// The new code must not already exist in either documentType or secondaryTable. A
 			// match in either one blocks the insert.
-			validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), code);
+			validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), code);
 
 			if (validation == 1)
 			{
@@ -191,7 +191,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				return result;
 			}
 
-			validation = dataAccess.ajgr(secondaryTable, StringResolver.sen(-1292813033), code);
+			validation = dataAccess.Count(secondaryTable, StringResolver.sen(-1292813033), code);
 
 			if (validation == 1)
 			{
@@ -461,7 +461,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// The document last saved under savedCode must still exist. If it has been
 				// removed, the form drops to None mode and nothing is written.
-				validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), savedCode);
+				validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), savedCode);
 
 				if (validation == 0)
 				{
@@ -478,7 +478,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// editor is reset to savedCode.
 				if (!code.Equals(savedCode))
 				{
-					validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), code);
+					validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), code);
 
 					if (validation == 1)
 					{
@@ -488,7 +488,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 						return result;
 					}
 
-					validation = dataAccess.ajgr(secondaryTable, StringResolver.sen(-1292813033), code);
+					validation = dataAccess.Count(secondaryTable, StringResolver.sen(-1292813033), code);
 
 					if (validation == 1)
 					{

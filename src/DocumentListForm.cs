@@ -539,24 +539,24 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         listSql += condition;
         countSql += condition;
 
-        this.countData.ajgr(countSql);
+        this.countData.SetQuery(countSql);
         // The search text is wrapped the same way for both search parameters, so both fields are
         // matched against the same pattern.
-        this.countData.ajgr(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.countData.ajgr(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.countData.ajgr(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
-        this.countData.ajgr(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
-        this.countData.ajgr(StringResolver.sen(-1292817932), endDate);
+        this.countData.AddParameter(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.countData.AddParameter(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.countData.AddParameter(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
+        this.countData.AddParameter(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
+        this.countData.AddParameter(StringResolver.sen(-1292817932), endDate);
 
         if (days > 0)
         {
-            this.countData.ajgr(StringResolver.sen(-1292790362), sinceDate);
+            this.countData.AddParameter(StringResolver.sen(-1292790362), sinceDate);
         }
 
         table = null;
         // A non-zero return means the query failed; the labels, buttons and grid are then left as
         // they were.
-        if (this.countData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.countData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -642,20 +642,20 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         // skips 40 rows and returns rows 41 to 60.
         listSql += StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + this.pageIndex * AppSettings.PageSize + StringResolver.sen(-1292827653);
 
-        this.listData.ajgr(listSql);
-        this.listData.ajgr(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.listData.ajgr(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.listData.ajgr(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
-        this.listData.ajgr(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
-        this.listData.ajgr(StringResolver.sen(-1292817932), endDate);
+        this.listData.SetQuery(listSql);
+        this.listData.AddParameter(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.listData.AddParameter(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.listData.AddParameter(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
+        this.listData.AddParameter(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
+        this.listData.AddParameter(StringResolver.sen(-1292817932), endDate);
 
         if (days > 0)
         {
-            this.listData.ajgr(StringResolver.sen(-1292790362), sinceDate);
+            this.listData.AddParameter(StringResolver.sen(-1292790362), sinceDate);
         }
 
         table = null;
-        if (this.listData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.listData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -1066,11 +1066,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     {
         string accountCode = string.Empty;
 
-        this.detailData.ajgr(StringResolver.sen(-1292027411));
-        this.detailData.ajgr(StringResolver.sen(-1292021747), number);
+        this.detailData.SetQuery(StringResolver.sen(-1292027411));
+        this.detailData.AddParameter(StringResolver.sen(-1292021747), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -1090,11 +1090,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ReverseStockItems(string number, ref BatchWriter writer)
     {
-        this.detailData.ajgr(StringResolver.sen(-1291984937));
-        this.detailData.ajgr(StringResolver.sen(-1292803658), number);
+        this.detailData.SetQuery(StringResolver.sen(-1291984937));
+        this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(this.detailTable, ref table, true) > 0)
+        if (this.detailData.Fill(this.detailTable, ref table, true) > 0)
         {
             return;
         }
@@ -1134,11 +1134,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ReverseLinkedItems(string number, ref BatchWriter writer)
     {
-        this.detailData.ajgr(StringResolver.sen(-1291985665));
-        this.detailData.ajgr(StringResolver.sen(-1292803658), number);
+        this.detailData.SetQuery(StringResolver.sen(-1291985665));
+        this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }

@@ -10,15 +10,15 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadAllRows(string code)
     {
-        queryRunner.ajgr(StringResolver.sen(-1292184192));
+        queryRunner.SetQuery(StringResolver.sen(-1292184192));
 
-        queryRunner.ajgr(StringResolver.sen(-1292194791), code);
+        queryRunner.AddParameter(StringResolver.sen(-1292194791), code);
 
         System.Data.DataRow da;
         DataTable dt = null;
         // A non-zero return from the query runner means the query failed. The method then returns
         // before tsr() and before tms is reset, so the earlier rows and total stay as they were.
-        if (queryRunner.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0) return;
+        if (queryRunner.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0) return;
         tsr();
         tms = 0;
 

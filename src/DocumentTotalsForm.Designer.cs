@@ -442,12 +442,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     private bool TryGetBalance(string documentKey, string accountKey, ref decimal balance)
     {
       var found = false;
-      queryRunner.ajgr( StringResolver.sen(-1292195517) );
-      queryRunner.ajgr(StringResolver.sen(-1292194791), documentKey);
-      queryRunner.ajgr(StringResolver.sen(-1292195556), accountKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292195517) );
+      queryRunner.AddParameter(StringResolver.sen(-1292194791), documentKey);
+      queryRunner.AddParameter(StringResolver.sen(-1292195556), accountKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true))
       {
         return found;
       }
@@ -470,12 +470,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       TryGetPriorBalance(string documentKey, string accountKey, ref decimal balance)
     {
       var found = false;
-      queryRunner.ajgr( StringResolver.sen(-1292195540) );
-      queryRunner.ajgr(StringResolver.sen(-1292194791), documentKey);
-      queryRunner.ajgr(StringResolver.sen(-1292195556), accountKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292195540) );
+      queryRunner.AddParameter(StringResolver.sen(-1292194791), documentKey);
+      queryRunner.AddParameter(StringResolver.sen(-1292195556), accountKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true))
       {
         return found;
       }
@@ -510,11 +510,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadDocumentHeader(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292192828) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292192828) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       DataTable
         header = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref header, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref header, true))
       {
         return;
       }
@@ -628,11 +628,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void ReadRateInfo(string itemKey, ref decimal rate, ref string unit, ref decimal factor)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184052) );
-      queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292184052) );
+      queryRunner.AddParameter(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true)
           || null == result || 0 == result.Rows.Count)
       {
         return;
@@ -648,11 +648,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     private void
       ReadAlternateRateInfo(string itemKey, ref decimal rate, ref string unit, ref decimal factor)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292183554) );
-      queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292183554) );
+      queryRunner.AddParameter(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true)
           || null == result || 0 == result.Rows.Count)
       {
         return;
@@ -684,10 +684,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       rateFactor = default(decimal);
       rateUnit = string.Empty;
       tnr = false;
-      queryRunner.ajgr( StringResolver.sen(-1292183682) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292183682) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }
@@ -825,11 +825,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void RebuildItems(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184486) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292184486) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       DataTable
         source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }
@@ -863,11 +863,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void RebuildSubItems(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184526) );
-      queryRunner.ajgr( StringResolver.sen(-1292534707), currencyCombo.Text );
+      queryRunner.SetQuery( StringResolver.sen(-1292184526) );
+      queryRunner.AddParameter( StringResolver.sen(-1292534707), currencyCombo.Text );
       DataTable
         source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }

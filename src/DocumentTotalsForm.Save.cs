@@ -239,7 +239,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         }
         // The number must not already exist in the live table or in the history table. A hit in
         // either one stops the save.
-        result = queryRunner.ajgr(sourceKey, StringResolver.sen(-1292813033), vNum);
+        result = queryRunner.Count(sourceKey, StringResolver.sen(-1292813033), vNum);
         if (result == 1)
         {
             sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
@@ -247,7 +247,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             documentNumberEdit.Focus();
             return r;
         }
-        result = queryRunner.ajgr(historyTableName, StringResolver.sen(-1292813033), vNum);
+        result = queryRunner.Count(historyTableName, StringResolver.sen(-1292813033), vNum);
         if (result == 1)
         {
             sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
@@ -578,7 +578,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         }
         // If the stored voucher no longer exists, the form drops to Empty mode, so a record that
         // is gone is not updated.
-        result = queryRunner.ajgr(sourceKey, StringResolver.sen(-1292813033), savedDocumentNumber);
+        result = queryRunner.Count(sourceKey, StringResolver.sen(-1292813033), savedDocumentNumber);
         if (result == 0)
         {
             sMsg = string.Format(StringResolver.sen(-1292803927), savedDocumentNumber);
@@ -592,7 +592,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // number is put back.
         if (!vNum.Equals(savedDocumentNumber))
         {
-            result = queryRunner.ajgr(sourceKey, StringResolver.sen(-1292813033), vNum);
+            result = queryRunner.Count(sourceKey, StringResolver.sen(-1292813033), vNum);
             if (result == 1)
             {
                 sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
@@ -600,7 +600,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 documentNumberEdit.Focus();
                 return r;
             }
-            result = queryRunner.ajgr(historyTableName, StringResolver.sen(-1292813033), vNum);
+            result = queryRunner.Count(historyTableName, StringResolver.sen(-1292813033), vNum);
             if (result == 1)
             {
                 sMsg = string.Format(StringResolver.sen(-1292803575), vNum);

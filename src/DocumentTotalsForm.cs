@@ -259,13 +259,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         quantity = 0;
 
-        queryRunner.ajgr(StringResolver.sen(-1292194028));
-        queryRunner.ajgr(StringResolver.sen(-1292194612), (object)code);
+        queryRunner.SetQuery(StringResolver.sen(-1292194028));
+        queryRunner.AddParameter(StringResolver.sen(-1292194612), (object)code);
 
         DataTable result = null;
 
         // A positive return from the query aborts the reversal, and nothing is added to the batch.
-        if (queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true) > 0)
+        if (queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true) > 0)
         {
             return;
         }
@@ -296,12 +296,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         decimal quantity;
         quantity = 0;
 
-        queryRunner.ajgr(StringResolver.sen(-1292194715));
-        queryRunner.ajgr(StringResolver.sen(-1292194791), (object)code);
+        queryRunner.SetQuery(StringResolver.sen(-1292194715));
+        queryRunner.AddParameter(StringResolver.sen(-1292194791), (object)code);
 
         DataTable result = null;
 
-        if (queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true) > 0)
+        if (queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true) > 0)
         {
             return;
         }

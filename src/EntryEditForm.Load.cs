@@ -7,14 +7,14 @@ public sealed partial class EntryEditForm : XtraForm
 {
     private void LoadRecord(string as_sno)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292175881));
+        dataAccess.SetQuery(StringResolver.sen(-1292175881));
 
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)as_sno);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)as_sno);
 
         DataTable temp_dt = null;
         // A positive return from the query call means it failed, so the form is left as it was and
         // nothing below runs.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref temp_dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref temp_dt, true) > 0)
         {
             return;
         }
@@ -93,10 +93,10 @@ public sealed partial class EntryEditForm : XtraForm
     private void LoadDetails(string as_sno)
     {
         int li_sel = 0;
-        dataAccess.ajgr(StringResolver.sen(-1292017262));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)as_sno);
+        dataAccess.SetQuery(StringResolver.sen(-1292017262));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)as_sno);
         DataTable temp_dt = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref temp_dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref temp_dt, true) > 0)
         {
             return;
         }
@@ -171,11 +171,11 @@ public sealed partial class EntryEditForm : XtraForm
 
     private void LoadStock(string as_sno)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292013937));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)as_sno);
-        dataAccess.ajgr(StringResolver.sen(-1292727336), (object)formMode);
+        dataAccess.SetQuery(StringResolver.sen(-1292013937));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)as_sno);
+        dataAccess.AddParameter(StringResolver.sen(-1292727336), (object)formMode);
         DataTable imt = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref imt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref imt, true) > 0)
         {
             return;
         }
@@ -435,7 +435,7 @@ public sealed partial class EntryEditForm : XtraForm
             decimal l_prepayment = 0;
             l_prepayment = 0;
 
-            l_dt = dataAccess.aqix(StringResolver.sen(-1292880966), StringResolver.sen(-1292813033), (object)currentCode);
+            l_dt = dataAccess.GetRows(StringResolver.sen(-1292880966), StringResolver.sen(-1292813033), (object)currentCode);
 
             // The prepayment is read from the first row without a row count check, so an empty
             // table throws here.

@@ -784,11 +784,11 @@ public sealed partial class EntryEditForm : XtraForm
     {
         new BatchWriter();
         DataAccess dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(StringResolver.sen(-1292031354));
-        dataAccess.ajgr(StringResolver.sen(-1292768598), code);
-        dataAccess.ajgr(StringResolver.sen(-1292644603), account);
+        dataAccess.SetQuery(StringResolver.sen(-1292031354));
+        dataAccess.AddParameter(StringResolver.sen(-1292768598), code);
+        dataAccess.AddParameter(StringResolver.sen(-1292644603), account);
         DataTable table = null;
-        dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true);
+        dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true);
         decimal value;
         value = default(decimal);
         // Each row overwrites the value, so only the last returned row counts. An empty result

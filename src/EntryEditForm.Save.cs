@@ -135,14 +135,14 @@ public sealed partial class EntryEditForm : XtraForm
             // A code that exists in the live table or in the archive table is rejected. If only
             // the live table were checked, a new document could reuse an archived number. A result
             // of 1 means the code was found.
-            result = dataAccess.ajgr(alnt, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), code);
             if (result == 1)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ((Control)alps).Focus();
                 return;
             }
-            result = dataAccess.ajgr(archiveKey, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(archiveKey, StringResolver.sen(-1292813033), code);
             if (result == 1)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -339,7 +339,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             // If currentCode no longer exists, another session has deleted it. The form is set to
             // the Deleted state and is not saved again.
-            result = dataAccess.ajgr(alnt, StringResolver.sen(-1292813033), currentCode);
+            result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), currentCode);
             if (result == 0)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292803927), currentCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -352,7 +352,7 @@ public sealed partial class EntryEditForm : XtraForm
             // would otherwise find its own record.
             if (!code.Equals(currentCode))
             {
-                result = dataAccess.ajgr(alnt, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), code);
                 if (result == 1)
                 {
                     MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -360,7 +360,7 @@ public sealed partial class EntryEditForm : XtraForm
                     return;
                 }
 
-                result = dataAccess.ajgr(archiveKey, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(archiveKey, StringResolver.sen(-1292813033), code);
                 if (result == 1)
                 {
                     MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -626,12 +626,12 @@ public sealed partial class EntryEditForm : XtraForm
         // Sacar el registro existente en la BD
         string rowId = string.Empty;
 
-        dataAccess.ajgr(StringResolver.sen(-1292017473));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), entryCode);
-        dataAccess.ajgr(StringResolver.sen(-1292017627), lineId);
+        dataAccess.SetQuery(StringResolver.sen(-1292017473));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), entryCode);
+        dataAccess.AddParameter(StringResolver.sen(-1292017627), lineId);
         DataTable rows = null;
 
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref rows, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref rows, true) > 0)
         {
             return;
         }
@@ -666,13 +666,13 @@ public sealed partial class EntryEditForm : XtraForm
         // The rows that are written use the code typed in the form.
         entryCode = currentCode.Trim();
 
-        dataAccess.ajgr(StringResolver.sen(-1292017205));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), entryCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292017205));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), entryCode);
         storedRows = null;
 
         // When the query fails, no exclusion changes are queued, and the rest of the batch still
         // runs.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref storedRows, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref storedRows, true) > 0)
         {
             return;
         }

@@ -50,14 +50,14 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
     {
         System.Data.DataTable table = new System.Data.DataTable(StringResolver.sen(-1292822807));
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(StringResolver.sen(-1292038046));
-        dataAccess.ajgr(StringResolver.sen(-1292038117), recordKey);
+        dataAccess.SetQuery(StringResolver.sen(-1292038046));
+        dataAccess.AddParameter(StringResolver.sen(-1292038117), recordKey);
         // The table must start as null so a fetch that fills nothing is caught by the null check
         // below.
         table = null;
         // A positive return from the fetch is treated as failure and leaves the fields as
         // ResetFields set them on Load.
-        if (dataAccess.ajgr(StringResolver.sen(-1292632821), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292632821), ref table, true) > 0)
             return;
         // Reset before filling so a query that returns no rows leaves the defaults rather than
         // stale values.
@@ -93,20 +93,20 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         if (editMode == DataHelper.EditMode.Edit)
         {
-            dataAccess.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292880809));
-            dataAccess.ajgt(StringResolver.sen(-1292183021), dateEdit.DateTime);
-            dataAccess.ajgt(StringResolver.sen(-1292038097), optionComboBox.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292038083), detailTextEdit.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292037682), extraTextEdit.EditValue);
+            dataAccess.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292880809));
+            dataAccess.AddParameter(StringResolver.sen(-1292183021), dateEdit.DateTime);
+            dataAccess.AddParameter(StringResolver.sen(-1292038097), optionComboBox.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292038083), detailTextEdit.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292037682), extraTextEdit.EditValue);
             // The update is keyed on recordKey, the code as it was loaded, not on the code box
             // text.
-            dataAccess.ajgr(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), recordKey, string.Empty);
+            dataAccess.AddWhere(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), recordKey, string.Empty);
             try
             {
                 // Reset before the call so an exception leaves result at -1 and the failure branch
                 // shows the collected error text.
                 result = -1;
-                result = dataAccess.ajgt();
+                result = dataAccess.ExecuteCommand();
             }
             catch (DataAccessException ex)
             {

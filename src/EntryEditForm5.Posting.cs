@@ -239,10 +239,10 @@ public sealed partial class EntryEditForm5 : XtraForm
     private void PostReversals(string code, ref BatchWriter batch)
     {
         string itemCode = string.Empty; decimal quantity = 0; string sql = string.Empty;
-        database.ajgr("CodigoNivel");
-        database.ajgr("Bind2", code);
+        database.SetQuery("CodigoNivel");
+        database.AddParameter("Bind2", code);
          DataTable ldt_query = null;
-        if (database.ajgr(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
         {
             return;
         }
@@ -567,11 +567,11 @@ public sealed partial class EntryEditForm5 : XtraForm
     private bool TryGetAmount(string document, string itemCode, ref decimal amount)
     {
         bool found = false;
-        database.ajgr("GrelhaStkRegisto");
-        database.ajgr("BIND3", document);
-        database.ajgr("Bind5", itemCode);
+        database.SetQuery("GrelhaStkRegisto");
+        database.AddParameter("BIND3", document);
+        database.AddParameter("Bind5", itemCode);
         DataTable ldt_query = null;
-        if (database.ajgr(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
             return found;
 
 
@@ -608,11 +608,11 @@ public sealed partial class EntryEditForm5 : XtraForm
     /// </summary>
     private void LoadRecord(string id)
     {
-        database.ajgr("LUCLAnalytics");
-        database.ajgr("Bind2_7", id);
+        database.SetQuery("LUCLAnalytics");
+        database.AddParameter("Bind2_7", id);
 
         DataTable ldt_gereadas = null;
-        if (database.ajgr(StringResolver.sen(-1292815181), ref ldt_gereadas, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref ldt_gereadas, true) > 0)
             return;
 
         okh();
@@ -703,10 +703,10 @@ public sealed partial class EntryEditForm5 : XtraForm
         decimal price = 0;
         string unit = string.Empty;
         decimal factor = 0;
-        database.ajgr("SQL_MinDoc");
-        database.ajgr("Bind2", id);
+        database.SetQuery("SQL_MinDoc");
+        database.AddParameter("Bind2", id);
         DataTable ldt_query = null;
-        if (database.ajgr(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
             return;
 
         ojz();
@@ -773,10 +773,10 @@ public sealed partial class EntryEditForm5 : XtraForm
     /// </summary>
     private void LoadDetails(string code, ref decimal price, ref string unit, ref decimal factor)
     {
-        database.ajgr("Bind1");
-        database.ajgr("Code", code);
+        database.SetQuery("Bind1");
+        database.AddParameter("Code", code);
         DataTable ldt_query = null;
-        if (database.ajgr(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
             return;
 
         if (ldt_query == null || ldt_query.Rows.Count == 0)

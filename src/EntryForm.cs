@@ -58,10 +58,10 @@ public sealed class EntryForm : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(OnMenuCommand));
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(StringResolver.sen(-1292660236));
+        dataAccess.SetQuery(StringResolver.sen(-1292660236));
         DataTable table = null;
         // A nonzero result leaves the grid bound to whatever data it already had.
-        if (dataAccess.ajgr(tableName, ref table, true) > 0)
+        if (dataAccess.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -127,9 +127,9 @@ public sealed class EntryForm : XtraForm
                 {
                     if (!newValue.ToString().Trim().Equals(string.Empty))
                     {
-                        dataAccess.ajgr(DataAccess.CommandKind.Insert, tableName);
-                        dataAccess.ajgs(codeField, newValue);
-                        if (dataAccess.ajgt() == 0)
+                        dataAccess.BeginCommand(DataAccess.CommandKind.Insert, tableName);
+                        dataAccess.AddParameter(codeField, newValue);
+                        if (dataAccess.ExecuteCommand() == 0)
                         {
                             AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
@@ -140,12 +140,12 @@ public sealed class EntryForm : XtraForm
                 {
                     if (!newValue.ToString().Trim().Equals(string.Empty))
                     {
-                        dataAccess.ajgr(DataAccess.CommandKind.Update, tableName);
-                        dataAccess.ajgt(codeField, newValue);
+                        dataAccess.BeginCommand(DataAccess.CommandKind.Update, tableName);
+                        dataAccess.AddParameter(codeField, newValue);
                         // The update is matched on the original code, because the row's own code
                         // cell already holds the new value.
-                        dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
-                        if (dataAccess.ajgt() == 0)
+                        dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
+                        if (dataAccess.ExecuteCommand() == 0)
                         {
                             AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
@@ -163,10 +163,10 @@ public sealed class EntryForm : XtraForm
             // A blank name is never written, and neither is a blank code.
             if (!newValue.ToString().Trim().Equals(string.Empty))
             {
-                dataAccess.ajgr(DataAccess.CommandKind.Update, tableName);
-                dataAccess.ajgt(nameField, newValue);
-                dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
-                if (dataAccess.ajgt() == 0)
+                dataAccess.BeginCommand(DataAccess.CommandKind.Update, tableName);
+                dataAccess.AddParameter(nameField, newValue);
+                dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
+                if (dataAccess.ExecuteCommand() == 0)
                 {
                     AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
 
@@ -296,11 +296,11 @@ public sealed class EntryForm : XtraForm
         bool ok = false;
         try
         {
-            dataAccess.ajgr(DataAccess.CommandKind.Delete, tableName);
-            dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), code, string.Empty);
+            dataAccess.BeginCommand(DataAccess.CommandKind.Delete, tableName);
+            dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), code, string.Empty);
 
             // The audit entry is written only when the delete command returns 0.
-            if (dataAccess.ajgt() == 0)
+            if (dataAccess.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
             }

@@ -153,13 +153,13 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal GetSalesTotal(DateTime date)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292050383));
-        this.dataAccess.ajgr(StringResolver.sen(-1292536771), date);
-        this.dataAccess.ajgr(StringResolver.sen(-1292408519), DateTime.Now);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
-        this.dataAccess.ajgr(StringResolver.sen(-1292137271), DataHelper.GetMachineName());
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292050383));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292536771), date);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292408519), DateTime.Now);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292137271), DataHelper.GetMachineName());
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
         // When the query returns several rows, each one overwrites sales, so the last row's value
         // wins. No rows, or a null table, gives 0.
         decimal sales = 0.00M;
@@ -198,10 +198,10 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         begin = 0.00M;
         sales = 0;
         date = Convert.ToDateTime(null);
-        this.dataAccess.ajgr(StringResolver.sen(-1292146626));
-        this.dataAccess.ajgr(StringResolver.sen(-1292152406), cashierno);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292146626));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292152406), cashierno);
         // A positive result ends the method with the default values from above.
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
         {
             return;
         }
@@ -301,12 +301,12 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal GetSalesByDate(DateTime date)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292046661));
-        this.dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
-        this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.UserName);
-        this.dataAccess.ajgr(StringResolver.sen(-1292622855), date);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292046661));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292622855), date);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         // As in GetSalesTotal, the last row's value is returned, and 0 when there are no rows.
         decimal sales = 0.00M;
@@ -403,9 +403,9 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal[] GetPaymentAmounts(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325047));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325047));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         decimal[] c_mtyps = new decimal[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
@@ -422,9 +422,9 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private string[] GetPaymentNames(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325094));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325094));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         string[] c_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
@@ -441,9 +441,9 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private string[] GetPaymentRemarks(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325756));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325756));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         string[] cc_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)

@@ -232,12 +232,12 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
     void LoadAccountPostings(string caag, ref BatchWriter cSql)
     {
         string cAB = string.Empty;
-        database.ajgr(StringResolver.sen(-1292027411));
-        database.ajgr(StringResolver.sen(-1292021747), (object)caag);
+        database.SetQuery(StringResolver.sen(-1292027411));
+        database.AddParameter(StringResolver.sen(-1292021747), (object)caag);
         DataTable dt = null;
         // A positive return is treated as failure. Because it returns early, dt is never read
         // while still null.
-        if (database.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (database.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
         {
             return;
         }

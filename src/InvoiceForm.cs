@@ -126,12 +126,12 @@ public sealed partial class InvoiceForm : XtraForm
             str = StringResolver.sen(-1292793909);
         }
         this.mpw = new DataAccess(AppContext.CurrentUser);
-        this.mpw.ajgr(StringResolver.sen(-1292658549));
-        this.mpw.ajgr(StringResolver.sen(-1292658613), this.mpy);
+        this.mpw.SetQuery(StringResolver.sen(-1292658549));
+        this.mpw.AddParameter(StringResolver.sen(-1292658613), this.mpy);
         DataTable titik = null;
         // A result of zero or less is the success path here. On any other result the grid keeps
         // its current rows untouched.
-        if (this.mpw.ajgr(StringResolver.sen(-1292884939), ref titik, true) <= 0)
+        if (this.mpw.Fill(StringResolver.sen(-1292884939), ref titik, true) <= 0)
         {
             int num2;
             // Rows are cleared only after a successful query, so a failed reload never empties the
@@ -183,12 +183,12 @@ public sealed partial class InvoiceForm : XtraForm
             str = StringResolver.sen(-1292793909);
         }
         this.mpw = new DataAccess(AppContext.CurrentUser);
-        this.mpw.ajgr(StringResolver.sen(-1292658208));
-        this.mpw.ajgr(StringResolver.sen(-1292658613), this.mpy);
-        this.mpw.ajgr(StringResolver.sen(-1292768695), tableKind);
+        this.mpw.SetQuery(StringResolver.sen(-1292658208));
+        this.mpw.AddParameter(StringResolver.sen(-1292658613), this.mpy);
+        this.mpw.AddParameter(StringResolver.sen(-1292768695), tableKind);
         DataTable titik = null;
         // As with the main table, nothing is cleared or rebound unless the query succeeds.
-        if (this.mpw.ajgr(StringResolver.sen(-1292884491), ref titik, true) <= 0)
+        if (this.mpw.Fill(StringResolver.sen(-1292884491), ref titik, true) <= 0)
         {
             int num;
             // A kind that matches none of the three skips clearing, filling and mzw entirely.
@@ -310,10 +310,10 @@ public sealed partial class InvoiceForm : XtraForm
             str3 = StringResolver.sen(-1292653878);
         }
         this.mpw = new DataAccess(AppContext.CurrentUser);
-        this.mpw.ajgr(str3);
-        this.mpw.ajgr(StringResolver.sen(-1292658613), this.mpy);
+        this.mpw.SetQuery(str3);
+        this.mpw.AddParameter(StringResolver.sen(-1292658613), this.mpy);
         DataTable hd = null;
-        if (this.mpw.ajgr(StringResolver.sen(-1292884532), ref hd, true) <= 0)
+        if (this.mpw.Fill(StringResolver.sen(-1292884532), ref hd, true) <= 0)
         {
             int num = 0;
             this.mqn.Clear();
@@ -424,10 +424,10 @@ public sealed partial class InvoiceForm : XtraForm
     {
         string helpText = StringResolver.sen(-1292770577);
         this.mpw = new DataAccess(AppContext.CurrentUser);
-        this.mpw.ajgr(StringResolver.sen(-1292663052));
+        this.mpw.SetQuery(StringResolver.sen(-1292663052));
         DataTable table = null;
         // On success the query must return a table, or NewRow throws on null.
-        if (this.mpw.ajgr(helpText, ref table, true) <= 0)
+        if (this.mpw.Fill(helpText, ref table, true) <= 0)
         {
             DataRow row = table.NewRow();
             row[StringResolver.sen(-1292764032)] = string.Empty;
@@ -441,11 +441,11 @@ public sealed partial class InvoiceForm : XtraForm
     {
         string sqlString = StringResolver.sen(-1292883423);
         this.mpw = new DataAccess(AppContext.CurrentUser);
-        this.mpw.ajgr(StringResolver.sen(-1292663120));
+        this.mpw.SetQuery(StringResolver.sen(-1292663120));
         DataTable table = null;
         // The combo list is replaced only after a successful query; a failure keeps the earlier
         // items.
-        if (this.mpw.ajgr(sqlString, ref table, true) <= 0)
+        if (this.mpw.Fill(sqlString, ref table, true) <= 0)
         {
             this.mtk.Items.Clear();
             foreach (DataRow row in table.Rows)

@@ -410,11 +410,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		System.Windows.Forms.DialogResult answer;
 		string state;
 		string code = codeEdit.Text.Trim();
-		dataAccess.ajgr(StringResolver.sen(-1291998579));
-		dataAccess.ajgr(StringResolver.sen(-1292803658), code);
+		dataAccess.SetQuery(StringResolver.sen(-1291998579));
+		dataAccess.AddParameter(StringResolver.sen(-1292803658), code);
 		System.Data.DataTable table = null;
 		state = string.Empty;
-		if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0) {
+		if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0) {
 			return;
 		}
 		// Only the last row's state is kept. With no rows, state stays empty.
@@ -668,11 +668,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	private string GetDocumentState() {
 		string state;
 		string code = codeEdit.Text.Trim();
-		dataAccess.ajgr(StringResolver.sen(-1291998579));
-		dataAccess.ajgr(StringResolver.sen(-1292803658), code);
+		dataAccess.SetQuery(StringResolver.sen(-1291998579));
+		dataAccess.AddParameter(StringResolver.sen(-1292803658), code);
 		System.Data.DataTable table = null;
 		state = string.Empty;
-		if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0) {
+		if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0) {
 			return state;
 		}
 		foreach (object row in table.Rows) {

@@ -316,10 +316,10 @@ public sealed partial class ItemEditForm : XtraForm {
     /// that case the form keeps its previous contents.
     /// </summary>
     private void LoadRecord(string code) {
-        dataAccess.ajgr(StringResolver.sen(-1292000875));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)code);
+        dataAccess.SetQuery(StringResolver.sen(-1292000875));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)code);
         DataTable record = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref record, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref record, true) > 0) {
             return;
         }
         dhq();
@@ -367,10 +367,10 @@ public sealed partial class ItemEditForm : XtraForm {
     private void LoadCountRows(string code) {
         DataTable rows;
         int number = 0;
-        dataAccess.ajgr(StringResolver.sen(-1292000927));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)code);
+        dataAccess.SetQuery(StringResolver.sen(-1292000927));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)code);
         rows = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref rows, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref rows, true) > 0) {
             return;
         }
         dhk();
@@ -414,10 +414,10 @@ public sealed partial class ItemEditForm : XtraForm {
     }
 
     private void LoadPriceRows(string code) {
-        dataAccess.ajgr(StringResolver.sen(-1292184486));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), (object)code);
+        dataAccess.SetQuery(StringResolver.sen(-1292184486));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), (object)code);
         DataTable rows = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref rows, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref rows, true) > 0) {
             return;
         }
         dhm();
@@ -439,10 +439,10 @@ public sealed partial class ItemEditForm : XtraForm {
     /// Filtered by the category text, not by the item code passed in.
     /// </summary>
     private void LoadAuxRows(string code) {
-        dataAccess.ajgr(StringResolver.sen(-1291997621));
-        dataAccess.ajgr(StringResolver.sen(-1292534707), (object)categoryEdit.Text);
+        dataAccess.SetQuery(StringResolver.sen(-1291997621));
+        dataAccess.AddParameter(StringResolver.sen(-1292534707), (object)categoryEdit.Text);
         DataTable rows = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref rows, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref rows, true) > 0) {
             return;
         }
         dhl();

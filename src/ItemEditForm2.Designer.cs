@@ -197,10 +197,10 @@ public sealed partial class ItemEditForm2 : XtraForm
     /// </summary>
     private void npm(string name)
     {
-        this.dataClient.ajgr(StringResolver.sen(-1292664704));
-        this.dataClient.ajgr(StringResolver.sen(-1292658613), name);
+        this.dataClient.SetQuery(StringResolver.sen(-1292664704));
+        this.dataClient.AddParameter(StringResolver.sen(-1292658613), name);
         DataTable stored = null;
-        if (this.dataClient.ajgr(StringResolver.sen(-1292884491), ref stored, true) > 0 || stored == null)
+        if (this.dataClient.Fill(StringResolver.sen(-1292884491), ref stored, true) > 0 || stored == null)
         {
             return;
         }

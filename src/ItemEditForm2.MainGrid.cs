@@ -63,12 +63,12 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                dataClient.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292884939));
-                dataClient.ajgr(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), (object)rowId, string.Empty);
+                dataClient.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292884939));
+                dataClient.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), (object)rowId, string.Empty);
 
                 // The audit entry is written only when ajgt returns 0. The grid row is removed
                 // whatever that result is, as long as no exception was thrown.
-                if (dataClient.ajgt() == 0)
+                if (dataClient.ExecuteCommand() == 0)
                 {
                     AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
                 }

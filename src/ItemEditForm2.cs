@@ -90,13 +90,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         // Loads the rows currently stored under this name, so that lines removed in the grid can
         // be deleted.
-        dataClient.ajgr(StringResolver.sen(-1292664185));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.SetQuery(StringResolver.sen(-1292664185));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
 
         DataTable existing = null;
         // A positive return is treated as failure. The method then stops with 0, keeping whatever
         // operations were already queued, including the header.
-        if (dataClient.ajgr(StringResolver.sen(-1292884532), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884532), ref existing, true) > 0)
         {
             return 0;
         }
@@ -225,13 +225,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // A new data client is created here and replaces the shared field. Later calls on
             // dataClient in the same save use this instance.
             dataClient = new DataAccess(AppContext.CurrentUser);
-            dataClient.ajgr(query);
+            dataClient.SetQuery(query);
             // Rows are looked up under the old name, because the stored rows still carry it until
             // this batch runs.
-            dataClient.ajgr(StringResolver.sen(-1292768598), lastFilter);
-            dataClient.ajgr(StringResolver.sen(-1292663991), type);
+            dataClient.AddParameter(StringResolver.sen(-1292768598), lastFilter);
+            dataClient.AddParameter(StringResolver.sen(-1292663991), type);
             DataTable rows = null;
-            if (dataClient.ajgr(StringResolver.sen(-1292884508), ref rows, true) > 0)
+            if (dataClient.Fill(StringResolver.sen(-1292884508), ref rows, true) > 0)
             {
                 return result;
             }
@@ -300,13 +300,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         recordId = string.Empty;
         code = string.Empty;
 
-        dataClient.ajgr(StringResolver.sen(-1292664011));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
-        dataClient.ajgr(StringResolver.sen(-1292768695), group);
+        dataClient.SetQuery(StringResolver.sen(-1292664011));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.AddParameter(StringResolver.sen(-1292768695), group);
         DataTable existing = null;
         // A positive return is treated as failure, and the method stops with 0 before any deletion
         // is queued.
-        if (dataClient.ajgr(StringResolver.sen(-1292884491), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884491), ref existing, true) > 0)
         {
             return 0;
         }
@@ -400,12 +400,12 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         string status = string.Empty;
         recordId = string.Empty;
         string newId = string.Empty;
-        dataClient.ajgr(StringResolver.sen(-1292664704));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.SetQuery(StringResolver.sen(-1292664704));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
         DataTable existing = null;
         // A positive return is treated as failure, and 0 is returned before any of the three
         // tables is processed.
-        if (dataClient.ajgr(StringResolver.sen(-1292884491), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884491), ref existing, true) > 0)
         {
             return 0;
         }

@@ -951,10 +951,10 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		dataAccess.ajgr(StringResolver.sen(-1292151418));
-		dataAccess.ajgr(StringResolver.sen(-1292755013), itemCode);
+		dataAccess.SetQuery(StringResolver.sen(-1292151418));
+		dataAccess.AddParameter(StringResolver.sen(-1292755013), itemCode);
 		dataTable = null;
-		if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+		if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
 		{
 			return;
 		}

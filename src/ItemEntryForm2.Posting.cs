@@ -229,11 +229,11 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         string itemCode = string.Empty;
         decimal amount = 0;
         string command = string.Empty;
-        dataAccess.ajgr("MASTER_COUPON");
-        dataAccess.ajgr("NOMORMEMBER_C", memberNumber);
+        dataAccess.SetQuery("MASTER_COUPON");
+        dataAccess.AddParameter("NOMORMEMBER_C", memberNumber);
         DataTable result = null;
         // A positive return is treated as failure, and nothing is reversed or written.
-        if (dataAccess.ajgr("*", ref result, true) > 0)
+        if (dataAccess.Fill("*", ref result, true) > 0)
         {
             return;
         }
@@ -575,11 +575,11 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
     private bool TryGetExistingBalance(string documentNumber, string itemCode, ref decimal amount)
     {
         bool found = false;
-        dataAccess.ajgr("SELECT");
-        dataAccess.ajgr("NOMORREF", documentNumber);
-        dataAccess.ajgr("KODE_ITEM_RD", itemCode);
+        dataAccess.SetQuery("SELECT");
+        dataAccess.AddParameter("NOMORREF", documentNumber);
+        dataAccess.AddParameter("KODE_ITEM_RD", itemCode);
         DataTable result = null;
-        if (dataAccess.ajgr("*", ref result, true) > 0)
+        if (dataAccess.Fill("*", ref result, true) > 0)
         {
             return found;
         }
@@ -619,10 +619,10 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadHeader(string documentNumber)
     {
-        dataAccess.ajgr("SELECT * FROM INV_TEMP");
-        dataAccess.ajgr("NOMORREF", documentNumber);
+        dataAccess.SetQuery("SELECT * FROM INV_TEMP");
+        dataAccess.AddParameter("NOMORREF", documentNumber);
         DataTable header = null;
-        if (dataAccess.ajgr("*", ref header, true) > 0)
+        if (dataAccess.Fill("*", ref header, true) > 0)
         {
             return;
         }
@@ -735,10 +735,10 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         decimal oldLineReference;
         oldLineReference = 0;
         oldReference = string.Empty;
-        dataAccess.ajgr("SELECT * FROM INV_TEMP_D");
-        dataAccess.ajgr("NOMORREF", documentNumber);
+        dataAccess.SetQuery("SELECT * FROM INV_TEMP_D");
+        dataAccess.AddParameter("NOMORREF", documentNumber);
         lines = null;
-        if (dataAccess.ajgr("*", ref lines, true) > 0)
+        if (dataAccess.Fill("*", ref lines, true) > 0)
         {
             return;
         }
@@ -808,10 +808,10 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ReadSummaryRow(string itemCode, ref decimal balance, ref string categoryCode, ref decimal purchasePrice)
     {
-        dataAccess.ajgr("SELECT SALDOAKHIR_I, KODE_KATEGORI, HARGABELI_I FROM " + "MASTER_ITEM");
-        dataAccess.ajgr("KODE_ITEM", itemCode);
+        dataAccess.SetQuery("SELECT SALDOAKHIR_I, KODE_KATEGORI, HARGABELI_I FROM " + "MASTER_ITEM");
+        dataAccess.AddParameter("KODE_ITEM", itemCode);
         DataTable result = null;
-        if (dataAccess.ajgr("*", ref result, true) > 0)
+        if (dataAccess.Fill("*", ref result, true) > 0)
         {
             return;
         }

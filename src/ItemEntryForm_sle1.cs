@@ -405,12 +405,12 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		{
 			query = StringResolver.GetString(-1292664238);
 			this.dbCommand = new DataAccess(AppContext.CurrentUser);
-			this.dbCommand.ajgr(query);
+			this.dbCommand.SetQuery(query);
 			// The query is bound to lastSearchText, while the new values below use the current
 			// nameEdit text.
-			this.dbCommand.ajgr(StringResolver.GetString(-1292768598), this.lastSearchText);
+			this.dbCommand.AddParameter(StringResolver.GetString(-1292768598), this.lastSearchText);
 			DataTable dataTable = null;
-			if (this.dbCommand.ajgr(StringResolver.GetString(-1292884508), ref dataTable, true) > 0)
+			if (this.dbCommand.Fill(StringResolver.GetString(-1292884508), ref dataTable, true) > 0)
 			{
 				return num;
 			}

@@ -294,11 +294,11 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		// on the exact text, so captions here and there must stay identical.
 		this.gridHelper.jjn(new GridHelper.RefreshHandler(this.ItemListForm_Popup));
 		dataAccess = new DataAccess(AppContext.CurrentUser);
-		dataAccess.ajgr("Select ID, JBMC, MXMC From w_kclb");
+		dataAccess.SetQuery("Select ID, JBMC, MXMC From w_kclb");
 		DataTable dt = null;
 		// A positive return from the load ends the method early, leaving the previous DataSource
 		// bound to the grid.
-		if (dataAccess.ajgr(tableName, ref dt, true) > 0)
+		if (dataAccess.Fill(tableName, ref dt, true) > 0)
 			return;
 		gridControl1.DataSource = dt;
 		dt = null;
@@ -370,9 +370,9 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                 // Blank or whitespace-only names are never written and never logged.
                 if (!JBMC.ToString().Trim().Equals(string.Empty))
                 {
-                    dataAccess.ajgr(CommandKind.Insert, tableName);
-                    dataAccess.ajgs(nameField, JBMC);
-                    if (dataAccess.ajgt() == 0)
+                    dataAccess.BeginCommand(CommandKind.Insert, tableName);
+                    dataAccess.AddParameter(nameField, JBMC);
+                    if (dataAccess.ExecuteCommand() == 0)
                     {
                         AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName() , AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
@@ -382,10 +382,10 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!JBMC.ToString().Trim().Equals(string.Empty))
                 {
-                    dataAccess.ajgr(CommandKind.Update, tableName);
-                    dataAccess.ajgt(nameField, JBMC);
-                    dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
-                    if (dataAccess.ajgt() == 0)
+                    dataAccess.BeginCommand(CommandKind.Update, tableName);
+                    dataAccess.AddParameter(nameField, JBMC);
+                    dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
+                    if (dataAccess.ExecuteCommand() == 0)
                     {
                         AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
@@ -401,10 +401,10 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             // cannot be blanked from the grid.
             if (!JBMC.ToString().Trim().Equals(string.Empty))
             {
-                dataAccess.ajgr(CommandKind.Update, tableName);
-                dataAccess.ajgt(descriptionField, JBMC);
-                dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
-                if (dataAccess.ajgt() == 0)
+                dataAccess.BeginCommand(CommandKind.Update, tableName);
+                dataAccess.AddParameter(descriptionField, JBMC);
+                dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
+                if (dataAccess.ExecuteCommand() == 0)
                 {
                     AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
@@ -508,11 +508,11 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
         bool flag = false;
         try
         {
-            dataAccess.ajgr(CommandKind.Delete, tableName);
-            dataAccess.ajgr(nameField, "ID = {0}", ID, string.Empty);
+            dataAccess.BeginCommand(CommandKind.Delete, tableName);
+            dataAccess.AddWhere(nameField, "ID = {0}", ID, string.Empty);
             // Only a zero result is logged, yet the row still counts as deleted; only a
             // DataAccessException marks it as failed.
-            if (dataAccess.ajgt() == 0)
+            if (dataAccess.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
             }

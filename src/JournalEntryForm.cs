@@ -735,7 +735,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
 
             //Check If TxnCode Already Inserted
-            eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), polCod);
+            eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), polCod);
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
@@ -745,7 +745,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
 
             //Check If Trns Code Already Inserted
-            eod = dataAccess.ajgr(jrnlTbl, StringResolver.sen(-1292813033), polCod);
+            eod = dataAccess.Count(jrnlTbl, StringResolver.sen(-1292813033), polCod);
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
@@ -948,7 +948,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             // If the record was removed elsewhere since it was loaded, the form switches to
             // Deleted and clears itself instead of saving.
-            eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), txnCod);
+            eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), txnCod);
             if (eod == 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803927), txnCod);
@@ -963,7 +963,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (!polCod.Equals(txnCod))
             {
                 //Check If TxnCode Already Inserted
-                eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), polCod);
+                eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), polCod);
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
@@ -973,7 +973,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
 
                 //Check If Trns Code Already Inserted
-                eod = dataAccess.ajgr(jrnlTbl, StringResolver.sen(-1292813033), polCod);
+                eod = dataAccess.Count(jrnlTbl, StringResolver.sen(-1292813033), polCod);
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
@@ -1075,10 +1075,10 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(20);
             // Reads the detail rows currently stored for this record. If that read reports an
             // error, save stops with the failure message and nothing in the batch is sent.
-            dataAccess.ajgr(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
-            dataAccess.ajgr(StringResolver.sen(-1292803658), txnCod);
+            dataAccess.SetQuery(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
+            dataAccess.AddParameter(StringResolver.sen(-1292803658), txnCod);
             DataTable dtChks = null;
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, string.Empty);
                 MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1257,10 +1257,10 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     void fmShowData(string polCod)
     {
         fmClrCntrls();
-        dataAccess.ajgr(StringResolver.sen(-1292782307));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), polCod);
+        dataAccess.SetQuery(StringResolver.sen(-1292782307));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), polCod);
         DataTable dt = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
             return;
         // The editors are filled only when the header row is found. Otherwise the form stays
         // cleared and editMode is left unchanged.
@@ -1297,11 +1297,11 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     {
         DataTable dt;
         int selRwInd = 0;
-        dataAccess.ajgr(StringResolver.sen(-1292782849));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), polCod);
+        dataAccess.SetQuery(StringResolver.sen(-1292782849));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), polCod);
         dt = null;
 
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
             return;
 
         // The table is rebuilt only after a successful read, so a failed read leaves the earlier

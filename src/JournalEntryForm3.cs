@@ -626,14 +626,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // The code must be unused in both the header table and the secondary table. A result
             // of 1 means it already exists.
-            result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
                 System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
-            result = dataAccess.ajgr(secondaryTableName, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
                 System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -770,7 +770,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // If the document was deleted elsewhere, the form goes to AddBack instead of
             // recreating it.
-            result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), currentCode);
+            result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), currentCode);
             if (result == 0) {
                 message = string.Format(StringResolver.sen(-1292803927), currentCode);
                 System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -780,14 +780,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // Renaming to a new code is allowed only if that code is free in both tables.
             if (!code.Equals(currentCode)) {
-                result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
                     System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtCode.Focus();
                     return;
                 }
-                result = dataAccess.ajgr(secondaryTableName, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
                     System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -831,13 +831,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             DataHelper.SetProgress(20);
             // Loads the stored rows so their stock effects can be reversed or reapplied against
             // what was actually saved.
-            dataAccess.ajgr(StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338));
-            dataAccess.ajgr(StringResolver.sen(-1292803658), currentCode);
+            dataAccess.SetQuery(StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338));
+            dataAccess.AddParameter(StringResolver.sen(-1292803658), currentCode);
 
             existing = null;
             // A positive result means the query failed. The save then ends with the failure
             // message and the header update is never run.
-            if (dataAccess.ajgr(detailTableName, ref existing, true) > 0) {
+            if (dataAccess.Fill(detailTableName, ref existing, true) > 0) {
                 message = string.Format(StringResolver.sen(-1292203743), code);
                 DialogLauncher.ShowMessageDialog(message, string.Empty);
                 return;
@@ -973,13 +973,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// query reads stored data, so rows being saved in the same batch are not included.
     /// </summary>
     private void AddBuyBackEntries(string pReceiving, string pNote, ref BatchWriter pWriter) {
-        dataAccess.ajgr(StringResolver.sen(-1292174387));
-        dataAccess.ajgr(StringResolver.sen(-1292888939), pReceiving);
+        dataAccess.SetQuery(StringResolver.sen(-1292174387));
+        dataAccess.AddParameter(StringResolver.sen(-1292888939), pReceiving);
         DateTime dueDate;
         string reference, customer;
         DataTable rows = null;
         // A failed query adds no entries, and the caller's batch continues without them.
-        if (dataAccess.ajgr(detailTableName, ref rows, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref rows, true) > 0) {
             return;
         }
         dueDate = dateEntry.DateTime;
@@ -1005,10 +1005,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// Change. If nothing is found the form keeps its cleared state and its mode.
     /// </summary>
     private void LoadData(string pCore) {
-        dataAccess.ajgr(StringResolver.sen(-1292175222));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(StringResolver.sen(-1292175222));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
         DataTable table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         if (table != null && table.Rows.Count > 0) {
@@ -1051,11 +1051,11 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         query = StringResolver.sen(-1292175277);
         query += StringResolver.sen(-1292174911);
         query += StringResolver.sen(-1292175025);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
 
         table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         CreateItemTable();
@@ -1105,13 +1105,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         periodStart = datePeriodStart.DateTime;
         periodEnd = datePeriodEnd.DateTime;
         query += StringResolver.sen(-1292175102);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292790395), pRefer);
-        dataAccess.ajgr(StringResolver.sen(-1292806178), periodStart);
-        dataAccess.ajgr(StringResolver.sen(-1292817932), periodEnd);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292790395), pRefer);
+        dataAccess.AddParameter(StringResolver.sen(-1292806178), periodStart);
+        dataAccess.AddParameter(StringResolver.sen(-1292817932), periodEnd);
         table = null;
         // If the query fails, the grid stays unbound and the totals keep their old values.
-        if (dataAccess.ajgr(StringResolver.sen(-1292522817), ref table, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292522817), ref table, true) > 0) {
             return;
         }
         if (table != null) {
@@ -1253,10 +1253,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         table = null;
         query = StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
         table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         if (table == null) {

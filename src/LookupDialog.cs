@@ -282,59 +282,59 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // Both queries get the same base text and the same filter and search parameters, so the
         // page count stays in step with the rows the main query returns.
-        countQuery.ajgr(AddSqlCount);
+        countQuery.SetQuery(AddSqlCount);
 
-        countQuery.ajgr(rb.sen(-1292727336), filterValue);
+        countQuery.AddParameter(rb.sen(-1292727336), filterValue);
 
         // Each search parameter wraps the typed text in the same string on both sides, and one
         // value is bound per searchable column.
-        countQuery.ajgr(rb.sen(-1292812732),
+        countQuery.AddParameter(rb.sen(-1292812732),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292790382),
+        countQuery.AddParameter(rb.sen(-1292790382),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658928),
+        countQuery.AddParameter(rb.sen(-1292658928),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658910),
-            String.Format(rb.sen(-1292790289) +
-                "{0}" +
-                rb.sen(-1292790289), txtSearchString.Text));
-
-        countQuery.ajgr(rb.sen(-1292714182),
+        countQuery.AddParameter(rb.sen(-1292658910),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        countQuery.ajgr(rb.sen(-1292714806),
+        countQuery.AddParameter(rb.sen(-1292714182),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714788),
+
+        countQuery.AddParameter(rb.sen(-1292714806),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658890),
+        countQuery.AddParameter(rb.sen(-1292714788),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714769),
+        countQuery.AddParameter(rb.sen(-1292658890),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658930),
+        countQuery.AddParameter(rb.sen(-1292714769),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714766),
+        countQuery.AddParameter(rb.sen(-1292658930),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292790281),
+        countQuery.AddParameter(rb.sen(-1292714766),
+            String.Format(rb.sen(-1292790289) +
+                "{0}" +
+                rb.sen(-1292790289), txtSearchString.Text));
+        countQuery.AddParameter(rb.sen(-1292790281),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
@@ -342,7 +342,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         DataTable dt = null;
         // A result above zero from the count query ends the refresh early, leaving the grid,
         // labels and paging buttons as they were.
-        if (countQuery.ajgr(rb.sen(-1292714873), ref dt, true) > 0) return;
+        if (countQuery.Fill(rb.sen(-1292714873), ref dt, true) > 0) return;
 
         if (dt.Rows.Count > 0)
         {
@@ -425,60 +425,60 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         // text, for example page index 2 at 20 rows per page skips 40 rows.
         AddSql += rb.sen(-1292791090) + AppSettings.PageSize.ToString() + rb.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + rb.sen(-1292827653);
 
-        mainQuery.ajgr(AddSql);
+        mainQuery.SetQuery(AddSql);
 
-        mainQuery.ajgr(rb.sen(-1292727336), filterValue);
+        mainQuery.AddParameter(rb.sen(-1292727336), filterValue);
 
-        mainQuery.ajgr(rb.sen(-1292812732),
-            String.Format(rb.sen(-1292790289) +
-                "{0}" +
-                rb.sen(-1292790289), txtSearchString.Text));
-
-        mainQuery.ajgr(rb.sen(-1292790382),
+        mainQuery.AddParameter(rb.sen(-1292812732),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292658928),
+        mainQuery.AddParameter(rb.sen(-1292790382),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292658910),
+        mainQuery.AddParameter(rb.sen(-1292658928),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292714182),
+        mainQuery.AddParameter(rb.sen(-1292658910),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292714806),
+        mainQuery.AddParameter(rb.sen(-1292714182),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714788),
+
+        mainQuery.AddParameter(rb.sen(-1292714806),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292658890),
+        mainQuery.AddParameter(rb.sen(-1292714788),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714769),
+        mainQuery.AddParameter(rb.sen(-1292658890),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292658930),
+        mainQuery.AddParameter(rb.sen(-1292714769),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714766),
+        mainQuery.AddParameter(rb.sen(-1292658930),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292790281),
+        mainQuery.AddParameter(rb.sen(-1292714766),
+            String.Format(rb.sen(-1292790289) +
+                "{0}" +
+                rb.sen(-1292790289), txtSearchString.Text));
+        mainQuery.AddParameter(rb.sen(-1292790281),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
@@ -486,7 +486,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         dt = null;
         // As with the count query, a result above zero leaves the previous page of rows in the
         // grid.
-        if (mainQuery.ajgr(rb.sen(-1292714855), ref dt, true) > 0) return;
+        if (mainQuery.Fill(rb.sen(-1292714855), ref dt, true) > 0) return;
 
         // Remembers the highlighted row before the data source is replaced, so the same position
         // can be selected again afterwards; with nothing selected the index read throws and the
@@ -716,9 +716,9 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         try
         {
             DataAccess command = new DataAccess(AppContext.CurrentUser);
-            command.ajgr(DataAccess.CommandKind.Delete, rb.sen(-1292881249));
-            command.ajgr(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
-            if (command.ajgt() == 0)
+            command.BeginCommand(DataAccess.CommandKind.Delete, rb.sen(-1292881249));
+            command.AddWhere(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
+            if (command.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
             }

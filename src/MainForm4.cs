@@ -76,12 +76,12 @@ public sealed class MainForm4 : XtraForm
 
         mg_dbu = new DataAccess(AppContext.svo);
 
-        mg_dbu.ajgr(StringResolver.sen(-1292722733));
+        mg_dbu.SetQuery(StringResolver.sen(-1292722733));
 
         DataTable data = null;
 
         // A positive result from the load stops here and leaves the grid without a data source.
-        if (mg_dbu.ajgr(mg_tname, ref data, true) > 0)
+        if (mg_dbu.Fill(mg_tname, ref data, true) > 0)
         {
             return;
         }
@@ -172,9 +172,9 @@ public sealed class MainForm4 : XtraForm
                 {
                     if (!obj.ToString().Trim().Equals(String.Empty))
                     {
-                        mg_dbu.ajgr(DataAccess.CommandKind.Insert, mg_tname);
-                        mg_dbu.ajgs(mg_key_fname, obj);
-                        if (mg_dbu.ajgt() == 0)
+                        mg_dbu.BeginCommand(DataAccess.CommandKind.Insert, mg_tname);
+                        mg_dbu.AddParameter(mg_key_fname, obj);
+                        if (mg_dbu.ExecuteCommand() == 0)
                         {
                             AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
@@ -184,15 +184,15 @@ public sealed class MainForm4 : XtraForm
                 {
                     if (!obj.ToString().Trim().Equals(String.Empty))
                     {
-                        mg_dbu.ajgr(DataAccess.CommandKind.Update, mg_tname);
+                        mg_dbu.BeginCommand(DataAccess.CommandKind.Update, mg_tname);
 
-                        mg_dbu.ajgt(mg_key_fname, obj);
+                        mg_dbu.AddParameter(mg_key_fname, obj);
 
                         // The update is keyed on the previous name, so the row matched in the
                         // database is the one as it was before this edit.
-                        mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
+                        mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
 
-                        if (mg_dbu.ajgt() == 0)
+                        if (mg_dbu.ExecuteCommand() == 0)
                         {
                             AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                         }
@@ -208,15 +208,15 @@ public sealed class MainForm4 : XtraForm
         {
             if (!obj.ToString().Trim().Equals(String.Empty))
             {
-                mg_dbu.ajgr(DataAccess.CommandKind.Update, mg_tname);
+                mg_dbu.BeginCommand(DataAccess.CommandKind.Update, mg_tname);
 
-                mg_dbu.ajgt(mg_key_list, obj);
+                mg_dbu.AddParameter(mg_key_list, obj);
 
                 // Edits to the list column are keyed on the stored previous name, so they reach
                 // the same database row as name edits.
-                mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
+                mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
 
-                if (mg_dbu.ajgt() == 0)
+                if (mg_dbu.ExecuteCommand() == 0)
                 {
                     AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                 }
@@ -377,11 +377,11 @@ public sealed class MainForm4 : XtraForm
 
         try
         {
-            mg_dbu.ajgr(DataAccess.CommandKind.Delete, mg_tname);
+            mg_dbu.BeginCommand(DataAccess.CommandKind.Delete, mg_tname);
 
-            mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_code, String.Empty);
+            mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_code, String.Empty);
 
-            if (mg_dbu.ajgt() == 0)
+            if (mg_dbu.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
             }

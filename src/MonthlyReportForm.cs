@@ -116,13 +116,13 @@ public sealed class MonthlyReportForm : XtraForm
             DateHelper.aihz(this._monthStart, out _yearStart, out _yearEnd);
             _fromDate = _yearStart;
 
-            this._objDataHandling.ajgr("sp_da_sales_by_month");
-            this._objDataHandling.ajgr("fromdate", this._fromDate);
-            this._objDataHandling.ajgr("todate", this._toDate);
-            this._objDataHandling.ajgr("fromdateslp", this._monthStart);
-            this._objDataHandling.ajgr("todateslp", this._monthEnd);
+            this._objDataHandling.SetQuery("sp_da_sales_by_month");
+            this._objDataHandling.AddParameter("fromdate", this._fromDate);
+            this._objDataHandling.AddParameter("todate", this._toDate);
+            this._objDataHandling.AddParameter("fromdateslp", this._monthStart);
+            this._objDataHandling.AddParameter("todateslp", this._monthEnd);
             DataTable dataTable = null;
-            if (this._objDataHandling.ajgr("dt_Report", ref dataTable, true) > 0)
+            if (this._objDataHandling.Fill("dt_Report", ref dataTable, true) > 0)
                 return;
 
             decimal d1 = new decimal();

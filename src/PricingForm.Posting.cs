@@ -618,11 +618,11 @@ public sealed partial class PricingForm : XtraForm
     /// </summary>
     private void LoadDocument(string number, bool markLoaded)
     {
-        gateway.ajgr(StringResolver.sen(-1292032349));
-        gateway.ajgr(StringResolver.sen(-1292803658), number);
+        gateway.SetQuery(StringResolver.sen(-1292032349));
+        gateway.AddParameter(StringResolver.sen(-1292803658), number);
 
         DataTable table = null;
-        if (gateway.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (gateway.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }

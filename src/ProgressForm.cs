@@ -127,9 +127,9 @@ public sealed class ProgressForm : DevExpress.XtraEditors.XtraForm
     public string QueryRecordValue(string pDistrik)
     {
         DataTable dt = null;
-        adi.ajgr("select distinct HARI_KERJA from m_distrik");
-        adi.ajgr("where KODE_DISTRIK = @KODE_DISTRIK", pDistrik);
-        adi.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        adi.SetQuery("select distinct HARI_KERJA from m_distrik");
+        adi.AddParameter("where KODE_DISTRIK = @KODE_DISTRIK", pDistrik);
+        adi.Fill(StringResolver.sen(-1292815181), ref dt, true);
         string dtbase = string.Empty;
         if (dt != null)
         {

@@ -136,19 +136,19 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         // every searchable field.
         object pattern = StringResolver.sen(-1292790289) + this.txtKataPencari.Text + StringResolver.sen(-1292790289);
 
-        query.ajgr(StringResolver.sen(-1292727336), (object)tableName);
-        query.ajgr(StringResolver.sen(-1292812732), pattern);
-        query.ajgr(StringResolver.sen(-1292790382), pattern);
-        query.ajgr(StringResolver.sen(-1292658928), pattern);
-        query.ajgr(StringResolver.sen(-1292658910), pattern);
-        query.ajgr(StringResolver.sen(-1292714182), pattern);
-        query.ajgr(StringResolver.sen(-1292714806), pattern);
-        query.ajgr(StringResolver.sen(-1292714788), pattern);
-        query.ajgr(StringResolver.sen(-1292658890), pattern);
-        query.ajgr(StringResolver.sen(-1292714769), pattern);
-        query.ajgr(StringResolver.sen(-1292658930), pattern);
-        query.ajgr(StringResolver.sen(-1292714766), pattern);
-        query.ajgr(StringResolver.sen(-1292790281), pattern);
+        query.AddParameter(StringResolver.sen(-1292727336), (object)tableName);
+        query.AddParameter(StringResolver.sen(-1292812732), pattern);
+        query.AddParameter(StringResolver.sen(-1292790382), pattern);
+        query.AddParameter(StringResolver.sen(-1292658928), pattern);
+        query.AddParameter(StringResolver.sen(-1292658910), pattern);
+        query.AddParameter(StringResolver.sen(-1292714182), pattern);
+        query.AddParameter(StringResolver.sen(-1292714806), pattern);
+        query.AddParameter(StringResolver.sen(-1292714788), pattern);
+        query.AddParameter(StringResolver.sen(-1292658890), pattern);
+        query.AddParameter(StringResolver.sen(-1292714769), pattern);
+        query.AddParameter(StringResolver.sen(-1292658930), pattern);
+        query.AddParameter(StringResolver.sen(-1292714766), pattern);
+        query.AddParameter(StringResolver.sen(-1292790281), pattern);
     }
 
     private void DeleteRecord(string code, string approver)
@@ -157,10 +157,10 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         try
         {
             DataAccess query = new DataAccess(AppContext.CurrentUser);
-            query.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881249));
-            query.ajgr(StringResolver.sen(-1292819468), StringResolver.sen(-1292828373), (object)code, string.Empty);
+            query.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881249));
+            query.AddWhere(StringResolver.sen(-1292819468), StringResolver.sen(-1292828373), (object)code, string.Empty);
             // The deletion is written to the audit log only when the command returns 0.
-            if (query.ajgt() == 0)
+            if (query.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
@@ -332,13 +332,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         strSQL += StringResolver.sen(-1292721953);
         strSQLTotalCount += StringResolver.sen(-1292721953);
 
-        countQuery.ajgr(strSQLTotalCount);
+        countQuery.SetQuery(strSQLTotalCount);
         AddSearchParameters(countQuery);
 
         DataTable tblTotalCount = null;
         // A result above zero from the count query stops the reload. The grid, labels and buttons
         // then keep their previous state.
-        if (countQuery.ajgr(StringResolver.sen(-1292722126), ref tblTotalCount, true) > 0) return;
+        if (countQuery.Fill(StringResolver.sen(-1292722126), ref tblTotalCount, true) > 0) return;
 
         if (tblTotalCount.Rows.Count > 0)
             jumlah = Convert.ToInt64(tblTotalCount.Rows[0][StringResolver.sen(-1292790349)]);
@@ -406,12 +406,12 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         strSQL += StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085)
             + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
 
-        dataQuery.ajgr(strSQL);
+        dataQuery.SetQuery(strSQL);
         AddSearchParameters(dataQuery);
 
         System.Data.DataTable args = null;
         // Same rule as the count query: a result above zero leaves the grid as it was.
-        if (dataQuery.ajgr(StringResolver.sen(-1292659467), ref args, true) > 0) return;
+        if (dataQuery.Fill(StringResolver.sen(-1292659467), ref args, true) > 0) return;
 
         // Remember the selected row handle before rebinding so the same position is reselected
         // afterwards. It stays -1 when nothing is selected.

@@ -428,10 +428,10 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void LoadRecord(string noBukti)
     {
         this.ClearForm();
-        this.dataAccess.ajgr(StringResolver.sen(-1292780299));
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), noBukti);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292780299));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), noBukti);
         DataTable tabel = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref tabel, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref tabel, true) > 0)
         {
             return;
         }
@@ -460,10 +460,10 @@ public sealed partial class RecordEditForm4 : XtraForm
     /// </summary>
     private void LoadDetail(string noBukti)
     {
-        this.dataAccess.ajgr(StringResolver.sen(-1292782849));
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), noBukti);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292782849));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), noBukti);
         DataTable tabel = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref tabel, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref tabel, true) > 0)
         {
             return;
         }
@@ -608,7 +608,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             // A number must be free in both the cash order table and the journal table. A return
             // of 1 means it is already taken there.
-            retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
+            retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
@@ -617,7 +617,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 return;
             }
 
-            retApaAja = this.dataAccess.ajgr(journalTable, StringResolver.sen(-1292813033), NoBukti);
+            retApaAja = this.dataAccess.Count(journalTable, StringResolver.sen(-1292813033), NoBukti);
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
@@ -812,7 +812,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             // If the record being edited no longer exists, the form drops to waiting mode instead
             // of updating nothing.
-            retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), currentNumber);
+            retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), currentNumber);
             if (retApaAja == 0)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803927), currentNumber);
@@ -826,7 +826,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             // number skips this check.
             if (!NoBukti.Equals(currentNumber))
             {
-                retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
+                retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
@@ -835,7 +835,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                     return;
                 }
 
-                retApaAja = this.dataAccess.ajgr(journalTable, StringResolver.sen(-1292813033), NoBukti);
+                retApaAja = this.dataAccess.Count(journalTable, StringResolver.sen(-1292813033), NoBukti);
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);

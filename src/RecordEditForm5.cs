@@ -86,13 +86,13 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         dataAccess = new DataAccess(AppContext.CurrentUser);
 
         // Nếu là sửa
-        dataAccess.ajgr(StringResolver.sen(-1292659805));
-        dataAccess.ajgr(StringResolver.sen(-1292659880), editingCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292659805));
+        dataAccess.AddParameter(StringResolver.sen(-1292659880), editingCode);
         tableData = null;
 
         // A positive return from the query aborts loading and leaves the freshly cleared fields as
         // they are.
-        if (dataAccess.ajgr(StringResolver.sen(-1292780901), ref tableData, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292780901), ref tableData, true) > 0)
         {
             return;
         }
@@ -149,14 +149,14 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         if (editMode == DataHelper.EditMode.AddNew)
         {
             // Khoi tao cau SQL
-            dataAccess.ajgr(DataAccess.CommandKind.generatesql, StringResolver.sen(-1292883366));
+            dataAccess.BeginCommand(DataAccess.CommandKind.generatesql, StringResolver.sen(-1292883366));
 
-            dataAccess.ajgs(StringResolver.sen(-1292883347), txt_ma.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659421), txt_ten.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292883347), txt_ma.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659421), txt_ten.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
 
-            try { result = dataAccess.ajgt(); }
+            try { result = dataAccess.ExecuteCommand(); }
             catch (DataAccessException ex) { errmessage = errmessage + ex.Message + StringResolver.sen(-1292826408); }
             // Only a zero result counts as success; a caught data access exception leaves the
             // result at -1 and its message goes into the error dialog.
@@ -185,18 +185,18 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         else if (editMode == DataHelper.EditMode.Edit)
         {
             // Khoi tao cau SQL
-            dataAccess.ajgr(DataAccess.CommandKind.updatesql, StringResolver.sen(-1292883366));
+            dataAccess.BeginCommand(DataAccess.CommandKind.updatesql, StringResolver.sen(-1292883366));
 
-            dataAccess.ajgt(StringResolver.sen(-1292883347), txt_ma.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659421), txt_ten.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292883347), txt_ma.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659421), txt_ten.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
 
             // The filter uses the code remembered at load time, so renaming the code updates the
             // original row instead of looking up the new code.
-            dataAccess.ajgr(StringResolver.sen(-1292883347), StringResolver.sen(-1292828373), editingCode, string.Empty);
+            dataAccess.AddWhere(StringResolver.sen(-1292883347), StringResolver.sen(-1292828373), editingCode, string.Empty);
 
-            try { result = dataAccess.ajgt(); }
+            try { result = dataAccess.ExecuteCommand(); }
             catch (DataAccessException ex) { errmessage = errmessage + ex.Message + StringResolver.sen(-1292826408); }
             if (result == 0)
             {

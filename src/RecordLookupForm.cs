@@ -350,18 +350,18 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               // The keyword is wrapped on both sides by the same string and bound six times, once
               // for each placeholder in the condition. Adding a searchable column means adding a
               // binding here and in the page query below.
-              countAccess.ajgr(countQuery);
-              countAccess.ajgr(StringResolver.sen(-1292790395), filterCode);
-              countAccess.ajgr(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.SetQuery(countQuery);
+              countAccess.AddParameter(StringResolver.sen(-1292790395), filterCode);
+              countAccess.AddParameter(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
               table = null;
               // A positive result from the count query ends the refresh. The grid, labels and
               // paging buttons keep their previous state.
-              if (countAccess.ajgr(StringResolver.sen(-1292659493), ref table, true) > 0)
+              if (countAccess.Fill(StringResolver.sen(-1292659493), ref table, true) > 0)
                  return;
               if (table.Rows.Count > 0)
                  totalCount = Convert.ToInt64(table.Rows[0][StringResolver.sen(-1292790349)]);
@@ -419,16 +419,16 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               // Adds the page limit and the offset. With a page size of 20 and pageIndex 2, the
               // offset is 40, so rows 41 to 60 are returned.
               query = query + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
-              dataAccess.ajgr(query);
-              dataAccess.ajgr(StringResolver.sen(-1292790395), filterCode);
-              dataAccess.ajgr(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.SetQuery(query);
+              dataAccess.AddParameter(StringResolver.sen(-1292790395), filterCode);
+              dataAccess.AddParameter(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
               table = null;
-              if (dataAccess.ajgr(StringResolver.sen(-1292659467), ref table, true) > 0)
+              if (dataAccess.Fill(StringResolver.sen(-1292659467), ref table, true) > 0)
                  return;
               // -1 stands for no selection. GetSelectedRows returns an empty array when nothing is
               // selected, and indexing it throws; the empty catch keeps -1 in that case.
@@ -757,9 +757,9 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                     try
                        {
                           DataAccess access = new DataAccess(AppContext.CurrentUser);
-                          access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
-                          access.ajgr(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
-                          if (access.ajgt() == 0)
+                          access.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
+                          access.AddWhere(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
+                          if (access.ExecuteCommand() == 0)
                              AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
                     }
                     catch (DataAccessException ex)

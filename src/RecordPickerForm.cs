@@ -333,29 +333,29 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		dataSql += StringResolver.sen(-1292708027);
 		countSql += StringResolver.sen(-1292708027);
 		
-		countQuery.ajgr(countSql);
+		countQuery.SetQuery(countSql);
 
-		countQuery.ajgr(StringResolver.sen(-1292727336), typeFilter);
+		countQuery.AddParameter(StringResolver.sen(-1292727336), typeFilter);
 
 		// The search text is wrapped in the same prefix and suffix for every searched column, so
 		// one input matches against all of them at once.
-		countQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
 		
 		table = null;
 		// If the count query fails, the method returns early. The page and count labels then keep
 		// their old values, and the grid keeps showing the previous rows.
-		if (countQuery.ajgr(tableName, ref table, true) > 0)
+		if (countQuery.Fill(tableName, ref table, true) > 0)
 		{
 			return;
 		}
@@ -448,25 +448,25 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		dataSql = dataSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
 
-		dataQuery.ajgr(dataSql);
+		dataQuery.SetQuery(dataSql);
 
-		dataQuery.ajgr(StringResolver.sen(-1292727336), typeFilter);
+		dataQuery.AddParameter(StringResolver.sen(-1292727336), typeFilter);
 
-		dataQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
 		
 		table = null;
-		if (dataQuery.ajgr(tableName, ref table, true) > 0)
+		if (dataQuery.Fill(tableName, ref table, true) > 0)
 		{
 			return;
 		}
@@ -712,11 +712,11 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		try
 		{
 			DataAccess command = new DataAccess(AppContext.CurrentUser);
-			command.ajgr(DataAccess.CommandKind.aju, StringResolver.sen(-1292881249));
+			command.BeginCommand(DataAccess.CommandKind.aju, StringResolver.sen(-1292881249));
 
-			command.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), code, String.Empty);
+			command.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), code, String.Empty);
 
-			if (command.ajgt() == 0)
+			if (command.ExecuteCommand() == 0)
 			{
 				AuditLog.xxi(
 					AuditLog.TelemetryEvent.aox,

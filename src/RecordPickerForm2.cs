@@ -223,14 +223,14 @@ public sealed class RecordPickerForm2 : XtraForm
         // The count query and the page query get the same base text and the same two search
         // parameters. This keeps the page count in step with the rows that are paged. The search
         // text is wrapped in the same string on both sides before it is bound.
-        AKObjDBHandlerPG.ajgr(sCountRecordsQuery);
-        AKObjDBHandlerPG.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
-        AKObjDBHandlerPG.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        AKObjDBHandlerPG.SetQuery(sCountRecordsQuery);
+        AKObjDBHandlerPG.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        AKObjDBHandlerPG.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
 
         dtRecords = null;
         // A positive result leaves the grid, labels and buttons as they were, and nothing is shown
         // to the user.
-        if (0 < AKObjDBHandlerPG.ajgr(sColumnName, ref dtRecords, true))
+        if (0 < AKObjDBHandlerPG.Fill(sColumnName, ref dtRecords, true))
         {
             return;
         }
@@ -315,12 +315,12 @@ public sealed class RecordPickerForm2 : XtraForm
         // rows.
         sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.PageSize) + StringResolver.sen(-1292827653);
 
-        GRM_Database.ajgr(sQueryToFetchAllRecords);
-        GRM_Database.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
-        GRM_Database.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        GRM_Database.SetQuery(sQueryToFetchAllRecords);
+        GRM_Database.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        GRM_Database.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
 
         dtRecords = null;
-        if (0 < GRM_Database.ajgr(sColumnName, ref dtRecords, true))
+        if (0 < GRM_Database.Fill(sColumnName, ref dtRecords, true))
         {
             return;
         }
@@ -506,9 +506,9 @@ public sealed class RecordPickerForm2 : XtraForm
         try
         {
             DataAccess AKObjAKeyValueFilterPG = new DataAccess(AppContext.CurrentUser);
-            AKObjAKeyValueFilterPG.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292883007));
-            AKObjAKeyValueFilterPG.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), aad_InvNo, string.Empty);
-            if (AKObjAKeyValueFilterPG.ajgt() == 0)
+            AKObjAKeyValueFilterPG.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292883007));
+            AKObjAKeyValueFilterPG.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), aad_InvNo, string.Empty);
+            if (AKObjAKeyValueFilterPG.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,

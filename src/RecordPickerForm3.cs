@@ -239,14 +239,14 @@ public sealed class RecordPickerForm3 : XtraForm
         pageSql = pageSql + StringResolver.sen(-1292719977);
         countSql = countSql + StringResolver.sen(-1292719977);
 
-        countQuery.ajgr(countSql);
-        countQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
-        countQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        countQuery.SetQuery(countSql);
+        countQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        countQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
 
         table = null;
         // A positive return ends the refresh here. The grid, labels and pager buttons then keep
         // their previous state.
-        if (countQuery.ajgr(tableName, ref table, true) > 0)
+        if (countQuery.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -335,12 +335,12 @@ public sealed class RecordPickerForm3 : XtraForm
         // skips 20 rows.
         pageSql = pageSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
-        pageQuery.ajgr(pageSql);
-        pageQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
-        pageQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        pageQuery.SetQuery(pageSql);
+        pageQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        pageQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
 
         table = null;
-        if (pageQuery.ajgr(tableName, ref table, true) > 0)
+        if (pageQuery.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -525,9 +525,9 @@ public sealed class RecordPickerForm3 : XtraForm
         {
             DataAccess access = new DataAccess(AppContext.CurrentUser);
 
-            access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292882979));
-            access.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), recordId, string.Empty);
-            if (access.ajgt() == 0)
+            access.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292882979));
+            access.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), recordId, string.Empty);
+            if (access.ExecuteCommand() == 0)
             {
                 AuditLog.xxi(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
                     AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);

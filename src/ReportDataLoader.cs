@@ -21,12 +21,12 @@ internal sealed class ReportDataLoader
 		DataTableBuilder builder;
 		System.Data.DataTable dataTable;
 		string sQL = StringResolver.sen(-1292581714);
-		this.dataAccess.ajgr(sQL);
-		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		this.dataAccess.SetQuery(sQL);
+		this.dataAccess.AddParameter(StringResolver.sen(-1292888939), (object)this.id);
 		dataTable = null;
 		// A positive return from this call is treated as failure, so the whole load returns null
 		// and any tables already added stay in the data set until the next call clears it.
-		if (this.dataAccess.ajgr(StringResolver.sen(-1292577099), ref dataTable, true) > 0)
+		if (this.dataAccess.Fill(StringResolver.sen(-1292577099), ref dataTable, true) > 0)
 		{
 			return null;
 		}
@@ -37,10 +37,10 @@ internal sealed class ReportDataLoader
 		// set.
 		dataTable = null;
 		sQL = StringResolver.sen(-1292582267);
-		this.dataAccess.ajgr(sQL);
-		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		this.dataAccess.SetQuery(sQL);
+		this.dataAccess.AddParameter(StringResolver.sen(-1292888939), (object)this.id);
 		dataTable = null;
-		if (this.dataAccess.ajgr(StringResolver.sen(-1292576840), ref dataTable, true) > 0)
+		if (this.dataAccess.Fill(StringResolver.sen(-1292576840), ref dataTable, true) > 0)
 		{
 			return null;
 		}

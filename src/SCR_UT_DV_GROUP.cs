@@ -340,11 +340,11 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         System.Data.DataTable dtGroup = null;
 
         objPrdGroup = new DataAccess(AppContext.CurrentUser);
-        objPrdGroup.ajgr(StringResolver.sen(-1292657047));
-        objPrdGroup.ajgr(StringResolver.sen(-1292657108), strGroupID);
+        objPrdGroup.SetQuery(StringResolver.sen(-1292657047));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657108), strGroupID);
 
         // A positive result is treated as a failed query, and the form is left as Load reset it.
-        if (objPrdGroup.ajgr(StringResolver.sen(-1292780901), ref dtGroup, true) > 0) {
+        if (objPrdGroup.Fill(StringResolver.sen(-1292780901), ref dtGroup, true) > 0) {
             return;
         }
 
@@ -387,19 +387,19 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
             this.txt_GroupCode.Focus();
             return;
         }
-        objPrdGroup.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292660249));
-        objPrdGroup.ajgt(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
-        objPrdGroup.ajgt(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
-        objPrdGroup.ajgt(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
+        objPrdGroup.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292660249));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
         // The update targets the row found by the code as loaded, not as typed; the code box is
         // disabled in edit mode, so the two stay the same.
-        objPrdGroup.ajgr(StringResolver.sen(-1292660283), StringResolver.sen(-1292828373), strGroupID, String.Empty);
+        objPrdGroup.AddWhere(StringResolver.sen(-1292660283), StringResolver.sen(-1292828373), strGroupID, String.Empty);
 
         try {
             x = -1;
             // Only 0 counts as success; x starts at -1, so an exception leaves it at -1 and takes
             // the failure branch with the collected message.
-            x = objPrdGroup.ajgt();
+            x = objPrdGroup.ExecuteCommand();
         } catch (DataAccessException g) {
             strMsg = strMsg + g.Message + Environment.NewLine;
 
@@ -445,14 +445,14 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
             return;
         }
 
-        objPrdGroup.ajgr(DataAccess.CommandKind.Insert, StringResolver.sen(-1292660249));
-        objPrdGroup.ajgs(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
-        objPrdGroup.ajgs(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
-        objPrdGroup.ajgs(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
+        objPrdGroup.BeginCommand(DataAccess.CommandKind.Insert, StringResolver.sen(-1292660249));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
 
         try {
             x = -1;
-            x = objPrdGroup.ajgt();
+            x = objPrdGroup.ExecuteCommand();
         } catch (DataAccessException g) {
             strMsg = strMsg + g.Message + Environment.NewLine;
 

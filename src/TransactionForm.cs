@@ -1094,12 +1094,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             query = StringResolver.sen(-1292087623);
         }
 
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         table = null;
         // A positive return value means the query failed. The grid then keeps its previous table,
         // because CreateGridTable is not reached.
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
             return;
         }
@@ -1172,11 +1172,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadOrderRows(string documentCode)
     {
-        dataAccess.ajgr(StringResolver.sen(-1291988814));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
-        dataAccess.ajgr(StringResolver.sen(-1292193692), documentType);
+        dataAccess.SetQuery(StringResolver.sen(-1291988814));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.AddParameter(StringResolver.sen(-1292193692), documentType);
         DataTable table = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292638781), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292638781), ref table, true) > 0)
         {
             return;
         }
@@ -1306,10 +1306,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void ReverseDocumentRows(string documentCode, ref BatchWriter batch)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292088119));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292088119));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         DataTable table = null;
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
             return;
         }
@@ -2358,10 +2358,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadSessionRows()
     {
-        dataAccess.ajgr(StringResolver.sen(-1292088308));
+        dataAccess.SetQuery(StringResolver.sen(-1292088308));
 
         DataTable table = null;
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
 
             return;
@@ -2415,11 +2415,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         table = null;
 
-        dataAccess.ajgr(StringResolver.sen(-1292087956));
-        dataAccess.ajgr(StringResolver.sen(-1292751873), StringResolver.sen(-1292788778));
+        dataAccess.SetQuery(StringResolver.sen(-1292087956));
+        dataAccess.AddParameter(StringResolver.sen(-1292751873), StringResolver.sen(-1292788778));
         table = null;
 
-        if (dataAccess.ajgr(StringResolver.sen(-1292638781), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292638781), ref table, true) > 0)
         {
             return;
         }

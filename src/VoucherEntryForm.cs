@@ -388,19 +388,19 @@ public sealed class VoucherEntryForm : XtraForm
         query = this.BuildStockQuery();
         // The first call sets the command text, and the following calls bind each parameter by
         // name. They must come after the command is set.
-        this.dataAccess.ajgr(query);
-        this.dataAccess.ajgr(StringResolver.sen(-1292328257), openingDate);
-        this.dataAccess.ajgr(StringResolver.sen(-1292328372), openingEnd);
-        this.dataAccess.ajgr(StringResolver.sen(-1292806178), monthStart);
-        this.dataAccess.ajgr(StringResolver.sen(-1292817932), periodEnd);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982682), selectedDate);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982665), previousMonth);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982663), previousYear);
-        this.dataAccess.ajgr(StringResolver.sen(-1292816155), this.warehouseCombo.Text);
-        this.dataAccess.ajgr(StringResolver.sen(-1292768598), itemCode);
+        this.dataAccess.SetQuery(query);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292328257), openingDate);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292328372), openingEnd);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292806178), monthStart);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292817932), periodEnd);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982682), selectedDate);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982665), previousMonth);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982663), previousYear);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292816155), this.warehouseCombo.Text);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292768598), itemCode);
         System.Data.DataTable dataTable = null;
         // A positive return from the read is treated as failure, and all outputs are zero then.
-        if (this.dataAccess.ajgr(this.tableName, ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(this.tableName, ref dataTable, true) > 0)
         {
             openingStock = default(decimal);
             stockIn = default(decimal);
@@ -622,11 +622,11 @@ public sealed class VoucherEntryForm : XtraForm
         }
         documentNumber = this.GetDocumentNumber();
         string query = StringResolver.sen(-1292508086) + sourceName + StringResolver.sen(-1291985962) + keyName + StringResolver.sen(-1292507825) + valueName + StringResolver.sen(-1292507785) + sourceName;
-        this.dataAccess.ajgr(query);
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), documentNumber);
+        this.dataAccess.SetQuery(query);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), documentNumber);
         System.Data.DataTable dataTable = null;
         // If the read fails, no lines are added and the batch is left as it was.
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }
@@ -832,11 +832,11 @@ public sealed class VoucherEntryForm : XtraForm
         this.opnameTable.Rows.Clear();
         this.ApplyColumnLayout();
         decimal difference = default(decimal);
-        this.dataAccess.ajgr(StringResolver.sen(-1292094602));
-        this.dataAccess.ajgr(StringResolver.sen(-1292788344), this.dateEdit.DateTime.Year);
-        this.dataAccess.ajgr(StringResolver.sen(-1292788347), this.dateEdit.DateTime.Month);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292094602));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292788344), this.dateEdit.DateTime.Year);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292788347), this.dateEdit.DateTime.Month);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(this.tableName, ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(this.tableName, ref dataTable, true) > 0)
         {
             return;
         }
@@ -896,10 +896,10 @@ public sealed class VoucherEntryForm : XtraForm
     }
     private void LoadStockDetails(string rowId)
     {
-        this.dataAccess.ajgr(StringResolver.sen(-1292184526));
-        this.dataAccess.ajgr(StringResolver.sen(-1292534707), this.warehouseCombo.Text);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292184526));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292534707), this.warehouseCombo.Text);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }
@@ -925,11 +925,11 @@ public sealed class VoucherEntryForm : XtraForm
         if (direction.Equals(StringResolver.sen(-1292787851)))
         {
             string cmdText = StringResolver.sen(-1291982773);
-            this.dataAccess.ajgr(cmdText);
-            this.dataAccess.ajgr(StringResolver.sen(-1292755013), rowId);
-            this.dataAccess.ajgr(StringResolver.sen(-1292193692), this.transactionType);
+            this.dataAccess.SetQuery(cmdText);
+            this.dataAccess.AddParameter(StringResolver.sen(-1292755013), rowId);
+            this.dataAccess.AddParameter(StringResolver.sen(-1292193692), this.transactionType);
             dataTable = null;
-            if (this.dataAccess.ajgr(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
+            if (this.dataAccess.Fill(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
             {
                 return;
             }
@@ -953,11 +953,11 @@ public sealed class VoucherEntryForm : XtraForm
             if (direction.Equals(StringResolver.sen(-1292788691)))
             {
                 string cmdText = StringResolver.sen(-1291982796);
-                this.dataAccess.ajgr(cmdText);
-                this.dataAccess.ajgr(StringResolver.sen(-1292755013), rowId);
-                this.dataAccess.ajgr(StringResolver.sen(-1292193692), this.transactionType);
+                this.dataAccess.SetQuery(cmdText);
+                this.dataAccess.AddParameter(StringResolver.sen(-1292755013), rowId);
+                this.dataAccess.AddParameter(StringResolver.sen(-1292193692), this.transactionType);
                 dataTable = null;
-                if (this.dataAccess.ajgr(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
+                if (this.dataAccess.Fill(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
                 {
                     return;
                 }
@@ -1027,10 +1027,10 @@ public sealed class VoucherEntryForm : XtraForm
     private void RestoreDetails(string rowId, ref BatchWriter batch)
     {
         string serialNumber = string.Empty;
-        this.dataAccess.ajgr(StringResolver.sen(-1291982467));
-        this.dataAccess.ajgr(StringResolver.sen(-1292021747), rowId);
+        this.dataAccess.SetQuery(StringResolver.sen(-1291982467));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292021747), rowId);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }

@@ -565,7 +565,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
             // A result of 1 means the number already exists in the table. The entry is refused
             // instead of merging its rows into another voucher.
-            if (dataAccess.ajgr(tableName, StringResolver.sen(-1292813033), number) == 1)
+            if (dataAccess.Count(tableName, StringResolver.sen(-1292813033), number) == 1)
             {
                 ShowSaveError(string.Format(StringResolver.sen(-1292803575), number));
                 txtNumber.Focus();
@@ -621,7 +621,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
         // The duplicate check runs only when the number changed, so re-saving under the same
         // number does not find itself.
-        if (!number.Equals(currentId) && dataAccess.ajgr(tableName, StringResolver.sen(-1292813033), number) == 1)
+        if (!number.Equals(currentId) && dataAccess.Count(tableName, StringResolver.sen(-1292813033), number) == 1)
         {
             ShowSaveError(string.Format(StringResolver.sen(-1292803575), number));
             txtNumber.Focus();
@@ -629,12 +629,12 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         }
 
         writer = new BatchWriter();
-        dataAccess.ajgr(StringResolver.sen(-1292794246) + tableName + StringResolver.sen(-1292794338));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), currentId);
+        dataAccess.SetQuery(StringResolver.sen(-1292794246) + tableName + StringResolver.sen(-1292794338));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), currentId);
         DataTable savedRows = null;
         // A non-zero return means the stored rows could not be read. The save stops with the
         // failure message before any delete is queued.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref savedRows, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref savedRows, true) > 0)
         {
             ShowSaveError(string.Format(StringResolver.sen(-1292803278), number, string.Empty));
             return;
@@ -743,11 +743,11 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         int foreignRows = 0;
 
         ResetForm();
-        dataAccess.ajgr(StringResolver.sen(-1292793875));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), id);
+        dataAccess.SetQuery(StringResolver.sen(-1292793875));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), id);
         DataTable dt = null;
         // A non-zero return leaves the form in the reset state from ResetForm.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0) return;
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0) return;
 
         InitDetailTable();
         if (dt != null)

@@ -41,10 +41,10 @@ public class DataLayerTests : IDisposable
     private static DataTable Rows()
     {
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.ajgr("SELECT code, name, qty FROM " + Table + " WHERE qty >= @min ORDER BY code");
-        access.ajgr("min", "0");
+        access.SetQuery("SELECT code, name, qty FROM " + Table + " WHERE qty >= @min ORDER BY code");
+        access.AddParameter("min", "0");
         DataTable table = null;
-        Assert.Equal(0, access.ajgr("rows", ref table, true));
+        Assert.Equal(0, access.Fill("rows", ref table, true));
         return table;
     }
 
@@ -82,12 +82,12 @@ public class DataLayerTests : IDisposable
         access.AddInsertValue("code", "Q'1");
         access.AddInsertValue("name", "O'Brien");
         access.AddInsertValue("qty", "5");
-        Assert.Equal(0, access.ajgt());
+        Assert.Equal(0, access.ExecuteCommand());
 
         access.BeginCommand(DataAccess.CommandKind.Update, Table);
         access.AddUpdateValue("name", "say \"it's\"; --");
         access.AddWhere("code", "=", "Q'1", string.Empty);
-        Assert.Equal(0, access.ajgt());
+        Assert.Equal(0, access.ExecuteCommand());
 
         DataRow row = Rows().Rows[0];
         Assert.Equal("Q'1", row["code"]);

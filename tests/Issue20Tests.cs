@@ -140,13 +140,13 @@ public class Issue20Tests
         {
             // As MonthlyReportForm asks for it: the routine's name, then its four named values.
             DataAccess access = new DataAccess(AppContext.CurrentUser);
-            access.ajgr("sp_da_sales_by_month");
-            access.ajgr("fromdate", new DateTime(2025, 1, 1));
-            access.ajgr("todate", new DateTime(2025, 3, 1).AddMilliseconds(-1));
-            access.ajgr("fromdateslp", new DateTime(2025, 3, 1));
-            access.ajgr("todateslp", new DateTime(2025, 3, 31));
+            access.SetQuery("sp_da_sales_by_month");
+            access.AddParameter("fromdate", new DateTime(2025, 1, 1));
+            access.AddParameter("todate", new DateTime(2025, 3, 1).AddMilliseconds(-1));
+            access.AddParameter("fromdateslp", new DateTime(2025, 3, 1));
+            access.AddParameter("todateslp", new DateTime(2025, 3, 31));
             DataTable rows = null;
-            Assert.Equal(0, access.ajgr("dt_Report", ref rows, true));
+            Assert.Equal(0, access.Fill("dt_Report", ref rows, true));
             DataRow row = rows.Select("salesman_initial = 'i20-p'")[0];
 
             Assert.Equal("Ana|y|100.0000|30.0000|70.0000", string.Join("|", row["salesman_name"], row["is_creditarea"], row["total_serial_qty"], row["total_return_serial_qty"], row["year_serial_qty"]));
