@@ -195,7 +195,7 @@ public sealed partial class AllocationForm : XtraForm
             writer = new BatchWriter();
             // All journal, price and unit entries below are queued on this one writer and sent
             // together at the final call.
-            writer.mdv();
+            writer.Reset();
             this.recordLoader.aeyl(documentNo, ref writer);
             this.PostPaymentJournal(documentNo, ref writer);
             DataHelper.SetProgress(30);
@@ -209,17 +209,17 @@ public sealed partial class AllocationForm : XtraForm
             DataHelper.SetProgress(60);
             // The posting journal and the summary journal are each queued as an update keyed by
             // the document number and an empty second value.
-            writer.mdu(BatchWriter.BatchOperation.Update, this.postingJournal);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
-            writer.mdx();
+            writer.Begin(BatchWriter.BatchOperation.Update, this.postingJournal);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
+            writer.EndStatement();
             DataHelper.SetProgress(80);
-            writer.mdu(BatchWriter.BatchOperation.Update, this.summaryJournal);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
-            writer.mdx();
+            writer.Begin(BatchWriter.BatchOperation.Update, this.summaryJournal);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNo, string.Empty);
+            writer.EndStatement();
             // Zero is the only result treated as success. The audit entry, the form refresh, the
             // code write and the switch to View happen only then. Any other result leaves the mode
             // unchanged and shows the returned error.
-            int result = writer.mdu(out errorMessage);
+            int result = writer.Commit(out errorMessage);
             writer = null;
             if (result == 0)
             {
@@ -253,11 +253,11 @@ public sealed partial class AllocationForm : XtraForm
         query = StringResolver.sen(-1292184222);
         dataTable = null;
         writer.mdu(BatchWriter.BatchOperation.Query);
-        writer.mdu(query);
-        writer.mdv(StringResolver.sen(-1292813033), documentNo);
+        writer.SetSql(query);
+        writer.AddValue(StringResolver.sen(-1292813033), documentNo);
         // Rows are queued only when the query call returns zero or less. A larger return skips all
         // unit-price entries.
-        if (writer.mdu(ref dataTable) <= 0)
+        if (writer.Query(ref dataTable) <= 0)
         {
             if (dataTable != null)
             {

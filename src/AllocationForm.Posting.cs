@@ -116,11 +116,11 @@ public sealed partial class AllocationForm : XtraForm
         sql = StringResolver.sen(-1292195063);
         DataTable data = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292195628), documentCode);
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292195628), documentCode);
         // A result of zero or less is treated as success, and the returned table is then read row
         // by row.
-        if (batch.mdu(ref data) <= 0)
+        if (batch.Query(ref data) <= 0)
         {
             foreach (DataRow row in data.Rows)
             {
@@ -151,9 +151,9 @@ public sealed partial class AllocationForm : XtraForm
             foreach (DataRow row in itemsTable.Rows)
             {
                 lineId = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), lineId, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), lineId, StringResolver.sen(-1292827653));
+                batch.EndStatement();
             }
         }
         // Only a new document posts the header entry. That entry is keyed by currencyCode rather
@@ -265,9 +265,9 @@ public sealed partial class AllocationForm : XtraForm
         }
         DataTable data = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292813033), code);
-        if (batch.mdu(ref data) <= 0)
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292813033), code);
+        if (batch.Query(ref data) <= 0)
         {
             foreach (DataRow row in data.Rows)
             {
@@ -331,9 +331,9 @@ public sealed partial class AllocationForm : XtraForm
         sql = StringResolver.sen(-1292194715);
         data = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292194738), code);
-        if (batch.mdu(ref data) <= 0)
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292194738), code);
+        if (batch.Query(ref data) <= 0)
         {
             foreach (DataRow row in data.Rows)
             {
@@ -345,10 +345,10 @@ public sealed partial class AllocationForm : XtraForm
                 if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
-                    batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
+                    batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
+                    batch.EndStatement();
                 }
             }
             foreach (DataRow row2 in lineTable.Rows)
@@ -363,28 +363,28 @@ public sealed partial class AllocationForm : XtraForm
                 if (!TryGetBalance(key, accountId, ref existing))
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, newAmount, 0M, ref batch);
-                    batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
-                    batch.mdv(StringResolver.sen(-1292194738), key);
-                    batch.mdv(StringResolver.sen(-1292165310), accountId);
-                    batch.mdv(StringResolver.sen(-1292194736), newAmount);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
+                    batch.AddValue(StringResolver.sen(-1292194738), key);
+                    batch.AddValue(StringResolver.sen(-1292165310), accountId);
+                    batch.AddValue(StringResolver.sen(-1292194736), newAmount);
+                    batch.EndStatement();
                     continue;
                 }
                 // Only the change is posted. A stored 100 with a new 80 posts -20 and sets the row
                 // to 80. A new 100 over a stored 100 posts 0 and still updates the row.
                 amount = newAmount - existing;
                 ledgerPoster.pun(accountId, ledgerAccount, amount, 0M, ref batch);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
-                batch.mdv(StringResolver.sen(-1292194736), newAmount);
-                batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
+                batch.AddValue(StringResolver.sen(-1292194736), newAmount);
+                batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
+                batch.EndStatement();
             }
             // This cleanup removes every allocation row whose amount is zero, and the condition
             // does not limit it to this document.
-            batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
-            batch.mdu(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
+            batch.AddWhere(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
+            batch.EndStatement();
         }
     }
 
@@ -411,9 +411,9 @@ public sealed partial class AllocationForm : XtraForm
         sql = StringResolver.sen(-1292194715);
         data = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292194738), code);
-        if (batch.mdu(ref data) <= 0)
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292194738), code);
+        if (batch.Query(ref data) <= 0)
         {
             foreach (DataRow row in data.Rows)
             {
@@ -423,10 +423,10 @@ public sealed partial class AllocationForm : XtraForm
                 if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
-                    batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
+                    batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
+                    batch.EndStatement();
                 }
             }
             foreach (DataRow row2 in lineTable.Rows)
@@ -437,22 +437,22 @@ public sealed partial class AllocationForm : XtraForm
                 if (!TryGetBalance(key, accountId, ref existing))
                 {
                     ledgerPoster.pun(accountId, ledgerAccount, newAmount, 0M, ref batch);
-                    batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
-                    batch.mdv(StringResolver.sen(-1292194738), key);
-                    batch.mdv(StringResolver.sen(-1292165310), accountId);
-                    batch.mdv(StringResolver.sen(-1292194736), newAmount);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
+                    batch.AddValue(StringResolver.sen(-1292194738), key);
+                    batch.AddValue(StringResolver.sen(-1292165310), accountId);
+                    batch.AddValue(StringResolver.sen(-1292194736), newAmount);
+                    batch.EndStatement();
                     continue;
                 }
                 // The difference is posted against the committed stored amount. For example, a
                 // stored 50 with a new 75 posts 25.
                 amount = newAmount - existing;
                 ledgerPoster.pun(accountId, ledgerAccount, amount, 0M, ref batch);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
-                batch.mdv(StringResolver.sen(-1292194736), newAmount);
-                batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
+                batch.AddValue(StringResolver.sen(-1292194736), newAmount);
+                batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
+                batch.EndStatement();
             }
         }
     }

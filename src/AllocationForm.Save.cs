@@ -263,65 +263,65 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // this single batch. Nothing reaches the store until mdu(out batchError) runs, so any
             // early return before that point writes nothing.
             insertBatch = new BatchWriter();
-            insertBatch.mdv();
-            insertBatch.mdu(BatchWriter.BatchOperation.Insert, summaryJournal);
-            insertBatch.mdv(StringResolver.sen(-1292813033), docNo);
-            insertBatch.mdv(StringResolver.sen(-1292803106), codeEdit2.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292199449), rateTypeCombo.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292807496), saveDate);
-            insertBatch.mdv(StringResolver.sen(-1292819850), accountCode);
-            insertBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292812728), statusCombo.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292803073), amountEdit2.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292195164), false);
-            insertBatch.mdv(StringResolver.sen(-1292807592), notesEdit.EditValue.ToString());
-            insertBatch.mdv(StringResolver.sen(-1292203910), itemsTotal);
-            insertBatch.mdv(StringResolver.sen(-1292204022), commissionTotal);
-            insertBatch.mdv(StringResolver.sen(-1292782082), subtotalEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292209551), netEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292426856), discountEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292875567), taxAmountEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292203979), shippingEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292203579), payableEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292803177), remarkEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            insertBatch.mdv(StringResolver.sen(-1292203566), addressText);
-            insertBatch.mdv(StringResolver.sen(-1292203551), phoneText);
-            insertBatch.mdv(StringResolver.sen(-1292203535), emailText);
-            insertBatch.mdv(StringResolver.sen(-1292203635), taxText);
-            insertBatch.mdv(StringResolver.sen(-1292203619), noteText);
-            insertBatch.mdv(StringResolver.sen(-1292512559), contactText);
-            insertBatch.mdv(StringResolver.sen(-1292203605), reasonText);
-            insertBatch.mdv(StringResolver.sen(-1292209373), paidEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292203705), advanceEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292511963), changeEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292209400), paymentMode);
-            insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-            insertBatch.mdv(StringResolver.sen(-1292478179), amountEdit.EditValue);
-            insertBatch.mdv(StringResolver.sen(-1292745119), modeCombo.EditValue);
+            insertBatch.Reset();
+            insertBatch.Begin(BatchWriter.BatchOperation.Insert, summaryJournal);
+            insertBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+            insertBatch.AddValue(StringResolver.sen(-1292803106), codeEdit2.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292199449), rateTypeCombo.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292807496), saveDate);
+            insertBatch.AddValue(StringResolver.sen(-1292819850), accountCode);
+            insertBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292812728), statusCombo.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292803073), amountEdit2.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292195164), false);
+            insertBatch.AddValue(StringResolver.sen(-1292807592), notesEdit.EditValue.ToString());
+            insertBatch.AddValue(StringResolver.sen(-1292203910), itemsTotal);
+            insertBatch.AddValue(StringResolver.sen(-1292204022), commissionTotal);
+            insertBatch.AddValue(StringResolver.sen(-1292782082), subtotalEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292209551), netEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292426856), discountEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292875567), taxAmountEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292203979), shippingEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292203579), payableEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292803177), remarkEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            insertBatch.AddValue(StringResolver.sen(-1292203566), addressText);
+            insertBatch.AddValue(StringResolver.sen(-1292203551), phoneText);
+            insertBatch.AddValue(StringResolver.sen(-1292203535), emailText);
+            insertBatch.AddValue(StringResolver.sen(-1292203635), taxText);
+            insertBatch.AddValue(StringResolver.sen(-1292203619), noteText);
+            insertBatch.AddValue(StringResolver.sen(-1292512559), contactText);
+            insertBatch.AddValue(StringResolver.sen(-1292203605), reasonText);
+            insertBatch.AddValue(StringResolver.sen(-1292209373), paidEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292203705), advanceEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292511963), changeEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292209400), paymentMode);
+            insertBatch.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+            insertBatch.AddValue(StringResolver.sen(-1292478179), amountEdit.EditValue);
+            insertBatch.AddValue(StringResolver.sen(-1292745119), modeCombo.EditValue);
             // The name column is written only when the name field is not blank, so a blank name
             // leaves that column out of the insert.
             if (!nameEdit.Text.Trim().Equals(string.Empty))
             {
-                insertBatch.mdv(StringResolver.sen(-1292195147), nameEdit.Text);
+                insertBatch.AddValue(StringResolver.sen(-1292195147), nameEdit.Text);
             }
-            insertBatch.mdv(StringResolver.sen(-1292127474), userCode);
+            insertBatch.AddValue(StringResolver.sen(-1292127474), userCode);
             // An empty discount text is stored as null rather than as an empty string. The line
             // rows follow the same rule for their own value.
             if (!string.IsNullOrEmpty(discountText))
             {
-                insertBatch.mdv(StringResolver.sen(-1292657885), discountText);
+                insertBatch.AddValue(StringResolver.sen(-1292657885), discountText);
             }
             else
             {
-                insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                insertBatch.AddValue(StringResolver.sen(-1292657885), null);
             }
             // StatusMessage, which the access check filled, is written only when it is non-empty.
             if (!string.IsNullOrEmpty(StatusMessage))
             {
-                insertBatch.mdv(StringResolver.sen(-1292803254), StatusMessage);
+                insertBatch.AddValue(StringResolver.sen(-1292803254), StatusMessage);
             }
-            insertBatch.mdx();
+            insertBatch.EndStatement();
             if (!isClosing)
             {
                 DataHelper.SetProgress(20);
@@ -339,36 +339,36 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
                 string lineNo = docNo + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 string refDoc = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
-                insertBatch.mdu(BatchWriter.BatchOperation.Insert, postingJournal);
-                insertBatch.mdv(StringResolver.sen(-1292813052), lineNo);
-                insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                insertBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-                insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-                insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-                insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-                insertBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
-                insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                insertBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
-                insertBatch.mdv(StringResolver.sen(-1292534219), cost);
-                insertBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
-                insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                insertBatch.Begin(BatchWriter.BatchOperation.Insert, postingJournal);
+                insertBatch.AddValue(StringResolver.sen(-1292813052), lineNo);
+                insertBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                insertBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+                insertBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                insertBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                insertBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                insertBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                insertBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                insertBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                insertBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                insertBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+                insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                insertBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                insertBatch.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                insertBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                insertBatch.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
+                insertBatch.AddValue(StringResolver.sen(-1292534219), cost);
+                insertBatch.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                insertBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                insertBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                 if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), null);
                 }
-                insertBatch.mdx();
+                insertBatch.EndStatement();
                 // On a new line the third argument is zero, which means no earlier amount is being
                 // replaced. Only the update path passes a stored previous value here.
                 AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
@@ -457,7 +457,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             journalSequence = 0;
             // This call commits the whole batch. A result of 0 means success, and the batch is
             // released afterwards whatever the result.
-            errID = insertBatch.mdu(out batchError);
+            errID = insertBatch.Commit(out batchError);
             insertBatch = null;
             if (errID == 0)
             {
@@ -597,64 +597,64 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // The header update targets the row with the old number (currencyCode), so the same
             // statement also renames the document when docNo differs.
             updateBatch = new BatchWriter();
-            updateBatch.mdv();
-            updateBatch.mdu(BatchWriter.BatchOperation.Update, summaryJournal);
-            updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-            updateBatch.mdv(StringResolver.sen(-1292807496), saveDate);
-            updateBatch.mdv(StringResolver.sen(-1292819850), accountCode);
-            updateBatch.mdv(StringResolver.sen(-1292199449), rateTypeCombo.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292812728), statusCombo.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292803073), amountEdit2.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292195164), false);
-            updateBatch.mdv(StringResolver.sen(-1292807592), notesEdit.EditValue.ToString());
-            updateBatch.mdv(StringResolver.sen(-1292203910), itemsTotal);
-            updateBatch.mdv(StringResolver.sen(-1292204022), commissionTotal);
-            updateBatch.mdv(StringResolver.sen(-1292782082), subtotalEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292209551), netEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292426856), discountEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292875567), taxAmountEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292203979), shippingEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292203579), payableEdit.EditValue);
+            updateBatch.Reset();
+            updateBatch.Begin(BatchWriter.BatchOperation.Update, summaryJournal);
+            updateBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+            updateBatch.AddValue(StringResolver.sen(-1292807496), saveDate);
+            updateBatch.AddValue(StringResolver.sen(-1292819850), accountCode);
+            updateBatch.AddValue(StringResolver.sen(-1292199449), rateTypeCombo.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292812728), statusCombo.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292803073), amountEdit2.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292195164), false);
+            updateBatch.AddValue(StringResolver.sen(-1292807592), notesEdit.EditValue.ToString());
+            updateBatch.AddValue(StringResolver.sen(-1292203910), itemsTotal);
+            updateBatch.AddValue(StringResolver.sen(-1292204022), commissionTotal);
+            updateBatch.AddValue(StringResolver.sen(-1292782082), subtotalEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292209551), netEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292426856), discountEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292875567), taxAmountEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292203979), shippingEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292203579), payableEdit.EditValue);
             // The remark column and the time stamp are refreshed only on an interactive save. A
             // save made while closing leaves them as they were.
             if (!isClosing)
             {
-                updateBatch.mdv(StringResolver.sen(-1292804050), remarkEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                updateBatch.AddValue(StringResolver.sen(-1292804050), remarkEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             }
-            updateBatch.mdv(StringResolver.sen(-1292203566), addressText);
-            updateBatch.mdv(StringResolver.sen(-1292203551), phoneText);
-            updateBatch.mdv(StringResolver.sen(-1292203535), emailText);
-            updateBatch.mdv(StringResolver.sen(-1292203635), taxText);
-            updateBatch.mdv(StringResolver.sen(-1292203619), noteText);
-            updateBatch.mdv(StringResolver.sen(-1292512559), contactText);
-            updateBatch.mdv(StringResolver.sen(-1292203605), reasonText);
-            updateBatch.mdv(StringResolver.sen(-1292209373), paidEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292203705), advanceEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292511963), changeEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292478179), amountEdit.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292745119), modeCombo.EditValue);
-            updateBatch.mdv(StringResolver.sen(-1292209400), paymentMode);
+            updateBatch.AddValue(StringResolver.sen(-1292203566), addressText);
+            updateBatch.AddValue(StringResolver.sen(-1292203551), phoneText);
+            updateBatch.AddValue(StringResolver.sen(-1292203535), emailText);
+            updateBatch.AddValue(StringResolver.sen(-1292203635), taxText);
+            updateBatch.AddValue(StringResolver.sen(-1292203619), noteText);
+            updateBatch.AddValue(StringResolver.sen(-1292512559), contactText);
+            updateBatch.AddValue(StringResolver.sen(-1292203605), reasonText);
+            updateBatch.AddValue(StringResolver.sen(-1292209373), paidEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292203705), advanceEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292511963), changeEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292478179), amountEdit.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292745119), modeCombo.EditValue);
+            updateBatch.AddValue(StringResolver.sen(-1292209400), paymentMode);
             if (!nameEdit.Text.Trim().Equals(string.Empty))
             {
-                updateBatch.mdv(StringResolver.sen(-1292195147), nameEdit.Text);
+                updateBatch.AddValue(StringResolver.sen(-1292195147), nameEdit.Text);
             }
-            updateBatch.mdv(StringResolver.sen(-1292127474), userCode);
+            updateBatch.AddValue(StringResolver.sen(-1292127474), userCode);
             if (!string.IsNullOrEmpty(discountText))
             {
-                updateBatch.mdv(StringResolver.sen(-1292657885), discountText);
+                updateBatch.AddValue(StringResolver.sen(-1292657885), discountText);
             }
             else
             {
-                updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                updateBatch.AddValue(StringResolver.sen(-1292657885), null);
             }
             if (!string.IsNullOrEmpty(StatusMessage))
             {
-                updateBatch.mdv(StringResolver.sen(-1292803254), StatusMessage);
+                updateBatch.AddValue(StringResolver.sen(-1292803254), StatusMessage);
             }
-            updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currencyCode, string.Empty);
-            updateBatch.mdx();
+            updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currencyCode, string.Empty);
+            updateBatch.EndStatement();
             if (!isClosing)
             {
                 DataHelper.SetProgress(20);
@@ -666,9 +666,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             string selectSql = StringResolver.sen(-1292182350);
             oldLines = null;
             updateBatch.mdu(BatchWriter.BatchOperation.Select);
-            updateBatch.mdu(selectSql);
-            updateBatch.mdv(StringResolver.sen(-1292813033), currencyCode);
-            if (updateBatch.mdu(ref oldLines) > 0)
+            updateBatch.SetSql(selectSql);
+            updateBatch.AddValue(StringResolver.sen(-1292813033), currencyCode);
+            if (updateBatch.Query(ref oldLines) > 0)
             {
                 errmessage = string.Format(StringResolver.sen(-1292203743), docNo);
                 dbError = errmessage;
@@ -707,9 +707,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                             string storedUnit = DataHelper.ToText(storedRow[StringResolver.sen(-1292763996)]);
                             calculator.GiveBackToLayers(lineNo, docNo, refDoc, departmentCode, storedProduct, storedQty, storedUnit, ref updateBatch);
                         }
-                        updateBatch.mdu(BatchWriter.BatchOperation.Delete, postingJournal);
-                        updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
-                        updateBatch.mdx();
+                        updateBatch.Begin(BatchWriter.BatchOperation.Delete, postingJournal);
+                        updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
+                        updateBatch.EndStatement();
                         progress++;
                         if (!isClosing)
                         {
@@ -743,37 +743,37 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         // A changed line is rewritten in full and matched by its stored line
                         // number. The third argument to AdjustLineAmounts carries the previous
                         // amount, so only the difference is applied.
-                        updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
-                        updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
-                        updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-                        updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
-                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
-                        updateBatch.mdv(StringResolver.sen(-1292534219), newCost);
-                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
-                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                        updateBatch.Begin(BatchWriter.BatchOperation.Update, postingJournal);
+                        updateBatch.AddValue(StringResolver.sen(-1292813052), lineNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292534219), newCost);
+                        updateBatch.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                         if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         }
                         else
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                            updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                         }
-                        updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
-                        updateBatch.mdx();
+                        updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
+                        updateBatch.EndStatement();
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127617)]));
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
@@ -808,36 +808,36 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         // A line added during an edit is prefixed with the document number, just
                         // as new lines are on insert.
                         string newLineNo = docNo + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                        updateBatch.mdu(BatchWriter.BatchOperation.Insert, postingJournal);
-                        updateBatch.mdv(StringResolver.sen(-1292813052), newLineNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                        updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                        updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                        updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-                        updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                        updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                        updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-                        updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                        updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-                        updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-                        updateBatch.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
-                        updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                        updateBatch.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
-                        updateBatch.mdv(StringResolver.sen(-1292534219), cost);
-                        updateBatch.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
-                        updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                        updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                        updateBatch.Begin(BatchWriter.BatchOperation.Insert, postingJournal);
+                        updateBatch.AddValue(StringResolver.sen(-1292813052), newLineNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292534219), cost);
+                        updateBatch.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                        updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                         if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         }
                         else
                         {
-                            updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                            updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                         }
-                        updateBatch.mdx();
+                        updateBatch.EndStatement();
                         string account = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
                         string lineType = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                         AdjustLineAmounts(DataHelper.ToText(row[StringResolver.sen(-1292127566)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]), decimal.Zero);
@@ -897,12 +897,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         {
                             calculator.AdjustStock(oldProduct, departmentCode, oldUnit, oldQty, oldCost, rateTypeCombo.Text, newUnit, decimal.MinusOne * newQty, newCost, account, true, ref updateBatch);
                         }
-                        updateBatch.mdu(BatchWriter.BatchOperation.Update, postingJournal);
-                        updateBatch.mdv(StringResolver.sen(-1292813052), lineNo);
-                        updateBatch.mdv(StringResolver.sen(-1292813033), docNo);
-                        updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                        updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
-                        updateBatch.mdx();
+                        updateBatch.Begin(BatchWriter.BatchOperation.Update, postingJournal);
+                        updateBatch.AddValue(StringResolver.sen(-1292813052), lineNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292813033), docNo);
+                        updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                        updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineNo, string.Empty);
+                        updateBatch.EndStatement();
                         decimal lineNet = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]) - calculator.sew(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                         decimal lineRate = DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]);
                         lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
@@ -973,7 +973,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                               Convert.ToString(codeEdit2.EditValue), Convert.ToString(statusCombo.EditValue), Convert.ToDecimal(amountEdit2.EditValue),
                               DefaultOptions.aeye, accountCode, ref updateBatch);
             journalSequence = 0;
-            errID = updateBatch.mdu(out batchError);
+            errID = updateBatch.Commit(out batchError);
             updateBatch = null;
             if (errID == 0)
             {

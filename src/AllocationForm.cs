@@ -205,12 +205,12 @@ using DevExpress.XtraGrid.Views.Grid;
             // Only the account and amount of the last row are recorded in the insert. If there are
             // no rows, the insert still runs with an empty account and zero amount.
             query = StringResolver.sen(-1292194593);
-            batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292820105));
-            batch.mdu(query);
-            batch.mdv(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292165310), account);
-            batch.mdv(StringResolver.sen(-1292194736), amount);
-            batch.mdx();
+            batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292820105));
+            batch.SetSql(query);
+            batch.AddValue(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292165310), account);
+            batch.AddValue(StringResolver.sen(-1292194736), amount);
+            batch.EndStatement();
         }
 
         /// <summary>
@@ -242,8 +242,8 @@ using DevExpress.XtraGrid.Views.Grid;
                 ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
 
-            batch.mdu(BatchOperation.Delete, StringResolver.sen(-1292194776));
-            batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), documentId, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchOperation.Delete, StringResolver.sen(-1292194776));
+            batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), documentId, string.Empty);
+            batch.EndStatement();
         }
     }

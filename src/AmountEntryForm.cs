@@ -76,17 +76,17 @@ public sealed class AmountEntryForm : XtraForm
         string message = string.Empty;
 
         BatchWriter writer = new BatchWriter();
-        writer.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292325306));
-        writer.mdv(StringResolver.sen(-1292328672), value);
-        writer.mdu(StringResolver.sen(-1292325236), StringResolver.sen(-1292828373), DataHelper.GetMachineName(), StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292328703), StringResolver.sen(-1292828373), AccessChecker.aol, StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292698490), StringResolver.sen(-1292828373), AppSettings.UserName, StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292328672), StringResolver.sen(-1292828373), this.amount, StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292328637), StringResolver.sen(-1292828373), this.transactionDate, StringResolver.sen(-1292878063));
-        writer.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292325306));
+        writer.AddValue(StringResolver.sen(-1292328672), value);
+        writer.AddWhere(StringResolver.sen(-1292325236), StringResolver.sen(-1292828373), DataHelper.GetMachineName(), StringResolver.sen(-1292878063));
+        writer.AddWhere(StringResolver.sen(-1292328703), StringResolver.sen(-1292828373), AccessChecker.aol, StringResolver.sen(-1292878063));
+        writer.AddWhere(StringResolver.sen(-1292698490), StringResolver.sen(-1292828373), AppSettings.UserName, StringResolver.sen(-1292878063));
+        writer.AddWhere(StringResolver.sen(-1292328672), StringResolver.sen(-1292828373), this.amount, StringResolver.sen(-1292878063));
+        writer.AddWhere(StringResolver.sen(-1292328637), StringResolver.sen(-1292828373), this.transactionDate, StringResolver.sen(-1292878063));
+        writer.AddWhere(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
+        writer.EndStatement();
 
-        if (writer.mdu(out message) == 0)
+        if (writer.Commit(out message) == 0)
         {
             AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
             MessageBox.Show(StringResolver.sen(-1292049680), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

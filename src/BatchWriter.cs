@@ -48,8 +48,6 @@ internal sealed class BatchWriter
         this.queue.Clear();
         this.current = null;
     }
-
-    public void mdv() { this.Reset(); }
     public void Begin() { this.Reset(); }
     public void grpCreate() { this.Reset(); }
     public void Clear() { this.Reset(); }
@@ -74,8 +72,6 @@ internal sealed class BatchWriter
                 break;
         }
     }
-
-    public void mdu(BatchOperation operation, string table) { this.Begin(operation, table); }
     public void SetTable(BatchOperation operation, string table) { this.Begin(operation, table); }
     public void SetCommand(BatchOperation operation, string table) { this.Begin(operation, table); }
     public void SetOperation(BatchOperation operation, string table) { this.Begin(operation, table); }
@@ -107,8 +103,6 @@ internal sealed class BatchWriter
     {
         this.Current.SetText(sql);
     }
-
-    public void mdu(string sql) { this.SetSql(sql); }
     public void SetQuery(string sql) { this.SetSql(sql); }
     public void SetCommandText(string sql) { this.SetSql(sql); }
     public void SetCommand(string sql) { this.SetSql(sql); }
@@ -120,8 +114,6 @@ internal sealed class BatchWriter
     {
         this.Current.AddValue(name, value);
     }
-
-    public void mdv(string name, object value) { this.AddValue(name, value); }
     public void Set(string name, object value) { this.AddValue(name, value); }
     public void Add(string name, object value) { this.AddValue(name, value); }
     public void SetValue(string name, object value) { this.AddValue(name, value); }
@@ -134,8 +126,6 @@ internal sealed class BatchWriter
     {
         this.Current.AddCondition(field, op, value, join);
     }
-
-    public void mdu(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void AddCondition(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void Where(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
     public void Command(string field, string op, object value, string join) { this.AddWhere(field, op, value, join); }
@@ -151,8 +141,6 @@ internal sealed class BatchWriter
             this.current = null;
         }
     }
-
-    public void mdx() { this.EndStatement(); }
     public void EndCommand() { this.EndStatement(); }
     public void EndOperation() { this.EndStatement(); }
     public void AddStatement() { this.EndStatement(); }
@@ -209,8 +197,6 @@ internal sealed class BatchWriter
             return 1;
         }
     }
-
-    public int mdu(out string error) { return this.Commit(out error); }
     public int Execute(out string error) { return this.Commit(out error); }
     public int grpExec(out string error) { return this.Commit(out error); }
 
@@ -229,8 +215,6 @@ internal sealed class BatchWriter
             return 1;
         }
     }
-
-    public int mdu(ref DataTable table) { return this.Query(ref table); }
     public int Fill(ref DataTable table) { return this.Query(ref table); }
     public int Command(ref DataTable table) { return this.Query(ref table); }
     public int ExecuteQuery(ref DataTable table) { return this.Query(ref table); }

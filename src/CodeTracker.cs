@@ -73,14 +73,14 @@ internal sealed partial class CodeTracker
             string XMLResult = string.Empty;
             sql = StringResolver.sen(-1292124950);
             BatchWriter expobj = new BatchWriter();
-            expobj.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292820105));
-            expobj.mdu(sql);
-            expobj.mdv(StringResolver.sen(-1292613711), (object)connectionKey);
-            expobj.mdv(StringResolver.sen(-1292813674), (object)AppSettings.BranchCode);
+            expobj.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292820105));
+            expobj.SetSql(sql);
+            expobj.AddValue(StringResolver.sen(-1292613711), (object)connectionKey);
+            expobj.AddValue(StringResolver.sen(-1292813674), (object)AppSettings.BranchCode);
             // mdx must follow the conditions added above, before the batch is finalised through
             // mdu(out).
-            expobj.mdx();
-            expobj.mdu(out XMLResult);
+            expobj.EndStatement();
+            expobj.Commit(out XMLResult);
         }
     }
 
@@ -107,12 +107,12 @@ internal sealed partial class CodeTracker
     /// </summary>
     public void BuildDeleteQuery(string filter, string value, ref BatchWriter expobj)
     {
-        expobj.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292613724));
-        expobj.mdv(StringResolver.sen(-1292813033), (object)value);
-        expobj.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
-        expobj.mdu(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        expobj.mdu(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
-        expobj.mdx();
+        expobj.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292613724));
+        expobj.AddValue(StringResolver.sen(-1292813033), (object)value);
+        expobj.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
+        expobj.AddWhere(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
+        expobj.AddWhere(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
+        expobj.EndStatement();
     }
 
 

@@ -536,146 +536,146 @@ public sealed partial class CostingForm : XtraForm
                 // from this batch.
                 insertBatch = new BatchWriter();
 
-                insertBatch.mdv();
+                insertBatch.Reset();
 
-                insertBatch.mdu(BatchWriter.BatchOperation.Insert, secondaryCode);
-                insertBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                insertBatch.mdv(StringResolver.sen(-1292803106), descriptionEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292199483), categoryCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292807496), postDate);
-                insertBatch.mdv(StringResolver.sen(-1292819850), companyCode2);
+                insertBatch.Begin(BatchWriter.BatchOperation.Insert, secondaryCode);
+                insertBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                insertBatch.AddValue(StringResolver.sen(-1292803106), descriptionEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292807496), postDate);
+                insertBatch.AddValue(StringResolver.sen(-1292819850), companyCode2);
                 // Blank optional lookups are left out of the insert, so their columns take
                 // whatever the table gives them. The update path instead writes null explicitly.
                 if (!Convert.ToString(itemLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292803160), itemLookup.EditValue);
+                    insertBatch.AddValue(StringResolver.sen(-1292803160), itemLookup.EditValue);
                 }
 
                 if (!Convert.ToString(accountLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292181257), accountLookup.EditValue);
+                    insertBatch.AddValue(StringResolver.sen(-1292181257), accountLookup.EditValue);
                 }
 
                 if (!baselineName.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026482), baselineName);
+                    insertBatch.AddValue(StringResolver.sen(-1292026482), baselineName);
                 }
 
                 if (!baselineGroup.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026465), baselineGroup);
+                    insertBatch.AddValue(StringResolver.sen(-1292026465), baselineGroup);
                 }
 
                 if (!baselineUnit.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026452), baselineUnit);
+                    insertBatch.AddValue(StringResolver.sen(-1292026452), baselineUnit);
                 }
 
-                insertBatch.mdv(StringResolver.sen(-1292812728), typeCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
-                insertBatch.mdv(StringResolver.sen(-1292203910), cgh);
-                insertBatch.mdv(StringResolver.sen(-1292204022), cgi);
-                insertBatch.mdv(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292209551), percentEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292426856), balanceEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292875567), totalEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292203979), markupEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292203579), costEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292803177), cii.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                insertBatch.mdv(StringResolver.sen(-1292203566), regionFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203551), categoryFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203535), brandFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203635), channelFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203619), shipMethod);
-                insertBatch.mdv(StringResolver.sen(-1292512559), termsCode);
-                insertBatch.mdv(StringResolver.sen(-1292026435), layoutName);
-                insertBatch.mdv(StringResolver.sen(-1292026547), cdf);
-                insertBatch.mdv(StringResolver.sen(-1292026535), taxCode);
-                insertBatch.mdv(StringResolver.sen(-1292026519), priceList);
-                insertBatch.mdv(StringResolver.sen(-1292026502), currencyCode);
-                insertBatch.mdv(StringResolver.sen(-1292203605), tagFilter);
-                insertBatch.mdv(StringResolver.sen(-1292026613), lastFolder);
-                insertBatch.mdv(StringResolver.sen(-1292209373), subtotalA);
-                insertBatch.mdv(StringResolver.sen(-1292203705), subtotalB);
-                insertBatch.mdv(StringResolver.sen(-1292511963), subtotalC);
-                insertBatch.mdv(StringResolver.sen(-1292026591), subtotalD);
-                insertBatch.mdv(StringResolver.sen(-1292026576), subtotalE);
-                insertBatch.mdv(StringResolver.sen(-1292027196), subtotalF);
+                insertBatch.AddValue(StringResolver.sen(-1292812728), typeCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
+                insertBatch.AddValue(StringResolver.sen(-1292203910), cgh);
+                insertBatch.AddValue(StringResolver.sen(-1292204022), cgi);
+                insertBatch.AddValue(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292209551), percentEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292426856), balanceEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292875567), totalEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292203979), markupEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292203579), costEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292803177), cii.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                insertBatch.AddValue(StringResolver.sen(-1292203566), regionFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203551), categoryFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203535), brandFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203635), channelFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203619), shipMethod);
+                insertBatch.AddValue(StringResolver.sen(-1292512559), termsCode);
+                insertBatch.AddValue(StringResolver.sen(-1292026435), layoutName);
+                insertBatch.AddValue(StringResolver.sen(-1292026547), cdf);
+                insertBatch.AddValue(StringResolver.sen(-1292026535), taxCode);
+                insertBatch.AddValue(StringResolver.sen(-1292026519), priceList);
+                insertBatch.AddValue(StringResolver.sen(-1292026502), currencyCode);
+                insertBatch.AddValue(StringResolver.sen(-1292203605), tagFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292026613), lastFolder);
+                insertBatch.AddValue(StringResolver.sen(-1292209373), subtotalA);
+                insertBatch.AddValue(StringResolver.sen(-1292203705), subtotalB);
+                insertBatch.AddValue(StringResolver.sen(-1292511963), subtotalC);
+                insertBatch.AddValue(StringResolver.sen(-1292026591), subtotalD);
+                insertBatch.AddValue(StringResolver.sen(-1292026576), subtotalE);
+                insertBatch.AddValue(StringResolver.sen(-1292027196), subtotalF);
 
-                insertBatch.mdv(StringResolver.sen(-1292203675), dueDate.Date);
+                insertBatch.AddValue(StringResolver.sen(-1292203675), dueDate.Date);
                 // Blank billing fields are stored as null rather than as empty strings.
                 if (!billAddress.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027180), billAddress);
+                    insertBatch.AddValue(StringResolver.sen(-1292027180), billAddress);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027180), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027180), null);
                 }
                 if (!billCity.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027167), billCity);
+                    insertBatch.AddValue(StringResolver.sen(-1292027167), billCity);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027167), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027167), null);
                 }
                 if (!billRegion.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027137), billRegion);
+                    insertBatch.AddValue(StringResolver.sen(-1292027137), billRegion);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027137), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027137), null);
                 }
-                insertBatch.mdv(StringResolver.sen(-1292027255), shipAddress);
-                insertBatch.mdv(StringResolver.sen(-1292027228), shipCity);
-                insertBatch.mdv(StringResolver.sen(-1292027212), shipRegion);
-                insertBatch.mdv(StringResolver.sen(-1292027328), amountOne);
-                insertBatch.mdv(StringResolver.sen(-1292027310), amountTwo);
-                insertBatch.mdv(StringResolver.sen(-1292027292), amountThree);
-                insertBatch.mdv(StringResolver.sen(-1292027274), amountFour);
-                insertBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
-                insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-                insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
+                insertBatch.AddValue(StringResolver.sen(-1292027255), shipAddress);
+                insertBatch.AddValue(StringResolver.sen(-1292027228), shipCity);
+                insertBatch.AddValue(StringResolver.sen(-1292027212), shipRegion);
+                insertBatch.AddValue(StringResolver.sen(-1292027328), amountOne);
+                insertBatch.AddValue(StringResolver.sen(-1292027310), amountTwo);
+                insertBatch.AddValue(StringResolver.sen(-1292027292), amountThree);
+                insertBatch.AddValue(StringResolver.sen(-1292027274), amountFour);
+                insertBatch.AddValue(StringResolver.sen(-1292209400), tagSelection);
+                insertBatch.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+                insertBatch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
                 // The stored cost value is derived from postDate, the item, the cost total and the
                 // line snapshot taken before the switch.
-                insertBatch.mdv(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
+                insertBatch.AddValue(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
 
-                insertBatch.mdv(StringResolver.sen(-1292478179), discountEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292745119), actionCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292430117), sourceId);
-                insertBatch.mdv(StringResolver.sen(-1292027272), holdReason);
-                insertBatch.mdv(StringResolver.sen(-1292426937), cms.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292706406), codeEdit3.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292423538), referenceNumber);
-                insertBatch.mdv(StringResolver.sen(-1292423437), commissionRate);
-                insertBatch.mdv(StringResolver.sen(-1292209339), remark);
+                insertBatch.AddValue(StringResolver.sen(-1292478179), discountEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292745119), actionCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292430117), sourceId);
+                insertBatch.AddValue(StringResolver.sen(-1292027272), holdReason);
+                insertBatch.AddValue(StringResolver.sen(-1292426937), cms.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292706406), codeEdit3.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292423538), referenceNumber);
+                insertBatch.AddValue(StringResolver.sen(-1292423437), commissionRate);
+                insertBatch.AddValue(StringResolver.sen(-1292209339), remark);
                 if (!string.IsNullOrEmpty(fixedUnit))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), fixedUnit);
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), fixedUnit);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), null);
                 }
                 if (!string.IsNullOrEmpty(cnc.Text))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292038313), cnc.Text);
+                    insertBatch.AddValue(StringResolver.sen(-1292038313), cnc.Text);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292038313), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292038313), null);
                 }
                 // The reference is written only when the approval above produced one.
                 if (!string.IsNullOrEmpty(authorizationReference))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292803254), authorizationReference);
+                    insertBatch.AddValue(StringResolver.sen(-1292803254), authorizationReference);
                 }
 
-                insertBatch.mdx();
+                insertBatch.EndStatement();
 
                 // The extra header record is queued only when ccg is set, and it goes into the
                 // same batch.
@@ -703,46 +703,46 @@ public sealed partial class CostingForm : XtraForm
 
                     var linePrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                    insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
-                    insertBatch.mdv(StringResolver.sen(-1292813052), lineSerial);
-                    insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                    insertBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                    insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                    insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                    insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
-                    insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                    insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                    insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
-                    insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                    insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
-                    insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                    insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
-                    insertBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
-                    insertBatch.mdv(StringResolver.sen(-1292534219), linePrice);
-                    insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                    insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                    insertBatch.Begin(BatchWriter.BatchOperation.Insert, primaryCode);
+                    insertBatch.AddValue(StringResolver.sen(-1292813052), lineSerial);
+                    insertBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                    insertBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    insertBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292534219), linePrice);
+                    insertBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                     if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                     {
-                        insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
+                        insertBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
-                        insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                        insertBatch.AddValue(StringResolver.sen(-1292657885), null);
                     }
 
-                    insertBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                    insertBatch.mdx();
+                    insertBatch.EndStatement();
 
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
@@ -940,7 +940,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // A status of 0 means the whole batch committed. Any other value means errorText
                 // describes the failure.
-                status = insertBatch.mdu(out errorText);
+                status = insertBatch.Commit(out errorText);
 
                 insertBatch = null;
 
@@ -1154,188 +1154,188 @@ public sealed partial class CostingForm : XtraForm
 
                 updateBatch = new BatchWriter();
 
-                updateBatch.mdv();
+                updateBatch.Reset();
 
-                updateBatch.mdu(BatchWriter.BatchOperation.Update, secondaryCode);
-                updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                updateBatch.mdv(StringResolver.sen(-1292807496), postDate);
-                updateBatch.mdv(StringResolver.sen(-1292819850), companyCode2);
+                updateBatch.Begin(BatchWriter.BatchOperation.Update, secondaryCode);
+                updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                updateBatch.AddValue(StringResolver.sen(-1292807496), postDate);
+                updateBatch.AddValue(StringResolver.sen(-1292819850), companyCode2);
                 if (!Convert.ToString(itemLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803160), itemLookup.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292803160), itemLookup.EditValue);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803160), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292803160), null);
                 }
 
                 if (!Convert.ToString(accountLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292181257), accountLookup.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292181257), accountLookup.EditValue);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292181257), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292181257), null);
                 }
 
                 if (!baselineName.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026482), baselineName);
+                    updateBatch.AddValue(StringResolver.sen(-1292026482), baselineName);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026482), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026482), null);
                 }
 
                 if (!baselineGroup.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026465), baselineGroup);
+                    updateBatch.AddValue(StringResolver.sen(-1292026465), baselineGroup);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026465), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026465), null);
                 }
 
                 if (!baselineUnit.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026452), baselineUnit);
+                    updateBatch.AddValue(StringResolver.sen(-1292026452), baselineUnit);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026452), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026452), null);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292812728), typeCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292199483), categoryCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
-                updateBatch.mdv(StringResolver.sen(-1292203910), cgh);
-                updateBatch.mdv(StringResolver.sen(-1292204022), cgi);
-                updateBatch.mdv(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292209551), percentEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292426856), balanceEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292875567), totalEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292203979), markupEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292203579), costEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292812728), typeCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
+                updateBatch.AddValue(StringResolver.sen(-1292203910), cgh);
+                updateBatch.AddValue(StringResolver.sen(-1292204022), cgi);
+                updateBatch.AddValue(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292209551), percentEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292426856), balanceEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292875567), totalEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292203979), markupEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292203579), costEdit.EditValue);
 
                 // Imports leave the editor and modified-time columns as they were.
                 if (!isImport)
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292804050), cii.EditValue);
-                    updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                    updateBatch.AddValue(StringResolver.sen(-1292804050), cii.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292203566), regionFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203551), categoryFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203535), brandFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203635), channelFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203619), shipMethod);
-                updateBatch.mdv(StringResolver.sen(-1292512559), termsCode);
-                updateBatch.mdv(StringResolver.sen(-1292026435), layoutName);
-                updateBatch.mdv(StringResolver.sen(-1292026547), cdf);
-                updateBatch.mdv(StringResolver.sen(-1292026535), taxCode);
-                updateBatch.mdv(StringResolver.sen(-1292026519), priceList);
+                updateBatch.AddValue(StringResolver.sen(-1292203566), regionFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203551), categoryFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203535), brandFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203635), channelFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203619), shipMethod);
+                updateBatch.AddValue(StringResolver.sen(-1292512559), termsCode);
+                updateBatch.AddValue(StringResolver.sen(-1292026435), layoutName);
+                updateBatch.AddValue(StringResolver.sen(-1292026547), cdf);
+                updateBatch.AddValue(StringResolver.sen(-1292026535), taxCode);
+                updateBatch.AddValue(StringResolver.sen(-1292026519), priceList);
 
                 if (!currencyCode.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026502), currencyCode);
+                    updateBatch.AddValue(StringResolver.sen(-1292026502), currencyCode);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026502), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026502), null);
                 }
 
                 if (!lastFolder.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026613), lastFolder);
+                    updateBatch.AddValue(StringResolver.sen(-1292026613), lastFolder);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026613), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026613), null);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292203605), tagFilter);
-                updateBatch.mdv(StringResolver.sen(-1292209373), subtotalA);
-                updateBatch.mdv(StringResolver.sen(-1292203705), subtotalB);
-                updateBatch.mdv(StringResolver.sen(-1292511963), subtotalC);
-                updateBatch.mdv(StringResolver.sen(-1292026591), subtotalD);
-                updateBatch.mdv(StringResolver.sen(-1292026576), subtotalE);
-                updateBatch.mdv(StringResolver.sen(-1292027196), subtotalF);
-                updateBatch.mdv(StringResolver.sen(-1292203675), dueDate.Date);
+                updateBatch.AddValue(StringResolver.sen(-1292203605), tagFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292209373), subtotalA);
+                updateBatch.AddValue(StringResolver.sen(-1292203705), subtotalB);
+                updateBatch.AddValue(StringResolver.sen(-1292511963), subtotalC);
+                updateBatch.AddValue(StringResolver.sen(-1292026591), subtotalD);
+                updateBatch.AddValue(StringResolver.sen(-1292026576), subtotalE);
+                updateBatch.AddValue(StringResolver.sen(-1292027196), subtotalF);
+                updateBatch.AddValue(StringResolver.sen(-1292203675), dueDate.Date);
                 if (!billAddress.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027180), billAddress);
+                    updateBatch.AddValue(StringResolver.sen(-1292027180), billAddress);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027180), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027180), null);
                 }
                 if (!billCity.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027167), billCity);
+                    updateBatch.AddValue(StringResolver.sen(-1292027167), billCity);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027167), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027167), null);
                 }
                 if (!billRegion.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027137), billRegion);
+                    updateBatch.AddValue(StringResolver.sen(-1292027137), billRegion);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027137), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027137), null);
                 }
-                updateBatch.mdv(StringResolver.sen(-1292027255), shipAddress);
-                updateBatch.mdv(StringResolver.sen(-1292027228), shipCity);
-                updateBatch.mdv(StringResolver.sen(-1292027212), shipRegion);
-                updateBatch.mdv(StringResolver.sen(-1292027328), amountOne);
-                updateBatch.mdv(StringResolver.sen(-1292027310), amountTwo);
-                updateBatch.mdv(StringResolver.sen(-1292027292), amountThree);
-                updateBatch.mdv(StringResolver.sen(-1292027274), amountFour);
-                updateBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
+                updateBatch.AddValue(StringResolver.sen(-1292027255), shipAddress);
+                updateBatch.AddValue(StringResolver.sen(-1292027228), shipCity);
+                updateBatch.AddValue(StringResolver.sen(-1292027212), shipRegion);
+                updateBatch.AddValue(StringResolver.sen(-1292027328), amountOne);
+                updateBatch.AddValue(StringResolver.sen(-1292027310), amountTwo);
+                updateBatch.AddValue(StringResolver.sen(-1292027292), amountThree);
+                updateBatch.AddValue(StringResolver.sen(-1292027274), amountFour);
+                updateBatch.AddValue(StringResolver.sen(-1292209400), tagSelection);
 
                 // Returns and imports keep their stored cost value and do not recompute it.
                 if (!isReturn && !isImport)
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
+                    updateBatch.AddValue(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292478179), discountEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292745119), actionCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292430117), sourceId);
-                updateBatch.mdv(StringResolver.sen(-1292027272), holdReason);
-                updateBatch.mdv(StringResolver.sen(-1292426937), cms.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292706406), codeEdit3.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292423538), referenceNumber);
-                updateBatch.mdv(StringResolver.sen(-1292423437), commissionRate);
-                updateBatch.mdv(StringResolver.sen(-1292209339), remark);
+                updateBatch.AddValue(StringResolver.sen(-1292478179), discountEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292745119), actionCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292430117), sourceId);
+                updateBatch.AddValue(StringResolver.sen(-1292027272), holdReason);
+                updateBatch.AddValue(StringResolver.sen(-1292426937), cms.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292706406), codeEdit3.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292423538), referenceNumber);
+                updateBatch.AddValue(StringResolver.sen(-1292423437), commissionRate);
+                updateBatch.AddValue(StringResolver.sen(-1292209339), remark);
                 if (!string.IsNullOrEmpty(fixedUnit))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292657885), fixedUnit);
+                    updateBatch.AddValue(StringResolver.sen(-1292657885), fixedUnit);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                 }
                 if (!string.IsNullOrEmpty(cnc.Text))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292038313), cnc.Text);
+                    updateBatch.AddValue(StringResolver.sen(-1292038313), cnc.Text);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292038313), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292038313), null);
                 }
                 if (!string.IsNullOrEmpty(authorizationReference))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803254), authorizationReference);
+                    updateBatch.AddValue(StringResolver.sen(-1292803254), authorizationReference);
                 }
 
                 // The WHERE value is the number the record was loaded with, not the number in the
                 // code box. This is what lets a renumbered document update its existing header row
                 // instead of missing it.
-                updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
-                updateBatch.mdx();
+                updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
+                updateBatch.EndStatement();
 
                 if (ccg.Equals(true))
                 {
@@ -1354,14 +1354,14 @@ public sealed partial class CostingForm : XtraForm
                 existingLines = null;
 
                 updateBatch.mdu(BatchWriter.BatchOperation.Select);
-                updateBatch.mdu(queryName);
-                updateBatch.mdv(StringResolver.sen(-1292813033), documentNumber);
+                updateBatch.SetSql(queryName);
+                updateBatch.AddValue(StringResolver.sen(-1292813033), documentNumber);
 
                 // The document's current lines are read inside the same batch object. A positive
                 // return shows the save's failure and aborts the save before anything is written.
                 // The lookup uses the loaded documentNumber, so for a renumbered document it reads
                 // lines stored under the old number.
-                if (updateBatch.mdu(ref existingLines) > 0)
+                if (updateBatch.Query(ref existingLines) > 0)
                 {
                     message = string.Format(StringResolver.sen(-1292203743), documentNo);
                     resultMessage = message;
@@ -1416,9 +1416,9 @@ public sealed partial class CostingForm : XtraForm
                                 PricingCalculator.ReverseAverageCost(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
                             }
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryCode);
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingSerial, string.Empty);
-                            updateBatch.mdx();
+                            updateBatch.Begin(BatchWriter.BatchOperation.Delete, primaryCode);
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingSerial, string.Empty);
+                            updateBatch.EndStatement();
 
                             rowCount++;
 
@@ -1462,48 +1462,48 @@ public sealed partial class CostingForm : XtraForm
                             var lineChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
                             var newPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                            updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
-                            updateBatch.mdv(StringResolver.sen(-1292534219), newPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), serialNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                            updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292534219), newPrice);
+                            updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                             if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
 
-                            updateBatch.mdx();
+                            updateBatch.EndStatement();
 
                             // Stock and posting are redone only when quantity, sub code or price
                             // differ from the stored row. A change to any other column just
@@ -1554,46 +1554,46 @@ public sealed partial class CostingForm : XtraForm
 
                             var addedPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), addedSerial);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                            updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
-                            updateBatch.mdv(StringResolver.sen(-1292534219), addedPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.Begin(BatchWriter.BatchOperation.Insert, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), addedSerial);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                            updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292534219), addedPrice);
+                            updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                             if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                            updateBatch.mdx();
+                            updateBatch.EndStatement();
 
                             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
@@ -1651,12 +1651,12 @@ public sealed partial class CostingForm : XtraForm
                             var prevPrice = DataHelper.ToDecimal(prevRow[StringResolver.sen(-1292534219)]);
                             var curPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
-                            updateBatch.mdx();
+                            updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), serialNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
+                            updateBatch.EndStatement();
 
                             // Unchanged rows clear needsSave only when no earlier row was deleted
                             // or modified and the form has no pending header changes. needsSave
@@ -1878,7 +1878,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // The update batch commits in one call. On failure nothing marks the form as
                 // saved, and the baselines stay as they were.
-                status = updateBatch.mdu(out errorText);
+                status = updateBatch.Commit(out errorText);
 
                 updateBatch = null;
 

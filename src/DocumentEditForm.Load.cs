@@ -89,13 +89,13 @@ public sealed partial class DocumentEditForm : XtraForm
         DataTable table = null;
 
         batch.mdu(BatchWriter.BatchOperation.ImportOne);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292817311), itemKey);
-        batch.mdv(StringResolver.sen(-1292764193), storeKey);
-        batch.mdv(StringResolver.sen(-1292745097), batchKey);
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292817311), itemKey);
+        batch.AddValue(StringResolver.sen(-1292764193), storeKey);
+        batch.AddValue(StringResolver.sen(-1292745097), batchKey);
         // A positive return from the batch read is treated as failure and yields 0. The same 0
         // comes back when no row matches, so callers cannot tell the two cases apart.
-        if (batch.mdu(ref table) > 0) { return amount; }
+        if (batch.Query(ref table) > 0) { return amount; }
 
         // When several rows come back, the last one wins. Row order therefore decides the result.
         foreach (object item in table.Rows)
@@ -113,10 +113,10 @@ public sealed partial class DocumentEditForm : XtraForm
         DataTable table = null;
 
         batch.mdu(BatchWriter.BatchOperation.ImportOne);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292817311), itemKey);
-        batch.mdv(StringResolver.sen(-1292764193), storeKey);
-        if (batch.mdu(ref table) > 0) { return amount; }
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292817311), itemKey);
+        batch.AddValue(StringResolver.sen(-1292764193), storeKey);
+        if (batch.Query(ref table) > 0) { return amount; }
 
         foreach (object item in table.Rows)
         {
@@ -150,9 +150,9 @@ public sealed partial class DocumentEditForm : XtraForm
 
         DataTable table = null;
         batch.mdu(BatchWriter.BatchOperation.ImportOne);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292813033), code);
-        if (batch.mdu(ref table) > 0) { return; }
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292813033), code);
+        if (batch.Query(ref table) > 0) { return; }
         foreach (DataRow row in table.Rows)
         {
             amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
@@ -623,18 +623,18 @@ public sealed partial class DocumentEditForm : XtraForm
                 calculator.ReversePosting(string.Empty, id, accountType, PriceCalculator.PostingFlag.Offset, ref batch);
             }
 
-            batch.mdu(BatchWriter.BatchOperation.Near, selectCommand);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Near, selectCommand);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
+            batch.EndStatement();
             DataHelper.SetProgress(80);
 
-            batch.mdu(BatchWriter.BatchOperation.Near, insertCommand);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Near, insertCommand);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), id, string.Empty);
+            batch.EndStatement();
 
             // A result of 0 means success. Anything else leaves the form in edit mode and shows
             // the returned error.
-            int result = batch.mdu(out error);
+            int result = batch.Commit(out error);
             batch = null;
             if (result == 0)
             {

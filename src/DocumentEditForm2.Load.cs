@@ -41,9 +41,9 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             entryKey = DataHelper.ToText(entry[StringResolver.sen(-1292813052)]);
             // Every mdu/mdx group opens one statement, adds its key condition and closes it. mdx
             // must follow each group, or the next statement would merge with this one.
-            batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+            batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);
+            batch.EndStatement();
         }
     }
 
@@ -71,9 +71,9 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             // pending rows keeping the key they were loaded with.
             if (DataHelper.FindRowIndex(dataTable, StringResolver.sen(-1292813052), savedKey) == -1)
             {
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedKey, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedKey, string.Empty);
+                batch.EndStatement();
             }
         }
 
@@ -93,25 +93,25 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             // Rows marked as loaded and unchanged match neither branch and are not written.
             if (rowState.Equals(StringResolver.sen(-1292793913)))
             {
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]));
-                batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                batch.mdv(StringResolver.sen(-1292819850), documentType);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), lineQuantity);
-                batch.mdv(StringResolver.sen(-1292025924), lineUnit);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
+                batch.AddValue(StringResolver.sen(-1292813052), DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]));
+                batch.AddValue(StringResolver.sen(-1292233167), DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]));
+                batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), lineQuantity);
+                batch.AddValue(StringResolver.sen(-1292025924), lineUnit);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
                 // An update is keyed on the entry key exactly as stored. Unlike an insert, no
                 // document code prefix is added here.
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);
-                batch.mdx();
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);
+                batch.EndStatement();
             }
             else if (rowState.Equals(StringResolver.sen(-1292793909)))
             {
@@ -120,22 +120,22 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
                 // so the same component under two documents still gets different keys.
                 string newEntryKey = documentCode + DataHelper.ToText(pendingRow[StringResolver.sen(-1292813052)]);
                 string newLineKey = documentCode + DataHelper.ToText(pendingRow[StringResolver.sen(-1292233167)]);
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), newEntryKey);
-                batch.mdv(StringResolver.sen(-1292233167), newLineKey);
-                batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                batch.mdv(StringResolver.sen(-1292819850), documentType);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), lineQuantity);
-                batch.mdv(StringResolver.sen(-1292025924), lineUnit);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
+                batch.AddValue(StringResolver.sen(-1292813052), newEntryKey);
+                batch.AddValue(StringResolver.sen(-1292233167), newLineKey);
+                batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(pendingRow[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(pendingRow[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(pendingRow[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), lineQuantity);
+                batch.AddValue(StringResolver.sen(-1292025924), lineUnit);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(pendingRow[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292033223), DataHelper.ToText(pendingRow[StringResolver.sen(-1292801657)]));
+                batch.EndStatement();
             }
         }
     }
@@ -654,20 +654,20 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             DataHelper.SetProgress(30);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, saveActionName);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, saveActionName);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+            batch.EndStatement();
             DataHelper.SetProgress(50);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, insertActionName);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, insertActionName);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+            batch.EndStatement();
             DataHelper.SetProgress(80);
 
             // Zero means the whole batch succeeded. Only then are the audit entry and the approval
             // record written and the form reset. Any other result shows the error text and leaves
             // the form unchanged.
-            int result = batch.mdu(out errorText);
+            int result = batch.Commit(out errorText);
             if (result == 0)
             {
                 AuditLog.xxi(AuditLog.AuditAction.Delete, documentType, StringResolver.sen(-1292013610), string.Empty, currentCode,
@@ -697,9 +697,9 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     // queues the removal of the entries of a document
     private void WriteDocumentKey(string documentCode, ref BatchWriter batch)
     {
-        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-        batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
-        batch.mdx();
+        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+        batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
+        batch.EndStatement();
     }
 
     private void HandleCloseRequest(object sender, System.EventArgs e)

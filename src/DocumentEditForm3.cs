@@ -674,29 +674,29 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // Every insert, posting and release below is queued into this one batch. Nothing
             // reaches storage until the single run call further down.
             batchAdd = new BatchWriter();
-            batchAdd.mdv();
-            batchAdd.mdu(BatchWriter.BatchOperation.Insert, tblHeader);
-            batchAdd.mdv(StringResolver.sen(-1292813033), sNumber);
-            batchAdd.mdv(StringResolver.sen(-1292803106), _txtOffice.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292807496), tdTrans);
-            batchAdd.mdv(StringResolver.sen(-1292819850), authorityGroupName);
-            batchAdd.mdv(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
-            batchAdd.mdv(StringResolver.sen(-1292803073), 1);
-            batchAdd.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
-            batchAdd.mdv(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292203910), _totalQty);
-            batchAdd.mdv(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292803177), _txtUser.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batchAdd.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-            batchAdd.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
+            batchAdd.Reset();
+            batchAdd.Begin(BatchWriter.BatchOperation.Insert, tblHeader);
+            batchAdd.AddValue(StringResolver.sen(-1292813033), sNumber);
+            batchAdd.AddValue(StringResolver.sen(-1292803106), _txtOffice.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292199449), _cbGCType.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292807496), tdTrans);
+            batchAdd.AddValue(StringResolver.sen(-1292819850), authorityGroupName);
+            batchAdd.AddValue(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
+            batchAdd.AddValue(StringResolver.sen(-1292803073), 1);
+            batchAdd.AddValue(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
+            batchAdd.AddValue(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292203910), _totalQty);
+            batchAdd.AddValue(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292803177), _txtUser.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batchAdd.AddValue(StringResolver.sen(-1292516156), _gcAccess.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+            batchAdd.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
             if (!string.IsNullOrEmpty(auditReason))
             {
-                batchAdd.mdv(StringResolver.sen(-1292803254), auditReason);
+                batchAdd.AddValue(StringResolver.sen(-1292803254), auditReason);
             }
-            batchAdd.mdx();
+            batchAdd.EndStatement();
             if (!fAutoMode)
             {
                 DataHelper.SetProgress(20);
@@ -717,21 +717,21 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     string sNewId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                     decimal nCost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batchAdd.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
-                    batchAdd.mdv(StringResolver.sen(-1292813052), sNewId);
-                    batchAdd.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    batchAdd.mdv(StringResolver.sen(-1292813033), sNumber);
-                    batchAdd.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                    batchAdd.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                    batchAdd.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                    batchAdd.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                    batchAdd.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                    batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    batchAdd.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                    batchAdd.mdv(StringResolver.sen(-1292534219), nCost);
-                    batchAdd.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                    batchAdd.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
-                    batchAdd.mdx();
+                    batchAdd.Begin(BatchWriter.BatchOperation.Insert, tblDetil);
+                    batchAdd.AddValue(StringResolver.sen(-1292813052), sNewId);
+                    batchAdd.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292813033), sNumber);
+                    batchAdd.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    batchAdd.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292534219), nCost);
+                    batchAdd.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    batchAdd.EndStatement();
 
                     decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                     decimal nDisc1 = 0;
@@ -801,7 +801,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A non-zero result means the whole batch failed and sErr holds the reason. The batch
             // is dropped either way and is never reused.
-            nResult = batchAdd.mdu(out sErr);
+            nResult = batchAdd.Commit(out sErr);
             batchAdd = null;
             if (nResult == 0)
             {
@@ -949,33 +949,33 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
 
             batchEdit = new BatchWriter();
-            batchEdit.mdv();
-            batchEdit.mdu(BatchWriter.BatchOperation.Update, tblHeader);
-            batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-            batchEdit.mdv(StringResolver.sen(-1292807496), tdTrans);
-            batchEdit.mdv(StringResolver.sen(-1292819850), authorityGroupName);
-            batchEdit.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
-            batchEdit.mdv(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
-            batchEdit.mdv(StringResolver.sen(-1292803073), 1);
-            batchEdit.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
-            batchEdit.mdv(StringResolver.sen(-1292203910), _totalQty);
-            batchEdit.mdv(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
-            batchEdit.mdv(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
+            batchEdit.Reset();
+            batchEdit.Begin(BatchWriter.BatchOperation.Update, tblHeader);
+            batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+            batchEdit.AddValue(StringResolver.sen(-1292807496), tdTrans);
+            batchEdit.AddValue(StringResolver.sen(-1292819850), authorityGroupName);
+            batchEdit.AddValue(StringResolver.sen(-1292199449), _cbGCType.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
+            batchEdit.AddValue(StringResolver.sen(-1292803073), 1);
+            batchEdit.AddValue(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
+            batchEdit.AddValue(StringResolver.sen(-1292203910), _totalQty);
+            batchEdit.AddValue(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
             // Unattended saves leave the last-editor and timestamp fields untouched.
             if (!fAutoMode)
             {
-                batchEdit.mdv(StringResolver.sen(-1292804050), _txtUser.EditValue);
-                batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                batchEdit.AddValue(StringResolver.sen(-1292804050), _txtUser.EditValue);
+                batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             }
-            batchEdit.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292516156), _gcAccess.EditValue);
             if (!string.IsNullOrEmpty(auditReason))
             {
-                batchEdit.mdv(StringResolver.sen(-1292803254), auditReason);
+                batchEdit.AddValue(StringResolver.sen(-1292803254), auditReason);
             }
             // The update is keyed on the old number (_vtran), so a renumber rewrites the key in
             // place.
-            batchEdit.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), _vtran, string.Empty);
-            batchEdit.mdx();
+            batchEdit.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), _vtran, string.Empty);
+            batchEdit.EndStatement();
             if (!fAutoMode)
             {
                 DataHelper.SetProgress(20);
@@ -987,9 +987,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // are still stored under. A failed read returns -1 before the batch runs, so nothing is
             // written.
             batchEdit.mdu(BatchWriter.BatchOperation.Select);
-            batchEdit.mdu(sQuery);
-            batchEdit.mdv(StringResolver.sen(-1292813033), _vtran);
-            if (batchEdit.mdu(ref dtOld) > 0)
+            batchEdit.SetSql(sQuery);
+            batchEdit.AddValue(StringResolver.sen(-1292813033), _vtran);
+            if (batchEdit.Query(ref dtOld) > 0)
             {
                 sqry = string.Format(StringResolver.sen(-1292203743), sNumber);
                 sMessage = sqry;
@@ -1031,9 +1031,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292813691)]);
                             _priceCalculator.RemoveBatch(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
                         }
-                        batchEdit.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sOldId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Delete, tblDetil);
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sOldId, string.Empty);
+                        batchEdit.EndStatement();
                         if (!fAutoMode)
                         {
                             DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 20);
@@ -1066,22 +1066,22 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         decimal nOldCost = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
                         decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                        batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                        batchEdit.mdv(StringResolver.sen(-1292534219), nNewCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Update, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sLineId);
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batchEdit.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292534219), nNewCost);
+                        batchEdit.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
+                        batchEdit.EndStatement();
 
                         decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
@@ -1120,21 +1120,21 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         string sNewId = sNumber + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
                         decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sNewId);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                        batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                        batchEdit.mdv(StringResolver.sen(-1292534219), nCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Insert, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sNewId);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batchEdit.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292534219), nCost);
+                        batchEdit.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.EndStatement();
 
                         decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
@@ -1182,12 +1182,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                         decimal nOldCost = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]);
                         decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Update, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sLineId);
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
+                        batchEdit.EndStatement();
 
                         if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
@@ -1252,7 +1252,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // 1.
             _postingLine = 0;
 
-            nResult = batchEdit.mdu(out sErr);
+            nResult = batchEdit.Commit(out sErr);
             batchEdit = null;
             if (nResult == 0)
             {
@@ -1460,10 +1460,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         DataTable dtPosting = null;
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(sQuery);
-        batch.mdv(StringResolver.sen(-1292813033), sNumber);
+        batch.SetSql(sQuery);
+        batch.AddValue(StringResolver.sen(-1292813033), sNumber);
         // A failed read queues nothing for this kind.
-        if (batch.mdu(ref dtPosting) > 0)
+        if (batch.Query(ref dtPosting) > 0)
             return;
 
         foreach (DataRow row in dtPosting.Rows)
@@ -1506,11 +1506,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             sQuery = StringResolver.sen(-1292193275);
             DataTable dtOld = null;
             batch.mdu(BatchWriter.BatchOperation.Select);
-            batch.mdu(sQuery);
-            batch.mdv(StringResolver.sen(-1292149839), sNumber);
+            batch.SetSql(sQuery);
+            batch.AddValue(StringResolver.sen(-1292149839), sNumber);
             // A failed read of stored serials skips the whole method, including the new and
             // changed rows below.
-            if (batch.mdu(ref dtOld) > 0)
+            if (batch.Query(ref dtOld) > 0)
                 return;
 
             foreach (DataRow row in dtOld.Rows)
@@ -1553,13 +1553,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     // These deletes remove the earlier records of the serial before it is posted
                     // again.
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292827653));
-                    batch.mdx();
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
                 _priceCalculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
@@ -1790,17 +1790,17 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 _priceCalculator.ReversePosting(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
             }
-            batch.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, tblDetil);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
+            batch.EndStatement();
             DataHelper.SetProgress(80);
-            batch.mdu(BatchWriter.BatchOperation.Delete, tblHeader);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, tblHeader);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
+            batch.EndStatement();
 
             // All reversals and deletes run as one batch. On failure the form stays in its current
             // state.
-            int nResult = batch.mdu(out sErr);
+            int nResult = batch.Commit(out sErr);
             batch = null;
             if (nResult == 0)
             {

@@ -281,14 +281,14 @@ public sealed partial class DocumentEditorForm : XtraForm
 			}
 			// Rows in afaw are deleted before rows in afav, and each delete is closed with mdx
 			// before the next one is added.
-			batch.mdu(BatchWriter.BatchOperation.Delete, this.afaw);
-			batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
-			batch.mdx();
+			batch.Begin(BatchWriter.BatchOperation.Delete, this.afaw);
+			batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
+			batch.EndStatement();
 			DataHelper.SetProgress(80);
-			batch.mdu(BatchWriter.BatchOperation.Delete, this.afav);
-			batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
-			batch.mdx();
-			int result = batch.mdu(out error);
+			batch.Begin(BatchWriter.BatchOperation.Delete, this.afav);
+			batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
+			batch.EndStatement();
+			int result = batch.Commit(out error);
 			// The batch is released before the result is checked, so the error text in error is
 			// all that remains for the message.
 			batch = null;

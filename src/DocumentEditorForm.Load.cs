@@ -157,11 +157,11 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
         DataTable table = null;
         writer.mdu(BatchWriter.BatchOperation.Query);
-        writer.mdu(sql);
-        writer.mdv(StringResolver.sen(-1292813033), (object)code);
+        writer.SetSql(sql);
+        writer.AddValue(StringResolver.sen(-1292813033), (object)code);
         // A positive return from the query means it failed, and nothing is written for this type;
         // the caller gets no signal of that.
-        if (writer.mdu(ref table) > 0)
+        if (writer.Query(ref table) > 0)
         {
             return;
         }
@@ -221,9 +221,9 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
             DataTable table = null;
             writer.mdu(BatchWriter.BatchOperation.Query);
-            writer.mdu(sql);
-            writer.mdv(StringResolver.sen(-1292149839), (object)code);
-            if (writer.mdu(ref table) > 0)
+            writer.SetSql(sql);
+            writer.AddValue(StringResolver.sen(-1292149839), (object)code);
+            if (writer.Query(ref table) > 0)
             {
                 return;
             }
@@ -269,13 +269,13 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                     sourceCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     // The two deletes must be queued before sew and sfc rewrite the line,
                     // otherwise the old rows for this source code would sit beside the new ones.
-                    writer.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    writer.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)sourceCode, StringResolver.sen(-1292827653));
-                    writer.mdx();
-                    writer.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    writer.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)sourceCode, StringResolver.sen(-1292878063));
-                    writer.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), (object)lineCode, StringResolver.sen(-1292827653));
-                    writer.mdx();
+                    writer.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    writer.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)sourceCode, StringResolver.sen(-1292827653));
+                    writer.EndStatement();
+                    writer.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    writer.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)sourceCode, StringResolver.sen(-1292878063));
+                    writer.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), (object)lineCode, StringResolver.sen(-1292827653));
+                    writer.EndStatement();
 
                 }
                 afag.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, code, afay, Convert.ToString((object)currencyComboEdit.EditValue), nAmount, ref writer);

@@ -47,12 +47,12 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         sarv = (codeEdit.Text.Trim());
         F_JOIN = StringResolver.sen(-1291996804) + petye + StringResolver.sen(-1291996914) + petye + StringResolver.sen(-1291993494);
         ex.mdu(BatchWriter.BatchOperation.Query);
-        ex.mdu(F_JOIN);
-        ex.mdv(StringResolver.sen(-1292813033), sarv);
-        ex.mdv(StringResolver.sen(-1292033223), typekood);
+        ex.SetSql(F_JOIN);
+        ex.AddValue(StringResolver.sen(-1292813033), sarv);
+        ex.AddValue(StringResolver.sen(-1292033223), typekood);
         // A positive return from the query means failure; the method then posts nothing and leaves
         // sumcas unchanged.
-        if (ex.mdu(ref dt) > 0) return;
+        if (ex.Query(ref dt) > 0) return;
         foreach (DataRow dr in dt.Rows)
         {
             prow = DataHelper.ToDecimal(dr[StringResolver.sen(-1291993592)]);

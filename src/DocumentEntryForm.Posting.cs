@@ -134,12 +134,12 @@ public sealed partial class DocumentEntryForm : XtraForm {
     private void InsertCostRecord(ref BatchWriter batch, string code, string itemCode, decimal amount) {
         string sql = string.Empty;
         sql = StringResolver.sen(-1291996330);
-        batch.mdu(BatchWriter.BatchOperation.Execute, StringResolver.sen(-1292820105));
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1291996976), amount);
-        batch.mdv(StringResolver.sen(-1292791929), code);
-        batch.mdv(StringResolver.sen(-1292764193), itemCode);
-        batch.mdx();
+        batch.Begin(BatchWriter.BatchOperation.Execute, StringResolver.sen(-1292820105));
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1291996976), amount);
+        batch.AddValue(StringResolver.sen(-1292791929), code);
+        batch.AddValue(StringResolver.sen(-1292764193), itemCode);
+        batch.EndStatement();
     }
     private void PostDetails(ref BatchWriter batch) {
         string documentCode = string.Empty;
@@ -152,9 +152,9 @@ public sealed partial class DocumentEntryForm : XtraForm {
         if (includeSummaries) {
             foreach (var item in detailsTable.Rows) {
                 detailId = DataHelper.ToText(((DataRow)item)[StringResolver.sen(-1292149093)]);
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), detailId, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), detailId, StringResolver.sen(-1292827653));
+                batch.EndStatement();
             }
         }
         // In edit mode the document's earlier postings are reversed before the new ones are
@@ -230,11 +230,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
         sql = StringResolver.sen(-1292027411);
         System.Data.DataTable table = null;
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292027432), documentCode);
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292027432), documentCode);
         // A return value above zero from the select is treated as failure. The table is then not
         // read, and nothing is reversed.
-        if (batch.mdu(ref table) > 0) {
+        if (batch.Query(ref table) > 0) {
             return;
         }
         foreach (System.Data.DataRow row in table.Rows) {
@@ -280,11 +280,11 @@ public sealed partial class DocumentEntryForm : XtraForm {
         sql = StringResolver.sen(-1291996955);
         storedTable = null;
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292813033), code);
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292813033), code);
         // When the stored lines cannot be read, the method returns before any removal or update is
         // queued.
-        if (batch.mdu(ref storedTable) > 0) {
+        if (batch.Query(ref storedTable) > 0) {
             return;
         }
         string storedUnit, lineUnit;
@@ -318,9 +318,9 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // with its stored price.
                     afth.ReverseAverageCost(lineCode, documentCode, afub, removedItemCode, (removedQuantity * (DataHelper.ToDecimal(storedLine[StringResolver.sen(-1292025940)]))), removedUnit, removedPrice, ref batch);
                 }
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.EndStatement();
             }
         }
         // From here on `code` is the text in the edit box rather than the documentCode argument,
@@ -366,27 +366,27 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 else {
                     cost = 0m;
                 }
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(line[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(line[StringResolver.sen(-1292233167)]));
-                batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdv(StringResolver.sen(-1292819850), afty);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), factor);
-                batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.AddValue(StringResolver.sen(-1292813052), DataHelper.ToText(line[StringResolver.sen(-1292813052)]));
+                batch.AddValue(StringResolver.sen(-1292233167), DataHelper.ToText(line[StringResolver.sen(-1292233167)]));
+                batch.AddValue(StringResolver.sen(-1292813033), code);
+                batch.AddValue(StringResolver.sen(-1292819850), afty);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), factor);
+                batch.AddValue(StringResolver.sen(-1292025924), unitName);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
                 // The modified time is the local clock at the moment of queuing, not the document
                 // date.
-                batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), costSource);
-                batch.mdv(StringResolver.sen(-1291996731), cost);
-                batch.mdv(StringResolver.sen(-1292534219), lineRate);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                batch.mdx();
+                batch.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292033223), costSource);
+                batch.AddValue(StringResolver.sen(-1291996731), cost);
+                batch.AddValue(StringResolver.sen(-1292534219), lineRate);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.EndStatement();
                 // The stored quantity is added back while the new quantity is taken out: MinusOne
                 // negates it. Worked number: stored 5 × 1 and new 3 × 1 give a net change of +2.
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
@@ -401,10 +401,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // second update then overwrites the cost column written a moment ago.
                     cost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     cost = cost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                    batch.mdv(StringResolver.sen(-1291996731), cost);
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.AddValue(StringResolver.sen(-1291996731), cost);
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                    batch.EndStatement();
                 }
             } else if (lineState.Equals(StringResolver.sen(-1292793909))) {
                 // New lines get the document code as a prefix, matching the codes used for new
@@ -436,24 +436,24 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 else {
                     newCost = 0m;
                 }
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1291997143));
-                batch.mdv(StringResolver.sen(-1292813052), newLineCode);
-                batch.mdv(StringResolver.sen(-1292233167), newParentCode);
-                batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdv(StringResolver.sen(-1292819850), afty);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), factor);
-                batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), costSource);
-                batch.mdv(StringResolver.sen(-1291996731), newCost);
-                batch.mdv(StringResolver.sen(-1292534219), newLineRate);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1291997143));
+                batch.AddValue(StringResolver.sen(-1292813052), newLineCode);
+                batch.AddValue(StringResolver.sen(-1292233167), newParentCode);
+                batch.AddValue(StringResolver.sen(-1292813033), code);
+                batch.AddValue(StringResolver.sen(-1292819850), afty);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(line[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), factor);
+                batch.AddValue(StringResolver.sen(-1292025924), unitName);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292033223), costSource);
+                batch.AddValue(StringResolver.sen(-1291996731), newCost);
+                batch.AddValue(StringResolver.sen(-1292534219), newLineRate);
+                batch.EndStatement();
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     // A new line has no stored quantity to restore, so only the negative new
                     // quantity is applied.
@@ -463,10 +463,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     afth.PostAverageCost(newLineCode, code, categoryCombo2.EditValue.ToString(), newLineType, newItemCode, (newQuantity * factor), newUnit, ref batch);
                     newCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     newCost = newCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                    batch.mdv(StringResolver.sen(-1291996731), newCost);
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), newLineCode, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.AddValue(StringResolver.sen(-1291996731), newCost);
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), newLineCode, string.Empty);
+                    batch.EndStatement();
                 }
             } else if (lineState.Equals(StringResolver.sen(-1292127580))) {
                 string changedCode = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
@@ -492,13 +492,13 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 else {
                     changedCost = 0m;
                 }
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                batch.mdv(StringResolver.sen(-1292025940), factor);
-                batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1291996731), changedCost);
-                batch.mdv(StringResolver.sen(-1292534219), changedRate);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.AddValue(StringResolver.sen(-1292025940), factor);
+                batch.AddValue(StringResolver.sen(-1292025924), unitName);
+                batch.AddValue(StringResolver.sen(-1291996731), changedCost);
+                batch.AddValue(StringResolver.sen(-1292534219), changedRate);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.EndStatement();
             }
             else {
                 // Every other state is handled like an existing line: the stored row is looked up
@@ -529,14 +529,14 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 else {
                     otherCost = 0m;
                 }
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdv(StringResolver.sen(-1292025940), factor);
-                batch.mdv(StringResolver.sen(-1292025924), unitName);
-                batch.mdv(StringResolver.sen(-1291996731), otherCost);
-                batch.mdv(StringResolver.sen(-1292534219), otherLineRate);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                batch.AddValue(StringResolver.sen(-1292813033), code);
+                batch.AddValue(StringResolver.sen(-1292025940), factor);
+                batch.AddValue(StringResolver.sen(-1292025924), unitName);
+                batch.AddValue(StringResolver.sen(-1291996731), otherCost);
+                batch.AddValue(StringResolver.sen(-1292534219), otherLineRate);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                batch.EndStatement();
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average) {
                     afth.AdjustStock(otherStoredItem, afub, otherStoredUnit, (otherStoredQuantity * (otherStoredFactor)), otherStoredRate, categoryCombo2.Text, otherUnit,
                         (decimal.MinusOne * otherQuantity * factor), otherLineRate, otherLineType, true, ref batch);
@@ -547,10 +547,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
                         (otherQuantity * factor), otherUnit, ref batch);
                     otherCost = afth.appv(DataHelper.ToText(line[StringResolver.sen(-1292658218)]), categoryCombo2.EditValue.ToString(), ref batch);
                     otherCost = otherCost * factor * DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
-                    batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
-                    batch.mdv(StringResolver.sen(-1291996731), otherCost);
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1291997143));
+                    batch.AddValue(StringResolver.sen(-1291996731), otherCost);
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -592,10 +592,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
         decimal computedAmount;
         System.Data.DataTable table = null;
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(sql);
-        batch.mdv(StringResolver.sen(-1292813033), code);
+        batch.SetSql(sql);
+        batch.AddValue(StringResolver.sen(-1292813033), code);
         // When the select fails, no entries are posted and the counter is unchanged.
-        if (batch.mdu(ref table) > 0) {
+        if (batch.Query(ref table) > 0) {
             return;
         }
         computedAmount = 0m;

@@ -234,43 +234,43 @@ public sealed partial class DocumentEntryForm : XtraForm
 			// until then, so the document, lines, stock, payments and ledger are saved or fail
 			// together.
 			insertBatch = new BatchWriter();
-			insertBatch.mdv();
-			insertBatch.mdu(BatchWriter.BatchOperation.Insert, documentType);
-			insertBatch.mdv(StringResolver.sen(-1292813033), code);
-			insertBatch.mdv(StringResolver.sen(-1292803106), accountEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292807496), date);
-			insertBatch.mdv(StringResolver.sen(-1292819850), currentUser);
-			insertBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
-			insertBatch.mdv(StringResolver.sen(-1292203910), extraField1);
-			insertBatch.mdv(StringResolver.sen(-1292204022), extraField2);
-			insertBatch.mdv(StringResolver.sen(-1291996447), extraField3);
-			insertBatch.mdv(StringResolver.sen(-1292782082), percentEdit.EditValue);
+			insertBatch.Reset();
+			insertBatch.Begin(BatchWriter.BatchOperation.Insert, documentType);
+			insertBatch.AddValue(StringResolver.sen(-1292813033), code);
+			insertBatch.AddValue(StringResolver.sen(-1292803106), accountEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292807496), date);
+			insertBatch.AddValue(StringResolver.sen(-1292819850), currentUser);
+			insertBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
+			insertBatch.AddValue(StringResolver.sen(-1292203910), extraField1);
+			insertBatch.AddValue(StringResolver.sen(-1292204022), extraField2);
+			insertBatch.AddValue(StringResolver.sen(-1291996447), extraField3);
+			insertBatch.AddValue(StringResolver.sen(-1292782082), percentEdit.EditValue);
 			// The same percentEdit value goes into two different fields.
-			insertBatch.mdv(StringResolver.sen(-1292203579), percentEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292803177), referenceEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-			insertBatch.mdv(StringResolver.sen(-1292203551), locationCode);
+			insertBatch.AddValue(StringResolver.sen(-1292203579), percentEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292803177), referenceEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+			insertBatch.AddValue(StringResolver.sen(-1292203551), locationCode);
 			// Counter-type fields of a new document start at 0.
-			insertBatch.mdv(StringResolver.sen(-1292209373), 0);
-			insertBatch.mdv(StringResolver.sen(-1292203705), 0);
-			insertBatch.mdv(StringResolver.sen(-1292511963), 0);
-			insertBatch.mdv(StringResolver.sen(-1292203692), 0);
-			insertBatch.mdv(StringResolver.sen(-1292209663), terminalId);
-			insertBatch.mdv(StringResolver.sen(-1292153344), 0);
-			insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-			insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
+			insertBatch.AddValue(StringResolver.sen(-1292209373), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292203705), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292511963), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292203692), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292209663), terminalId);
+			insertBatch.AddValue(StringResolver.sen(-1292153344), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+			insertBatch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
 			// The authorization field is added only when a code was obtained, so an empty code
 			// leaves that column to the database default.
 			if (!string.IsNullOrEmpty(authorizationCode))
 			{
-				insertBatch.mdv(StringResolver.sen(-1292803254), authorizationCode);
+				insertBatch.AddValue(StringResolver.sen(-1292803254), authorizationCode);
 			}
-			insertBatch.mdx();
+			insertBatch.EndStatement();
 			if (!isDraft) DataHelper.SetProgress(20);
 
 			foreach (DataRow row in lines.Rows)
@@ -288,30 +288,30 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-				insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
-				insertBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-				insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-				insertBatch.mdv(StringResolver.sen(-1292813033), code);
-				insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-				insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-				insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-				insertBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
-				insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-				insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-				insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-				insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
-				insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
-				insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
-				insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-				insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-				insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-				insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-				insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-				insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
-				insertBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-				insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-				insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
-				insertBatch.mdx();
+				insertBatch.Begin(BatchWriter.BatchOperation.Insert, primaryQuery);
+				insertBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+				insertBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+				insertBatch.AddValue(StringResolver.sen(-1292813033), code);
+				insertBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+				insertBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+				insertBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+				insertBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+				insertBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+				insertBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+				insertBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+				insertBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+				insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+				insertBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+				insertBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+				insertBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+				insertBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+				insertBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+				insertBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+				insertBatch.EndStatement();
 
 				// Posts the stock effect of each new line with zero as the previous quantity, so
 				// the whole quantity counts as new.
@@ -366,7 +366,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 			// Executes the whole batch. 0 means success. Any other value leaves the form in its
 			// current mode, except -2, which switches it to Edit.
-			validation = insertBatch.mdu(out errorText);
+			validation = insertBatch.Commit(out errorText);
 
 			insertBatch = null;
 
@@ -529,36 +529,36 @@ public sealed partial class DocumentEntryForm : XtraForm
 				}
 
 				updateBatch = new BatchWriter();
-				updateBatch.mdv();
-				updateBatch.mdu(BatchWriter.BatchOperation.Update, documentType);
-				updateBatch.mdv(StringResolver.sen(-1292813033), code);
-				updateBatch.mdv(StringResolver.sen(-1292807496), date);
-				updateBatch.mdv(StringResolver.sen(-1292819850), currentUser);
-				updateBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
-				updateBatch.mdv(StringResolver.sen(-1292203910), extraField1);
-				updateBatch.mdv(StringResolver.sen(-1292204022), extraField2);
-				updateBatch.mdv(StringResolver.sen(-1291996447), extraField3);
-				updateBatch.mdv(StringResolver.sen(-1292782082), percentEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292203579), percentEdit.EditValue);
+				updateBatch.Reset();
+				updateBatch.Begin(BatchWriter.BatchOperation.Update, documentType);
+				updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+				updateBatch.AddValue(StringResolver.sen(-1292807496), date);
+				updateBatch.AddValue(StringResolver.sen(-1292819850), currentUser);
+				updateBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
+				updateBatch.AddValue(StringResolver.sen(-1292203910), extraField1);
+				updateBatch.AddValue(StringResolver.sen(-1292204022), extraField2);
+				updateBatch.AddValue(StringResolver.sen(-1291996447), extraField3);
+				updateBatch.AddValue(StringResolver.sen(-1292782082), percentEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292203579), percentEdit.EditValue);
 				if (!isDraft)
 				{
-					updateBatch.mdv(StringResolver.sen(-1292804050), referenceEdit.EditValue);
-					updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+					updateBatch.AddValue(StringResolver.sen(-1292804050), referenceEdit.EditValue);
+					updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
 				}
-				updateBatch.mdv(StringResolver.sen(-1292203551), locationCode);
+				updateBatch.AddValue(StringResolver.sen(-1292203551), locationCode);
 				if (!string.IsNullOrEmpty(authorizationCode))
 				{
-					updateBatch.mdv(StringResolver.sen(-1292803254), authorizationCode);
+					updateBatch.AddValue(StringResolver.sen(-1292803254), authorizationCode);
 				}
 				// Updates the row found by the old code (savedCode), so a changed code is written
 				// in the same update.
-				updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedCode, string.Empty);
-				updateBatch.mdx();
+				updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedCode, string.Empty);
+				updateBatch.EndStatement();
 				if (!isDraft) DataHelper.SetProgress(20);
 
 				string linesQuery = StringResolver.sen(-1291996518);
@@ -568,10 +568,10 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// runs, to compare them with the grid. A positive return from the read aborts the
 				// save with -1 and the failed-save message.
 				updateBatch.mdu(BatchWriter.BatchOperation.Select);
-				updateBatch.mdu(linesQuery);
-				updateBatch.mdv(StringResolver.sen(-1292813033), savedCode);
+				updateBatch.SetSql(linesQuery);
+				updateBatch.AddValue(StringResolver.sen(-1292813033), savedCode);
 
-				if (updateBatch.mdu(ref existingLines) > 0)
+				if (updateBatch.Query(ref existingLines) > 0)
 				{
 					message = string.Format(StringResolver.sen(-1292203743), code);
 
@@ -611,9 +611,9 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 							ItemWriter.TakeFromOrder(DataHelper.ToText(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(existing[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryQuery);
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Delete, primaryQuery);
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 
 							counter++;
 
@@ -651,31 +651,31 @@ public sealed partial class DocumentEntryForm : XtraForm
 							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
-							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+							updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+							updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+							updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+							updateBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+							updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 
 							// Stock is corrected using the old item with the old and new
 							// quantities, so changing the quantity moves only the difference.
@@ -694,30 +694,30 @@ public sealed partial class DocumentEntryForm : XtraForm
 							string newLineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), newLineCode);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Insert, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), newLineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+							updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+							updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+							updateBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+							updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+							updateBatch.EndStatement();
 
 							ItemWriter.TakeFromOrder(DataHelper.ToText(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), ref updateBatch);
 						}
@@ -734,12 +734,12 @@ public sealed partial class DocumentEntryForm : XtraForm
 							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
 							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 						}
 
 						counter++;
@@ -796,7 +796,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Unlike the Add branch, a failed update never changes editMode, and statusString
 				// gets the formatted message instead of the raw error.
-				validation = updateBatch.mdu(out errorText);
+				validation = updateBatch.Commit(out errorText);
 
 				updateBatch = null;
 

@@ -198,19 +198,19 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             numbers[index] = this.gridViewDocuments.GetRowCellValue(rows[index], StringResolver.sen(-1292817311)).ToString();
 
             writer = new BatchWriter();
-            writer.mdu(BatchWriter.BatchOperation.Update, this.headerTable);
+            writer.Begin(BatchWriter.BatchOperation.Update, this.headerTable);
             if (e.Item.Hint == StringResolver.sen(-1292812448))
             {
-                writer.mdv(StringResolver.sen(-1292802013), true);
+                writer.AddValue(StringResolver.sen(-1292802013), true);
             }
             else if (e.Item.Hint == StringResolver.sen(-1292827428))
             {
-                writer.mdv(StringResolver.sen(-1292802013), false);
+                writer.AddValue(StringResolver.sen(-1292802013), false);
             }
-            writer.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), numbers[index], string.Empty);
-            writer.mdx();
+            writer.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), numbers[index], string.Empty);
+            writer.EndStatement();
 
-            int result = writer.mdu(out error);
+            int result = writer.Commit(out error);
             writer = null;
 
             // The list is reloaded after each successful write, so a multi-row mark reloads once
@@ -1026,18 +1026,18 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Detail rows are deleted before the header row, in the same batch, so no detail row is
         // left without its header.
-        writer.mdu(BatchWriter.BatchOperation.Delete, this.detailTable);
-        writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Delete, this.detailTable);
+        writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
+        writer.EndStatement();
 
         DataHelper.SetProgress(80);
 
-        writer.mdu(BatchWriter.BatchOperation.Delete, this.headerTable);
-        writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Delete, this.headerTable);
+        writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
+        writer.EndStatement();
 
         DataHelper.SetProgress(100);
-        int result = writer.mdu(out error);
+        int result = writer.Commit(out error);
         writer = null;
         // The audit action and source text follow the document type. The reason comes from the
         // permission prompt in btnDelete_Click.

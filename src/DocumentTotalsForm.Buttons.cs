@@ -243,7 +243,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             string error = string.Empty;
             loX = new BatchWriter();
-            loX.mdv();
+            loX.Reset();
 
             // Every write below is queued on this single BatchWriter and only executed by the
             // final mdu(out error) call, so all of them land together or not at all.
@@ -268,17 +268,17 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
             // Two updates, one against tml and one against sourceKey, each keyed on dbName. Each
             // is closed with mdx() before the next begins.
-            loX.mdu(BatchWriter.BatchOperation.Update, tml);
-            loX.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
-            loX.mdx();
+            loX.Begin(BatchWriter.BatchOperation.Update, tml);
+            loX.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
+            loX.EndStatement();
 
             DataHelper.SetProgress(80);
 
-            loX.mdu(BatchWriter.BatchOperation.Update, sourceKey);
-            loX.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
-            loX.mdx();
+            loX.Begin(BatchWriter.BatchOperation.Update, sourceKey);
+            loX.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
+            loX.EndStatement();
 
-            int result = loX.mdu(out error);
+            int result = loX.Commit(out error);
             loX = null;
 
             // A result of 0 means the batch succeeded. Anything else shows the error and leaves
@@ -314,10 +314,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         string tablenameA = StringResolver.sen(-1292184222);
         TabA = null;
         loX.mdu(BatchWriter.BatchOperation.Select);
-        loX.mdu(tablenameA);
-        loX.mdv(StringResolver.sen(-1292813033), bill);
+        loX.SetSql(tablenameA);
+        loX.AddValue(StringResolver.sen(-1292813033), bill);
         // A non-zero return means the select failed, and no movements are queued.
-        if (loX.mdu(ref TabA) > 0)
+        if (loX.Query(ref TabA) > 0)
             return;
         if (TabA == null)
             return;

@@ -102,9 +102,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         records = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292195628), documentNumber);
-      if (0 < batch.mdu(ref records))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292195628), documentNumber);
+      if (0 < batch.Query(ref records))
       {
         return;
       }
@@ -129,10 +129,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         foreach (object item in lookupTable.Rows)
         {
           itemKey = DataHelper.ToText(((DataRow) item)[StringResolver.sen(-1292149093)]);
-          batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292534099));
-          batch.mdu
+          batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292534099));
+          batch.AddWhere
             ( StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemKey, StringResolver.sen(-1292827653) );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
@@ -251,9 +251,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         totals = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292813033), documentNumber);
-      if (0 < batch.mdu(ref totals))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292813033), documentNumber);
+      if (0 < batch.Query(ref totals))
       {
         return;
       }
@@ -319,9 +319,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         balances = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292194738), docKey);
-      if (0 < batch.mdu(ref balances))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292194738), docKey);
+      if (0 < batch.Query(ref balances))
       {
         return;
       }
@@ -342,29 +342,29 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (!exists)
         {
           ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194738), key);
-          batch.mdv(StringResolver.sen(-1292165310), accountKey);
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdx();
+          batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194738), key);
+          batch.AddValue(StringResolver.sen(-1292165310), accountKey);
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.EndStatement();
         }
         else
         {
           ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194736), (existing + amount));
-          batch.mdu
+          batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194736), (existing + amount));
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key,
               StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
-      batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
-      batch.mdu(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
-      batch.mdx();
+      batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
+      batch.AddWhere(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
+      batch.EndStatement();
     }
 
     private void PostBalanceDifferences(ref BatchWriter batch, string documentKey)
@@ -386,9 +386,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       query = StringResolver.sen(-1292194715);
       balances = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292194738), docKey);
-      if (0 < batch.mdu(ref balances))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292194738), docKey);
+      if (0 < batch.Query(ref balances))
       {
         return;
       }
@@ -401,12 +401,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (decimal.MinusOne == DataHelper.FindRowIndex( allRows, StringResolver.sen(-1292165310), accountKey ))
         {
           ledgerPoster.pun(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
-          batch.mdu
+          batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
@@ -418,23 +418,23 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (!TryGetBalance(key, accountKey, ref existing))
         {
           ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194738), key);
-          batch.mdv(StringResolver.sen(-1292165310), accountKey);
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdx();
+          batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194738), key);
+          batch.AddValue(StringResolver.sen(-1292165310), accountKey);
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.EndStatement();
         }
         else
         {
           difference = amount - existing;
           ledgerPoster.pun(accountKey, customerCode, difference, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdu
+          batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
     }

@@ -294,63 +294,63 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // The header insert is queued first. Line inserts and postings follow on the same writer,
         // so they all run in one batch.
         BatchWriter sqlHead = new BatchWriter();
-        sqlHead.mdv();
-        sqlHead.mdu(BatchWriter.BatchOperation.Insert, sourceKey);
-        sqlHead.mdv(StringResolver.sen(-1292813033), vNum);
-        sqlHead.mdv(StringResolver.sen(-1292803106), codePrefixEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292199449), currencyCombo.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292807496), t);
-        sqlHead.mdv(StringResolver.sen(-1292819850), parentCode);
-        sqlHead.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292803073), unitPriceEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292195164), autoCalcCheck.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292807592), accountCombo.EditValue.ToString());
-        sqlHead.mdv(StringResolver.sen(-1292203910), sumOfAmounts);
-        sqlHead.mdv(StringResolver.sen(-1292204022), reserveAmount);
-        sqlHead.mdv(StringResolver.sen(-1292782082), grossTotalEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292209551), marginEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292426856), subtotalEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292875567), discountAmountEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292203979), extraChargeEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292203579), netTotalEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292803177), remarkEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-        sqlHead.mdv(StringResolver.sen(-1292203566), subtotalAccount);
-        sqlHead.mdv(StringResolver.sen(-1292203551), discountAccount);
-        sqlHead.mdv(StringResolver.sen(-1292203535), extraChargeAccount);
-        sqlHead.mdv(StringResolver.sen(-1292203635), unitCode);
-        sqlHead.mdv(StringResolver.sen(-1292203619), adjustmentAccount);
-        sqlHead.mdv(StringResolver.sen(-1292512559), taxCode);
-        sqlHead.mdv(StringResolver.sen(-1292203605), paymentAmount);
-        sqlHead.mdv(StringResolver.sen(-1292209373), costEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292203705), adjustmentEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292511963), cashReceivedEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292209400), paymentKind);
-        sqlHead.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-        sqlHead.mdv(StringResolver.sen(-1292478179), discountPercentEdit.EditValue);
-        sqlHead.mdv(StringResolver.sen(-1292745119), discountTypeCombo.EditValue);
+        sqlHead.Reset();
+        sqlHead.Begin(BatchWriter.BatchOperation.Insert, sourceKey);
+        sqlHead.AddValue(StringResolver.sen(-1292813033), vNum);
+        sqlHead.AddValue(StringResolver.sen(-1292803106), codePrefixEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292199449), currencyCombo.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292807496), t);
+        sqlHead.AddValue(StringResolver.sen(-1292819850), parentCode);
+        sqlHead.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292803073), unitPriceEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292195164), autoCalcCheck.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292807592), accountCombo.EditValue.ToString());
+        sqlHead.AddValue(StringResolver.sen(-1292203910), sumOfAmounts);
+        sqlHead.AddValue(StringResolver.sen(-1292204022), reserveAmount);
+        sqlHead.AddValue(StringResolver.sen(-1292782082), grossTotalEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292209551), marginEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292426856), subtotalEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292875567), discountAmountEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292203979), extraChargeEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292203579), netTotalEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292803177), remarkEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+        sqlHead.AddValue(StringResolver.sen(-1292203566), subtotalAccount);
+        sqlHead.AddValue(StringResolver.sen(-1292203551), discountAccount);
+        sqlHead.AddValue(StringResolver.sen(-1292203535), extraChargeAccount);
+        sqlHead.AddValue(StringResolver.sen(-1292203635), unitCode);
+        sqlHead.AddValue(StringResolver.sen(-1292203619), adjustmentAccount);
+        sqlHead.AddValue(StringResolver.sen(-1292512559), taxCode);
+        sqlHead.AddValue(StringResolver.sen(-1292203605), paymentAmount);
+        sqlHead.AddValue(StringResolver.sen(-1292209373), costEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292203705), adjustmentEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292511963), cashReceivedEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292209400), paymentKind);
+        sqlHead.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+        sqlHead.AddValue(StringResolver.sen(-1292478179), discountPercentEdit.EditValue);
+        sqlHead.AddValue(StringResolver.sen(-1292745119), discountTypeCombo.EditValue);
         // The reference column is only set when the box holds more than blanks. When it is left
         // out, the column gets whatever the batch writer uses by default.
         if (!referenceEdit.Text.Trim().Equals(string.Empty))
         {
-            sqlHead.mdv(StringResolver.sen(-1292195147), referenceEdit.Text);
+            sqlHead.AddValue(StringResolver.sen(-1292195147), referenceEdit.Text);
         }
-        sqlHead.mdv(StringResolver.sen(-1292127474), headerTag);
+        sqlHead.AddValue(StringResolver.sen(-1292127474), headerTag);
         // An empty note is written as an explicit null, not as an empty string.
         if (!string.IsNullOrEmpty(noteText))
         {
-            sqlHead.mdv(StringResolver.sen(-1292657885), noteText);
+            sqlHead.AddValue(StringResolver.sen(-1292657885), noteText);
         }
         else
         {
-            sqlHead.mdv(StringResolver.sen(-1292657885), null);
+            sqlHead.AddValue(StringResolver.sen(-1292657885), null);
         }
         if (!string.IsNullOrEmpty(authorizerCode))
         {
-            sqlHead.mdv(StringResolver.sen(-1292803254), authorizerCode);
+            sqlHead.AddValue(StringResolver.sen(-1292803254), authorizerCode);
         }
-        sqlHead.mdx();
+        sqlHead.EndStatement();
 
         if (!suppressClose)
         {
@@ -368,36 +368,36 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             decimal rowAmount = DataHelper.ToDecimal(tRow[StringResolver.sen(-1292534219)]);
             string lineId = vNum + DataHelper.ToText(tRow[StringResolver.sen(-1292813052)]);
             string rowAccount = DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]);
-            sqlHead.mdu(BatchWriter.BatchOperation.Insert, lineTableName);
-            sqlHead.mdv(StringResolver.sen(-1292813052), lineId);
-            sqlHead.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(tRow[StringResolver.sen(-1292803230)]));
-            sqlHead.mdv(StringResolver.sen(-1292813033), vNum);
-            sqlHead.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]));
-            sqlHead.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]));
-            sqlHead.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292202819)]));
-            sqlHead.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]));
-            sqlHead.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292764141)]));
-            sqlHead.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292874886)]));
-            sqlHead.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292790349)]));
-            sqlHead.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292875567)]));
-            sqlHead.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            sqlHead.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(tRow[StringResolver.sen(-1292202913)]));
-            sqlHead.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]));
-            sqlHead.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(tRow[StringResolver.sen(-1292219442)]));
-            sqlHead.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]));
-            sqlHead.mdv(StringResolver.sen(-1292534219), rowAmount);
-            sqlHead.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292127633)]));
-            sqlHead.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(tRow[StringResolver.sen(-1292744732)]));
-            sqlHead.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(tRow[StringResolver.sen(-1292660283)]));
+            sqlHead.Begin(BatchWriter.BatchOperation.Insert, lineTableName);
+            sqlHead.AddValue(StringResolver.sen(-1292813052), lineId);
+            sqlHead.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(tRow[StringResolver.sen(-1292803230)]));
+            sqlHead.AddValue(StringResolver.sen(-1292813033), vNum);
+            sqlHead.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(tRow[StringResolver.sen(-1292764032)]));
+            sqlHead.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292803198)]));
+            sqlHead.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292202819)]));
+            sqlHead.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(tRow[StringResolver.sen(-1292763996)]));
+            sqlHead.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292764141)]));
+            sqlHead.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292874886)]));
+            sqlHead.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292790349)]));
+            sqlHead.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292875567)]));
+            sqlHead.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            sqlHead.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(tRow[StringResolver.sen(-1292202913)]));
+            sqlHead.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(tRow[StringResolver.sen(-1292149384)]));
+            sqlHead.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(tRow[StringResolver.sen(-1292219442)]));
+            sqlHead.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(tRow[StringResolver.sen(-1292127566)]));
+            sqlHead.AddValue(StringResolver.sen(-1292534219), rowAmount);
+            sqlHead.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(tRow[StringResolver.sen(-1292127633)]));
+            sqlHead.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(tRow[StringResolver.sen(-1292744732)]));
+            sqlHead.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(tRow[StringResolver.sen(-1292660283)]));
             if (!string.IsNullOrEmpty(DataHelper.ToText(tRow[StringResolver.sen(-1292745024)])))
             {
-                sqlHead.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(tRow[StringResolver.sen(-1292745024)]));
+                sqlHead.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(tRow[StringResolver.sen(-1292745024)]));
             }
             else
             {
-                sqlHead.mdv(StringResolver.sen(-1292657885), null);
+                sqlHead.AddValue(StringResolver.sen(-1292657885), null);
             }
-            sqlHead.mdx();
+            sqlHead.EndStatement();
             // When autoCalc is off, each row's amount goes into ApplyDeltaToRows with an old value
             // of 0, because a new line had no earlier amount.
             if (!autoCalcCheck.Checked)
@@ -501,7 +501,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         entrySequence = 0;
         // Everything queued above runs here. A result of 0 means success. Any other value leaves
         // the form in its current mode, except for -2.
-        result = sqlHead.mdu(out execMsg);
+        result = sqlHead.Commit(out execMsg);
         sqlHead = null;
         if (result == 0)
         {
@@ -644,66 +644,66 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             return r;
         }
         BatchWriter sqlH = new BatchWriter();
-        sqlH.mdv();
-        sqlH.mdu(BatchWriter.BatchOperation.Update, sourceKey);
-        sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-        sqlH.mdv(StringResolver.sen(-1292807496), t);
-        sqlH.mdv(StringResolver.sen(-1292819850), parentCode);
-        sqlH.mdv(StringResolver.sen(-1292199449), currencyCombo.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292803073), unitPriceEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292195164), autoCalcCheck.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292807592), accountCombo.EditValue.ToString());
-        sqlH.mdv(StringResolver.sen(-1292203910), sumOfAmounts);
-        sqlH.mdv(StringResolver.sen(-1292204022), reserveAmount);
-        sqlH.mdv(StringResolver.sen(-1292782082), grossTotalEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292209551), marginEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292426856), subtotalEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292875567), discountAmountEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292203979), extraChargeEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292203579), netTotalEdit.EditValue);
+        sqlH.Reset();
+        sqlH.Begin(BatchWriter.BatchOperation.Update, sourceKey);
+        sqlH.AddValue(StringResolver.sen(-1292813033), vNum);
+        sqlH.AddValue(StringResolver.sen(-1292807496), t);
+        sqlH.AddValue(StringResolver.sen(-1292819850), parentCode);
+        sqlH.AddValue(StringResolver.sen(-1292199449), currencyCombo.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292803073), unitPriceEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292195164), autoCalcCheck.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292807592), accountCombo.EditValue.ToString());
+        sqlH.AddValue(StringResolver.sen(-1292203910), sumOfAmounts);
+        sqlH.AddValue(StringResolver.sen(-1292204022), reserveAmount);
+        sqlH.AddValue(StringResolver.sen(-1292782082), grossTotalEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292209551), marginEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292426856), subtotalEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292875567), discountAmountEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292203979), extraChargeEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292203579), netTotalEdit.EditValue);
         // The remark and the modified time are only updated when the form runs with dialogs. A
         // silent save leaves them as they were.
         if (!suppressClose)
         {
-            sqlH.mdv(StringResolver.sen(-1292804050), remarkEdit.EditValue);
-            sqlH.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            sqlH.AddValue(StringResolver.sen(-1292804050), remarkEdit.EditValue);
+            sqlH.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
         }
-        sqlH.mdv(StringResolver.sen(-1292203566), subtotalAccount);
-        sqlH.mdv(StringResolver.sen(-1292203551), discountAccount);
-        sqlH.mdv(StringResolver.sen(-1292203535), extraChargeAccount);
-        sqlH.mdv(StringResolver.sen(-1292203635), unitCode);
-        sqlH.mdv(StringResolver.sen(-1292203619), adjustmentAccount);
-        sqlH.mdv(StringResolver.sen(-1292512559), taxCode);
-        sqlH.mdv(StringResolver.sen(-1292203605), paymentAmount);
-        sqlH.mdv(StringResolver.sen(-1292209373), costEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292203705), adjustmentEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292511963), cashReceivedEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292478179), discountPercentEdit.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292745119), discountTypeCombo.EditValue);
-        sqlH.mdv(StringResolver.sen(-1292209400), paymentKind);
+        sqlH.AddValue(StringResolver.sen(-1292203566), subtotalAccount);
+        sqlH.AddValue(StringResolver.sen(-1292203551), discountAccount);
+        sqlH.AddValue(StringResolver.sen(-1292203535), extraChargeAccount);
+        sqlH.AddValue(StringResolver.sen(-1292203635), unitCode);
+        sqlH.AddValue(StringResolver.sen(-1292203619), adjustmentAccount);
+        sqlH.AddValue(StringResolver.sen(-1292512559), taxCode);
+        sqlH.AddValue(StringResolver.sen(-1292203605), paymentAmount);
+        sqlH.AddValue(StringResolver.sen(-1292209373), costEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292203705), adjustmentEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292511963), cashReceivedEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292478179), discountPercentEdit.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292745119), discountTypeCombo.EditValue);
+        sqlH.AddValue(StringResolver.sen(-1292209400), paymentKind);
         if (!referenceEdit.Text.Trim().Equals(string.Empty))
         {
-            sqlH.mdv(StringResolver.sen(-1292195147), referenceEdit.Text);
+            sqlH.AddValue(StringResolver.sen(-1292195147), referenceEdit.Text);
         }
-        sqlH.mdv(StringResolver.sen(-1292127474), headerTag);
+        sqlH.AddValue(StringResolver.sen(-1292127474), headerTag);
         if (!string.IsNullOrEmpty(noteText))
         {
-            sqlH.mdv(StringResolver.sen(-1292657885), noteText);
+            sqlH.AddValue(StringResolver.sen(-1292657885), noteText);
         }
         else
         {
-            sqlH.mdv(StringResolver.sen(-1292657885), null);
+            sqlH.AddValue(StringResolver.sen(-1292657885), null);
         }
         if (!string.IsNullOrEmpty(authorizerCode))
         {
-            sqlH.mdv(StringResolver.sen(-1292803254), authorizerCode);
+            sqlH.AddValue(StringResolver.sen(-1292803254), authorizerCode);
         }
         // The header update is keyed on the number last saved, so a renamed voucher is found under
         // its old number.
-        sqlH.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedDocumentNumber, string.Empty);
-        sqlH.mdx();
+        sqlH.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedDocumentNumber, string.Empty);
+        sqlH.EndStatement();
         if (!suppressClose)
         {
             DataHelper.SetProgress(20);
@@ -711,11 +711,11 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         string selectSql = StringResolver.sen(-1292195209);
         DataTable dtSet = null;
         sqlH.mdu(BatchWriter.BatchOperation.Select);
-        sqlH.mdu(selectSql);
-        sqlH.mdv(StringResolver.sen(-1292813033), savedDocumentNumber);
+        sqlH.SetSql(selectSql);
+        sqlH.AddValue(StringResolver.sen(-1292813033), savedDocumentNumber);
         // The current stored lines are read first. Any non-zero result from the read stops the
         // save with -1 and the failed-save message, before anything has been written.
-        if (sqlH.mdu(ref dtSet) > 0)
+        if (sqlH.Query(ref dtSet) > 0)
         {
             sMsg = string.Format(StringResolver.sen(-1292203743), vNum);
             sOutInfo = sMsg;
@@ -754,9 +754,9 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                         string oldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
                         priceCalculator.GiveBackToLayers(lineId, vNum, oldAccount, savedCurrency, oldItemCode, oldQty, oldUnit, ref sqlH);
                     }
-                    sqlH.mdu(BatchWriter.BatchOperation.Delete, lineTableName);
-                    sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                    sqlH.mdx();
+                    sqlH.Begin(BatchWriter.BatchOperation.Delete, lineTableName);
+                    sqlH.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                    sqlH.EndStatement();
                     i++;
                     if (!suppressClose)
                     {
@@ -790,37 +790,37 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                     decimal oldAmount = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
                     decimal newAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
-                    sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
-                    sqlH.mdv(StringResolver.sen(-1292813052), lineId);
-                    sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-                    sqlH.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
-                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
-                    sqlH.mdv(StringResolver.sen(-1292534219), newAmount);
-                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
-                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    sqlH.Begin(BatchWriter.BatchOperation.Update, lineTableName);
+                    sqlH.AddValue(StringResolver.sen(-1292813052), lineId);
+                    sqlH.AddValue(StringResolver.sen(-1292813033), vNum);
+                    sqlH.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    sqlH.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    sqlH.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    sqlH.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                    sqlH.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    sqlH.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    sqlH.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                    sqlH.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    sqlH.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+                    sqlH.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    sqlH.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                    sqlH.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                    sqlH.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    sqlH.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
+                    sqlH.AddValue(StringResolver.sen(-1292534219), newAmount);
+                    sqlH.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                    sqlH.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    sqlH.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                     if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        sqlH.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), null);
+                        sqlH.AddValue(StringResolver.sen(-1292657885), null);
                     }
-                    sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                    sqlH.mdx();
+                    sqlH.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                    sqlH.EndStatement();
                     if (!autoCalcCheck.Checked)
                     {
                         // For a modified row, both the new and the old amount are passed, so only
@@ -850,36 +850,36 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     // New lines get the voucher number as a prefix, the same as on insert. Updated
                     // lines keep the id they already had.
                     string newLineId = vNum + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                    sqlH.mdu(BatchWriter.BatchOperation.Insert, lineTableName);
-                    sqlH.mdv(StringResolver.sen(-1292813052), newLineId);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                    sqlH.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                    sqlH.mdv(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
-                    sqlH.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                    sqlH.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                    sqlH.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
-                    sqlH.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                    sqlH.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
-                    sqlH.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    sqlH.mdv(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
-                    sqlH.mdv(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
-                    sqlH.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
-                    sqlH.mdv(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
-                    sqlH.mdv(StringResolver.sen(-1292534219), rowAmount);
-                    sqlH.mdv(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
-                    sqlH.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
-                    sqlH.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    sqlH.Begin(BatchWriter.BatchOperation.Insert, lineTableName);
+                    sqlH.AddValue(StringResolver.sen(-1292813052), newLineId);
+                    sqlH.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    sqlH.AddValue(StringResolver.sen(-1292813033), vNum);
+                    sqlH.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    sqlH.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    sqlH.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+                    sqlH.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    sqlH.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    sqlH.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+                    sqlH.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    sqlH.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+                    sqlH.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    sqlH.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+                    sqlH.AddValue(StringResolver.sen(-1292149384), DataHelper.ToText(row[StringResolver.sen(-1292149384)]));
+                    sqlH.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    sqlH.AddValue(StringResolver.sen(-1292127566), DataHelper.ToText(row[StringResolver.sen(-1292127566)]));
+                    sqlH.AddValue(StringResolver.sen(-1292534219), rowAmount);
+                    sqlH.AddValue(StringResolver.sen(-1292127633), DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]));
+                    sqlH.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    sqlH.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
                     if (!string.IsNullOrEmpty(DataHelper.ToText(row[StringResolver.sen(-1292745024)])))
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
+                        sqlH.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(row[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
-                        sqlH.mdv(StringResolver.sen(-1292657885), null);
+                        sqlH.AddValue(StringResolver.sen(-1292657885), null);
                     }
-                    sqlH.mdx();
+                    sqlH.EndStatement();
                     string rowParentCode = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
                     string rowKind = DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
                     if (!autoCalcCheck.Checked)
@@ -932,12 +932,12 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                     {
                         priceCalculator.AdjustStock(oldItemCode, savedCurrency, oldUnit, oldQty, oldAmount, currencyCombo.Text, newUnit, decimal.MinusOne * newQty, newAmount, rowParentCode, true, ref sqlH);
                     }
-                    sqlH.mdu(BatchWriter.BatchOperation.Update, lineTableName);
-                    sqlH.mdv(StringResolver.sen(-1292813052), lineId);
-                    sqlH.mdv(StringResolver.sen(-1292813033), vNum);
-                    sqlH.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    sqlH.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                    sqlH.mdx();
+                    sqlH.Begin(BatchWriter.BatchOperation.Update, lineTableName);
+                    sqlH.AddValue(StringResolver.sen(-1292813052), lineId);
+                    sqlH.AddValue(StringResolver.sen(-1292813033), vNum);
+                    sqlH.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    sqlH.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                    sqlH.EndStatement();
                     if (!savedDocumentDate.Equals(documentDateEdit.DateTime) || !savedDocumentNumber.Equals(documentNumberEdit.Text))
                     {
                         if (rowKind.Equals(StringResolver.sen(-1292826732)))
@@ -1019,7 +1019,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             System.Convert.ToString(codePrefixEdit.EditValue), System.Convert.ToString(categoryCombo.EditValue),
             System.Convert.ToDecimal(unitPriceEdit.EditValue), DefaultOptions.aeye, parentCode, ref sqlH);
         entrySequence = 0;
-        result = sqlH.mdu(out execMsg);
+        result = sqlH.Commit(out execMsg);
         sqlH = null;
         if (result == 0)
         {

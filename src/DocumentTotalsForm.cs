@@ -281,13 +281,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // Only the item code and quantity from the last row read are recorded. With no rows, an
         // empty code and zero quantity are inserted.
         tableName = StringResolver.sen(-1292194593);
-        batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
-        batch.mdu(tableName);
-        batch.mdv(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
-        batch.mdv(StringResolver.sen(-1292165310), (object)itemCode);
-        batch.mdv(StringResolver.sen(-1292194736), (object)quantity);
+        batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
+        batch.SetSql(tableName);
+        batch.AddValue(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
+        batch.AddValue(StringResolver.sen(-1292165310), (object)itemCode);
+        batch.AddValue(StringResolver.sen(-1292194736), (object)quantity);
 
-        batch.mdx();
+        batch.EndStatement();
     }
 
     private void FillSecondaryParameters(string code, ref BatchWriter batch)
@@ -315,9 +315,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         // Reversal postings are queued before the delete of the document's rows, all in the same
         // batch.
-        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
-        batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), (object)code, string.Empty);
+        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
+        batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), (object)code, string.Empty);
 
-        batch.mdx();
+        batch.EndStatement();
     }
 }

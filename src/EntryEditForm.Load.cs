@@ -514,20 +514,20 @@ public sealed partial class EntryEditForm : XtraForm
             QueueBatchUpdate(ls_sno, ref sql_exec);
             DataHelper.SetProgress(30);
 
-            sql_exec.mdu(BatchWriter.BatchOperation.Delete, lineKey);
-            sql_exec.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
-            sql_exec.mdx();
+            sql_exec.Begin(BatchWriter.BatchOperation.Delete, lineKey);
+            sql_exec.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
+            sql_exec.EndStatement();
             DataHelper.SetProgress(50);
 
-            sql_exec.mdu(BatchWriter.BatchOperation.Delete, alnt);
-            sql_exec.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
-            sql_exec.mdx();
+            sql_exec.Begin(BatchWriter.BatchOperation.Delete, alnt);
+            sql_exec.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)ls_sno, string.Empty);
+            sql_exec.EndStatement();
 
             DataHelper.SetProgress(80);
 
             // A status of zero means the batch went through; only then is the save written to the
             // audit log and the form switched to View.
-            int ln_status = sql_exec.mdu(out ls_err_info);
+            int ln_status = sql_exec.Commit(out ls_err_info);
 
             sql_exec = null;
 
@@ -563,9 +563,9 @@ public sealed partial class EntryEditForm : XtraForm
     /// </summary>
     private void QueueBatchUpdate(String os_docno, ref BatchWriter os_exec)
     {
-        os_exec.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-        os_exec.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)os_docno, string.Empty);
-        os_exec.mdx();
+        os_exec.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+        os_exec.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)os_docno, string.Empty);
+        os_exec.EndStatement();
     }
 
     private void HandleReloadClick(object sender, EventArgs e)

@@ -166,58 +166,58 @@ public sealed partial class EntryEditForm : XtraForm
             // each field, and mdx() to close it. The batch is only executed by mdu(out
             // errorMessage) further down.
             BatchWriter batch = new BatchWriter();
-            batch.mdv();
-            batch.mdu(BatchWriter.BatchOperation.Insert, alnt);
-            batch.mdv(StringResolver.sen(-1292813033), code);
-            batch.mdv(StringResolver.sen(-1292803106), ((BaseEdit)alqr).EditValue);
-            batch.mdv(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
-            batch.mdv(StringResolver.sen(-1292807496), documentDate);
-            batch.mdv(StringResolver.sen(-1292819850), formMode);
-            batch.mdv(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
-            batch.mdv(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
+            batch.Reset();
+            batch.Begin(BatchWriter.BatchOperation.Insert, alnt);
+            batch.AddValue(StringResolver.sen(-1292813033), code);
+            batch.AddValue(StringResolver.sen(-1292803106), ((BaseEdit)alqr).EditValue);
+            batch.AddValue(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
+            batch.AddValue(StringResolver.sen(-1292807496), documentDate);
+            batch.AddValue(StringResolver.sen(-1292819850), formMode);
+            batch.AddValue(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
+            batch.AddValue(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
 
             // These three columns are added only when their fields are not blank, so an empty
             // value leaves the column out of the insert instead of storing blank text.
             if (!alof.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292026482), alof);
+                batch.AddValue(StringResolver.sen(-1292026482), alof);
             }
             if (!alog.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292026465), alog);
+                batch.AddValue(StringResolver.sen(-1292026465), alog);
             }
             if (!aloh.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292026452), aloh);
+                batch.AddValue(StringResolver.sen(-1292026452), aloh);
             }
 
-            batch.mdv(StringResolver.sen(-1292812728), ((BaseEdit)alpt).EditValue);
-            batch.mdv(StringResolver.sen(-1292803073), ((BaseEdit)quantityEdit).EditValue);
+            batch.AddValue(StringResolver.sen(-1292812728), ((BaseEdit)alpt).EditValue);
+            batch.AddValue(StringResolver.sen(-1292803073), ((BaseEdit)quantityEdit).EditValue);
             // ToString() is called directly on EditValue, so a null in the memo field throws an
             // exception here instead of showing a message.
-            batch.mdv(StringResolver.sen(-1292807592), ((BaseEdit)remarksMemo).EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292203910), aloz);
-            batch.mdv(StringResolver.sen(-1292176292), alpa);
+            batch.AddValue(StringResolver.sen(-1292807592), ((BaseEdit)remarksMemo).EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292203910), aloz);
+            batch.AddValue(StringResolver.sen(-1292176292), alpa);
             // The same value from alsk is written to two different columns.
-            batch.mdv(StringResolver.sen(-1292782082), ((BaseEdit)alsk).EditValue);
-            batch.mdv(StringResolver.sen(-1292203579), ((BaseEdit)alsk).EditValue);
-            batch.mdv(StringResolver.sen(-1292803177), ((BaseEdit)referenceEdit).EditValue);
-            batch.mdv(StringResolver.sen(-1292209400), lastState);
-            batch.mdv(StringResolver.sen(-1292027328), aloi);
-            batch.mdv(StringResolver.sen(-1292027310), aloj);
-            batch.mdv(StringResolver.sen(-1292027292), alok);
-            batch.mdv(StringResolver.sen(-1292027274), alol);
+            batch.AddValue(StringResolver.sen(-1292782082), ((BaseEdit)alsk).EditValue);
+            batch.AddValue(StringResolver.sen(-1292203579), ((BaseEdit)alsk).EditValue);
+            batch.AddValue(StringResolver.sen(-1292803177), ((BaseEdit)referenceEdit).EditValue);
+            batch.AddValue(StringResolver.sen(-1292209400), lastState);
+            batch.AddValue(StringResolver.sen(-1292027328), aloi);
+            batch.AddValue(StringResolver.sen(-1292027310), aloj);
+            batch.AddValue(StringResolver.sen(-1292027292), alok);
+            batch.AddValue(StringResolver.sen(-1292027274), alol);
             // This save timestamp uses the clock again. It is not documentDate, so it keeps the
             // time of the save even when the document date came from alnn.
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batch.mdv(StringResolver.sen(-1292745119), ((BaseEdit)alsf).EditValue);
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.AddValue(StringResolver.sen(-1292745119), ((BaseEdit)alsf).EditValue);
             // This column is written only when the access check earlier in the method gave back a
             // non-empty value.
             if (!string.IsNullOrEmpty(alpg))
             {
-                batch.mdv(StringResolver.sen(-1292803254), alpg);
+                batch.AddValue(StringResolver.sen(-1292803254), alpg);
             }
-            batch.mdx();
+            batch.EndStatement();
 
             // Paso 2.
             // Convertir los datos de la grilla a registro en el dataset
@@ -237,27 +237,27 @@ public sealed partial class EntryEditForm : XtraForm
                 // unique across documents.
                 string newLineId = code + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, lineKey);
-                batch.mdv(StringResolver.sen(-1292813052), newLineId);
-                batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                batch.Begin(BatchWriter.BatchOperation.Insert, lineKey);
+                batch.AddValue(StringResolver.sen(-1292813052), newLineId);
+                batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                batch.AddValue(StringResolver.sen(-1292813033), code);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                batch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
 
-                batch.mdv(StringResolver.sen(-1292534219), lineAmount);
+                batch.AddValue(StringResolver.sen(-1292534219), lineAmount);
 
-                batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
-                batch.mdx();
+                batch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                batch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                batch.EndStatement();
                 rowCount++;
 
                 // Progress for the lines is shown in a band from 20 to 80, after the header step
@@ -283,7 +283,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             // A return of 0 means success. Any other value carries errorMessage, which is shown to
             // the user.
-            result = batch.mdu(out errorMessage);
+            result = batch.Commit(out errorMessage);
 
             batch = null;
 
@@ -375,39 +375,39 @@ public sealed partial class EntryEditForm : XtraForm
                 alpr.DateTime.Hour, alpr.DateTime.Minute, alpr.DateTime.Second);
 
             BatchWriter batch = new BatchWriter();
-            batch.mdv();
-            batch.mdu(BatchWriter.BatchOperation.Update, alnt);
-            batch.mdv(StringResolver.sen(-1292813033), code);
-            batch.mdv(StringResolver.sen(-1292807496), documentDate);
-            batch.mdv(StringResolver.sen(-1292819850), formMode);
-            batch.mdv(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
-            batch.mdv(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
-            batch.mdv(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
-            batch.mdv(StringResolver.sen(-1292812728), ((BaseEdit)alpt).EditValue);
-            batch.mdv(StringResolver.sen(-1292803073), ((BaseEdit)quantityEdit).EditValue);
-            batch.mdv(StringResolver.sen(-1292807592), ((BaseEdit)remarksMemo).EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292203910), aloz);
-            batch.mdv(StringResolver.sen(-1292176292), alpa);
-            batch.mdv(StringResolver.sen(-1292782082), ((BaseEdit)alsk).EditValue);
+            batch.Reset();
+            batch.Begin(BatchWriter.BatchOperation.Update, alnt);
+            batch.AddValue(StringResolver.sen(-1292813033), code);
+            batch.AddValue(StringResolver.sen(-1292807496), documentDate);
+            batch.AddValue(StringResolver.sen(-1292819850), formMode);
+            batch.AddValue(StringResolver.sen(-1292199449), ((BaseEdit)alro).EditValue);
+            batch.AddValue(StringResolver.sen(-1292801657), Messages.ToCode(((Control)alrl).Text));
+            batch.AddValue(StringResolver.sen(-1292803160), ((BaseEdit)accountLookup).EditValue);
+            batch.AddValue(StringResolver.sen(-1292812728), ((BaseEdit)alpt).EditValue);
+            batch.AddValue(StringResolver.sen(-1292803073), ((BaseEdit)quantityEdit).EditValue);
+            batch.AddValue(StringResolver.sen(-1292807592), ((BaseEdit)remarksMemo).EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292203910), aloz);
+            batch.AddValue(StringResolver.sen(-1292176292), alpa);
+            batch.AddValue(StringResolver.sen(-1292782082), ((BaseEdit)alsk).EditValue);
             // The update writes referenceEdit to a different column from the one the insert uses.
-            batch.mdv(StringResolver.sen(-1292804050), ((BaseEdit)referenceEdit).EditValue);
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batch.mdv(StringResolver.sen(-1292209400), lastState);
-            batch.mdv(StringResolver.sen(-1292203579), ((BaseEdit)alsk).EditValue);
-            batch.mdv(StringResolver.sen(-1292027328), aloi);
-            batch.mdv(StringResolver.sen(-1292027310), aloj);
-            batch.mdv(StringResolver.sen(-1292027292), alok);
-            batch.mdv(StringResolver.sen(-1292027274), alol);
-            batch.mdv(StringResolver.sen(-1292745119), ((BaseEdit)alsf).EditValue);
+            batch.AddValue(StringResolver.sen(-1292804050), ((BaseEdit)referenceEdit).EditValue);
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.AddValue(StringResolver.sen(-1292209400), lastState);
+            batch.AddValue(StringResolver.sen(-1292203579), ((BaseEdit)alsk).EditValue);
+            batch.AddValue(StringResolver.sen(-1292027328), aloi);
+            batch.AddValue(StringResolver.sen(-1292027310), aloj);
+            batch.AddValue(StringResolver.sen(-1292027292), alok);
+            batch.AddValue(StringResolver.sen(-1292027274), alol);
+            batch.AddValue(StringResolver.sen(-1292745119), ((BaseEdit)alsf).EditValue);
             if (!string.IsNullOrEmpty(alpg))
             {
-                batch.mdv(StringResolver.sen(-1292803254), alpg);
+                batch.AddValue(StringResolver.sen(-1292803254), alpg);
             }
 
             // Agregar restricción al número antiguo
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
 
-            batch.mdx();
+            batch.EndStatement();
 
             //
             // Paso 2.
@@ -425,11 +425,11 @@ public sealed partial class EntryEditForm : XtraForm
             // The stored lines are read back by the stored code. At this point the header rename is
             // only queued and has not been run yet.
             batch.mdu(BatchWriter.BatchOperation.Select);
-            batch.mdu(detailSource);
-            batch.mdv(StringResolver.sen(-1292813033), currentCode);
+            batch.SetSql(detailSource);
+            batch.AddValue(StringResolver.sen(-1292813033), currentCode);
             // If the select fails, the save's failure message is shown, the method returns and the
             // queued batch is dropped. The form stays in edit mode.
-            if (batch.mdu(ref storedLines) > 0)
+            if (batch.Query(ref storedLines) > 0)
             {
                 MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -452,9 +452,9 @@ public sealed partial class EntryEditForm : XtraForm
                             QueueLineExclusionDeletes(DataHelper.ToText(storedLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(storedLine[StringResolver.sen(-1292813052)]), ref batch);
                         }
 
-                        batch.mdu(BatchWriter.BatchOperation.Delete, lineKey);
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Delete, lineKey);
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                        batch.EndStatement();
 
                         // Mostrar en progress indicator
                         DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 20);
@@ -484,31 +484,31 @@ public sealed partial class EntryEditForm : XtraForm
 
                         decimal lineAmount = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batch.mdu(BatchWriter.BatchOperation.Update, lineKey);
-                        batch.mdv(StringResolver.sen(-1292813052), lineId);
-                        batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
-                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
-                        batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                        batch.Begin(BatchWriter.BatchOperation.Update, lineKey);
+                        batch.AddValue(StringResolver.sen(-1292813052), lineId);
+                        batch.AddValue(StringResolver.sen(-1292813033), code);
+                        batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batch.AddValue(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                        batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                        batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                        batch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
 
-                        batch.mdv(StringResolver.sen(-1292534219), lineAmount);
+                        batch.AddValue(StringResolver.sen(-1292534219), lineAmount);
 
-                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
                         // Edited lines keep their existing id. Only new lines get the code prefix.
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
 
-                        batch.mdx();
+                        batch.EndStatement();
                     }
 
                     else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
@@ -523,40 +523,40 @@ public sealed partial class EntryEditForm : XtraForm
                         // branch uses.
                         string newLineId = code + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                        batch.mdu(BatchWriter.BatchOperation.Insert, lineKey);
-                        batch.mdv(StringResolver.sen(-1292813052), newLineId);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
-                        batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
-                        batch.mdv(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
-                        batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                        batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
-                        batch.mdv(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
-                        batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
-                        batch.mdv(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
-                        batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batch.mdv(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
-                        batch.mdv(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batch.Begin(BatchWriter.BatchOperation.Insert, lineKey);
+                        batch.AddValue(StringResolver.sen(-1292813052), newLineId);
+                        batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batch.AddValue(StringResolver.sen(-1292813033), code);
+                        batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batch.AddValue(StringResolver.sen(-1292175477), DataHelper.ToDecimal(line[StringResolver.sen(-1292175477)]));
+                        batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                        batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                        batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                        batch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
 
-                        batch.mdv(StringResolver.sen(-1292534219), lineAmount);
+                        batch.AddValue(StringResolver.sen(-1292534219), lineAmount);
 
-                        batch.mdv(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
-                        batch.mdv(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                        batch.mdx();
+                        batch.EndStatement();
                     }
                     else
                     {
                         // recordset generado solo por In.ExtractionLog
                         // y no descargado por el POS
                         // An unchanged line takes the typed code too, so a renamed document keeps it.
-                        batch.mdu(BatchWriter.BatchOperation.Update, lineKey);
-                        batch.mdv(StringResolver.sen(-1292813052), lineId);
-                        batch.mdv(StringResolver.sen(-1292813033), code);
-                        batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Update, lineKey);
+                        batch.AddValue(StringResolver.sen(-1292813052), lineId);
+                        batch.AddValue(StringResolver.sen(-1292813033), code);
+                        batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                        batch.EndStatement();
                     }
 
                     rowCount++;
@@ -580,17 +580,17 @@ public sealed partial class EntryEditForm : XtraForm
                 historyRecorder.pui(currentCode, code, ref batch); // Cambia el nro de la OC en la tabla de Discrepancias
                 // The stored exclusion rows move to the new code; QueueExclusionChanges writes only
                 // the edited and new ones.
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813033), code);
-                batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
+                batch.AddValue(StringResolver.sen(-1292813033), code);
+                batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+                batch.EndStatement();
             }
 
             //
             // Tratar los cambios en los Productos Excluidos
             QueueExclusionChanges(ref batch);
 
-            result = batch.mdu(out errorMessage);
+            result = batch.Commit(out errorMessage);
 
             batch = null;
 
@@ -641,9 +641,9 @@ public sealed partial class EntryEditForm : XtraForm
         foreach (DataRow row in rows.Rows)
         {
             rowId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-            batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+            batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
+            batch.EndStatement();
         }
     }
 
@@ -683,9 +683,9 @@ public sealed partial class EntryEditForm : XtraForm
             if (DataHelper.FindRowIndex(detailTable, StringResolver.sen(-1292813052), lineId) == -1)
             {
                 // registro no existe en dataset, entonces se debe eliminar
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineId, string.Empty);
+                batch.EndStatement();
             }
         }
 
@@ -710,27 +710,27 @@ public sealed partial class EntryEditForm : XtraForm
                 DataHelper.ToText(row[StringResolver.sen(-1292658218)]);
                 decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
-                batch.mdv(StringResolver.sen(-1292233167), DataHelper.ToText(row[StringResolver.sen(-1292233167)]));
-                batch.mdv(StringResolver.sen(-1292813033), entryCode);
-                batch.mdv(StringResolver.sen(-1292819850), formMode);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), lookupValue);
-                batch.mdv(StringResolver.sen(-1292025924), lookupText);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
+                batch.AddValue(StringResolver.sen(-1292813052), DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+                batch.AddValue(StringResolver.sen(-1292233167), DataHelper.ToText(row[StringResolver.sen(-1292233167)]));
+                batch.AddValue(StringResolver.sen(-1292813033), entryCode);
+                batch.AddValue(StringResolver.sen(-1292819850), formMode);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), lookupValue);
+                batch.AddValue(StringResolver.sen(-1292025924), lookupText);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
                 // The value for this column comes from a different column in the grid row.
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
-                batch.mdv(StringResolver.sen(-1292202894), lineAmount);
+                batch.AddValue(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
+                batch.AddValue(StringResolver.sen(-1292202894), lineAmount);
 
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
 
-                batch.mdx();
+                batch.EndStatement();
             }
 
             else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))  // Nuevo
@@ -750,23 +750,23 @@ public sealed partial class EntryEditForm : XtraForm
                     exclusionId = DataHelper.ToText(row[StringResolver.sen(-1292233167)]);
                 }
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
-                batch.mdv(StringResolver.sen(-1292813052), newRowId);
-                batch.mdv(StringResolver.sen(-1292233167), exclusionId);
-                batch.mdv(StringResolver.sen(-1292813033), entryCode);
-                batch.mdv(StringResolver.sen(-1292819850), formMode);
-                batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292025940), lookupValue);
-                batch.mdv(StringResolver.sen(-1292025924), lookupText);
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
-                batch.mdv(StringResolver.sen(-1292202894), newAmount);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292017616));
+                batch.AddValue(StringResolver.sen(-1292813052), newRowId);
+                batch.AddValue(StringResolver.sen(-1292233167), exclusionId);
+                batch.AddValue(StringResolver.sen(-1292813033), entryCode);
+                batch.AddValue(StringResolver.sen(-1292819850), formMode);
+                batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292025940), lookupValue);
+                batch.AddValue(StringResolver.sen(-1292025924), lookupText);
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292033223), DataHelper.ToText(row[StringResolver.sen(-1292801657)]));
+                batch.AddValue(StringResolver.sen(-1292202894), newAmount);
+                batch.EndStatement();
             }
         }
     }

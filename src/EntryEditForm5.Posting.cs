@@ -79,11 +79,11 @@ public sealed partial class EntryEditForm5 : XtraForm
         DataTable ldt_query = null;
 
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv("string_1", code);
+        batch.SetSql(sql);
+        batch.AddValue("string_1", code);
         // A non-zero result from the query call means it failed, and nothing is posted for this
         // entry type.
-        if (batch.mdu(ref ldt_query) > 0)
+        if (batch.Query(ref ldt_query) > 0)
             return;
 
         foreach (DataRow ldr_generated in ldt_query.Rows)
@@ -221,13 +221,13 @@ public sealed partial class EntryEditForm5 : XtraForm
        
             // All four shares are written in one update keyed on the trimmed code. A share whose
             // selector was not 5 keeps whatever value was loaded with the record.
-            batch.mdu(BatchWriter.BatchOperation.Update, "unable to update 1st script");
-            batch.mdv("odn", odn);
-            batch.mdv("odo", odo);
-            batch.mdv("odp", odp);
-            batch.mdv("odq", odq);
-            batch.mdu("codigo", "=", code, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Update, "unable to update 1st script");
+            batch.AddValue("odn", odn);
+            batch.AddValue("odo", odo);
+            batch.AddValue("odp", odp);
+            batch.AddValue("odq", odq);
+            batch.AddWhere("codigo", "=", code, string.Empty);
+            batch.EndStatement();
        
 
     }
@@ -258,12 +258,12 @@ public sealed partial class EntryEditForm5 : XtraForm
         // The execute step after the loop binds only the last row's item and quantity. If the
         // query returns no rows, it binds an empty item code and zero.
         sql = StringResolver.sen(-1292024276);
-        batch.mdu(BatchWriter.BatchOperation.Execute, StringResolver.sen(-1292820105));
-        batch.mdu(sql);
-        batch.mdv("Bind8", (codeEdit.EditValue).ToString());
-        batch.mdv("Bind3", itemCode);
-        batch.mdv("Bind5", quantity);
-        batch.mdx();
+        batch.Begin(BatchWriter.BatchOperation.Execute, StringResolver.sen(-1292820105));
+        batch.SetSql(sql);
+        batch.AddValue("Bind8", (codeEdit.EditValue).ToString());
+        batch.AddValue("Bind3", itemCode);
+        batch.AddValue("Bind5", quantity);
+        batch.EndStatement();
     }
 
 
@@ -289,9 +289,9 @@ public sealed partial class EntryEditForm5 : XtraForm
        
         DataTable ldt_gerados = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(sql);
-        batch.mdv("Bind8", key);
-        if (batch.mdu(ref ldt_gerados) > 0)
+        batch.SetSql(sql);
+        batch.AddValue("Bind8", key);
+        if (batch.Query(ref ldt_gerados) > 0)
             return;
 
         okd();
@@ -314,28 +314,28 @@ public sealed partial class EntryEditForm5 : XtraForm
             {
                 stockPoster.pup(itemCode, stockCode, quantity, 0, ref batch);
                 stockPoster.puq(itemCode, stockCode, quantity, decimal.Zero, ref batch);
-                batch.mdu(BatchWriter.BatchOperation.Insert, "huge insert");
-                batch.mdv("Bind8", documentCode);
-                batch.mdv("Bind5", itemCode);
-                batch.mdv("Bind3", quantity);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, "huge insert");
+                batch.AddValue("Bind8", documentCode);
+                batch.AddValue("Bind5", itemCode);
+                batch.AddValue("Bind3", quantity);
+                batch.EndStatement();
             }
             else
             {
                 stockPoster.pup(itemCode, stockCode, quantity, decimal.Zero, ref batch);
                 stockPoster.puq(itemCode, stockCode, quantity, decimal.Zero, ref batch);
-                batch.mdu(BatchWriter.BatchOperation.Update, "nivelpai update");
-                batch.mdv("Bind3", (currentQuantity + quantity));
-                batch.mdu("Bind8", "=", documentCode, "and");
-                batch.mdu("Bind5", "=", itemCode, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, "nivelpai update");
+                batch.AddValue("Bind3", (currentQuantity + quantity));
+                batch.AddWhere("Bind8", "=", documentCode, "and");
+                batch.AddWhere("Bind5", "=", itemCode, string.Empty);
+                batch.EndStatement();
             }
         }
 
         // Runs last, so rows whose quantity ended at zero after the updates are removed.
-        batch.mdu(BatchWriter.BatchOperation.Delete, "uodate");
-        batch.mdu("Bind3", "=", 0, string.Empty);
-        batch.mdx();
+        batch.Begin(BatchWriter.BatchOperation.Delete, "uodate");
+        batch.AddWhere("Bind3", "=", 0, string.Empty);
+        batch.EndStatement();
     }
     
     /// <summary>
@@ -459,10 +459,10 @@ public sealed partial class EntryEditForm5 : XtraForm
             sql = "what?material";
             
             batch.mdu(BatchWriter.BatchOperation.Query);
-            batch.mdu(sql);
-            batch.mdv("Bind9", unit);
+            batch.SetSql(sql);
+            batch.AddValue("Bind9", unit);
             DataTable ldt_query = null;
-            if (batch.mdu(ref ldt_query) > 0)
+            if (batch.Query(ref ldt_query) > 0)
                 return;
 
             foreach (DataRow ldr_generated in ldt_query.Rows)
@@ -534,13 +534,13 @@ public sealed partial class EntryEditForm5 : XtraForm
                 if (oeo)
                 {
                     lineCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]);
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    batch.mdu("Bind8", "=", lineCode, StringResolver.sen(-1292827653));
-                    batch.mdx();
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    batch.mdu("Bind8", "=", lineCode, "and");
-                    batch.mdu("Bind5", "=", key, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    batch.AddWhere("Bind8", "=", lineCode, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    batch.AddWhere("Bind8", "=", lineCode, "and");
+                    batch.AddWhere("Bind5", "=", key, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
                 calculator.sex(DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149093)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), code, companyId, Convert.ToString(typeComboBox.EditValue), DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292764141)]), ref batch);
                 if ((int)AppSettings.CostingMethod == 0)

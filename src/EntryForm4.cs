@@ -244,16 +244,16 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
 
         BatchWriter udbo;
         udbo = new BatchWriter();
-        udbo.mdu(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
-        udbo.mdv(StringResolver.sen(-1292328653), sles);
-        udbo.mdv(StringResolver.sen(-1292325181), blnc);
-        udbo.mdv(StringResolver.sen(-1292325152), eding);
-        udbo.mdv(StringResolver.sen(-1292328607), xdat);
-        udbo.mdv(StringResolver.sen(-1292325207), false);
-        udbo.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
-        udbo.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
-        udbo.mdx();
-        if (udbo.mdu(out mnr) == 0)
+        udbo.Begin(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
+        udbo.AddValue(StringResolver.sen(-1292328653), sles);
+        udbo.AddValue(StringResolver.sen(-1292325181), blnc);
+        udbo.AddValue(StringResolver.sen(-1292325152), eding);
+        udbo.AddValue(StringResolver.sen(-1292328607), xdat);
+        udbo.AddValue(StringResolver.sen(-1292325207), false);
+        udbo.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
+        udbo.AddWhere(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
+        udbo.EndStatement();
+        if (udbo.Commit(out mnr) == 0)
         {
             AuditLog.xxi(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
@@ -285,14 +285,14 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         string cshnme = this.txtCashierName.EditValue.ToString();
         BatchWriter udbo;
         udbo = new BatchWriter();
-        udbo.mdu(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
-        udbo.mdv(StringResolver.sen(-1292328653), sles);
-        udbo.mdv(StringResolver.sen(-1292325181), blnc);
-        udbo.mdv(StringResolver.sen(-1292325152), eding);
-        udbo.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
-        udbo.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
-        udbo.mdx();
-        if (udbo.mdu(out mnr) != 0)
+        udbo.Begin(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
+        udbo.AddValue(StringResolver.sen(-1292328653), sles);
+        udbo.AddValue(StringResolver.sen(-1292325181), blnc);
+        udbo.AddValue(StringResolver.sen(-1292325152), eding);
+        udbo.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
+        udbo.AddWhere(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
+        udbo.EndStatement();
+        if (udbo.Commit(out mnr) != 0)
         {
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292046685)), mnr);
         }

@@ -266,10 +266,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 cCMD = StringResolver.sen(-1292005110);
                 DataTable dt = null;
                 cSql.mdu(BatchWriter.BatchOperation.Select);
-                cSql.mdu(cCMD);
-                cSql.mdv(StringResolver.sen(-1292027432), (object)cAUTN);
-                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
-                if (cSql.mdu(ref dt) > 0)
+                cSql.SetSql(cCMD);
+                cSql.AddValue(StringResolver.sen(-1292027432), (object)cAUTN);
+                cSql.AddValue(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
+                if (cSql.Query(ref dt) > 0)
                 {
                     return;
                 }
@@ -305,9 +305,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             foreach (DataRow dr in detailTable.Rows)
             {
                 vID = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
-                cSql.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                cSql.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
-                cSql.mdx();
+                cSql.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                cSql.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
+                cSql.EndStatement();
             }
         }
         if (editMode == DataHelper.EditMode.Edit)
@@ -379,10 +379,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 cCMD = StringResolver.sen(-1292001545);
                 DataTable dt = null;
                 cSql.mdu(BatchWriter.BatchOperation.Select);
-                cSql.mdu(cCMD);
-                cSql.mdv(StringResolver.sen(-1292149839), (object)vCode);
-                cSql.mdv(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
-                if (cSql.mdu(ref dt) > 0)
+                cSql.SetSql(cCMD);
+                cSql.AddValue(StringResolver.sen(-1292149839), (object)vCode);
+                cSql.AddValue(StringResolver.sen(-1292001565), (object)DataHelper.ToText(dr[StringResolver.sen(-1292813052)]));
+                if (cSql.Query(ref dt) > 0)
                 {
                     return;
                 }
@@ -422,15 +422,15 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 if (isReversal)
                 {
                     vID = DataHelper.ToText(dr[StringResolver.sen(-1292149093)]);
-                    cSql.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    cSql.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
-                    cSql.mdx();
+                    cSql.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    cSql.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292827653));
+                    cSql.EndStatement();
                     // Both deletes key on the row ID, and the second one also matches the
                     // reference, so both are queued ahead of the row's sey call.
-                    cSql.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    cSql.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292878063));
-                    cSql.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), (object)vRef, StringResolver.sen(-1292827653));
-                    cSql.mdx();
+                    cSql.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    cSql.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)vID, StringResolver.sen(-1292878063));
+                    cSql.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), (object)vRef, StringResolver.sen(-1292827653));
+                    cSql.EndStatement();
                 }
                 vRef = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                 ledgerService.AddStockIn(DataHelper.ToText(dr[StringResolver.sen(-1292149093)]), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]), vRef, vCode, currentUser, Convert.ToString(abcd.EditValue), DataHelper.ToDecimal(dr[StringResolver.sen(-1292764141)]), ref cSql);
@@ -467,9 +467,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         strSQL = StringResolver.sen(-1292001680) + vAccount + StringResolver.sen(-1292001305) + vColumn + StringResolver.sen(-1292001489) + vAccount;
         DataTable dt = null;
         cSql.mdu(BatchWriter.BatchOperation.Select);
-        cSql.mdu(strSQL);
-        cSql.mdv(StringResolver.sen(-1292813033), (object)vDoc);
-        if (cSql.mdu(ref dt) > 0)
+        cSql.SetSql(strSQL);
+        cSql.AddValue(StringResolver.sen(-1292813033), (object)vDoc);
+        if (cSql.Query(ref dt) > 0)
         {
             return;
         }
@@ -561,9 +561,9 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         mAmt1 = 0;
         DataTable dt = null;
         cSql.mdu(BatchWriter.BatchOperation.Select);
-        cSql.mdu(strSQL);
-        cSql.mdv(StringResolver.sen(-1292813033), (object)vDoc);
-        if (cSql.mdu(ref dt) > 0)
+        cSql.SetSql(strSQL);
+        cSql.AddValue(StringResolver.sen(-1292813033), (object)vDoc);
+        if (cSql.Query(ref dt) > 0)
         {
             return;
         }
@@ -704,12 +704,12 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         string cINV = docNumberEdit.Text.Trim();
 
         // All four amounts are written in one update that keys on the trimmed document number.
-        cSql.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292482111));
-        cSql.mdv(StringResolver.sen(-1292209358), (object)discount1Amount);
-        cSql.mdv(StringResolver.sen(-1292209980), (object)discount2Amount);
-        cSql.mdv(StringResolver.sen(-1292209962), (object)discount3Amount);
-        cSql.mdv(StringResolver.sen(-1292209960), (object)discount4Amount);
-        cSql.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), (object)cINV, string.Empty);
-        cSql.mdx();
+        cSql.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292482111));
+        cSql.AddValue(StringResolver.sen(-1292209358), (object)discount1Amount);
+        cSql.AddValue(StringResolver.sen(-1292209980), (object)discount2Amount);
+        cSql.AddValue(StringResolver.sen(-1292209962), (object)discount3Amount);
+        cSql.AddValue(StringResolver.sen(-1292209960), (object)discount4Amount);
+        cSql.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), (object)cINV, string.Empty);
+        cSql.EndStatement();
     }
 }

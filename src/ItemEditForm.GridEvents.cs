@@ -715,9 +715,9 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		decimal cost = default(decimal);
 		table = null;
 		batch.mdu(BatchWriter.BatchOperation.Query);
-		batch.mdu(sql);
-		batch.mdv(StringResolver.sen(-1292813033), documentNo);
-		batch.mdu(ref table);
+		batch.SetSql(sql);
+		batch.AddValue(StringResolver.sen(-1292813033), documentNo);
+		batch.Query(ref table);
 		// If the query gives no table, nothing is posted.
 		if (table == null) {
 			return;

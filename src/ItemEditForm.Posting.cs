@@ -135,9 +135,9 @@ public sealed partial class ItemEditForm : XtraForm {
         query = StringResolver.sen(-1292000330);
         DataTable rows = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292163751), (object)code);
-        if (batch.mdu(ref rows) != 0) {
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292163751), (object)code);
+        if (batch.Query(ref rows) != 0) {
             return;
         }
         if (rows == null) {
@@ -206,9 +206,9 @@ public sealed partial class ItemEditForm : XtraForm {
         query = StringResolver.sen(-1292001165);
         DataTable rows = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292163751), (object)code);
-        if (batch.mdu(ref rows) != 0) {
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292163751), (object)code);
+        if (batch.Query(ref rows) != 0) {
             return;
         }
         if (rows == null) {
@@ -240,9 +240,9 @@ public sealed partial class ItemEditForm : XtraForm {
         string query = StringResolver.sen(-1292001217);
         rows = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292813033), (object)code);
-        if (batch.mdu(ref rows) != 0) {
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292813033), (object)code);
+        if (batch.Query(ref rows) != 0) {
             return;
         }
         if (rows == null) {
@@ -257,11 +257,11 @@ public sealed partial class ItemEditForm : XtraForm {
             // means the user removed that row. The delete goes to the batch before its postings
             // are reversed.
             if (DataHelper.FindRowIndex(priceTable, StringResolver.sen(-1292149093), priceKey) == -1) {
-                batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292149093), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292819850), StringResolver.sen(-1292828373), (object)itemKind, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292149093), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292819850), StringResolver.sen(-1292828373), (object)itemKind, string.Empty);
+                batch.EndStatement();
                 // In Primary mode, reversals are also queued for this row. The final call below
                 // runs in every mode.
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Primary) {
@@ -297,9 +297,9 @@ public sealed partial class ItemEditForm : XtraForm {
                 // written again, so a re-post does not leave a duplicate.
                 if (dev) {
                     priceKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), (object)priceKey, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
                 calculator.AddStockOut(priceKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, (string)null, (string)null, code, itemKind, StringResolver.sen(-1292826692), ref batch);
                 calculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), newCode, code, itemKind, Convert.ToString(categoryComboBox.EditValue), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
@@ -522,7 +522,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // rows still exist, because the reversal queries read them.
             batch = new BatchWriter();
             string error = string.Empty;
-            batch.mdv();
+            batch.Reset();
             if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.accm) || itemKind.Equals(AccountTypes.acck)) {
                 editStateHelper.aeyl(code, ref batch);
             } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.SeparateReturnAccount) {
@@ -534,16 +534,16 @@ public sealed partial class ItemEditForm : XtraForm {
             DataHelper.SetProgress(45);
             ReverseMovements(code, ref batch);
             DataHelper.SetProgress(60);
-            batch.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
+            batch.EndStatement();
             DataHelper.SetProgress(80);
             // The header row is deleted last, after its detail rows.
-            batch.mdu(BatchWriter.BatchOperation.Delete, originalCode);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, originalCode);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
+            batch.EndStatement();
             // Execution returns 0 on success, and any error text comes back in "error".
-            int result = batch.mdu(out error);
+            int result = batch.Commit(out error);
             batch = null;
             // The audit entry, the form reset and the release of the code happen only on success.
             // On failure the form keeps its current mode so the user can try again.
@@ -588,9 +588,9 @@ public sealed partial class ItemEditForm : XtraForm {
         }
         DataTable rows = null;
         batch.mdu(BatchWriter.BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292813033), (object)code);
-        if (batch.mdu(ref rows) != 0) {
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292813033), (object)code);
+        if (batch.Query(ref rows) != 0) {
             return;
         }
         if (rows == null) {
@@ -647,9 +647,9 @@ public sealed partial class ItemEditForm : XtraForm {
     }
 
     private void DeleteDetailRows(string code, ref BatchWriter batch) {
-        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
-        batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
-        batch.mdx();
+        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1291997143));
+        batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)code, string.Empty);
+        batch.EndStatement();
     }
 
     private void SaveButton_Click(object sender, EventArgs e) {

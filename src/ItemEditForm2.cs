@@ -36,27 +36,27 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // when the name is the same.
             recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
 
-            batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
-            batch.mdv(StringResolver.sen(-1292813052), recordId);
-            batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-            batch.mdv(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657230), 1);
+            batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
+            batch.AddValue(StringResolver.sen(-1292813052), recordId);
+            batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+            batch.AddValue(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657230), 1);
             // Notes that are blank after trimming are stored as database null, not as whitespace.
             // The untrimmed text is kept when it is not blank.
             if (!this.notesEdit.Text.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292763918), this.notesEdit.Text);
+                batch.AddValue(StringResolver.sen(-1292763918), this.notesEdit.Text);
             }
             else
             {
-                batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
             }
-            batch.mdv(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batch.mdx();
+            batch.AddValue(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.EndStatement();
 
         }
         else
@@ -65,28 +65,28 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // new key on every save, while the WHERE clause below still finds it through the old
             // value.
             recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
-            batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-            batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-            batch.mdv(StringResolver.sen(-1292813052), recordId);
-            batch.mdv(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657230), 1);
+            batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+            batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+            batch.AddValue(StringResolver.sen(-1292813052), recordId);
+            batch.AddValue(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657230), 1);
             if (!this.notesEdit.Text.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292763918), this.notesEdit.Text);
+                batch.AddValue(StringResolver.sen(-1292763918), this.notesEdit.Text);
             }
             else
             {
-                batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
             }
-            batch.mdv(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.AddValue(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             // The WHERE clause matches the key column against the id field's text. The new key is
             // held separately in recordId, so the lookup uses the old key.
-            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.idEdit.Text, string.Empty);
-            batch.mdx();
+            batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.idEdit.Text, string.Empty);
+            batch.EndStatement();
         }
         // Loads the rows currently stored under this name, so that lines removed in the grid can
         // be deleted.
@@ -110,9 +110,9 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), key) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884532));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), key, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884532));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), key, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -137,60 +137,60 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             if (key.Equals(StringResolver.sen(-1292793909)))
             {
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
                 // In the insert branch, a blank note is simply left out rather than set to
                 // database null.
                 if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
+                    batch.AddValue(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
-                batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.AddValue(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                batch.AddValue(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.AddValue(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
+                batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (key.Equals(StringResolver.sen(-1292793913)))
             {
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
+                batch.AddValue(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
                 if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
+                    batch.AddValue(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
                 else
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                    batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
                 }
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
-                batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.AddValue(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
+                batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
                 // The row is matched on the key it had when it was loaded. The new key replaces it
                 // in the same statement.
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
-                batch.mdx();
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.EndStatement();
             }
             else if (key.Equals(StringResolver.sen(-1292794809)))
             {
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.EndStatement();
             }
         }
 
@@ -263,11 +263,11 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                     // the tick count. Its keys therefore change on every rekey.
                     newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + secondValue.ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
                 }
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292791929), newId);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292791929), newId);
                 // Only the key column is rewritten. The row is matched on its old key.
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), oldId, string.Empty);
-                batch.mdx();
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), oldId, string.Empty);
+                batch.EndStatement();
             }
         }
         result = 0;
@@ -320,9 +320,9 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 if (DataHelper.FindRowIndex(source, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884491));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884491));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -345,46 +345,46 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // joined by the separator.
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292801657), group);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292801657), group);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
                 string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292801657), group);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292801657), group);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
             else
             {
                 string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         return 0;
@@ -422,9 +422,9 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                     if (DataHelper.FindRowIndex(this.net, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
-                        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                        batch.EndStatement();
                     }
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826852)))
@@ -432,17 +432,17 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                     if (DataHelper.FindRowIndex(this.optionsTable, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
-                        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                        batch.EndStatement();
                     }
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826700)) && DataHelper.FindRowIndex(this.pricesTable, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -460,32 +460,32 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // separator and the code. It has no tick count, so two new rows with the same
                 // value and code collide.
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
                 newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         foreach (DataRow row in this.optionsTable.Rows)
@@ -497,33 +497,33 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // Option keys add the tick count, so they differ on every save.
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
                 newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         foreach (DataRow row in this.pricesTable.Rows)
@@ -534,30 +534,30 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 this.tertiaryInsertCount++;
                 // Price keys hold only the name and code, so a code can appear only once per name.
                 recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
                 newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         int result = 0;

@@ -66,11 +66,11 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         amount = 0;
         DataTable result = null;
         writer.mdu(BatchWriter.BatchOperation.Select);
-        writer.mdu(query);
-        writer.mdv("NOMORREF_D", documentNumber);
+        writer.SetSql(query);
+        writer.AddValue("NOMORREF_D", documentNumber);
         // A positive return from the select is treated as failure, and nothing is posted for this
         // document.
-        if (writer.mdu(ref result) > 0)
+        if (writer.Query(ref result) > 0)
         {
             return;
         }
@@ -211,13 +211,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         string documentNumber = ((TextEdit)this.codeEdit).Text.Trim();
         // All four coupon values are written in one update. Because of this, slots skipped above
         // are written back unchanged rather than cleared.
-        writer.mdu(BatchWriter.BatchOperation.Update, "MEMBER_KUPON");
-        writer.mdv("NILAI_KUPON1_RE", discountOne);
-        writer.mdv("NILAI_KUPON2_RE", discountTwo);
-        writer.mdv("NILAI_KUPON3_RE", discountThree);
-        writer.mdv("NILAI_KUPON4_RE", discountFour);
-        writer.mdu("WHERE", "@NOMORREF", documentNumber, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Update, "MEMBER_KUPON");
+        writer.AddValue("NILAI_KUPON1_RE", discountOne);
+        writer.AddValue("NILAI_KUPON2_RE", discountTwo);
+        writer.AddValue("NILAI_KUPON3_RE", discountThree);
+        writer.AddValue("NILAI_KUPON4_RE", discountFour);
+        writer.AddWhere("WHERE", "@NOMORREF", documentNumber, string.Empty);
+        writer.EndStatement();
     }
 
     /// <summary>
@@ -249,12 +249,12 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         // The GENERATE_COUPON record holds only the item code and amount of the last row read.
         // With no rows they stay empty and 0.
         command = "UPD";
-        writer.mdu(BatchWriter.BatchOperation.AddNew, "GENERATE_COUPON");
-        writer.mdu(command);
-        writer.mdv("NOMORREF_GC", ((BaseEdit)this.codeEdit).EditValue.ToString());
-        writer.mdv("KODE_ITEM_GC", itemCode);
-        writer.mdv("JUMLAH_GC", amount);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.AddNew, "GENERATE_COUPON");
+        writer.SetSql(command);
+        writer.AddValue("NOMORREF_GC", ((BaseEdit)this.codeEdit).EditValue.ToString());
+        writer.AddValue("KODE_ITEM_GC", itemCode);
+        writer.AddValue("JUMLAH_GC", amount);
+        writer.EndStatement();
     }
 
     /// <summary>
@@ -280,9 +280,9 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         query = "SELECT * FROM GENERATE_COUPON WHERE NOMORREF_GC = @NOMORREF ";
         result = null;
         writer.mdu(BatchWriter.BatchOperation.Select);
-        writer.mdu(query);
-        writer.mdv("NOMORREF_GC", sourceNumber);
-        if (writer.mdu(ref result) > 0)
+        writer.SetSql(query);
+        writer.AddValue("NOMORREF_GC", sourceNumber);
+        if (writer.Query(ref result) > 0)
         {
             return;
         }
@@ -299,10 +299,10 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             {
                 balancePoster.pup(itemCode, accountCode, amount * -1, 0, ref writer);
                 balancePoster.puq(itemCode, accountCode, amount * -1, 0, ref writer);
-                writer.mdu(BatchWriter.BatchOperation.Delete, "GENERATE_COUPON");
-                writer.mdu("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
-                writer.mdu("KODE_ITEM_GC", "@NOMORREF", itemCode, string.Empty);
-                writer.mdx();
+                writer.Begin(BatchWriter.BatchOperation.Delete, "GENERATE_COUPON");
+                writer.AddWhere("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
+                writer.AddWhere("KODE_ITEM_GC", "@NOMORREF", itemCode, string.Empty);
+                writer.EndStatement();
             }
         }
 
@@ -317,29 +317,29 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             {
                 balancePoster.pup(itemCode, accountCode, amount, 0, ref writer);
                 balancePoster.puq(itemCode, accountCode, amount, 0, ref writer);
-                writer.mdu(BatchWriter.BatchOperation.Add, "GENERATE_COUPON");
-                writer.mdv("NOMORREF_GC", reference);
-                writer.mdv("KODE_ITEM_GC", itemCode);
-                writer.mdv("JUMLAH_GC", amount);
-                writer.mdx();
+                writer.Begin(BatchWriter.BatchOperation.Add, "GENERATE_COUPON");
+                writer.AddValue("NOMORREF_GC", reference);
+                writer.AddValue("KODE_ITEM_GC", itemCode);
+                writer.AddValue("JUMLAH_GC", amount);
+                writer.EndStatement();
             }
             else
             {
                 difference = amount - existingAmount;
                 balancePoster.pup(itemCode, accountCode, difference, 0, ref writer);
                 balancePoster.puq(itemCode, accountCode, difference, 0, ref writer);
-                writer.mdu(BatchWriter.BatchOperation.Update, "GENERATE_COUPON");
-                writer.mdv("JUMLAH_GC", amount);
-                writer.mdu("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
-                writer.mdu("KODE_ITEM_GC", "@NOMORREF", itemCode, string.Empty);
-                writer.mdx();
+                writer.Begin(BatchWriter.BatchOperation.Update, "GENERATE_COUPON");
+                writer.AddValue("JUMLAH_GC", amount);
+                writer.AddWhere("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
+                writer.AddWhere("KODE_ITEM_GC", "@NOMORREF", itemCode, string.Empty);
+                writer.EndStatement();
             }
         }
 
         // Runs after the add and update pass, so items whose pending amount is 0 end up deleted.
-        writer.mdu(BatchWriter.BatchOperation.Delete, "GENERATE_COUPON");
-        writer.mdu("JUMLAH_GC", "@NOMORREF", 0, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Delete, "GENERATE_COUPON");
+        writer.AddWhere("JUMLAH_GC", "@NOMORREF", 0, string.Empty);
+        writer.EndStatement();
     }
 
     /// <summary>
@@ -468,9 +468,9 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         query = "SELECT * FROM INV_TEMP_D WHERE NOMORREF = @NOMORREF";
         DataTable result = null;
         writer.mdu(BatchWriter.BatchOperation.Select);
-        writer.mdu(query);
-        writer.mdv("@NOMORREF", documentNumber);
-        if (writer.mdu(ref result) > 0)
+        writer.SetSql(query);
+        writer.AddValue("@NOMORREF", documentNumber);
+        if (writer.Query(ref result) > 0)
         {
             return;
         }
@@ -501,9 +501,9 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             query = "SELECT * FROM INV_TEMP_D WHERE NOMORREF = @NOMORREF";
             DataTable result = null;
             writer.mdu(BatchWriter.BatchOperation.Select);
-            writer.mdu(query);
-            writer.mdv("@NOMORREF", documentNumber);
-            if (writer.mdu(ref result) > 0)
+            writer.SetSql(query);
+            writer.AddValue("@NOMORREF", documentNumber);
+            if (writer.Query(ref result) > 0)
             {
                 return;
             }
@@ -548,13 +548,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 if (reloadRequested)
                 {
                     lineKey = DataHelper.ToText(row["KODE_ITEM_RD"]);
-                    writer.mdu(BatchWriter.BatchOperation.Delete, "DELETE FROM INV_TEMP_D");
-                    writer.mdu("NOMORREF", "@NOMORREF", lineKey, "ASC");
-                    writer.mdx();
-                    writer.mdu(BatchWriter.BatchOperation.Delete, "DELETE FROM INV_TEMP_C");
-                    writer.mdu("NOMORREF", "@NOMORREF", lineKey, "NOMORREF_GCOLD");
-                    writer.mdu("KODE_ITEM", "@NOMORREF", unitRef, "ASC");
-                    writer.mdx();
+                    writer.Begin(BatchWriter.BatchOperation.Delete, "DELETE FROM INV_TEMP_D");
+                    writer.AddWhere("NOMORREF", "@NOMORREF", lineKey, "ASC");
+                    writer.EndStatement();
+                    writer.Begin(BatchWriter.BatchOperation.Delete, "DELETE FROM INV_TEMP_C");
+                    writer.AddWhere("NOMORREF", "@NOMORREF", lineKey, "NOMORREF_GCOLD");
+                    writer.AddWhere("KODE_ITEM", "@NOMORREF", unitRef, "ASC");
+                    writer.EndStatement();
                 }
 
                 calculator.sex(DataHelper.ToText(row["KODE_ITEM_RD"]), DataHelper.ToText(row["KODE_ITEM"]), unitRef, documentNumber, currencyCode, System.Convert.ToString(((BaseEdit)this.typeCombo).EditValue), DataHelper.ToDecimal(row["HARGASATUAN"]), ref writer);

@@ -437,10 +437,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664037) + secondAmount.ToString() + StringResolver.GetString(-1292815795) + text3 + StringResolver.GetString(-1292815795) + DateTime.Now.Ticks.ToString();
 				}
 				// Each row is updated using the groupKey read from that same row.
-				writer.mdu(BatchWriter.BatchOperation.Update, StringResolver.GetString(-1292884508));
-				writer.mdv(StringResolver.GetString(-1292791929), text);
-				writer.mdu(StringResolver.GetString(-1292791929), StringResolver.GetString(-1292828373), groupKey, string.Empty);
-				writer.mdx();
+				writer.Begin(BatchWriter.BatchOperation.Update, StringResolver.GetString(-1292884508));
+				writer.AddValue(StringResolver.GetString(-1292791929), text);
+				writer.AddWhere(StringResolver.GetString(-1292791929), StringResolver.GetString(-1292828373), groupKey, string.Empty);
+				writer.EndStatement();
 			}
 		}
 		num = 0;

@@ -760,29 +760,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                                  System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
 
             SavData = new BatchWriter();
-            SavData.mdu(BatchWriter.BatchOperation.Insert, hdrTbl);
-            SavData.mdv(StringResolver.sen(-1292813033), polCod);
-            SavData.mdv(StringResolver.sen(-1292803106), txtBrnch.EditValue);
-            SavData.mdv(StringResolver.sen(-1292812401), lkpAcct.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807496), hdrDt);
+            SavData.Begin(BatchWriter.BatchOperation.Insert, hdrTbl);
+            SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+            SavData.AddValue(StringResolver.sen(-1292803106), txtBrnch.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292812401), lkpAcct.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807496), hdrDt);
             if (!hdrRef.Equals(string.Empty))
-                SavData.mdv(StringResolver.sen(-1292813649), hdrRef);
+                SavData.AddValue(StringResolver.sen(-1292813649), hdrRef);
             else
-                SavData.mdv(StringResolver.sen(-1292813649), null);
-            SavData.mdv(StringResolver.sen(-1292812728), cmbCurr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
-            SavData.mdv(StringResolver.sen(-1292819850), fmKind);
-            SavData.mdv(StringResolver.sen(-1292803198), txtAmt.EditValue);
-            SavData.mdv(StringResolver.sen(-1292782082), txtTot.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807592), txtRmks.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803177), txtUsr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            SavData.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
+                SavData.AddValue(StringResolver.sen(-1292813649), null);
+            SavData.AddValue(StringResolver.sen(-1292812728), cmbCurr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292819850), fmKind);
+            SavData.AddValue(StringResolver.sen(-1292803198), txtAmt.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292782082), txtTot.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807592), txtRmks.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803177), txtUsr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            SavData.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
 
             if (!String.IsNullOrEmpty(ApprovalReference))
-                SavData.mdv(StringResolver.sen(-1292803254), ApprovalReference);
+                SavData.AddValue(StringResolver.sen(-1292803254), ApprovalReference);
 
-            SavData.mdx();
+            SavData.EndStatement();
 
             dbAmt = 0;
             crAmt = 0;
@@ -826,22 +826,22 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 bool isDflt = DataHelper.ToBool(dtItm[StringResolver.sen(-1292789326)]);
                 itmRef = DataHelper.ToText(dtItm[StringResolver.sen(-1292789436)]);
 
-                SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
-                SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
-                SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
-                SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
-                SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
-                SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
-                SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                SavData.Begin(BatchWriter.BatchOperation.Insert, dtlTbl);
+                SavData.AddValue(StringResolver.sen(-1292813052), trnsCod);
+                SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                 if (!itmRef.Equals(string.Empty))
-                    SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                    SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                 else
-                    SavData.mdv(StringResolver.sen(-1292813649), null);
-                SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                SavData.mdx();
+                    SavData.AddValue(StringResolver.sen(-1292813649), null);
+                SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                SavData.EndStatement();
 
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
                 {
@@ -879,7 +879,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             // A result of 0 means the batch was written. The audit entry, the reload and the Saved
             // state all follow only in that case.
-            eod = SavData.mdu(out fmtdDt);
+            eod = SavData.Commit(out fmtdDt);
             SavData = null;
 
             if (eod == 0)
@@ -1015,29 +1015,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                                  txtDt.DateTime.Hour, txtDt.DateTime.Minute, txtDt.DateTime.Second);
 
             SavData = new BatchWriter();
-            SavData.mdu(BatchWriter.BatchOperation.Update, hdrTbl);
-            SavData.mdv(StringResolver.sen(-1292813033), polCod);
-            SavData.mdv(StringResolver.sen(-1292803106), txtBrnch.EditValue);
-            SavData.mdv(StringResolver.sen(-1292812401), lkpAcct.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807496), hdrDt);
+            SavData.Begin(BatchWriter.BatchOperation.Update, hdrTbl);
+            SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+            SavData.AddValue(StringResolver.sen(-1292803106), txtBrnch.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292812401), lkpAcct.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807496), hdrDt);
             if (!hdrRef.Equals(string.Empty))
-                SavData.mdv(StringResolver.sen(-1292813649), hdrRef);
+                SavData.AddValue(StringResolver.sen(-1292813649), hdrRef);
             else
-                SavData.mdv(StringResolver.sen(-1292813649), null);
-            SavData.mdv(StringResolver.sen(-1292812728), cmbCurr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
-            SavData.mdv(StringResolver.sen(-1292819850), fmKind);
-            SavData.mdv(StringResolver.sen(-1292803198), txtAmt.EditValue);
-            SavData.mdv(StringResolver.sen(-1292782082), txtTot.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807592), txtRmks.EditValue);
-            SavData.mdv(StringResolver.sen(-1292804050), txtUsr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
+                SavData.AddValue(StringResolver.sen(-1292813649), null);
+            SavData.AddValue(StringResolver.sen(-1292812728), cmbCurr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292819850), fmKind);
+            SavData.AddValue(StringResolver.sen(-1292803198), txtAmt.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292782082), txtTot.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807592), txtRmks.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292804050), txtUsr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
             if (!String.IsNullOrEmpty(ApprovalReference))
-                SavData.mdv(StringResolver.sen(-1292803254), ApprovalReference);
+                SavData.AddValue(StringResolver.sen(-1292803254), ApprovalReference);
             // The update is keyed on txnCod, the code the record was loaded with. polCod is the
             // value written, which is what allows a rename.
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
-            SavData.mdx();
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
+            SavData.EndStatement();
 
             // This call is queued in the same batch ahead of the new posting lines. The posting
             // lines below are then rebuilt from scratch with line numbers starting at 1.
@@ -1096,9 +1096,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     // deletion. These are lines the user removed.
                     if (DataHelper.FindRowIndex(dtItms, StringResolver.sen(-1292813052), dr0) == -1)
                     {
-                        SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
-                        SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), dr0, string.Empty);
-                        SavData.mdx();
+                        SavData.Begin(BatchWriter.BatchOperation.Delete, dtlTbl);
+                        SavData.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), dr0, string.Empty);
+                        SavData.EndStatement();
                         rwCnt += 1;
                         DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 20);
                     }
@@ -1110,10 +1110,10 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // On a rename, the stored rows still under the old code move to the new one.
             if (!txnCod.Equals(polCod))
             {
-                SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
-                SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
-                SavData.mdx();
+                SavData.Begin(BatchWriter.BatchOperation.Update, dtlTbl);
+                SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
+                SavData.EndStatement();
             }
 
             foreach (DataRow dtItm in dtItms.Rows)
@@ -1130,45 +1130,45 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // produce a posting line below.
                 if (rowSts.Equals(StringResolver.sen(-1292793913)))
                 {
-                    SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
-                    SavData.mdv(StringResolver.sen(-1292813052), rowCod);
-                    SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
-                    SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
-                    SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                    SavData.Begin(BatchWriter.BatchOperation.Update, dtlTbl);
+                    SavData.AddValue(StringResolver.sen(-1292813052), rowCod);
+                    SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                    SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                    SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
-                        SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                        SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                     else
-                        SavData.mdv(StringResolver.sen(-1292813649), null);
-                    SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowCod, string.Empty);
-                    SavData.mdx();
+                        SavData.AddValue(StringResolver.sen(-1292813649), null);
+                    SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    SavData.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowCod, string.Empty);
+                    SavData.EndStatement();
                 }
                 else if (DataHelper.ToText(dtItm[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
                     // The prefix is added only on insert. An updated row already holds its stored
                     // code, so prefixing it again would break the key match at 997.
                     string trnsCod = polCod + DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
-                    SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
-                    SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
-                    SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
-                    SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
-                    SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                    SavData.Begin(BatchWriter.BatchOperation.Insert, dtlTbl);
+                    SavData.AddValue(StringResolver.sen(-1292813052), trnsCod);
+                    SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                    SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                    SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
-                        SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                        SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                     else
-                        SavData.mdv(StringResolver.sen(-1292813649), null);
-                    SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    SavData.mdx();
+                        SavData.AddValue(StringResolver.sen(-1292813649), null);
+                    SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    SavData.EndStatement();
                 }
 
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
@@ -1203,7 +1203,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (!txnCod.Equals(polCod))
                 codeTracker.BuildDeleteQuery(txnCod, polCod, ref SavData);
 
-            eod = SavData.mdu(out fmtdDt);
+            eod = SavData.Commit(out fmtdDt);
             SavData = null;
 
             if (eod == 0)
@@ -1405,15 +1405,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // This call, the detail delete and the header delete are queued in one batch, so they
             // are all sent in a single call.
             defaults.aeyl(polCod, ref SavData);
-            SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
-            SavData.mdx();
+            SavData.Begin(BatchWriter.BatchOperation.Delete, dtlTbl);
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
+            SavData.EndStatement();
             DataHelper.SetProgress(60);
-            SavData.mdu(BatchWriter.BatchOperation.Delete, hdrTbl);
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
-            SavData.mdx();
+            SavData.Begin(BatchWriter.BatchOperation.Delete, hdrTbl);
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
+            SavData.EndStatement();
 
-            eod = SavData.mdu(out clsSecTmp);
+            eod = SavData.Commit(out clsSecTmp);
             SavData = null;
             if (eod == 0)
             {

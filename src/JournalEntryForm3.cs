@@ -651,31 +651,31 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             periodUntil = new System.DateTime(datePeriodEnd.DateTime.Year, datePeriodEnd.DateTime.Month, datePeriodEnd.DateTime.Day, datePeriodEnd.DateTime.Hour, datePeriodEnd.DateTime.Minute, datePeriodEnd.DateTime.Second);
 
             insertWriter = new BatchWriter();
-            insertWriter.mdu(BatchWriter.BatchOperation.Insert, headerTableName);
+            insertWriter.Begin(BatchWriter.BatchOperation.Insert, headerTableName);
 
-            insertWriter.mdv(StringResolver.sen(-1292813033), code);
-            insertWriter.mdv(StringResolver.sen(-1292803106), txtStation.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292807496), entryDate);
-            insertWriter.mdv(StringResolver.sen(-1292819850), moduleCode);
-            insertWriter.mdv(StringResolver.sen(-1292803160), lookupRefer.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292812728), txtStatus.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
-            insertWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
-            insertWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            insertWriter.mdv(StringResolver.sen(-1292803177), txtUser.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            insertWriter.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
-            insertWriter.mdv(StringResolver.sen(-1292511610), chkBackOrder.Checked);
-            insertWriter.mdv(StringResolver.sen(-1292174770), periodFrom);
-            insertWriter.mdv(StringResolver.sen(-1292174756), periodUntil);
-            insertWriter.mdv(StringResolver.sen(-1292174742), extraReference);
+            insertWriter.AddValue(StringResolver.sen(-1292813033), code);
+            insertWriter.AddValue(StringResolver.sen(-1292803106), txtStation.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292807496), entryDate);
+            insertWriter.AddValue(StringResolver.sen(-1292819850), moduleCode);
+            insertWriter.AddValue(StringResolver.sen(-1292803160), lookupRefer.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292812728), txtStatus.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292803073), txtDiscount.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188073), txtTotal.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
+            insertWriter.AddValue(StringResolver.sen(-1292883765), txtRef2.Text);
+            insertWriter.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            insertWriter.AddValue(StringResolver.sen(-1292803177), txtUser.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            insertWriter.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+            insertWriter.AddValue(StringResolver.sen(-1292511610), chkBackOrder.Checked);
+            insertWriter.AddValue(StringResolver.sen(-1292174770), periodFrom);
+            insertWriter.AddValue(StringResolver.sen(-1292174756), periodUntil);
+            insertWriter.AddValue(StringResolver.sen(-1292174742), extraReference);
             if (!string.IsNullOrEmpty(ApprovalReason)) {
-                insertWriter.mdv(StringResolver.sen(-1292803254), ApprovalReason);
+                insertWriter.AddValue(StringResolver.sen(-1292803254), ApprovalReason);
             }
-            insertWriter.mdx();
+            insertWriter.EndStatement();
             DataHelper.SetProgress(20);
             foreach (DataRow r in items.Rows) {
                 itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
@@ -688,17 +688,17 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // every row. When the total is negative, no detail rows are inserted although the
                 // header is.
                 if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                    insertWriter.mdu(BatchWriter.BatchOperation.Insert, detailTableName);
-                    insertWriter.mdv(StringResolver.sen(-1292813052), rowCode);
-                    insertWriter.mdv(StringResolver.sen(-1292813033), code);
-                    insertWriter.mdv(StringResolver.sen(-1292165235), itemCode);
-                    insertWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    insertWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
-                    insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    insertWriter.mdv(StringResolver.sen(-1292803160), refer);
-                    insertWriter.mdx();
+                    insertWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                    insertWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                    insertWriter.AddValue(StringResolver.sen(-1292813033), code);
+                    insertWriter.AddValue(StringResolver.sen(-1292165235), itemCode);
+                    insertWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                    insertWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    insertWriter.AddValue(StringResolver.sen(-1292803160), refer);
+                    insertWriter.EndStatement();
                     // Adds the stock effect of each inserted row to the same batch, so it commits
                     // or fails together with the rows.
                     documentValidator.pun(itemCode, detail, refer, true, ref insertWriter);
@@ -718,7 +718,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // The batch runs all queued statements. A result of 0 means success and errorText
             // carries the failure details.
-            result = insertWriter.mdu(out errorText);
+            result = insertWriter.Commit(out errorText);
             insertWriter = null;
             if (result == 0) {
                 AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
@@ -802,31 +802,31 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
             modifyWriter = new BatchWriter();
 
-            modifyWriter.mdu(BatchWriter.BatchOperation.Modify, headerTableName);
-            modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-            modifyWriter.mdv(StringResolver.sen(-1292803106), txtStation.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292807496), entryDate);
-            modifyWriter.mdv(StringResolver.sen(-1292819850), moduleCode);
-            modifyWriter.mdv(StringResolver.sen(-1292803160), lookupRefer.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292812728), txtStatus.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
-            modifyWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
-            modifyWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            modifyWriter.mdv(StringResolver.sen(-1292804050), txtUser.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            modifyWriter.mdv(StringResolver.sen(-1292511610), chkBackOrder.Checked);
-            modifyWriter.mdv(StringResolver.sen(-1292174770), periodFrom);
-            modifyWriter.mdv(StringResolver.sen(-1292174756), periodUntil);
-            modifyWriter.mdv(StringResolver.sen(-1292174742), extraReference);
+            modifyWriter.Begin(BatchWriter.BatchOperation.Modify, headerTableName);
+            modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+            modifyWriter.AddValue(StringResolver.sen(-1292803106), txtStation.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292807496), entryDate);
+            modifyWriter.AddValue(StringResolver.sen(-1292819850), moduleCode);
+            modifyWriter.AddValue(StringResolver.sen(-1292803160), lookupRefer.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292812728), txtStatus.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292803073), txtDiscount.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188073), txtTotal.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
+            modifyWriter.AddValue(StringResolver.sen(-1292883765), txtRef2.Text);
+            modifyWriter.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            modifyWriter.AddValue(StringResolver.sen(-1292804050), txtUser.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            modifyWriter.AddValue(StringResolver.sen(-1292511610), chkBackOrder.Checked);
+            modifyWriter.AddValue(StringResolver.sen(-1292174770), periodFrom);
+            modifyWriter.AddValue(StringResolver.sen(-1292174756), periodUntil);
+            modifyWriter.AddValue(StringResolver.sen(-1292174742), extraReference);
             if (!string.IsNullOrEmpty(ApprovalReason)) {
-                modifyWriter.mdv(StringResolver.sen(-1292803254), ApprovalReason);
+                modifyWriter.AddValue(StringResolver.sen(-1292803254), ApprovalReason);
             }
             // The header update is keyed on the old code, so a rename updates the existing row.
-            modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-            modifyWriter.mdx();
+            modifyWriter.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+            modifyWriter.EndStatement();
 
             DataHelper.SetProgress(20);
             // Loads the stored rows so their stock effects can be reversed or reapplied against
@@ -854,9 +854,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                         detail = Messages.vbt(DataHelper.ToText(r[StringResolver.sen(-1292819850)]));
                         refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                         documentValidator.pun(itemCode, detail, refer, false, ref modifyWriter);
-                        modifyWriter.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
-                        modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
-                        modifyWriter.mdx();
+                        modifyWriter.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
+                        modifyWriter.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
+                        modifyWriter.EndStatement();
                         progress++;
                         DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 20);
                     }
@@ -867,10 +867,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
             // On a rename, every stored row still under the old code is moved to the new code.
             if (!currentCode.Equals(code)) {
-                modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
-                modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-                modifyWriter.mdx();
+                modifyWriter.Begin(BatchWriter.BatchOperation.Modify, detailTableName);
+                modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                modifyWriter.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+                modifyWriter.EndStatement();
             }
 
             foreach (DataRow r in items.Rows) {
@@ -878,19 +878,19 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // Rows marked as edited are updated in place. Their stored item and detail are
                 // read from the existing row before the effect is reapplied.
                 if (DataHelper.ToText(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913))) {
-                    modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
+                    modifyWriter.Begin(BatchWriter.BatchOperation.Modify, detailTableName);
                     detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
-                    modifyWriter.mdv(StringResolver.sen(-1292813052), DataHelper.ToText(r[StringResolver.sen(-1292813052)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                    modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
-                    modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
-                    modifyWriter.mdx();
+                    modifyWriter.AddValue(StringResolver.sen(-1292813052), DataHelper.ToText(r[StringResolver.sen(-1292813052)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                    modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                    modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
+                    modifyWriter.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
+                    modifyWriter.EndStatement();
 
                     // This lookup expects the row to exist in the stored set. An edited row that
                     // was never saved has no matching stored row.
@@ -905,17 +905,17 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                     string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                     if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                        modifyWriter.mdu(BatchWriter.BatchOperation.Insert, detailTableName);
-                        modifyWriter.mdv(StringResolver.sen(-1292813052), rowCode);
-                        modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                        modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                        modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                        modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
-                        modifyWriter.mdx();
+                        modifyWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                        modifyWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                        modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                        modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                        modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                        modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
+                        modifyWriter.EndStatement();
                         documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
                     }
                 }
@@ -937,7 +937,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             if (!currentCode.Equals(code)) {
                 codeTracker.BuildDeleteQuery(currentCode, code, ref modifyWriter);
             }
-            result = modifyWriter.mdu(out errorText);
+            result = modifyWriter.Commit(out errorText);
             modifyWriter = null;
             if (result == 0) {
                 AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
@@ -1210,15 +1210,15 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             defaultOptions.aeyl(deleteCode, ref writer);
             RestoreItems(deleteCode, ref writer);
             DataHelper.SetProgress(30);
-            writer.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
-            writer.mdx();
+            writer.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
+            writer.EndStatement();
             DataHelper.SetProgress(60);
-            writer.mdu(BatchWriter.BatchOperation.Delete, headerTableName);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
-            writer.mdx();
+            writer.Begin(BatchWriter.BatchOperation.Delete, headerTableName);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
+            writer.EndStatement();
             DataHelper.SetProgress(100);
-            int result = writer.mdu(out errorText);
+            int result = writer.Commit(out errorText);
             writer = null;
             if (result == 0) {
                 AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);

@@ -154,9 +154,9 @@ public sealed partial class PricingForm : XtraForm
             foreach (object row in itemsTable.Rows)
             {
                 itemCode = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292149093)]);
-                batch.mdu(BatchOperation.Delete, StringResolver.sen(-1292534099));
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemCode, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchOperation.Delete, StringResolver.sen(-1292534099));
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemCode, StringResolver.sen(-1292827653));
+                batch.EndStatement();
             }
         }
 
@@ -238,9 +238,9 @@ public sealed partial class PricingForm : XtraForm
         query = StringResolver.sen(-1292027866);
         DataTable table = null;
         batch.mdu(BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292027432), number);
-        if (batch.mdu(ref table) > 0)
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292027432), number);
+        if (batch.Query(ref table) > 0)
         {
             return;
         }
@@ -265,9 +265,9 @@ public sealed partial class PricingForm : XtraForm
         query = StringResolver.sen(-1292027411);
         DataTable table = null;
         batch.mdu(BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292027432), number);
-        if (batch.mdu(ref table) > 0)
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292027432), number);
+        if (batch.Query(ref table) > 0)
         {
             return;
         }
@@ -345,9 +345,9 @@ public sealed partial class PricingForm : XtraForm
         computed = 0;
         DataTable table = null;
         batch.mdu(BatchOperation.Query);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292813033), number);
-        if (batch.mdu(ref table) > 0)
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292813033), number);
+        if (batch.Query(ref table) > 0)
         {
             return;
         }
@@ -495,13 +495,13 @@ public sealed partial class PricingForm : XtraForm
         // The update keys on the number as shown in the text box, not on documentNumber.
         string number = aaks.Text.Trim();
 
-        batch.mdu(BatchOperation.Update, StringResolver.sen(-1292880392));
-        batch.mdv(StringResolver.sen(-1292209358), cashDiscount);
-        batch.mdv(StringResolver.sen(-1292209980), aagr);
-        batch.mdv(StringResolver.sen(-1292209962), aags);
-        batch.mdv(StringResolver.sen(-1292209960), earlyPayDiscount);
-        batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), number, string.Empty);
-        batch.mdx();
+        batch.Begin(BatchOperation.Update, StringResolver.sen(-1292880392));
+        batch.AddValue(StringResolver.sen(-1292209358), cashDiscount);
+        batch.AddValue(StringResolver.sen(-1292209980), aagr);
+        batch.AddValue(StringResolver.sen(-1292209962), aags);
+        batch.AddValue(StringResolver.sen(-1292209960), earlyPayDiscount);
+        batch.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), number, string.Empty);
+        batch.EndStatement();
     }
 
     /// <summary>
@@ -514,100 +514,100 @@ public sealed partial class PricingForm : XtraForm
         {
             documentId = comboLoader.NextNumber(StringResolver.sen(-1292881308), StringResolver.sen(-1292771887));
 
-            batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292881308));
-            batch.mdv(StringResolver.sen(-1292771887), documentId);
-            batch.mdv(StringResolver.sen(-1292032370), accountLookup.EditValue);
-            batch.mdv(StringResolver.sen(-1292670627), customerName);
-            batch.mdv(StringResolver.sen(-1292670610), customerStreet);
-            batch.mdv(StringResolver.sen(-1292670605), customerCity);
-            batch.mdv(StringResolver.sen(-1292659573), customerPostCode);
-            batch.mdv(StringResolver.sen(-1292659674), customerRegion);
-            batch.mdv(StringResolver.sen(-1292659657), aaid);
-            batch.mdv(StringResolver.sen(-1292670551), aaie);
-            batch.mdv(StringResolver.sen(-1292883443), AppSettings.BranchCode);
+            batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292881308));
+            batch.AddValue(StringResolver.sen(-1292771887), documentId);
+            batch.AddValue(StringResolver.sen(-1292032370), accountLookup.EditValue);
+            batch.AddValue(StringResolver.sen(-1292670627), customerName);
+            batch.AddValue(StringResolver.sen(-1292670610), customerStreet);
+            batch.AddValue(StringResolver.sen(-1292670605), customerCity);
+            batch.AddValue(StringResolver.sen(-1292659573), customerPostCode);
+            batch.AddValue(StringResolver.sen(-1292659674), customerRegion);
+            batch.AddValue(StringResolver.sen(-1292659657), aaid);
+            batch.AddValue(StringResolver.sen(-1292670551), aaie);
+            batch.AddValue(StringResolver.sen(-1292883443), AppSettings.BranchCode);
 
             // Optional contact fields are written only when non-empty, so on update an emptied
             // field leaves its stored value unchanged.
-            if (!string.IsNullOrEmpty(aain)) batch.mdv(StringResolver.sen(-1292659560), aain);
-            if (!string.IsNullOrEmpty(aaio)) batch.mdv(StringResolver.sen(-1292659532), aaio);
-            if (!string.IsNullOrEmpty(contactEmail)) batch.mdv(StringResolver.sen(-1292659594), contactEmail);
-            if (!string.IsNullOrEmpty(contactWeb)) batch.mdv(StringResolver.sen(-1292659711), contactWeb);
-            if (!string.IsNullOrEmpty(referenceTwo)) batch.mdv(StringResolver.sen(-1292659634), referenceTwo);
-            if (!string.IsNullOrEmpty(aais)) batch.mdv(StringResolver.sen(-1292659619), aais);
-            if (!string.IsNullOrEmpty(aait)) batch.mdv(StringResolver.sen(-1292659262), aait);
-            if (!string.IsNullOrEmpty(noteTwo)) batch.mdv(StringResolver.sen(-1292659238), noteTwo);
+            if (!string.IsNullOrEmpty(aain)) batch.AddValue(StringResolver.sen(-1292659560), aain);
+            if (!string.IsNullOrEmpty(aaio)) batch.AddValue(StringResolver.sen(-1292659532), aaio);
+            if (!string.IsNullOrEmpty(contactEmail)) batch.AddValue(StringResolver.sen(-1292659594), contactEmail);
+            if (!string.IsNullOrEmpty(contactWeb)) batch.AddValue(StringResolver.sen(-1292659711), contactWeb);
+            if (!string.IsNullOrEmpty(referenceTwo)) batch.AddValue(StringResolver.sen(-1292659634), referenceTwo);
+            if (!string.IsNullOrEmpty(aais)) batch.AddValue(StringResolver.sen(-1292659619), aais);
+            if (!string.IsNullOrEmpty(aait)) batch.AddValue(StringResolver.sen(-1292659262), aait);
+            if (!string.IsNullOrEmpty(noteTwo)) batch.AddValue(StringResolver.sen(-1292659238), noteTwo);
 
-            batch.mdx();
+            batch.EndStatement();
         }
         else
         {
-            batch.mdu(BatchOperation.Update, StringResolver.sen(-1292881308));
-            batch.mdv(StringResolver.sen(-1292032370), accountLookup.EditValue);
-            batch.mdv(StringResolver.sen(-1292670627), customerName);
-            batch.mdv(StringResolver.sen(-1292670610), customerStreet);
-            batch.mdv(StringResolver.sen(-1292670605), customerCity);
-            batch.mdv(StringResolver.sen(-1292659573), customerPostCode);
-            batch.mdv(StringResolver.sen(-1292659674), customerRegion);
-            batch.mdv(StringResolver.sen(-1292659657), aaid);
-            batch.mdv(StringResolver.sen(-1292670551), aaie);
-            if (!string.IsNullOrEmpty(aain)) batch.mdv(StringResolver.sen(-1292659560), aain);
-            if (!string.IsNullOrEmpty(aaio)) batch.mdv(StringResolver.sen(-1292659532), aaio);
-            if (!string.IsNullOrEmpty(contactEmail)) batch.mdv(StringResolver.sen(-1292659594), contactEmail);
-            if (!string.IsNullOrEmpty(contactWeb)) batch.mdv(StringResolver.sen(-1292659711), contactWeb);
-            if (!string.IsNullOrEmpty(referenceTwo)) batch.mdv(StringResolver.sen(-1292659634), referenceTwo);
-            if (!string.IsNullOrEmpty(aais)) batch.mdv(StringResolver.sen(-1292659619), aais);
-            if (!string.IsNullOrEmpty(aait)) batch.mdv(StringResolver.sen(-1292659262), aait);
-            if (!string.IsNullOrEmpty(noteTwo)) batch.mdv(StringResolver.sen(-1292659238), noteTwo);
+            batch.Begin(BatchOperation.Update, StringResolver.sen(-1292881308));
+            batch.AddValue(StringResolver.sen(-1292032370), accountLookup.EditValue);
+            batch.AddValue(StringResolver.sen(-1292670627), customerName);
+            batch.AddValue(StringResolver.sen(-1292670610), customerStreet);
+            batch.AddValue(StringResolver.sen(-1292670605), customerCity);
+            batch.AddValue(StringResolver.sen(-1292659573), customerPostCode);
+            batch.AddValue(StringResolver.sen(-1292659674), customerRegion);
+            batch.AddValue(StringResolver.sen(-1292659657), aaid);
+            batch.AddValue(StringResolver.sen(-1292670551), aaie);
+            if (!string.IsNullOrEmpty(aain)) batch.AddValue(StringResolver.sen(-1292659560), aain);
+            if (!string.IsNullOrEmpty(aaio)) batch.AddValue(StringResolver.sen(-1292659532), aaio);
+            if (!string.IsNullOrEmpty(contactEmail)) batch.AddValue(StringResolver.sen(-1292659594), contactEmail);
+            if (!string.IsNullOrEmpty(contactWeb)) batch.AddValue(StringResolver.sen(-1292659711), contactWeb);
+            if (!string.IsNullOrEmpty(referenceTwo)) batch.AddValue(StringResolver.sen(-1292659634), referenceTwo);
+            if (!string.IsNullOrEmpty(aais)) batch.AddValue(StringResolver.sen(-1292659619), aais);
+            if (!string.IsNullOrEmpty(aait)) batch.AddValue(StringResolver.sen(-1292659262), aait);
+            if (!string.IsNullOrEmpty(noteTwo)) batch.AddValue(StringResolver.sen(-1292659238), noteTwo);
 
-            batch.mdu(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), documentId, StringResolver.sen(-1292827653));
-            batch.mdx();
+            batch.AddWhere(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), documentId, StringResolver.sen(-1292827653));
+            batch.EndStatement();
         }
 
         // Inserts when the number is not yet known or the form is in new mode; otherwise updates
         // the row found by documentNumber, which lets a renumbered voucher overwrite its old row.
         if (!comboLoader.aowz(number) || mode == DataHelper.EditMode.New)
         {
-            batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292880809));
-            batch.mdv(StringResolver.sen(-1292880829), number);
-            batch.mdv(StringResolver.sen(-1292880925), documentId);
-            batch.mdv(StringResolver.sen(-1292431137), aail);
-            batch.mdv(StringResolver.sen(-1292430556), dueDays);
-            batch.mdv(StringResolver.sen(-1292430529), paymentTerms);
-            batch.mdv(StringResolver.sen(-1292430549), taxAmount);
-            batch.mdv(StringResolver.sen(-1292032353), netAmount);
-            batch.mdv(StringResolver.sen(-1292878778), baseAmount2);
-            batch.mdv(StringResolver.sen(-1292431167), flagOne);
-            batch.mdv(StringResolver.sen(-1292038097), StringResolver.sen(-1292499843));
-            batch.mdv(StringResolver.sen(-1292038083), string.Empty);
-            batch.mdv(StringResolver.sen(-1292037682), string.Empty);
+            batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292880809));
+            batch.AddValue(StringResolver.sen(-1292880829), number);
+            batch.AddValue(StringResolver.sen(-1292880925), documentId);
+            batch.AddValue(StringResolver.sen(-1292431137), aail);
+            batch.AddValue(StringResolver.sen(-1292430556), dueDays);
+            batch.AddValue(StringResolver.sen(-1292430529), paymentTerms);
+            batch.AddValue(StringResolver.sen(-1292430549), taxAmount);
+            batch.AddValue(StringResolver.sen(-1292032353), netAmount);
+            batch.AddValue(StringResolver.sen(-1292878778), baseAmount2);
+            batch.AddValue(StringResolver.sen(-1292431167), flagOne);
+            batch.AddValue(StringResolver.sen(-1292038097), StringResolver.sen(-1292499843));
+            batch.AddValue(StringResolver.sen(-1292038083), string.Empty);
+            batch.AddValue(StringResolver.sen(-1292037682), string.Empty);
 
-            batch.mdv(StringResolver.sen(-1292034513), remarks);
-            batch.mdx();
+            batch.AddValue(StringResolver.sen(-1292034513), remarks);
+            batch.EndStatement();
         }
         else
         {
-            batch.mdu(BatchOperation.Update, StringResolver.sen(-1292880809));
-            batch.mdv(StringResolver.sen(-1292880829), number);
-            batch.mdv(StringResolver.sen(-1292880925), documentId);
-            batch.mdv(StringResolver.sen(-1292431137), aail);
+            batch.Begin(BatchOperation.Update, StringResolver.sen(-1292880809));
+            batch.AddValue(StringResolver.sen(-1292880829), number);
+            batch.AddValue(StringResolver.sen(-1292880925), documentId);
+            batch.AddValue(StringResolver.sen(-1292431137), aail);
             // A negative dueDays while editing falls back to the value loaded from the database.
             if (mode == DataHelper.EditMode.Edit && dueDays < 0)
             {
-                batch.mdv(StringResolver.sen(-1292430556), aaig);
+                batch.AddValue(StringResolver.sen(-1292430556), aaig);
             }
             else
             {
-                batch.mdv(StringResolver.sen(-1292430556), dueDays);
+                batch.AddValue(StringResolver.sen(-1292430556), dueDays);
             }
 
-            batch.mdv(StringResolver.sen(-1292430529), paymentTerms);
-            batch.mdv(StringResolver.sen(-1292430549), taxAmount);
-            batch.mdv(StringResolver.sen(-1292032353), netAmount);
-            batch.mdv(StringResolver.sen(-1292878778), baseAmount2);
-            batch.mdv(StringResolver.sen(-1292431167), flagOne);
-            batch.mdv(StringResolver.sen(-1292034513), remarks);
-            batch.mdu(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), documentNumber, string.Empty);
-            batch.mdx();
+            batch.AddValue(StringResolver.sen(-1292430529), paymentTerms);
+            batch.AddValue(StringResolver.sen(-1292430549), taxAmount);
+            batch.AddValue(StringResolver.sen(-1292032353), netAmount);
+            batch.AddValue(StringResolver.sen(-1292878778), baseAmount2);
+            batch.AddValue(StringResolver.sen(-1292431167), flagOne);
+            batch.AddValue(StringResolver.sen(-1292034513), remarks);
+            batch.AddWhere(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), documentNumber, string.Empty);
+            batch.EndStatement();
         }
     }
 

@@ -632,34 +632,34 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             //header kas order
             BatchWriter parm = new BatchWriter();
-            parm.mdu(BatchWriter.BatchOperation.Insert, cashOrderTable);
-            parm.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm.mdv(StringResolver.sen(-1292803106), this.textBranch.EditValue);
-            parm.mdv(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
-            parm.mdv(StringResolver.sen(-1292807496), tanggal);
+            parm.Begin(BatchWriter.BatchOperation.Insert, cashOrderTable);
+            parm.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm.AddValue(StringResolver.sen(-1292803106), this.textBranch.EditValue);
+            parm.AddValue(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292807496), tanggal);
             if (!kartu.Equals(string.Empty))
             {
-                parm.mdv(StringResolver.sen(-1292813649), kartu);
+                parm.AddValue(StringResolver.sen(-1292813649), kartu);
             }
             else
             {
-                parm.mdv(StringResolver.sen(-1292813649), null);
+                parm.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm.mdv(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
-            parm.mdv(StringResolver.sen(-1292803073), this.textRate.EditValue);
-            parm.mdv(StringResolver.sen(-1292819850), documentType);
-            parm.mdv(StringResolver.sen(-1292803198), this.textAmount.EditValue);
-            parm.mdv(StringResolver.sen(-1292782082), this.textAmount.EditValue);
-            parm.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            parm.AddValue(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803073), this.textRate.EditValue);
+            parm.AddValue(StringResolver.sen(-1292819850), documentType);
+            parm.AddValue(StringResolver.sen(-1292803198), this.textAmount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292782082), this.textAmount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
             // On insert the user is written to a different column than on update.
-            parm.mdv(StringResolver.sen(-1292803177), this.textUser.EditValue);
-            parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            parm.mdv(StringResolver.sen(-1292803173), AppSettings.UserName);
+            parm.AddValue(StringResolver.sen(-1292803177), this.textUser.EditValue);
+            parm.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            parm.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
             if (!string.IsNullOrEmpty(AuthorizationNote))
             {
-                parm.mdv(StringResolver.sen(-1292803254), AuthorizationNote);
+                parm.AddValue(StringResolver.sen(-1292803254), AuthorizationNote);
             }
-            parm.mdx();
+            parm.EndStatement();
 
             DataHelper.SetProgress(40);
             // The detail key joins the number, the branch and the current tick count, so two saves
@@ -711,25 +711,25 @@ public sealed partial class RecordEditForm4 : XtraForm
             nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
-            parm.mdu(BatchWriter.BatchOperation.Insert, journalDetailTable);
-            parm.mdv(StringResolver.sen(-1292813052), kodeRincian);
-            parm.mdv(StringResolver.sen(-1292803230), 1);
-            parm.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm.mdv(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
+            parm.Begin(BatchWriter.BatchOperation.Insert, journalDetailTable);
+            parm.AddValue(StringResolver.sen(-1292813052), kodeRincian);
+            parm.AddValue(StringResolver.sen(-1292803230), 1);
+            parm.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm.AddValue(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
             if (!kartu2.Equals(string.Empty))
             {
-                parm.mdv(StringResolver.sen(-1292813649), kartu2);
+                parm.AddValue(StringResolver.sen(-1292813649), kartu2);
             }
             else
             {
-                parm.mdv(StringResolver.sen(-1292813649), null);
+                parm.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm.mdv(StringResolver.sen(-1292812757), true);
-            parm.mdv(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
-            parm.mdv(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
-            parm.mdv(StringResolver.sen(-1292803198), nilai);
-            parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            parm.mdx();
+            parm.AddValue(StringResolver.sen(-1292812757), true);
+            parm.AddValue(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803198), nilai);
+            parm.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            parm.EndStatement();
 
             DataHelper.SetProgress(70);
             // The tracker is told about the used number only when it differs from the number last
@@ -763,7 +763,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             // The header, the detail, the number update and the journal lines run as one batch
             // here. A return of 0 means success, and nothing is shown as saved otherwise.
-            retApaAja = parm.mdu(out retError);
+            retApaAja = parm.Commit(out retError);
             parm = null;
 
             if (retApaAja == 0)
@@ -850,34 +850,34 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             //header kas order
             BatchWriter parm2 = new BatchWriter();
-            parm2.mdu(BatchWriter.BatchOperation.Update, cashOrderTable);
-            parm2.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm2.mdv(StringResolver.sen(-1292803106), this.textBranch.EditValue);
-            parm2.mdv(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292807496), tanggal);
+            parm2.Begin(BatchWriter.BatchOperation.Update, cashOrderTable);
+            parm2.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm2.AddValue(StringResolver.sen(-1292803106), this.textBranch.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292807496), tanggal);
             if (!kartu.Equals(string.Empty))
             {
-                parm2.mdv(StringResolver.sen(-1292813649), kartu);
+                parm2.AddValue(StringResolver.sen(-1292813649), kartu);
             }
             else
             {
-                parm2.mdv(StringResolver.sen(-1292813649), null);
+                parm2.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm2.mdv(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
-            parm2.mdv(StringResolver.sen(-1292803073), this.textRate.EditValue);
-            parm2.mdv(StringResolver.sen(-1292819850), documentType);
-            parm2.mdv(StringResolver.sen(-1292803198), this.textAmount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292782082), this.textAmount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            parm2.mdv(StringResolver.sen(-1292804050), this.textUser.EditValue);
-            parm2.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            parm2.AddValue(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292803073), this.textRate.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292819850), documentType);
+            parm2.AddValue(StringResolver.sen(-1292803198), this.textAmount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292782082), this.textAmount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            parm2.AddValue(StringResolver.sen(-1292804050), this.textUser.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             if (!string.IsNullOrEmpty(AuthorizationNote))
             {
-                parm2.mdv(StringResolver.sen(-1292803254), AuthorizationNote);
+                parm2.AddValue(StringResolver.sen(-1292803254), AuthorizationNote);
             }
             // The row is matched by the old number, so a renamed record updates in place.
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
-            parm2.mdx();
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
+            parm2.EndStatement();
 
             DataHelper.SetProgress(40);
             string kodeRincian = this.textDetailId.EditValue.ToString();
@@ -918,27 +918,27 @@ public sealed partial class RecordEditForm4 : XtraForm
             nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
-            parm2.mdu(BatchWriter.BatchOperation.Update, journalDetailTable);
-            parm2.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm2.mdv(StringResolver.sen(-1292803230), 1);
-            parm2.mdv(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
+            parm2.Begin(BatchWriter.BatchOperation.Update, journalDetailTable);
+            parm2.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm2.AddValue(StringResolver.sen(-1292803230), 1);
+            parm2.AddValue(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
             if (!kartu2.Equals(string.Empty))
             {
-                parm2.mdv(StringResolver.sen(-1292813649), kartu2);
+                parm2.AddValue(StringResolver.sen(-1292813649), kartu2);
             }
             else
             {
-                parm2.mdv(StringResolver.sen(-1292813649), null);
+                parm2.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm2.mdv(StringResolver.sen(-1292812757), true);
-            parm2.mdv(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
-            parm2.mdv(StringResolver.sen(-1292803198), nilai);
-            parm2.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            parm2.AddValue(StringResolver.sen(-1292812757), true);
+            parm2.AddValue(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292803198), nilai);
+            parm2.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             // The detail row is matched by its stored key, which was loaded into the hidden
             // textDetailId field.
-            parm2.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), kodeRincian, string.Empty);
-            parm2.mdx();
+            parm2.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), kodeRincian, string.Empty);
+            parm2.EndStatement();
 
             DataHelper.SetProgress(70);
             if (!currentNumber.Equals(NoBukti))
@@ -968,7 +968,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.defaultOptions.aeyl(baris, NoBukti, StringResolver.sen(-1292826708), tanggal, StringResolver.sen(-1292814171), keterangan, this.lookupCreditAccount.EditValue.ToString(), StringResolver.sen(-1292826764), debit, kredit, Convert.ToString(this.textBranch.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.aeyi, kartu2, ref parm2);
             }
 
-            retApaAja = parm2.mdu(out retError);
+            retApaAja = parm2.Commit(out retError);
             parm2 = null;
 
             if (retApaAja == 0)
@@ -1064,16 +1064,16 @@ public sealed partial class RecordEditForm4 : XtraForm
             // Journal lines go first, then the details, then the header. All of them are matched
             // by the number of the loaded record.
             defaultOptions.aeyl(NoBuktiOld, ref parm2);
-            parm2.mdu(BatchWriter.BatchOperation.Delete, journalDetailTable);
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
-            parm2.mdx();
+            parm2.Begin(BatchWriter.BatchOperation.Delete, journalDetailTable);
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
+            parm2.EndStatement();
 
             DataHelper.SetProgress(60);
-            parm2.mdu(BatchWriter.BatchOperation.Delete, cashOrderTable);
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
-            parm2.mdx();
+            parm2.Begin(BatchWriter.BatchOperation.Delete, cashOrderTable);
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
+            parm2.EndStatement();
 
-            retApaAja = parm2.mdu(out retError);
+            retApaAja = parm2.Commit(out retError);
             parm2 = null;
 
             if (retApaAja == 0)

@@ -447,7 +447,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             periodStart = GetPeriodStart();
             batch = new BatchWriter();
-            batch.mdv();
+            batch.Reset();
 
             // Removed lines are reversed before current lines are written, so their stock and cost
             // effects are undone within the same batch as the new postings. The batch is committed
@@ -465,12 +465,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 priceCalculator.RemoveStockIn(documentCode, itemCode, rowCode, documentType, ref batch);
 
-                batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
-                batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                batch.Begin(BatchWriter.BatchOperation.Delete, mainTable);
+                batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
 
                 // Each batch operation is closed with mdx before the next one starts. The stock
                 // and cost postings below add their own operations to the same batch.
-                batch.mdx();
+                batch.EndStatement();
 
                 if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                 {
@@ -522,22 +522,22 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     decimal originalFactor = DataHelper.ToDecimal(row[StringResolver.sen(-1292091293)]);
                     decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
-                    batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                    batch.mdv(StringResolver.sen(-1292819850), documentType);
-                    batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    batch.mdv(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                    batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
-                    batch.mdv(StringResolver.sen(-1292534219), rate);
-                    batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                    batch.Begin(BatchWriter.BatchOperation.Update, mainTable);
+                    batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                    batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                    batch.AddValue(StringResolver.sen(-1292807496), periodStart);
+                    batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batch.AddValue(StringResolver.sen(-1292534237), DateTime.Now);
+                    batch.AddValue(StringResolver.sen(-1292534219), rate);
+                    batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
 
-                    batch.mdx();
+                    batch.EndStatement();
 
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
@@ -574,21 +574,21 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
                     decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batch.mdu(BatchWriter.BatchOperation.Insert, mainTable);
-                    batch.mdv(StringResolver.sen(-1292745097), rowCode);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-                    batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                    batch.mdv(StringResolver.sen(-1292819850), documentType);
-                    batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292764193), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
-                    batch.mdv(StringResolver.sen(-1292534219), rate);
-                    batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Insert, mainTable);
+                    batch.AddValue(StringResolver.sen(-1292745097), rowCode);
+                    batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                    batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                    batch.AddValue(StringResolver.sen(-1292807496), periodStart);
+                    batch.AddValue(StringResolver.sen(-1292764193), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batch.AddValue(StringResolver.sen(-1292534219), rate);
+                    batch.AddValue(StringResolver.sen(-1292534237), DateTime.Now);
+                    batch.EndStatement();
 
                     decimal firstExtra;
                     firstExtra = 0.00M;
@@ -641,10 +641,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     // LoadSessionRows had to derive it.
                     if (DataHelper.ToDecimal(row[StringResolver.sen(-1292091151)]) <= 0.00M)
                     {
-                        batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
-                        batch.mdv(StringResolver.sen(-1292534219), factor);
-                        batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Update, mainTable);
+                        batch.AddValue(StringResolver.sen(-1292534219), factor);
+                        batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                        batch.EndStatement();
                     }
 
                     if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
@@ -667,7 +667,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
 
 
-            int saveResult = batch.mdu(out error);
+            int saveResult = batch.Commit(out error);
             batch = null;
 
             // The progress indicator is set to 100 only for interactive saves. Batch posting runs
@@ -969,11 +969,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         System.Data.DataTable existing = null;
 
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292149839), documentCode);
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292149839), documentCode);
         // If the query for existing links fails, the method returns and no order links are saved.
         // The line postings already queued stay in the batch.
-        if (batch.mdu(ref existing) != 0)
+        if (batch.Query(ref existing) != 0)
         {
             return;
         }
@@ -992,8 +992,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // written again below.
         if (isSession)
         {
-            batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+            batch.EndStatement();
         }
 
         foreach (DataRow row in orderTable.Rows)
@@ -1018,40 +1018,40 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (isSession)
                 {
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
                 priceCalculator.AddStockIn(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
             }
             else if (rowType.Equals(StringResolver.sen(-1292794809)) && rowState.Equals(StringResolver.sen(-1292793913)))
             {
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292534099));
-                batch.mdv(StringResolver.sen(-1292654245), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292883443), location);
-                batch.mdv(StringResolver.sen(-1292806155), documentType);
-                batch.mdv(StringResolver.sen(-1292817311), documentCode);
-                batch.mdv(StringResolver.sen(-1292764389), cost);
-                batch.mdv(StringResolver.sen(-1292534678), documentType);
-                batch.mdv(StringResolver.sen(-1292534664), rowCode);
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292534099));
+                batch.AddValue(StringResolver.sen(-1292654245), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292883443), location);
+                batch.AddValue(StringResolver.sen(-1292806155), documentType);
+                batch.AddValue(StringResolver.sen(-1292817311), documentCode);
+                batch.AddValue(StringResolver.sen(-1292764389), cost);
+                batch.AddValue(StringResolver.sen(-1292534678), documentType);
+                batch.AddValue(StringResolver.sen(-1292534664), rowCode);
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
+                batch.EndStatement();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292616791));
-                batch.mdv(StringResolver.sen(-1292654245), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292883443), location);
-                batch.mdv(StringResolver.sen(-1292806155), documentType);
-                batch.mdv(StringResolver.sen(-1292817311), documentCode);
-                batch.mdv(StringResolver.sen(-1292791929), rowCode);
-                batch.mdv(StringResolver.sen(-1292764389), cost);
-                batch.mdv(StringResolver.sen(-1292534678), documentType);
-                batch.mdv(StringResolver.sen(-1292534664), rowCode);
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292616791));
+                batch.AddValue(StringResolver.sen(-1292654245), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292883443), location);
+                batch.AddValue(StringResolver.sen(-1292806155), documentType);
+                batch.AddValue(StringResolver.sen(-1292817311), documentCode);
+                batch.AddValue(StringResolver.sen(-1292791929), rowCode);
+                batch.AddValue(StringResolver.sen(-1292764389), cost);
+                batch.AddValue(StringResolver.sen(-1292534678), documentType);
+                batch.AddValue(StringResolver.sen(-1292534664), rowCode);
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
+                batch.EndStatement();
             }
         }
 
@@ -1269,20 +1269,20 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             DataHelper.SetProgress(50);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, mainTable);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
+            batch.EndStatement();
 
 
             DataHelper.SetProgress(80);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, secondaryTable);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, secondaryTable);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
+            batch.EndStatement();
 
             // All reversals and both table deletes are committed as one batch, and the audit entry
             // and reset happen only when that commit succeeds.
-            int deleteResult = batch.mdu(out error);
+            int deleteResult = batch.Commit(out error);
             batch = null;
             if (deleteResult == 0)
             {

@@ -474,23 +474,23 @@ public sealed class VoucherEntryForm : XtraForm
             if (status.Equals(StringResolver.sen(-1292793909)) && stockFlag.Equals(StringResolver.sen(-1292812448)) && physicalQty != systemQty)
             {
                 savedCount++;
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292507537));
-                batch.mdv(StringResolver.sen(-1292813052), rowId);
-                batch.mdv(StringResolver.sen(-1292507528), documentNumber);
-                batch.mdv(StringResolver.sen(-1292807496), date);
-                batch.mdv(StringResolver.sen(-1292764032), itemCode);
-                batch.mdv(StringResolver.sen(-1292883443), DataHelper.ToText(dataRow[StringResolver.sen(-1292883443)]));
-                batch.mdv(StringResolver.sen(-1292764272), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]));
-                batch.mdv(StringResolver.sen(-1292507638), systemQty);
-                batch.mdv(StringResolver.sen(-1292507621), physicalQty);
-                batch.mdv(StringResolver.sen(-1292507606), difference);
-                batch.mdv(StringResolver.sen(-1292764389), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]));
-                batch.mdv(StringResolver.sen(-1292878778), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292878778)]));
-                batch.mdv(StringResolver.sen(-1292812401), this.accountLookUp.EditValue);
-                batch.mdv(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
-                batch.mdv(StringResolver.sen(-1292803177), this.userEdit.EditValue);
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292507537));
+                batch.AddValue(StringResolver.sen(-1292813052), rowId);
+                batch.AddValue(StringResolver.sen(-1292507528), documentNumber);
+                batch.AddValue(StringResolver.sen(-1292807496), date);
+                batch.AddValue(StringResolver.sen(-1292764032), itemCode);
+                batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(dataRow[StringResolver.sen(-1292883443)]));
+                batch.AddValue(StringResolver.sen(-1292764272), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]));
+                batch.AddValue(StringResolver.sen(-1292507638), systemQty);
+                batch.AddValue(StringResolver.sen(-1292507621), physicalQty);
+                batch.AddValue(StringResolver.sen(-1292507606), difference);
+                batch.AddValue(StringResolver.sen(-1292764389), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]));
+                batch.AddValue(StringResolver.sen(-1292878778), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292878778)]));
+                batch.AddValue(StringResolver.sen(-1292812401), this.accountLookUp.EditValue);
+                batch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
+                batch.AddValue(StringResolver.sen(-1292803177), this.userEdit.EditValue);
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
                 // A positive difference records the serials that came in and the incoming cost at
                 // the row unit cost, then raises stock by the difference.
                 if (difference > 0m)
@@ -528,7 +528,7 @@ public sealed class VoucherEntryForm : XtraForm
             batch = null;
             return;
         }
-        result = batch.mdu(out errorText);
+        result = batch.Commit(out errorText);
         batch = null;
         if (result == 0)
         {
@@ -541,7 +541,7 @@ public sealed class VoucherEntryForm : XtraForm
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
             this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
-            result = batch.mdu(out errorText);
+            result = batch.Commit(out errorText);
             batch = null;
             // The journal line counter restarts so the next posting batch numbers its lines from
             // 1.
@@ -1134,13 +1134,13 @@ public sealed class VoucherEntryForm : XtraForm
                         this.priceCalculator.DeleteCostLayer(rowId, documentNumber, itemCode, ref batch);
                     }
                 }
-                batch.mdu(BatchWriter.BatchOperation.Delete, this.tableName);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, this.tableName);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
+                batch.EndStatement();
             }
             // For unposted rows the batch holds nothing from this method, so this call affects
             // only what was added above it.
-            int result = batch.mdu(out errorText);
+            int result = batch.Commit(out errorText);
             batch = null;
             if (result == 0 && this.postedCheck.Checked)
             {
@@ -1150,7 +1150,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
                 this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
-                result = batch.mdu(out errorText);
+                result = batch.Commit(out errorText);
                 batch = null;
                 this.journalLine = 0;
             }

@@ -451,32 +451,32 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         string side = debit > credit ? StringResolver.sen(-1292826764) : StringResolver.sen(-1292826844);
         string remark = DataHelper.ToText(row[StringResolver.sen(-1292789436)]);
 
-        writer.mdv(StringResolver.sen(-1292813052), rowId);
-        writer.mdv(StringResolver.sen(-1292825434), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
-        writer.mdv(StringResolver.sen(-1292813033), number);
-        writer.mdv(StringResolver.sen(-1292813019), status);
-        writer.mdv(StringResolver.sen(-1292813003), dateEntry.EditValue);
-        writer.mdv(StringResolver.sen(-1292825454), cboType.Text);
-        writer.mdv(StringResolver.sen(-1292813625), DataHelper.ToText(row[StringResolver.sen(-1292813625)]));
-        writer.mdv(StringResolver.sen(-1292812401), DataHelper.ToText(row[StringResolver.sen(-1292812401)]));
-        writer.mdv(StringResolver.sen(-1292812728), DataHelper.ToText(row[StringResolver.sen(-1292812728)]));
-        writer.mdv(StringResolver.sen(-1292813612), debit);
-        writer.mdv(StringResolver.sen(-1292813608), credit);
-        writer.mdv(StringResolver.sen(-1292813587), side);
-        writer.mdv(StringResolver.sen(-1292813570), DataHelper.ToDecimal(row[StringResolver.sen(-1292813570)]));
-        writer.mdv(StringResolver.sen(-1292813691), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]));
-        writer.mdv(StringResolver.sen(-1292812757), DataHelper.ToBool(row[StringResolver.sen(-1292789326)]));
+        writer.AddValue(StringResolver.sen(-1292813052), rowId);
+        writer.AddValue(StringResolver.sen(-1292825434), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+        writer.AddValue(StringResolver.sen(-1292813033), number);
+        writer.AddValue(StringResolver.sen(-1292813019), status);
+        writer.AddValue(StringResolver.sen(-1292813003), dateEntry.EditValue);
+        writer.AddValue(StringResolver.sen(-1292825454), cboType.Text);
+        writer.AddValue(StringResolver.sen(-1292813625), DataHelper.ToText(row[StringResolver.sen(-1292813625)]));
+        writer.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(row[StringResolver.sen(-1292812401)]));
+        writer.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(row[StringResolver.sen(-1292812728)]));
+        writer.AddValue(StringResolver.sen(-1292813612), debit);
+        writer.AddValue(StringResolver.sen(-1292813608), credit);
+        writer.AddValue(StringResolver.sen(-1292813587), side);
+        writer.AddValue(StringResolver.sen(-1292813570), DataHelper.ToDecimal(row[StringResolver.sen(-1292813570)]));
+        writer.AddValue(StringResolver.sen(-1292813691), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]));
+        writer.AddValue(StringResolver.sen(-1292812757), DataHelper.ToBool(row[StringResolver.sen(-1292789326)]));
         // An empty remark is stored as null instead of an empty string.
         if (!remark.Equals(string.Empty))
         {
-            writer.mdv(StringResolver.sen(-1292813649), remark);
+            writer.AddValue(StringResolver.sen(-1292813649), remark);
         }
         else
         {
-            writer.mdv(StringResolver.sen(-1292813649), null);
+            writer.AddValue(StringResolver.sen(-1292813649), null);
         }
-        writer.mdv(StringResolver.sen(-1292813674), txtUser.EditValue);
-        writer.mdv(StringResolver.sen(-1292813669), DefaultOptions.aeyj);
+        writer.AddValue(StringResolver.sen(-1292813674), txtUser.EditValue);
+        writer.AddValue(StringResolver.sen(-1292813669), DefaultOptions.aeyj);
     }
 
     private void ShowSaveError(string message)
@@ -575,17 +575,17 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             writer = new BatchWriter();
             foreach (DataRow row in rows.Rows)
             {
-                writer.mdu(BatchWriter.BatchOperation.Insert, tableName);
+                writer.Begin(BatchWriter.BatchOperation.Insert, tableName);
                 // Stored row ids are the voucher number with the grid id appended. The grid id
                 // already holds ticks and a sequence, so ids stay unique across vouchers.
                 AddDetailValues(writer, row, number + DataHelper.ToText(row[StringResolver.sen(-1292813052)]), number);
-                writer.mdx();
+                writer.EndStatement();
                 processed++;
                 DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 80);
             }
             // A zero result means the whole batch was written. Only then is the audit entry made
             // and the form reloaded.
-            result = writer.mdu(out errorText);
+            result = writer.Commit(out errorText);
             writer = null;
 
             if (result == 0)
@@ -652,9 +652,9 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // the grid.
                 if (DataHelper.FindRowIndex(rows, StringResolver.sen(-1292813052), savedId) == -1)
                 {
-                    writer.mdu(BatchWriter.BatchOperation.Delete, tableName);
-                    writer.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedId, string.Empty);
-                    writer.mdx();
+                    writer.Begin(BatchWriter.BatchOperation.Delete, tableName);
+                    writer.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), savedId, string.Empty);
+                    writer.EndStatement();
                     processed++;
                     DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 20);
                 }
@@ -664,10 +664,10 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             // On a rename, the stored rows still under the old number move to the new one.
             if (!number.Equals(currentId))
             {
-                writer.mdu(BatchWriter.BatchOperation.Update, tableName);
-                writer.mdv(StringResolver.sen(-1292813033), number);
-                writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentId, string.Empty);
-                writer.mdx();
+                writer.Begin(BatchWriter.BatchOperation.Update, tableName);
+                writer.AddValue(StringResolver.sen(-1292813033), number);
+                writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentId, string.Empty);
+                writer.EndStatement();
             }
             foreach (DataRow row in rows.Rows)
             {
@@ -679,16 +679,16 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
                 // counted for progress but not written.
                 if (rowState.Equals(StringResolver.sen(-1292793913)))
                 {
-                    writer.mdu(BatchWriter.BatchOperation.Update, tableName);
+                    writer.Begin(BatchWriter.BatchOperation.Update, tableName);
                     AddDetailValues(writer, row, rowId, number);
-                    writer.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
-                    writer.mdx();
+                    writer.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
+                    writer.EndStatement();
                 }
                 else if (rowState.Equals(StringResolver.sen(-1292793909)))
                 {
-                    writer.mdu(BatchWriter.BatchOperation.Insert, tableName);
+                    writer.Begin(BatchWriter.BatchOperation.Insert, tableName);
                     AddDetailValues(writer, row, number + rowId, number);
-                    writer.mdx();
+                    writer.EndStatement();
                 }
                 processed++;
                 DataHelper.UpdateProgress(rows.Rows.Count, processed, 20, 80);
@@ -696,7 +696,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             savedRows = null;
         }
 
-        result = writer.mdu(out errorText);
+        result = writer.Commit(out errorText);
         writer = null;
         if (result == 0)
         {
@@ -914,11 +914,11 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(30);
             BatchWriter writer = new BatchWriter();
             string errorText = string.Empty;
-            writer.mdu(BatchWriter.BatchOperation.Delete, tableName);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
-            writer.mdx();
+            writer.Begin(BatchWriter.BatchOperation.Delete, tableName);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
+            writer.EndStatement();
             DataHelper.SetProgress(60);
-            if (writer.mdu(out errorText) == 0)
+            if (writer.Commit(out errorText) == 0)
             {
                 AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
                 RefreshListForms();

@@ -99,18 +99,18 @@ public class DataLayerTests : IDisposable
     public void BatchCommitsAsAWhole()
     {
         BatchWriter batch = new BatchWriter();
-        batch.mdv();
-        batch.mdu(BatchWriter.BatchOperation.Insert, Table);
-        batch.mdv("code", "A");
-        batch.mdv("qty", 1);
-        batch.mdx();
-        batch.mdu(BatchWriter.BatchOperation.Update, Table);
-        batch.mdv("qty", 7);
-        batch.mdu("code", "=", "A", string.Empty);
-        batch.mdx();
+        batch.Reset();
+        batch.Begin(BatchWriter.BatchOperation.Insert, Table);
+        batch.AddValue("code", "A");
+        batch.AddValue("qty", 1);
+        batch.EndStatement();
+        batch.Begin(BatchWriter.BatchOperation.Update, Table);
+        batch.AddValue("qty", 7);
+        batch.AddWhere("code", "=", "A", string.Empty);
+        batch.EndStatement();
 
         string error;
-        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal(string.Empty, error);
         Assert.Equal(7, Rows().Rows[0]["qty"]);
     }

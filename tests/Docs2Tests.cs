@@ -349,16 +349,16 @@ public class Docs2Tests : IDisposable
     {
         PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
         BatchWriter batch = new BatchWriter();
-        batch.mdv();
+        batch.Reset();
         prices.sew("L-" + this.code, this.code, "P", "VT", "W1", "I-1", 3m, string.Empty, 2.5m, ref batch);
         string error;
-        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal("-3.0000|2.5000", Convert.ToString(Sql("SELECT quantity || '|' || cost FROM stock_card WHERE document_no = @p0", this.code)));
 
         batch = new BatchWriter();
-        batch.mdv();
+        batch.Reset();
         prices.Post("L-" + this.code, this.code, "P", "I-1", ref batch);
-        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal(0L, Sql("SELECT count(*) FROM stock_card WHERE document_no = @p0", this.code));
     }
 
