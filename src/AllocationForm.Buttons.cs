@@ -172,7 +172,7 @@ public sealed partial class AllocationForm : XtraForm
                 message = string.Format(StringResolver.sen(-1292665953), productCode);
             }
             // Answering No returns before anything is written or any mode changes.
-            if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -196,7 +196,7 @@ public sealed partial class AllocationForm : XtraForm
             // All journal, price and unit entries below are queued on this one writer and sent
             // together at the final call.
             writer.Reset();
-            this.recordLoader.aeyl(documentNo, ref writer);
+            this.recordLoader.DeleteJournal(documentNo, ref writer);
             this.PostPaymentJournal(documentNo, ref writer);
             DataHelper.SetProgress(30);
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
@@ -227,7 +227,7 @@ public sealed partial class AllocationForm : XtraForm
                 // change still run.
                 if (!this.isClosing)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.StatusMessage);
+                    AuditLog.Write(AuditLog.AuditAction.Update, string.Empty, StringResolver.sen(-1292184251), string.Empty, documentNo, AuditLog.AuditSource.Transaction, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, this.StatusMessage);
                 }
                 this.RefreshOpenForms();
                 if (this.codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -307,7 +307,7 @@ public sealed partial class AllocationForm : XtraForm
         }
         else
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
         }
     }
 
@@ -357,7 +357,7 @@ public sealed partial class AllocationForm : XtraForm
         }
         if (!productId.Equals(string.Empty))
         {
-            if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), productId), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), productId), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 this.gridView.DeleteRow(rowHandle);
                 // Selecting the same handle after the delete selects the row that moved up into
@@ -438,11 +438,11 @@ public sealed partial class AllocationForm : XtraForm
         }
         if (productId.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         else if (status.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         else
         {
@@ -508,7 +508,7 @@ public sealed partial class AllocationForm : XtraForm
             this.actionButton.Enabled = false;
         }
         this.allowEditColumn.OptionsColumn.AllowEdit = false;
-        this.pictureLoader.uxx(productId, this.photoBox, this.infoLabel);
+        this.pictureLoader.ShowPicture(productId, this.photoBox, this.infoLabel);
         this.lookupBinder.FillUnits(this.comboRepository, productId);
     }
 }

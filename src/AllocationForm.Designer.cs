@@ -268,8 +268,6 @@ public sealed partial class AllocationForm : XtraForm
         DataHelper.SetFormTitle(this, (int)this.connection, this.connection.ToString(), StringResolver.sen(-1292193941), this.codeEdit.Text);
     }
 
-    private void zqa() { this.SetControlState(); }
-
     private void UpdateControlStates() { this.SetControlState(); }
 
     /// <summary>A value of the document changed: a document in View becomes Edit again, so it can be saved.</summary>

@@ -235,9 +235,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditAddressClick(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292191193), addressText);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            addressText = dialog.aqlg();
+            addressText = dialog.GetValue();
             UpdateInfoPanel();
         }
     }
@@ -245,9 +245,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditPhoneClick(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190775), phoneText);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            phoneText = dialog.aqlg();
+            phoneText = dialog.GetValue();
             UpdateInfoPanel();
         }
     }
@@ -255,9 +255,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditEmailClick(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190724), emailText);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            emailText = dialog.aqlg();
+            emailText = dialog.GetValue();
             UpdateInfoPanel();
         }
     }
@@ -269,10 +269,10 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditTaxClick(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190804), taxText);
-        dialog.aktg(Messages.vbe());
-        if (dialog.aktg() == 1)
+        dialog.SetHint(Messages.vbe());
+        if (dialog.ShowEditor() == 1)
         {
-            taxText = dialog.aqlg();
+            taxText = dialog.GetValue();
             UpdateInfoPanel();
         }
     }
@@ -280,9 +280,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditContactClick(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190893), contactText);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            contactText = dialog.aqlg();
+            contactText = dialog.GetValue();
             UpdateInfoPanel();
         }
     }
@@ -298,13 +298,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         decimal change = Convert.ToDecimal(changeEdit.EditValue);
         if (customerLookup.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292184596), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292184596), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             customerLookup.Focus();
             return;
         }
         if (change <= 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292184691), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292184691), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         LineItemEditor editor;
@@ -316,18 +316,18 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             editor = new LineItemEditor(lineTable, StringResolver.sen(-1292184756), connection, accountCode, userCode);
         }
-        editor.qii(Convert.ToString(nameEdit.EditValue).Trim());
-        editor.qig(customerLookup.EditValue.ToString());
-        editor.qij(statusCombo.Text);
-        editor.qig(Convert.ToDecimal(changeEdit.EditValue));
-        editor.qih(codeEdit.Text.Trim());
+        editor.SetOrderNumber(Convert.ToString(nameEdit.EditValue).Trim());
+        editor.SetCustomer(customerLookup.EditValue.ToString());
+        editor.SetCategory(statusCombo.Text);
+        editor.SetAmount(Convert.ToDecimal(changeEdit.EditValue));
+        editor.SetDocumentCode(codeEdit.Text.Trim());
         // A result of 1 only takes the editor's table back. A result of 3 also takes the table
         // back and reopens the header fields for editing. Any other result leaves the form
         // unchanged.
-        int result = editor.aplq();
+        int result = editor.ShowEditor();
         if (result == 1)
         {
-            lineTable = editor.aplp();
+            lineTable = editor.GetRows();
             UpdateInfoPanel();
             return;
         }
@@ -335,7 +335,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             return;
         }
-        lineTable = editor.aplp();
+        lineTable = editor.GetRows();
         UpdateInfoPanel();
         saveButton.Enabled = true;
         customerLookup.Properties.ReadOnly = false;
@@ -424,7 +424,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             value = value.Trim();
             // The rate type is passed to the loader before the lookup, so the lookup runs under
             // the current rate.
-            pictureLoader.uxx(rateTypeCombo.EditValue.ToString());
+            pictureLoader.SetBranch(rateTypeCombo.EditValue.ToString());
             result = pictureLoader.uxx(value, photoBox, infoLabel, ref param_itemCode, ref param_itemName,
                 ref param_barcode, ref param_origin, ref param_eachPrice,
                 ref param_unitCode, ref param_statusCode, ref param_groupCode,
@@ -559,13 +559,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     void OnEditReasonClick(object sender, EventArgs e)
     {
         FilterDialog dialog = new FilterDialog(false);
-        dialog.vey(paymentMode);
-        dialog.vez(reasonText);
-        dialog.vey(false);
-        if (dialog.apti() == 1)
+        dialog.SetOption(paymentMode);
+        dialog.SetText(reasonText);
+        dialog.SetOption(false);
+        if (dialog.ShowEditor() == 1)
         {
-            paymentMode = dialog.aptj();
-            reasonText = dialog.vez();
+            paymentMode = dialog.GetOption();
+            reasonText = dialog.GetText();
             RecalculateTotals();
             UpdateInfoPanel();
         }
@@ -606,12 +606,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         DataTable dataTable = (DataTable)itemsGrid.DataSource;
         if (editMode == DataHelper.EditMode3.Edit)
         {
-            MessageBox.Show(StringResolver.sen(-1292184747), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292184747), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         if (dataTable.Rows.Count > 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292182093), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292182093), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         RecordBrowserForm browser = new RecordBrowserForm(StringResolver.sen(-1292815947));
@@ -630,13 +630,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     {
         if (nameEdit.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292185499), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292185499), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         LookupDialog2 dialog = new LookupDialog2(nameEdit.Text, accountCode);
-        if (dialog.aoxp() == 1)
+        if (dialog.ShowLookup() == 1)
         {
-            AddLookupLine(dialog.eme(), dialog.emf());
+            AddLookupLine(dialog.GetSelectedCode(), dialog.GetSelectedKey());
         }
     }
 
@@ -654,7 +654,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         lineNumber = 0;
         if (DataHelper.FindRowIndex(entryTable, StringResolver.sen(-1292149384), key) > -1)
         {
-            MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         dataAccess.SetQuery(StringResolver.sen(-1292182244));
@@ -875,12 +875,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             catch (Exception)
             { }
             AmountDialog dialog = new AmountDialog();
-            dialog.juj(discountType);
-            dialog.juj(discount);
-            if (dialog.apdq() == 1)
+            dialog.SetCode(discountType);
+            dialog.SetValue(discount);
+            if (dialog.ShowEntry() == 1)
             {
-                discountType = dialog.juj();
-                discount = dialog.apdo();
+                discountType = dialog.GetCode();
+                discount = dialog.GetValue();
                 decimal lineAmount = calculator.sex(quantity, discount, discountType);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), discountType);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292875567), discount);
@@ -899,12 +899,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
     {
         decimal amount = Convert.ToDecimal(amountEdit.EditValue);
         AmountDialog dialog = new AmountDialog();
-        dialog.juj(discountText);
-        dialog.juj(amount);
-        if (dialog.apdq() == 1)
+        dialog.SetCode(discountText);
+        dialog.SetValue(amount);
+        if (dialog.ShowEntry() == 1)
         {
-            discountText = dialog.juj();
-            amountEdit.EditValue = dialog.apdo();
+            discountText = dialog.GetCode();
+            amountEdit.EditValue = dialog.GetValue();
             ClampLineAmountAndRefresh(null, null);
         }
     }

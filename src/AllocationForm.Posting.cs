@@ -64,7 +64,7 @@ public sealed partial class AllocationForm : XtraForm
             {
                 // Answering Yes accepts the mismatch and lets posting continue with 0. Any other
                 // answer blocks it with 1.
-                if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
                     result = 0;
                 }
@@ -79,7 +79,7 @@ public sealed partial class AllocationForm : XtraForm
                 // with 1.
                 if (!isClosing)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 result = 1;
             }
@@ -301,7 +301,7 @@ public sealed partial class AllocationForm : XtraForm
                     // zjo is a field that is incremented before each posted line, so line sequence
                     // numbers keep rising across calls and payment types.
                     zjo++;
-                    recordLoader.aeyl(account, amount, description, zjo, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference, Convert.ToString(this.codeEdit2.EditValue), Convert.ToString(this.statusCombo.EditValue), Convert.ToDecimal(this.amountEdit2.EditValue), DefaultOptions.aeye, string.Empty, ref batch);
+                    recordLoader.AddJournalLine(account, amount, description, zjo, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference, Convert.ToString(this.codeEdit2.EditValue), Convert.ToString(this.statusCombo.EditValue), Convert.ToDecimal(this.amountEdit2.EditValue), DefaultOptions.aeye, string.Empty, ref batch);
                 }
             }
         }
@@ -344,7 +344,7 @@ public sealed partial class AllocationForm : XtraForm
                 // negative before its row is dropped. For example, a stored 40 posts -40.
                 if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
-                    ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
+                    ledgerPoster.PostMovement(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
                     batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
                     batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
                     batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
@@ -362,7 +362,7 @@ public sealed partial class AllocationForm : XtraForm
                 // both are inserted.
                 if (!TryGetBalance(key, accountId, ref existing))
                 {
-                    ledgerPoster.pun(accountId, ledgerAccount, newAmount, 0M, ref batch);
+                    ledgerPoster.PostMovement(accountId, ledgerAccount, newAmount, 0M, ref batch);
                     batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
                     batch.AddValue(StringResolver.sen(-1292194738), key);
                     batch.AddValue(StringResolver.sen(-1292165310), accountId);
@@ -373,7 +373,7 @@ public sealed partial class AllocationForm : XtraForm
                 // Only the change is posted. A stored 100 with a new 80 posts -20 and sets the row
                 // to 80. A new 100 over a stored 100 posts 0 and still updates the row.
                 amount = newAmount - existing;
-                ledgerPoster.pun(accountId, ledgerAccount, amount, 0M, ref batch);
+                ledgerPoster.PostMovement(accountId, ledgerAccount, amount, 0M, ref batch);
                 batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
                 batch.AddValue(StringResolver.sen(-1292194736), newAmount);
                 batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
@@ -422,7 +422,7 @@ public sealed partial class AllocationForm : XtraForm
                 key = code;
                 if (DataHelper.FindRowIndex(lineTable, StringResolver.sen(-1292165310), accountId) == -1)
                 {
-                    ledgerPoster.pun(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
+                    ledgerPoster.PostMovement(accountId, ledgerAccount, amount * -1M, 0M, ref batch);
                     batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
                     batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
                     batch.AddWhere(StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountId, string.Empty);
@@ -436,7 +436,7 @@ public sealed partial class AllocationForm : XtraForm
                 key = code;
                 if (!TryGetBalance(key, accountId, ref existing))
                 {
-                    ledgerPoster.pun(accountId, ledgerAccount, newAmount, 0M, ref batch);
+                    ledgerPoster.PostMovement(accountId, ledgerAccount, newAmount, 0M, ref batch);
                     batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292194776));
                     batch.AddValue(StringResolver.sen(-1292194738), key);
                     batch.AddValue(StringResolver.sen(-1292165310), accountId);
@@ -447,7 +447,7 @@ public sealed partial class AllocationForm : XtraForm
                 // The difference is posted against the committed stored amount. For example, a
                 // stored 50 with a new 75 posts 25.
                 amount = newAmount - existing;
-                ledgerPoster.pun(accountId, ledgerAccount, amount, 0M, ref batch);
+                ledgerPoster.PostMovement(accountId, ledgerAccount, amount, 0M, ref batch);
                 batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292194776));
                 batch.AddValue(StringResolver.sen(-1292194736), newAmount);
                 batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063));
@@ -598,7 +598,7 @@ public sealed partial class AllocationForm : XtraForm
                 // editable.
                 LoadBalances(documentCode);
                 connection = DataHelper.EditMode.Edit;
-                zqa();
+                SetControlState();
                 OnSelectionChanged(null, null);
                 // Any positive allocated total locks saving, the rate type, the customer, the
                 // amount and the status for this document.
@@ -616,7 +616,7 @@ public sealed partial class AllocationForm : XtraForm
             // row was found, this check sees whatever value zla already held.
             if (zla && !isClosing)
             {
-                MessageBox.Show(StringResolver.sen(-1292183930), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResolver.sen(-1292183930), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 zqd();
             }
         }

@@ -54,7 +54,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         if (docNo.Equals(string.Empty))
         {
             errmessage = StringResolver.sen(-1292802673);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             codeEdit.Focus();
             // The trimmed value is written back so that a number made only of spaces shows as
             // empty in the editor.
@@ -64,21 +64,21 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         if (dateEdit.EditValue == null)
         {
             errmessage = StringResolver.sen(-1292802648);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             dateEdit.Focus();
             return ret;
         }
         if (Convert.ToString(customerLookup.EditValue).Trim().Equals(string.Empty))
         {
             errmessage = StringResolver.sen(-1292202667);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             customerLookup.Focus();
             return ret;
         }
         if (statusCombo.EditValue == null)
         {
             errmessage = StringResolver.sen(-1292803440);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             statusCombo.Focus();
             return ret;
         }
@@ -86,13 +86,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         if (items == null)
         {
             errmessage = StringResolver.sen(-1292782358);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return ret;
         }
         if (items.Rows.Count == 0)
         {
             errmessage = StringResolver.sen(-1292782358);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return ret;
         }
         // Payable must equal paid plus advance plus change, with both sides rounded to
@@ -102,7 +102,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         if (Math.Round(Convert.ToDecimal(payableEdit.EditValue), AppSettings.DecimalPlaces) != Math.Round(Convert.ToDecimal(paidEdit.EditValue) + Convert.ToDecimal(advanceEdit.EditValue) + Convert.ToDecimal(changeEdit.EditValue), AppSettings.DecimalPlaces))
         {
             errmessage = StringResolver.sen(-1292194364);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             paymentEdit.Focus();
             return ret;
         }
@@ -115,7 +115,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             dbError = errmessage;
             if (!isClosing)
             {
-                MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 paymentEdit.Focus();
             }
             return ret;
@@ -134,7 +134,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     if (!valid)
                     {
                         errmessage = StringResolver.sen(-1292202740) + rateTypeCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                        MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return ret;
                     }
                 }
@@ -146,7 +146,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (!valid)
                 {
                     errmessage = StringResolver.sen(-1292202740) + rateTypeCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return ret;
                 }
             }
@@ -166,7 +166,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         if (Convert.ToDecimal(payableEdit.EditValue) < decimal.Zero)
         {
             errmessage = StringResolver.sen(-1292203289);
-            MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return ret;
         }
         // A result of 1 stops the save. dbError is set only while closing, because in that case no
@@ -185,11 +185,11 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
         {
             // Any value returned here is shown between two resolved strings and blocks the save.
             // This check is skipped while closing.
-            string pending = ledgerPoster.puo(lineTable, StringResolver.sen(-1292522165));
+            string pending = ledgerPoster.ValidateItems(lineTable, StringResolver.sen(-1292522165));
             if (!string.IsNullOrEmpty(pending))
             {
                 errmessage = StringResolver.sen(-1292194501) + pending + StringResolver.sen(-1292195128);
-                MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return ret;
             }
         }
@@ -219,7 +219,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             if (errID == 1)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
-                MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 codeEdit.Focus();
                 return ret;
             }
@@ -227,7 +227,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             if (errID == 1)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
-                MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 codeEdit.Focus();
                 return ret;
             }
@@ -253,7 +253,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     dbError = errmessage;
                     if (asilent)
                     {
-                        MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     return ret;
                 }
@@ -406,7 +406,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             // batch.
             if (!currencyCode.Equals(docNo))
             {
-                itemUpdater.pui(currencyCode, docNo, ref insertBatch);
+                itemUpdater.BuildDeleteQuery(currencyCode, docNo, ref insertBatch);
             }
             PostJournal(ref insertBatch);
             PostAllocations(ref insertBatch, docNo);
@@ -464,8 +464,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 noteChanged = false;
                 if (!isClosing)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292195255), string.Empty, docNo, AuditLog.AuditSource.Insert,
-                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno,
+                    AuditLog.Write(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292195255), string.Empty, docNo, AuditLog.AuditSource.Insert,
+                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName,
                                  Application.ProductVersion, StatusMessage);
                 }
                 // These three fields record what was saved. The next edit compares against them to
@@ -490,7 +490,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                             errmessage += notice;
                         }
                     }
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // After a save the form switches to view mode, which forces a new edit to pass the
                 // access check again.
@@ -531,7 +531,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 dbError = errmessage;
                 if (!isClosing)
                 {
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     codeEdit.Focus();
                 }
                 return ret;
@@ -542,7 +542,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             if (errID == 0)
             {
                 errmessage = string.Format(StringResolver.sen(-1292803927), currencyCode);
-                MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 connection = DataHelper.EditMode.None;
                 SetControlState();
                 return ret;
@@ -555,7 +555,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (errID == 1)
                 {
                     errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     codeEdit.Focus();
                     return ret;
                 }
@@ -563,14 +563,14 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 if (errID == 1)
                 {
                     errmessage = string.Format(StringResolver.sen(-1292803575), docNo);
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     codeEdit.Focus();
                     return ret;
                 }
                 if (DataHelper.HasChangedLines(items))
                 {
                     errmessage = string.Format(StringResolver.sen(-1292192043), docNo);
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     codeEdit.Focus();
                     codeEdit.Text = currencyCode;
                     return ret;
@@ -588,7 +588,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     dbError = errmessage;
                     if (asilent)
                     {
-                        MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     return ret;
                 }
@@ -927,7 +927,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             if (!currencyCode.Equals(docNo))
             {
-                itemUpdater.pui(currencyCode, docNo, ref updateBatch);
+                itemUpdater.BuildDeleteQuery(currencyCode, docNo, ref updateBatch);
             }
             PostJournal(ref updateBatch);
             PostAllocations(ref updateBatch, docNo);
@@ -943,7 +943,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // The earlier journal entry filed under the old number is cleared here, before the new
             // entry is built below, so that the entry is not posted twice.
-            recordLoader.aeyl(currencyCode, ref updateBatch);
+            recordLoader.DeleteJournal(currencyCode, ref updateBatch);
             if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
             {
                 taxAmount = 0;
@@ -980,8 +980,8 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 noteChanged = false;
                 if (!isClosing)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292194967), string.Empty, docNo, AuditLog.AuditSource.Update,
-                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno,
+                    AuditLog.Write(AuditLog.AuditAction.Save, accountCode, StringResolver.sen(-1292194967), string.Empty, docNo, AuditLog.AuditSource.Update,
+                                 AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName,
                                  Application.ProductVersion, StatusMessage);
                 }
                 departmentCode = rateTypeCombo.Text;
@@ -1003,7 +1003,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                             errmessage += notice;
                         }
                     }
-                    MessageBox.Show(errmessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 connection = DataHelper.EditMode.View;
                 SetControlState();

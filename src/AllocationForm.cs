@@ -199,7 +199,7 @@ using DevExpress.XtraGrid.Views.Grid;
                 account = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
                 amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
 
-                ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
+                ledgerPoster.PostMovement(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
 
             // Only the account and amount of the last row are recorded in the insert. If there are
@@ -239,7 +239,7 @@ using DevExpress.XtraGrid.Views.Grid;
                 account = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
                 amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
 
-                ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
+                ledgerPoster.PostMovement(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
 
             batch.Begin(BatchOperation.Delete, StringResolver.sen(-1292194776));

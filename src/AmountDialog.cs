@@ -71,23 +71,13 @@ internal sealed class AmountDialog : FieldDialog
         return result;
     }
 
-    public void juj(string value) { this.SetCode(value); }
-
-    public void juj(decimal value) { this.SetValue(value); }
-
-    public string juj() { return this.GetCode(); }
-
     public void Input(string value) { this.SetCode(value); }
 
     public void Input(decimal value) { this.SetValue(value); }
 
     public string Input() { return this.GetCode(); }
 
-    public decimal apdo() { return this.GetValue(); }
-
     public decimal GetAmount() { return this.GetValue(); }
-
-    public int apdq() { return this.ShowEntry(); }
 
     public int ShowAmount() { return this.ShowEntry(); }
 }

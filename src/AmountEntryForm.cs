@@ -88,8 +88,8 @@ public sealed class AmountEntryForm : XtraForm
 
         if (writer.Commit(out message) == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
-            MessageBox.Show(StringResolver.sen(-1292049680), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            AuditLog.Write(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292049711), string.Empty, string.Empty, AuditLog.AuditSource.Client, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
+            MessageBox.Show(StringResolver.sen(-1292049680), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 

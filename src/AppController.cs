@@ -57,6 +57,4 @@ internal sealed class AppController
             Reload(list);
         }
     }
-
-    public void amsv() { this.Initialize(); }
 }

@@ -12,13 +12,9 @@ internal static class AppInfo
 
     // The caption of the message boxes.
     public static string Title => ProductName;
-    public static string acnk => ProductName;
     public static string Caption => ProductName;
     public static string MessageTitle => ProductName;
     public static string gsWarningText => ProductName;
-
-    // The program's name in the audit records.
-    public static string acno => ProductName;
     public static string ModuleName => ProductName;
     public static string AppName => ProductName;
     public static string ProgramName => ProductName;

@@ -27,6 +27,4 @@ internal sealed partial class AppState
             return user != null && user["may_change"] is bool mayChange && mayChange ? abu.User : abu.ReadOnlyUser;
         }
     }
-
-    public static abu adga => UserKind;
 }

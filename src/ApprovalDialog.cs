@@ -20,6 +20,4 @@ internal sealed class ApprovalDialog : FieldDialog
     {
         return ConfirmDialog.ApprovalRequired ? this.ShowModal() : Confirmed;
     }
-
-    public int urr() { return this.RequestApproval(); }
 }

@@ -52,8 +52,6 @@ internal sealed class BarcodeParser
     /// <summary>Whether the last code read was a scale code.</summary>
     public bool HasMatch() { return this.matched; }
 
-    public bool aqfz() { return this.HasMatch(); }
-
     /// <summary>The item code of the last code read (the whole code when it was no scale code).</summary>
     public string GetCode() { return this.code; }
 

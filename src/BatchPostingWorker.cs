@@ -150,9 +150,9 @@ sealed partial class BatchPostingWorker
         profile = null;
 
         context = new DataContext(sourcePath);
-        context.gda(sourcePath);
-        context.gda();
-        context.apag();
+        context.Connect(sourcePath);
+        context.Connect();
+        context.Connect();
         validator = new RecordValidator(connection, context);
         pesan = string.Empty;
 
@@ -224,9 +224,9 @@ sealed partial class BatchPostingWorker
         }
 
         // The context is closed before the connection call that follows.
-        context.gde();
+        context.Close();
         context = null;
-        connection.apyd(true);
+        connection.Refresh(true);
 
         // ii stays 0 only if no check in either phase returned a positive code; only then is the
         // package logged.
@@ -236,9 +236,9 @@ sealed partial class BatchPostingWorker
             state.Summary = state.Summary + StringResolver.sen(-1292227210) + state.TotalCount.ToString() + StringResolver.sen(-1292217853);
             sourcePath.Substring(0, sourcePath.LastIndexOf(StringResolver.sen(-1292828526)));
             LogWriter log = new LogWriter();
-            log.apnj();
-            log.apnl(StringResolver.sen(-1292227646), sourcePath);
-            log.rdh();
+            log.Open();
+            log.Write(StringResolver.sen(-1292227646), sourcePath);
+            log.Save();
         }
         else
         {

@@ -44,14 +44,4 @@ internal sealed class ChildWindow : FieldDialog
     public string GetSupplierCode() { return this.picked[2]; }
 
     public string GetAction() { return this.picked[3]; }
-
-    public int apwo() { return this.ShowPicker(); }
-
-    public string apwp() { return this.GetOrderNumber(); }
-
-    public string apwr() { return this.GetCustomerCode(); }
-
-    public string yal() { return this.GetSupplierCode(); }
-
-    public string yam() { return this.GetAction(); }
 }

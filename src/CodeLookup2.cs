@@ -24,12 +24,10 @@ internal sealed class CodeLookup2
 
     public void SetCode(string value) { this.code = value ?? string.Empty; }
     public string GetCode() { return this.code; }
-    public void atz(string value) { this.SetCode(value); }
     public void Code(string value) { this.SetCode(value); }
     public void UnitCode(string value) { this.SetCode(value); }
     public void SetReference(string value) { this.SetCode(value); }
     public void SetVariant(string value) { this.SetCode(value); }
-    public string atz() { return this.GetCode(); }
     public string Code() { return this.GetCode(); }
     public string UnitCode() { return this.GetCode(); }
     public string GetReference() { return this.GetCode(); }
@@ -54,8 +52,6 @@ internal sealed class CodeLookup2
         }
         return LookupStatus.Found;
     }
-
-    public LookupStatus aoti() { return this.Find(); }
     public LookupStatus Load() { return this.Find(); }
     public LookupStatus Status() { return this.Find(); }
 }

@@ -3,11 +3,6 @@
 /// </summary>
 internal sealed partial class CodeTracker
 {
-    /// <summary>Hands a document's number back to the tracker (WriteValue).</summary>
-    public void pui(string value)
-    {
-        this.WriteValue(value);
-    }
 
     public void MarkUsed(string value)
     {
@@ -16,11 +11,6 @@ internal sealed partial class CodeTracker
 
     /// <summary>Queues the renumbering of the stored number from oldValue to newValue (BuildDeleteQuery).</summary>
     public void RenameDocument(string oldValue, string newValue, ref BatchWriter batch)
-    {
-        this.BuildDeleteQuery(oldValue, newValue, ref batch);
-    }
-
-    public void pui(string oldValue, string newValue, ref BatchWriter batch)
     {
         this.BuildDeleteQuery(oldValue, newValue, ref batch);
     }

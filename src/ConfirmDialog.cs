@@ -85,11 +85,7 @@ internal sealed class ConfirmDialog : FieldDialog
             DateTime.Now, AppInfo.ProductName, Application.ProductVersion, null);
     }
 
-    public ApprovalResult xxg(Form owner, string module, DataHelper.EditMode mode, string documentCode) { return this.RequestApproval(owner, module, mode, documentCode); }
-
     public ApprovalResult Request(Form owner, string module, DataHelper.EditMode mode, string documentCode) { return this.RequestApproval(owner, module, mode, documentCode); }
-
-    public void xxg(string module, DataHelper.EditMode mode, string documentCode, string newCode) { this.RecordApproval(module, mode, documentCode, newCode); }
 
     public void Request(string module, DataHelper.EditMode mode, string documentCode, string newCode) { this.RecordApproval(module, mode, documentCode, newCode); }
 

@@ -48,11 +48,6 @@ internal sealed class Connection
         return this.connectionString;
     }
 
-    public string apyc()
-    {
-        return this.GetConnectionString();
-    }
-
     /// <summary>A new, not yet opened server connection with these settings.</summary>
     public NpgsqlConnection CreateConnection()
     {
@@ -111,11 +106,6 @@ internal sealed class Connection
     {
         this.Close(true);
         this.Open(keep);
-    }
-
-    public void apyd(bool keep)
-    {
-        this.Refresh(keep);
     }
 
     /// <summary>

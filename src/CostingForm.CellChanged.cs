@@ -179,7 +179,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             {
                 // A quantity parsed by codeParser takes precedence over the quantity already in
                 // the grid. If neither is available, the default of 1 set above remains.
-                if (codeParser.aqfz())
+                if (codeParser.HasMatch())
                 {
                     quantity = codeParser.aqga();
                 }
@@ -292,12 +292,12 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     lowPriceWarning = comboFiller.ebb(effectivePrice, minimumPrice, false);
                     if (lowPriceWarning != null && lowPriceWarning != string.Empty)
                     {
-                        MessageBox.Show(lowPriceWarning, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(lowPriceWarning, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         // A second notice follows when the effective price is at or below the
                         // minimum, not just close to it.
                         if (effectivePrice <= minimumPrice)
                         {
-                            MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
@@ -492,7 +492,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (unitWarning != null && unitWarning != string.Empty)
                         {
                             unitAllowed = false;
-                            unitAnswer = MessageBox.Show(unitWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            unitAnswer = MessageBox.Show(unitWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (unitAnswer == DialogResult.OK)
                             {
                                 // The first approval uses one access key. A second approval under
@@ -502,7 +502,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                                 unitAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (unitAllowed && price <= minimumPrice)
                                 {
-                                    unitAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292013043), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    unitAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292013043), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (unitAnswer == DialogResult.OK)
                                     {
                                         unitAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -597,7 +597,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                                 confirmText = StringResolver.sen(-1292012646) + currentBatchCode + StringResolver.sen(-1292012548);
                             }
 
-                            if (MessageBox.Show(confirmText, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                            if (MessageBox.Show(confirmText, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                             {
                                 batchCode = picker.GetCode();
                                 batchAmount = picker.GetFirstAmount();
@@ -733,7 +733,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     }
                     else
                     {
-                        cnh(currentBatchCode, currentBatchName);
+                        RemoveIncludedRowByKey(currentBatchCode, currentBatchName);
                     }
                     hasUnsavedChanges = false;
                 }
@@ -748,7 +748,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                     }
                     else
                     {
-                        cnh(currentBatchCode, currentBatchName);
+                        RemoveIncludedRowByKey(currentBatchCode, currentBatchName);
                     }
                     batchChanged = false;
                 }
@@ -801,13 +801,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (priceWarning != null && priceWarning != string.Empty)
                         {
                             priceAllowed = false;
-                            priceAnswer = MessageBox.Show(priceWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            priceAnswer = MessageBox.Show(priceWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (priceAnswer == DialogResult.OK)
                             {
                                 priceAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (priceAllowed && price <= minimumPrice)
                                 {
-                                    priceAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292013043), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    priceAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292013043), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (priceAnswer == DialogResult.OK)
                                     {
                                         priceAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -885,13 +885,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (discountWarning != null && discountWarning != string.Empty)
                         {
                             discountAllowed = false;
-                            discountAnswer = MessageBox.Show(discountWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            discountAnswer = MessageBox.Show(discountWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (discountAnswer == DialogResult.OK)
                             {
                                 discountAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (discountAllowed && price <= minimumPrice)
                                 {
-                                    discountAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    discountAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (discountAnswer == DialogResult.OK)
                                     {
                                         discountAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -967,13 +967,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (dppWarning != null && dppWarning != string.Empty)
                         {
                             dppAllowed = false;
-                            dppAnswer = MessageBox.Show(dppWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            dppAnswer = MessageBox.Show(dppWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (dppAnswer == DialogResult.OK)
                             {
                                 dppAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (dppAllowed && price <= minimumPrice)
                                 {
-                                    dppAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    dppAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (dppAnswer == DialogResult.OK)
                                     {
                                         dppAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -1048,13 +1048,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (vatWarning != null && vatWarning != string.Empty)
                         {
                             vatAllowed = false;
-                            vatAnswer = MessageBox.Show(vatWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            vatAnswer = MessageBox.Show(vatWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (vatAnswer == DialogResult.OK)
                             {
                                 vatAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (vatAllowed && price <= minimumPrice)
                                 {
-                                    vatAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    vatAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (vatAnswer == DialogResult.OK)
                                     {
                                         vatAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -1130,13 +1130,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         if (luxuryTaxWarning != null && luxuryTaxWarning != string.Empty)
                         {
                             luxuryTaxAllowed = false;
-                            luxuryTaxAnswer = MessageBox.Show(luxuryTaxWarning + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            luxuryTaxAnswer = MessageBox.Show(luxuryTaxWarning + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (luxuryTaxAnswer == DialogResult.OK)
                             {
                                 luxuryTaxAllowed = AccessControl.aop(StringResolver.sen(-1292012943), default(AccessChecker.AccessLevel), true);
                                 if (luxuryTaxAllowed && price <= minimumPrice)
                                 {
-                                    luxuryTaxAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    luxuryTaxAnswer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292012966), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                     if (luxuryTaxAnswer == DialogResult.OK)
                                     {
                                         luxuryTaxAllowed = AccessControl.aop(StringResolver.sen(-1292013024), default(AccessChecker.AccessLevel), true);
@@ -1220,7 +1220,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         }
         // This runs after every edit, whichever column changed, including columns not handled
         // above. The form is then marked dirty.
-        cny();
+        RecalculateTotals();
         isDirty = true;
     }
     //====================================================================================================//

@@ -264,7 +264,7 @@ public sealed partial class CostingForm : XtraForm
         if (!this.isImport)
         {
             this.sessionTracker = new SessionTracker(this.sessionLabel);
-            this.sessionTracker.hjr();
+            this.sessionTracker.Start();
         }
     }
 
@@ -333,8 +333,6 @@ public sealed partial class CostingForm : XtraForm
 
     private void UpdateEditState() { this.ApplyEditMode(); }
 
-    private void cnl() { this.ApplyEditMode(); }
-
     /// <summary>A value of the voucher changed: a voucher in View becomes Edit again, so it can be saved.</summary>
     private void RefreshDisplay()
     {
@@ -344,10 +342,6 @@ public sealed partial class CostingForm : XtraForm
             this.ApplyEditMode();
         }
     }
-
-    private void cnq() { this.RefreshDisplay(); }
-
-    private void cnr() { this.RefreshDisplay(); }
 
     private void RefreshStatus() { this.RefreshDisplay(); }
 
@@ -599,8 +593,6 @@ public sealed partial class CostingForm : XtraForm
 
     private void UpdateLineTotals() { this.RecalculateTotals(); }
 
-    private void cny() { this.RecalculateTotals(); }
-
     /// <summary>The baseline accounts the layout or the product pick chose take effect in the totals.</summary>
     private void ApplyBaseline()
     {
@@ -637,8 +629,6 @@ public sealed partial class CostingForm : XtraForm
             line[StringResolver.Resolve(-1292803198)] = total;
         }
     }
-
-    private void cnh(string itemCode, string variant) { this.RemoveIncludedRowByKey(itemCode, variant); }
 
     /// <summary>The warehouse the line's discounts, taxes and batches are looked up in.</summary>
     private string aoum()

@@ -154,23 +154,23 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292030413), regionFilter);
   // The filter is replaced only when the dialog returns 1. Any other result keeps the old value
   // and skips the refresh.
-  if (editor.aktg() == 1) { regionFilter = editor.aqlg(); RefreshDisplay(); }
+  if (editor.ShowEditor() == 1) { regionFilter = editor.GetValue(); RefreshDisplay(); }
  }
  private void EditCategoryFilter(object o, EventArgs e) {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292029979), categoryFilter);
-  if (editor.aktg() == 1) { categoryFilter = editor.aqlg(); RefreshDisplay(); }
+  if (editor.ShowEditor() == 1) { categoryFilter = editor.GetValue(); RefreshDisplay(); }
  }
  private void EditBrandFilter(object o, EventArgs e) {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292030072), brandFilter);
-  if (editor.aktg() == 1) { brandFilter = editor.aqlg(); RefreshDisplay(); }
+  if (editor.ShowEditor() == 1) { brandFilter = editor.GetValue(); RefreshDisplay(); }
  }
  private void EditChannelFilter(object o, EventArgs e) {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292030024), channelFilter);
-  if (editor.aktg() == 1) { channelFilter = editor.aqlg(); RefreshDisplay(); }
+  if (editor.ShowEditor() == 1) { channelFilter = editor.GetValue(); RefreshDisplay(); }
  }
  private void EditTermsFilter(object o, EventArgs e) {
   ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292030097), termsCode);
-  if (editor.aktg() == 1) { termsCode = editor.aqlg(); RefreshDisplay(); }
+  if (editor.ShowEditor() == 1) { termsCode = editor.GetValue(); RefreshDisplay(); }
  }
  /// <summary>
  /// The number format is built from the configured decimal count, so the logged total shows exactly
@@ -221,7 +221,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
    qj.afmr(amountTwo);
    qj.afms(amountThree);
    qj.afmt(amountFour);
-   if (qj.aqeq() == 1) {
+   if (qj.ShowEditor() == 1) {
     layoutName = qj.afmu();
     baselineCode = qj.aqeo();
     baselineName = qj.afmr();
@@ -258,7 +258,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   { return; }
   if (qty <= 0)
   {
-   MessageBox.Show(StringResolver.sen(-1292030839), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk); return;
+   MessageBox.Show(StringResolver.sen(-1292030839), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk); return;
   }
   OrderRecord pa = new OrderRecord();
   pa.tzf(companyCode2);
@@ -429,11 +429,11 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm {
   if (!string.IsNullOrEmpty(holdReason) && pm > 0) { PostAdjustment(null, null); } else { OnPercentEditChanged(null, null); }
  }
  private void EditTagSelection(object o, EventArgs e) {
-  FilterDialog pc = new FilterDialog(true); pc.vey(tagSelection); pc.vez(tagFilter);
-  if (pc.apti() == 1)
+  FilterDialog pc = new FilterDialog(true); pc.SetOption(tagSelection); pc.SetText(tagFilter);
+  if (pc.ShowEditor() == 1)
   {
-   tagSelection = pc.aptj();
-   tagFilter = pc.vez();
+   tagSelection = pc.GetOption();
+   tagFilter = pc.GetText();
    UpdateLineTotals();
    RefreshDisplay();
   }

@@ -59,7 +59,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
         if (@or.Equals(StringResolver.sen(-1292826780)) == true)
         {
-            MessageBox.Show(StringResolver.sen(-1292012911), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292012911), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -73,7 +73,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         //
         //? Confirm delete!
         //
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), @if), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), @if), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
         {
             // The row is removed from the grid before the related rows and totals are updated, so
             // the helpers called below run against the table without it.
@@ -100,7 +100,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 }
                 else
                 {
-                    cnh(@in, on);
+                    RemoveIncludedRowByKey(@in, on);
                 }
             }
 
@@ -108,9 +108,9 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             DataHelper.RenumberRows((DataTable)gridControl.DataSource);
 
-            cny();
+            RecalculateTotals();
 
-            cnr();
+            RefreshDisplay();
 
             // No audit record is written in this edit mode. In every other mode the deletion is
             // logged with the reference built from the entry's first column.
@@ -118,9 +118,9 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             {
                 string @get = string.Format(StringResolver.sen(-1292012991), @if);
 
-                AuditLog.xxi(AuditLog.AuditAction.kdt, companyCode2, @get,
+                AuditLog.Write(AuditLog.AuditAction.kdt, companyCode2, @get,
                     string.Empty, @add, AuditLog.AuditSource.cda,
-                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, @for);
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, @for);
             }
 
             // Focus goes back to the code editor only after a delete that was confirmed.
@@ -154,13 +154,13 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         // This message is shown when no row is selected or the first read failed.
         if (@if.Equals(string.Empty) == true)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
         if (@in.Equals(StringResolver.sen(-1292826732)) == true)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -176,7 +176,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         // Cancelling leaves both as they were.
         if (@int.HasCommitted() == true)
         {
-            cnq();
+            RefreshDisplay();
 
             hasChanges = true;
         }
@@ -224,7 +224,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
         // cleared so they are not applied again.
         if (isDirty == true)
         {
-            cny();
+            RecalculateTotals();
 
             isDirty = false;
         }
@@ -289,7 +289,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
 
             //? Show image
 
-            DataLoader.uxx(@if, imageEdit, statusLabel);
+            DataLoader.ShowPicture(@if, imageEdit, statusLabel);
 
             //* Set group selected
 

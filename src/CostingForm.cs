@@ -87,7 +87,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292802673);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             codeEdit.Focus();
             // The trimmed code is written back so the box does not keep surrounding blanks.
             codeEdit.EditValue = documentNo;
@@ -98,7 +98,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292802648);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             orderDate.Focus();
             return result;
         }
@@ -111,7 +111,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292023578);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 itemLookup.Focus();
                 return result;
             }
@@ -122,7 +122,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292023578);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 itemLookup.Focus();
                 return result;
             }
@@ -132,7 +132,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292803440);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             typeCombo.Focus();
             return result;
         }
@@ -145,7 +145,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292782358);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -153,7 +153,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292782358);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -177,7 +177,7 @@ public sealed partial class CostingForm : XtraForm
                         if (!categoryValid)
                         {
                             message = StringResolver.sen(-1292202740) + categoryCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -194,7 +194,7 @@ public sealed partial class CostingForm : XtraForm
                         if (!codeValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineCode + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -211,7 +211,7 @@ public sealed partial class CostingForm : XtraForm
                         if (!nameValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineName + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -228,7 +228,7 @@ public sealed partial class CostingForm : XtraForm
                         if (!groupValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineGroup + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -245,7 +245,7 @@ public sealed partial class CostingForm : XtraForm
                         if (!unitValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineUnit + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -261,7 +261,7 @@ public sealed partial class CostingForm : XtraForm
                 if (!categoryValid)
                 {
                     message = StringResolver.sen(-1292202740) + categoryCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return result;
                 }
 
@@ -274,7 +274,7 @@ public sealed partial class CostingForm : XtraForm
                     if (!codeValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineCode + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
@@ -288,7 +288,7 @@ public sealed partial class CostingForm : XtraForm
                     if (!nameValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineName + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
@@ -302,7 +302,7 @@ public sealed partial class CostingForm : XtraForm
                     if (!groupValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineGroup + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
@@ -316,7 +316,7 @@ public sealed partial class CostingForm : XtraForm
                     if (!unitValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineUnit + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
@@ -344,7 +344,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292203289);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -354,7 +354,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292026689);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -364,7 +364,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292026689);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -381,7 +381,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     message = StringResolver.sen(-1292026865);
 
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return result;
                 }
             }
@@ -404,7 +404,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292023679);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -412,7 +412,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292203356);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -422,7 +422,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292203063);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return result;
             }
         }
@@ -483,7 +483,7 @@ public sealed partial class CostingForm : XtraForm
                 if (status == 1)
                 {
                     message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     codeEdit.Focus();
                     return result;
                 }
@@ -493,7 +493,7 @@ public sealed partial class CostingForm : XtraForm
                 if (status == 1)
                 {
                     message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     codeEdit.Focus();
                     return result;
                 }
@@ -524,7 +524,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (showErrors)
                         {
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                         return result;
@@ -778,7 +778,7 @@ public sealed partial class CostingForm : XtraForm
                 // change is reported through pui in the same batch.
                 if (!documentNumber.Equals(documentNo))
                 {
-                    StatusReporter.pui(documentNumber, documentNo, ref insertBatch);
+                    StatusReporter.BuildDeleteQuery(documentNumber, documentNo, ref insertBatch);
                 }
 
                 // SaveAllRows can veto the save. Returning here means nothing from this batch is
@@ -852,21 +852,21 @@ public sealed partial class CostingForm : XtraForm
 
                 // lineCounter is passed by reference and moved forward by this call. Each later
                 // line adds one first, so journal line numbers stay unique within the document.
-                JournalService.aeyl(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref insertBatch);
+                JournalService.AddEntry(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref insertBatch);
                 chargeRef = string.Empty;
 
                 lineCounter++;
-                JournalService.aeyl(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 lineCounter++;
-                JournalService.aeyl(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 lineCounter++;
                 // The same four-amount sum is posted on one side to layoutName and on the other to
                 // cdf. Changing one of these lines without the other unbalances the entry.
-                JournalService.aeyl(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
                 lineCounter++;
-                JournalService.aeyl(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 if (commissionRate > 0)
                 {
@@ -950,7 +950,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.Write(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationReference);
                     }
 
                     // In approval mode the notifier receives the same number twice, because there
@@ -958,7 +958,7 @@ public sealed partial class CostingForm : XtraForm
                     if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         var notifier = new ConfirmDialog(AppContext.CurrentUser);
-                        notifier.xxg(companyCode2, editMode, documentNo, documentNo);
+                        notifier.RecordApproval(companyCode2, editMode, documentNo, documentNo);
                     }
 
                     // These baselines are what the next edit compares against for renumbering,
@@ -981,7 +981,7 @@ public sealed partial class CostingForm : XtraForm
                             // The notice is added to whatever message was built earlier and shown
                             // as information. It does not stop the save.
                             message += noticeText;
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                     }
 
@@ -990,13 +990,13 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showSuccess)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
                     // After success the form switches to View, and cnl and cnt refresh it. In the
                     // add path cnt also runs for imports.
                     editMode = DataHelper.EditMode.View;
-                    cnl();
+                    ApplyEditMode();
 
                     cnt();
 
@@ -1043,7 +1043,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // A rejected approval cancels the edit quietly with -1. The same dialog object is
                 // used again after commit to notify.
-                if (confirmDialog.xxg(this, companyCode2, editMode, documentNumber) == ConfirmDialog.ApprovalResult.Rejected)
+                if (confirmDialog.RequestApproval(this, companyCode2, editMode, documentNumber) == ConfirmDialog.ApprovalResult.Rejected)
                 {
                     return result;
                 }
@@ -1058,7 +1058,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                     }
 
@@ -1073,10 +1073,10 @@ public sealed partial class CostingForm : XtraForm
                 {
                     message = string.Format(StringResolver.sen(-1292803927), documentNumber);
 
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     editMode = DataHelper.EditMode.None;
-                    cnl();
+                    ApplyEditMode();
 
                     return result;
                 }
@@ -1091,7 +1091,7 @@ public sealed partial class CostingForm : XtraForm
                     if (status == 1)
                     {
                         message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         return result;
                     }
@@ -1101,7 +1101,7 @@ public sealed partial class CostingForm : XtraForm
                     if (status == 1)
                     {
                         message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         return result;
                     }
@@ -1109,7 +1109,7 @@ public sealed partial class CostingForm : XtraForm
                     if (DataHelper.HasChangedLines(lines))
                     {
                         message = string.Format(StringResolver.sen(-1292192043), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         codeEdit.Text = documentNumber;
                         return result;
@@ -1145,7 +1145,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (showErrors)
                         {
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                         return result;
@@ -1708,7 +1708,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!documentNumber.Equals(documentNo))
                 {
-                    StatusReporter.pui(documentNumber, documentNo, ref updateBatch);
+                    StatusReporter.BuildDeleteQuery(documentNumber, documentNo, ref updateBatch);
                 }
 
                 // SaveAllRows is skipped only when needsSave was cleared. A -1 from it aborts
@@ -1762,7 +1762,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // All journal lines of the old document number are cleared here. The block below
                 // then rewrites them in full, and lineCounter starts again from its current value.
-                JournalService.aeyl(documentNumber, ref updateBatch);
+                JournalService.DeleteJournal(documentNumber, ref updateBatch);
 
                 if (actionCombo.Text.Equals(StringResolver.sen(-1292612818)))
                 {
@@ -1799,19 +1799,19 @@ public sealed partial class CostingForm : XtraForm
                     UpdateDiscounts(ref updateBatch);
                 }
 
-                JournalService.aeyl(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref updateBatch);
+                JournalService.AddEntry(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref updateBatch);
                 chargeRef = string.Empty;
 
                 lineCounter++;
-                JournalService.aeyl(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 lineCounter++;
-                JournalService.aeyl(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 lineCounter++;
-                JournalService.aeyl(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
                 lineCounter++;
-                JournalService.aeyl(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 if (commissionRate > 0)
                 {
@@ -1890,14 +1890,14 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.Write(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationReference);
                     }
 
                     if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         // The approval notice passes both the new and the old number so a
                         // renumbering can be matched.
-                        confirmDialog.xxg(companyCode2, editMode, documentNo, documentNumber);
+                        confirmDialog.RecordApproval(companyCode2, editMode, documentNo, documentNumber);
                     }
 
                     // The baselines advance only after a successful commit, so a failed save can
@@ -1913,7 +1913,7 @@ public sealed partial class CostingForm : XtraForm
                         if (noticeText != string.Empty)
                         {
                             message += noticeText;
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                     }
 
@@ -1923,11 +1923,11 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showSuccess)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
                     editMode = DataHelper.EditMode.View;
-                    cnl();
+                    ApplyEditMode();
 
                     // Unlike the add path, imports skip cnt here.
                     if (!isImport)

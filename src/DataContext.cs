@@ -27,7 +27,6 @@ internal sealed partial class DataContext
     }
 
     public void Open(string path) { this.Connect(path); }
-    public void gda(string path) { this.Connect(path); }
 
     /// <summary>Opens the file (created when it does not exist yet): 0 when open, 1 when it cannot be.</summary>
     public int Connect()
@@ -49,9 +48,7 @@ internal sealed partial class DataContext
     }
 
     public int Open() { return this.Connect(); }
-    public int gda() { return this.Connect(); }
     public int Prepare() { return this.Connect(); }
-    public int apag() { return this.Connect(); }
 
     public void Close()
     {
@@ -63,7 +60,6 @@ internal sealed partial class DataContext
     }
 
     public void Disconnect() { this.Close(); }
-    public void gde() { this.Close(); }
 
     /// <summary>Runs the statement on the open file: 0 when it ran, 1 when it failed or the file is not open.</summary>
     public int ExecuteCommand(string sql)

@@ -17,11 +17,6 @@ internal sealed class DataTableBuilder
         this.fields.Add(new KeyValuePair<string, object>(name, value));
     }
 
-    public void acgx(string name, object value)
-    {
-        this.AddRow(name, value);
-    }
-
     /// <summary>The table: one column per field, typed after its value, and one row of the values.</summary>
     public DataTable ToDataTable()
     {
@@ -38,10 +33,5 @@ internal sealed class DataTableBuilder
         }
         table.Rows.Add(row);
         return table;
-    }
-
-    public DataTable aqax()
-    {
-        return this.ToDataTable();
     }
 }

@@ -13,8 +13,6 @@ internal static class DateHelper
     /// <summary>The company text stored under the key; empty when it is not set.</summary>
     public static string GetText(string key) => DefaultOptions.aeym(key);
 
-    public static string aihz(string key) => GetText(key);
-
     /// <summary>
     /// The first and last day of the financial year that holds <paramref name="month"/>. The year
     /// starts on the first day of the month the books were opened in (AppSettings.ajmc), so with

@@ -152,8 +152,6 @@ internal sealed partial class DefaultOptions
         batch.AddWhere("document_no", "=", documentNo, string.Empty);
         batch.EndStatement();
     }
-
-    public void aeyl(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
     public void DeleteEntries(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
     public void QueueDeletes(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
     public void AppendReversal(string documentNo, ref BatchWriter batch) => this.DeleteJournal(documentNo, ref batch);
@@ -177,10 +175,6 @@ internal sealed partial class DefaultOptions
     {
         new Head(documentNo, journalType, date, status, description, branch, currency, rate, posting, reference).Queue(batch, line, account, amount, side);
     }
-
-    public void aeyl(string account, decimal amount, string side, int line, string documentNo, string journalType, DateTime date,
-        string status, string description, string branch, string currency, decimal rate, string posting, string reference, ref BatchWriter batch)
-        => this.AddJournalLine(account, amount, side, line, documentNo, journalType, date, status, description, branch, currency, rate, posting, reference, ref batch);
 
     /// <summary>
     /// Queues the settled side of a payment: the account is credited with both amounts (what the

@@ -94,13 +94,13 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
         // saved.
         if (txtCode.Text.Trim().Equals(string.Empty))
 		{
-            MessageBox.Show("Please input partner type", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show("Please input partner type", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtCode.Focus();
             return;
         }
         if (txtName.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show("Please input description", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show("Please input description", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtName.Focus();
             return;
 
@@ -126,9 +126,9 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
             {
                 // The audit entry is written before the grid refresh and the success message, so
                 // it is recorded even if the user then closes the dialog.
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, txtCode.Text.Trim(), "ADD Partner Type", AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, Note);
                 refreshGrid();
-                MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully",  txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
+                MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully",  txtCode.Text), AppInfo.ProductName, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // In add mode the dialog stays open and is emptied for the next entry, with the
                 // mode still set to add.
                 ClearEditControl();
@@ -160,9 +160,9 @@ public sealed class DesignerForm : DevExpress.XtraEditors.XtraForm
 
             if (sqlResult == 0)
             {
-                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, Note);
+                AuditLog.SaveLog(AuditLog.TelemetryEvent.Penjualan, AcRef, "Edit Partner Type", AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, Note);
                 refreshGrid();
-                MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully", txtCode.Text), AppInfo.acnk, MessageBoxButtons.OK,  MessageBoxIcon.Information);
+                MessageBox.Show(string.Format("Transaction Success \n\n Save Partner Code {0} Successfully", txtCode.Text), AppInfo.ProductName, MessageBoxButtons.OK,  MessageBoxIcon.Information);
                 // After a successful update, later saves in the same dialog must target the row
                 // under its new code, so the key follows the saved text.
                 AcRef = txtCode.Text;

@@ -33,8 +33,6 @@ public sealed partial class DetailDialog : XtraForm
         this.reportLabel.Text = reportName ?? string.Empty;
     }
 
-    public void ampy(string reportName) { this.SetReportName(reportName); }
-
     public void SetReport(string reportName) { this.SetReportName(reportName); }
 
     public void LoadReport(string reportName) { this.SetReportName(reportName); }

@@ -260,22 +260,22 @@ public sealed class DetailForm2 : XtraForm
         }
         if (selected.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051129), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051129), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (DataHelper.ajtk(this.chosenListBox, selected))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (DataHelper.aqjz(this.chosenTable, StringResolver.sen(-1292149093), StringResolver.sen(-1292764032), selected, this.codeLabel.Text))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (this.maxCount <= this.chosenListBox.Items.Count)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051729), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051729), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.okButton.Focus();
         }
         else
@@ -488,21 +488,21 @@ public sealed class DetailForm2 : XtraForm
         if (this.chosenListBox.SelectedIndex != -1)
         {
             selected = this.chosenListBox.SelectedItem.ToString();
-            if (MessageBox.Show(string.Format(StringResolver.sen(-1292052308), selected), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(string.Format(StringResolver.sen(-1292052308), selected), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 if (selected.Equals(string.Empty))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292056971), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292056971), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else if (DataHelper.ajtk(this.availableListBox, selected))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else if (DataHelper.aqjz(this.availableTable, StringResolver.sen(-1292149093), StringResolver.sen(-1292764032), selected, this.codeLabel.Text))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else
@@ -560,7 +560,7 @@ public sealed class DetailForm2 : XtraForm
         {
             if (!DataHelper.ajtk(this.availableListBox, text))
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292057076), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292057076), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.searchTextEdit.EditValue = string.Empty;
                 this.searchTextEdit.Focus();
             }

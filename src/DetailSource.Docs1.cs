@@ -95,6 +95,4 @@ internal sealed partial class DetailSource
         }
         return components;
     }
-
-    public DataTable apsy(string itemCode) { return this.GetComponents(itemCode); }
 }

@@ -43,8 +43,6 @@ internal sealed partial class DetailSource
         this.branch = value ?? string.Empty;
     }
 
-    public void uxx(string value) { this.SetBranch(value); }
-
     /// <summary>
     /// Finds the item: by code when byCode, by barcode when byBarcode; with a type, only items of
     /// that type count.
@@ -112,11 +110,6 @@ internal sealed partial class DetailSource
         return result;
     }
 
-    public int uxx(string input, bool byCode, bool byBarcode, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category)
-    {
-        return this.FindItem(input, byCode, byBarcode, ref code, ref second, ref name, ref unit, ref price, ref type, ref category);
-    }
-
     /// <summary>Looks the input up by its code only (InputMode.ByCode).</summary>
     public int LookupItem(string input, ref string code, ref string second, ref string name, ref string unit, ref decimal price, ref string type, ref string category, InputMode mode)
     {
@@ -149,8 +142,6 @@ internal sealed partial class DetailSource
     {
         Show(this.Find(itemCode, true, false, null), picture, label);
     }
-
-    public void uxx(string itemCode, PictureEdit picture, LabelControl label) { this.ShowPicture(itemCode, picture, label); }
 
     /// <summary>The item's price for the unit at the price level in use (item_price), else the given list price.</summary>
     private decimal PriceAtLevel(string code, string unit, decimal listPrice)

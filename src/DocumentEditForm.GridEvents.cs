@@ -60,7 +60,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // failed; the dialog is never opened for such a row.
         if (itemCode.Equals(string.Empty) == true)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -68,7 +68,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // for them.
         if (detailFlag.Equals(StringResolver.sen(-1292826732)) == true)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -84,7 +84,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         dialog.ShowDialog();
         // The line is only refreshed when the dialog reports a change, so closing it without
         // changes leaves the grid untouched.
-        if (dialog.aptt() == true)
+        if (dialog.HasCommitted() == true)
         {
             ResetToEditMode();
         }
@@ -152,7 +152,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 		// This runs again after the branch above because reaching here means the row holds an
 		// item, which always locks the column.
 		editableColumn.OptionsColumn.AllowEdit = false;
-		imageLoader.uxx(itemCode, previewPicture, previewLabel);
+		imageLoader.ShowPicture(itemCode, previewPicture, previewLabel);
 		comboBinder.FillUnits(statusItemsRepository, itemCode);
 	}
 	/// <summary>
@@ -390,7 +390,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				// detail only shows for manual price edits.
 				if (!suppressPricePrompt)
 				{
-					if (MessageBox.Show(StringResolver.sen(-1292190333), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+					if (MessageBox.Show(StringResolver.sen(-1292190333), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
 						((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826780));
 					}
@@ -428,7 +428,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				// discount edits ask.
 				if (!suppressAmountPrompt)
 				{
-					if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+					if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
 						((ColumnView)gridView).SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826780));
 					}
@@ -676,7 +676,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 				return;
 			}
 			lookupResult = -1;
-			imageLoader.uxx(categoryEdit.EditValue.ToString());
+			imageLoader.SetBranch(categoryEdit.EditValue.ToString());
 			// Account types use different lookup filters; other types skip the lookup, keep result
 			// −1 and fall to the not-found branch.
 			if (accountType.Equals(AccountTypes.accn) || accountType.Equals(AccountTypes.acco))
@@ -764,7 +764,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
 			{
 				if (DataHelper.ToText(historyRow[StringResolver.sen(-1292813052)]).Equals(lineKey) && !DataHelper.ToText(historyRow[StringResolver.sen(-1292149093)]).Equals(string.Empty))
 				{
-					MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					System.Windows.Forms.SendKeys.Send(StringResolver.sen(-1292794871));
 					System.Windows.Forms.SendKeys.Send(StringResolver.sen(-1292794871));
 					e.ErrorText = Messages.uys;

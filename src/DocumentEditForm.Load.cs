@@ -55,7 +55,7 @@ public sealed partial class DocumentEditForm : XtraForm
         {
             if (!suppressMessages)
             {
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             result = 1;
         }
@@ -173,7 +173,7 @@ public sealed partial class DocumentEditForm : XtraForm
                 // entryCount is form state and is never reset here. Entry numbers keep increasing
                 // across every call that shares the same count.
                 entryCount++;
-                journal.aeyl(account, amount, accountCode, entryCount, code, StringResolver.sen(-1292826708), postingDate, StringResolver.sen(-1292814171), reference, Convert.ToString(codePrefixEdit.EditValue), Convert.ToString(rateCombo.EditValue), Convert.ToDecimal(exchangeRateEdit.EditValue), DefaultOptions.aeyk, string.Empty, ref batch);
+                journal.AddJournalLine(account, amount, accountCode, entryCount, code, StringResolver.sen(-1292826708), postingDate, StringResolver.sen(-1292814171), reference, Convert.ToString(codePrefixEdit.EditValue), Convert.ToString(rateCombo.EditValue), Convert.ToDecimal(exchangeRateEdit.EditValue), DefaultOptions.aeyk, string.Empty, ref batch);
             }
         }
 
@@ -570,14 +570,14 @@ public sealed partial class DocumentEditForm : XtraForm
                 if (confirm)
                 {
                     message = string.Format(StringResolver.sen(-1292189994), code);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 return;
             }
         }
 
         DataHelper.SetProgress(0);
-        if (validator.pup(id, confirm) == 2) { return; }
+        if (validator.CheckUsage(id, confirm) == 2) { return; }
         if (confirm)
         {
             if (editMode == DataHelper.EditMode.NewState)
@@ -588,7 +588,7 @@ public sealed partial class DocumentEditForm : XtraForm
             {
                 message = string.Format(StringResolver.sen(-1292665953), code);
             }
-            if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) { return; }
+            if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) { return; }
         }
 
         // With no pending edit, committing only refreshes the receipts and switches the form to
@@ -596,7 +596,7 @@ public sealed partial class DocumentEditForm : XtraForm
         if (editMode == DataHelper.EditMode.NewState)
         {
             DataHelper.SetProgress(50);
-            if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
+            if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.WriteValue(code); }
             editMode = DataHelper.EditMode.SuccessState;
             ApplyModeState();
             DataHelper.SetProgress(100);
@@ -611,7 +611,7 @@ public sealed partial class DocumentEditForm : XtraForm
             // Journal, calculator and stock reversals are queued before the document commands in a
             // single batch, so they are applied or rejected together with the re-post.
             batch = new BatchWriter();
-            journal.aeyl(id, ref batch);
+            journal.DeleteJournal(id, ref batch);
             calculator.ReverseStock(id, accountType, ref batch);
             ReverseStockPostings(id, ref batch);
             DataHelper.SetProgress(50);
@@ -641,10 +641,10 @@ public sealed partial class DocumentEditForm : XtraForm
                 if (!suppressMessages)
                 {
                     // The audit entry is skipped when messages are suppressed.
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+                    AuditLog.Write(AuditLog.AuditAction.Edit, accountType, StringResolver.sen(-1291995480), string.Empty, id, AuditLog.AuditSource.Machine, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationCode);
                 }
                 RefreshOpenViews();
-                if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.pui(code); }
+                if (referenceEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) { receipts.WriteValue(code); }
                 editMode = DataHelper.EditMode.SuccessState;
                 ApplyModeState();
                 DataHelper.SetProgress(100);
@@ -725,7 +725,7 @@ public sealed partial class DocumentEditForm : XtraForm
         // Refused while inserting or with nothing pending. A message is shown and nothing changes.
         if (editMode == DataHelper.EditMode.EditState || editMode == DataHelper.EditMode.NewState)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), referenceEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), referenceEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
         editMode = DataHelper.EditMode.NewState;
@@ -776,12 +776,12 @@ public sealed partial class DocumentEditForm : XtraForm
             // special reference.
             if (calculator.GetDetailState(id, itemCode, lineKey, accountType) == 2)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             gridView.DeleteRow(rowHandle);
 

@@ -262,7 +262,7 @@ public sealed partial class DocumentEditForm : DevExpress.XtraEditors.XtraForm
         // The tracker is created after the header is loaded or reset, so it starts from the values
         // the user first sees.
         this.formTracker = new SessionTracker(this.statusLabel);
-        this.formTracker.hjr();
+        this.formTracker.Start();
         this.memoEdit.BackColor = this.BackColor;
         this.memoEdit.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
         DataHelper.StyleControl(this.topPanel);

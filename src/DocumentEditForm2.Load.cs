@@ -523,7 +523,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
     private void BuildPendingRows(string itemCode, string lineKey)
     {
         int sequence = 1;
-        foreach (DataRow component in lineRepository.apsy(itemCode).Rows)
+        foreach (DataRow component in lineRepository.GetComponents(itemCode).Rows)
         {
             string componentType = DataHelper.ToText(component[StringResolver.sen(-1292801657)]);
             string componentCode = DataHelper.ToText(component[StringResolver.sen(-1292658218)]);
@@ -588,7 +588,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             if (postedAmount > decimal.Zero)
             {
                 message = StringResolver.sen(-1292176706);
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -612,7 +612,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
 
             // When no branch above set the message, the prompt shows the empty text set at the
             // start.
-            if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -636,7 +636,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
             // A cancelled approval ends the method before any batch is built, so nothing is queued
             // or changed.
-            if (approval.xxg(this, documentType, DataHelper.EditMode.Delete, currentCode) == ConfirmDialog.ApprovalResult.Cancelled)
+            if (approval.RequestApproval(this, documentType, DataHelper.EditMode.Delete, currentCode) == ConfirmDialog.ApprovalResult.Cancelled)
             {
                 return;
             }
@@ -645,7 +645,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             string errorText = string.Empty;
             // Related records are queued first. Every statement goes into one batch, and all of
             // them run together at the single execute below.
-            documentLoader.aeyl(currentCode, ref batch);
+            documentLoader.DeleteJournal(currentCode, ref batch);
             DataHelper.SetProgress(20);
 
             if (documentType.Equals(AccountTypes.acem) || documentType.Equals(AccountTypes.acen))
@@ -670,12 +670,12 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             int result = batch.Commit(out errorText);
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Delete, documentType, StringResolver.sen(-1292013610), string.Empty, currentCode,
+                AuditLog.Write(AuditLog.AuditAction.Delete, documentType, StringResolver.sen(-1292013610), string.Empty, currentCode,
                     AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
-                    DateTime.Now, AppInfo.acno, Application.ProductVersion, SelectedValue);
+                    DateTime.Now, AppInfo.ProductName, Application.ProductVersion, SelectedValue);
                 if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                 {
-                    approval.xxg(documentType, DataHelper.EditMode.Delete, currentCode, string.Empty);
+                    approval.RecordApproval(documentType, DataHelper.EditMode.Delete, currentCode, string.Empty);
                 }
 
                 ClearFields();
@@ -690,7 +690,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
             }
 
             message = StringResolver.sen(-1292800505) + errorText;
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
     }
 

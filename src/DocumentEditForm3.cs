@@ -539,7 +539,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (_txtVoucher.Text.Trim().Equals(string.Empty))
         {
             sqry = StringResolver.sen(-1292802673);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _txtVoucher.Focus();
             _txtVoucher.EditValue = sNumber;
             return nRes;
@@ -548,7 +548,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (_dtpTransaksi.EditValue == null)
         {
             sqry = StringResolver.sen(-1292802648);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _dtpTransaksi.Focus();
             return nRes;
         }
@@ -556,7 +556,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (Convert.ToString(_gcAccess.EditValue).Equals(string.Empty))
         {
             sqry = StringResolver.sen(-1292000108);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gcAccess.Focus();
             return nRes;
         }
@@ -567,14 +567,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (dtLines == null)
         {
             sqry = StringResolver.sen(-1292782358);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gridControl1.Focus();
             return nRes;
         }
         if (dtLines.Rows.Count == 0)
         {
             sqry = StringResolver.sen(-1292782358);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gridControl1.Focus();
             return nRes;
         }
@@ -593,7 +593,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     if (!isAllowed)
                     {
                         sqry = StringResolver.sen(-1292202740) + _cbGCType.EditValue.ToString() + StringResolver.sen(-1292203314);
-                        MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return nRes;
                     }
                 }
@@ -605,7 +605,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (!isAllowed)
                 {
                     sqry = StringResolver.sen(-1292202740) + _cbGCType.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return nRes;
                 }
             }
@@ -645,7 +645,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _txtVoucher.Focus();
                 return nRes;
             }
@@ -653,7 +653,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _txtVoucher.Focus();
                 return nRes;
             }
@@ -807,9 +807,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
                         AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 nRes = 0;
                 // _vtran and _prevLocation must be updated before _editIt reloads, because later
@@ -829,7 +829,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             sqry += sWarning;
                         }
                     }
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // After a successful insert the form moves to View, so the next change puts it
                 // back into Edit through _switchToEdit.
@@ -866,7 +866,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 sMessage = sqry;
                 if (!fAutoMode)
                 {
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                 }
                 return nRes;
@@ -878,7 +878,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (nResult == 0)
             {
                 sqry = string.Format(StringResolver.sen(-1292803927), _vtran);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _nState = DataHelper.EditMode.Closed;
                 loadStucture();
                 return nRes;
@@ -891,7 +891,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     return nRes;
                 }
@@ -899,7 +899,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     return nRes;
                 }
@@ -908,7 +908,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 if (DataHelper.HasChangedLines(dtLines))
                 {
                     sqry = string.Format(StringResolver.sen(-1292192043), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     _txtVoucher.Text = _vtran;
                     return nRes;
@@ -929,7 +929,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     sMessage = sqry;
                     if (fShow)
                     {
-                        MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     return nRes;
                 }
@@ -943,7 +943,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 sMessage = sqry;
                 if (fShow)
                 {
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 return nRes;
             }
@@ -1223,7 +1223,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             _saveDetails(ref batchEdit);
             // This is queued before the new postings of the same document are added.
-            _defaults.aeyl(_vtran, ref batchEdit);
+            _defaults.DeleteJournal(_vtran, ref batchEdit);
 
             if (Convert.ToDecimal(_tbSubTot.EditValue) > decimal.Zero)
             {
@@ -1258,9 +1258,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
                         AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 _vtran = sNumber;
                 _prevLocation = _cbGCType.Text;
@@ -1280,13 +1280,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                             sqry += sWarning;
                         }
                     }
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // In Average mode an interactive save opens the preview for the saved document.
                 if (!fAutoMode && AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
                     PreviewForm preview = new PreviewForm(authorityGroupName, _txtVoucher.Text, this);
-                    preview.jeu();
+                    preview.ShowPreview();
                 }
                 nRes = 0;
                 _nState = DataHelper.EditMode.View;
@@ -1377,11 +1377,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 if (!fAutoMode)
                 {
-                    MessageBox.Show(sList, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sList, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 nResult = 1;
             }
-            else if (MessageBox.Show(sList, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            else if (MessageBox.Show(sList, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 nResult = 0;
             }
@@ -1482,7 +1482,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // Each queued ledger line takes the next number, continuing from whatever earlier
             // calls left in _postingLine.
             _postingLine++;
-            _defaults.aeyl(sAccount, nAmount, sSide, _postingLine, sNumber, StringResolver.sen(-1292826708), tdTrans,
+            _defaults.AddJournalLine(sAccount, nAmount, sSide, _postingLine, sNumber, StringResolver.sen(-1292826708), tdTrans,
                 StringResolver.sen(-1292814171), sNotes, Convert.ToString(_txtOffice.EditValue), StringResolver.sen(-1292814154),
                 decimal.One, DefaultOptions.DefaultPosting, string.Empty, ref batch);
         }
@@ -1740,13 +1740,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (fAsk)
             {
                 sqry = string.Format(StringResolver.sen(-1292189994), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             return;
         }
 
         DataHelper.SetProgress(0);
-        if (_validator.pup(sOldNumber, fAsk) == 2)
+        if (_validator.CheckUsage(sOldNumber, fAsk) == 2)
             return;
 
         if (fAsk)
@@ -1756,7 +1756,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             else if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.View)
                 sqry = string.Format(StringResolver.sen(-1292665953), sNumber);
 
-            if (MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
         }
 
@@ -1782,7 +1782,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(30);
             // Stock, cost and ledger reversals are queued before the rows they refer to are
             // deleted. Lines go before the header.
-            _defaults.aeyl(sOldNumber, ref batch);
+            _defaults.DeleteJournal(sOldNumber, ref batch);
             _priceCalculator.ReverseStock(sOldNumber, authorityGroupName, ref batch);
             _reversePostings(sOldNumber, ref batch);
             DataHelper.SetProgress(50);
@@ -1806,9 +1806,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
                         AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 _refreshListForms();
                 // The document's number is handed back to the tracker only after a successful
@@ -1883,7 +1883,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.Add)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), _txtVoucher.EditValue), AppInfo.acnk,
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), _txtVoucher.EditValue), AppInfo.ProductName,
                 MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
@@ -1932,11 +1932,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.GetDetailState(sNumber, sCode, sLineId, authorityGroupName) == 2)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), sCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), sCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), sCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), sCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             // The line goes first, then its details in _dt, so that the detail count check stays
             // consistent.
@@ -1978,12 +1978,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (sCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         if (sType.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -1994,7 +1994,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         EntryDialog dialog = new EntryDialog(sCode, sLineId, null, nAmount, authorityGroupName, sStatus, nLimit, _dt);
         dialog.ShowDialog();
         // Only a confirmed dialog marks the document as edited.
-        if (dialog.aptt())
+        if (dialog.HasCommitted())
         {
             _switchToEdit();
         }
@@ -2041,7 +2041,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _SBentry.Enabled = false;
 
         _colCode.OptionsColumn.AllowEdit = false;
-        _detailSource.uxx(sCode, _picBox, _lblPicture);
+        _detailSource.ShowPicture(sCode, _picBox, _lblPicture);
         _comboBinder.FillUnits(_repUnit, sCode);
     }
 
@@ -2361,7 +2361,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
 
             // The lookup uses the current location, and results 0 and 1 both count as found.
-            _detailSource.uxx(_cbGCType.EditValue.ToString());
+            _detailSource.SetBranch(_cbGCType.EditValue.ToString());
             nResult = _detailSource.uxx(sValue, _picBox, _lblPicture, false, ref sCode, ref sAlias, ref sName, ref sUnit, ref nPrice,
                                         ref sType, ref sOffice, ref sInfo1, ref sInfo2);
             if (nResult == 0 || nResult == 1)
@@ -2377,7 +2377,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _itemBuffer.SetUnitGroup(sInfo2);
                 // A zero or negative price needs a Yes to keep the item.
                 if (nPrice <= decimal.Zero
-                    && MessageBox.Show(StringResolver.sen(-1292190980) + sCode + StringResolver.sen(-1292191093), AppInfo.acnk,
+                    && MessageBox.Show(StringResolver.sen(-1292190980) + sCode + StringResolver.sen(-1292191093), AppInfo.ProductName,
                                        MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
                 {
                     SendKeys.Send(StringResolver.sen(-1292794871));
@@ -2413,7 +2413,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.Add)
         {
-            DialogResult dr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), _txtVoucher.EditValue), AppInfo.acnk,
+            DialogResult dr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), _txtVoucher.EditValue), AppInfo.ProductName,
                                               MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dr == DialogResult.Yes)
             {
@@ -2442,7 +2442,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     private void _SBdetail_Click(object sender, EventArgs e)
     {
         DetailDialog dialog = new DetailDialog(_vtran.Trim(), authorityGroupName);
-        dialog.ampy(StringResolver.sen(-1291998648));
+        dialog.SetReportName(StringResolver.sen(-1291998648));
         dialog.ShowDialog();
     }
 

@@ -300,7 +300,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // cleared right after, whether or not the prompt appeared.
                 if (!hasNegativeAmounts)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190333), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(StringResolver.sen(-1292190333), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         // An empty message from ebk counts as success and sets the second status
                         // value. Any text is shown as an error and the row falls back to the first
@@ -308,7 +308,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                         resetMessage = BalanceService.ebk(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString());
                         if (resetMessage != string.Empty)
                         {
-                            MessageBox.Show(resetMessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(resetMessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
                         }
                         else
@@ -358,12 +358,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // the user prompts again.
                 if (!afar)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         resetMessage = BalanceService.ebk(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString());
                         if (resetMessage != string.Empty)
                         {
-                            MessageBox.Show(resetMessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(resetMessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
                         }
                         else
@@ -412,12 +412,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
                 if (!afar)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         resetMessage = BalanceService.ebk(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString());
                         if (resetMessage != string.Empty)
                         {
-                            MessageBox.Show(resetMessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(resetMessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
                         }
                         else
@@ -462,12 +462,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
                 if (!afar)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         resetMessage = BalanceService.ebk(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString());
                         if (resetMessage != string.Empty)
                         {
-                            MessageBox.Show(resetMessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(resetMessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
                         }
                         else
@@ -512,12 +512,12 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
                 if (!afar)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(StringResolver.sen(-1292190350), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         resetMessage = BalanceService.ebk(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764032)).ToString());
                         if (resetMessage != string.Empty)
                         {
-                            MessageBox.Show(resetMessage, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(resetMessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202911), StringResolver.sen(-1292826732));
                         }
                         else
@@ -576,6 +576,6 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
 
         // This runs after every column change, including columns that no branch above handles.
         pendingRefresh = true;
-        afil();
+        UpdateTotals();
     }
 }

@@ -204,14 +204,14 @@ public sealed partial class DocumentEditorForm : XtraForm
 			if (confirm)
 			{
 				message = string.Format(StringResolver.sen(-1292189994), code);
-				MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			return;
 		}
 		// aqjo takes a progress value that rises from 0 through 30, 50 and 80 to 100 as the delete
 		// moves forward.
 		DataHelper.SetProgress(0);
-		if (this.validator.pup(documentNumber, confirm) == 2)
+		if (this.validator.CheckUsage(documentNumber, confirm) == 2)
 		{
 			return;
 		}
@@ -225,7 +225,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			{
 				message = string.Format(StringResolver.sen(-1292665953), code);
 			}
-			if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+			if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 			{
 				return;
 			}
@@ -252,7 +252,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			// All reversals and deletes go into one batch and run in the single commit at line
 			// 241, so a failure there leaves nothing partly posted.
 			batch = new BatchWriter();
-			this.entryWriter.aeyl(documentNumber, ref batch);
+			this.entryWriter.DeleteJournal(documentNumber, ref batch);
 			this.afag.DeletePayment(documentNumber, this.afay, ref batch);
 			this.afag.ReverseStock(documentNumber, this.afay, ref batch);
 			this.ReverseLinePostings(documentNumber, ref batch);
@@ -303,8 +303,8 @@ public sealed partial class DocumentEditorForm : XtraForm
 				// auditSuppressed is false.
 				if (!this.auditSuppressed)
 				{
-					AuditLog.xxi(AuditLog.AuditAction.Delete, this.afay, StringResolver.sen(-1292189740), string.Empty, documentNumber, AuditLog.AuditSource.Document, AccessChecker.aol,
-						AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion,
+					AuditLog.Write(AuditLog.AuditAction.Delete, this.afay, StringResolver.sen(-1292189740), string.Empty, documentNumber, AuditLog.AuditSource.Document, AccessChecker.aol,
+						AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion,
 						this.permissionReason);
 				}
 				this.ClearFields();
@@ -413,7 +413,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.New)
 		{
-			MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+			MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
 			return;
 		}
 		this.editMode = DataHelper.EditMode.New;
@@ -461,10 +461,10 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.GetDetailState(documentNumber, itemCode, lineId, this.afay) == 2)
 		{
-			MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
 			// After DeleteRow, the same handle is selected again so the selection stays on the row
 			// that moves into that position.
@@ -507,12 +507,12 @@ public sealed partial class DocumentEditorForm : XtraForm
 		}
 		if (itemCode.Equals(string.Empty))
 		{
-			MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 		if (lineType.Equals(StringResolver.sen(-1292826732)))
 		{
-			MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 		// The discount passed on is the per-unit factor times quantity: a factor of 2 and quantity
@@ -521,7 +521,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		decimal netPrice = this.afag.PerBaseUnit(price, customerDiscount);
 		EntryDialog dialog = new EntryDialog(itemCode, lineId, null, customerDiscount, this.afay, status, netPrice, this.afal);
 		dialog.ShowDialog();
-		if (dialog.aptt())
+		if (dialog.HasCommitted())
 		{
 			this.ReloadDetailRows();
 		}
@@ -572,7 +572,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			this.afer.Enabled = false;
 		}
 		this.afds.OptionsColumn.AllowEdit = false;
-		this.afai.uxx(itemCode, this.afeg, this.affa);
+		this.afai.ShowPicture(itemCode, this.afeg, this.affa);
 		this.afad.FillUnits(this.repositoryCombo, itemCode);
 	}
 }

@@ -223,12 +223,6 @@ public sealed partial class DocumentEditorForm
         this.afal.Rows.Clear();
     }
 
-    /// <summary>After lines are loaded or built: the totals from them.</summary>
-    private void afil()
-    {
-        this.UpdateTotals();
-    }
-
     /// <summary>After a document is loaded: the columns of the open page and the summary fields.</summary>
     private void afip()
     {
@@ -302,7 +296,6 @@ public sealed partial class DocumentEditorForm
     }
 
     private void SetControlState() { this.ApplyEditMode(); }
-    private void afie() { this.ApplyEditMode(); }
 
     /// <summary>Empties the header, the lines and the kept values (no document on screen).</summary>
     private void ClearFields()
@@ -333,8 +326,6 @@ public sealed partial class DocumentEditorForm
         this.afic();
         this.afid();
     }
-
-    private void afif() { this.ClearFields(); }
 
     /// <summary>A new document: empty fields, the number to be given at the save, today's date and the home currency.</summary>
     private void InitializeNewEntry()

@@ -68,11 +68,11 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!auditSuppressed)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 result = 1;
             }
-            else if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            else if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 result = 0;
             }
@@ -197,7 +197,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // afan is a running entry number shared across calls; it only grows, so entries
                 // written in one batch get distinct sequence numbers in call order.
                 afan++;
-                entryWriter.aeyl(account, amount, accountCode, afan, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), sourceCode, Convert.ToString((object)referenceEdit.EditValue), Convert.ToString((object)afde.EditValue), Convert.ToDecimal((object)amountEdit2.EditValue), DefaultOptions.aeye, string.Empty, ref writer);
+                entryWriter.AddJournalLine(account, amount, accountCode, afan, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), sourceCode, Convert.ToString((object)referenceEdit.EditValue), Convert.ToString((object)afde.EditValue), Convert.ToDecimal((object)amountEdit2.EditValue), DefaultOptions.aeye, string.Empty, ref writer);
             }
         }
     }
@@ -307,7 +307,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             return;
         }
         isLoaded = false;
-        afif();
+        ClearFields();
         if (!isAuditSuppressed)
         {
             afad.SetLock(code, afav, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
@@ -404,7 +404,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             LoadSourceRows(code);
             LoadLines(code);
             editMode = DataHelper.EditMode.Edit;
-            afie();
+            ApplyEditMode();
             decimal paid = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292511947)]);
             other = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292512573)]);
             // Once anything is paid or other amounts exist, or afel holds text, the account, the
@@ -515,7 +515,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             }
         }
         dataGrid.DataSource = (object)itemsTable;
-        afil();
+        UpdateTotals();
         table = null;
     }
 
@@ -674,7 +674,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             }
         }
         dataGrid.DataSource = (object)itemsTable;
-        afil();
+        UpdateTotals();
         table = null;
     }
 

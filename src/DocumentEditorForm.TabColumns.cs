@@ -65,7 +65,7 @@ using System.Windows.Forms;
             if (lineId.Equals(string.Empty))
             {
                 MessageBox.Show(
-                    string.Format(StringResolver.sen(-1292190919)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    string.Format(StringResolver.sen(-1292190919)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 return;
             }
@@ -420,9 +420,9 @@ using System.Windows.Forms;
         private void OnGroupPicked(object sender, EventArgs e)
         {
             ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292191193), costCenter);
-            if (dialog.aktg() == 1)
+            if (dialog.ShowEditor() == 1)
             {
-                costCenter = dialog.aqlg();
+                costCenter = dialog.GetValue();
                 UpdateTotals();
             }
         }
@@ -498,7 +498,7 @@ using System.Windows.Forms;
                 return;
             }
 
-            MessageBox.Show(StringResolver.sen(-1292191601), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292191601), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             afcr = total;
         }
 
@@ -696,7 +696,7 @@ using System.Windows.Forms;
                 {
                     continue;
                 }
-                ((ManagedForm)openForm).aro();
+                ((ManagedForm)openForm).ReloadData();
             }
         }
 
@@ -744,15 +744,15 @@ using System.Windows.Forms;
             }
 
             dialog = new AmountDialog();
-            dialog.juj(currencyCode);
-            dialog.juj(amount);
-            if (dialog.apdq() != 1)
+            dialog.SetCode(currencyCode);
+            dialog.SetValue(amount);
+            if (dialog.ShowEntry() != 1)
             {
                 return;
             }
 
-            currencyCode = dialog.juj();
-            amount = dialog.apdo();
+            currencyCode = dialog.GetCode();
+            amount = dialog.GetValue();
 
             // The converted value is derived from the row's subtotal and the chosen amount and
             // currency.
@@ -777,15 +777,15 @@ using System.Windows.Forms;
             decimal amount = Convert.ToDecimal(amountEdit.EditValue);
 
             AmountDialog dialog = new AmountDialog();
-            dialog.juj(afco);
-            dialog.juj(amount);
-            if (dialog.apdq() != 1)
+            dialog.SetCode(afco);
+            dialog.SetValue(amount);
+            if (dialog.ShowEntry() != 1)
             {
                 return;
             }
 
-            afco = dialog.juj();
-            amountEdit.EditValue = dialog.apdo();
+            afco = dialog.GetCode();
+            amountEdit.EditValue = dialog.GetValue();
             NormalizeQuantityEdit(null, null);
         }
 

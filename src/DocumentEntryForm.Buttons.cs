@@ -321,7 +321,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // Every entry, line posting and delete below is queued in one batch, and nothing takes
             // effect until Commit.
             batch.Begin();
-            defaultOptions.aeyl(sDocCode, ref batch);
+            defaultOptions.DeleteJournal(sDocCode, ref batch);
 
             // Stock lines are posted here only in Standard costing mode.
             if (AppSettings.CostingMode == AppSettings.CalculationMode.Standard)

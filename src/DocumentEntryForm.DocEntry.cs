@@ -288,15 +288,6 @@ public sealed partial class DocumentEntryForm
     /// <summary>The component lines (afto), emptied.</summary>
     private void afzr() { this.afto = NewTable(ComponentTexts, ComponentNumbers, false); }
 
-    /// <summary>LoadDocument's first step: the form emptied before the stored document fills it.</summary>
-    private void afzt() { this.ClearForm(); }
-
-    /// <summary>LoadDocument's step once the document is loaded: controls follow the mode.</summary>
-    private void afzs() { this.ApplyEditMode(); }
-
-    /// <summary>The totals' other name.</summary>
-    private void agaa() { this.UpdateTotals(); }
-
     // ---------------------------------------------------------------- state of the form
 
     /// <summary>Sums the lines' amounts and quantities into the footer.</summary>

@@ -136,12 +136,12 @@ public sealed partial class DocumentEntryForm : XtraForm
                         vv_warning = aftd.ebb(vv_price, vv_cost, true);
                         if (vv_warning != null && vv_warning != string.Empty)
                         {
-                            MessageBox.Show(vv_warning, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(vv_warning, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             // A second, stronger notice is shown only when the price is not above
                             // cost. For example, price 10 and cost 10 shows both messages.
                             if (vv_price <= vv_cost)
                             {
-                                MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
                         }
                     }
@@ -335,10 +335,10 @@ public sealed partial class DocumentEntryForm : XtraForm
                         vv_pricewarning = aftd.ebb(vv_price, vv_cost, true);
                         if (vv_pricewarning != null && vv_pricewarning != string.Empty)
                         {
-                            vv_confirmation = MessageBox.Show(vv_pricewarning, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            vv_confirmation = MessageBox.Show(vv_pricewarning, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (vv_confirmation == DialogResult.OK && vv_price <= vv_cost)
                             {
-                                vv_confirmation = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                vv_confirmation = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                             }
                             // Ignore can never come from OKCancel boxes and is tested only as a
                             // further rejection result. On rejection, the price saved by the item
@@ -398,10 +398,10 @@ public sealed partial class DocumentEntryForm : XtraForm
                         vv_discwarning = aftd.ebb(vv_price, vv_cost, true);
                         if (vv_discwarning != null && vv_discwarning != string.Empty)
                         {
-                            vv_confirmation2 = MessageBox.Show(vv_discwarning, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            vv_confirmation2 = MessageBox.Show(vv_discwarning, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (vv_confirmation2 == DialogResult.OK && vv_price <= vv_cost)
                             {
-                                vv_confirmation2 = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                vv_confirmation2 = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                             }
                             if (vv_confirmation2 == DialogResult.Cancel || vv_confirmation2 == DialogResult.Ignore)
                             {
@@ -459,7 +459,7 @@ public sealed partial class DocumentEntryForm : XtraForm
             }
         }
         // Runs after every branch, including when a branch swallowed an exception.
-        agaa();
+        UpdateTotals();
         pendingRefresh = true;
     }
 
@@ -519,20 +519,20 @@ public sealed partial class DocumentEntryForm : XtraForm
         {
             hasChanges = true;
             vv_lookup = new CodeLookup2(vv_stockcode);
-            vv_lookup.atz(vv_pricecode);
+            vv_lookup.SetCode(vv_pricecode);
             // The repriced value is only used by this block; it is computed from the quantity
             // before flooring and written back with the price update below.
-            if (vv_lookup.aoti() == 0)
+            if (vv_lookup.Find() == 0)
             {
-                if (vv_lookup.atz().Equals(string.Empty))
+                if (vv_lookup.GetCode().Equals(string.Empty))
                 {
                     vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));
                 }
                 else
                 {
-                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_lookup.atz());
+                    vv_price = afth.Calculate(vv_stockcode, customerLookup.EditValue.ToString(), vv_batch, vv_qty, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue), vv_lookup.GetCode());
                 }
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), vv_lookup.atz());
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), vv_lookup.GetCode());
             }
         }
         // Serial items take whole units only, for example 2.7 becomes 2. The dialog receives base

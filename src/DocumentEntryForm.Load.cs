@@ -79,7 +79,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 // entryCounter is a form field, so numbering continues across calls; each posted
                 // line takes the next number and skipped rows leave no gap.
                 entryCounter++;
-                afte.aeyl(JPKODE, prow, StringResolver.sen(-1292826844), entryCounter, sarv, StringResolver.sen(-1292826708), sdate, StringResolver.sen(-1292814171), smtype, Convert.ToString(accountEdit.EditValue), Convert.ToString(categoryCombo.EditValue), Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk, string.Empty, ref ex);
+                afte.AddJournalLine(JPKODE, prow, StringResolver.sen(-1292826844), entryCounter, sarv, StringResolver.sen(-1292826708), sdate, StringResolver.sen(-1292814171), smtype, Convert.ToString(accountEdit.EditValue), Convert.ToString(categoryCombo.EditValue), Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk, string.Empty, ref ex);
                 // sumcas accumulates only amounts actually posted, so the caller can compare it
                 // with the document total.
                 sumcas = sumcas + prow;
@@ -102,7 +102,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // to programmatic changes; it is set back to true at the end, even when no header row
         // exists. An early return on query failure leaves it unchanged.
         afve = false;
-        afzt();
+        ClearForm();
         if (!skipSave)
         {
             aftd.SetLock(documentId, documentType, true, DataHelper.GetMachineName(), AccessChecker.aol);
@@ -184,7 +184,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             }
             LoadHistoryRows(documentId);
             editMode = DataHelper.EditMode.Update;
-            afzs();
+            ApplyEditMode();
             decimal paidAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292511947)]);
             decimal creditedAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292512573)]);
             // Any paid or credited amount locks the customer, category and afxe fields and
@@ -273,7 +273,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             }
         }
         gridControl.DataSource = aftl;
-        agaa();
+        UpdateTotals();
     }
 
     private void LoadSummaryRows(string documentId)
@@ -451,7 +451,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             }
         }
         gridControl.DataSource = aftl;
-        agaa();
+        UpdateTotals();
     }
 
     private void LoadHistoryRows(string documentId)

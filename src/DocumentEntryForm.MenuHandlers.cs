@@ -230,7 +230,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
             // This call runs before the lookup, so the lookup sees the current categoryCombo2
             // value.
-            itemLookup.uxx(categoryCombo2.EditValue.ToString());
+            itemLookup.SetBranch(categoryCombo2.EditValue.ToString());
 
             if (afty.Equals(AccountTypes.accx) || afty.Equals(AccountTypes.accy))
             {
@@ -371,7 +371,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void OnRowUpdated(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e)
     {
-        agaa();
+        UpdateTotals();
     }
 
     private void OnInvalidRowException(object sender, DevExpress.XtraGrid.Views.Base.InvalidRowExceptionEventArgs e)
@@ -419,7 +419,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // The save prompt appears only in Edit and New modes. View mode closes straight away.
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
-            DialogResult dlr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dlr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dlr == DialogResult.Yes)
             {
                 // Choosing Yes runs aqfe and still cancels this close, so the form stays open.
@@ -472,7 +472,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // A customer must be chosen first, because the picker is built from the customer value.
         if (customerLookup.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292030448), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292030448), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             customerLookup.Focus();
             return;
         }
@@ -491,7 +491,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnShowDetail(object sender, EventArgs e)
     {
         DetailDialog frm = new DetailDialog(afua.Trim(), afty);
-        frm.ampy(StringResolver.sen(-1292006166));
+        frm.SetReportName(StringResolver.sen(-1292006166));
         frm.ShowDialog();
     }
 
@@ -581,7 +581,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         // A refresh deferred while the form was inactive runs once, then the flag is cleared.
         if (pendingRefresh)
         {
-            agaa();
+            UpdateTotals();
             pendingRefresh = false;
         }
     }
@@ -593,7 +593,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void RefreshTotals()
     {
-        agaa();
+        UpdateTotals();
     }
 
     private void OnCustomerLeave(object sender, EventArgs e)
@@ -675,14 +675,14 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         // Lines with a committed quantity above zero cannot be edited here.
         if (committed > decimal.Zero)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292176631)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292176631)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -1035,9 +1035,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         ValueEditorDialog frm = new ValueEditorDialog(StringResolver.sen(-1292030413), afud);
         // Only a result of 1 stores the edited value and calls afzw. The same applies to the other
         // extra-field editors below.
-        if (frm.aktg() == 1)
+        if (frm.ShowEditor() == 1)
         {
-            afud = frm.aqlg();
+            afud = frm.GetValue();
             afzw();
         }
     }
@@ -1045,9 +1045,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnEditExtraField2Click(object sender, EventArgs e)
     {
         ValueEditorDialog frm = new ValueEditorDialog(StringResolver.sen(-1292029979), afue);
-        if (frm.aktg() == 1)
+        if (frm.ShowEditor() == 1)
         {
-            afue = frm.aqlg();
+            afue = frm.GetValue();
             afzw();
         }
     }
@@ -1055,9 +1055,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnEditExtraField3Click(object sender, EventArgs e)
     {
         ValueEditorDialog frm = new ValueEditorDialog(StringResolver.sen(-1292030072), afuf);
-        if (frm.aktg() == 1)
+        if (frm.ShowEditor() == 1)
         {
-            afuf = frm.aqlg();
+            afuf = frm.GetValue();
             afzw();
         }
     }
@@ -1065,9 +1065,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     private void OnEditExtraField4Click(object sender, EventArgs e)
     {
         ValueEditorDialog frm = new ValueEditorDialog(StringResolver.sen(-1292030024), afug);
-        if (frm.aktg() == 1)
+        if (frm.ShowEditor() == 1)
         {
-            afug = frm.aqlg();
+            afug = frm.GetValue();
             afzw();
         }
     }
@@ -1076,9 +1076,9 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     {
         // afui can also be overwritten by the category lookup in OnCategoryChanged.
         ValueEditorDialog frm = new ValueEditorDialog(StringResolver.sen(-1292030097), afui);
-        if (frm.aktg() == 1)
+        if (frm.ShowEditor() == 1)
         {
-            afui = frm.aqlg();
+            afui = frm.GetValue();
             afzw();
         }
     }

@@ -89,10 +89,10 @@ public sealed partial class DocumentEntryForm : XtraForm {
                 // In draft mode the warning is not shown, but the result is still 1, so the caller
                 // stops all the same.
                 if (!isDraft) {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 result = 1;
-            } else if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) ==
+            } else if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) ==
                        DialogResult.Yes) {
                 result = 0;
             } else {
@@ -614,14 +614,14 @@ public sealed partial class DocumentEntryForm : XtraForm {
                     // The counter is raised before posting, so the entries are numbered in order
                     // across every call on this form.
                     entryCounter++;
-                    afte.aeyl(accountCode, computedAmount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
+                    afte.AddJournalLine(accountCode, computedAmount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
                         System.Convert.ToString(accountEdit.EditValue),
                         System.Convert.ToString(categoryCombo.EditValue), System.Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk,
                         string.Empty, ref batch);
                 }
             } else if (amount > 0m) {
                 entryCounter++;
-                afte.aeyl(accountCode, amount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
+                afte.AddJournalLine(accountCode, amount, description, entryCounter, code, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), reference,
                     System.Convert.ToString(accountEdit.EditValue),
                     System.Convert.ToString(categoryCombo.EditValue), System.Convert.ToDecimal(afxe.EditValue), DefaultOptions.aeyk,
                     string.Empty, ref batch);

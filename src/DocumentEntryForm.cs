@@ -62,7 +62,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (codeEdit.Text.Trim().Equals(string.Empty))
 		{
 			message = StringResolver.sen(-1292802673);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			codeEdit.Focus();
 			// Puts the trimmed code back into the editor, so a code of only spaces is cleared.
 			codeEdit.EditValue = code;
@@ -71,7 +71,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (dateEdit.EditValue == null)
 		{
 			message = StringResolver.sen(-1292802648);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			dateEdit.Focus();
 			return result;
 		}
@@ -79,7 +79,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (Convert.ToString(customerLookup.EditValue).Trim().Equals(string.Empty))
 		{
 			message = StringResolver.sen(-1292026745);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			customerLookup.Focus();
 			return result;
 		}
@@ -87,7 +87,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (categoryCombo.EditValue == null)
 		{
 			message = StringResolver.sen(-1292803440);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			categoryCombo.Focus();
 			return result;
 		}
@@ -99,13 +99,13 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (lines == null)
 		{
 			message = StringResolver.sen(-1292782358);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return result;
 		}
 		if (lines.Rows.Count == 0)
 		{
 			message = StringResolver.sen(-1292782358);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return result;
 		}
 
@@ -125,7 +125,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					if (!categoryValid)
 					{
 						message = StringResolver.sen(-1292202740) + categoryCombo2.EditValue.ToString() + StringResolver.sen(-1292203314);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						return result;
 					}
 				}
@@ -139,7 +139,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				if (!categoryValid)
 				{
 					message = StringResolver.sen(-1292202740) + categoryCombo2.EditValue.ToString() + StringResolver.sen(-1292203314);
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return result;
 				}
 			}
@@ -186,7 +186,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			if (validation == 1)
 			{
 				message = string.Format(StringResolver.sen(-1292803575), code);
-				MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				codeEdit.Focus();
 				return result;
 			}
@@ -196,7 +196,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			if (validation == 1)
 			{
 				message = string.Format(StringResolver.sen(-1292803575), code);
-				MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				codeEdit.Focus();
 				return result;
 			}
@@ -223,7 +223,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (display)
 					{
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 
 					return result;
@@ -330,7 +330,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			// tracker is told about the change inside the same batch.
 			if (!savedCode.Equals(code))
 			{
-				codeTracker.pui(savedCode, code, ref insertBatch);
+				codeTracker.BuildDeleteQuery(savedCode, code, ref insertBatch);
 			}
 
 			SyncDetailLines(ref insertBatch, code, date);
@@ -374,7 +374,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (!isDraft)
 				{
-					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+					AuditLog.Write(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationCode);
 				}
 
 				// Stored as the baseline for the next save: the code decides later Edit checks and
@@ -405,7 +405,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 						}
 					}
 
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 
 				// The form becomes read-only only after a successful save. On failure the user
@@ -453,7 +453,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (!isDraft)
 					{
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 					}
 					return result;
@@ -466,7 +466,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				if (validation == 0)
 				{
 					message = string.Format(StringResolver.sen(-1292803927), savedCode);
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
 					editMode = DataHelper.EditMode.None;
 					ApplyEditMode();
@@ -483,7 +483,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					if (validation == 1)
 					{
 						message = string.Format(StringResolver.sen(-1292803575), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						return result;
 					}
@@ -493,7 +493,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					if (validation == 1)
 					{
 						message = string.Format(StringResolver.sen(-1292803575), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						return result;
 					}
@@ -501,7 +501,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					if (DataHelper.HasChangedLines(lines))
 					{
 						message = string.Format(StringResolver.sen(-1292192043), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						codeEdit.Text = savedCode;
 						return result;
@@ -521,7 +521,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 						if (display)
 						{
-							MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+							MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 
 						return result;
@@ -760,7 +760,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				if (!savedCode.Equals(code))
 				{
-					codeTracker.pui(savedCode, code, ref updateBatch);
+					codeTracker.BuildDeleteQuery(savedCode, code, ref updateBatch);
 				}
 
 				SyncDetailLines(ref updateBatch, savedCode, date);
@@ -769,7 +769,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Removes the ledger entries stored under the old code before new ones are posted,
 				// so a renamed document keeps no entries under its old code.
-				LedgerWriter.aeyl(savedCode, ref updateBatch);
+				LedgerWriter.DeleteJournal(savedCode, ref updateBatch);
 
 				note = noteEdit.Text;
 
@@ -804,7 +804,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+						AuditLog.Write(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationCode);
 					}
 
 					savedCode = code;
@@ -831,7 +831,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 							}
 						}
 
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 
 					editMode = DataHelper.EditMode.View;

@@ -827,14 +827,14 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         catch (Exception)
         {
             message = StringResolver.sen(-1292807696);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         message = comboBinder.CheckLocked(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
         if (message != string.Empty)
         {
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
 
@@ -903,13 +903,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         if (this.gridViewDocuments.GetSelectedRows().Length == 0)
         {
             message = StringResolver.sen(-1292632852);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         message = string.Format(StringResolver.sen(-1292633633));
 
-        if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -927,7 +927,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
             if (message != string.Empty)
             {
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
@@ -948,7 +948,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         if (count == 0)
         {
             message = StringResolver.sen(-1292807696);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -990,7 +990,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             {
                 if (showMessage)
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292189994), displayNumber), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292189994), displayNumber), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 return;
             }
@@ -1001,7 +1001,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         DataHelper.SetProgress(30);
         BatchWriter writer = new BatchWriter();
         string error = string.Empty;
-        this.defaultOptions.aeyl(number, ref writer);
+        this.defaultOptions.DeleteJournal(number, ref writer);
 
         // Stock reversals are queued before the row deletes, so they can still read the detail
         // rows of this document.
@@ -1045,11 +1045,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
             else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
         }
         else
@@ -1256,7 +1256,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 

@@ -220,7 +220,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             else if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Amend)
                 msg = string.Format(StringResolver.sen(-1292665953), billno);
 
-            if (MessageBox.Show(msg, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(msg, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
         }
 
@@ -233,7 +233,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 documentNumberProvider.WriteValue(billno);
 
             editMode = DataHelper.EditMode.View;
-            tst();
+            ApplyEditMode();
             DataHelper.SetProgress(100);
             return;
         }
@@ -247,7 +247,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
             // Every write below is queued on this single BatchWriter and only executed by the
             // final mdu(out error) call, so all of them land together or not at all.
-            tlu.aeyl(dbName, ref loX);
+            tlu.DeleteJournal(dbName, ref loX);
 
             FillSecondaryParameters(dbName, ref loX);
 
@@ -289,7 +289,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                 // The audit entry is skipped when suppressClose is set.
                 if (!suppressClose)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                    AuditLog.Write(AuditLog.AuditAction.Edit, string.Empty, StringResolver.sen(-1292184251), string.Empty, dbName, AuditLog.AuditSource.Form, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizerCode);
                 }
 
                 CloseOpenChildForms();
@@ -298,7 +298,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
                     documentNumberProvider.WriteValue(billno);
 
                 editMode = DataHelper.EditMode.View;
-                tst();
+                ApplyEditMode();
                 DataHelper.SetProgress(100);
                 return;
             }
@@ -355,7 +355,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // A new document cannot start while one is being edited, amended or created.
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New || editMode == DataHelper.EditMode.Amend)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), documentNumberEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), documentNumberEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
 
@@ -363,7 +363,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         tnl = DataHelper.EditMode3.Default;
 
         tsu();
-        tst();
+        ApplyEditMode();
         ResetDocumentNumber();
     }
 
@@ -409,7 +409,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         catch (Exception) { }
 
         if (pcode.Equals(string.Empty)) return;
-        DialogResult Rs = MessageBox.Show(string.Format(StringResolver.sen(-1292794777), pcode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        DialogResult Rs = MessageBox.Show(string.Format(StringResolver.sen(-1292794777), pcode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (Rs == DialogResult.Yes)
         {
             gridView.DeleteRow(selectedHandle);
@@ -479,12 +479,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         if (pcode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         else if (sfc.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -546,7 +546,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             tpt.Enabled = false;
 
         editableColumn.OptionsColumn.AllowEdit = false;
-        tly.uxx(pcode, tpk, tqb);
+        tly.ShowPicture(pcode, tpk, tqb);
         dataLinker.FillUnits(repositoryCombo, pcode);
     }
 }

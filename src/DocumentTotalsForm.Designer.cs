@@ -57,7 +57,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           if (!suppressClose)
           {
             MessageBox.Show
-              ( message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+              ( message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
           }
 
           result = 1;
@@ -66,7 +66,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           if (DialogResult.Yes
             == MessageBox.Show
-                 ( message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ))
+                 ( message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ))
           {
             result = 0;
           }
@@ -288,7 +288,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           }
 
           tmf++;
-          EntryPoster.aeyl
+          EntryPoster.AddJournalLine
             ( accountCode, amount, accountSide, tmf, documentNumber, StringResolver.sen(-1292826708), entryDate,
               StringResolver.sen(-1292814171),
               description, Convert.ToString(codePrefixEdit.EditValue),
@@ -341,7 +341,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         if (!exists)
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
           batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
           batch.AddValue(StringResolver.sen(-1292194738), key);
           batch.AddValue(StringResolver.sen(-1292165310), accountKey);
@@ -350,7 +350,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         }
         else
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
           batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
           batch.AddValue(StringResolver.sen(-1292194736), (existing + amount));
           batch.AddWhere
@@ -400,7 +400,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         key = docKey;
         if (decimal.MinusOne == DataHelper.FindRowIndex( allRows, StringResolver.sen(-1292165310), accountKey ))
         {
-          ledgerPoster.pun(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
+          ledgerPoster.PostMovement(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
           batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
           batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063) );
@@ -417,7 +417,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         key = docKey;
         if (!TryGetBalance(key, accountKey, ref existing))
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
           batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
           batch.AddValue(StringResolver.sen(-1292194738), key);
           batch.AddValue(StringResolver.sen(-1292165310), accountKey);
@@ -427,7 +427,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         else
         {
           difference = amount - existing;
-          ledgerPoster.pun(accountKey, customerCode, difference, decimal.Zero, ref batch);
+          ledgerPoster.PostMovement(accountKey, customerCode, difference, decimal.Zero, ref batch);
           batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
           batch.AddValue(StringResolver.sen(-1292194736), amount);
           batch.AddWhere
@@ -599,7 +599,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         RebuildLines(documentKey);
         LoadAllRows(documentKey);
         editMode = DataHelper.EditMode.View;
-        tst();
+        ApplyEditMode();
         OnSelectionChanged
           ( null, (DevExpress.Data.SelectionChangedEventArgs) null );
         if (tms > decimal.Zero)
@@ -618,7 +618,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         MessageBox.Show
           ( StringResolver.sen(-1292183930),
-            AppInfo.acnk,
+            AppInfo.ProductName,
             MessageBoxButtons.OK,
             MessageBoxIcon.Information
           );

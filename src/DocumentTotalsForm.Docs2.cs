@@ -180,8 +180,6 @@ public sealed partial class DocumentTotalsForm
         this.SetColumnsAllowFocus(open);
     }
 
-    private void tst() { this.ApplyEditMode(); }
-
     private void RefreshEditState() { this.ApplyEditMode(); }
 
     /// <summary>Empties the header values and the tables for a new voucher, which starts in the base currency.</summary>

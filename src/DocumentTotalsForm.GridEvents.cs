@@ -457,7 +457,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             if ((this.editMode == DataHelper.EditMode.Edit) || (this.editMode == DataHelper.EditMode.New))
             {
-                System.Windows.Forms.DialogResult result1 = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), ((DevExpress.XtraEditors.BaseEdit)this.documentNumberEdit).EditValue), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                System.Windows.Forms.DialogResult result1 = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), ((DevExpress.XtraEditors.BaseEdit)this.documentNumberEdit).EditValue), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
                 if (result1 == System.Windows.Forms.DialogResult.Yes)
                 {
                     string str1 = string.Empty;
@@ -494,7 +494,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             // get mixed with a new customer.
             if (dataSource.Rows.Count > 0)
             {
-                System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185079), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185079), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
             else
             {
@@ -560,7 +560,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     private void OpenNoteDialog(object sender, EventArgs e)
     {
         DetailDialog dialog = new DetailDialog(this.tmp, this.parentCode);
-        dialog.ampy(StringResolver.sen(-1292191217));
+        dialog.SetReportName(StringResolver.sen(-1292191217));
         dialog.ShowDialog();
     }
 

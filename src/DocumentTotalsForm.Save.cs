@@ -57,7 +57,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (vNum.Equals(string.Empty))
     {
         sMsg = StringResolver.sen(-1292802673);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         documentNumberEdit.Focus();
         // Writing back the trimmed value clears a number made only of spaces, so the box is shown
         // empty.
@@ -67,7 +67,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (documentDateEdit.EditValue == null)
     {
         sMsg = StringResolver.sen(-1292802648);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         documentDateEdit.Focus();
         return r;
     }
@@ -76,14 +76,14 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (System.Convert.ToString(customerLookup.EditValue).Trim().Equals(string.Empty))
     {
         sMsg = StringResolver.sen(-1292202667);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         customerLookup.Focus();
         return r;
     }
     if (categoryCombo.EditValue == null)
     {
         sMsg = StringResolver.sen(-1292803440);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         categoryCombo.Focus();
         return r;
     }
@@ -91,7 +91,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (gridTable == null)
     {
         sMsg = StringResolver.sen(-1292782358);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return r;
     }
     // An empty grid is refused with the same message as a missing table, so a voucher is never
@@ -99,7 +99,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (gridTable.Rows.Count == 0)
     {
         sMsg = StringResolver.sen(-1292782358);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return r;
     }
     // Both branches require net total = cost + adjustment + cash received, compared after rounding
@@ -112,7 +112,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.DecimalPlaces))
         {
             sMsg = StringResolver.sen(-1292194364);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             amountEntryEdit.Focus();
             return r;
         }
@@ -127,7 +127,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             // unbalanced-total message below always shows a box.
             if (!suppressClose)
             {
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 amountEntryEdit.Focus();
             }
             return r;
@@ -136,7 +136,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             != Math.Round(System.Convert.ToDecimal(costEdit.EditValue) + System.Convert.ToDecimal(adjustmentEdit.EditValue) + System.Convert.ToDecimal(cashReceivedEdit.EditValue), AppSettings.DecimalPlaces))
         {
             sMsg = StringResolver.sen(-1292194364);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             amountEntryEdit.Focus();
             return r;
         }
@@ -157,7 +157,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 if (!blOutput)
                 {
                     sMsg = StringResolver.sen(-1292202740) + currencyCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return r;
                 }
             }
@@ -170,7 +170,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             if (!blOutput)
             {
                 sMsg = StringResolver.sen(-1292202740) + currencyCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return r;
             }
         }
@@ -189,7 +189,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     if (System.Convert.ToDecimal(netTotalEdit.EditValue) < 0)
     {
         sMsg = StringResolver.sen(-1292203289);
-        MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return r;
     }
     // A result of 1 means quantity mismatches were found. The method itself is called with false.
@@ -210,11 +210,11 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
     {
         // This check runs over allRows, not only the grid table, and only when the form can show
         // dialogs.
-        tempMsg = ledgerPoster.puo(allRows, StringResolver.sen(-1292522165));
+        tempMsg = ledgerPoster.ValidateItems(allRows, StringResolver.sen(-1292522165));
         if (!string.IsNullOrEmpty(tempMsg))
         {
             sMsg = StringResolver.sen(-1292194501) + tempMsg + StringResolver.sen(-1292195128);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return r;
         }
     }
@@ -243,7 +243,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         if (result == 1)
         {
             sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             documentNumberEdit.Focus();
             return r;
         }
@@ -251,7 +251,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         if (result == 1)
         {
             sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             documentNumberEdit.Focus();
             return r;
         }
@@ -276,7 +276,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 sOutInfo = sMsg;
                 if (sendResult)
                 {
-                    MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 return r;
             }
@@ -287,7 +287,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             sOutInfo = sMsg;
             if (sendResult)
             {
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return r;
         }
@@ -431,7 +431,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         // change inside the same batch.
         if (!savedDocumentNumber.Equals(vNum))
         {
-            documentNumberProvider.pui(savedDocumentNumber, vNum, ref sqlHead);
+            documentNumberProvider.BuildDeleteQuery(savedDocumentNumber, vNum, ref sqlHead);
         }
         PostDocumentLines(ref sqlHead);
 
@@ -507,7 +507,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.Write(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292195255), string.Empty, vNum, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizerCode);
             }
             // The saved fields are refreshed only after success. The edit path compares against
             // them to find number, date and currency changes.
@@ -531,7 +531,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                         sMsg += timeMsg;
                     }
                 }
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             editMode = DataHelper.EditMode.Browse;
             RefreshEditState();
@@ -571,7 +571,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             sOutInfo = sMsg;
             if (!suppressClose)
             {
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 documentNumberEdit.Focus();
             }
             return r;
@@ -582,7 +582,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         if (result == 0)
         {
             sMsg = string.Format(StringResolver.sen(-1292803927), savedDocumentNumber);
-            MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             editMode = DataHelper.EditMode.Empty;
             RefreshEditState();
             return r;
@@ -596,7 +596,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             if (result == 1)
             {
                 sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 documentNumberEdit.Focus();
                 return r;
             }
@@ -604,14 +604,14 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             if (result == 1)
             {
                 sMsg = string.Format(StringResolver.sen(-1292803575), vNum);
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 documentNumberEdit.Focus();
                 return r;
             }
             if (DataHelper.HasChangedLines(gridTable))
             {
                 sMsg = string.Format(StringResolver.sen(-1292192043), vNum);
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 documentNumberEdit.Focus();
                 documentNumberEdit.Text = savedDocumentNumber;
                 return r;
@@ -628,7 +628,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                 sOutInfo = sMsg;
                 if (sendResult)
                 {
-                    MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 return r;
             }
@@ -639,7 +639,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             sOutInfo = sMsg;
             if (sendResult)
             {
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return r;
         }
@@ -956,7 +956,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         dtSet = null;
         if (!savedDocumentNumber.Equals(vNum))
         {
-            documentNumberProvider.pui(savedDocumentNumber, vNum, ref sqlH);
+            documentNumberProvider.BuildDeleteQuery(savedDocumentNumber, vNum, ref sqlH);
         }
         PostDocumentLines(ref sqlH);
         if (!autoCalcCheck.Checked)
@@ -989,7 +989,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         }
         // Ledger entries stored under the old number are cleared before new ones are posted, so an
         // edit never leaves double entries.
-        EntryPoster.aeyl(savedDocumentNumber, ref sqlH);
+        EntryPoster.DeleteJournal(savedDocumentNumber, ref sqlH);
         if (discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
         {
             discountAmount = 0m;
@@ -1025,7 +1025,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         {
             if (!suppressClose)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizerCode);
+                AuditLog.Write(AuditLog.AuditAction.Save, parentCode, StringResolver.sen(-1292194967), string.Empty, vNum, AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizerCode);
             }
             totalsDirty = false;
             savedCurrency = currencyCombo.Text;
@@ -1047,7 +1047,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
                         sMsg += timeMsg;
                     }
                 }
-                MessageBox.Show(sMsg, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(sMsg, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             editMode = DataHelper.EditMode.Browse;
             RefreshEditState();

@@ -275,7 +275,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             itemCode = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
             quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             // Quantities are negated so the posting reverses the earlier stock movement.
-            ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
+            ledgerPoster.PostMovement(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
 
         // Only the item code and quantity from the last row read are recorded. With no rows, an
@@ -310,7 +310,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             itemCode = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
             quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
-            ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
+            ledgerPoster.PostMovement(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
 
         // Reversal postings are queued before the delete of the document's rows, all in the same

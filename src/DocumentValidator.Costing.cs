@@ -8,9 +8,6 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed partial class DocumentValidator
 {
-    public void pun(string itemCode, string itemType, decimal quantity, decimal amount, ref BatchWriter batch) { this.PostMovement(itemCode, itemType, quantity, amount, ref batch); }
-
-    public string puo(DataTable items, string itemType) { return this.ValidateItems(items, itemType); }
 
     public int Validate(string code, bool showMessage, int kind) { return this.CheckUsage(code, showMessage); }
 

@@ -7,11 +7,6 @@ using System.Data;
 /// </summary>
 internal sealed partial class DocumentValidator
 {
-    /// <summary>What a sale uses of an item (PostMovement).</summary>
-    public void pup(string itemCode, string itemType, decimal quantity, decimal amount, ref BatchWriter batch) { this.PostMovement(itemCode, itemType, quantity, amount, ref batch); }
-
-    /// <summary>What a sale settles of an item (PostSettlement).</summary>
-    public void puq(string itemCode, string itemType, decimal quantity, decimal amount, ref BatchWriter batch) { this.PostSettlement(itemCode, itemType, quantity, amount, ref batch); }
 
     public void UpdateBalanceHistory(string itemCode, string itemType, decimal quantity, decimal amount, ref BatchWriter batch) { this.PostSettlement(itemCode, itemType, quantity, amount, ref batch); }
 

@@ -90,11 +90,6 @@ internal sealed partial class DocumentValidator
         return 2;
     }
 
-    public int pup(string code, bool showMessage)
-    {
-        return this.CheckUsage(code, showMessage);
-    }
-
     /// <summary>
     /// The item codes (column item_code) of the rows whose open item of this type another document
     /// has already taken, comma separated; empty when every row is free.

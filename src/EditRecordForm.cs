@@ -65,7 +65,7 @@ public sealed class EditRecordForm : XtraForm
         string name = this.nameEdit.Text.Trim();
         if (name.Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             this.nameEdit.Focus();
             return;
         }
@@ -85,9 +85,9 @@ public sealed class EditRecordForm : XtraForm
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292735604), name), ex.Message);
             return;
         }
-        AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, name, StringResolver.sen(this.IsEdit ? -1292722873 : -1292722769),
+        AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, name, StringResolver.sen(this.IsEdit ? -1292722873 : -1292722769),
             this.IsEdit ? AuditLog.AuditSource.Update : AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName,
-            DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, this.glc);
+            DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, this.glc);
         foreach (Form form in Application.OpenForms)
         {
             MainForm4 list = form as MainForm4;

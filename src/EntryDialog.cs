@@ -77,17 +77,9 @@ public sealed partial class EntryDialog : XtraForm
         this.ShowDialog();
     }
 
-    public bool aptt() { return this.HasCommitted(); }
-
     public bool IsSaved() { return this.HasCommitted(); }
 
     public bool IsConfirmed() { return this.HasCommitted(); }
-
-    public void wgb() { this.DisableActionButtons(); }
-
-    public void wgd() { this.DisableEntryControls(); }
-
-    public void aptv() { this.ShowEntry(); }
 
     private string KeyColumn
     {

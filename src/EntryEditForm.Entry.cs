@@ -154,20 +154,8 @@ public sealed partial class EntryEditForm
     private string lineKey { get { return this.configKey2; } }
     private string archiveKey { get { return this.configKey3; } }
     private int alns { get { return this.itemCounter; } set { this.itemCounter = value; } }
-
-    private void alst() { this.ApplyEditMode(); }
-    private void alta() { this.RecalculateTotals(); }
     private void SumGridRows() { this.RecalculateTotals(); }
     private void ReturnToEditMode() { this.LeavePendingMode(); }
-    private void alsw() { this.RefreshPickerDialogs(); }
-    private void alsq() { this.CreateItemTable(); }
-    private void alss() { this.CreateDetailTable(); }
-    private void alsu() { this.ResetForm(); }
-    private void alsy() { this.SetAutoNumber(); }
-    private void alsx() { this.GenerateNumber(); }
-    private void alsz() { this.LoadUnitSettings(); }
-    private void alsr(bool allowFocus) { this.SetColumnFocus(allowFocus); }
-    private decimal aqmr(string lineKey) { return this.ComputeLedgerTotal(lineKey); }
 
     /// <summary>Something of the document changed: the close asks whether to keep it.</summary>
     private void alsv()

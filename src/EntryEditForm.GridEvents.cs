@@ -138,7 +138,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 // row key, so BuildDetailRows must run before aqmr reads them.
                 if (@get.Equals(StringResolver.sen(-1292827420))) {
                     BuildDetailRows(@and, @try);
-                    @do = aqmr(@try);
+                    @do = ComputeLedgerTotal(@try);
                     @do = Math.Round(@do, AppSettings.DecimalPlaces);
                     alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), @do);
                 }
@@ -258,7 +258,7 @@ public sealed partial class EntryEditForm : XtraForm {
 
         // Runs after every branch, including unmatched columns and branches whose try block
         // failed, so the form is marked dirty even when nothing was written.
-        alta();
+        RecalculateTotals();
         isDirty = true;
     }
 
@@ -300,7 +300,7 @@ public sealed partial class EntryEditForm : XtraForm {
         if (@add.Equals(StringResolver.sen(-1292763996))) {
             if (on.Equals(StringResolver.sen(-1292827420))) {
                 @in = Convert.ToString(by.Value);
-                @do = aqmr(@or);
+                @do = ComputeLedgerTotal(@or);
                 @do = Math.Round(@do, AppSettings.DecimalPlaces);
                 @for = alnn.sey(@if, @in);
                 // The price from the detail rows is multiplied by the factor for the new unit;
@@ -381,7 +381,7 @@ public sealed partial class EntryEditForm : XtraForm {
             }
 
             @if = -1;
-            alno.uxx(alro.EditValue.ToString());
+            alno.SetBranch(alro.EditValue.ToString());
             if (formMode.Equals(StringResolver.sen(-1292813469))) {
                 @if = alno.uxx(@do, imageEdit, statusLabel, ref @is, ref @add, ref @and, ref @for, ref @or,
                         ref @get, ref @int, ref let, DataHelper.LookupMode.Visibility, ref @new, ref @not,
@@ -447,7 +447,7 @@ public sealed partial class EntryEditForm : XtraForm {
         if (by.RowHandle < 0) {
             if (alod != true) {
                 if (_Column.Equals(StringResolver.sen(-1292764032))) {
-                    alsr(false);
+                    SetColumnFocus(false);
                 }
 
                 alod = true;
@@ -497,17 +497,17 @@ public sealed partial class EntryEditForm : XtraForm {
             if (alod == true) {
                 CodeLookup2 _prodClass;
                 _prodClass = new CodeLookup2(@do);
-                _prodClass.atz(@prodClass);
-                if ((int)_prodClass.aoti() == 0) {
-                    if (_prodClass.atz().Equals(string.Empty)) {
+                _prodClass.SetCode(@prodClass);
+                if ((int)_prodClass.Find() == 0) {
+                    if (_prodClass.GetCode().Equals(string.Empty)) {
                         _cost = alnn.Calculate(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
                                                             Convert.ToDecimal(quantityEdit.EditValue));
                     } else {
                         _cost = alnn.Calculate(@do, accountLookup.EditValue.ToString(), @if, _quantity, alpt.Text,
-                                                                    Convert.ToDecimal(quantityEdit.EditValue), _prodClass.atz());
+                                                                    Convert.ToDecimal(quantityEdit.EditValue), _prodClass.GetCode());
                     }
 
-                    alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292658063), _prodClass.atz());
+                    alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292658063), _prodClass.GetCode());
                 }
             }
         }
@@ -524,7 +524,7 @@ public sealed partial class EntryEditForm : XtraForm {
         alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292803198), _quantity);
         alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292764141), _cost);
         alpo.SetRowCellValue(by.RowHandle, StringResolver.sen(-1292874886), _discount);
-        alsr(true);
+        SetColumnFocus(true);
         // Unlocks the code column that OnCellValueChanged locked for a new row.
         if (by.RowHandle < 0) {
             codeColumn.OptionsColumn.AllowEdit = true;
@@ -547,7 +547,7 @@ public sealed partial class EntryEditForm : XtraForm {
         // form stays open after saving. Cancel also keeps it open, and No closes it, calling
         // SaveRecord(false) first for a document being added.
         if (alpc == DataHelper.EditMode.Edit || alpc == DataHelper.EditMode.New) {
-            _dresult = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), alps.EditValue), AppInfo.acnk,
+            _dresult = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), alps.EditValue), AppInfo.ProductName,
                 System.Windows.Forms.MessageBoxButtons.YesNoCancel,
                 System.Windows.Forms.MessageBoxIcon.Question);
             if (_dresult == System.Windows.Forms.DialogResult.Yes) {
@@ -569,7 +569,7 @@ public sealed partial class EntryEditForm : XtraForm {
 
     private void OpenDetails(object @as, System.EventArgs by) {
         var _ucSelect = new DetailDialog(currentCode.Trim(), formMode);
-        _ucSelect.ampy(StringResolver.sen(-1292006166));
+        _ucSelect.SetReportName(StringResolver.sen(-1292006166));
         _ucSelect.ShowDialog();
     }
 

@@ -58,7 +58,7 @@ public sealed partial class EntryEditForm : XtraForm
             // The account value is read with ToString, so a null account value throws here.
             alpd = accountLookup.EditValue.ToString();
 
-            alsz();
+            LoadUnitSettings();
 
             // Header fields are filled before the lines are loaded, since the lines are read for
             // the same document number.
@@ -82,7 +82,7 @@ public sealed partial class EntryEditForm : XtraForm
             // The mode is set after the lock check above, so that check sees the mode the form was
             // opened in.
             alpc = DataHelper.EditMode.Edit;
-            alst();
+            ApplyEditMode();
 
             // Calling the handler with nulls sets column editing and button state for whichever
             // row is selected after loading.
@@ -101,7 +101,7 @@ public sealed partial class EntryEditForm : XtraForm
             return;
         }
 
-        alsq();
+        CreateItemTable();
 
         if (temp_dt != null)
         {
@@ -164,7 +164,7 @@ public sealed partial class EntryEditForm : XtraForm
 
         alpn.DataSource = entryTable;
 
-        alta();
+        RecalculateTotals();
 
         temp_dt = null;
     }
@@ -180,7 +180,7 @@ public sealed partial class EntryEditForm : XtraForm
             return;
         }
 
-        alss();
+        CreateDetailTable();
 
         if (imt != null)
         {
@@ -303,7 +303,7 @@ public sealed partial class EntryEditForm : XtraForm
             row.EndEdit();
         }
 
-        alta();
+        RecalculateTotals();
     }
 
     private void ApplyDiscountMode()
@@ -359,7 +359,7 @@ public sealed partial class EntryEditForm : XtraForm
             row.EndEdit();
         }
 
-        alta();
+        RecalculateTotals();
     }
 
     private void BuildDetailRows(string as_projectname, string as_remark)
@@ -367,7 +367,7 @@ public sealed partial class EntryEditForm : XtraForm
         DataRow row;
         int li_id = 1;
 
-        foreach (DataRow imt in alno.apsy(as_projectname).Rows)
+        foreach (DataRow imt in alno.GetComponents(as_projectname).Rows)
         {
             string skuid;
             decimal l_quantity, l_price;
@@ -451,7 +451,7 @@ public sealed partial class EntryEditForm : XtraForm
                 ls_msg = string.Format(ls_msg, this.alps.Text.Trim());
 
                 MessageBox.Show(ls_msg
-                    , AppInfo.acnk,
+                    , AppInfo.ProductName,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk);
                 return;
@@ -475,7 +475,7 @@ public sealed partial class EntryEditForm : XtraForm
             }
 
             if (MessageBox.Show(ls_msg
-                , AppInfo.acnk
+                , AppInfo.ProductName
                 , MessageBoxButtons.YesNo
                 , MessageBoxIcon.Question) == DialogResult.No)
             {
@@ -491,10 +491,10 @@ public sealed partial class EntryEditForm : XtraForm
 
             // One reserved card number is never recorded in the history.
             if (this.alps.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
-                this.historyRecorder.pui(ls_cardno);
+                this.historyRecorder.WriteValue(ls_cardno);
 
             alpc = DataHelper.EditMode.View;
-            alst();
+            ApplyEditMode();
             DataHelper.SetProgress(100);
             return;
         }
@@ -507,7 +507,7 @@ public sealed partial class EntryEditForm : XtraForm
             // The batch is filled in a set order: the loader's statements first, then the delete
             // queued in QueueBatchUpdate, then two more deletes keyed on the document number. The
             // whole batch runs in one call below.
-            recordLoader.aeyl(ls_sno, ref sql_exec);
+            recordLoader.DeleteJournal(ls_sno, ref sql_exec);
 
             DataHelper.SetProgress(20);
 
@@ -533,16 +533,16 @@ public sealed partial class EntryEditForm : XtraForm
 
             if (ln_status == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Passport, this.formMode, StringResolver.sen(-1292006199), string.Empty, ls_sno, AuditLog.AuditSource.Update, AccessChecker.aol,
-                    AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.Write(AuditLog.AuditAction.Passport, this.formMode, StringResolver.sen(-1292006199), string.Empty, ls_sno, AuditLog.AuditSource.Update, AccessChecker.aol,
+                    AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, alpg);
 
-                this.alsw();
+                this.RefreshPickerDialogs();
 
                 if (this.alps.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
-                    this.historyRecorder.pui(ls_cardno);
+                    this.historyRecorder.WriteValue(ls_cardno);
 
                 alpc = DataHelper.EditMode.View;
-                this.alst();
+                this.ApplyEditMode();
                 DataHelper.SetProgress(100);
                 return;
             }
@@ -552,7 +552,7 @@ public sealed partial class EntryEditForm : XtraForm
             ls_msg = StringResolver.sen(-1292800505) + ls_err_info;
 
             MessageBox.Show(ls_msg
-            , AppInfo.acnk,
+            , AppInfo.ProductName,
             MessageBoxButtons.OK,
             MessageBoxIcon.Asterisk);
         }
@@ -588,18 +588,18 @@ public sealed partial class EntryEditForm : XtraForm
         if (alpc == DataHelper.EditMode.Edit || alpc == DataHelper.EditMode.New)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.alps.EditValue),
-                AppInfo.acnk,
+                AppInfo.ProductName,
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Question);
             return;
         }
 
-        alsu();
+        ResetForm();
 
         alpc = DataHelper.EditMode.New;
-        this.alst();
+        this.ApplyEditMode();
 
-        alsy();
+        SetAutoNumber();
     }
 
     private void HandleSaveClick(object sender, EventArgs e)
@@ -645,14 +645,14 @@ public sealed partial class EntryEditForm : XtraForm
         if (qty_stock_out > 0)
         {
             MessageBox.Show(string.Format(StringResolver.sen(-1292176843), new object[] { }),
-                AppInfo.acnk,
+                AppInfo.ProductName,
                 MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk);
 
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), ls_num), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), ls_num), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             this.alpo.DeleteRow(li_row);
             // The row index is selected again after the delete, so selection moves to the row that
@@ -668,7 +668,7 @@ public sealed partial class EntryEditForm : XtraForm
 
             DataHelper.RenumberRows((DataTable)this.alpn.DataSource);
 
-            alta();
+            RecalculateTotals();
         }
     }
 
@@ -721,14 +721,14 @@ public sealed partial class EntryEditForm : XtraForm
         // A pending change flag makes the totals recalculate once here; the flag is then cleared.
         if (isDirty)
         {
-            alta();
+            RecalculateTotals();
             isDirty = false;
         }
 
         if (ls_num.Equals(string.Empty)) { return; }
 
         codeColumn.OptionsColumn.AllowEdit = false;
-        alno.uxx(ls_num, imageEdit, statusLabel);
+        alno.ShowPicture(ls_num, imageEdit, statusLabel);
         alnk.FillUnits(rowTypeRepository, ls_num);
     }
 }

@@ -295,15 +295,15 @@ public sealed partial class EntryEditForm : XtraForm
     private void OnEditNoteClick(object sender, EventArgs e)
     {
         FilterDialog filterDialog = new FilterDialog(false);
-        filterDialog.vey(lastState);
-        filterDialog.vez(alob);
+        filterDialog.SetOption(lastState);
+        filterDialog.SetText(alob);
         // On cancel the previous state is kept and totals are not recomputed.
-        if (filterDialog.apti() != 1)
+        if (filterDialog.ShowEditor() != 1)
         {
             return;
         }
 
-        lastState = filterDialog.aptj();
+        lastState = filterDialog.GetOption();
         SumGridRows();
         ReturnToEditMode();
     }
@@ -373,7 +373,7 @@ public sealed partial class EntryEditForm : XtraForm
         }
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292002829)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292002829)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         // The base total equals the factor looked up for the item and rate, times the row price.
@@ -587,7 +587,7 @@ public sealed partial class EntryEditForm : XtraForm
         }
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         object lockedValue = alpo.GetRowCellValue(rowHandle, StringResolver.sen(-1292175477));
@@ -598,7 +598,7 @@ public sealed partial class EntryEditForm : XtraForm
         // Rows that already carry a locked amount above zero cannot be edited through the dialog.
         if (lockedAmount > decimal.Zero)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292176631)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292176631)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         entity = new RecordEntity(itemName, itemCode, alsf.EditValue.ToString());
@@ -752,30 +752,30 @@ public sealed partial class EntryEditForm : XtraForm
         }
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190919)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         lookup = new CodeLookup2(itemCode);
-        lookup.atz(lookupCode);
+        lookup.SetCode(lookupCode);
         // The row is updated only when the lookup returns this result. Otherwise the grid is left
         // as it was.
-        if (lookup.aoti() == CodeLookup2.f.i)
+        if (lookup.Find() == CodeLookup2.f.i)
         {
             // An empty lookup code uses the overload without it, so the code is passed only when
             // one is set.
-            if (lookup.atz().Equals(string.Empty))
+            if (lookup.GetCode().Equals(string.Empty))
             {
                 amount = alnn.Calculate(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue));
             }
             else
             {
-                amount = alnn.Calculate(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), lookup.atz());
+                amount = alnn.Calculate(itemCode, accountLookup.EditValue.ToString(), rateCode, price, alpt.Text, Convert.ToDecimal(quantityEdit.EditValue), lookup.GetCode());
             }
             // Rounded to the same digit count as the net amount, so both kinds of total agree in
             // scale.
             amount = Math.Round(amount, AppSettings.DecimalPlaces);
             alpo.SetRowCellValue(rowHandle, StringResolver.sen(-1292764141), amount);
-            alpo.SetRowCellValue(rowHandle, StringResolver.sen(-1292658063), lookup.atz());
+            alpo.SetRowCellValue(rowHandle, StringResolver.sen(-1292658063), lookup.GetCode());
             alpo.RefreshData();
         }
     }

@@ -50,7 +50,7 @@ public sealed partial class EntryEditForm : XtraForm
 
         if (((Control)alps).Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292802673), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292802673), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             ((Control)alps).Focus();
             ((BaseEdit)alps).EditValue = code;
             return;
@@ -58,21 +58,21 @@ public sealed partial class EntryEditForm : XtraForm
 
         if (((BaseEdit)alpr).EditValue == null)
         {
-            MessageBox.Show(StringResolver.sen(-1292802648), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292802648), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             ((Control)alpr).Focus();
             return;
         }
 
         if (((Control)accountLookup).Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292026745), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292026745), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             ((Control)accountLookup).Focus();
             return;
         }
 
         if (((BaseEdit)alpt).EditValue == null)
         {
-            MessageBox.Show(StringResolver.sen(-1292803440), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292803440), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             ((Control)alpt).Focus();
             return;
         }
@@ -85,13 +85,13 @@ public sealed partial class EntryEditForm : XtraForm
         // saved.
         if (lines == null)
         {
-            MessageBox.Show(StringResolver.sen(-1292782358), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292782358), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
         if (lines.Rows.Count == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292782358), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292782358), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -103,7 +103,7 @@ public sealed partial class EntryEditForm : XtraForm
             // value is not checked.
             if (alny != string.Empty && ((BaseEdit)alro).EditValue.ToString() != alny && !alnk.IsWarehouseOpen(((BaseEdit)alro).EditValue.ToString()))
             {
-                MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
         }
@@ -112,7 +112,7 @@ public sealed partial class EntryEditForm : XtraForm
             // A new document always has its warehouse checked, whatever value it had before.
             if (!alnk.IsWarehouseOpen(((BaseEdit)alro).EditValue.ToString()))
             {
-                MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringResolver.sen(-1292202740) + ((BaseEdit)alro).EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
         }
@@ -129,7 +129,7 @@ public sealed partial class EntryEditForm : XtraForm
             // and code must be read again before the uniqueness checks use it.
             if (((Control)alps).Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
-                alsx();
+                GenerateNumber();
                 code = ((Control)alps).Text.Trim();
             }
             // A code that exists in the live table or in the archive table is rejected. If only
@@ -138,14 +138,14 @@ public sealed partial class EntryEditForm : XtraForm
             result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), code);
             if (result == 1)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ((Control)alps).Focus();
                 return;
             }
             result = dataAccess.Count(archiveKey, StringResolver.sen(-1292813033), code);
             if (result == 1)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ((Control)alps).Focus();
                 return;
             }
@@ -274,7 +274,7 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 // This is queued in the same batch, so a failed save also leaves the history
                 // records under the old code.
-                historyRecorder.pui(currentCode, code, ref batch);
+                historyRecorder.BuildDeleteQuery(currentCode, code, ref batch);
             }
 
             // Exclusion changes go into the same batch after the lines, so a failure in any part
@@ -291,7 +291,7 @@ public sealed partial class EntryEditForm : XtraForm
             {
                 // The audit entry is written only after the batch succeeds, so a failed save
                 // leaves no audit record.
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.Write(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005463), string.Empty, code, AuditLog.AuditSource.Created, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, alpg);
 
                 // currentCode has to be updated before LoadRecord, so that later saves compare
                 // against the stored code.
@@ -299,11 +299,11 @@ public sealed partial class EntryEditForm : XtraForm
 
                 LoadRecord(code);
 
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803327), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803327), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 alpc = DataHelper.EditMode.View;
-                alst();
-                alsw();
+                ApplyEditMode();
+                RefreshPickerDialogs();
                 DataHelper.SetStatus(Messages.uzk);
 
             }
@@ -316,7 +316,7 @@ public sealed partial class EntryEditForm : XtraForm
                     alpc = DataHelper.EditMode.Edit; // No se realizó Insert o Update
                 }
 
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
         else
@@ -332,7 +332,7 @@ public sealed partial class EntryEditForm : XtraForm
             // has to type a real code.
             if (((Control)alps).Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803850), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803850), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ((Control)alps).Focus();
                 return;
             }
@@ -342,9 +342,9 @@ public sealed partial class EntryEditForm : XtraForm
             result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), currentCode);
             if (result == 0)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803927), currentCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803927), currentCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 alpc = DataHelper.EditMode.Deleted;
-                alst();
+                ApplyEditMode();
                 return;
             }
 
@@ -355,7 +355,7 @@ public sealed partial class EntryEditForm : XtraForm
                 result = dataAccess.Count(alnt, StringResolver.sen(-1292813033), code);
                 if (result == 1)
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     ((Control)alps).Focus();
                     return;
                 }
@@ -363,7 +363,7 @@ public sealed partial class EntryEditForm : XtraForm
                 result = dataAccess.Count(archiveKey, StringResolver.sen(-1292813033), code);
                 if (result == 1)
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292803575), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     ((Control)alps).Focus();
                     return;
                 }
@@ -431,7 +431,7 @@ public sealed partial class EntryEditForm : XtraForm
             // queued batch is dropped. The form stays in edit mode.
             if (batch.Query(ref storedLines) > 0)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -577,7 +577,7 @@ public sealed partial class EntryEditForm : XtraForm
             if (!currentCode.Equals(code))
             {
                 // This is queued after the lines, in the same batch as the rest of the save.
-                historyRecorder.pui(currentCode, code, ref batch); // Cambia el nro de la OC en la tabla de Discrepancias
+                historyRecorder.BuildDeleteQuery(currentCode, code, ref batch); // Cambia el nro de la OC en la tabla de Discrepancias
                 // The stored exclusion rows move to the new code; QueueExclusionChanges writes only
                 // the edited and new ones.
                 batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292017616));
@@ -596,22 +596,22 @@ public sealed partial class EntryEditForm : XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, alpg);
+                AuditLog.Write(AuditLog.AuditAction.Document, formMode, StringResolver.sen(-1292005557), string.Empty, code, AuditLog.AuditSource.Modified, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, alpg);
 
                 currentCode = code;
 
                 LoadRecord(code);
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803327), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803327), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 alpc = DataHelper.EditMode.View;
 
-                alst();
-                alsw();
+                ApplyEditMode();
+                RefreshPickerDialogs();
                 DataHelper.SetStatus(Messages.uzk);
             }
             else
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292803278), code, errorMessage), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
     }

@@ -82,12 +82,12 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
         ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
         // Approval is asked before the empty-code check, so a denied approval returns without any
         // message.
-        if (approval.xxg(this, StringResolver.sen(-1292037678), editMode, recordKey) == ConfirmDialog.ApprovalResult.Denied) return;
+        if (approval.RequestApproval(this, StringResolver.sen(-1292037678), editMode, recordKey) == ConfirmDialog.ApprovalResult.Denied) return;
         // A blank or whitespace-only code stops the save; the code box is disabled after reset, so
         // it is filled only by loading a record.
         if (codeTextEdit.Text.Trim().Equals(string.Empty))
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292037658), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292037658), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             codeTextEdit.Focus();
             return;
         }
@@ -116,12 +116,12 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
             // exception, goes to the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
+                AuditLog.Write(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion);
                 // In Supervised mode the approval is recorded a second time after the save has
                 // succeeded.
-                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Supervised) approval.xxg(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Supervised) approval.RecordApproval(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
                 RefreshOpenLists();
-                System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292037742), codeTextEdit.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292037742), codeTextEdit.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                 // Later saves from this dialog update the row under the code now shown.
                 recordKey = codeTextEdit.Text;
             }

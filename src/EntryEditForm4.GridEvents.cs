@@ -501,7 +501,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 mode = DataHelper.LookupMode.Full;
             }
 
-            imageLoader.uxx(categoryCombo.EditValue.ToString());
+            imageLoader.SetBranch(categoryCombo.EditValue.ToString());
 
             result = imageLoader.uxx("", code, photoEdit, statusLabel, ref itemId, ref itemName, ref itemKey, ref itemCode, ref stock, ref currency, itemLookup.EditValue.ToString(), ref unit, mode, allowOverride, ref currencyName, ref spmValue, ref discount, ref location);
 
@@ -523,7 +523,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
                 // cancels the edit and invalidates the cell.
                 if (stock <= 0)
                 {
-                    if (MessageBox.Show("Stok untuk item " + itemId + " sudah habis...." + "\n" + "Tetap tampilkan...?", AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
+                    if (MessageBox.Show("Stok untuk item " + itemId + " sudah habis...." + "\n" + "Tetap tampilkan...?", AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
                     {
                         SendKeys.Send("{ESC}");
                         e.Valid = false;
@@ -736,7 +736,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
     {
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
-            DialogResult answer = MessageBox.Show(string.Format("Jual Faktur {0} Ovy.. ??", this.codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult answer = MessageBox.Show(string.Format("Jual Faktur {0} Ovy.. ??", this.codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
             if (answer == DialogResult.Yes)
             {
@@ -762,7 +762,7 @@ public sealed partial class EntryEditForm4 : DevExpress.XtraEditors.XtraForm
     private void OpenDetailForm(object sender, System.EventArgs e)
     {
         DetailDialog dialog = new DetailDialog(currentCode.Trim(), userRole);
-        dialog.ampy("Jual");
+        dialog.SetReportName("Jual");
         dialog.ShowDialog();
     }
 

@@ -529,11 +529,4 @@ public sealed partial class EntryEditForm5
     private decimal oew { get { return this.savedTerm; } set { this.savedTerm = value; } }
     private bool oeo { get { return this.repost; } }
     private bool oeq { get { return this.skipLock; } }
-
-    private void okh() { this.ResetForm(); }
-    private void okf() { this.UpdateEditState(); }
-    private void okm() { this.UpdateDateStamp(); }
-    private void okd() { this.ResetSummary(); }
-    private void ojz() { this.ClearItemRows(); }
-    private void oko() { this.UpdateTotals(); }
 }

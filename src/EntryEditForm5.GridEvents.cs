@@ -462,7 +462,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                 e.Valid = false;
                 return;
             }
-            this.itemViewer.uxx(((object)(this.typeComboBox.EditValue)).ToString());
+            this.itemViewer.SetBranch(((object)(this.typeComboBox.EditValue)).ToString());
             iret = this.itemViewer.uxx(denyc, this.picture, this.statusLabel, ref itemno, ref itemname, ref unit, ref spec, ref pprice, ref serial, ((object)(this.customerLookUp.EditValue)).ToString(), ((string)(this.actionCombo.Text)), ref mugrp, DataHelper.LookupMode.one, true, ref taxrate, ref colorcd, ref sizename, ref pbrandcd, ref discs, ref mulv1, ref mulv2, ref mulv3, ref mulv4, DataHelper.EditMode2.two, StringResolver.sen(-1292813731), ((object)(this.supplierLookUp.EditValue)).ToString(), string.Empty, string.Empty, System.Convert.ToDateTime(this.dateEdit.EditValue), ref sacctcode, ref premark, ref taxtype);
             // Lookup results 0 and 1 both count as success; any other value clears the cell and
             // marks it invalid.

@@ -107,7 +107,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                     // oce numbers the posted lines and is shared across calls, so it keeps rising
                     // over every entry type posted into the same batch.
                     oce = oce + 1;
-                    ledgerPoster.aeyl(productCode, postedValue, documentNumber, oce, code, "1", entryDate, "0", account, Convert.ToString(codeEdit2.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
+                    ledgerPoster.AddJournalLine(productCode, postedValue, documentNumber, oce, code, "1", entryDate, "0", account, Convert.ToString(codeEdit2.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
                 }
 
                 // Only "VD" adds to oeu. SaveAmounts subtracts this running total before it
@@ -153,7 +153,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                     // decimals becomes 2.35, not the banker's 2.34.
                     amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                     oce = oce + 1;
-                    ledgerPoster.aeyl(productCode, amount, documentNumber, oce, code, "1", entryDate, "0", account, Convert.ToString(codeEdit2.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
+                    ledgerPoster.AddJournalLine(productCode, amount, documentNumber, oce, code, "1", entryDate, "0", account, Convert.ToString(codeEdit2.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
                 }
             }
 
@@ -251,8 +251,8 @@ public sealed partial class EntryEditForm5 : XtraForm
         {
             itemCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292127566)]);
             quantity = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292127334)]);
-            stockPoster.pup(itemCode, stockCode, quantity * (-1), 0, ref batch);
-            stockPoster.puq(itemCode, stockCode, quantity * decimal.MinusOne, 0, ref batch);
+            stockPoster.PostMovement(itemCode, stockCode, quantity * (-1), 0, ref batch);
+            stockPoster.PostSettlement(itemCode, stockCode, quantity * decimal.MinusOne, 0, ref batch);
         }
 
         // The execute step after the loop binds only the last row's item and quantity. If the
@@ -294,7 +294,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         if (batch.Query(ref ldt_gerados) > 0)
             return;
 
-        okd();
+        ResetSummary();
         
         
         ComboBinder.Distribute((DataTable)gridControl.DataSource, ref totalRows, totalRows, Convert.ToDecimal(ofm.EditValue), Convert.ToDecimal(ofl.EditValue), database, (actionCombo.EditValue).ToString(), fixedPrice,false);
@@ -312,8 +312,8 @@ public sealed partial class EntryEditForm5 : XtraForm
             // the stored quantity is increased by the new one.
             if (!result)
             {
-                stockPoster.pup(itemCode, stockCode, quantity, 0, ref batch);
-                stockPoster.puq(itemCode, stockCode, quantity, decimal.Zero, ref batch);
+                stockPoster.PostMovement(itemCode, stockCode, quantity, 0, ref batch);
+                stockPoster.PostSettlement(itemCode, stockCode, quantity, decimal.Zero, ref batch);
                 batch.Begin(BatchWriter.BatchOperation.Insert, "huge insert");
                 batch.AddValue("Bind8", documentCode);
                 batch.AddValue("Bind5", itemCode);
@@ -322,8 +322,8 @@ public sealed partial class EntryEditForm5 : XtraForm
             }
             else
             {
-                stockPoster.pup(itemCode, stockCode, quantity, decimal.Zero, ref batch);
-                stockPoster.puq(itemCode, stockCode, quantity, decimal.Zero, ref batch);
+                stockPoster.PostMovement(itemCode, stockCode, quantity, decimal.Zero, ref batch);
+                stockPoster.PostSettlement(itemCode, stockCode, quantity, decimal.Zero, ref batch);
                 batch.Begin(BatchWriter.BatchOperation.Update, "nivelpai update");
                 batch.AddValue("Bind3", (currentQuantity + quantity));
                 batch.AddWhere("Bind8", "=", documentCode, "and");
@@ -403,11 +403,11 @@ public sealed partial class EntryEditForm5 : XtraForm
             if (!askToContinue)
             {
                 if (!suppressAudit)
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                 result = 1;
             }
-            else if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            else if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 result = 0;
             }
@@ -615,7 +615,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         if (database.Fill(StringResolver.sen(-1292815181), ref ldt_gereadas, true) > 0)
             return;
 
-        okh();
+        ResetForm();
         if (!oeq) { categoryLookup.SetLock(id, debitAccount, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2); }
 
         if (ldt_gereadas != null)
@@ -678,11 +678,11 @@ public sealed partial class EntryEditForm5 : XtraForm
                 oco = (customerLookUp.EditValue).ToString();
                 // The loaders run before the mode switches to Edit, so that they see the form
                 // fields already filled.
-                ocq = dateEdit.DateTime; okm(); LoadDetails(id);
+                ocq = dateEdit.DateTime; UpdateDateStamp(); LoadDetails(id);
                 LoadRows(id);
                 LoadTotals(id);
                 editMode = DataHelper.EditMode.Edit;
-                okf();
+                UpdateEditState();
                 // Once a positive total exists, the customer, rate, type and ogd are locked so the
                 // figures behind it cannot change.
                 if (totalAmount > 0m)
@@ -709,7 +709,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         if (database.Fill(StringResolver.sen(-1292815181), ref ldt_query, true) > 0)
             return;
 
-        ojz();
+        ClearItemRows();
 
         if (ldt_query != null)
         {
@@ -762,7 +762,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             }
         }
         gridControl.DataSource = itemsTable;
-        oko();
+        UpdateTotals();
         ldt_query = null;
     }
 

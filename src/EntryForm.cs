@@ -131,7 +131,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.AddParameter(codeField, newValue);
                         if (dataAccess.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                         }
                     }
@@ -147,7 +147,7 @@ public sealed class EntryForm : XtraForm
                         dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                         if (dataAccess.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                         }
                     }
@@ -168,7 +168,7 @@ public sealed class EntryForm : XtraForm
                 dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
                 if (dataAccess.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                 }
 
@@ -191,7 +191,7 @@ public sealed class EntryForm : XtraForm
         if (id.Trim().Equals(string.Empty))
         {
             e.Valid = false;
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
     }
@@ -211,7 +211,7 @@ public sealed class EntryForm : XtraForm
             CompanyAddress = reason
         };
         editor.ShowDialog();
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
     }
     private void buttonEdit_Click(object sender, EventArgs e)
@@ -230,7 +230,7 @@ public sealed class EntryForm : XtraForm
         }
         catch (Exception)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
         RecordEditForm3 editor = new RecordEditForm3(code)
@@ -239,7 +239,7 @@ public sealed class EntryForm : XtraForm
         };
         editor.ShowDialog();
 
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
     }
 
@@ -251,7 +251,7 @@ public sealed class EntryForm : XtraForm
         string reason;
         if (!accessChecker.aop(StringResolver.sen(-1292660451), AccessChecker.AccessLevel.Delete, true, out reason)) return;
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292660433), code), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return;
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292660433), code), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return;
         Dictionary<int, Boolean> results = new Dictionary<int, Boolean>();
 
         // Each selected row is deleted on its own, so one failure does not stop the others.
@@ -280,11 +280,11 @@ public sealed class EntryForm : XtraForm
         // An empty selection shows a message instead of running the follow-up refresh.
         if (count == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
 
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
 
     }
@@ -302,7 +302,7 @@ public sealed class EntryForm : XtraForm
             // The audit entry is written only when the delete command returns 0.
             if (dataAccess.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
             ok = true;
         }

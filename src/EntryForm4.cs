@@ -81,7 +81,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.comboBinder = new ComboBinder(AppContext.CurrentUser);
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.dataLoader.apgb();
-        this.logWriter.apnj();
+        this.logWriter.Open();
         this.priceCalculator = new PriceCalculator(AppContext.CurrentUser);
         // Needed so OnFormKeyDown receives F2 while a child control has focus.
         base.KeyPreview = true;
@@ -255,8 +255,8 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         udbo.EndStatement();
         if (udbo.Commit(out mnr) == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
-                AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.Write(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
+                AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
         }
         else
         {
@@ -328,7 +328,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void OnCloseShiftClick(object sender, EventArgs e)
     {
-        if (MessageBox.Show(StringResolver.sen(-1292046353) + AccessChecker.AccessLevel2 + StringResolver.sen(-1292046419), AppInfo.acnk,
+        if (MessageBox.Show(StringResolver.sen(-1292046353) + AccessChecker.AccessLevel2 + StringResolver.sen(-1292046419), AppInfo.ProductName,
                              MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
@@ -337,7 +337,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         base.Close();
         if (DataHelper.HasOpenDocuments())
         {
-            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
             // Open form names are gathered, so the child window is only created when no form with
             // that name already exists.
@@ -846,7 +846,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     {
         string str = this.txtCashierNo.EditValue.ToString();
         if (
-            MessageBox.Show(StringResolver.sen(-1292046571) + AccessChecker.AccessLevel2, AppInfo.acnk, MessageBoxButtons.OKCancel,
+            MessageBox.Show(StringResolver.sen(-1292046571) + AccessChecker.AccessLevel2, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                              MessageBoxIcon.Question) == DialogResult.Cancel)
         {
             return;
@@ -854,7 +854,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
 
         if (DataHelper.HasOpenDocuments())
         {
-            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
             for (int i = 0; i < Application.OpenForms.Count; i++)
             {
@@ -889,18 +889,18 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
             this.BuildReport30();
         }
 
-        MessageBox.Show(StringResolver.sen(-1292047288), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(StringResolver.sen(-1292047288), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         if (reportBuilder == null)
         {
-            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         // The slip must contain at least one line before output.
         if (reportBuilder.apic() <= 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -909,7 +909,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         // GetCompletionState reports 1 only after a slip has been output through this path.
         completionState = 1;
 
-        MessageBox.Show(StringResolver.sen(-1292047329), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(StringResolver.sen(-1292047329), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         base.Dispose();
         base.Close();

@@ -75,18 +75,6 @@ internal sealed class FilterDialog : FieldDialog
         return result;
     }
 
-    public void vey(string value) { this.SetOption(value); }
-
-    public void vey(bool editable) { this.SetOption(editable); }
-
-    public string aptj() { return this.GetOption(); }
-
-    public void vez(string value) { this.SetText(value); }
-
-    public string vez() { return this.GetText(); }
-
-    public int apti() { return this.ShowEditor(); }
-
     public int ShowFilter() { return this.ShowEditor(); }
 
     public void Setup(string value) { this.SetOption(value); }

@@ -155,10 +155,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                     string warning = this.catalogService.ebb(netPrice, minPrice, false);
                     if (warning != null && warning != string.Empty)
                     {
-                        MessageBox.Show(warning, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(warning, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         if (netPrice <= minPrice)
                         {
-                            MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
@@ -307,10 +307,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                                 // With OK, a net price at or below the minimum asks once more.
                                 // Cancel on either box restores the snapshot. Ignore is also
                                 // treated as a cancel.
-                                DialogResult answer = MessageBox.Show(warning, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                                DialogResult answer = MessageBox.Show(warning, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                                 if (answer == DialogResult.OK && price <= minPrice)
                                 {
-                                    answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                    answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                                 }
                                 if (answer == DialogResult.Cancel || answer == DialogResult.Ignore)
                                 {
@@ -425,10 +425,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         string warning = this.catalogService.ebb(price, minPrice, true);
                         if (warning != null && warning != string.Empty)
                         {
-                            DialogResult answer = MessageBox.Show(warning, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            DialogResult answer = MessageBox.Show(warning, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= minPrice)
                             {
-                                answer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                answer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                             }
                             if (answer == DialogResult.Cancel || answer == DialogResult.Ignore)
                             {
@@ -490,10 +490,10 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         string warning = this.catalogService.ebb(price, minPrice, true);
                         if (warning != null && warning != string.Empty)
                         {
-                            DialogResult answer = MessageBox.Show(warning, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            DialogResult answer = MessageBox.Show(warning, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= minPrice)
                             {
-                                answer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                                answer = MessageBox.Show(Messages.vbc + StringResolver.sen(-1292002916), AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                             }
                             if (answer == DialogResult.Cancel || answer == DialogResult.Ignore)
                             {
@@ -571,7 +571,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         }
         // These run after every edit, whichever column changed, so totals refresh even when a
         // branch failed silently.
-        this.abfj();
+        this.RecalculateAmount();
         // This marks that the form needs a refresh after any cell change.
         this.needsRefresh = true;
     }

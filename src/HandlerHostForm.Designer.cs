@@ -572,11 +572,6 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         this.RecalculateAmount();
     }
 
-    private void abfj()
-    {
-        this.RecalculateAmount();
-    }
-
     /// <summary>A value of the document changed: the totals again, and the buttons for the mode.</summary>
     private void abfc()
     {
@@ -584,27 +579,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         this.UpdateControlState();
     }
 
-    /// <summary>The rate, currency or price code changed: every line is priced again (RecalculatePrices).</summary>
-    private void abfl()
-    {
-        this.RecalculatePrices();
-    }
-
-    private void abfh()
-    {
-        this.RecalculatePrices();
-    }
-
     /// <summary>The grid shows the table's values again, and the totals follow.</summary>
     private void RefreshGrid()
     {
         this.gridView.RefreshData();
         this.RecalculateAmount();
-    }
-
-    private void abfd()
-    {
-        this.RefreshGrid();
     }
 
     /// <summary>A line's details changed (serials, entry rows): the grid and totals again.</summary>

@@ -55,21 +55,21 @@ partial class HandlerHostForm
         {
             hasChanges = true;
             var lookup = new CodeLookup2(itemCode);
-            lookup.atz(priceLevel);
+            lookup.SetCode(priceLevel);
             // The price level is passed only when the lookup returns one. Otherwise the overload
             // without a level picks the default price for the customer, unit, quantity, currency
             // and rate.
-            if (lookup.aoti() == 0)
+            if (lookup.Find() == 0)
             {
-                if (lookup.atz().Equals(string.Empty))
+                if (lookup.GetCode().Equals(string.Empty))
                 {
                     price = ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue));
                 }
                 else
                 {
-                    price = ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), lookup.atz());
+                    price = ledgerService.Calculate(itemCode, customerLookup.EditValue.ToString(), unitName, qty, currencyEdit.Text, Convert.ToDecimal(abaz.EditValue), lookup.GetCode());
                 }
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), lookup.atz());
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292658063), lookup.GetCode());
             }
         }
 
@@ -318,30 +318,30 @@ partial class HandlerHostForm
                     // clears the cell and rejects the edit.
                     if (row == 0 || row == 1)
                     {
-                        primaryItem.jmp(dt[1]);
-                        primaryItem.jmr(itemName);
-                        primaryItem.jms(itemGroup);
-                        primaryItem.jmt(unit);
-                        primaryItem.jmw(brand);
-                        primaryItem.jmq(price);
-                        primaryItem.jna(stockType);
-                        primaryItem.jmx(itemNote);
-                        primaryItem.jmy(itemSpec);
+                        primaryItem.SetCode(dt[1]);
+                        primaryItem.SetColor(itemName);
+                        primaryItem.SetName(itemGroup);
+                        primaryItem.SetUnit(unit);
+                        primaryItem.SetType(brand);
+                        primaryItem.SetPrice(price);
+                        primaryItem.SetCategory(stockType);
+                        primaryItem.SetBrand(itemNote);
+                        primaryItem.SetSupplier(itemSpec);
 
                         if (discountTypeEdit.Text.Equals(StringResolver.sen(-1292612818)))
                         {
-                            primaryItem.jmu(discount);
+                            primaryItem.SetDiscount(discount);
                         }
                         else
                         {
-                            primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
+                            primaryItem.SetDiscount(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                         }
 
                         secondaryItem.SetItemCode(dt[1]);
                         secondaryItem.SetUnit(unit);
                         secondaryItem.SetCategory(stockType);
-                        primaryItem.jmu(discountPcsEach);
-                        primaryItem.jmv(discountMode);
+                        primaryItem.SetGroup(discountPcsEach);
+                        primaryItem.SetLocation(discountMode);
                         // For this tracking type, one unit must be available in stock before the
                         // code is accepted. When the check fails, the edit is rejected and the key
                         // is sent to leave the editor.
@@ -386,30 +386,30 @@ partial class HandlerHostForm
 
                     if (row == 0 || row == 1)
                     {
-                        primaryItem.jmp(itemCode);
-                        primaryItem.jmr(itemName);
-                        primaryItem.jms(itemGroup);
-                        primaryItem.jmt(unit);
-                        primaryItem.jmw(brand);
-                        primaryItem.jmq(price);
-                        primaryItem.jna(stockType);
-                        primaryItem.jmx(itemNote);
-                        primaryItem.jmy(itemSpec);
+                        primaryItem.SetCode(itemCode);
+                        primaryItem.SetColor(itemName);
+                        primaryItem.SetName(itemGroup);
+                        primaryItem.SetUnit(unit);
+                        primaryItem.SetType(brand);
+                        primaryItem.SetPrice(price);
+                        primaryItem.SetCategory(stockType);
+                        primaryItem.SetBrand(itemNote);
+                        primaryItem.SetSupplier(itemSpec);
 
                         if (discountTypeEdit.Text.Equals(StringResolver.sen(-1292612818)))
                         {
-                            primaryItem.jmu(discount);
+                            primaryItem.SetDiscount(discount);
                         }
                         else
                         {
-                            primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
+                            primaryItem.SetDiscount(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                         }
 
                         secondaryItem.SetItemCode(itemCode);
                         secondaryItem.SetUnit(unit);
                         secondaryItem.SetCategory(stockType);
-                        primaryItem.jmu(discountPcsEach);
-                        primaryItem.jmv(discountMode);
+                        primaryItem.SetGroup(discountPcsEach);
+                        primaryItem.SetLocation(discountMode);
                         if (trackingType.Equals(StringResolver.sen(-1292788691)))
                         {
                             if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), decimal.One, secondaryItem.GetUnit(), abcd.Text, secondaryItem.GetCategory(),
@@ -452,30 +452,30 @@ partial class HandlerHostForm
 
                 if (row == 0 || row == 1)
                 {
-                    primaryItem.jmp(itemCode);
-                    primaryItem.jmr(itemName);
-                    primaryItem.jms(itemGroup);
-                    primaryItem.jmt(unit);
-                    primaryItem.jmw(brand);
-                    primaryItem.jmq(price);
-                    primaryItem.jna(stockType);
-                    primaryItem.jmx(itemNote);
-                    primaryItem.jmy(itemSpec);
+                    primaryItem.SetCode(itemCode);
+                    primaryItem.SetColor(itemName);
+                    primaryItem.SetName(itemGroup);
+                    primaryItem.SetUnit(unit);
+                    primaryItem.SetType(brand);
+                    primaryItem.SetPrice(price);
+                    primaryItem.SetCategory(stockType);
+                    primaryItem.SetBrand(itemNote);
+                    primaryItem.SetSupplier(itemSpec);
 
                     if (discountTypeEdit.Text.Equals(StringResolver.sen(-1292612818)))
                     {
-                        primaryItem.jmu(discount);
+                        primaryItem.SetDiscount(discount);
                     }
                     else
                     {
-                        primaryItem.jmu(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
+                        primaryItem.SetDiscount(discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)) ? decimal.Zero : decimal.Zero);
                     }
 
                     secondaryItem.SetItemCode(itemCode);
                     secondaryItem.SetUnit(unit);
                     secondaryItem.SetCategory(stockType);
-                    primaryItem.jmu(discountPcsEach);
-                    primaryItem.jmv(discountMode);
+                    primaryItem.SetGroup(discountPcsEach);
+                    primaryItem.SetLocation(discountMode);
                     if (trackingType.Equals(StringResolver.sen(-1292788691)))
                     {
                         if (!ledgerService.CheckStock(secondaryItem.GetItemCode(), decimal.One, secondaryItem.GetUnit(), abcd.Text, secondaryItem.GetCategory(), editMode,
@@ -558,7 +558,7 @@ partial class HandlerHostForm
                 {
                     if (!DataHelper.ToText(dr[StringResolver.sen(-1292149093)]).Equals(string.Empty))
                     {
-                        System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.acnk,
+                        System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292002972), AppInfo.ProductName,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning
                         );
                         SendKeys.Send(StringResolver.sen(-1292794871));
@@ -702,7 +702,7 @@ partial class HandlerHostForm
         {
             var answer = MessageBox.Show(
                 string.Format(StringResolver.sen(-1292800074), docNumberEdit.EditValue),
-                AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question
+                AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question
             );
             if (answer == System.Windows.Forms.DialogResult.Yes)
             {

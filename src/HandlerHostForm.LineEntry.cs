@@ -94,7 +94,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		lookupResult = -1;
 		// uxx is called once with the abcd value before the item lookup, so the presenter context
 		// is set before resolving the code.
-		this.detailPresenter.uxx(this.abcd.EditValue.ToString());
+		this.detailPresenter.SetBranch(this.abcd.EditValue.ToString());
 		if (SelectionState.aqfz())
 		{
 			selectedCode = SelectionState.agkz();
@@ -178,13 +178,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				}
 				else if (this.discountTypeEdit.Text.Equals(StringResolver.sen(-1292730028)))
 				{
-					this.primaryItem.jmu(0m);
+					this.primaryItem.SetDiscount(0m);
 					itemDiscount = 0m;
 					netSubTotal = 0m;
 				}
 				else
 				{
-					this.primaryItem.jmu(0m);
+					this.primaryItem.SetDiscount(0m);
 					itemDiscount = 0m;
 					netSubTotal = 0m;
 				}
@@ -225,13 +225,13 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 							warning = this.catalogService.ebb(netValue, basePrice, false);
 							if (warning != null && warning != string.Empty)
 							{
-								MessageBox.Show(warning, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+								MessageBox.Show(warning, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								// The second message appears only when the discounted net value is
 								// at or below the base price. It is shown only after the first
 								// warning has been displayed.
 								if (netValue <= basePrice)
 								{
-									MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+									MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								}
 							}
 						}
@@ -280,7 +280,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					newRow[StringResolver.sen(-1292744732)] = DateTime.Now;
 				}
 				this.entryTable.Rows.Add(newRow);
-				this.abfj();
+				this.RecalculateAmount();
 				AuditLogger.aoav(itemName, price.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 				this.gridView.ClearSelection();
 				// Selecting by handle can throw when the grid order differs from insertion order.
@@ -347,8 +347,8 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				existingRow[StringResolver.sen(-1292790349)] = subTotal;
 				existingRow[StringResolver.sen(-1292725084)] = this.ledgerService.sex(subTotal, DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292875567)]), DataHelper.ToText(existingRow[StringResolver.sen(-1292745024)]));
 			}
-			this.abfj();
-			this.abfd();
+			this.RecalculateAmount();
+			this.RefreshGrid();
 			// The quantity resets to the configured default only in this mode; otherwise the last
 			// quantity stays for the next scan.
 			if (AppSettings.ajow.Equals(StringResolver.sen(-1292707743)))
@@ -373,7 +373,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			this.discount = disc4;
 			return;
 		}
-		MessageBox.Show(StringResolver.sen(-1292012691), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+		MessageBox.Show(StringResolver.sen(-1292012691), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 	}
 	private void OnOpenClick(object sender, EventArgs e)
 	{
@@ -389,7 +389,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			if (this.catalogService.aowo(this.docNumberEdit.Text) > 0 && AppSettings.ajpj)
 			{
-				if (MessageBox.Show(StringResolver.sen(-1292194501) + this.docNumberEdit.Text + StringResolver.sen(-1292012778), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.Yes)
+				if (MessageBox.Show(StringResolver.sen(-1292194501) + this.docNumberEdit.Text + StringResolver.sen(-1292012778), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.Yes)
 				{
 					return;
 				}
@@ -404,7 +404,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			DocumentForm documentForm = new DocumentForm(documentId);
 			documentForm.wla();
 			documentForm.wlj();
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.Write(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013501), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, approver);
 			// Both print paths log the action first and then call aowp; this order means a print
 			// that throws is neither logged nor marked.
 			this.catalogService.aowp(documentId);
@@ -414,12 +414,12 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			ProjectForm projectForm = new ProjectForm();
 			projectForm.anpb(documentId);
-			AuditLog.xxi(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, approver);
+			AuditLog.Write(AuditLog.AuditKind.Print, this.docNumberEdit.Text, StringResolver.sen(-1292013457), AuditLog.AuditSource.Local, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, approver);
 			this.catalogService.aowp(documentId);
 			return;
 		}
 		DetailDialog detailDialog = new DetailDialog(documentId, StringResolver.sen(-1292761899));
-		detailDialog.ampy(StringResolver.sen(-1292181331));
+		detailDialog.SetReportName(StringResolver.sen(-1292181331));
 		detailDialog.ShowDialog();
 	}
 	private void OnReloadClick(object sender, EventArgs e)
@@ -434,7 +434,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		string unused = string.Empty;
 		this.catalogService.ebb(this.currencyEdit.Text, ref rate, ref this.aawe, ref unused, ref this.aawd, ref unused);
 		this.abaz.EditValue = rate;
-		this.abfl();
+		this.RecalculatePrices();
 	}
 	private void OnPriceChanged(object sender, EventArgs e)
 	{
@@ -497,7 +497,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		{
 			this.abaz.EditValue = 1m;
 		}
-		this.abfl();
+		this.RecalculatePrices();
 		this.abfc();
 	}
 	private void OnOpenDocumentClick(object sender, EventArgs e)
@@ -810,60 +810,60 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030413), this.aavz);
 		// A result of 1 means the dialog was accepted. Any other result leaves the stored value as
 		// it was and skips the recalculation.
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aavz = dialog.aqlg();
+			this.aavz = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void EditSecondValue(object sender, EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292003027), this.aawa);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aawa = dialog.aqlg();
+			this.aawa = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void EditThirdValue(object sender, EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292007726), this.aawb);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aawb = dialog.aqlg();
+			this.aawb = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void EditFourthValue(object sender, EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292007688), this.aawc);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aawc = dialog.aqlg();
+			this.aawc = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void EditFifthValue(object sender, EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030024), this.aawd);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aawd = dialog.aqlg();
+			this.aawd = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void EditSixthValue(object sender, EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030097), this.aawe);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			this.aawe = dialog.aqlg();
+			this.aawe = dialog.GetValue();
 			this.abfc();
 		}
 	}
 	private void OnRowEdited(object sender, RowObjectEventArgs e)
 	{
-		this.abfj();
+		this.RecalculateAmount();
 		decimal total = Convert.ToDecimal(this.abac.EditValue);
 		AuditLogger.aoav(StringResolver.sen(-1292022984), total.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces.ToString()));
 	}
@@ -882,7 +882,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		// later activations skip it.
 		if (this.needsRefresh)
 		{
-			this.abfj();
+			this.RecalculateAmount();
 			this.needsRefresh = false;
 		}
 	}
@@ -899,7 +899,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 	private void OnCodeChanged(object sender, EventArgs e)
 	{
 		this.aawu = Convert.ToString(this.abch.EditValue);
-		this.abfh();
+		this.RecalculatePrices();
 		this.abfc();
 	}
 	private void OnSearchOpenClick(object sender, EventArgs e)
@@ -915,7 +915,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			// retyped.
 			if (this.detailPresenter.uxx(code, StringResolver.sen(-1292802192)) == -1)
 			{
-				MessageBox.Show(string.Format(StringResolver.sen(-1292030913), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(string.Format(StringResolver.sen(-1292030913), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				this.abel.SelectAll();
 				return;
 			}
@@ -948,7 +948,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 		dialog.afmr(this.discount2Amount);
 		dialog.afms(this.discount3Amount);
 		dialog.afmt(this.discount4Amount);
-		if (dialog.aqeq() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
 			this.aawg = dialog.afmu();
 			this.aawu = dialog.aqeo();
@@ -960,7 +960,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 			this.discount3Amount = dialog.aqeu();
 			this.discount4Amount = dialog.aqev();
 			this.abch.EditValue = this.aawu;
-			this.abfh();
+			this.RecalculatePrices();
 			this.abfc();
 		}
 	}

@@ -39,7 +39,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         // per missing kind.
         if (!vInterestApply.Equals(StringResolver.sen(-1292787851)) || !vDiscountApply.Equals(StringResolver.sen(-1292788691)))
         {
-            MessageBox.Show(StringResolver.sen(-1292005040), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292005040), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             Err = 1;
         }
         return Err;
@@ -148,7 +148,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!suppressWarnings)
                 {
-                    MessageBox.Show(mRef, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(mRef, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 Err = 1;
             }
@@ -156,7 +156,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             {
                 // In terminal mode suppressWarnings is not consulted, so the Yes/No prompt always
                 // appears when there is a mismatch.
-                if (MessageBox.Show(mRef, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                if (MessageBox.Show(mRef, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     Err = 0;
                 }
@@ -502,11 +502,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 // across all the posting methods in this save, so the order of the calls sets the
                 // numbering.
                 lineNumber++;
-                ledgerWriter.aeyl(mAUT, mAmt1, StringResolver.sen(-1292826764), lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
+                ledgerWriter.AddJournalLine(mAUT, mAmt1, StringResolver.sen(-1292826764), lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
                     Convert.ToString(abbg.EditValue), Convert.ToString(currencyEdit.EditValue), Convert.ToDecimal(abaz.EditValue),
                     DefaultOptions.aeyf, string.Empty, ref cSql);
                 lineNumber++;
-                ledgerWriter.aeyl(vNextAuthorID, mAmt2, StringResolver.sen(-1292826844), lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
+                ledgerWriter.AddJournalLine(vNextAuthorID, mAmt2, StringResolver.sen(-1292826844), lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
                     Convert.ToString(abbg.EditValue), Convert.ToString(currencyEdit.EditValue), Convert.ToDecimal(abaz.EditValue),
                     DefaultOptions.aeyf, string.Empty, ref cSql);
             }
@@ -582,7 +582,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                         vAuthorID = ledgerWriter.aeyp(abcd.EditValue.ToString());
                     }
                     lineNumber++;
-                    ledgerWriter.aeyl(vAuthorID, mAmt1, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
+                    ledgerWriter.AddJournalLine(vAuthorID, mAmt1, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
                         Convert.ToString(abbg.EditValue), Convert.ToString(currencyEdit.EditValue), Convert.ToDecimal(abaz.EditValue),
                         DefaultOptions.aeyf, string.Empty, ref cSql);
                 }
@@ -619,14 +619,14 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
                 }
 
                 lineNumber++;
-                ledgerWriter.aeyl(vAuthorID, mAMT, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
+                ledgerWriter.AddJournalLine(vAuthorID, mAMT, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
                     Convert.ToString(abbg.EditValue), Convert.ToString(currencyEdit.EditValue), Convert.ToDecimal(abaz.EditValue),
                     DefaultOptions.aeyf, string.Empty, ref cSql);
             }
             else if (mAMT > decimal.Zero)
             {
                 lineNumber++;
-                ledgerWriter.aeyl(vAuthorID, mAMT, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
+                ledgerWriter.AddJournalLine(vAuthorID, mAMT, cLabel, lineNumber, vDoc, StringResolver.sen(-1292826708), dDate, StringResolver.sen(-1292814171), cKey,
                     Convert.ToString(abbg.EditValue), Convert.ToString(currencyEdit.EditValue), Convert.ToDecimal(abaz.EditValue),
                     DefaultOptions.aeyf, string.Empty, ref cSql);
             }

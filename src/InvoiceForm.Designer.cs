@@ -121,10 +121,6 @@ public sealed partial class InvoiceForm : XtraForm
         this.BuildTypedTables(StringResolver.sen(-1292657583));
     }
 
-    private void mzg() { this.RefreshSummary(); }
-
-    private void mzw() { this.RefreshSummary(); }
-
     /// <summary>
     /// Sums the three typed detail tables into the summary table (mqm), one row per item code and
     /// unit: its total quantity, total amount and the average price they give. Quantities count as

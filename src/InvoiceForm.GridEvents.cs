@@ -55,7 +55,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
         // The look-up may return a resolved code that differs from the typed text. Codes 0 and 1
         // are both accepted, and any other result rejects the entry.
-        result = lookupService.uxx(code, false, true, ref resolvedCode, ref name, ref unitLabel, ref unit, ref price, ref group, ref barcode);
+        result = lookupService.FindItem(code, false, true, ref resolvedCode, ref name, ref unitLabel, ref unit, ref price, ref group, ref barcode);
         if (result == 0 || result == 1)
         {
             // The look-up results are stored in itemData so that HandleItemCellChanged can read
@@ -217,7 +217,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        mzw();
+        RefreshSummary();
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             unit = System.Convert.ToString(e.Value);
             price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
             itemGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
-            mzw();
+            RefreshSummary();
         }
     }
 
@@ -283,7 +283,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         // flag.
         if (refreshPending)
         {
-            mzw();
+            RefreshSummary();
             refreshPending = false;
         }
     }
@@ -302,7 +302,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         base.KeyPreview = true;
         if (refreshPending)
         {
-            mzw();
+            RefreshSummary();
             refreshPending = false;
         }
     }
@@ -318,7 +318,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
     private void OnRowObjectChanged(object sender, RowObjectEventArgs e)
     {
-        mzw();
+        RefreshSummary();
     }
 
     /// <summary>
@@ -416,7 +416,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         if (code.Equals(string.Empty))
             return;
 
-        result = lookupService.uxx(code, false, true, ref resolvedCode, ref name, ref unitLabel, ref unit, ref price, ref group, ref barcode);
+        result = lookupService.FindItem(code, false, true, ref resolvedCode, ref name, ref unitLabel, ref unit, ref price, ref group, ref barcode);
         if (result == 0 || result == 1)
         {
             itemData.SetItemCode(resolvedCode);
@@ -550,7 +550,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        mzw();
+        RefreshSummary();
     }
 
     /// <summary>
@@ -581,7 +581,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
             unit = System.Convert.ToString(e.Value);
             price = rateCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
             lineGridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
-            mzw();
+            RefreshSummary();
         }
     }
 
@@ -608,7 +608,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         comboLoader.FillUnits(lineComboBox, itemCode);
         if (refreshPending)
         {
-            mzw();
+            RefreshSummary();
             refreshPending = false;
         }
     }
@@ -624,32 +624,32 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         amount = Math.Abs(amount);
         amountEdit.EditValue = amount;
         
-        mzg();
+        RefreshSummary();
     }
 
     private void OnFirstLookUpChanged(object sender, EventArgs e)
     {
         // A look-up without a value is passed on as an empty string.
         firstValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(firstLookUp.EditValue));
-        mzg();
+        RefreshSummary();
     }
 
     private void OnSecondLookUpChanged(object sender, EventArgs e)
     {
         secondValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(secondLookUp.EditValue));
-        mzg();
+        RefreshSummary();
     }
 
     private void OnThirdLookUpChanged(object sender, EventArgs e)
     {
         thirdValueLabel.Text = this.textFormatter.aqeg(System.Convert.ToString(thirdLookUp.EditValue));
-        mzg();
+        RefreshSummary();
     }
 
     private void OnSummaryRefresh(object sender, EventArgs e)
     {
         
-        mzg();
+        RefreshSummary();
     }
 
     private void OnSecondAmountEditChanged(object sender, EventArgs e)
@@ -657,7 +657,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         decimal amount = System.Convert.ToDecimal(secondAmountEdit.EditValue);
         amount = Math.Abs(amount);
         secondAmountEdit.EditValue = amount;
-        mzg();
+        RefreshSummary();
     }
 
     /// <summary>
@@ -669,12 +669,12 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
         decimal amount = System.Convert.ToDecimal(firstAmountEdit.EditValue);
         amount = Math.Abs(amount);
         firstAmountEdit.EditValue = amount;
-        mzg();
+        RefreshSummary();
     }
 
     private void OnHeaderValueChanged(object sender, EventArgs e)
     {
-        mzg();
+        RefreshSummary();
     }
 
     /// <summary>

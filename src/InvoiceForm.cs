@@ -219,7 +219,7 @@ public sealed partial class InvoiceForm : XtraForm
                 }
                 // mzw runs after the rows are in place and before the grid is rebound, for each of
                 // the three kinds alike.
-                this.mzw();
+                this.RefreshSummary();
                 this.mvt.DataSource = this.mqj;
             }
             else if (tableKind.Equals(StringResolver.sen(-1292657589)))
@@ -247,7 +247,7 @@ public sealed partial class InvoiceForm : XtraForm
                         }
                     }
                 }
-                this.mzw();
+                this.RefreshSummary();
                 this.mwh.DataSource = this.itemTable;
             }
             else if (tableKind.Equals(StringResolver.sen(-1292657583)))
@@ -275,7 +275,7 @@ public sealed partial class InvoiceForm : XtraForm
                         }
                     }
                 }
-                this.mzw();
+                this.RefreshSummary();
                 this.mwu.DataSource = this.lineTable;
             }
             titik = null;
@@ -698,14 +698,14 @@ public sealed partial class InvoiceForm : XtraForm
     {
         new RecordListForm().ShowDialog();
         this.comboLoader.LoadCategories(this.myt);
-        this.mzg();
+        this.RefreshSummary();
     }
 
     private void OnOpenSecondDialog(object sender, EventArgs e)
     {
         new MainForm4().ShowDialog();
         this.comboLoader.LoadUnits(this.mxy);
-        this.mzg();
+        this.RefreshSummary();
     }
 
     private void OnOpenThirdDialog(object sender, EventArgs e)
@@ -749,6 +749,6 @@ public sealed partial class InvoiceForm : XtraForm
             }
         }
         // mzg runs on every edit, including edits to the three ignored columns.
-        this.mzg();
+        this.RefreshSummary();
     }
 }

@@ -68,8 +68,6 @@ internal sealed class ItemDialog : FieldDialog
         return result;
     }
 
-    public int aqeq() { return this.ShowEditor(); }
-
     public void afmu(string value) { this.reference = value ?? string.Empty; }
 
     public string afmu() { return this.reference; }

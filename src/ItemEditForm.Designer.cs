@@ -208,8 +208,6 @@ public sealed partial class ItemEditForm : XtraForm
         }
     }
 
-    private void dhq() { this.ClearFields(); }
-
     /// <summary>Empties the header and the tables and forgets the saved document's values.</summary>
     private void ClearFields()
     {
@@ -229,8 +227,6 @@ public sealed partial class ItemEditForm : XtraForm
         this.isNewRow = false;
         this.NewTables();
     }
-
-    private void dhu() { this.NewDocumentDefaults(); }
 
     /// <summary>
     /// A new document's defaults: the placeholder code (the real one is drawn at the save,
@@ -255,8 +251,6 @@ public sealed partial class ItemEditForm : XtraForm
         this.codeEdit.Text = this.voucherService.ReadValue();
     }
 
-    private void dho() { this.UpdateControlState(); }
-
     /// <summary>
     /// The buttons and editors for the mode: a new or changed document (Add, Edit) can be saved, a
     /// saved one (View, Edit) previewed, any open one deleted (a new one is discarded), and a new
@@ -278,8 +272,6 @@ public sealed partial class ItemEditForm : XtraForm
         }
     }
 
-    private void dhs() { this.RefreshDocumentList(); }
-
     /// <summary>The open document lists read their rows again.</summary>
     private void RefreshDocumentList()
     {
@@ -292,10 +284,6 @@ public sealed partial class ItemEditForm : XtraForm
             }
         }
     }
-
-    private void dhr() { this.MarkEdited(); }
-
-    private void dhv() { this.MarkEdited(); }
 
     /// <summary>A value or line of the document changed: a viewed document becomes Edit, so it can be saved.</summary>
     private void MarkEdited()

@@ -27,11 +27,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		} catch (System.Exception) {
 		}
 		if (code.Equals(string.Empty)) {
-			System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+			System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 			return;
 		}
 		if (kind.Equals(StringResolver.sen(-1292826732))) {
-			System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+			System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 			return;
 		}
 		// For example, price 12.50 and quantity 4 give an amount of 50.00 for the detail dialog.
@@ -42,7 +42,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		// The grid is refreshed only when the dialog reports a commit. Closing it without
 		// committing changes nothing here.
 		if (detail.HasCommitted()) {
-			dhr();
+			MarkEdited();
 		}
 	}
 
@@ -74,7 +74,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		// isDirty is set by CellValueChanged. dhv runs here once per batch of edits rather than
 		// per keystroke, and the flag is cleared so it does not run twice.
 		if (isDirty) {
-			dhv();
+			MarkEdited();
 			isDirty = false;
 		}
 		if (code.Equals(string.Empty)) {
@@ -86,7 +86,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				openDetailButton.Enabled = false;
 			}
 			keyColumn.OptionsColumn.AllowEdit = false;
-			rowValidator.uxx(code, imageEdit, statusLabel);
+			rowValidator.ShowPicture(code, imageEdit, statusLabel);
 			auditLogger.FillUnits(unitRepository, code);
 		}
 	}
@@ -200,7 +200,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				}
 			}
 		}
-		dhv();
+		MarkEdited();
 		isDirty = true;
 	}
 
@@ -348,7 +348,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				e.Valid = false;
 				return;
 			}
-			rowValidator.uxx(categoryEdit.EditValue.ToString());
+			rowValidator.SetBranch(categoryEdit.EditValue.ToString());
 			result = rowValidator.uxx(value, mode, imageEdit, statusLabel, ref code, ref itemId, ref description, ref unit, ref cost, ref kind, ref attribute, ref spec, ref remark);
 			// Results 0 and 1 both accept the code and fill fieldCache for CellValueChanged to
 			// read. Any other result clears the value and marks the cell invalid.
@@ -432,7 +432,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			return;
 		}
 		if (closeAction == DataHelper.EditMode.Edit || closeAction == DataHelper.EditMode.Add) {
-			answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
+			answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
 			if (answer == System.Windows.Forms.DialogResult.Yes) {
 				string message = string.Empty;
 				// Choosing Yes saves but still cancels this close, so the form stays open after
@@ -456,33 +456,33 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 
 	private void PreviewButton_Click(object sender, System.EventArgs e) {
 		DetailDialog dialog = new DetailDialog(ownerCode.Trim(), itemKind);
-		dialog.ampy(StringResolver.sen(-1291998648));
+		dialog.SetReportName(StringResolver.sen(-1291998648));
 		dialog.ShowDialog();
 	}
 
 	private void RefreshOnChange1(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	private void RefreshOnChange2(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	private void RefreshOnChange3(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	private void RefreshOnChange4(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	private void RefreshOnChange5(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	private void ResetOnChange(object sender, System.EventArgs e) {
 		LoadAuxRows(null);
-		dhr();
+		MarkEdited();
 	}
 
 	private void CategoryComboBox_EditValueChanged(object sender, System.EventArgs e) {
@@ -493,11 +493,11 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		} else if (itemKind.Equals(AccountTypes.accm)) {
 			accountLookUp.EditValue = auditLogger.ebl(Convert.ToString(categoryComboBox.EditValue));
 		}
-		dhr();
+		MarkEdited();
 	}
 
 	private void RefreshOnChange6(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 	}
 
 	/// <summary>
@@ -625,7 +625,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 	}
 
 	private void GridView_RowChanged(object sender, DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e) {
-		dhv();
+		MarkEdited();
 	}
 
 	/// <summary>
@@ -643,13 +643,13 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		KeyPreview = true;
 		// Leaving the grid flushes pending edits, matching the check in the selection handler.
 		if (isDirty) {
-			dhv();
+			MarkEdited();
 			isDirty = false;
 		}
 	}
 
 	private void ReloadAccountLookUp(object sender, System.EventArgs e) {
-		dhr();
+		MarkEdited();
 		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Local || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
 			editStateHelper.aeyl(accountLookUp, string.Empty, true, false);
 		} else {
@@ -734,7 +734,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				// sequenceNumber advances once per posted row and is not reset here, so numbering
 				// carries over between calls.
 				sequenceNumber++;
-				editStateHelper.aeyl(location, cost, account, sequenceNumber, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), remark, Convert.ToString(nameEdit.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.DefaultPosting, string.Empty, ref batch);
+				editStateHelper.AddJournalLine(location, cost, account, sequenceNumber, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), remark, Convert.ToString(nameEdit.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.DefaultPosting, string.Empty, ref batch);
 			}
 		}
 	}

@@ -54,10 +54,10 @@ public sealed partial class ItemEditForm : XtraForm {
                 // In silent mode the message is suppressed, but the result is still 1, so the
                 // caller is blocked without being told why.
                 if (!silentMode) {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 result = 1;
-            } else if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
+            } else if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
                 result = 0;
             } else {
                 result = 1;
@@ -322,7 +322,7 @@ public sealed partial class ItemEditForm : XtraForm {
         if (dataAccess.Fill(StringResolver.sen(-1292815181), ref record, true) > 0) {
             return;
         }
-        dhq();
+        ClearFields();
         // The audit entry is written before the fields are filled, and it is written even when the
         // query returns no rows.
         if (!skipAudit) {
@@ -354,7 +354,7 @@ public sealed partial class ItemEditForm : XtraForm {
             LoadCountRows(code);
             // View mode is set only after every table has loaded.
             closeAction = DataHelper.EditMode.View;
-            dho();
+            UpdateControlState();
             GridView_SelectionChanged(null, (SelectionChangedEventArgs)null);
         }
     }
@@ -410,7 +410,7 @@ public sealed partial class ItemEditForm : XtraForm {
             }
         }
         gridControl.DataSource = countTable;
-        dhv();
+        MarkEdited();
     }
 
     private void LoadPriceRows(string code) {
@@ -499,7 +499,7 @@ public sealed partial class ItemEditForm : XtraForm {
             } else if (closeAction == DataHelper.EditMode.Edit || closeAction == DataHelper.EditMode.View) {
                 message = string.Format(StringResolver.sen(-1292665953), (object)newCode);
             }
-            if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
+            if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
                 return;
             }
         }
@@ -511,7 +511,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 voucherService.WriteValue(newCode);
             }
             closeAction = DataHelper.EditMode.None;
-            dho();
+            UpdateControlState();
             DataHelper.SetProgress(100);
             return;
         }
@@ -524,9 +524,9 @@ public sealed partial class ItemEditForm : XtraForm {
             string error = string.Empty;
             batch.Reset();
             if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.accm) || itemKind.Equals(AccountTypes.acck)) {
-                editStateHelper.aeyl(code, ref batch);
+                editStateHelper.DeleteJournal(code, ref batch);
             } else if (itemKind.Equals(AccountTypes.accj) && AppSettings.SeparateReturnAccount) {
-                editStateHelper.aeyl(code, ref batch);
+                editStateHelper.DeleteJournal(code, ref batch);
             }
             calculator.ReverseStock(code, itemKind, ref batch);
             ReverseLinkedEntries(code, ref batch);
@@ -549,14 +549,14 @@ public sealed partial class ItemEditForm : XtraForm {
             // On failure the form keeps its current mode so the user can try again.
             if (result == 0) {
                 if (!silentMode) {
-                    AuditLog.xxi(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, runReference);
+                    AuditLog.Write(AuditLog.AuditAction.Delete, itemKind, StringResolver.sen(-1291997674), string.Empty, code, AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, runReference);
                 }
-                dhs();
+                RefreshDocumentList();
                 if (codeEdit.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
                     voucherService.WriteValue(newCode);
                 }
                 closeAction = DataHelper.EditMode.None;
-                dho();
+                UpdateControlState();
                 DataHelper.SetProgress(100);
                 return;
             }
@@ -679,13 +679,13 @@ public sealed partial class ItemEditForm : XtraForm {
         // A new entry cannot start while another entry is being added or edited. The user has to
         // save or delete that entry first.
         if (closeAction == DataHelper.EditMode.Edit || closeAction == DataHelper.EditMode.Add) {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
         closeAction = DataHelper.EditMode.Add;
-        dhq();
-        dho();
-        dhu();
+        ClearFields();
+        UpdateControlState();
+        NewDocumentDefaults();
     }
 
     private void DeleteButton_Click(object sender, EventArgs e) {
@@ -722,7 +722,7 @@ public sealed partial class ItemEditForm : XtraForm {
             }
         }
         message = string.Format(StringResolver.sen(-1292794777), (object)name);
-        if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+        if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
             gridView.DeleteRow(rowHandle);
             // The same handle is selected again so focus moves to the row that took the deleted
             // row's place.
@@ -731,7 +731,7 @@ public sealed partial class ItemEditForm : XtraForm {
             // matching price rows can be handled before the grid is refreshed.
             Messages.RemoveRows(priceTable, unitCode);
             DataHelper.RenumberRows((DataTable)gridControl.DataSource);
-            dhv();
+            MarkEdited();
         }
     }
 }

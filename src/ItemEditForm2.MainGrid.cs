@@ -33,7 +33,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         if (description.Trim().Equals(string.Empty))
         {
             e.Valid = false;
-            MessageBox.Show(StringResolver.sen(-1292664364), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292664364), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
     }
@@ -56,10 +56,10 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664324)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664324)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
         {
             try
             {
@@ -70,7 +70,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // whatever that result is, as long as no exception was thrown.
                 if (dataClient.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, nfg);
+                    AuditLog.Write(AuditLog.TelemetryEvent.Delete, nameEdit.Text, StringResolver.sen(-1292664501), AuditLog.AuditSource.Local, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, nfg);
                 }
 
                 // An exception from the data calls skips this line, so the grid row stays in place
@@ -79,7 +79,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292807932), ex.Message), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292807932), ex.Message), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
         // Runs whether the user confirmed or not.
@@ -295,10 +295,10 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664476)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664476)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
         {
             nhi.DeleteRow(rowHandle);
         }
@@ -545,7 +545,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         if (code.Equals(string.Empty))
             return;
 
-        if (MessageBox.Show(prompt, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
+        if (MessageBox.Show(prompt, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
             return;
 
         if (mode.Equals(StringResolver.sen(-1292826836)))

@@ -290,7 +290,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 			{
 				return;
 			}
-			result = detailSource.uxx(input, true, false, ref codePart, ref secondPart, ref thirdPart, ref fourthPart, ref amountPart, ref fifthPart, ref sixthPart);
+			result = detailSource.FindItem(input, true, false, ref codePart, ref secondPart, ref thirdPart, ref fourthPart, ref amountPart, ref fifthPart, ref sixthPart);
 			// Results 0 and 1 both accept the parsed code as the cell value. Any other result
 			// rejects the entry.
 			if (result == 0 || result == 1)
@@ -570,7 +570,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 	{
 		if (syncMode == DataHelper.EditMode.Edit || syncMode == DataHelper.EditMode.New)
 		{
-			var answer = MessageBox.Show(string.Format(StringResolver.sen(-1292773480), nameEdit.Text), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			var answer = MessageBox.Show(string.Format(StringResolver.sen(-1292773480), nameEdit.Text), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			// Yes saves but still cancels the close, so the form stays open after saving. No falls
 			// through and lets it close.
 			if (answer == DialogResult.Yes)
@@ -796,7 +796,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 			{
 				// Stops at the first row with a zero or negative quantity, before any row is
 				// changed, so the later division by largestQuantity never sees zero or a negative.
-				MessageBox.Show(string.Format(StringResolver.sen(-1292663637), code), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(string.Format(StringResolver.sen(-1292663637), code), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
 			if (largestQuantity < quantity)
@@ -811,7 +811,7 @@ public sealed partial class ItemEditForm2 : XtraForm
 		var rate = largestAmount / largestQuantity;
 		// The code shown in the prompt is the last row read by the first loop, not necessarily the
 		// row the rate came from.
-		if (MessageBox.Show(StringResolver.sen(-1292661269) + code + StringResolver.sen(-1292661360) + rate.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces) + StringResolver.sen(-1292661502), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
+		if (MessageBox.Show(StringResolver.sen(-1292661269) + code + StringResolver.sen(-1292661360) + rate.ToString(StringResolver.sen(-1292826732) + AppSettings.DecimalPlaces) + StringResolver.sen(-1292661502), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
 		{
 			return;
 		}

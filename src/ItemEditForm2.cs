@@ -633,7 +633,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
     private void ConfirmSave(object sender, EventArgs e)
     {
         // Nothing is saved unless the user confirms.
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664798)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664798)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }

@@ -135,7 +135,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             // Only results 0 and 1 accept the entry. Both copy the lookup fields into itemData and
             // write resolvedCode back into the cell, so the stored code can differ from what was
             // typed. Any other result rejects it.
-            int lookupResult = detailSource.uxx(enteredCode, true, false, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
+            int lookupResult = detailSource.FindItem(enteredCode, true, false, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
             if (lookupResult == 0 || lookupResult == 1)
             {
                 itemData.SetItemCode(resolvedCode);
@@ -279,7 +279,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         if (mode == DataHelper.EditMode.Edit || mode == DataHelper.EditMode.New)
         {
             DialogResult result = MessageBox.Show(string.Format(StringResolver.GetString(-1292773480), nameEdit.Text),
-                                AppInfo.acnk, MessageBoxButtons.YesNoCancel,
+                                AppInfo.ProductName, MessageBoxButtons.YesNoCancel,
                                 MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
@@ -596,7 +596,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
         // This is only a notice when AppSettings.ajqk is blank or whitespace; it blocks nothing.
         if (AppSettings.CurrentName.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.GetString(-1292661444), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.GetString(-1292661444), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
     }
@@ -668,7 +668,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
             // Same lookup as the main grid cell check but with the two flags swapped. Results 0
             // and 1 accept the entry; any other result rejects it.
-            int lookupResult = detailSource.uxx(enteredCode, false, true, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
+            int lookupResult = detailSource.FindItem(enteredCode, false, true, ref resolvedCode, ref nameValue, ref descriptionValue, ref unitValue, ref amountValue, ref categoryValue, ref typeValue);
             if (lookupResult == 0 || lookupResult == 1)
             {
                 itemData.SetItemCode(resolvedCode);

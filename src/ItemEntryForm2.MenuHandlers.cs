@@ -96,7 +96,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			}
 			// The type combo value is passed to the repository before the code lookup, so the
 			// lookup runs against that type. EditValue must not be null or ToString throws.
-			setupRepository.uxx(typeCombo.EditValue.ToString());
+			setupRepository.SetBranch(typeCombo.EditValue.ToString());
 			result = setupRepository.uxx(enteredCode, previewPicture, statusLabel, true, ref itemCode, ref itemName, ref unitName, ref groupName, ref salePrice, ref costPrice, ref brandName, ref originName, ref description, ref note, ref taxCode);
 			// Results 0 and 1 both count as a found item and take the same path. Any other result
 			// rejects the cell and clears its value.
@@ -247,7 +247,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		}
 		if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
 		{
-			System.Windows.Forms.DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			System.Windows.Forms.DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			if (answer == System.Windows.Forms.DialogResult.Yes)
 			{
 				string message = string.Empty;
@@ -282,7 +282,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// current lines stay as they are.
 		if (dataTable.Rows.Count > 0)
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025628), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025628), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		LookupDialog dialog = new LookupDialog();
@@ -326,7 +326,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 				dg publisher = new dg(key);
 				publisher.euc();
 				publisher.eug();
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.Write(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025672), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
@@ -334,17 +334,17 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			{
 				ph issuer = new ph();
 				issuer.qsg(key);
-				AuditLog.xxi(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, licenseStatus);
+				AuditLog.Write(AuditLog.AuditKind.Publish, codeEdit.Text, StringResolver.sen(-1292025755), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, licenseStatus);
 				auditLogger.aowp(key);
 				return;
 			}
 			DetailDialog dialog = new DetailDialog(key, StringResolver.sen(-1292814144));
-			dialog.ampy(StringResolver.sen(-1292181331));
+			dialog.SetReportName(StringResolver.sen(-1292181331));
 			dialog.ShowDialog();
 			return;
 		}
 		DetailDialog detailDialog = new DetailDialog(key, StringResolver.sen(-1292814144));
-		detailDialog.ampy(StringResolver.sen(-1292181331));
+		detailDialog.SetReportName(StringResolver.sen(-1292181331));
 		detailDialog.ShowDialog();
 	}
 	private void ReloadTotals(object sender, System.EventArgs e)
@@ -655,27 +655,27 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	private void EditRemarkOne(object sender, System.EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030413), addressLine);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			addressLine = dialog.aqlg();
+			addressLine = dialog.GetValue();
 			UpdateTotals();
 		}
 	}
 	private void EditRemarkTwo(object sender, System.EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292029979), cityName);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			cityName = dialog.aqlg();
+			cityName = dialog.GetValue();
 			UpdateTotals();
 		}
 	}
 	private void EditRemarkThree(object sender, System.EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030072), postalCode);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			postalCode = dialog.aqlg();
+			postalCode = dialog.GetValue();
 			UpdateTotals();
 		}
 	}
@@ -683,19 +683,19 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030024), phoneNumber);
 		// Only the phone editor gets this extra setting from Messages before it is shown.
-		dialog.aktg(Messages.vbe());
-		if (dialog.aktg() == 1)
+		dialog.SetHint(Messages.vbe());
+		if (dialog.ShowEditor() == 1)
 		{
-			phoneNumber = dialog.aqlg();
+			phoneNumber = dialog.GetValue();
 			UpdateTotals();
 		}
 	}
 	private void EditRemarkFive(object sender, System.EventArgs e)
 	{
 		ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292030097), emailAddress);
-		if (dialog.aktg() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
-			emailAddress = dialog.aqlg();
+			emailAddress = dialog.GetValue();
 			UpdateTotals();
 		}
 	}
@@ -751,13 +751,13 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// Adding a line needs a customer and a paid amount above zero. Either failure stops here.
 		if (customerLookUp.Text.Trim().Equals(string.Empty))
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025838), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025838), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			customerLookUp.Focus();
 			return;
 		}
 		if (paidAmount <= 0m)
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025808), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292025808), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		LineItemEditor editor = null;
@@ -771,15 +771,15 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		{
 			editor = new LineItemEditor(pendingTable2, StringResolver.sen(-1292184756), editMode, branchCode, warehouseCode);
 		}
-		editor.qii(receiptEdit.EditValue.ToString().Trim());
-		editor.qig(customerLookUp.EditValue.ToString());
-		editor.qij(categoryCombo.Text);
-		editor.qig(System.Convert.ToDecimal(paidEdit.EditValue));
-		editor.qih(codeEdit.Text.Trim());
-		int result = editor.aplq();
+		editor.SetOrderNumber(receiptEdit.EditValue.ToString().Trim());
+		editor.SetCustomer(customerLookUp.EditValue.ToString());
+		editor.SetCategory(categoryCombo.Text);
+		editor.SetAmount(System.Convert.ToDecimal(paidEdit.EditValue));
+		editor.SetDocumentCode(codeEdit.Text.Trim());
+		int result = editor.ShowEditor();
 		if (result == 1)
 		{
-			pendingTable2 = editor.aplp();
+			pendingTable2 = editor.GetRows();
 			UpdateTotals();
 			return;
 		}
@@ -787,7 +787,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		// resets the received amount to zero.
 		if (result == 3)
 		{
-			pendingTable2 = editor.aplp();
+			pendingTable2 = editor.GetRows();
 			UpdateTotals();
 			saveButton.Enabled = true;
 			customerLookUp.Properties.ReadOnly = false;
@@ -808,7 +808,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		dialog.afmr(discountTwo);
 		dialog.afms(discountThree);
 		dialog.afmt(discountFour);
-		if (dialog.aqeq() == 1)
+		if (dialog.ShowEditor() == 1)
 		{
 			contactName = dialog.afmu();
 			supplierName = dialog.aqeo();
@@ -831,13 +831,13 @@ public sealed partial class ItemEntryForm2 : XtraForm
 	private void EditVatRate(object sender, System.EventArgs e)
 	{
 		FilterDialog dialog = new FilterDialog(false);
-		dialog.vey(statusText);
-		dialog.vez(accountName);
-		dialog.vey(false);
-		if (dialog.apti() == 1)
+		dialog.SetOption(statusText);
+		dialog.SetText(accountName);
+		dialog.SetOption(false);
+		if (dialog.ShowEditor() == 1)
 		{
-			statusText = dialog.aptj();
-			accountName = dialog.vez();
+			statusText = dialog.GetOption();
+			accountName = dialog.GetText();
 			RefreshSummary();
 			UpdateTotals();
 		}
@@ -901,23 +901,23 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		System.Data.DataTable dataTable = (System.Data.DataTable)itemGrid.DataSource;
 		if (saveStage == DataHelper.EditMode3.Edit)
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292184747), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292184747), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		// A null grid source throws on this line. Like the customer lookup, this runs only on an
 		// empty grid.
 		if (dataTable.Rows.Count > 0)
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185351), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185351), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		ChildWindow window = new ChildWindow(string.Empty);
-		if (window.apwo() == 1)
+		if (window.ShowPicker() == 1)
 		{
-			receiptEdit.EditValue = window.apwp();
-			customerLookUp.EditValue = window.apwr();
-			supplierLookUp.EditValue = window.yal();
-			modeCombo.EditValue = window.yam();
+			receiptEdit.EditValue = window.GetOrderNumber();
+			customerLookUp.EditValue = window.GetCustomerCode();
+			supplierLookUp.EditValue = window.GetSupplierCode();
+			modeCombo.EditValue = window.GetAction();
 		}
 	}
 	private void FindDuplicateEntry(object sender, System.EventArgs e)
@@ -925,13 +925,13 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		string text = codeEdit.Text;
 		if (receiptEdit.Text.Trim().Equals(string.Empty))
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185499), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185499), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		LookupDialog2 dialog = new LookupDialog2(receiptEdit.Text, branchCode);
-		if (dialog.aoxp() == 1)
+		if (dialog.ShowLookup() == 1)
 		{
-			AddTransactionRow(dialog.eme(), dialog.emf());
+			AddTransactionRow(dialog.GetSelectedCode(), dialog.GetSelectedKey());
 		}
 	}
 	/// <summary>
@@ -948,7 +948,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 		string text = string.Empty;
 		if (DataHelper.FindRowIndex(entriesTable, StringResolver.sen(-1292149384), itemCode) > -1)
 		{
-			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292185572), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		dataAccess.SetQuery(StringResolver.sen(-1292151418));

@@ -99,7 +99,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                     // sequenceNumber is a form field shared across calls. It is incremented before
                     // each posting, so every journal line gets the next number.
                     sequenceNumber++;
-                    journalWriter.aeyl(itemCode, amount, ledgerCode, sequenceNumber, documentNumber, "BELANJA", entryDate, "NONKONSINYASI", userCode, System.Convert.ToString(((BaseEdit)this.codeEdit2).EditValue), System.Convert.ToString(((BaseEdit)this.categoryCombo).EditValue), System.Convert.ToDecimal(((BaseEdit)this.rateEdit).EditValue), DefaultOptions.aeyf, string.Empty, ref writer);
+                    journalWriter.AddJournalLine(itemCode, amount, ledgerCode, sequenceNumber, documentNumber, "BELANJA", entryDate, "NONKONSINYASI", userCode, System.Convert.ToString(((BaseEdit)this.codeEdit2).EditValue), System.Convert.ToString(((BaseEdit)this.categoryCombo).EditValue), System.Convert.ToDecimal(((BaseEdit)this.rateEdit).EditValue), DefaultOptions.aeyf, string.Empty, ref writer);
                 }
 
                 // Only JUAL amounts feed deductedTotal, which SaveSummary later subtracts from the
@@ -129,7 +129,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 }
 
                 sequenceNumber++;
-                journalWriter.aeyl(itemCode, unitPrice, ledgerCode, sequenceNumber, documentNumber, "BELANJA", entryDate, "NONKONSINYASI", userCode, System.Convert.ToString(((BaseEdit)this.codeEdit2).EditValue), System.Convert.ToString(((BaseEdit)this.categoryCombo).EditValue), System.Convert.ToDecimal(((BaseEdit)this.rateEdit).EditValue), DefaultOptions.aeyf, string.Empty, ref writer);
+                journalWriter.AddJournalLine(itemCode, unitPrice, ledgerCode, sequenceNumber, documentNumber, "BELANJA", entryDate, "NONKONSINYASI", userCode, System.Convert.ToString(((BaseEdit)this.codeEdit2).EditValue), System.Convert.ToString(((BaseEdit)this.categoryCombo).EditValue), System.Convert.ToDecimal(((BaseEdit)this.rateEdit).EditValue), DefaultOptions.aeyf, string.Empty, ref writer);
             }
         }
     }
@@ -242,8 +242,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         {
             itemCode = DataHelper.ToText(row["NOMORREF_C"]);
             amount = DataHelper.ToDecimal(row["PRICING_ID"]);
-            balancePoster.pup(itemCode, accountCode, amount * -1, 0, ref writer);
-            balancePoster.puq(itemCode, accountCode, amount * -1, 0, ref writer);
+            balancePoster.PostMovement(itemCode, accountCode, amount * -1, 0, ref writer);
+            balancePoster.PostSettlement(itemCode, accountCode, amount * -1, 0, ref writer);
         }
 
         // The GENERATE_COUPON record holds only the item code and amount of the last row read.
@@ -297,8 +297,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             // with the table.
             if (DataHelper.FindRowIndex(pendingTable2, "KODE_ITEM_GC", itemCode) == -1)
             {
-                balancePoster.pup(itemCode, accountCode, amount * -1, 0, ref writer);
-                balancePoster.puq(itemCode, accountCode, amount * -1, 0, ref writer);
+                balancePoster.PostMovement(itemCode, accountCode, amount * -1, 0, ref writer);
+                balancePoster.PostSettlement(itemCode, accountCode, amount * -1, 0, ref writer);
                 writer.Begin(BatchWriter.BatchOperation.Delete, "GENERATE_COUPON");
                 writer.AddWhere("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
                 writer.AddWhere("KODE_ITEM_GC", "@NOMORREF", itemCode, string.Empty);
@@ -315,8 +315,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             // pending 50 posts +20. Stored 50, pending 30 posts -20.
             if (!TryGetExistingBalance(reference, itemCode, ref existingAmount))
             {
-                balancePoster.pup(itemCode, accountCode, amount, 0, ref writer);
-                balancePoster.puq(itemCode, accountCode, amount, 0, ref writer);
+                balancePoster.PostMovement(itemCode, accountCode, amount, 0, ref writer);
+                balancePoster.PostSettlement(itemCode, accountCode, amount, 0, ref writer);
                 writer.Begin(BatchWriter.BatchOperation.Add, "GENERATE_COUPON");
                 writer.AddValue("NOMORREF_GC", reference);
                 writer.AddValue("KODE_ITEM_GC", itemCode);
@@ -326,8 +326,8 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             else
             {
                 difference = amount - existingAmount;
-                balancePoster.pup(itemCode, accountCode, difference, 0, ref writer);
-                balancePoster.puq(itemCode, accountCode, difference, 0, ref writer);
+                balancePoster.PostMovement(itemCode, accountCode, difference, 0, ref writer);
+                balancePoster.PostSettlement(itemCode, accountCode, difference, 0, ref writer);
                 writer.Begin(BatchWriter.BatchOperation.Update, "GENERATE_COUPON");
                 writer.AddValue("JUMLAH_GC", amount);
                 writer.AddWhere("NOMORREF_GC", "@NOMORREF", reference, "NOMORREF_GCOLD");
@@ -405,14 +405,14 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             {
                 if (!auditSuppressed)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
 
                 result = 1;
             }
             else
             {
-                if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     result = 0;
                 }

@@ -62,7 +62,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				return;
 			}
 			// The ref arguments receive the looked-up values that are pushed into aeat below.
-			lookupResult = this.aead.uxx(itemCode, false, true, ref resolvedCode, ref secondValue, ref thirdValue, ref fourthValue, ref lookupAmount, ref fifthValue, ref sixthValue);
+			lookupResult = this.aead.FindItem(itemCode, false, true, ref resolvedCode, ref secondValue, ref thirdValue, ref fourthValue, ref lookupAmount, ref fifthValue, ref sixthValue);
 			if (lookupResult == 0 || lookupResult == 1)
 			{
 				this.aeat.SetItemCode(resolvedCode);
@@ -319,10 +319,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
 			this.aeds.DeleteRow(selectedRow);
 		}
@@ -341,10 +341,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
 			this.itemGridView.DeleteRow(selectedRow);
 		}

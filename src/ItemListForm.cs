@@ -374,7 +374,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.AddParameter(nameField, JBMC);
                     if (dataAccess.ExecuteCommand() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName() , AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName() , AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                 }
             }
@@ -387,7 +387,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                     dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
                     if (dataAccess.ExecuteCommand() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                 }
             }
@@ -406,7 +406,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                 dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
                 if (dataAccess.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 }
             }
         }
@@ -430,7 +430,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		if ((JBMC.Trim ().Equals (string.Empty)))
 		{
 			e.Valid = false;
-			MessageBox.Show ("ID不可以为空", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show ("ID不可以为空", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return;
 		}	
 	}
@@ -468,7 +468,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 
         // GYSID is still empty at this point, so the prompt shows no entry name, and it comes
         // before the check for a selection.
-        if (MessageBox.Show(string.Format (@"确认要删除 {0} 主机相关信息 ?", GYSID), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No)
+        if (MessageBox.Show(string.Format (@"确认要删除 {0} 主机相关信息 ?", GYSID), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No)
             return;
 
         // Outcomes are collected first and rows removed afterwards, because deleting while walking
@@ -496,10 +496,10 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
         // appears.
         if (iCt == 0)
         {
-            MessageBox.Show(@"先选择其中一行再继续操作", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(@"先选择其中一行再继续操作", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        AppController ak = new AppController(AppContext.CurrentUser.apyc());
+        AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
         ak.amtu();
 	}
 
@@ -514,7 +514,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             // DataAccessException marks it as failed.
             if (dataAccess.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
+                AuditLog.Write(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion, czy);
             }
 
             flag = true;
@@ -537,7 +537,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		RecordEditForm5 cId = new RecordEditForm5();
 		cId.applicationVersion = strPUBLIC;
 		cId.ShowDialog();
-		AppController ak = new AppController(AppContext.CurrentUser.apyc());
+		AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
 		ak.amtu();
 	}
 
@@ -560,14 +560,14 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		}
 	    catch (Exception)
         {
-            MessageBox.Show(@"请先选择其中一行再继续操作", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(@"请先选择其中一行再继续操作", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
         
 		RecordEditForm5 cId = new RecordEditForm5(ID);
 		cId.applicationVersion = strPUBLIC;
 		cId.ShowDialog();
-		AppController ak = new AppController(AppContext.CurrentUser.apyc());
+		AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
 		ak.amtu();
 	}
 

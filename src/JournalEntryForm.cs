@@ -614,7 +614,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (txtCod.Text.Trim().Equals(string.Empty))
         {
             tmpSn = StringResolver.sen(-1292802673);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtCod.Focus();
             // The trimmed code is written back into the box, so surrounding spaces are dropped
             // even though the save is refused.
@@ -625,7 +625,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (txtDt.EditValue == null)
         {
             tmpSn = StringResolver.sen(-1292802648);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtDt.Focus();
             return;
         }
@@ -633,7 +633,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (lkpAcct.Text.Trim().Equals(string.Empty))
         {
             tmpSn = StringResolver.sen(-1292782391);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkpAcct.Focus();
             return;
         }
@@ -641,7 +641,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (cmbCurr.EditValue == null)
         {
             tmpSn = StringResolver.sen(-1292803440);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             cmbCurr.Focus();
             return;
         }
@@ -650,13 +650,13 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (dtItms == null)
         {
             tmpSn = StringResolver.sen(-1292782358);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         else if (dtItms.Rows.Count == 0)
         {
             tmpSn = StringResolver.sen(-1292782358);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -685,7 +685,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (amt <= 0 || totAmt <= 0)
         {
             tmpSn = amtMsg;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -694,7 +694,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (amt != totAmt)
         {
             tmpSn = diffMsg;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtAmt.Focus();
             return;
         }
@@ -719,7 +719,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (bal < amt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -739,7 +739,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
@@ -749,7 +749,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
@@ -896,12 +896,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782184);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
                              AppSettings.UserName,
                              DataHelper.GetMachineName(),
                              AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
 
@@ -914,7 +914,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 editMode = DataHelper.EditMode.Saved;
 
@@ -930,7 +930,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 editMode = DataHelper.EditMode.Modified;
 
             tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, fmtdDt);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -941,7 +941,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (txtCod.Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803850), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
@@ -952,7 +952,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (eod == 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803927), txnCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 editMode = DataHelper.EditMode.Deleted;
                 fmEnblCntrls();
                 return;
@@ -967,7 +967,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtCod.Focus();
                     return;
                 }
@@ -977,7 +977,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtCod.Focus();
                     return;
                 }
@@ -993,7 +993,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (amt > orgnlAmt && bal < amt - orgnlAmt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -1003,7 +1003,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (!lkpAcct.EditValue.ToString().Equals(orgnlAcct) && bal < amt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -1041,7 +1041,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             // This call is queued in the same batch ahead of the new posting lines. The posting
             // lines below are then rebuilt from scratch with line numbers starting at 1.
-            defaults.aeyl(txnCod, ref SavData);
+            defaults.DeleteJournal(txnCod, ref SavData);
 
             dbAmt = 0;
             crAmt = 0;
@@ -1081,7 +1081,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, string.Empty);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -1220,12 +1220,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782333);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
                              AppSettings.UserName,
                              DataHelper.GetMachineName(),
                              AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
                 txnCod = polCod;
@@ -1234,7 +1234,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 editMode = DataHelper.EditMode.Saved;
 
@@ -1246,7 +1246,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
 
             tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, fmtdDt);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
     }
 
@@ -1377,7 +1377,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             else if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.Saved)
                 tmpSn = string.Format(StringResolver.sen(-1292800321), orgnlpolCod);
 
-            if (MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
         }
 
@@ -1404,7 +1404,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(30);
             // This call, the detail delete and the header delete are queued in one batch, so they
             // are all sent in a single call.
-            defaults.aeyl(polCod, ref SavData);
+            defaults.DeleteJournal(polCod, ref SavData);
             SavData.Begin(BatchWriter.BatchOperation.Delete, dtlTbl);
             SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
             SavData.EndStatement();
@@ -1429,12 +1429,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782656);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
                              AppSettings.UserName,
                              DataHelper.GetMachineName(),
                              AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
                 fmRfrshPrnt();
@@ -1449,7 +1449,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             // On failure the mode is kept and the message carries the text returned by the batch.
             tmpSn = StringResolver.sen(-1292800505) + clsSecTmp;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 
@@ -1478,7 +1478,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.New)
         {
             // A new entry cannot be started while the current one is New or Modified.
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCod.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCod.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
 
@@ -1521,7 +1521,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (vndrCod.Equals(string.Empty))
             return;
-        else if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), vndrCod), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        else if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), vndrCod), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             grdvwItms.DeleteRow(rwInd);
             // The table is passed to DataHelper.aqju before the total is recomputed.
@@ -1779,7 +1779,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         // Only New and Modified count as unsaved. Saved and Deleted close without a prompt.
         if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.New)
         {
-            DialogResult dlgRslt = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCod.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dlgRslt = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCod.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dlgRslt == DialogResult.Yes)
             {
                 fmSetUp();
@@ -1805,7 +1805,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         // The dialog is given the trimmed code as it appears in the box, together with the form
         // kind.
         DetailDialog dtlDlg = new DetailDialog(txtCod.Text.Trim(), fmKind);
-        dtlDlg.ampy(StringResolver.sen(-1292800243));
+        dtlDlg.SetReportName(StringResolver.sen(-1292800243));
         dtlDlg.ShowDialog();
     }
 

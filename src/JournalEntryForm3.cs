@@ -355,8 +355,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         periodEnd = periodStart.AddMonths(1).AddMilliseconds(-1);
         datePeriodStart.DateTime = periodStart;
         datePeriodEnd.DateTime = periodEnd;
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
-        controller.amsv();
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
+        controller.Initialize();
     }
 
     /// <summary>
@@ -539,20 +539,20 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         }
         if (txtCode.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292802673);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.txtCode.Focus();
             txtCode.EditValue = code;
             return;
         }
         if (dateEntry.EditValue == null) {
             message = StringResolver.sen(-1292802648);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.dateEntry.Focus();
             return;
         }
         if (lookupRefer.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292202667);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.lookupRefer.Focus();
             return;
         }
@@ -560,25 +560,25 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // string so the check normally sees a value.
         if (((object)lookupWarehouse.EditValue).ToString().Equals(string.Empty)) {
             message = StringResolver.sen(-1292782391);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.lookupWarehouse.Focus();
             return;
         }
         if (lookupWarehouse.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292803440);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.txtStatus.Focus();
             return;
         }
         items = (DataTable)gridItems.DataSource;
         if (items == null) {
             message = StringResolver.sen(-1292183272);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         if (items.Rows.Count == 0) {
             message = StringResolver.sen(-1292183272);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -586,7 +586,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // amounts.
         if (System.Convert.ToDecimal(txtDebit.EditValue) <= 0) {
             message = StringResolver.sen(-1292174646);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         // When modifying, the reference is checked again only if it differs from the one loaded.
@@ -598,7 +598,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     message = string.Empty;
                     if (yesno == false) {
                         message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
-                        System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
@@ -608,7 +608,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             message = string.Empty;
             if (yesno == false) {
                 message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
         }
@@ -629,14 +629,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
             result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
@@ -721,10 +721,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = insertWriter.Commit(out errorText);
             insertWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
                 if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
                     ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
-                    approval.xxg(moduleCode, editMode, code, code);
+                    approval.RecordApproval(moduleCode, editMode, code, code);
                 }
 
                 currentCode = code;
@@ -737,7 +737,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     message += dateNote;
                 }
 
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 editMode = DataHelper.EditMode.Change;
                 SetFormState();
 
@@ -758,13 +758,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (editMode == DataHelper.EditMode.Modify) {
             ConfirmDialog confirm = new ConfirmDialog(AppContext.CurrentUser);
             // Gives the approval dialog a chance to veto the change before anything is written.
-            if (confirm.xxg(this, moduleCode, editMode, currentCode) == ConfirmDialog.ApprovalResult.No) {
+            if (confirm.RequestApproval(this, moduleCode, editMode, currentCode) == ConfirmDialog.ApprovalResult.No) {
                 return;
             }
             // A saved document cannot be given the placeholder code back.
             if (txtCode.Text.Trim().ToUpper() == StringResolver.sen(-1292803582)) {
                 message = string.Format(StringResolver.sen(-1292803850), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
@@ -773,7 +773,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), currentCode);
             if (result == 0) {
                 message = string.Format(StringResolver.sen(-1292803927), currentCode);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 editMode = DataHelper.EditMode.AddBack;
                 SetFormState();
                 return;
@@ -783,14 +783,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
-                    System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtCode.Focus();
                     return;
                 }
                 result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
-                    System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtCode.Focus();
                     return;
                 }
@@ -924,7 +924,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // Existing ledger entries for the old code are removed before the new ones are queued,
             // so a modify never doubles them.
-            defaultOptions.aeyl(currentCode, ref modifyWriter);
+            defaultOptions.DeleteJournal(currentCode, ref modifyWriter);
             if (selectText != StringResolver.sen(-1292814192)) {
                 defaultOptions.aeyl(code, entryDate, string.Empty, ((object)lookupWarehouse.EditValue).ToString(), extraReference, System.Convert.ToDecimal(txtTotal.EditValue), 0M, memoNote.Text, System.Convert.ToString(txtStation.EditValue), DefaultOptions.aeyf, StringResolver.sen(-1292826724), ref modifyWriter);
             }
@@ -940,10 +940,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             result = modifyWriter.Commit(out errorText);
             modifyWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
 
                 if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
-                    confirm.xxg(moduleCode, editMode, code, currentCode);
+                    confirm.RecordApproval(moduleCode, editMode, code, currentCode);
                 }
 
                 currentCode = code;
@@ -954,7 +954,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     message += dateNote;
                 }
 
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 editMode = DataHelper.EditMode.Change;
                 SetFormState();
                 RefreshBrowseForms();
@@ -1182,7 +1182,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             } else if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Change) {
                 message = string.Format(StringResolver.sen(-1292665953), code);
             }
-            if (System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
+            if (System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
                 return;
             }
         }
@@ -1200,14 +1200,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         }
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Change) {
             ConfirmDialog confirm = new ConfirmDialog(AppContext.CurrentUser);
-            if (confirm.xxg(this, moduleCode, DataHelper.EditMode.Delete, deleteCode) == ConfirmDialog.ApprovalResult.No) {
+            if (confirm.RequestApproval(this, moduleCode, DataHelper.EditMode.Delete, deleteCode) == ConfirmDialog.ApprovalResult.No) {
                 return;
             }
             string errorText = string.Empty;
             writer = new BatchWriter();
             // Ledger entries and the stock effects of the rows are queued before the rows and
             // header, so everything is undone in one batch.
-            defaultOptions.aeyl(deleteCode, ref writer);
+            defaultOptions.DeleteJournal(deleteCode, ref writer);
             RestoreItems(deleteCode, ref writer);
             DataHelper.SetProgress(30);
             writer.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
@@ -1221,9 +1221,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             int result = writer.Commit(out errorText);
             writer = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
                 if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
-                    confirm.xxg(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
+                    confirm.RecordApproval(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
                 }
                 RefreshBrowseForms();
                 // The code is written back even after a saved document is deleted, so the number
@@ -1299,7 +1299,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         }
         // A document with unsaved edits blocks New, and the user is only shown a message.
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Addnew) {
-            System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCode.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCode.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
         ClearForm();
@@ -1334,7 +1334,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (itemCode.Equals(string.Empty)) {
             return;
         }
-        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292189521), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292189521), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
             gridViewItems.DeleteRow(rowHandle);
             CalculateTotals();
         }
@@ -1342,10 +1342,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
     private void btnRemove_Click(object sender, EventArgs e) {
         if (gridViewItems.GetSelectedRows().Length == 0) {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292718031)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
+        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292718031)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
             return;
         }
         gridViewItems.DeleteSelectedRows();
@@ -1409,7 +1409,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// </summary>
     private void JournalEntryForm3_FormClosing(object sender, FormClosingEventArgs e) {
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Addnew) {
-            DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCode.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCode.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (answer == DialogResult.Yes) {
                 SaveData();
                 e.Cancel = true;
@@ -1428,7 +1428,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
     private void btnPrint_Click(object sender, EventArgs e) {
         DetailDialog dialog = new DetailDialog(currentCode, moduleCode);
-        dialog.ampy(StringResolver.sen(-1292181331));
+        dialog.SetReportName(StringResolver.sen(-1292181331));
         dialog.ShowDialog();
     }
 
@@ -1651,8 +1651,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// </summary>
     private void btnEditValue_Click(object sender, EventArgs e) {
         ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292181435), extraReference);
-        if (editor.aktg() == 1) {
-            extraReference = editor.aqlg();
+        if (editor.ShowEditor() == 1) {
+            extraReference = editor.GetValue();
             MarkChanged();
         }
     }

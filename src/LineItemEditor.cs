@@ -110,25 +110,11 @@ internal sealed partial class LineItemEditor : Form
 
     public void SetDocumentNumber(string value) { this.SetDocumentCode(value); }
 
-    public void qih(string value) { this.SetDocumentCode(value); }
-
     public void SetSourceId(string value) { this.SetOrderNumber(value); }
-
-    public void qii(string value) { this.SetOrderNumber(value); }
 
     public void SetInput(string customer) { this.SetCustomer(customer); }
 
-    public void qig(string customer) { this.SetCustomer(customer); }
-
-    public void qij(string category) { this.SetCategory(category); }
-
     public void SetInput(decimal value) { this.SetAmount(value); }
-
-    public void qig(decimal value) { this.SetAmount(value); }
-
-    public int aplq() { return this.ShowEditor(); }
-
-    public DataTable aplp() { return this.GetRows(); }
 
     private static bool IsViewMode(DataHelper.EditMode editMode)
     {

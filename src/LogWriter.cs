@@ -36,8 +36,6 @@ internal sealed class LogWriter
             this.values[change.Key] = change.Value;
         }
     }
-
-    public void apnj() { this.Open(); }
     public void LoadSettings() { this.Open(); }
 
     /// <summary>
@@ -63,8 +61,6 @@ internal sealed class LogWriter
         this.changes[name] = value ?? string.Empty;
     }
 
-    public void apnl(string name, string value) { this.Write(name, value); }
-
     /// <summary>Writes the values set since the last Save into the settings file.</summary>
     public void Save()
     {
@@ -88,8 +84,6 @@ internal sealed class LogWriter
         this.changes.Clear();
         this.Open();
     }
-
-    public void rdh() { this.Save(); }
 
     /// <summary>Sets a value and writes it to the settings file at once.</summary>
     public void SaveSetting(string name, string value)

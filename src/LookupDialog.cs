@@ -650,7 +650,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -679,11 +679,11 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         // Checks that at least one row is selected before asking the user to confirm.
         if (QuoteGridView.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(rb.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(rb.sen(-1292714821), KeyValue), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(rb.sen(-1292714821), KeyValue), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             return;
 
         // Deletes each selected row by its key column one at a time; one failed delete shows its
@@ -697,7 +697,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         if (deletedCount == 0)
         {
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -720,7 +720,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             command.AddWhere(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
             if (command.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
+                AuditLog.Write(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, accessNote);
             }
         }
         catch (DataAccessException error)
@@ -787,7 +787,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -1039,7 +1039,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         catch (Exception error) 
         { 
             error.ToString();
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 

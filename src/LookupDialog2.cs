@@ -39,13 +39,7 @@ internal sealed class LookupDialog2 : FieldDialog
 
     public string GetSelectedKey() { return this.key; }
 
-    public int aoxp() { return this.ShowLookup(); }
-
     public int ShowPicker() { return this.ShowLookup(); }
-
-    public string eme() { return this.GetSelectedCode(); }
-
-    public string emf() { return this.GetSelectedKey(); }
 
     public string GetCode() { return this.GetSelectedCode(); }
 

@@ -176,7 +176,7 @@ public sealed class MainForm4 : XtraForm
                         mg_dbu.AddParameter(mg_key_fname, obj);
                         if (mg_dbu.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                         }
                     }
                 }
@@ -194,7 +194,7 @@ public sealed class MainForm4 : XtraForm
 
                         if (mg_dbu.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                         }
                     }
                 }
@@ -218,7 +218,7 @@ public sealed class MainForm4 : XtraForm
 
                 if (mg_dbu.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 }
             }
         }
@@ -245,7 +245,7 @@ public sealed class MainForm4 : XtraForm
         {
             e.Valid = false;
 
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
@@ -273,7 +273,7 @@ public sealed class MainForm4 : XtraForm
         form.ShowDialog();
 
         // The controller is refreshed after the dialog closes, whether or not anything was saved.
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -298,7 +298,7 @@ public sealed class MainForm4 : XtraForm
         }
         catch (Exception)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
@@ -308,7 +308,7 @@ public sealed class MainForm4 : XtraForm
 
         form.ShowDialog();
 
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -325,7 +325,7 @@ public sealed class MainForm4 : XtraForm
 
         // The confirmation is shown before any row is read, so the formatted code is still the
         // empty string at this point.
-        if (DialogResult.No == System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292660433), string_code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+        if (DialogResult.No == System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292660433), string_code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
         {
             return;
         }
@@ -362,12 +362,12 @@ public sealed class MainForm4 : XtraForm
         // nothing was chosen and the refresh below is skipped.
         if (i == 0)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
 
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -383,7 +383,7 @@ public sealed class MainForm4 : XtraForm
 
             if (mg_dbu.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
+                AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, type_unit);
             }
 
             // The delete counts as done whenever no DataAccessException is thrown, whatever the

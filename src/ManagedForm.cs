@@ -35,6 +35,4 @@ internal sealed class ManagedForm : FieldDialog
     {
         this.Refresh();
     }
-
-    public void aro() { this.ReloadData(); }
 }

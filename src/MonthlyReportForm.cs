@@ -60,7 +60,7 @@ public sealed class MonthlyReportForm : XtraForm
         _rptFileName = "CashFlowStatement";
         _rptDefformat = "CashFlowStatementUSD";
         if (!AppSettings.ajmg) { cmdPreview.Enabled = false; }
-        if (AppState.adga == AppState.abu.ReadOnlyUser) { cmdPreview.Enabled = false; }
+        if (AppState.UserKind == AppState.abu.ReadOnlyUser) { cmdPreview.Enabled = false; }
         InitializeDataSet();
     }
 
@@ -195,31 +195,31 @@ public sealed class MonthlyReportForm : XtraForm
         DataTableBuilder headerBuilder = new DataTableBuilder();
         if (AppSettings.NotTaxBranchName)
         {
-            headerBuilder.acgx("comp_name", AppSettings.BranchName);
+            headerBuilder.AddRow("comp_name", AppSettings.BranchName);
         }
         else
         {
-            headerBuilder.acgx("comp_name", DateHelper.aihz("ZALTEREL_name"));
+            headerBuilder.AddRow("comp_name", DateHelper.GetText("ZALTEREL_name"));
         }
         if (AppSettings.NotTaxBranch)
         {
-            headerBuilder.acgx("hdr1", AppSettings.BranchAddress1);
-            headerBuilder.acgx("hdr2", AppSettings.BranchTel);
-            headerBuilder.acgx("hdr3", AppSettings.BranchTax);
+            headerBuilder.AddRow("hdr1", AppSettings.BranchAddress1);
+            headerBuilder.AddRow("hdr2", AppSettings.BranchTel);
+            headerBuilder.AddRow("hdr3", AppSettings.BranchTax);
         }
         else
         {
-            headerBuilder.acgx("hdr1", DateHelper.aihz("ZALTEREL_address"));
-            headerBuilder.acgx("hdr4", DateHelper.aihz("ZALTEREL_hdr4"));
-            headerBuilder.acgx("hdr2", DateHelper.aihz("ZALTEREL_phone"));
-            headerBuilder.acgx("hdr3", DateHelper.aihz("email2"));
+            headerBuilder.AddRow("hdr1", DateHelper.GetText("ZALTEREL_address"));
+            headerBuilder.AddRow("hdr4", DateHelper.GetText("ZALTEREL_hdr4"));
+            headerBuilder.AddRow("hdr2", DateHelper.GetText("ZALTEREL_phone"));
+            headerBuilder.AddRow("hdr3", DateHelper.GetText("email2"));
         }
-        headerBuilder.acgx("hdr0", DateHelper.aihz("ZALTEREL_hdr0"));
-        headerBuilder.acgx("hdr5", DateHelper.aihz("ZALTEREL_hdr5"));
+        headerBuilder.AddRow("hdr0", DateHelper.GetText("ZALTEREL_hdr0"));
+        headerBuilder.AddRow("hdr5", DateHelper.GetText("ZALTEREL_hdr5"));
 
-        headerBuilder.acgx("hdr9", filter);
+        headerBuilder.AddRow("hdr9", filter);
 
-        dt = headerBuilder.aqax();
+        dt = headerBuilder.ToDataTable();
 
         _reportData.Tables.Add(dt);
     }
@@ -249,7 +249,7 @@ public sealed class MonthlyReportForm : XtraForm
 
         GetSalesData();
         FillDataSet();
-        ReportFileWriter.abow(
+        ReportFileWriter.Preview(
         _rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn
                                  , _reportData);
     }
@@ -270,7 +270,7 @@ public sealed class MonthlyReportForm : XtraForm
 
         GetSalesData();
         FillDataSet();
-        ReportFileWriter.abou(_rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn, _reportData);
+        ReportFileWriter.ExportToExcel(_rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn, _reportData);
     }
 
 

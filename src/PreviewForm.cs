@@ -54,8 +54,6 @@ public class PreviewForm : XtraForm
         this.ShowDialog(this.ownerForm);
     }
 
-    public void jeu() { this.ShowPreview(); }
-
     /// <summary>Shows the given rows, for example the codes of the rows a save has just written.</summary>
     public void jes(DataTable rows)
     {

@@ -171,10 +171,10 @@ public sealed partial class PricingForm : XtraForm
                     message = comboLoader.ebb(netPrice, priceLimit, false);
                     if (message != null && message != "")
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         if (netPrice <= priceLimit)
                         {
-                            MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
@@ -384,11 +384,11 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -466,10 +466,10 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -542,10 +542,10 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -618,10 +618,10 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -694,10 +694,10 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -770,10 +770,10 @@ public sealed partial class PricingForm : XtraForm
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 

@@ -76,7 +76,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 if (!isLocked2)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
 
                 result = 1;
@@ -85,7 +85,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 // Answering Yes lets the caller continue despite the mismatches; any other answer
                 // blocks.
-                if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
                     result = 0;
                 }
@@ -211,7 +211,7 @@ public sealed partial class PricingForm : XtraForm
                         expected = DataHelper.ToText(DataHelper.FindRow(entryTable, StringResolver.sen(-1292027754), DataHelper.ToText(dr[StringResolver.sen(-1292764032)]))[StringResolver.sen(-1292789343)]);
                     }
 
-                    MessageBox.Show(StringResolver.sen(-1292027751) + DataHelper.ToText(dr[StringResolver.sen(-1292789343)]) + StringResolver.sen(-1292027904) + expected, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(StringResolver.sen(-1292027751) + DataHelper.ToText(dr[StringResolver.sen(-1292789343)]) + StringResolver.sen(-1292027904) + expected, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return -1;
                 }
 
@@ -381,7 +381,7 @@ public sealed partial class PricingForm : XtraForm
                     // entryCounter is shared across calls, so each ledger line gets the next
                     // sequence number for the voucher.
                     entryCounter += 1;
-                    ledgerWriter.aeyl(account, computed, reference, entryCounter, number, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), sourceType, Convert.ToString(codeEdit.EditValue), Convert.ToString(modeCombo.EditValue), Convert.ToDecimal(amountEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
+                    ledgerWriter.AddJournalLine(account, computed, reference, entryCounter, number, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), sourceType, Convert.ToString(codeEdit.EditValue), Convert.ToString(modeCombo.EditValue), Convert.ToDecimal(amountEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
                 }
             }
             else if (amount > 0)
@@ -418,7 +418,7 @@ public sealed partial class PricingForm : XtraForm
                 // use banker's rounding.
                 amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
                 entryCounter += 1;
-                ledgerWriter.aeyl(account, amount, reference, entryCounter, number, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), sourceType, Convert.ToString(codeEdit.EditValue), Convert.ToString(modeCombo.EditValue), Convert.ToDecimal(amountEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
+                ledgerWriter.AddJournalLine(account, amount, reference, entryCounter, number, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), sourceType, Convert.ToString(codeEdit.EditValue), Convert.ToString(modeCombo.EditValue), Convert.ToDecimal(amountEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref batch);
             }
         }
     }

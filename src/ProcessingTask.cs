@@ -73,9 +73,9 @@ internal sealed partial class ProcessingTask
         validator.Release();
         validator = null;
         DataContext context = new DataContext(this.filePath);
-        context.gda(this.filePath);
-        context.gda();
-        context.apag();
+        context.Connect(this.filePath);
+        context.Connect();
+        context.Connect();
         afd importer = new afd(this.connection, context);
         string errors = string.Empty;
         // This first insert runs once for the table named in settings, ahead of and apart from the
@@ -138,18 +138,18 @@ internal sealed partial class ProcessingTask
             // The callback is built on first use and then reused for every later table.
             this.form.Invoke(progress.progressCallback ?? (progress.progressCallback = new ProcessingTask.UiCallback(progress.efg)));
         }
-        context.gde();
+        context.Close();
         context = null;
-        this.connection.apyd(true);
+        this.connection.Refresh(true);
         // The file's location is logged only when no step in any table failed.
         if (failures == 0)
         {
             progress.resultMessage = "Process successfully completed with files in the folder(s) disposed by the program. Click on 'Tables Export' button to process remaining files, if any.";
             this.filePath.Substring(0, this.filePath.LastIndexOf("\\"));
             LogWriter logWriter = new LogWriter();
-            logWriter.apnj();
-            logWriter.apnl("Terminal mode directory", this.filePath);
-            logWriter.rdh();
+            logWriter.Open();
+            logWriter.Write("Terminal mode directory", this.filePath);
+            logWriter.Save();
         }
         else
         {

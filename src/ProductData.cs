@@ -98,18 +98,4 @@ internal sealed class ProductData
         this.supplier = this.location = this.discountCode = this.size = this.color = string.Empty;
         this.price = this.discount = 0m;
     }
-
-    // The handler-host form writes the found item through these (HandlerHostForm.ValidateEditor).
-    public void jmp(string value) { this.SetCode(value); }
-    public void jmr(string value) { this.SetColor(value); }
-    public void jms(string value) { this.SetName(value); }
-    public void jmt(string value) { this.SetUnit(value); }
-    public void jmw(string value) { this.SetType(value); }
-    public void jmq(decimal value) { this.SetPrice(value); }
-    public void jna(string value) { this.SetCategory(value); }
-    public void jmx(string value) { this.SetBrand(value); }
-    public void jmy(string value) { this.SetSupplier(value); }
-    public void jmu(decimal value) { this.SetDiscount(value); }
-    public void jmu(string value) { this.SetGroup(value); }
-    public void jmv(string value) { this.SetLocation(value); }
 }

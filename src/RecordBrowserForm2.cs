@@ -162,9 +162,9 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             // The deletion is written to the audit log only when the command returns 0.
             if (query.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
+                AuditLog.Write(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, approver);
+                    AppInfo.ProductName, Application.ProductVersion, approver);
             }
         }
         catch (DataAccessException ex)
@@ -553,7 +553,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -578,11 +578,11 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         deletedCount = 0;
         if (this.kosagrid.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292721717), code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292721717), code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             return;
 
         // Each selected row is deleted on its own, and each one is audited with the same approver.
@@ -596,7 +596,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         if (deletedCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -642,7 +642,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }

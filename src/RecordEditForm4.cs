@@ -327,7 +327,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     {
         if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Add)
         {
-            DialogResult jawab = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), this.textNumber.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult jawab = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), this.textNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (jawab == DialogResult.Yes)
             {
                 e.Cancel = true;
@@ -513,7 +513,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.textNumber.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292802673);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textNumber.Focus();
             this.textNumber.EditValue = NoBukti;
             return;
@@ -522,7 +522,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.dateOrder.EditValue == null)
         {
             MsgBox = StringResolver.sen(-1292802648);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.dateOrder.Focus();
             return;
         }
@@ -530,7 +530,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupAccount.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292782391);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupAccount.Focus();
             return;
         }
@@ -538,7 +538,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCard.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780458);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCard.Focus();
             return;
         }
@@ -546,7 +546,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCreditCard.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780429);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCreditCard.Focus();
             return;
         }
@@ -554,7 +554,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCreditAccount.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780505);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCreditAccount.Focus();
             return;
         }
@@ -562,7 +562,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.comboCurrency.EditValue == null)
         {
             MsgBox = StringResolver.sen(-1292803440);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.comboCurrency.Focus();
             return;
         }
@@ -575,7 +575,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (nominal <= 0)
         {
             MsgBox = StringResolver.sen(-1292780088);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textAmount.Focus();
             return;
         }
@@ -584,7 +584,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (nominal > this.originalAmount && this.defaultOptions.aeyl(DateTime.Now, Convert.ToString(this.lookupAccount.EditValue)) < nominal - this.originalAmount)
         {
             MsgBox = StringResolver.sen(-1292803394);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textAmount.Focus();
             return;
         }
@@ -612,7 +612,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
@@ -621,7 +621,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
@@ -768,8 +768,8 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
+                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
@@ -780,7 +780,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 {
                     MsgBox += infoKurs;
                 }
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
@@ -796,7 +796,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.editMode = DataHelper.EditMode.Edit;
             }
             MsgBox = string.Format(StringResolver.sen(-1292803278), NoBukti, retError);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -805,7 +805,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (this.textNumber.Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803850), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
@@ -816,7 +816,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (retApaAja == 0)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803927), currentNumber);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.editMode = DataHelper.EditMode.Waiting;
                 this.ApplyMode();
                 return;
@@ -830,7 +830,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                    MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.textNumber.Focus();
                     return;
                 }
@@ -839,7 +839,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                    MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.textNumber.Focus();
                     return;
                 }
@@ -947,7 +947,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
             // The existing journal lines of the old number are queued for removal before the new
             // lines are added, so a re-save does not double them.
-            this.defaultOptions.aeyl(currentNumber, ref parm2);
+            this.defaultOptions.DeleteJournal(currentNumber, ref parm2);
 
             //jurnal
             string keterangan = Convert.ToString(this.memoNote.EditValue);
@@ -973,8 +973,8 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
+                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
@@ -985,7 +985,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 {
                     MsgBox += infoKurs;
                 }
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
@@ -995,7 +995,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
 
             MsgBox = string.Format(StringResolver.sen(-1292803278), NoBukti, retError);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
     }
     #endregion
@@ -1031,7 +1031,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             {
                 MsgBox = string.Format(StringResolver.sen(-1292780352), NoBuktiNew);
             }
-            if (MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -1063,7 +1063,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             DataHelper.SetProgress(30);
             // Journal lines go first, then the details, then the header. All of them are matched
             // by the number of the loaded record.
-            defaultOptions.aeyl(NoBuktiOld, ref parm2);
+            defaultOptions.DeleteJournal(NoBuktiOld, ref parm2);
             parm2.Begin(BatchWriter.BatchOperation.Delete, journalDetailTable);
             parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
             parm2.EndStatement();
@@ -1078,8 +1078,8 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 RefreshOrderList();
                 // After a delete, the number is handed back to the tracker unless it is still the
@@ -1093,7 +1093,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
 
             MsgBox = StringResolver.sen(-1292800505) + retError;
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
     #endregion
@@ -1150,7 +1150,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         // first.
         if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Add)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.textNumber.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.textNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
 
@@ -1267,7 +1267,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void buttonPrint_Click(object sender, EventArgs e)
     {
         DetailDialog sagk = new DetailDialog(this.textNumber.Text.Trim(), this.documentType);
-        sagk.ampy(StringResolver.sen(-1292800243)); //FormOrderGetTitle
+        sagk.SetReportName(StringResolver.sen(-1292800243)); //FormOrderGetTitle
         sagk.ShowDialog();
     }
 

@@ -127,22 +127,22 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
 
         if (txt_ma.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292780973), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292780973), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txt_ma.Focus(); return;
         }
         else if (txt_ten.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292780940), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292780940), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txt_ten.Focus(); return;
         }
         else if (lkp_phongban.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292659954), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292659954), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkp_phongban.Focus(); return;
         }
         else if (lkp_chucvu.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292659906), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292659906), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkp_chucvu.Focus(); return;
         }
 
@@ -162,15 +162,15 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             // result at -1 and its message goes into the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
+                AuditLog.Write(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660114), AuditLog.AuditSource.Insert,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, applicationVersion);
+                    AppInfo.ProductName, Application.ProductVersion, applicationVersion);
 
                 // The list forms are refreshed before the message box, so the grid already shows
                 // the new row while the user reads it.
                 Action();
-                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // After an insert the form is cleared for the next entry, while the dialog stays
                 // in add mode.
                 lkp_Load();
@@ -200,13 +200,13 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
             catch (DataAccessException ex) { errmessage = errmessage + ex.Message + StringResolver.sen(-1292826408); }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
+                AuditLog.Write(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660103), AuditLog.AuditSource.Update,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, applicationVersion);
+                    AppInfo.ProductName, Application.ProductVersion, applicationVersion);
 
                 Action();
-                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 // After a successful update the new code becomes the key, so a second save in the
                 // same session finds the renamed row.

@@ -582,7 +582,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                     }
                  catch (Exception)
                     {
-                       MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                       MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                        return;
                     }
                  #endregion
@@ -748,11 +748,11 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               catch (Exception)
                  {
                     message = StringResolver.sen(-1292807696);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                  }
               message = string.Format(StringResolver.sen(-1292659216), code);
-              if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+              if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                  {
                     try
                        {
@@ -760,7 +760,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                           access.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
                           access.AddWhere(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
                           if (access.ExecuteCommand() == 0)
-                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                             AuditLog.Write(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                     catch (DataAccessException ex)
                        {

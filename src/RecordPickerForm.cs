@@ -636,7 +636,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 				
@@ -669,13 +669,13 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		
 		if (gridView.GetSelectedRows().Length == 0)
 		{
-			MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+			MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 			return;
 		}
 		
 		// The user confirms once for the whole selection. After that, every selected row is
 		// deleted one by one.
-		if (MessageBox.Show(String.Format(StringResolver.sen(-1292708856), code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+		if (MessageBox.Show(String.Format(StringResolver.sen(-1292708856), code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 		{
 			return;
 		}
@@ -693,7 +693,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		
 		if (deletedCount == 0)
 		{
-			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 			return;
 		}
 		
@@ -718,7 +718,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 			if (command.ExecuteCommand() == 0)
 			{
-				AuditLog.xxi(
+				AuditLog.Write(
 					AuditLog.TelemetryEvent.aox,
 					code,
 					StringResolver.sen(-1292708413),
@@ -728,7 +728,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 					DataHelper.GetMachineName(),
 					AppSettings.BranchCode,
 					DateTime.Now,
-					AppInfo.acno,
+					AppInfo.ProductName,
 					Application.ProductVersion,
 					approver
 				);
@@ -797,7 +797,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 			}
 			else
 			{
-				MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+				MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 				return;
 			}
 		}

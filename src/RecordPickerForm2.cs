@@ -452,7 +452,7 @@ public sealed class RecordPickerForm2 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         DesignerForm objfm = new DesignerForm(sInvNo);
@@ -471,11 +471,11 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (AKstt.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292707686), sInvNo), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292707686), sInvNo), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -489,7 +489,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (iCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -510,9 +510,9 @@ public sealed class RecordPickerForm2 : XtraForm
             AKObjAKeyValueFilterPG.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), aad_InvNo, string.Empty);
             if (AKObjAKeyValueFilterPG.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
+                AuditLog.Write(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
                     AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, currentUser);
+                    AppInfo.ProductName, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException eDeleteTranPostgresExcep)
@@ -571,7 +571,7 @@ public sealed class RecordPickerForm2 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         NASSI_SelectedIndex = 1;

@@ -469,7 +469,7 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -487,11 +487,11 @@ public sealed class RecordPickerForm3 : XtraForm
         //1.check select
         if (dgvList.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292720036), recordId), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292720036), recordId), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -507,7 +507,7 @@ public sealed class RecordPickerForm3 : XtraForm
         // already ruled out.
         if (deletedCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -529,8 +529,8 @@ public sealed class RecordPickerForm3 : XtraForm
             access.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), recordId, string.Empty);
             if (access.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
+                AuditLog.Write(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException ex)
@@ -586,7 +586,7 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 

@@ -57,30 +57,30 @@ internal sealed class ReportDataLoader
 		builder = new DataTableBuilder();
 		if (AppSettings.NotTaxBranchName)
 		{
-			builder.acgx(StringResolver.sen(-1292806229), AppSettings.BranchName);
+			builder.AddRow(StringResolver.sen(-1292806229), AppSettings.BranchName);
 		}
 		else
 		{
-			builder.acgx(StringResolver.sen(-1292806229), DateHelper.aihz(StringResolver.sen(-1292806332)));
+			builder.AddRow(StringResolver.sen(-1292806229), DateHelper.GetText(StringResolver.sen(-1292806332)));
 		}
 		// When this flag is off, a fourth header field is added that the settings branch leaves
 		// out.
 		if (AppSettings.NotTaxBranch)
 		{
-			builder.acgx(StringResolver.sen(-1292806313), AppSettings.BranchAddress1);
-			builder.acgx(StringResolver.sen(-1292806311), AppSettings.BranchTel);
-			builder.acgx(StringResolver.sen(-1292806293), AppSettings.BranchTax);
+			builder.AddRow(StringResolver.sen(-1292806313), AppSettings.BranchAddress1);
+			builder.AddRow(StringResolver.sen(-1292806311), AppSettings.BranchTel);
+			builder.AddRow(StringResolver.sen(-1292806293), AppSettings.BranchTax);
 		}
 		else
 		{
-			builder.acgx(StringResolver.sen(-1292806313), DateHelper.aihz(StringResolver.sen(-1292806287)));
-			builder.acgx(StringResolver.sen(-1292806385), DateHelper.aihz(StringResolver.sen(-1292806383)));
-			builder.acgx(StringResolver.sen(-1292806311), DateHelper.aihz(StringResolver.sen(-1292806353)));
-			builder.acgx(StringResolver.sen(-1292806293), DateHelper.aihz(StringResolver.sen(-1292806338)));
+			builder.AddRow(StringResolver.sen(-1292806313), DateHelper.GetText(StringResolver.sen(-1292806287)));
+			builder.AddRow(StringResolver.sen(-1292806385), DateHelper.GetText(StringResolver.sen(-1292806383)));
+			builder.AddRow(StringResolver.sen(-1292806311), DateHelper.GetText(StringResolver.sen(-1292806353)));
+			builder.AddRow(StringResolver.sen(-1292806293), DateHelper.GetText(StringResolver.sen(-1292806338)));
 		}
-		builder.acgx(StringResolver.sen(-1292806976), DateHelper.aihz(StringResolver.sen(-1292806953)));
-		builder.acgx(StringResolver.sen(-1292806938), DateHelper.aihz(StringResolver.sen(-1292806932)));
-		dataTable = builder.aqax();
+		builder.AddRow(StringResolver.sen(-1292806976), DateHelper.GetText(StringResolver.sen(-1292806953)));
+		builder.AddRow(StringResolver.sen(-1292806938), DateHelper.GetText(StringResolver.sen(-1292806932)));
+		dataTable = builder.ToDataTable();
 		this.dataSet.Tables.Add(dataTable);
 		return this.dataSet;
 	}

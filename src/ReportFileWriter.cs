@@ -26,8 +26,6 @@ internal static class ReportFileWriter
         }
     }
 
-    public static void abow(string templatePath, DataSet data) { Preview(templatePath, data); }
-
     /// <summary>
     /// Writes the data set to an Excel workbook named after the template (its extension made
     /// .xls), one worksheet a table, and hands back the workbook's path. The folder is made when
@@ -70,8 +68,6 @@ internal static class ReportFileWriter
         File.WriteAllText(path, xml.ToString(), Encoding.UTF8);
         return path;
     }
-
-    public static string abou(string templatePath, DataSet data) { return ExportToExcel(templatePath, data); }
 
     /// <summary>A worksheet cell: numbers as numbers, anything else as its text.</summary>
     private static string Cell(object value)

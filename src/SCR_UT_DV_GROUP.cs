@@ -371,18 +371,18 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         String strMsg = String.Empty;
 
         if (this.txt_GroupCode.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
         if (this.txt_GroupName.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupName.Focus();
             return;
         }
 
         if (this.GET_Category.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             // Focus goes to the code box, not the category box, after this message.
             this.txt_GroupCode.Focus();
             return;
@@ -408,12 +408,12 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
 
         if (x == 0) {
             // ทำการบันทึก Log
-            AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
-                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+            AuditLog.Write(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
-            System.Windows.Forms.MessageBox.Show(String.Format("แก้ไขรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(String.Format("แก้ไขรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             
             // After a successful save, later saves keep targeting the same record.
             strGroupID = this.txt_GroupCode.Text;
@@ -429,18 +429,18 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         String strMsg = String.Empty;
 
         if (this.txt_GroupCode.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
         if (this.txt_GroupName.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupName.Focus();
             return;
         }
 
         if (this.GET_Category.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
@@ -460,12 +460,12 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         }
         if (x == 0) {
             // ทำการบันทึก Log
-            AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
-                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+            AuditLog.Write(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
-            System.Windows.Forms.MessageBox.Show(String.Format("เพิ่มรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(String.Format("เพิ่มรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             
             // The form is cleared after an insert so the next group can be typed straight away; it
             // stays in New mode.

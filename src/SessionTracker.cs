@@ -32,8 +32,6 @@ internal sealed partial class SessionTracker
         this.timer.Start();
     }
 
-    public void hjr() { this.Start(); }
-
     /// <summary>Stops the running time; the label keeps its last text. Safe to call twice.</summary>
     public void Release()
     {

@@ -680,7 +680,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 result = 0;
@@ -707,7 +707,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     if (showMessage == true)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         // A print preview is offered only in batch-costing mode, and it receives
                         // the row codes gathered by AddPrintCode.
@@ -771,7 +771,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void PrepareLogPaths()
     {
-        logFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.sen(-1292864294) + AppInfo.acno + StringResolver.sen(-1292090902);
+        logFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.sen(-1292864294) + AppInfo.ProductName + StringResolver.sen(-1292090902);
         logFilePath = logFolder + StringResolver.sen(-1292090895);
     }
 
@@ -886,14 +886,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     WriteMismatchLog();
                 }
                 result = 1;
             }
             else
             {
-                if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     result = 0;
                 }
@@ -1217,7 +1217,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             if (confirm)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292189994), documentCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292189994), documentCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             return;
         }
@@ -1226,12 +1226,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         if (confirm)
         {
             ApprovalDialog approval = new ApprovalDialog();
-            if (approval.urr() != 1)
+            if (approval.RequestApproval() != 1)
             {
                 return;
             }
 
-            if (MessageBox.Show(string.Format(StringResolver.sen(-1292087451)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(string.Format(StringResolver.sen(-1292087451)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -1288,7 +1288,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 editMode = DataHelper.EditMode.Idle;
@@ -1376,7 +1376,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnRemoveRowsClick(object sender, EventArgs e)
     {
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292633633)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292633633)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -1444,7 +1444,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             if (priceCalculator.GetDetailState(documentCode, itemCode, rowCode, documentType) == 2)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
         }
@@ -1512,14 +1512,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
         // Lines of this category cannot open the detail entry dialog.
         if (category.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -1530,7 +1530,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         EntryDialog dialog = new EntryDialog(itemCode, rowCode, null, amount, documentType, rowType, total, orderTable);
         dialog.ShowDialog();
         // The form is marked modified only when the dialog reports a change.
-        if (dialog.aptt())
+        if (dialog.HasCommitted())
         {
             MarkModified();
         }
@@ -1585,7 +1585,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         }
         itemCodeColumn.OptionsColumn.AllowEdit = false;
 
-        detailSource.uxx(itemCode, itemPicture, pictureLabel);
+        detailSource.ShowPicture(itemCode, itemPicture, pictureLabel);
 
         comboBinder.FillUnits(unitEditor, itemCode);
     }
@@ -1930,7 +1930,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // rejects the entry.
                 if (itemPrice <= 0)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190980) + itemCode + StringResolver.sen(-1292191093), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                    if (MessageBox.Show(StringResolver.sen(-1292190980) + itemCode + StringResolver.sen(-1292191093), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                     {
                         SendKeys.Send(StringResolver.sen(-1292794871));
                         e.Valid = false;
@@ -1983,7 +1983,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             // Yes saves and keeps the form open. Cancel aborts the close. No on a new document
             // runs a silent delete to discard it.
-            DialogResult answer = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult answer = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (answer == DialogResult.Yes)
             {
                 string message = string.Empty;
@@ -2164,45 +2164,45 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292191193), customValue1);
 
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue1 = dialog.aqlg();
+            customValue1 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue2(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190775), customValue2);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue2 = dialog.aqlg();
+            customValue2 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue3(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190724), customValue3);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue3 = dialog.aqlg();
+            customValue3 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue4(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190804), customValue4);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue4 = dialog.aqlg();
+            customValue4 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue5(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190893), customValue5);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue5 = dialog.aqlg();
+            customValue5 = dialog.GetValue();
         }
     }
 

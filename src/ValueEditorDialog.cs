@@ -51,10 +51,6 @@ internal class ValueEditorDialog : FieldDialog
         this.hintLabel.Visible = this.hintLabel.Text.Length > 0;
     }
 
-    public int aktg() { return this.ShowEditor(); }
-
-    public void aktg(object hint) { this.SetHint(hint); }
-
     public int Prompt() { return this.ShowEditor(); }
 
     public void Prompt(object hint) { this.SetHint(hint); }
@@ -64,6 +60,4 @@ internal class ValueEditorDialog : FieldDialog
     public void ShowInput(object hint) { this.SetHint(hint); }
 
     public int ShowEntry() { return this.ShowEditor(); }
-
-    public string aqlg() { return this.GetValue(); }
 }

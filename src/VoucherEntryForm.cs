@@ -377,7 +377,7 @@ public sealed class VoucherEntryForm : XtraForm
         // and every output stays zero.
         if (this.warehouseCombo.Text.ToString().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.warehouseCombo.Focus();
             openingStock = default(decimal);
             stockIn = default(decimal);
@@ -443,7 +443,7 @@ public sealed class VoucherEntryForm : XtraForm
         // The selected warehouse must pass the combo binder check before anything is written.
         if (!this.comboBinder.IsWarehouseOpen(this.warehouseCombo.EditValue.ToString()))
         {
-            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         // Serial-tracked rows must have exactly as many serial rows as their difference needs;
@@ -524,7 +524,7 @@ public sealed class VoucherEntryForm : XtraForm
         // When no row qualifies, the batch is discarded and nothing reaches the database.
         if (savedCount == 0)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292094946), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292094946), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             batch = null;
             return;
         }
@@ -537,9 +537,9 @@ public sealed class VoucherEntryForm : XtraForm
             // The earlier journal for each direction suffix is cleared before it is posted again.
             // Because the document number covers the whole date, the posting always reflects every
             // saved row of that date.
-            this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292787851), ref batch);
+            this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292787851), ref batch);
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
-            this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
+            this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292788691), ref batch);
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
             result = batch.Commit(out errorText);
             batch = null;
@@ -549,10 +549,10 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.Write(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
             this.editMode = DataHelper.EditMode.Saved;
             this.ApplyEditMode();
-            MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.opnameTable.Rows.Clear();
             return;
         }
@@ -640,7 +640,7 @@ public sealed class VoucherEntryForm : XtraForm
             if (amount > 0m)
             {
                 this.journalLine++;
-                this.defaultOptions.aeyl(accountCode, amount, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
+                this.defaultOptions.AddJournalLine(accountCode, amount, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
             }
             // Every rounded amount goes into the total, including ones not posted because they are
             // not positive. The balancing line therefore equals the sum of all amounts.
@@ -660,7 +660,7 @@ public sealed class VoucherEntryForm : XtraForm
         if (total > 0m)
         {
             this.journalLine++;
-            this.defaultOptions.aeyl(this.accountLookUp.EditValue.ToString(), total, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
+            this.defaultOptions.AddJournalLine(this.accountLookUp.EditValue.ToString(), total, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
         }
     }
     private int ValidateDetailCounts()
@@ -719,7 +719,7 @@ public sealed class VoucherEntryForm : XtraForm
         message += StringResolver.sen(-1292192557);
         if (mismatchCount > 0)
         {
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             result = 1;
         }
         return result;
@@ -982,7 +982,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         string documentNumber = this.GetDocumentNumber();
         DataHelper.SetProgress(0);
-        if (confirm && MessageBox.Show(string.Format(StringResolver.sen(-1292095410), documentNumber), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (confirm && MessageBox.Show(string.Format(StringResolver.sen(-1292095410), documentNumber), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -1080,14 +1080,14 @@ public sealed class VoucherEntryForm : XtraForm
         // serials returns 2.
         if (itemType.Equals(StringResolver.sen(-1292826780)) && difference > 0m && this.priceCalculator.GetDetailState(documentNumber, itemCode, rowId, this.transactionType) == 2)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         if (difference > 0m && this.priceCalculator.CheckStockReversal(string.Empty, documentNumber, this.transactionType, string.Empty) != 0)
         {
             return;
         }
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292095436), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292095436), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             // The row leaves the grid before the database batch runs, so a failed batch still
             // leaves it gone from the grid.
@@ -1118,7 +1118,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             if (this.postedCheck.Checked)
             {
-                this.defaultOptions.aeyl(rowId, ref batch);
+                this.defaultOptions.DeleteJournal(rowId, ref batch);
                 // Stock is reversed by minus the original difference. A posted difference of +5
                 // reduces stock by 5.
                 this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, decimal.MinusOne * originalDifference, 1m, stockFlag, false, ref batch);
@@ -1146,9 +1146,9 @@ public sealed class VoucherEntryForm : XtraForm
             {
                 batch = new BatchWriter();
                 string description = StringResolver.sen(-1292094481) + documentNumber;
-                this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292787851), ref batch);
+                this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292787851), ref batch);
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
-                this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
+                this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292788691), ref batch);
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
                 result = batch.Commit(out errorText);
                 batch = null;
@@ -1156,7 +1156,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AuditLog.Write(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 return;
             }
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292094981), new object[0]), errorText);
@@ -1190,12 +1190,12 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         if (itemType.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         decimal expectedCount = default(decimal);
@@ -1240,15 +1240,15 @@ public sealed class VoucherEntryForm : XtraForm
             {
                 if (!isComplete)
                 {
-                    entryDialog.wgb();
+                    entryDialog.DisableActionButtons();
                 }
                 else
                 {
-                    entryDialog.wgd();
+                    entryDialog.DisableEntryControls();
                 }
             }
-            entryDialog.aptv();
-            if (entryDialog.aptt())
+            entryDialog.ShowEntry();
+            if (entryDialog.HasCommitted())
             {
                 this.MarkModified();
                 return;
@@ -1281,7 +1281,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             else
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292102023), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292102023), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -1603,7 +1603,7 @@ public sealed class VoucherEntryForm : XtraForm
                 // changes nothing else.
                 if (DataHelper.ContainsValue(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292095069), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292095069), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     e.Value = null;
@@ -1637,7 +1637,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (this.editMode == DataHelper.EditMode.Modified || this.editMode == DataHelper.EditMode.New)
         {
-            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dialogResult == DialogResult.Yes)
             {
                 this.SaveOpname();
@@ -1827,7 +1827,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         if (this.editMode == DataHelper.EditMode.Modified || this.editMode == DataHelper.EditMode.New)
         {
-            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dialogResult == DialogResult.Yes)
             {
                 this.SaveOpname();
@@ -1911,7 +1911,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         if (this.warehouseCombo.Text.ToString().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.warehouseCombo.Focus();
             return;
         }

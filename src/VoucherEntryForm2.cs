@@ -481,7 +481,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
     private void ShowSaveError(string message)
     {
-        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     }
 
     /// <summary>
@@ -590,7 +590,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794258), number, number, number, AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, PermissionMessage);
                 FinishSave(number, startTime);
                 return;
             }
@@ -700,7 +700,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         writer = null;
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+            AuditLog.Write(AuditLog.AuditSource2.Transaction, string.Empty, StringResolver.sen(-1292793889), number, number, string.Empty, AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, PermissionMessage);
             FinishSave(number, startTime);
             DataHelper.SetProgress(100);
             return;
@@ -723,7 +723,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         {
             message += elapsed;
         }
-        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         editMode = DataHelper.EditMode.Saved;
         SetToolbar();
         RefreshListForms();
@@ -896,7 +896,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
             // The confirmation text is empty in Deleted mode, but the delete button is disabled in
             // that mode.
-            if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -920,13 +920,13 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(60);
             if (writer.Commit(out errorText) == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.acno, Application.ProductVersion, PermissionMessage);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, DefaultOptions.aeyj, StringResolver.sen(-1292794808), string.Empty, number, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, PermissionMessage);
                 RefreshListForms();
                 ReleaseNumber(number);
                 return;
             }
             message = StringResolver.sen(-1292800505) + errorText;
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
     }
 
@@ -964,7 +964,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
 
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtNumber.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
         ResetForm();
@@ -1006,7 +1006,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         {
             return;
         }
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             gridViewDetail.DeleteRow(rowHandle);
 
@@ -1318,7 +1318,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
         // View-only entries skip the prompt because the locked status returned above.
         if (editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.New)
         {
-            DialogResult result = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtNumber.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 SaveEntry();
@@ -1343,7 +1343,7 @@ public sealed class VoucherEntryForm2 : DevExpress.XtraEditors.XtraForm
     private void btnPrint_Click(object sender, EventArgs e)
     {
         var dialog = new DetailDialog(txtNumber.Text.Trim(), this.codeKey);
-        dialog.ampy(StringResolver.sen(-1292800243));
+        dialog.SetReportName(StringResolver.sen(-1292800243));
         dialog.ShowDialog();
     }
 

@@ -161,7 +161,7 @@ public class DocumentValidatorTests : IDisposable
         validator.PostMovement(Code, "INV", 1m, 50m, ref batch);
         string error;
         Assert.Equal(0, batch.Commit(out error));
-        Assert.Equal(2, validator.pup(Code, false));
+        Assert.Equal(2, validator.CheckUsage(Code, false));
 
         validator.PostMovement(Code, "INV", -3m, -200m, ref batch);
         Assert.Equal(0, batch.Commit(out error));
@@ -196,9 +196,9 @@ public class CodeLookupTests : IDisposable
     public void KnownLevelIsKeptAndUnknownOneFallsBackToTheDefaultPrice()
     {
         CodeLookup2 lookup = new CodeLookup2(Item);
-        lookup.atz("L2");
-        Assert.Equal(CodeLookup2.f.i, lookup.aoti());
-        Assert.Equal("L2", lookup.atz());
+        lookup.SetCode("L2");
+        Assert.Equal(CodeLookup2.f.i, lookup.Find());
+        Assert.Equal("L2", lookup.GetCode());
 
         lookup.UnitCode("L9");
         Assert.Equal(LookupStatus.Found, lookup.Find());

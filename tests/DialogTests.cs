@@ -14,9 +14,9 @@ public class DialogTests
     {
         string account = "1100";
         ValueEditorDialog dialog = new ValueEditorDialog("-1292191193", account);
-        if (Drive(dialog, () => Find<TextBox>(dialog, "valueEdit").Text = "4200", "okButton", dialog.aktg) == 1)
+        if (Drive(dialog, () => Find<TextBox>(dialog, "valueEdit").Text = "4200", "okButton", dialog.ShowEditor) == 1)
         {
-            account = dialog.aqlg();
+            account = dialog.GetValue();
         }
         Assert.Equal("4200", account);
     }
@@ -90,17 +90,17 @@ public class DialogTests
         string shippingFlag = "False";
         string reason = "old";
         FilterDialog dialog = new FilterDialog(true);
-        dialog.vey(shippingFlag);
-        dialog.vez(reason);
+        dialog.SetOption(shippingFlag);
+        dialog.SetText(reason);
         Action type = () =>
         {
             Find<CheckBox>(dialog, "optionCheck").Checked = true;
             Find<TextBox>(dialog, "textEdit").Text = "damaged";
         };
-        if (Drive(dialog, type, "okButton", dialog.apti) == 1)
+        if (Drive(dialog, type, "okButton", dialog.ShowEditor) == 1)
         {
-            shippingFlag = dialog.aptj();
-            reason = dialog.vez();
+            shippingFlag = dialog.GetOption();
+            reason = dialog.GetText();
         }
         Assert.Equal("true", shippingFlag);
         Assert.Equal("damaged", reason);
@@ -111,7 +111,7 @@ public class DialogTests
     {
         FilterDialog dialog = new FilterDialog(false);
         dialog.SetUnit("INV-0042");
-        dialog.vey(false);
+        dialog.SetOption(false);
         Assert.Equal(1, Drive(dialog, () => Assert.False(Find<CheckBox>(dialog, "optionCheck").Enabled), "okButton", dialog.ShowFilter));
         Assert.Equal("INV-0042", dialog.GetUnit());
     }
@@ -134,7 +134,7 @@ public class DialogTests
             }
         };
         Drive(dialog, type, "okButton", () => (int)dialog.ShowDialog());
-        Assert.True(dialog.aptt());
+        Assert.True(dialog.HasCommitted());
         Assert.Equal(2, serials.Rows.Count);
         Assert.Equal("S1", serials.Rows[0][StringResolver.sen(-1292149093)]);
         Assert.Equal("S2", serials.Rows[1][StringResolver.sen(-1292149093)]);
@@ -150,7 +150,7 @@ public class DialogTests
         lines.Columns.Add(StringResolver.sen(-1292165277), typeof(decimal));
         lines.Rows.Add("1100", 30m, 30m);
         LineItemEditor editor = new LineItemEditor(lines, StringResolver.sen(-1292184756), DataHelper.EditMode.Edit, "B1", "W1");
-        editor.qig(50m);
+        editor.SetAmount(50m);
         Action type = () =>
         {
             DataTable shown = (DataTable)Find<DataGridView>(editor, "linesGrid").DataSource;
@@ -159,9 +159,9 @@ public class DialogTests
             Assert.NotEqual(string.Empty, Find<Label>(editor, "statusLabel").Text);
             shown.Rows[1][StringResolver.sen(-1292165291)] = 20m;
         };
-        Assert.Equal(1, Drive(editor, type, "okButton", editor.aplq));
+        Assert.Equal(1, Drive(editor, type, "okButton", editor.ShowEditor));
         Assert.Single(lines.Rows);
-        DataTable edited = editor.aplp();
+        DataTable edited = editor.GetRows();
         Assert.Equal(2, edited.Rows.Count);
         Assert.Equal(20m, edited.Rows[1][StringResolver.sen(-1292165291)]);
     }
