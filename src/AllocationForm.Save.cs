@@ -96,7 +96,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             return ret;
         }
         // Payable must equal paid plus advance plus change, with both sides rounded to
-        // AppSettings.ajll places. For example, with 2 places, a payable of 100.00 against 60.00 +
+        // AppSettings.DecimalPlaces places. For example, with 2 places, a payable of 100.00 against 60.00 +
         // 30.00 + 10.00 passes, while 100.004 against 100.00 also passes because both sides round
         // to 100.00.
         if (Math.Round(Convert.ToDecimal(payableEdit.EditValue), AppSettings.DecimalPlaces) != Math.Round(Convert.ToDecimal(paidEdit.EditValue) + Convert.ToDecimal(advanceEdit.EditValue) + Convert.ToDecimal(changeEdit.EditValue), AppSettings.DecimalPlaces))
@@ -243,7 +243,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 saveDate = calculator.GetServerTime();
             }
-            // This check on the line items runs only when DataHelper.ajtk(items) is true. A
+            // This check on the line items runs only when DataHelper.HasChangedLines(items) is true. A
             // non-empty result stops the save, and a dialog is shown only when asilent is true.
             if (DataHelper.HasChangedLines(items))
             {
@@ -548,7 +548,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 return ret;
             }
             // Renaming is checked like an insert, against both journals. A rename is also refused
-            // when DataHelper.ajtk(items) holds, and the code field is set back to the old number.
+            // when DataHelper.HasChangedLines(items) holds, and the code field is set back to the old number.
             if (!docNo.Equals(currencyCode))
             {
                 errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), docNo);

@@ -3,7 +3,7 @@
 /// access mode calls for approval (ConfirmDialog.ApprovalRequired); in any other mode the delete
 /// is approved without a question.
 /// <code>
-/// if (new ApprovalDialog().urr() != 1) { return; }
+/// if (new ApprovalDialog().RequestApproval() != 1) { return; }
 /// </code>
 /// </summary>
 internal sealed class ApprovalDialog : FieldDialog

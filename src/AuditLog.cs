@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// The audit trail: each Write puts one row into the audit_log table, naming what was done (the
 /// module and the action), to which record, by which user, on which station, when and with which
-/// program. The forms call it with 11 to 15 values in three shapes; the names xxi, SaveLog,
+/// program. The forms call it with 11 to 15 values in three shapes; the names SaveLog,
 /// sbInsertLogUpdateDataBase and as_insertLogPengguna are the same call.
 /// </summary>
 internal static class AuditLog

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 
 /// <summary>
-/// Holds one stored setting scoped to the connection key passed in and to AppSettings.ajlf; every
+/// Holds one stored setting scoped to the connection key passed in and to AppSettings.BranchCode; every
 /// query below filters on both.
 /// </summary>
 internal sealed partial class CodeTracker
@@ -77,8 +77,8 @@ internal sealed partial class CodeTracker
             expobj.SetSql(sql);
             expobj.AddValue(StringResolver.sen(-1292613711), (object)connectionKey);
             expobj.AddValue(StringResolver.sen(-1292813674), (object)AppSettings.BranchCode);
-            // mdx must follow the conditions added above, before the batch is finalised through
-            // mdu(out).
+            // EndStatement must follow the conditions added above, before the batch is finalised through
+            // Commit(out).
             expobj.EndStatement();
             expobj.Commit(out XMLResult);
         }
@@ -86,7 +86,7 @@ internal sealed partial class CodeTracker
 
 
     /// <summary>
-    /// Applies the change immediately, matching on filter, connection key and AppSettings.ajlf. The
+    /// Applies the change immediately, matching on filter, connection key and AppSettings.BranchCode. The
     /// DataAccess is dropped afterwards.
     /// </summary>
     public void DeleteValue(string filter, string value)

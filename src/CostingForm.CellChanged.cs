@@ -196,7 +196,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
             }
 
             // In locked mode the price source is forced, and the price is looked up with the
-            // setting ajlv passed through as-is. If ajlv matches none of the four values, the
+            // setting PriceLevel passed through as-is. If PriceLevel matches none of the four values, the
             // price read from resultRecord is kept.
             if (isLocked)
             {
@@ -357,7 +357,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292022856), batchAmount);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitBasePrice);
 
-                // The start-date cell is filled with the current time only when the ajrb setting
+                // The start-date cell is filled with the current time only when the TrackUpdates setting
                 // is on.
                 if (AppSettings.TrackUpdates)
                 {
@@ -483,7 +483,7 @@ public sealed partial class CostingForm : DevExpress.XtraEditors.XtraForm
                         {
                         }
 
-                        // From here on, price holds the result of vbf over the whole line, not the
+                        // From here on, price holds the result of CalculateCost over the whole line, not the
                         // typed unit price. Both the minimum-price comparison and the rollback
                         // test use this value.
                         price = Messages.CalculateCost(quantity, price, discountValue, dppDiscount, vatAmount, luxuryTaxAmount);

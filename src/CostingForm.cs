@@ -169,7 +169,7 @@ public sealed partial class CostingForm : XtraForm
                     if (categoryCombo.EditValue.ToString() != branchCode)
                     {
                         // Category uses its own lookup method, while code, name, group and unit
-                        // all go through aowv.
+                        // all go through IsOwnerActive.
                         var categoryValid = comboFiller.IsWarehouseOpen(categoryCombo.EditValue.ToString());
 
                         message = string.Empty;
@@ -775,7 +775,7 @@ public sealed partial class CostingForm : XtraForm
                 }
 
                 // When the number in the box differs from the one the form was opened with, that
-                // change is reported through pui in the same batch.
+                // change is reported through BuildDeleteQuery in the same batch.
                 if (!documentNumber.Equals(documentNo))
                 {
                     StatusReporter.BuildDeleteQuery(documentNumber, documentNo, ref insertBatch);
@@ -993,7 +993,7 @@ public sealed partial class CostingForm : XtraForm
                         MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
-                    // After success the form switches to View, and cnl and cnt refresh it. In the
+                    // After success the form switches to View, and ApplyEditMode and cnt refresh it. In the
                     // add path cnt also runs for imports.
                     editMode = DataHelper.EditMode.View;
                     ApplyEditMode();

@@ -36,7 +36,7 @@ internal sealed partial class DataAccess2
 
     public void SetRemark(string value) { this.SetRemarks(value); }
 
-    /// <summary>The line's base price, the one a unit change converts from (read back under apdb); a text that is no number gives none.</summary>
+    /// <summary>The line's base price, the one a unit change converts from (read back under GetWeight); a text that is no number gives none.</summary>
     public void SetCost(decimal value) { this.jmx(value); }
 
     public void SetCost(string value)

@@ -39,7 +39,7 @@ public sealed partial class DocumentEditForm2 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow entry in entries.Rows)
         {
             entryKey = DataHelper.ToText(entry[StringResolver.sen(-1292813052)]);
-            // Every mdu/mdx group opens one statement, adds its key condition and closes it. mdx
+            // Every Begin/EndStatement group opens one statement, adds its key condition and closes it. EndStatement
             // must follow each group, or the next statement would merge with this one.
             batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292017616));
             batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), entryKey, string.Empty);

@@ -903,7 +903,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     _txtVoucher.Focus();
                     return nRes;
                 }
-                // When DataHelper.ajtk reports the lines, renumbering is refused and the old
+                // When DataHelper.HasChangedLines reports the lines, renumbering is refused and the old
                 // number is put back in the field.
                 if (DataHelper.HasChangedLines(dtLines))
                 {

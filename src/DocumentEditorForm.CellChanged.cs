@@ -115,7 +115,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             // The price from EntryFields above is discarded. The line price always comes from
             // CostCalculator, using the form's afde text and amountEdit2 value.
             price = CostCalculator.sey(itemCode, itemName, afde.Text, Convert.ToDecimal(amountEdit2.EditValue));
-            // Math.Round on decimal uses round-half-to-even. With ajll at 2, 12.345 becomes 12.34
+            // Math.Round on decimal uses round-half-to-even. With DecimalPlaces at 2, 12.345 becomes 12.34
             // and 12.355 becomes 12.36.
             price = Math.Round(price, AppSettings.DecimalPlaces);
 
@@ -543,7 +543,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                // The charge is based on the stored line amount, rounded again to ajll places, and
+                // The charge is based on the stored line amount, rounded again to DecimalPlaces places, and
                 // not on a recomputed one. A stale line amount therefore gives a stale charge.
                 lineAmount = Math.Round(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))), AppSettings.DecimalPlaces);
                 // A negative rate is taken as positive for the calculation. The rate cell itself

@@ -37,7 +37,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			row[StringResolver.sen(-1292764141)] = price;
 			// Line amount is the discounted price times quantity, where the discount column is a
 			// percentage: price 200, discount 10 and quantity 3 give (200 - 10/100 * 200) * 3 =
-			// 540, rounded to AppSettings.ajll places.
+			// 540, rounded to AppSettings.DecimalPlaces places.
 			row[StringResolver.sen(-1292790349)] = Math.Round((price - DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]) / 100m * price) * DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), AppSettings.DecimalPlaces);
 			// Marks the row with a status value so the change to price and amount is carried into
 			// the save.
@@ -138,7 +138,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 	}
 
 	/// <summary>
-	/// The rate field is disabled only when afde equals AppSettings.ajlh, and enabled for any other
+	/// The rate field is disabled only when afde equals AppSettings.BaseCurrency, and enabled for any other
 	/// value.
 	/// </summary>
 	private void UpdateRateEditState()
@@ -183,7 +183,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		string message = string.Empty;
 		string documentNumber = this.currentCode;
 		string code = this.codeEdit.Text.Trim();
-		// In FIFO mode, and in Average mode unless ajpp matches the value compared, a nonzero
+		// In FIFO mode, and in Average mode unless CostingOption matches the value compared, a nonzero
 		// result from these checks stops the delete before anything is written.
 		if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
 		{
@@ -197,7 +197,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 		{
 			return;
 		}
-		// Documents whose code differs from the value compared here are refused when appp returns
+		// Documents whose code differs from the value compared here are refused when GetPostingState returns
 		// 2, and the user is told only when confirm is true.
 		if (this.currentCode.Trim().ToUpper() != StringResolver.sen(-1292803582) && this.afag.GetPostingState(documentNumber, this.afay) == 2)
 		{
@@ -208,7 +208,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			}
 			return;
 		}
-		// aqjo takes a progress value that rises from 0 through 30, 50 and 80 to 100 as the delete
+		// SetProgress takes a progress value that rises from 0 through 30, 50 and 80 to 100 as the delete
 		// moves forward.
 		DataHelper.SetProgress(0);
 		if (this.validator.CheckUsage(documentNumber, confirm) == 2)
@@ -279,7 +279,7 @@ public sealed partial class DocumentEditorForm : XtraForm
 			{
 				this.afag.ReversePosting(string.Empty, documentNumber, this.afay, PriceCalculator.PostingFlag.Reverse, ref batch);
 			}
-			// Rows in afaw are deleted before rows in afav, and each delete is closed with mdx
+			// Rows in afaw are deleted before rows in afav, and each delete is closed with EndStatement
 			// before the next one is added.
 			batch.Begin(BatchWriter.BatchOperation.Delete, this.afaw);
 			batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);

@@ -151,7 +151,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
             keyColumn = StringResolver.sen(-1292507295);
         }
         code = codeEdit.Text.Trim();
-        // The decimal count from AppSettings.ajll is spliced into the SQL text as well as used for
+        // The decimal count from AppSettings.DecimalPlaces is spliced into the SQL text as well as used for
         // rounding below, so the query and the entries stay at the same precision.
         sql = StringResolver.sen(-1292192703) + tableName + StringResolver.sen(-1292192298) + AppSettings.DecimalPlaces.ToString() + StringResolver.sen(-1292192483) + keyColumn + StringResolver.sen(-1292193188) + tableName;
 
@@ -187,7 +187,7 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                         amount -= tax;
                     }
                 }
-                // When AppSettings.ajqn is set, the account for this type comes from the currency
+                // When AppSettings.SeparateReturnAccount is set, the account for this type comes from the currency
                 // rather than from the row, overriding the value read above.
                 if (AppSettings.SeparateReturnAccount && type.Equals(StringResolver.sen(-1292813270)))
                 {

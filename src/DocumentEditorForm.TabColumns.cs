@@ -387,7 +387,7 @@ using System.Windows.Forms;
             decimal rateTwo = decimal.Zero;
             decimal rateThree = decimal.Zero;
             // Every row gets the header cost. Its subtotal is then recomputed from quantity,
-            // price, cost and the three rates, and rounded to AppSettings.ajll decimal places. For
+            // price, cost and the three rates, and rounded to AppSettings.DecimalPlaces decimal places. For
             // example, with 2 places, 10.456 becomes 10.46.
             foreach (DataRow row in itemsTable.Rows)
             {

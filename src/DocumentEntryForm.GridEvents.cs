@@ -8,7 +8,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 {
     /// <summary>
     /// Runs after any cell in the grid is edited. It branches on the edited column's field name,
-    /// rewrites dependent cells in the same row, then always calls agaa() and sets pendingRefresh.
+    /// rewrites dependent cells in the same row, then always calls UpdateTotals() and sets pendingRefresh.
     /// Every SetRowCellValue made here can raise this handler again for the target column, so each
     /// branch only writes columns whose branches do not write back to the edited column.
     /// </summary>
@@ -328,7 +328,7 @@ public sealed partial class DocumentEntryForm : XtraForm
                         catch (Exception)
                         {
                         }
-                        // vbf derives the effective unit price after the discounts; that net
+                        // CalculateCost derives the effective unit price after the discounts; that net
                         // value, not the entered price, is compared with cost.
                         vv_price = Messages.CalculateCost(vv_qty, vv_price, vv_discamt, vv_disc2amt, vv_disc3amt, vv_disc4amt);
                         vv_cost = afth.sey(vv_stockcode, vv_batch, categoryCombo.Text, Convert.ToDecimal(afxe.EditValue));

@@ -70,7 +70,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             if (prow > 0)
             {
                 // The account code from the query is replaced by one derived from categoryCombo2
-                // only when AppSettings.ajqn is set and the type matches the first branch; other
+                // only when AppSettings.SeparateReturnAccount is set and the type matches the first branch; other
                 // types always keep the queried code.
                 if (AppSettings.SeparateReturnAccount && typekood.Equals(StringResolver.sen(-1292817345)))
                 {
@@ -281,7 +281,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         dataAccess.SetQuery(StringResolver.sen(-1292184486));
         dataAccess.AddParameter(StringResolver.sen(-1292803658), documentId);
         DataTable source = null;
-        // A positive return from ajgr means the query failed; the table is then left as it was,
+        // A positive return from Fill means the query failed; the table is then left as it was,
         // without clearing.
         if (dataAccess.Fill(StringResolver.sen(-1292815181), ref source, true) > 0)
         {
@@ -421,7 +421,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
                 target[StringResolver.sen(-1292875691)] = 0m;
                 target[StringResolver.sen(-1292875758)] = 0m;
                 // Line amount is price less a percent discount, times quantity, rounded to
-                // AppSettings.ajll places with the default banker's rounding, unlike the
+                // AppSettings.DecimalPlaces places with the default banker's rounding, unlike the
                 // away-from-zero rounding used when posting. Example: price 12.50, discount 10,
                 // quantity 3 gives (12.50 - 1.25) * 3 = 33.75.
                 target[StringResolver.sen(-1292790349)] = Math.Round((price - discount / 100m * price) * quantity, AppSettings.DecimalPlaces);

@@ -502,7 +502,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void OnCategoryChanged(object sender, EventArgs e)
     {
-        // The category rate is only applied when AppSettings.ajqg is set.
+        // The category rate is only applied when AppSettings.MultiCurrency is set.
         if (!AppSettings.MultiCurrency)
         {
             return;

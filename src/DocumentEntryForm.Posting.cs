@@ -601,7 +601,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
         computedAmount = 0m;
         foreach (System.Data.DataRow row in table.Rows) {
             amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
-            // Rounded to `AppSettings.ajll` decimals, with halves going away from zero. Worked
+            // Rounded to `AppSettings.DecimalPlaces` decimals, with halves going away from zero. Worked
             // number: 2.345 at 2 decimals gives 2.35, and -2.345 gives -2.35.
             amount = System.Math.Round(amount, AppSettings.DecimalPlaces, System.MidpointRounding.AwayFromZero);
             accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);

@@ -61,7 +61,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             pcode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
             pname = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
             psum = priceCalculator.sey(pcode, pname, categoryCombo.Text, Convert.ToDecimal(unitPriceEdit.EditValue));
-            // Rounded to AppSettings.ajll places before it is stored and before the line total is
+            // Rounded to AppSettings.DecimalPlaces places before it is stored and before the line total is
             // derived from it.
             psum = Math.Round(psum, AppSettings.DecimalPlaces);
 
@@ -84,7 +84,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void UpdateUnitPriceEditState()
     {
-        // Unit price cannot be edited while the category matches AppSettings.ajlh. Any other
+        // Unit price cannot be edited while the category matches AppSettings.BaseCurrency. Any other
         // category enables it.
         if (((ComboBoxEdit)categoryCombo).Text.Equals(AppSettings.BaseCurrency))
             unitPriceEdit.Enabled = false;
@@ -267,7 +267,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             DataHelper.SetProgress(60);
 
             // Two updates, one against tml and one against sourceKey, each keyed on dbName. Each
-            // is closed with mdx() before the next begins.
+            // is closed with EndStatement() before the next begins.
             loX.Begin(BatchWriter.BatchOperation.Update, tml);
             loX.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), dbName, string.Empty);
             loX.EndStatement();

@@ -103,7 +103,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
         return r;
     }
     // Both branches require net total = cost + adjustment + cash received, compared after rounding
-    // to AppSettings.ajll places. For example, with 2 places, 100.004 and 60 + 10 + 30.001 both
+    // to AppSettings.DecimalPlaces places. For example, with 2 places, 100.004 and 60 + 10 + 30.001 both
     // round to 100.00 and pass. With autoCalc on, cash received must also not exceed SumAmounts(),
     // and that check comes first.
     if (!autoCalcCheck.Checked)
@@ -266,7 +266,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             t = new DateTime(documentDateEdit.DateTime.Year, documentDateEdit.DateTime.Month, documentDateEdit.DateTime.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
         }
 
-        // The lookupTable check only runs when DataHelper.ajtk reports true for the grid. The grid
+        // The lookupTable check only runs when DataHelper.HasChangedLines reports true for the grid. The grid
         // check on the next step always runs.
         if (DataHelper.HasChangedLines(gridTable))
         {
@@ -588,7 +588,7 @@ private int SaveVoucher(bool sendResult, out string sOutInfo)
             return r;
         }
         // A renamed voucher must not collide with the live or history tables. It also cannot be
-        // renamed at all when DataHelper.ajtk reports true for the grid, and in that case the old
+        // renamed at all when DataHelper.HasChangedLines reports true for the grid, and in that case the old
         // number is put back.
         if (!vNum.Equals(savedDocumentNumber))
         {

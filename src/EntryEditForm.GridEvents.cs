@@ -135,7 +135,7 @@ public sealed partial class EntryEditForm : XtraForm {
                 // new-item row.
                 codeColumn.OptionsColumn.AllowEdit = false;
                 // For this item kind the price is rebuilt from detail rows stored under the new
-                // row key, so BuildDetailRows must run before aqmr reads them.
+                // row key, so BuildDetailRows must run before ComputeLedgerTotal reads them.
                 if (@get.Equals(StringResolver.sen(-1292827420))) {
                     BuildDetailRows(@and, @try);
                     @do = ComputeLedgerTotal(@try);

@@ -43,8 +43,8 @@ public sealed partial class EntryEditForm : XtraForm
         }
 
         int result = -1;
-        // The code is read once here. The new-document branch reads it again after alsx(), because
-        // alsx() can change the text box.
+        // The code is read once here. The new-document branch reads it again after GenerateNumber(), because
+        // GenerateNumber() can change the text box.
         string code = ((Control)alps).Text.Trim();
         string errorMessage = string.Empty;
 
@@ -98,7 +98,7 @@ public sealed partial class EntryEditForm : XtraForm
         if (alpc == DataHelper.EditMode.Edit)
         {
             // In edit mode the warehouse check is skipped when the value still equals alny, the
-            // one loaded with the record, so an unchanged warehouse that aowx would now reject can
+            // one loaded with the record, so an unchanged warehouse that IsWarehouseOpen would now reject can
             // still be saved. An empty alny means there was nothing to compare against, so the
             // value is not checked.
             if (alny != string.Empty && ((BaseEdit)alro).EditValue.ToString() != alny && !alnk.IsWarehouseOpen(((BaseEdit)alro).EditValue.ToString()))
@@ -125,7 +125,7 @@ public sealed partial class EntryEditForm : XtraForm
 
         if (alpc == DataHelper.EditMode.New)
         {
-            // When the code equals the resolved placeholder text, alsx() produces the real code,
+            // When the code equals the resolved placeholder text, GenerateNumber() produces the real code,
             // and code must be read again before the uniqueness checks use it.
             if (((Control)alps).Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
@@ -162,8 +162,8 @@ public sealed partial class EntryEditForm : XtraForm
                 documentDate = alnn.GetServerTime();
             }
 
-            // The calls used are mdu(operation, table) to open a row, mdv(column, value) to set
-            // each field, and mdx() to close it. The batch is only executed by mdu(out
+            // The calls used are Begin(operation, table) to open a row, AddValue(column, value) to set
+            // each field, and EndStatement() to close it. The batch is only executed by Commit(out
             // errorMessage) further down.
             BatchWriter batch = new BatchWriter();
             batch.Reset();

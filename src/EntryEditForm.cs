@@ -389,7 +389,7 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   amountTotal = 0;netTotal = 0;if (table == null){ return;} quantityTotal = 0;secondaryTotal = 0;foreach(System.Data.DataRow row in table.Rows)
   {amountTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292790349)]);quantityTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292803198)]);
   secondaryTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292175477)]);rowPrice = DataHelper.ReadDecimal(row[StringResolver.GetString(-1292875567)]);
-  // Only the amount total is rounded, to AppSettings.ajli places. Math.Round rounds half to even
+  // Only the amount total is rounded, to AppSettings.TotalDecimals places. Math.Round rounds half to even
   // by default, so 10.125 at 2 places becomes 10.12, while 10.135 becomes 10.14. The quantity and
   // secondary totals are shown unrounded. Any recalculation also moves a Pending document back to
   // Edit.

@@ -488,7 +488,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         key = "";
 
         // The unit summary and the company-level calculator call happen only for new records. The
-        // summary also needs the setting ajsx to be 0.
+        // summary also needs the setting CostingMethod to be 0.
         if (editMode == DataHelper.EditMode.Add )
         {
             code = defaultUnit.Trim();

@@ -130,7 +130,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// The four amount editors are passed to DataHelper.ajtk before LoadShiftData fills them. The
+    /// The four amount editors are passed to DataHelper.FormatAmountEdit before LoadShiftData fills them. The
     /// disabled identity fields are given black text, so they stay readable while locked.
     /// </summary>
     private void InitializeFields()
@@ -322,7 +322,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Closes the shift after a Yes/No confirmation. If DataHelper.aqjk() is true, it shows a
+    /// Closes the shift after a Yes/No confirmation. If DataHelper.HasOpenDocuments() is true, it shows a
     /// warning and opens the named child window if none by that name is open, without saving.
     /// Otherwise it saves the closing and calls vvd(6) on the main window.
     /// </summary>
@@ -837,7 +837,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Prints the closing slip. After confirmation and the aqjq check, the closing is saved first,
+    /// Prints the closing slip. After confirmation and the HasOpenDocuments check, the closing is saved first,
     /// then printer settings and report data are loaded, and the slip is built for the configured
     /// width. An empty or unbuilt slip stops the method before output. On success completionState
     /// becomes 1, the form closes, and vvd(6) is called on the main window.
@@ -924,7 +924,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Writes the slip to the printer unless AppSettings.ajpb equals the export setting. In that
+    /// Writes the slip to the printer unless AppSettings.ReceiptFormat equals the export setting. In that
     /// case the closing figures and dates are handed to ExportWriter instead, and nothing is
     /// printed.
     /// </summary>

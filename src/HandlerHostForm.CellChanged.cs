@@ -176,7 +176,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             if (existingRunNo <= 0)
             {
                 // Both counters are incremented before use, so the first new row gets the value
-                // returned by DataHelper.aqjt plus one.
+                // returned by DataHelper.MaxLineNumber plus one.
                 this.aavi++;
                 lineNumber++;
                 // The line key joins the text of abbg, the current tick count and the running

@@ -195,7 +195,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 					// computed.
 					this.catalogService.GetCostBreakdown(itemCode, this.aavn, unit, this.apzc(), price, ref disc1, ref disc2, ref disc3, ref disc4, string.Empty);
 				}
-				// The row number is one more than the value DataHelper.aqjt returns for the table.
+				// The row number is one more than the value DataHelper.MaxLineNumber returns for the table.
 				// The same number, minus one, is later used as the grid row handle to select the
 				// new row.
 				rowNumber = DataHelper.MaxLineNumber(this.entryTable);
@@ -304,7 +304,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 				{
 					qty = Convert.ToDecimal(this.abdu.EditValue);
 				}
-				// DataHelper.ajtk is treated as 1-based here: -1 means no match, and any other
+				// DataHelper.FindRow is treated as 1-based here: -1 means no match, and any other
 				// result is shifted down by one to index entryTable.Rows.
 				existingRow = this.entryTable.Rows[existingIndex - 1];
 				existingKind = DataHelper.ToText(existingRow[StringResolver.sen(-1292789343)]);

@@ -313,7 +313,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
         if (editMode == DataHelper.EditMode.Edit)
         {
             vCode = accountCode;
-            // When AppSettings.ajsx is 0, the extra sew calls are made here and in the loop below.
+            // When AppSettings.CostingMethod is 0, the extra sew calls are made here and in the loop below.
             // Otherwise only the final sew call per row runs.
             if ((int)AppSettings.CostingMethod == 0)
             {
@@ -478,7 +478,7 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             mAMT = DataHelper.ToDecimal(dr[StringResolver.sen(-1292507873)]);
             mAUT = DataHelper.ToText(dr[StringResolver.sen(-1292785645)]);
             vNextAuthorID = DataHelper.ToText(dr[StringResolver.sen(-1292515840)]);
-            // Rounding away from zero at AppSettings.ajll places happens before the positive test.
+            // Rounding away from zero at AppSettings.DecimalPlaces places happens before the positive test.
             // For example, with 2 places 0.004 rounds to 0.00 and is skipped, while 0.005 rounds
             // to 0.01 and is posted.
             mAMT = Math.Round(mAMT, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);

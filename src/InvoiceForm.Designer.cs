@@ -14,7 +14,7 @@ using DevExpress.XtraTab;
 /// <summary>
 /// What InvoiceForm's two pieces use and neither declares: the constructor, the fields and
 /// controls, InitializeComponent with each handler attached to its control, and the summary that
-/// the pieces refresh under the names mzg and mzw.
+/// the pieces refresh through RefreshSummary.
 /// </summary>
 public sealed partial class InvoiceForm : XtraForm
 {

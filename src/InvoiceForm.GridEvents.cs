@@ -118,7 +118,7 @@ public sealed partial class InvoiceForm : DevExpress.XtraEditors.XtraForm
 
     /// <summary>
     /// Keeps a row's price, quantity and amount consistent after one of its cells is committed,
-    /// then refreshes the totals through mzw.
+    /// then refreshes the totals through RefreshSummary.
     /// </summary>
     private void HandleItemCellChanged(object sender, CellValueChangedEventArgs e)
     {

@@ -191,7 +191,7 @@ public sealed partial class InvoiceForm : XtraForm
         if (this.mpw.Fill(StringResolver.sen(-1292884491), ref titik, true) <= 0)
         {
             int num;
-            // A kind that matches none of the three skips clearing, filling and mzw entirely.
+            // A kind that matches none of the three skips clearing, filling and RefreshSummary entirely.
             if (tableKind.Equals(StringResolver.sen(-1292817345)))
             {
                 this.mqj.Clear();
@@ -217,7 +217,7 @@ public sealed partial class InvoiceForm : XtraForm
                         }
                     }
                 }
-                // mzw runs after the rows are in place and before the grid is rebound, for each of
+                // RefreshSummary runs after the rows are in place and before the grid is rebound, for each of
                 // the three kinds alike.
                 this.RefreshSummary();
                 this.mvt.DataSource = this.mqj;
@@ -691,7 +691,7 @@ public sealed partial class InvoiceForm : XtraForm
     }
 
     /// <summary>
-    /// The dialog is modal, so the combo reload and mzg run only after it closes and can pick up
+    /// The dialog is modal, so the combo reload and RefreshSummary run only after it closes and can pick up
     /// what was changed in it.
     /// </summary>
     private void OnOpenFirstDialog(object sender, EventArgs e)
@@ -748,7 +748,7 @@ public sealed partial class InvoiceForm : XtraForm
                 this.mtf.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292789343), StringResolver.sen(-1292793913));
             }
         }
-        // mzg runs on every edit, including edits to the three ignored columns.
+        // RefreshSummary runs on every edit, including edits to the three ignored columns.
         this.RefreshSummary();
     }
 }

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// dialog.afmu(reference);
 /// dialog.afmq(code1); ... dialog.afmt(code4);
 /// dialog.afmq(amount1); ... dialog.afmt(amount4);
-/// if (dialog.aqeq() == 1) { reference = dialog.afmu(); code1 = dialog.aqeo(); amount1 = dialog.aqep(); ... }
+/// if (dialog.ShowEditor() == 1) { reference = dialog.afmu(); code1 = dialog.aqeo(); amount1 = dialog.aqep(); ... }
 /// </code>
 /// After Cancel every value stays what the caller set. Four more texts (SetField5..8, GetField5..8)
 /// carry what a caller keeps beside the four codes: the sale's ship-to (EntryEditForm5).

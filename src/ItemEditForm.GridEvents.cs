@@ -71,7 +71,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		} else {
 			keyColumn.OptionsColumn.AllowEdit = false;
 		}
-		// isDirty is set by CellValueChanged. dhv runs here once per batch of edits rather than
+		// isDirty is set by CellValueChanged. MarkEdited runs here once per batch of edits rather than
 		// per keystroke, and the flag is cleared so it does not run twice.
 		if (isDirty) {
 			MarkEdited();

@@ -66,7 +66,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 dataClient.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292884939));
                 dataClient.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), (object)rowId, string.Empty);
 
-                // The audit entry is written only when ajgt returns 0. The grid row is removed
+                // The audit entry is written only when ExecuteCommand returns 0. The grid row is removed
                 // whatever that result is, as long as no exception was thrown.
                 if (dataClient.ExecuteCommand() == 0)
                 {

@@ -593,7 +593,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 
     private void WarnEmptyName(object sender, EventArgs e)
     {
-        // This is only a notice when AppSettings.ajqk is blank or whitespace; it blocks nothing.
+        // This is only a notice when AppSettings.CurrentName is blank or whitespace; it blocks nothing.
         if (AppSettings.CurrentName.Trim().Equals(string.Empty))
         {
             MessageBox.Show(StringResolver.GetString(-1292661444), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -821,7 +821,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
             {
             }
 
-            // The row price always comes from sey for this code and unit, with AppSettings.ajlh
+            // The row price always comes from sey for this code and unit, with AppSettings.BaseCurrency
             // and decimal.One.
             price = priceCalculator.sey(code, unit, AppSettings.BaseCurrency, decimal.One);
 

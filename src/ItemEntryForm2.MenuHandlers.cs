@@ -967,7 +967,7 @@ public sealed partial class ItemEntryForm2 : XtraForm
 			// with the same separator. The counter keeps keys apart when two lines are added
 			// within the same tick.
 			text = StringResolver.sen(-1292815795) + codeEdit2.Text + StringResolver.sen(-1292815795) + System.DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + lineCounter.ToString();
-			// The new line's sequence number is one past the value DataHelper.aqjt returns for the
+			// The new line's sequence number is one past the value DataHelper.MaxLineNumber returns for the
 			// current entries.
 			num2++;
 			string text2 = DataHelper.ToText(dataTable.Rows[num][StringResolver.sen(-1292819850)]);

@@ -88,7 +88,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
                 amount -= adjustment;
                 if (amount > 0)
                 {
-                    // On a sales return, when AppSettings.ajqn is set or the branch equals
+                    // On a sales return, when AppSettings.SeparateReturnAccount is set or the branch equals
                     // AccountTypes.acdn, the item code is replaced by a code derived from
                     // typeCombo before posting.
                     if (AppSettings.SeparateReturnAccount && transactionType.Equals("RETURJUAL") || branchCode.Equals(AccountTypes.acdn) && transactionType.Equals("RETURJUAL"))
@@ -112,7 +112,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
             else if (unitPrice > 0)
             {
-                // In NAIKVALUTA mode a BELI price is rounded to AppSettings.ajll places. It is
+                // In NAIKVALUTA mode a BELI price is rounded to AppSettings.DecimalPlaces places. It is
                 // reduced by calculator.sex's adjustment only when the row's base price is
                 // positive.
                 if (transactionType.Equals("BELI") && this.modeCombo.Text.Equals("NAIKVALUTA"))

@@ -176,7 +176,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             fmShowData(txnCod);
         }
 
-        // When AppSettings.ajqg is off, the currency and rate fields are hidden in both the header
+        // When AppSettings.MultiCurrency is off, the currency and rate fields are hidden in both the header
         // and the grid.
         if (!AppSettings.MultiCurrency)
         {
@@ -522,7 +522,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             rowCurr = DataHelper.ToText(dr[StringResolver.sen(-1292812728)]);
             rowTyp = comboBinder.ebf(rowCurr);
             rowAmt = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
-            // The row amount is rounded to the total's precision (ajll) before conversion, so the
+            // The row amount is rounded to the total's precision (DecimalPlaces) before conversion, so the
             // sum only sees the amount as it is displayed.
             rowAmt = Math.Round(rowAmt, AppSettings.DecimalPlaces);
             rowRate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803073)]);
@@ -531,7 +531,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             {
                 // When the header currency type matches this branch, each row is first divided by
                 // its own rate and then multiplied by the header exchange rate. Each step is
-                // rounded to AppSettings.ajli places. Example: row amount 100, row rate 4, header
+                // rounded to AppSettings.TotalDecimals places. Example: row amount 100, row rate 4, header
                 // rate 2 gives 100 / 4 = 25, then 25 * 2 = 50. The row rate must be non-zero,
                 // because decimal division by zero throws DivideByZeroException.
                 totAmt += Math.Round(Math.Round(rowAmt / rowRate, AppSettings.TotalDecimals) * exchngRate, AppSettings.TotalDecimals);
@@ -556,8 +556,8 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        // Row results are rounded to ajli while they are added up, and the total is rounded to
-        // ajll once at the end. The save check at 605 compares against this rounded figure.
+        // Row results are rounded to TotalDecimals while they are added up, and the total is rounded to
+        // DecimalPlaces once at the end. The save check at 605 compares against this rounded figure.
         totAmt = Math.Round(totAmt, AppSettings.DecimalPlaces);
         txtTot.EditValue = totAmt;
 
@@ -607,7 +607,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         eod = -1;
         polCod = txtCod.Text.Trim();
 
-        // Messages.vbe both validates the date and fills fmtdDt. A false result stops the save
+        // Messages.CheckPeriod both validates the date and fills fmtdDt. A false result stops the save
         // before any other check.
         if (!Messages.CheckPeriod(txtDt.DateTime, true, out fmtdDt)) return;
 
@@ -680,7 +680,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             diffMsg = StringResolver.sen(-1292782533);
         }
 
-        // Both the entered amount and the computed total must be positive after rounding to ajll
+        // Both the entered amount and the computed total must be positive after rounding to DecimalPlaces
         // places.
         if (amt <= 0 || totAmt <= 0)
         {
@@ -690,7 +690,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         }
 
         // The entered amount must equal the line total exactly after rounding. A one-unit gap at
-        // ajll precision is enough to block the save.
+        // DecimalPlaces precision is enough to block the save.
         if (amt != totAmt)
         {
             tmpSn = diffMsg;
@@ -1524,7 +1524,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         else if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), vndrCod), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             grdvwItms.DeleteRow(rwInd);
-            // The table is passed to DataHelper.aqju before the total is recomputed.
+            // The table is passed to DataHelper.RenumberRows before the total is recomputed.
             DataHelper.RenumberRows((System.Data.DataTable)grdItms.DataSource);
             fmGetsSums();
         }
@@ -1762,7 +1762,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             SendKeys.Send(StringResolver.sen(-1292794871));
         }
 
-        // Rows in the currency AppSettings.ajlh always get a rate of 1.
+        // Rows in the currency AppSettings.BaseCurrency always get a rate of 1.
         if (currCod.Equals(AppSettings.BaseCurrency))
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803073), 1);
 
@@ -1812,7 +1812,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmShwCurrLbl()
     {
         // The exchange rate cannot be edited when the header currency is the one in
-        // AppSettings.ajlh.
+        // AppSettings.BaseCurrency.
         if (cmbCurr.Text.Equals(AppSettings.BaseCurrency))
             txtExchngRate.Enabled = false;
         else txtExchngRate.Enabled = true;

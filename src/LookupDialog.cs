@@ -351,7 +351,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         countQuery = null;
 
-        // Rounds the record count up to whole pages of AppSettings.ajle rows, for example 45
+        // Rounds the record count up to whole pages of AppSettings.PageSize rows, for example 45
         // records at 20 per page give 3 pages and 40 records give 2.
         if (j % AppSettings.PageSize == 0)
         {
@@ -635,7 +635,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     private void Quote_Edit(object sender, EventArgs e)
     {
         string accessNote = string.Empty;
-        // When AppSettings.ajrc is true, the edit permission check is skipped and accessNote stays
+        // When AppSettings.FreeEdit is true, the edit permission check is skipped and accessNote stays
         // empty.
         if (!AppSettings.FreeEdit && !accessChecker.aop(rb.sen(-1292726884), AccessChecker.AccessLevel.Edit, true, out accessNote)) return;
 

@@ -539,7 +539,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnEdit_Click(object sender, EventArgs e)
     {
         string approver = string.Empty;
-        // When ajrc is set, the permission check is skipped and approver stays empty.
+        // When FreeEdit is set, the permission check is skipped and approver stays empty.
         if (!AppSettings.FreeEdit && !accessChecker.aop(StringResolver.sen(-1292720884), AccessChecker.AccessLevel.Edit, true, out approver)) return;
 
         int selectedRow = -1;

@@ -614,7 +614,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	private void OnEditClick(object sender, System.EventArgs e)
 	{
 		String approver = String.Empty;
-		// When AppSettings.ajrc is set, the permission prompt is skipped and the approver stays
+		// When AppSettings.FreeEdit is set, the permission prompt is skipped and the approver stays
 		// empty. The detail form then gets no approver name.
 		if (!AppSettings.FreeEdit)
 		{

@@ -240,7 +240,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         AKObjDBHandlerPG = null;
 
-        // This is ceiling division by the page size ajle. With ajle = 20, 45 rows give 3 pages and
+        // This is ceiling division by the page size PageSize. With PageSize = 20, 45 rows give 3 pages and
         // 40 rows give 2. No rows gives 0 pages.
         if (lRecordCount % AppSettings.PageSize == 0)
         {
@@ -311,7 +311,7 @@ public sealed class RecordPickerForm2 : XtraForm
             sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292790504) + GetFilterColumn(AKcmb_InvFilter.Text) + StringResolver.sen(-1292790467);
         }
 
-        // The row offset is the page index times the page size. With ajle = 20, index 2 skips 40
+        // The row offset is the page index times the page size. With PageSize = 20, index 2 skips 40
         // rows.
         sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.PageSize) + StringResolver.sen(-1292827653);
 
@@ -497,7 +497,7 @@ public sealed class RecordPickerForm2 : XtraForm
     }
 
     /// <summary>
-    /// The audit entry is written only when ajgt returns 0. A DataAccessException is reported in a
+    /// The audit entry is written only when ExecuteCommand returns 0. A DataAccessException is reported in a
     /// dialog and then swallowed, so the caller carries on with the next row.
     /// </summary>
     private void DeleteTransaction(string aad_InvNo)

@@ -11,8 +11,8 @@ using System.Windows.Forms;
 /// preview shows the data set's tables in PreviewForm's plain read-only grids, and the Excel export
 /// writes them into a workbook (Excel's XML spreadsheet format) beside the template.
 /// <code>
-/// ReportFileWriter.abow(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // preview
-/// ReportFileWriter.abou(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // Reports\Sales.xls
+/// ReportFileWriter.Preview(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // preview
+/// ReportFileWriter.ExportToExcel(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // Reports\Sales.xls
 /// </code>
 /// </summary>
 internal static class ReportFileWriter

@@ -468,7 +468,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 batch.Begin(BatchWriter.BatchOperation.Delete, mainTable);
                 batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
 
-                // Each batch operation is closed with mdx before the next one starts. The stock
+                // Each batch operation is closed with EndStatement before the next one starts. The stock
                 // and cost postings below add their own operations to the same batch.
                 batch.EndStatement();
 
@@ -842,7 +842,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
-                // aqkf yields an int, so any fraction in the quantity is dropped before the
+                // ToInt yields an int, so any fraction in the quantity is dropped before the
                 // comparison with the linked order rows.
                 int quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
                 itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
@@ -1468,7 +1468,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         gridView.SelectRow(rowHandle);
 
-        // The removed line's order links are handed to vbf together with orderTable before the
+        // The removed line's order links are handed to RemoveRows together with orderTable before the
         // grid data is refreshed.
         Messages.RemoveRows(orderTable, rowCode);
         DataHelper.RenumberRows((DataTable)grid.DataSource);
