@@ -158,7 +158,7 @@ public sealed partial class AllocationForm : XtraForm
             }
         }
         string message = string.Empty;
-        documentNo = this.currencyCode;
+        documentNo = this.currentNumber;
         string productCode = this.codeEdit.Text.Trim();
         DataHelper.SetProgress(0);
         if (confirm)
@@ -448,7 +448,7 @@ public sealed partial class AllocationForm : XtraForm
         {
             // The dialog gets the line total, for example unit price 12.5 × volume 4 = 50.
             decimal lineAmount = unitPrice * volume;
-            DetailForm2 dialog = new DetailForm2(productId, productName, null, allocationName, this.currencyCode, allocationKey, lineAmount, this.accountCode, rowState, this.itemsTable, this.lookupTable);
+            DetailForm2 dialog = new DetailForm2(productId, productName, null, allocationName, this.currentNumber, allocationKey, lineAmount, this.accountCode, rowState, this.itemsTable, this.lookupTable);
             dialog.SetSearchText(this.rateTypeCombo.Text);
             dialog.ShowDialog();
             // Items reload only when the dialog reports a commit. Cancelling leaves the grid

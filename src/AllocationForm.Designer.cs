@@ -37,7 +37,7 @@ public sealed partial class AllocationForm : XtraForm
     /// <summary>The document kind (DialogRunner's action code); it keys the numbering, the rights and the journal.</summary>
     private string accountCode = string.Empty;
     /// <summary>The number as it was loaded or last saved (the number to open, from the constructor).</summary>
-    private string currencyCode = string.Empty;
+    private string currentNumber = string.Empty;
     /// <summary>The rate type as it was loaded or last saved.</summary>
     private string departmentCode = string.Empty;
     private DateTime savedDate = DateTime.MinValue;
@@ -191,7 +191,7 @@ public sealed partial class AllocationForm : XtraForm
     public AllocationForm(string documentNumber, string kind)
     {
         this.InitializeComponent();
-        this.currencyCode = documentNumber ?? string.Empty;
+        this.currentNumber = documentNumber ?? string.Empty;
         this.accountCode = kind ?? string.Empty;
         this.userCode = AppSettings.UserName;
         this.ledgerAccount = DefaultOptions.aeym(AccountTypes.acez(this.accountCode));
@@ -214,9 +214,9 @@ public sealed partial class AllocationForm : XtraForm
         this.lookupBinder.FillLookup(this.customerLookup, StringResolver.sen(-1292802915));
         this.ClearInputs();
         this.connection = DataHelper.EditMode.None;
-        if (this.currencyCode.Length > 0)
+        if (this.currentNumber.Length > 0)
         {
-            this.LoadDocument(this.currencyCode);
+            this.LoadDocument(this.currentNumber);
         }
         this.SetControlState();
         if (!this.isClosing)
@@ -257,7 +257,7 @@ public sealed partial class AllocationForm : XtraForm
         this.newButton.Enabled = !open;
         this.reloadButton.Enabled = open;
         this.saveButton.Enabled = open;
-        this.noteButton.Enabled = this.currencyCode.Length > 0;
+        this.noteButton.Enabled = this.currentNumber.Length > 0;
         this.deleteButton.Enabled = open;
         this.itemsGrid.Enabled = open;
         this.codeEdit.Properties.ReadOnly = !open;

@@ -431,7 +431,7 @@ using System.Xml.XPath;
 						// quantity of 2.7, the floor gives 2 and the base quantity is 24.
 						baseQuantity = unitFactor * quantity;
 						DetailForm2	detailForm;
-						detailForm = new DetailForm2(itemCode, lineKey, ((string)null), locationCode, this.@currencyCode, batchCode, baseQuantity, this.@accountCode, rowStatus, this.@itemsTable, this.@lookupTable);
+						detailForm = new DetailForm2(itemCode, lineKey, ((string)null), locationCode, this.@currentNumber, batchCode, baseQuantity, this.@accountCode, rowStatus, this.@itemsTable, this.@lookupTable);
 						detailForm.SetSearchText(((DevExpress.XtraEditors.BaseEdit)this.@rateTypeCombo).Text);
 						detailForm.ShowDialog();
 					}
@@ -559,7 +559,7 @@ using System.Xml.XPath;
 
 				// Reached only when the close goes ahead. It updates the entry state and announces
 				// that the form has closed.
-				this.@lookupBinder.UpdateEntryState(this.@currencyCode,this.@summaryJournal,false,string.Empty,string.Empty);
+				this.@lookupBinder.UpdateEntryState(this.@currentNumber,this.@summaryJournal,false,string.Empty,string.Empty);
 				DataHelper.Notify(Messages.FormClosed);
 			}
 
@@ -633,7 +633,7 @@ using System.Xml.XPath;
 			,System.EventArgs	e
 			)
 			{
-				DetailDialog	dialog=new DetailDialog(this.@currencyCode,this.@accountCode);
+				DetailDialog	dialog=new DetailDialog(this.@currentNumber,this.@accountCode);
 				dialog.SetSource(StringResolver.Get(-1292191217));
 				dialog.ShowDialog();
 			}

@@ -156,12 +156,12 @@ public sealed partial class AllocationForm : XtraForm
                 batch.EndStatement();
             }
         }
-        // Only a new document posts the header entry. That entry is keyed by currencyCode rather
+        // Only a new document posts the header entry. That entry is keyed by currentNumber rather
         // than the code field, and its journal lines are filled only in server calculation mode.
         // New is the mode ResetEntry gives a blank document (Add was never set, so a new one never saved).
         if (connection == DataHelper.EditMode.New)
         {
-            code = currencyCode;
+            code = currentNumber;
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Server)
             {
                 FillJournalLines(code, ref batch);

@@ -401,12 +401,12 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     DataHelper.UpdateProgress(items.Rows.Count, progress, 20, 80);
                 }
             }
-            // currencyCode holds the number from the last successful save. When it differs from
+            // currentNumber holds the number from the last successful save. When it differs from
             // docNo, records filed under the old number are moved to the new one in the same
             // batch.
-            if (!currencyCode.Equals(docNo))
+            if (!currentNumber.Equals(docNo))
             {
-                itemUpdater.BuildDeleteQuery(currencyCode, docNo, ref insertBatch);
+                itemUpdater.BuildDeleteQuery(currentNumber, docNo, ref insertBatch);
             }
             PostJournal(ref insertBatch);
             PostAllocations(ref insertBatch, docNo);
@@ -473,7 +473,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 // successful commit.
                 departmentCode = rateTypeCombo.Text;
                 savedDate = dateEdit.DateTime;
-                currencyCode = docNo;
+                currentNumber = docNo;
                 if (!isClosing)
                 {
                     LoadDocument(docNo);
@@ -538,10 +538,10 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // A result of 0 here means the previously saved record no longer exists. The form is
             // then reset to no mode instead of writing an update.
-            errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), currencyCode);
+            errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), currentNumber);
             if (errID == 0)
             {
-                errmessage = string.Format(StringResolver.sen(-1292803927), currencyCode);
+                errmessage = string.Format(StringResolver.sen(-1292803927), currentNumber);
                 MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 connection = DataHelper.EditMode.None;
                 SetControlState();
@@ -549,7 +549,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // Renaming is checked like an insert, against both journals. A rename is also refused
             // when DataHelper.HasChangedLines(items) holds, and the code field is set back to the old number.
-            if (!docNo.Equals(currencyCode))
+            if (!docNo.Equals(currentNumber))
             {
                 errID = dataAccess.Count(summaryJournal, StringResolver.sen(-1292813033), docNo);
                 if (errID == 1)
@@ -572,7 +572,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     errmessage = string.Format(StringResolver.sen(-1292192043), docNo);
                     MessageBox.Show(errmessage, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     codeEdit.Focus();
-                    codeEdit.Text = currencyCode;
+                    codeEdit.Text = currentNumber;
                     return ret;
                 }
             }
@@ -594,7 +594,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            // The header update targets the row with the old number (currencyCode), so the same
+            // The header update targets the row with the old number (currentNumber), so the same
             // statement also renames the document when docNo differs.
             updateBatch = new BatchWriter();
             updateBatch.Reset();
@@ -653,7 +653,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 updateBatch.AddValue(StringResolver.sen(-1292803254), StatusMessage);
             }
-            updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currencyCode, string.Empty);
+            updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
             updateBatch.EndStatement();
             if (!isClosing)
             {
@@ -661,13 +661,13 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
 
             // The stored lines are read inside the batch before any line is changed, by
-            // currencyCode, the number they are still stored under. A positive result shows the
+            // currentNumber, the number they are still stored under. A positive result shows the
             // save's failure and aborts with -1, and the queued header update is never committed.
             string selectSql = StringResolver.sen(-1292182350);
             oldLines = null;
             updateBatch.mdu(BatchWriter.BatchOperation.Select);
             updateBatch.SetSql(selectSql);
-            updateBatch.AddValue(StringResolver.sen(-1292813033), currencyCode);
+            updateBatch.AddValue(StringResolver.sen(-1292813033), currentNumber);
             if (updateBatch.Query(ref oldLines) > 0)
             {
                 errmessage = string.Format(StringResolver.sen(-1292203743), docNo);
@@ -908,7 +908,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                         lineNet = Math.Round(Messages.CalculateNet(decimal.One, lineNet, lineRate, decimal.Zero, decimal.Zero, decimal.Zero), AppSettings.DecimalPlaces);
                         // The cost posting is repeated only when the date or the number differs
                         // from the last save, since both are part of the posting.
-                        if (!savedDate.Equals(dateEdit.DateTime) || !currencyCode.Equals(codeEdit.Text))
+                        if (!savedDate.Equals(dateEdit.DateTime) || !currentNumber.Equals(codeEdit.Text))
                         {
                             if (lineType.Equals(StringResolver.sen(-1292826732)))
                             {
@@ -925,9 +925,9 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                     }
                 }
             }
-            if (!currencyCode.Equals(docNo))
+            if (!currentNumber.Equals(docNo))
             {
-                itemUpdater.BuildDeleteQuery(currencyCode, docNo, ref updateBatch);
+                itemUpdater.BuildDeleteQuery(currentNumber, docNo, ref updateBatch);
             }
             PostJournal(ref updateBatch);
             PostAllocations(ref updateBatch, docNo);
@@ -935,7 +935,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             {
                 // When the note changed, the earlier advance posting under the old number is
                 // removed before the new one is queued.
-                calculator.DeletePayment(currencyCode, accountCode, ref updateBatch);
+                calculator.DeletePayment(currentNumber, accountCode, ref updateBatch);
                 if (Convert.ToDecimal(advanceEdit.EditValue) != decimal.Zero)
                 {
                     calculator.PostPayment(docNo, noteText, saveDate, accountCode, Convert.ToDecimal(advanceEdit.EditValue), customerLookup.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.sen(-1292195262), ref updateBatch);
@@ -943,7 +943,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
             }
             // The earlier journal entry filed under the old number is cleared here, before the new
             // entry is built below, so that the entry is not posted twice.
-            recordLoader.DeleteJournal(currencyCode, ref updateBatch);
+            recordLoader.DeleteJournal(currentNumber, ref updateBatch);
             if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)) && AppSettings.PaymentRule.Equals(StringResolver.sen(-1292824272)))
             {
                 taxAmount = 0;
@@ -986,7 +986,7 @@ public sealed partial class AllocationForm : DevExpress.XtraEditors.XtraForm
                 }
                 departmentCode = rateTypeCombo.Text;
                 savedDate = dateEdit.DateTime;
-                currencyCode = docNo;
+                currentNumber = docNo;
                 if (!isClosing)
                 {
                     LoadDocument(docNo);

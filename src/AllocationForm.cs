@@ -33,13 +33,13 @@ using DevExpress.XtraGrid.Views.Grid;
         void LoadReferenceNumber()
         {
             codeEdit.Text = itemUpdater.ReadValue();
-            currencyCode = codeEdit.Text;
+            currentNumber = codeEdit.Text;
         }
 
         void ResetReferenceNumber()
         {
             codeEdit.Text = StringResolver.sen(-1292802568);
-            currencyCode = codeEdit.Text;
+            currentNumber = codeEdit.Text;
         }
 
         /// <summary>

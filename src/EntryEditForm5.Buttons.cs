@@ -283,11 +283,11 @@ public sealed partial class EntryEditForm5 : XtraForm
             }
         }
         string message = string.Empty;
-        string documentNo = defaultUnit.Trim();
+        string documentNo = currentNumber.Trim();
         string code = codeEdit.Text.Trim();
         // A status of 2 blocks the save and returns before any progress or posting; the message
         // shows only when confirm is true, so a silent call just returns.
-        if (defaultUnit.Trim().ToUpper() != StringResolver.Get(-1292803582) && calculator.CheckDocumentStatus(documentNo, companyId) == 2)
+        if (currentNumber.Trim().ToUpper() != StringResolver.Get(-1292803582) && calculator.CheckDocumentStatus(documentNo, companyId) == 2)
         {
             if (confirm)
             {
@@ -565,7 +565,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         string accountCode = string.Empty;
         decimal amount;
         amount = default(decimal);
-        string documentNo = defaultUnit.Trim();
+        string documentNo = currentNumber.Trim();
         // Any failure reading the selected row is swallowed; an empty item code below is the
         // signal that there was nothing to act on.
         try
@@ -586,7 +586,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             return;
         }
         // A status of 2 on the item blocks the delete before the user is asked.
-        if (defaultUnit.Trim().ToUpper() != StringResolver.Get(-1292803582) && calculator.CheckItemStatus(documentNo, itemCode, rowId, companyId) == 2)
+        if (currentNumber.Trim().ToUpper() != StringResolver.Get(-1292803582) && calculator.CheckItemStatus(documentNo, itemCode, rowId, companyId) == 2)
         {
             MessageBox.Show(string.Format(StringResolver.Get(-1292190641), itemCode), AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
@@ -661,7 +661,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         DetailForm2 detailForm;
         {
             decimal total = factor * quantity;
-            detailForm = new DetailForm2(itemCode, rowId, null, parentCode, defaultUnit, accountCode, total, companyId, status, customersTable, entryRows);
+            detailForm = new DetailForm2(itemCode, rowId, null, parentCode, currentNumber, accountCode, total, companyId, status, customersTable, entryRows);
             detailForm.ShowDialog();
             // Details are reloaded only if the detail form reports a commit.
             if (detailForm.HasCommitted())

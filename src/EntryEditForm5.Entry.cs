@@ -26,7 +26,7 @@ public sealed partial class EntryEditForm5
     /// <summary>Whether the save checks the user's hold on the sale's table (off for the headless run).</summary>
     private bool moduleId = true;
     /// <summary>The number the sale was opened or last saved under (the placeholder for a new sale).</summary>
-    private string defaultUnit = string.Empty;
+    private string currentNumber = string.Empty;
     private DataHelper.EditMode editMode = DataHelper.EditMode.None;
     private DataHelper.EditMode3 viewMode = DataHelper.EditMode3.Normal;
     private string authorizedBy = string.Empty;
@@ -143,7 +143,7 @@ public sealed partial class EntryEditForm5
     {
         this.InitializeComponent();
         this.companyId = documentType ?? string.Empty;
-        this.defaultUnit = documentNo ?? string.Empty;
+        this.currentNumber = documentNo ?? string.Empty;
         this.numberSequence = new CodeTracker(this.companyId);
         this.itemsTable = CreateTable(-1292202852, LineTexts, LineAmounts);
         // a typed line's quantity starts empty, which the item's code reads as 1; its discount too, so
@@ -178,9 +178,9 @@ public sealed partial class EntryEditForm5
         this.categoryLookup.BindLookup(this.supplierLookUp, StringResolver.sen(-1292726721));
         this.categoryLookup.BindLookup(this.typeComboBox, "SELECT code FROM warehouse WHERE is_open ORDER BY code");
         this.categoryLookup.ebh(this.typeCombo);
-        if (this.defaultUnit.Length > 0)
+        if (this.currentNumber.Length > 0)
         {
-            this.LoadRecord(this.defaultUnit);
+            this.LoadRecord(this.currentNumber);
             return;
         }
         this.ResetForm();
@@ -202,7 +202,7 @@ public sealed partial class EntryEditForm5
         this.repost = true;
         this.skipLock = true;
         this.moduleId = false;
-        this.LoadRecord(this.defaultUnit);
+        this.LoadRecord(this.currentNumber);
     }
 
     /// <summary>Saves the sale readied by <see cref="ojy"/> without messages: TrySave's result and message.</summary>
@@ -271,7 +271,7 @@ public sealed partial class EntryEditForm5
     /// <summary>Reads the serials linked to the sale's lines again (after the serial window committed).</summary>
     private void ReloadDetails()
     {
-        this.LoadDetails(this.defaultUnit);
+        this.LoadDetails(this.currentNumber);
     }
 
     // ---------------------------------------------------------------- a new sale

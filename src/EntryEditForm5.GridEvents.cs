@@ -335,7 +335,7 @@ public sealed partial class EntryEditForm5 : DevExpress.XtraEditors.XtraForm {
                 LoadItems(pbrandcd);
                 decimal qty2;
                 qty2 = (unitfactor * qty1);
-                DetailForm2 modi = new DetailForm2(itemno, rowkey, (string)null, pbrandcd, this.defaultUnit, sacctcode, qty2, this.companyId, status, this.customersTable, this.entryRows);
+                DetailForm2 modi = new DetailForm2(itemno, rowkey, (string)null, pbrandcd, this.currentNumber, sacctcode, qty2, this.companyId, status, this.customersTable, this.entryRows);
                 modi.ShowDialog();
             }
         }

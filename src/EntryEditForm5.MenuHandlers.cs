@@ -102,7 +102,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 		}
 		// Every close that gets this far releases the record lock, including forms opened in other
 		// modes.
-		this.categoryLookup.UnlockRecord(this.defaultUnit, this.debitAccount, false, string.Empty, string.Empty);
+		this.categoryLookup.UnlockRecord(this.currentNumber, this.debitAccount, false, string.Empty, string.Empty);
 		DataHelper.ShowHint(Messages.ClosingHint);
 	}
 
@@ -172,7 +172,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
 	private void OpenNoteEditor()
 	{
-		string text = this.defaultUnit.Trim();
+		string text = this.currentNumber.Trim();
 		// The Excel and PDF paths write an audit entry and mark the receipt printed. The dialog
 		// path does neither here.
 		if (AppSettings.ExportReceipts.Equals(true))

@@ -491,7 +491,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         // summary also needs the setting CostingMethod to be 0.
         if (editMode == DataHelper.EditMode.Add )
         {
-            code = defaultUnit.Trim();
+            code = currentNumber.Trim();
             if ((int)AppSettings.CostingMethod == 0)
             {
                 PostSummary(code, ref batch);

@@ -609,8 +609,8 @@ public sealed partial class EntryEditForm5 : XtraForm
 
             // When the code differs from the one the form was opened with, the number sequence is
             // moved forward to the new code inside the same batch.
-            if ( ! defaultUnit.Equals( code ) ) {
-                numberSequence.Replace( defaultUnit, code, ref insertBatch );
+            if ( ! currentNumber.Equals( code ) ) {
+                numberSequence.Replace( currentNumber, code, ref insertBatch );
             }
 
             // Both entry postings read the form state directly and must stay in the batch before
@@ -673,7 +673,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
                 // After a successful save, the stored code, warehouse and date become the baseline
                 // that the next edit compares against.
-                defaultUnit = code;
+                currentNumber = code;
                 warehouseCode = typeComboBox.Text;
                 savedDate = dateEdit.DateTime;
 
@@ -722,7 +722,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             approval = new ConfirmDialog( AppContext.CurrentUser );
             // Only an explicit rejection stops the edit. Any other approval result lets the save
             // continue.
-            if ( approval.RequestApproval( this, companyId, editMode, defaultUnit ) == ConfirmDialog.ApprovalResult.Rejected ) {
+            if ( approval.RequestApproval( this, companyId, editMode, currentNumber ) == ConfirmDialog.ApprovalResult.Rejected ) {
                 return result;
             }
 
@@ -741,9 +741,9 @@ public sealed partial class EntryEditForm5 : XtraForm
 
             // The original record must still exist. If it was removed elsewhere, the form switches
             // to Empty mode instead of saving.
-            status = database.Exists( debitAccount, StringResolver.Get( -1292813033 ), defaultUnit );
+            status = database.Exists( debitAccount, StringResolver.Get( -1292813033 ), currentNumber );
             if ( status == 0 ) {
-                msg = string.Format( StringResolver.Get( -1292803927 ), defaultUnit );
+                msg = string.Format( StringResolver.Get( -1292803927 ), currentNumber );
                 MessageBox.Show( msg, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
                 editMode = DataHelper.EditMode.Empty;
                 UpdateEditState();
@@ -752,7 +752,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
             // Renaming follows the same uniqueness rule as adding. Linked lines block a rename,
             // and the code field is restored to the original.
-            if ( ! code.Equals( defaultUnit ) ) {
+            if ( ! code.Equals( currentNumber ) ) {
                 status = database.Exists( debitAccount, StringResolver.Get( -1292813033 ), code );
                 if ( status == 1 ) {
                     msg = string.Format( StringResolver.Get( -1292803575 ), code );
@@ -773,7 +773,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                     msg = string.Format( StringResolver.Get( -1292192043 ), code );
                     MessageBox.Show( msg, AppInfo.Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
                     codeEdit.Focus();
-                    codeEdit.Text = defaultUnit;
+                    codeEdit.Text = currentNumber;
                     return result;
                 }
             }
@@ -902,7 +902,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             }
             // The WHERE clause uses the original code, so a rename updates the existing row to the
             // new code.
-            updateBatch.Where( StringResolver.Get( -1292813033 ), StringResolver.Get( -1292828373 ), defaultUnit, string.Empty );
+            updateBatch.Where( StringResolver.Get( -1292813033 ), StringResolver.Get( -1292828373 ), currentNumber, string.Empty );
             updateBatch.Add();
 
             if ( ! suppressAudit ) {
@@ -916,7 +916,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             savedLines = null;
             updateBatch.Prepare( BatchWriter.BatchOperation.Select );
             updateBatch.SetCommand( query );
-            updateBatch.Set( StringResolver.Get( -1292813033 ), defaultUnit );
+            updateBatch.Set( StringResolver.Get( -1292813033 ), currentNumber );
 
             // A non-zero return from Fill aborts the save with -1 and the save's failure message.
             // Rows already queued in the batch are not committed.
@@ -1160,7 +1160,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
                         // The line posting is redone when the date or the code changed, and only
                         // for the matching line type in average costing.
-                        if ( ! savedDate.Equals( dateEdit.DateTime ) || ! defaultUnit.Equals( codeEdit.Text ) ) {
+                        if ( ! savedDate.Equals( dateEdit.DateTime ) || ! currentNumber.Equals( codeEdit.Text ) ) {
                             if ( otherType.Equals( StringResolver.Get( -1292826732 ) ) ) {
                                 if ( AppSettings.CostingMode == AppSettings.CalculationMode.Average ) {
                                     calculator.Post( lineId, code, DataHelper.ToText( line[StringResolver.Get( -1292149384 )] ), companyId, otherCompany, typeComboBox.EditValue.ToString(), DataHelper.ToText( line[StringResolver.Get( -1292764032 )] ), DataHelper.ToDecimal( line[StringResolver.Get( -1292803198 )] ), DataHelper.ToText( line[StringResolver.Get( -1292763996 )] ), otherCost, ref updateBatch );
@@ -1179,8 +1179,8 @@ public sealed partial class EntryEditForm5 : XtraForm
             // Releases the stored-line table before the header postings.
             savedLines = null;
 
-            if ( ! defaultUnit.Equals( code ) ) {
-                numberSequence.Replace( defaultUnit, code, ref updateBatch );
+            if ( ! currentNumber.Equals( code ) ) {
+                numberSequence.Replace( currentNumber, code, ref updateBatch );
             }
 
             PostAllEntries( ref updateBatch );
@@ -1189,7 +1189,7 @@ public sealed partial class EntryEditForm5 : XtraForm
             // The old deposit posting is removed under the original code before any new deposit is
             // posted under the current code.
             if ( depositChanged.Equals( true ) ) {
-                calculator.Remove( defaultUnit, companyId, ref updateBatch );
+                calculator.Remove( currentNumber, companyId, ref updateBatch );
                 if ( Convert.ToDecimal( depositEdit.EditValue ) != 0 ) {
                     calculator.Post( code, depositAccount, docDate, companyId, Convert.ToDecimal( depositEdit.EditValue ), customerLookUp.EditValue.ToString(), codeEdit2.EditValue.ToString(), StringResolver.Get( -1292019590 ), ref updateBatch );
                 }
@@ -1201,7 +1201,7 @@ public sealed partial class EntryEditForm5 : XtraForm
 
             // The ledger entries for the original code are removed before the journal is posted
             // again, so an update replaces the entries instead of adding duplicates.
-            ledgerPoster.Remove( defaultUnit, ref updateBatch );
+            ledgerPoster.Remove( currentNumber, ref updateBatch );
 
 
             if ( actionCombo.Text.Equals( StringResolver.Get( -1292612818 ) ) ) {
@@ -1240,10 +1240,10 @@ public sealed partial class EntryEditForm5 : XtraForm
                 if ( AppSettings.ApprovalMode == AppSettings.AccessMode.RequireApproval ) {
                     // The approval record receives both the new code and the original one, so a
                     // rename can be traced.
-                    approval.RecordApproval( companyId, editMode, code, defaultUnit );
+                    approval.RecordApproval( companyId, editMode, code, currentNumber );
                 }
 
-                defaultUnit = code;
+                currentNumber = code;
                 warehouseCode = typeComboBox.Text;
                 savedDate = dateEdit.DateTime;
 

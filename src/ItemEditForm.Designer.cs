@@ -37,7 +37,7 @@ public sealed partial class ItemEditForm : XtraForm
     private string detailTableName = StringResolver.sen(-1291997143);
     private string linkedTableName = StringResolver.sen(-1291997143);
     /// <summary>The saved document's code, categories and date, which an update compares against.</summary>
-    private string ownerCode = string.Empty;
+    private string currentCode = string.Empty;
     private string typeCode = string.Empty;
     private string targetTypeCode = string.Empty;
     private DateTime lastDate;
@@ -98,7 +98,7 @@ public sealed partial class ItemEditForm : XtraForm
     {
         this.InitializeComponent();
         this.itemKind = itemKind ?? string.Empty;
-        this.ownerCode = (documentCode ?? string.Empty).Trim();
+        this.currentCode = (documentCode ?? string.Empty).Trim();
         this.originalCode = AccountTypes.GetName(this.itemKind);
         this.calculator = new PriceCalculator(AppContext.CurrentUser);
         this.auditLogger = new ComboBinder(AppContext.CurrentUser);
@@ -116,9 +116,9 @@ public sealed partial class ItemEditForm : XtraForm
     private void ItemEditForm_Load(object sender, EventArgs e)
     {
         this.FillLists();
-        if (this.ownerCode.Length > 0)
+        if (this.currentCode.Length > 0)
         {
-            this.LoadRecord(this.ownerCode);
+            this.LoadRecord(this.currentCode);
         }
         else
         {
@@ -139,8 +139,8 @@ public sealed partial class ItemEditForm : XtraForm
         this.moduleCode = false;
         this.dev = true;
         this.FillLists();
-        this.LoadRecord(this.ownerCode);
-        this.closeAction = this.ownerCode.Length > 0 ? DataHelper.EditMode.Edit : DataHelper.EditMode.Add;
+        this.LoadRecord(this.currentCode);
+        this.closeAction = this.currentCode.Length > 0 ? DataHelper.EditMode.Edit : DataHelper.EditMode.Add;
     }
 
     /// <summary>DialogRunner's second step: the save without messages; 0 when it ran, with its message.</summary>
@@ -220,7 +220,7 @@ public sealed partial class ItemEditForm : XtraForm
         this.dateEdit.EditValue = DateTime.Now;
         this.imageEdit.Image = null;
         this.statusLabel.Text = string.Empty;
-        this.ownerCode = this.typeCode = this.targetTypeCode = this.del = this.runReference = string.Empty;
+        this.currentCode = this.typeCode = this.targetTypeCode = this.del = this.runReference = string.Empty;
         this.sequenceNumber = 0;
         this.dec = 0;
         this.isDirty = false;

@@ -36,7 +36,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 		}
 		// For example, price 12.50 and quantity 4 give an amount of 50.00 for the detail dialog.
 		decimal amount = price * quantity;
-		DetailForm2 detail = new DetailForm2(code, rowKey, null, ownerCode, amount, itemKind, status, priceTable, auxTable);
+		DetailForm2 detail = new DetailForm2(code, rowKey, null, currentCode, amount, itemKind, status, priceTable, auxTable);
 		detail.SetSearchText(categoryEdit.Text);
 		detail.ShowDialog();
 		// The grid is refreshed only when the dialog reports a commit. Closing it without
@@ -240,7 +240,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			// existing rows skip it.
 			if (isNewRow) {
 				decimal amount = price * quantity;
-				DetailForm2 detail = new DetailForm2(code, rowKey, null, ownerCode, amount, itemKind, status, priceTable, auxTable);
+				DetailForm2 detail = new DetailForm2(code, rowKey, null, currentCode, amount, itemKind, status, priceTable, auxTable);
 				detail.SetSearchText(categoryEdit.Text);
 				detail.ShowDialog();
 			}
@@ -422,7 +422,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 			state = DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292806155)]);
 		}
 		if (state.Equals(AccountTypes.acck)) {
-			auditLogger.SetLock(ownerCode, originalCode, false, string.Empty, string.Empty);
+			auditLogger.SetLock(currentCode, originalCode, false, string.Empty, string.Empty);
 			DataHelper.SetStatus(Messages.uzh);
 			return;
 		}
@@ -450,12 +450,12 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
 				DeleteRecord(false);
 			}
 		}
-		auditLogger.SetLock(ownerCode, originalCode, false, string.Empty, string.Empty);
+		auditLogger.SetLock(currentCode, originalCode, false, string.Empty, string.Empty);
 		DataHelper.SetStatus(Messages.uzh);
 	}
 
 	private void PreviewButton_Click(object sender, System.EventArgs e) {
-		DetailDialog dialog = new DetailDialog(ownerCode.Trim(), itemKind);
+		DetailDialog dialog = new DetailDialog(currentCode.Trim(), itemKind);
 		dialog.SetReportName(StringResolver.sen(-1291998648));
 		dialog.ShowDialog();
 	}

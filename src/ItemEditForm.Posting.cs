@@ -187,7 +187,7 @@ public sealed partial class ItemEditForm : XtraForm {
                 }
                 // This runs for every row, not once, whenever the date or the owner code differs
                 // from the values captured at load time.
-                if (!lastDate.Equals(dateEdit.DateTime) || !ownerCode.Equals(codeEdit.Text)) {
+                if (!lastDate.Equals(dateEdit.DateTime) || !currentCode.Equals(codeEdit.Text)) {
                     calculator.UpdateLineDate(dateEdit.DateTime, altCode, codeEdit.EditValue.ToString(), ref batch);
                 }
             }
@@ -481,7 +481,7 @@ public sealed partial class ItemEditForm : XtraForm {
             }
         }
         message = string.Empty;
-        code = ownerCode.Trim();
+        code = currentCode.Trim();
         newCode = codeEdit.Text.Trim();
         // The pre-delete checks return nonzero when the item must not be removed. In that case
         // nothing is confirmed or queued.
@@ -703,7 +703,7 @@ public sealed partial class ItemEditForm : XtraForm {
         string name = string.Empty;
         string unitCode = string.Empty;
         string message = string.Empty;
-        string code = ownerCode.Trim();
+        string code = currentCode.Trim();
         // If no row is selected, the exception is swallowed and the name stays empty, which ends
         // the method.
         try {

@@ -374,8 +374,8 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             }
             // A code that differs from the loaded owner code renames the existing dependent
             // records within the same batch.
-            if (ownerCode.Equals(code) == false) {
-                voucherService.RenameDocument(ownerCode, code, ref batch);
+            if (currentCode.Equals(code) == false) {
+                voucherService.RenameDocument(currentCode, code, ref batch);
             }
             SavePriceRows(ref batch);
             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
@@ -469,7 +469,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 }
                 // These fields must be updated before LoadDocument and before any later save,
                 // because the update path compares against them.
-                ownerCode = code;
+                currentCode = code;
                 typeCode = categoryEdit.Text;
                 lastDate = dateEdit.DateTime;
                 targetTypeCode = categoryComboBox.Text;
@@ -523,9 +523,9 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             }
             // The stored document must still exist. If it has gone, the form drops to new mode so
             // that the next save inserts.
-            status = dataAccess.Exists(originalCode, StringResolver.Get(-1292813033), ownerCode);
+            status = dataAccess.Exists(originalCode, StringResolver.Get(-1292813033), currentCode);
             if (status == 0) {
-                text = string.Format(StringResolver.Get(-1292803927), ownerCode);
+                text = string.Format(StringResolver.Get(-1292803927), currentCode);
                 System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Warning);
                 closeAction = DataHelper.EditMode.Add;
@@ -534,7 +534,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             }
             // A change of code needs the same uniqueness checks as an insert. It is refused
             // outright when there are linked rows, and the old code is put back in the editor.
-            if (code.Equals(ownerCode) == false) {
+            if (code.Equals(currentCode) == false) {
                 status = dataAccess.Exists(originalCode, StringResolver.Get(-1292813033), code);
                 if (status == 1) {
                     text = string.Format(StringResolver.Get(-1292803575), code);
@@ -556,7 +556,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                     System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Warning);
                     codeEdit.Focus();
-                    codeEdit.Text = ownerCode;
+                    codeEdit.Text = currentCode;
                     return -1;
                 }
             }
@@ -586,7 +586,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 }
             }
             // The document lock is checked against the stored code, not against the new one.
-            text = auditLogger.CheckDocumentLock(ownerCode, documentDate, itemKind);
+            text = auditLogger.CheckDocumentLock(currentCode, documentDate, itemKind);
             if (text != string.Empty) {
                 message = text;
                 if (showMessages) {
@@ -641,7 +641,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             }
             // The row is matched by the old code, so that a change of code rewrites the key in
             // place.
-            batch.Where(StringResolver.Get(-1292813033), StringResolver.Get(-1292828373), ownerCode, string.Empty);
+            batch.Where(StringResolver.Get(-1292813033), StringResolver.Get(-1292828373), currentCode, string.Empty);
             batch.Queue();
             if (silentMode == false) {
                 DataHelper.SetProgress(20);
@@ -655,7 +655,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             // queued batch, so nothing is written.
             batch.SetOperation(BatchWriter.BatchOperation.Select);
             batch.SetSql(selectSql);
-            batch.Add(StringResolver.Get(-1292813033), ownerCode);
+            batch.Add(StringResolver.Get(-1292813033), currentCode);
             if (batch.Fill(ref oldDetails) > 0) {
                 text = string.Format(StringResolver.Get(-1292203743), code);
                 message = text;
@@ -960,7 +960,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         batch.Queue();
                         // Cost is re-posted for an unchanged row only when the date or the code
                         // changed since the last save, and only interactively.
-                        if (lastDate.Equals(dateEdit.DateTime) == false || ownerCode.Equals(codeEdit.Text) == false) {
+                        if (lastDate.Equals(dateEdit.DateTime) == false || currentCode.Equals(codeEdit.Text) == false) {
                             if (costFlag.Equals(StringResolver.Get(-1292826732)) && AppSettings.Calculation == AppSettings.CalculationMode.Yok &&
                                 silentMode == false) {
                                 calculator.PostCost(DataHelper.ToText(row[StringResolver.Get(-1292813052)]), code, documentDate, itemKind, rowKind,
@@ -980,19 +980,19 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             if (silentMode == false) {
                 DataHelper.SetProgress(100);
             }
-            if (ownerCode.Equals(code) == false) {
-                voucherService.RenameDocument(ownerCode, code, ref batch);
+            if (currentCode.Equals(code) == false) {
+                voucherService.RenameDocument(currentCode, code, ref batch);
             }
             SavePriceRows(ref batch);
             if (AppSettings.Calculation == AppSettings.CalculationMode.Yok) {
                 // The new code and the old code both go to the stock statements, so that records
                 // keyed on the old code can be moved.
-                PostCountRows(code, ownerCode, string.Empty, ref batch);
+                PostCountRows(code, currentCode, string.Empty, ref batch);
             }
             if (itemKind.Equals(AccountTypes.accj)) {
                 // The old journal, keyed on the old code, is deleted before the new one is posted.
                 // If the total is zero, the document keeps no journal after the update.
-                editStateHelper.DeleteJournal(ownerCode, ref batch);
+                editStateHelper.DeleteJournal(currentCode, ref batch);
                 if (AppSettings.UseGroups) {
                     decimal total;
                     total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
@@ -1014,7 +1014,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                     }
                 }
             } else if (itemKind.Equals(AccountTypes.accl)) {
-                editStateHelper.DeleteJournal(ownerCode, ref batch);
+                editStateHelper.DeleteJournal(currentCode, ref batch);
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
@@ -1033,7 +1033,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                         DefaultOptions.DefaultPosting, itemKind, ref batch);
                 }
             } else if (itemKind.Equals(AccountTypes.accm)) {
-                editStateHelper.DeleteJournal(ownerCode, ref batch);
+                editStateHelper.DeleteJournal(currentCode, ref batch);
                 decimal total;
                 total = calculator.GetDocumentTotal(code, StringResolver.Get(-1292814154), decimal.One, string.Empty, string.Empty, ref batch);
                 if (total > decimal.Zero) {
@@ -1075,7 +1075,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 }
                 // The saved-state fields are refreshed for the next update's comparisons. The
                 // reload and the list refresh are skipped in silent mode.
-                ownerCode = code;
+                currentCode = code;
                 typeCode = categoryEdit.Text;
                 targetTypeCode = categoryComboBox.Text;
                 lastDate = dateEdit.DateTime;
