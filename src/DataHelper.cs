@@ -1050,14 +1050,4 @@ internal sealed partial class DataHelper
         }
         return -1;
     }
-
-    /// <summary>Removes the first row whose column holds the value (compared as text), if any.</summary>
-    public static void RemoveFirstMatch(DataTable table, string column, string value)
-    {
-        int index = FindRowIndex(table, column, value);
-        if (index >= 0)
-        {
-            table.Rows[index].Delete();
-        }
-    }
 }
