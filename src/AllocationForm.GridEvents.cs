@@ -401,9 +401,9 @@ using System.Xml.XPath;
 						// All reads share one try block. If one read throws, every value after it
 						// keeps its empty or zero default, so itemCode may stay empty and the row
 						// will fail below.
-						quantity = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292803198)));
-						price = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764141)));
-						discountPercent = this.@ToDecimalOrZero(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292874886)));
+						quantity = DataHelper.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292803198)));
+						price = DataHelper.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764141)));
+						discountPercent = DataHelper.ToDecimal(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292874886)));
 						itemType = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292658103)));
 						itemCode = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292764032)));
 						rowStatus = System.Convert.ToString(((DevExpress.XtraGrid.Views.Base.ColumnView)this.@gridView).GetRowCellValue(e.RowHandle,StringResolver.Get(-1292789343)));
@@ -455,13 +455,6 @@ using System.Xml.XPath;
 				if(e.Valid){
 					this.@newRowPending=false;
 				}
-			}
-
-		private System.Decimal	ToDecimalOrZero(
-			 System.Object	value
-			)
-			{
-				return (value==null||value==System.DBNull.Value)?0m:System.Convert.ToDecimal(value);
 			}
 
 		private void	ClampTotalDiscountEdit(
