@@ -283,10 +283,10 @@ public class CostingTests : IDisposable
         {
             answers.Fill = dialog => serials |= dialog is DetailForm2;
             // The line is begun in its price cell and left without an item (Down keeps it): its check refuses it.
-            Issue22Tests.Type(grid, "-1292764141", "5");
+            ItemAndEntryFormsTests.Type(grid, "-1292764141", "5");
             key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
             // The item typed into it, and the line kept with Down: its serials dialog opens.
-            Issue22Tests.Type(grid, "-1292764032", "SER-1");
+            ItemAndEntryFormsTests.Type(grid, "-1292764032", "SER-1");
             key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
             Application.DoEvents();
         }
@@ -477,10 +477,10 @@ public class CostingTests : IDisposable
         using (new ModalAnswers(DialogResult.OK))
         {
             // The line is begun in its price cell and left without an item (Down keeps it): its check refuses it.
-            Issue22Tests.Type(grid, "-1292764141", "5");
+            ItemAndEntryFormsTests.Type(grid, "-1292764141", "5");
             typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
-            Issue22Tests.Type(grid, "-1292764032", "LINE-1");
+            ItemAndEntryFormsTests.Type(grid, "-1292764032", "LINE-1");
             refusal = grid.CurrentCell.ErrorText;
         }
         Assert.Equal(string.Empty, refusal);

@@ -183,11 +183,11 @@ public class DocEntryTests : FormDriver
         DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(form, "gridControl");
         AddLine((DataTable)grid.DataSource, "ITEM-1", 2m, 12.5m);
 
-        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F9)));
-        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F12), DialogResult.Yes));
+        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => CostingLinesTests.Press(grid, Keys.F9)));
+        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => CostingLinesTests.Press(grid, Keys.F12), DialogResult.Yes));
         Assert.Equal("View", Get<object>(form, "editMode").ToString());
         Assert.False(Get<Control>(form, "printButton").Enabled);
-        Assert.Empty(Modals.Run(() => Issue26Tests.Press(grid, Keys.F12)));
+        Assert.Empty(Modals.Run(() => CostingLinesTests.Press(grid, Keys.F12)));
         form.Dispose();
     }
 

@@ -109,10 +109,10 @@ public class Docs1Tests : IDisposable
         Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1)", Item);
         Modal.Answer(() =>
         {
-            Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292803198), "2");
-            Issue36Tests.Press(form, Keys.Down);
+            ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.Get(-1292803198), "2");
+            LineGridKeysTests.Press(form, Keys.Down);
         });
-        Modal.Answer(() => Issue22Tests.Type(view.GridControl, StringResolver.Get(-1292764032), Item));
+        Modal.Answer(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.Get(-1292764032), Item));
         return view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292782629));
     }
 

@@ -168,8 +168,8 @@ public class Docs2Tests : IDisposable
         this.WhenShown(f => f == picker, f => { }, f =>
         {
             Control grid = Get<Control>(f, "gridControl");
-            Issue26Tests.Press(grid, Keys.F11);
-            Issue26Tests.Press(grid, Keys.F12);
+            CostingLinesTests.Press(grid, Keys.F11);
+            CostingLinesTests.Press(grid, Keys.F12);
             ((Button)Get<Control>(f, "btnClose")).PerformClick();
         });
 

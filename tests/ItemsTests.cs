@@ -203,20 +203,20 @@ public class ItemsTests : IDisposable
         foreach (string code in new[] { "IT" + Run, "IU" + Run })
         {
             Insert("item", "code", code, "name", code, "unit", "pc");
-            Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292658218), code));
+            Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292658218), code));
             Modals.Run(down);
         }
         // A quantity typed into the new line and Down pressed: refused, the line has no item yet.
         Modals.Run(() =>
         {
-            Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2");
+            ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292803198), "2");
             down();
         });
         // The second line's item typed into it is refused as already listed.
         string refusal = null;
         Modals.Run(() =>
         {
-            Issue22Tests.Type(grid, StringResolver.sen(-1292658218), "IU" + Run);
+            ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292658218), "IU" + Run);
             refusal = grid.CurrentCell.ErrorText;
         });
         Assert.Equal(Messages.uyw, refusal);
@@ -254,9 +254,9 @@ public class ItemsTests : IDisposable
         ItemEditForm movement = this.NewMovement();
         DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(movement, "gridControl");
         // A quantity typed first; Enter leaves the line without a code, which is refused.
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292803198), "2"));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292803198), "2"));
         Modals.Run(() => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) }));
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292764032), "IT" + Run));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292764032), "IT" + Run));
         DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(movement, "gridView");
         int handle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
         Assert.Equal("IT" + Run, view.GetRowCellValue(handle, StringResolver.sen(-1292764032)));
@@ -297,15 +297,15 @@ public class ItemsTests : IDisposable
         MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
         Modals.Run(() =>
         {
-            Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item);
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292658218), item);
             key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
         });
         Modals.Run(() =>
         {
-            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292803198), "2");
             key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
         });
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292658218), item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292658218), item));
         return grid.CurrentCell.ErrorText;
     }
 

@@ -428,7 +428,7 @@ public class JournalTests : IDisposable
     static object KeepWithoutItemThenType(Form form, GridControl grid, GridColumn column, string text, GridColumn itemColumn)
     {
         Type(grid, column, text);
-        Answer(() => Issue36Tests.Press(form, Keys.Down));
+        Answer(() => LineGridKeysTests.Press(form, Keys.Down));
         Type(grid, itemColumn, "I" + Run);
         return ((GridView)grid.MainView).GetRowCellValue(GridControl.NewItemRowHandle, StringResolver.sen(-1292782629));
     }

@@ -271,10 +271,10 @@ public class PricingTests : FormDriver
         {
             DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(f, "grid");
             // The line is begun in its price cell and left without an item: its check refuses it.
-            Issue22Tests.Type(grid, StringResolver.Get(-1292764141), "5");
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764141), "5");
             // Down keeps the line, as it does for the user.
             typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
-            Issue22Tests.Type(grid, StringResolver.Get(-1292764032), LineItem);
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), LineItem);
             refusal = grid.CurrentCell.ErrorText;
             code = Convert.ToString(Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, StringResolver.Get(-1292764032)));
             grid.CancelEdit();

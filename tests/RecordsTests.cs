@@ -205,7 +205,7 @@ public class RecordsTests : IDisposable
             ItemsTests.Field<TextEdit>(dialog, "txt_GroupCode").Text = "G" + Run;
             ItemsTests.Field<TextEdit>(dialog, "txt_GroupName").Text = "group";
             // F11 with a box focused saves, as the save button does
-            refused = Modals.Run(() => Issue26Tests.Press(ItemsTests.Field<TextEdit>(dialog, "txt_GroupName"), Keys.F11));
+            refused = Modals.Run(() => CostingLinesTests.Press(ItemsTests.Field<TextEdit>(dialog, "txt_GroupName"), Keys.F11));
             ItemsTests.Field<LookUpEdit>(dialog, "GET_Category").EditValue = account;
             failed = Modals.Run(() => Click(dialog, "btnSave"));
             dialog.DialogResult = DialogResult.Cancel;

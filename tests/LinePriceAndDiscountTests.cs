@@ -13,16 +13,16 @@ using Xunit;
 /// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty (issue 43); a typed
 /// line removed with Delete line leaves the other and the totals follow.
 /// </summary>
-public class Issue37Tests : IDisposable
+public class LinePriceAndDiscountTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I37" + Run;
 
-    public Issue37Tests()
+    public LinePriceAndDiscountTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7), (@p0, 'BOX', 'IDR', 0, 65)", this.item);
     }
@@ -34,7 +34,7 @@ public class Issue37Tests : IDisposable
         {
             form.Dispose();
         }
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
     }
 
     [Fact]
@@ -44,8 +44,8 @@ public class Issue37Tests : IDisposable
         Modals.Run(() => form.Show());
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "newButton").PerformClick());
         GridControl grid = ItemsTests.Field<GridControl>(form, "itemsGrid");
-        Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
-        Issue28Tests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.sen(-1292764032), this.item);
         Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292764141)]));
         // The second line's unit cell changed in its editor to BOX, then back to PCS: its price and amount follow.
         DataRow second = ((DataTable)grid.DataSource).Rows[1];
@@ -85,7 +85,7 @@ public class Issue37Tests : IDisposable
     {
         EntryEditForm4 invoice = EntryTests.OpenNewInvoice();
         GridControl grid = ItemsTests.Field<GridControl>(invoice, "itemsGrid");
-        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
+        EntryTypedLinesTests.TypeLine(grid, "cxidbarang", this.item);
         DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
         view.SetRowCellValue(0, "cxjumlah", 2m);
         view.SetRowCellValue(0, "cxdiskonha", 10m);
@@ -103,8 +103,8 @@ public class Issue37Tests : IDisposable
         Modals.Run(() => sale.Show());
         // A line of the item at quantity 6 (7 each), kept with Enter.
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "6");
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.item));
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292803198), "6");
         TextEdit percent = ItemsTests.Field<TextEdit>(sale, "percentEdit");
         TextEdit amount = ItemsTests.Field<TextEdit>(sale, "percentAmountEdit");
         // On the payment page, "10" typed key by key into the percent box, which is then left for the amount box: 10 % of 42.

@@ -10,13 +10,13 @@ using Xunit;
 /// The item and entry forms whose controls and handlers the parts written here joined (issue 22),
 /// each job run from the form as the main window opens it, on a customer and items of the test's own.
 /// </summary>
-public class Issue22Tests : IDisposable
+public class ItemAndEntryFormsTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string customer = "C22" + Run;
     private readonly string item = "I22" + Run;
 
-    public Issue22Tests()
+    public ItemAndEntryFormsTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";

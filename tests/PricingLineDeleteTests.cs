@@ -11,20 +11,20 @@ using Xunit;
 /// PricingForm as the main window opens it, on a warehouse and two items in stock there of the
 /// test's own, priced at level IDR.
 /// </summary>
-public class Issue36PricingTests : IDisposable
+public class PricingLineDeleteTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string store = "W36" + Run;
     private readonly string[] items = { "A36" + Run, "B36" + Run };
 
-    public Issue36PricingTests()
+    public PricingLineDeleteTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
         foreach (string item in this.items)
         {
-            Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
                 + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 10)", item, this.store);
         }
@@ -35,9 +35,9 @@ public class Issue36PricingTests : IDisposable
         AccessChecker.AccessLevel2 = null;
         foreach (string item in this.items)
         {
-            Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", item);
+            ItemAndEntryFormsTests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", item);
         }
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -76,7 +76,7 @@ public class Issue36PricingTests : IDisposable
         PricingForm form = this.OpenWithTheTwoLines();
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
         grid.CurrentCell = grid.Rows[0].Cells[grid.CurrentCell.ColumnIndex];
-        Assert.Equal(new[] { StringResolver.sen(-1292794777) }, Modals.Run(() => Issue36Tests.Press(form, Keys.End), DialogResult.Yes));
+        Assert.Equal(new[] { StringResolver.sen(-1292794777) }, Modals.Run(() => LineGridKeysTests.Press(form, Keys.End), DialogResult.Yes));
         Assert.Single(((DataTable)grid.DataSource).Rows);
     }
 
@@ -88,7 +88,7 @@ public class Issue36PricingTests : IDisposable
         ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "bankEdit").EditValue = this.store;
         foreach (string item in this.items)
         {
-            Issue28Tests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid"), StringResolver.sen(-1292764032), item);
+            EntryTypedLinesTests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid"), StringResolver.sen(-1292764032), item);
         }
         return form;
     }

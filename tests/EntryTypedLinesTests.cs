@@ -9,21 +9,21 @@ using Xunit;
 /// The entry and item forms of issue 28, each job run from the form as the main window opens it,
 /// on a customer, an open warehouse and an item of the test's own.
 /// </summary>
-public class Issue28Tests : IDisposable
+public class EntryTypedLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string customer = "C28" + Run;
     private readonly string store = "W28" + Run;
     private readonly string item = "I28" + Run;
 
-    public Issue28Tests()
+    public EntryTypedLinesTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 28')", this.customer);
-        Issue22Tests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 28')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
         // of the type the item document's lookup asks for
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 28', 'PCS', 7, @p1);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 28', 'PCS', 7, @p1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7)", this.item, StringResolver.sen(-1292792615));
     }
@@ -31,9 +31,9 @@ public class Issue28Tests : IDisposable
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -58,10 +58,10 @@ public class Issue28Tests : IDisposable
         // item code and stays new; the code typed into it next is taken.
         Modals.Run(() =>
         {
-            Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
-            Issue36Tests.Press(document, Keys.Down);
+            ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
+            LineGridKeysTests.Press(document, Keys.Down);
         });
-        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
         Assert.Equal("item of issue 28", view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
     }
 
@@ -128,7 +128,7 @@ public class Issue28Tests : IDisposable
         ItemEditForm2 card = new ItemEditForm2();
         Modals.Run(() => card.Show());
         DevExpress.XtraGrid.Views.Grid.GridView lines = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(card, "lineGridView");
-        Modals.Run(() => Issue22Tests.Type(lines.GridControl, StringResolver.sen(-1292658218), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(lines.GridControl, StringResolver.sen(-1292658218), this.item));
         Assert.Equal(new object[] { "item of issue 28", "PCS", 1m, 7m },
             new[] { -1292782629, -1292763996, -1292803198, -1292764141 }.Select(field => lines.GetRowCellValue(lines.FocusedRowHandle, StringResolver.sen(field))));
     }
@@ -160,8 +160,8 @@ public class Issue28Tests : IDisposable
         Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "cancelButton").PerformClick());
         ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(sale, "customerLookUp").EditValue = this.customer;
         DataGridView cells = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid");
-        Modals.Run(() => Issue22Tests.Type(cells, StringResolver.Get(-1292764032), this.item));
-        Modals.Run(() => Issue22Tests.Type(cells, StringResolver.Get(-1292764032), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(cells, StringResolver.Get(-1292764032), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(cells, StringResolver.Get(-1292764032), this.item));
         return sale;
     }
 
@@ -174,10 +174,10 @@ public class Issue28Tests : IDisposable
         Assert.Equal(new object[] { this.item, this.item }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row[code]));
     }
 
-    /// <summary>Types the code into the grid's new row, as Issue22Tests.Type does, and presses Enter, which keeps the line.</summary>
+    /// <summary>Types the code into the grid's new row, as ItemAndEntryFormsTests.Type does, and presses Enter, which keeps the line.</summary>
     internal static void TypeLine(DataGridView grid, string column, string code)
     {
-        Modals.Run(() => Issue22Tests.Type(grid, column, code));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, column, code));
         typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
     }
 }

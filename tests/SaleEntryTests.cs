@@ -7,20 +7,20 @@ using Xunit;
 /// The sale entry (ItemEntryForm2) and the sale (EntryEditForm5) of issue 33, each run from the form
 /// as the main window opens it, on a customer, an open warehouse and an item (priced 1.70) of the test's own.
 /// </summary>
-public class Issue33Tests : IDisposable
+public class SaleEntryTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string customer = "C33" + Run;
     private readonly string store = "W33" + Run;
     private readonly string item = "I33" + Run;
 
-    public Issue33Tests()
+    public SaleEntryTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 33')", this.customer);
-        Issue22Tests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 33', 'PCS', 1.70);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 33')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 33', 'PCS', 1.70);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', @p1, 1.70)", this.item, AppSettings.PriceLevel);
     }
@@ -28,9 +28,9 @@ public class Issue33Tests : IDisposable
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -55,7 +55,7 @@ public class Issue33Tests : IDisposable
         ItemEntryForm2 sale = this.NewSaleEntry(1);
         DevExpress.XtraEditors.TextEdit total = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "totalEdit");
         Assert.Equal(1.70m, total.EditValue);
-        Issue28Tests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid"), StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid"), StringResolver.Get(-1292764032), this.item);
         Assert.Equal(3.40m, total.EditValue);
     }
 
@@ -83,8 +83,8 @@ public class Issue33Tests : IDisposable
         // Two lines: the item's code, then its quantity typed (1), kept with Enter.
         for (int line = 0; line < 2; line++)
         {
-            Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
-            Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "1");
+            Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.item));
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292803198), "1");
         }
         // A 10 % discount, taken with the % button, spreads the lines over their items (ComboBinder.Distribute), whose codes the check looks up.
         ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "percentEdit").EditValue = 10m;
@@ -105,7 +105,7 @@ public class Issue33Tests : IDisposable
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "itemGrid");
         for (int i = 0; i < lines; i++)
         {
-            Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         }
         return sale;
     }

@@ -14,11 +14,11 @@ using Xunit;
 /// of the program's errors; each through a form of the first commit as the program opens it.
 /// Modal windows are answered by <see cref="Modals"/>.
 /// </summary>
-public class Issue18Tests : IDisposable
+public class CommonControlsTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
 
-    public Issue18Tests()
+    public CommonControlsTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";

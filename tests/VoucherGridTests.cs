@@ -9,25 +9,25 @@ using Xunit;
 /// The grid stand-in's line delete and keys, and the currency operation of a currency not found
 /// (issue 32), each run from the form as the main window opens it, on an account of the test's own.
 /// </summary>
-public class Issue32Tests : IDisposable
+public class VoucherGridTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string account = "L32" + Run;
     private readonly string currency = "U32" + Run;
 
-    public Issue32Tests()
+    public VoucherGridTests()
     {
         Program.LoadSettings();
         AppContext.UserId = "admin";
         AccessChecker.AccessLevel2 = "admin";
         // A currency at rate 1, multiplied (the table's default operation), and a line account in it.
-        Issue22Tests.Sql("INSERT INTO currency (code) VALUES (@p0); INSERT INTO account (code, name, currency) VALUES (@p1, 'account of issue 32', @p0)", this.currency, this.account);
+        ItemAndEntryFormsTests.Sql("INSERT INTO currency (code) VALUES (@p0); INSERT INTO account (code, name, currency) VALUES (@p1, 'account of issue 32', @p0)", this.currency, this.account);
     }
 
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        Issue22Tests.Sql("DELETE FROM account WHERE code = @p1; DELETE FROM currency WHERE code = @p0", this.currency, this.account);
+        ItemAndEntryFormsTests.Sql("DELETE FROM account WHERE code = @p1; DELETE FROM currency WHERE code = @p0", this.currency, this.account);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -91,8 +91,8 @@ public class Issue32Tests : IDisposable
         {
             JournalTests.Answer(() =>
             {
-                Issue22Tests.Type(grid, StringResolver.sen(-1292812401), this.account);
-                Issue22Tests.Type(grid, StringResolver.sen(-1292803198), amount);
+                ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292812401), this.account);
+                ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292803198), amount);
                 typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
             });
         }

@@ -9,9 +9,9 @@ using Npgsql;
 using Xunit;
 
 /// <summary>Issue 20: the setup's start, package files, the schema's report objects and the run way in.</summary>
-public class Issue20Tests
+public class SetupAndSchemaTests
 {
-    public Issue20Tests()
+    public SetupAndSchemaTests()
     {
         Program.LoadSettings();
     }

@@ -10,22 +10,22 @@ using Xunit;
 /// The line grids of issue 31 as the main window opens them, on an item whose price stands at the
 /// shipped price level only (its own list price is another): each line comes at that level's price.
 /// </summary>
-public class Issue31Tests : IDisposable
+public class ShippedPriceLevelTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I31" + Run;
     private readonly string customer = "C31" + Run;
     private readonly string assembly = "A31" + Run;
 
-    public Issue31Tests()
+    public ShippedPriceLevelTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 31')", this.customer);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 31', 'PCS', 1, '-1292804136');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 31')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 31', 'PCS', 1, '-1292804136');"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of issue 31', 'PCS', '-1292827420');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of issue 31', 'PCS', '-1292827420');"
             + "INSERT INTO warehouse (code) VALUES (@p0); INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p0, 1)", this.assembly);
     }
 
@@ -36,9 +36,9 @@ public class Issue31Tests : IDisposable
         {
             form.Dispose();
         }
-        Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
-        Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM warehouse WHERE code = @p0; DELETE FROM item WHERE code = @p0", this.assembly);
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        ItemAndEntryFormsTests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM warehouse WHERE code = @p0; DELETE FROM item WHERE code = @p0", this.assembly);
     }
 
     [Fact]
@@ -49,7 +49,7 @@ public class Issue31Tests : IDisposable
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "finishButton").PerformClick());
         ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
         Assert.Equal(7m, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)));
     }
 
@@ -60,8 +60,8 @@ public class Issue31Tests : IDisposable
         // a customer with no account row: his currency is the base currency (issue 37 item 3)
         ItemsTests.Field<LookUpEdit>(invoice, "itemLookup").EditValue = this.customer;
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(invoice, "itemsGrid");
-        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
-        Issue28Tests.TypeLine(grid, "cxidbarang", this.item);
+        EntryTypedLinesTests.TypeLine(grid, "cxidbarang", this.item);
+        EntryTypedLinesTests.TypeLine(grid, "cxidbarang", this.item);
         Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxhargaper"]));
         // each at quantity 1 (issue 37)
         Assert.Equal(new object[] { 1m, 1m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxjumlah"]));
@@ -73,8 +73,8 @@ public class Issue31Tests : IDisposable
         EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
         Modals.Run(() => sale.Show());
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         DataRow[] lines = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToArray();
         Assert.Equal(new object[] { 7m, 7m }, lines.Select(line => line[StringResolver.Get(-1292764141)]));
         // at quantity 1 (issue 37), each line's amount worked out when its code is typed (issue 40), and the payment page's totals
@@ -87,17 +87,17 @@ public class Issue31Tests : IDisposable
     [Fact]
     public void ASalesTypedLineTakesTheItemsDiscountAtTheShippedLevel()
     {
-        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, 'IDR', 10)", this.item);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, 'IDR', 10)", this.item);
         EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
         Modals.Run(() => sale.Show());
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         DataRow line = ((DataTable)grid.DataSource).Rows[0];
         Assert.Equal(10m, line[StringResolver.Get(-1292874886)]);
         Assert.Equal(6.3m, line[StringResolver.Get(-1292790349)]);
         // In a box of ten (issue 43) the line comes at ten times its price, converted from its base price.
-        Issue22Tests.Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10)", this.item);
-        Issue37Tests.TypeUnit(grid, 0, "BOX");
+        ItemAndEntryFormsTests.Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10)", this.item);
+        LinePriceAndDiscountTests.TypeUnit(grid, 0, "BOX");
         Assert.Equal(70m, line[StringResolver.Get(-1292764141)]);
         // and its amount is worked out again: 70 less 10 %
         Assert.Equal(63m, line[StringResolver.Get(-1292790349)]);
@@ -110,10 +110,10 @@ public class Issue31Tests : IDisposable
         Modals.Run(() => sale.Show());
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(sale, "gridControl");
         // A quantity typed first and the line kept with Enter: refused, the line has no item yet.
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292803198), "2");
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292803198), "2");
         Assert.Empty(((DataTable)grid.DataSource).Rows);
         // The item typed then is taken, at the quantity typed.
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.item));
         GridView view = ItemsTests.Field<GridView>(sale, "gridView");
         Assert.Equal(new object[] { this.item, 2m, 7m }, new[] { -1292764032, -1292803198, -1292764141 }
             .Select(field => view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(field))));
@@ -127,18 +127,18 @@ public class Issue31Tests : IDisposable
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "runButton").PerformClick());
         ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.assembly;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Issue28Tests.TypeLine(view.GridControl, StringResolver.sen(-1292764032), this.assembly);
+        EntryTypedLinesTests.TypeLine(view.GridControl, StringResolver.sen(-1292764032), this.assembly);
         view.FocusedRowHandle = 0;
         object[] prices = null, secondPrices = null;
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "detailsButton").PerformClick(), editor =>
         {
             DevExpress.XtraGrid.GridControl lines = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControlDetailPembelian");
-            Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
-            Issue28Tests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
+            EntryTypedLinesTests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
+            EntryTypedLinesTests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
             prices = ((DataTable)lines.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
             // the second grid finds the items of its type (issue 40 item 5)
             DevExpress.XtraGrid.GridControl second = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControl_Detail_Coa");
-            Issue28Tests.TypeLine(second, StringResolver.sen(-1292658218), this.item);
+            EntryTypedLinesTests.TypeLine(second, StringResolver.sen(-1292658218), this.item);
             secondPrices = ((DataTable)second.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
             editor.DialogResult = DialogResult.Cancel;
         });

@@ -10,13 +10,13 @@ using Xunit;
 /// a line's price in the document's currency, an amount box that is typed into, a new invoice's
 /// save, and a delete built from a condition with its value's place in it. Rows of the test's own are taken away after.
 /// </summary>
-public class Issue19Tests : IDisposable
+public class SharedHelpersTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
 
     private readonly List<object[]> inserted = new List<object[]>();
 
-    public Issue19Tests()
+    public SharedHelpersTests()
     {
         Program.LoadSettings();
     }

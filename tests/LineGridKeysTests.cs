@@ -12,19 +12,19 @@ using Xunit;
 /// price (issue 40). Kept with Enter, it stays the only line after Ctrl+End's close prompt is
 /// cancelled, and the lines stay as they are after a line is removed: the empty new line is no line (issue 44).
 /// </summary>
-public class Issue36Tests : IDisposable
+public class LineGridKeysTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I36" + Run;
     private readonly string customer = "C36" + Run;
 
-    public Issue36Tests()
+    public LineGridKeysTests()
     {
         Program.LoadSettings();
         AppContext.UserId = "admin";
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 36')", this.customer);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 36')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10)", this.item);
     }
@@ -32,8 +32,8 @@ public class Issue36Tests : IDisposable
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
-        Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -53,26 +53,26 @@ public class Issue36Tests : IDisposable
         // A code that is no item is refused and its cell stays in edit: the first Escape closes the
         // cell, the second drops the line, error and all, and the grid stays on the fresh one, in
         // the code column that the refused line locked the others to.
-        Modals.Run(() => Issue22Tests.Type(grid, code, "no item"));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, code, "no item"));
         Press(voucher, Keys.Escape);
         Press(voucher, Keys.Escape);
         Assert.Equal(string.Empty, grid.CurrentCell.ErrorText);
         Assert.False(grid.CurrentCell.ReadOnly);
-        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, code, this.item));
         Assert.Equal(new object[] { 1m, 7m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292803198)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)) });
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.sen(-1292763996), "BOX"));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.sen(-1292763996), "BOX"));
         Assert.Equal(new object[] { 70m, 70m }, new[] { view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)), view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292790349)) });
         // Ctrl+End on the empty new line that Enter leaves, Cancel on the close prompt; then a row
         // click and the next code (Ctrl+End goes to the hidden last column, under Mono no cell).
         Press(voucher, Keys.Enter);
         Assert.Equal(StringResolver.sen(-1292800074), Modals.Run(() => Press(voucher, Keys.Control | Keys.End)).Last());
         grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(column => column.DataPropertyName == code).Index];
-        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, code, this.item));
         Press(voucher, Keys.Enter);
         Assert.Equal(new object[] { 70m, 7m }, ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.sen(-1292790349)]));
         // A third line; the second removed from the context menu (Yes), then a click on the first:
         // the empty new line is still no line.
-        Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, code, this.item));
         Press(voucher, Keys.Enter);
         grid.CurrentCell = grid.Rows[1].Cells[grid.CurrentCell.ColumnIndex];
         Modals.Run(() => voucher.ContextMenuStrip.Items.Cast<ToolStripItem>().First(command => command.Text == "Remove line").PerformClick(), DialogResult.Yes);
@@ -88,7 +88,7 @@ public class Issue36Tests : IDisposable
     public void AnotherItemTypedOverAKeptLineComesWithItsTax()
     {
         string taxed = "J36" + Run;
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'taxed item of issue 59', 'PCS');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'taxed item of issue 59', 'PCS');"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 9);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_tax (item_code, rate) VALUES (@p0, 10)", taxed);
@@ -102,7 +102,7 @@ public class Issue36Tests : IDisposable
             DevExpress.XtraGrid.Views.Grid.GridView view = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(voucher, "gridView");
             DataGridView grid = view.GridControl;
             string code = StringResolver.sen(-1292764032);
-            Modals.Run(() => Issue22Tests.Type(grid, code, this.item));
+            Modals.Run(() => ItemAndEntryFormsTests.Type(grid, code, this.item));
             Press(voucher, Keys.Enter);
             Modals.Run(() =>
             {
@@ -118,7 +118,7 @@ public class Issue36Tests : IDisposable
         }
         finally
         {
-            Issue22Tests.Sql("DELETE FROM item_tax WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", taxed);
+            ItemAndEntryFormsTests.Sql("DELETE FROM item_tax WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", taxed);
         }
     }
 

@@ -10,26 +10,26 @@ using Xunit;
 /// the test's own (priced 10.00, one of them with a discount of 25 percent, at the shipped price level)
 /// in a warehouse of its own.
 /// </summary>
-public class Issue26Tests : IDisposable
+public class CostingLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I26" + Run;
     private readonly string discounted = "D26" + Run;
     private readonly string store = "W26" + Run;
 
-    public Issue26Tests()
+    public CostingLinesTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
         foreach (string code in new[] { this.item, this.discounted })
         {
-            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 26', 'PCS', 10);"
+            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 26', 'PCS', 10);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
                 + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p2, 0, 10);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 50)", code, this.store, AppSettings.PriceLevel);
         }
-        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 25)", this.discounted, AppSettings.PriceLevel);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 25)", this.discounted, AppSettings.PriceLevel);
     }
 
     public void Dispose()
@@ -37,10 +37,10 @@ public class Issue26Tests : IDisposable
         AccessChecker.AccessLevel2 = null;
         foreach (string code in new[] { this.item, this.discounted })
         {
-            Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0;"
+            ItemAndEntryFormsTests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0;"
                 + "DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", code);
         }
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Dispose();
@@ -54,7 +54,7 @@ public class Issue26Tests : IDisposable
         Modals.Run(() => voucher.Show());
         ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(voucher, "postButton").PerformClick();
         ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(voucher, "categoryCombo").EditValue = this.store;
-        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl"), StringResolver.sen(-1292764032), code ?? this.item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(voucher, "gridControl"), StringResolver.sen(-1292764032), code ?? this.item));
         return voucher;
     }
 
@@ -76,7 +76,7 @@ public class Issue26Tests : IDisposable
     [Fact]
     public void ACostingLineTakesItsItemsDiscountAtThePriceLevelNotOneUnderItsWarehouse()
     {
-        Issue22Tests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 50)", this.discounted, this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item_discount (item_code, price_level, discount1) VALUES (@p0, @p1, 50)", this.discounted, this.store);
         CostingForm voucher = this.VoucherWithALine(this.discounted);
         Assert.Equal(25m, Line(voucher, -1292874886));
         Assert.Equal(7.5m, Line(voucher, -1292790349));
@@ -88,7 +88,7 @@ public class Issue26Tests : IDisposable
         HandlerHostForm form = new HandlerHostForm(AccessChecker.AccessLevel2, AccountTypes.acdh);
         Modals.Run(() => form.Show());
         ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "storeLookup").EditValue = this.store;
-        Modals.Run(() => Issue22Tests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "entryGrid"), StringResolver.sen(-1292764032), this.discounted));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "entryGrid"), StringResolver.sen(-1292764032), this.discounted));
         Assert.Equal(25m, Line(form, -1292874886));
         Assert.Equal(7.5m, Line(form, -1292790349));
     }

@@ -11,20 +11,20 @@ using Xunit;
 /// a warehouse that holds an item of the test's own, and that item's discount row at the price
 /// level in use (IDR) and another at ''.
 /// </summary>
-public class Issue37LevelTests : IDisposable
+public class PricingLevelDiscountTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I37" + Run;
     private readonly string customer = "C37" + Run;
     private readonly string store = "W37" + Run;
 
-    public Issue37LevelTests()
+    public PricingLevelDiscountTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 37')", this.customer);
-        Issue22Tests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 7);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 37')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 7);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
             + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p1, 50, 5);"
@@ -38,10 +38,10 @@ public class Issue37LevelTests : IDisposable
         {
             form.Dispose();
         }
-        Issue22Tests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
+        ItemAndEntryFormsTests.Sql("DELETE FROM item_discount WHERE item_code = @p0; DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
             + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", this.item);
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", this.store);
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", this.customer);
     }
 
     [Fact]
@@ -52,8 +52,8 @@ public class Issue37LevelTests : IDisposable
         ItemsTests.Field<LookUpEdit>(form, "accountLookup").EditValue = this.customer;
         ItemsTests.Field<BaseEdit>(form, "bankEdit").EditValue = this.store;
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "grid");
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
-        Issue28Tests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
+        EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         Modals.Run(() => form.ContextMenuStrip.Items["SaveAllLines"].PerformClick());
         Assert.Equal(new object[] { 10m, 10m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.Get(-1292874886)]));
     }

@@ -18,7 +18,7 @@ using Xunit;
 /// staying new for the item typed after, a new document after a discarded one, a fresh invoice
 /// closed.
 /// </summary>
-public class Issue27Tests : IDisposable
+public class DocumentKeptLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string pen = "P27" + Run;
@@ -26,15 +26,15 @@ public class Issue27Tests : IDisposable
     private readonly string store = "W27" + Run;
     private readonly string customer = "C27" + Run;
 
-    public Issue27Tests()
+    public DocumentKeptLinesTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Issue22Tests.Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of issue 27')", new object[] { this.store });
-        Issue22Tests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of issue 27')", new object[] { this.store });
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
         foreach (object[] item in new[] { new object[] { this.pen, 5m, 2m }, new object[] { this.book, 12m, 6m } })
         {
-            Issue22Tests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1);"
+            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
                 + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, @p1);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p2, 50, @p3)",
@@ -51,11 +51,11 @@ public class Issue27Tests : IDisposable
         }
         foreach (string item in new[] { this.pen, this.book })
         {
-            Issue22Tests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
+            ItemAndEntryFormsTests.Sql("DELETE FROM stock_on_hand WHERE item_code = @p0; DELETE FROM item_price WHERE item_code = @p0;"
                 + "DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { item });
         }
-        Issue22Tests.Sql("DELETE FROM party WHERE code = @p0", new object[] { this.customer });
-        Issue22Tests.Sql("DELETE FROM warehouse WHERE code = @p0", new object[] { this.store });
+        ItemAndEntryFormsTests.Sql("DELETE FROM party WHERE code = @p0", new object[] { this.customer });
+        ItemAndEntryFormsTests.Sql("DELETE FROM warehouse WHERE code = @p0", new object[] { this.store });
     }
 
     [Fact]
@@ -67,27 +67,27 @@ public class Issue27Tests : IDisposable
         List<object> typed = new List<object>();
         foreach (string item in new[] { this.pen, this.book })
         {
-            Issue22Tests.Type(grid, StringResolver.Get(-1292764032), item);
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), item);
             typed.Add(view.GetRowCellValue(view.FocusedRowHandle, StringResolver.Get(-1292764141)));
-            Issue22Tests.Type(grid, StringResolver.Get(-1292763996), "PCS");
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292763996), "PCS");
             // The quantity last: Enter keeps the line and leaves the new line's quantity cell current.
-            Issue22Tests.Type(grid, StringResolver.Get(-1292803198), "2");
-            Issue36Tests.Press(form, Keys.Enter);
+            ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292803198), "2");
+            LineGridKeysTests.Press(form, Keys.Enter);
         }
         Assert.Equal(new object[] { 5m, 12m }, typed);
         // Letters in the new line's quantity cell are refused on Tab; Escape drops them, Escape
         // again the new line: the kept lines stay as they are, and the next code is taken.
-        Issue36Tests.Type(form, "abc");
-        Issue36Tests.Press(form, Keys.Tab);
+        LineGridKeysTests.Type(form, "abc");
+        LineGridKeysTests.Press(form, Keys.Tab);
         Assert.True(grid.IsCurrentCellInEditMode);
-        Issue36Tests.Press(form, Keys.Escape);
-        Issue36Tests.Press(form, Keys.Escape);
+        LineGridKeysTests.Press(form, Keys.Escape);
+        LineGridKeysTests.Press(form, Keys.Escape);
         Func<IEnumerable<string>> lines = () => ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)]
             + " " + line[StringResolver.Get(-1292803198)] + " " + line[StringResolver.Get(-1292764141)]);
         Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00" }, lines());
         Assert.Equal(3, grid.Rows.Count);
-        Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.pen);
-        Issue36Tests.Press(form, Keys.Enter);
+        ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.pen);
+        LineGridKeysTests.Press(form, Keys.Enter);
         Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 2 12.00", this.pen + " 0 5.00" }, lines());
         // Leaving the rate box reprices the lines and totals them.
         ItemsTests.Field<TextEdit>(form, "amountEdit").Focus();
@@ -99,16 +99,16 @@ public class Issue27Tests : IDisposable
         int quantity = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.Get(-1292803198)).Index;
         grid.Focus();
         grid.CurrentCell = grid.Rows[1].Cells[quantity];
-        Issue36Tests.Type(form, "abc");
-        Issue36Tests.Press(form, Keys.Tab);
-        Issue36Tests.Press(form, Keys.Escape);
+        LineGridKeysTests.Type(form, "abc");
+        LineGridKeysTests.Press(form, Keys.Tab);
+        LineGridKeysTests.Press(form, Keys.Escape);
         Assert.Equal(new[] { "2", string.Empty }, new[] { lines().ElementAt(1).Split(' ')[1], grid.CurrentCell.ErrorText });
         Assert.Empty(Modals.Run(() =>
         {
             grid.BeginEdit(true);
             grid.EditingControl.Text = string.Empty;
             grid.NotifyCurrentCellDirty(true);
-            Issue36Tests.Press(form, Keys.Tab);
+            LineGridKeysTests.Press(form, Keys.Tab);
             grid.CurrentCell = grid.Rows[0].Cells[quantity];
         }));
         Assert.Equal(new[] { this.pen + " 2 5.00", this.book + " 0 12.00", this.pen + " 0 5.00" }, lines());
@@ -120,7 +120,7 @@ public class Issue27Tests : IDisposable
         DocumentEntryForm form = Open(new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.StockIn), "runButton");
         ItemsTests.Field<ComboBoxEdit>(form, "categoryCombo2").EditValue = this.store;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen);
+        ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen);
         Assert.Equal(this.pen, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
         // The new document is discarded (Delete, Yes) with a customer chosen; New then empties it.
         ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
@@ -160,7 +160,7 @@ public class Issue27Tests : IDisposable
         DocumentTotalsForm form = Open(new DocumentTotalsForm(string.Empty, AccountTypes.accv), "finishButton");
         ItemsTests.Field<LookUpEdit>(form, "customerLookup").EditValue = this.customer;
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.book));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.book));
         Assert.Equal(12m, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292764141)));
     }
 
@@ -170,12 +170,12 @@ public class Issue27Tests : IDisposable
         AppSettings.BranchCode = this.store;
         DocumentEntryForm2 form = Open(new DocumentEntryForm2(), null);
         GridControl grid = ItemsTests.Field<GridControl>(form, "grid");
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.pen));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.pen));
         Assert.Equal(1, ((DataTable)grid.DataSource).Rows.Count);
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "deleteButton").PerformClick(), DialogResult.Yes);
         Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "newButton").PerformClick());
         Assert.True(ItemsTests.Field<ComboBoxEdit>(form, "warehouseCombo").Enabled);
-        Modals.Run(() => Issue22Tests.Type(grid, StringResolver.Get(-1292764032), this.book));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292764032), this.book));
         Assert.Equal(new[] { this.book + " 12.00" },
             ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(line => line[StringResolver.Get(-1292764032)] + " " + line[StringResolver.Get(-1292764141)]));
     }
@@ -201,7 +201,7 @@ public class Issue27Tests : IDisposable
     {
         DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
         GridView view = ItemsTests.Field<GridView>(form, "gridView");
-        Assert.Empty(Modals.Run(() => Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen)));
+        Assert.Empty(Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.pen)));
         Assert.Equal(this.pen, view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
     }
 
@@ -228,7 +228,7 @@ public class Issue27Tests : IDisposable
     {
         // An item of the kind whose line the voucher asks details for (its serials) when it is kept.
         string serial = "S27" + Run;
-        Issue22Tests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, @p0, 'PCS', 1, @p1);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, @p0, 'PCS', 1, @p1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 3)",
             new object[] { serial, StringResolver.sen(-1292826780) });
@@ -239,19 +239,19 @@ public class Issue27Tests : IDisposable
             GridView view = ItemsTests.Field<GridView>(form, "gridView");
             Modals.Run(() =>
             {
-                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
-                Issue36Tests.Press(form, Keys.Down);
+                ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292803198), "2");
+                LineGridKeysTests.Press(form, Keys.Down);
             });
             List<string> shown = Modals.Run(() =>
             {
-                Issue22Tests.Type(view.GridControl, StringResolver.sen(-1292764032), serial);
-                Issue36Tests.Press(form, Keys.Enter);
+                ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), serial);
+                LineGridKeysTests.Press(form, Keys.Enter);
             });
             Assert.Equal(new[] { StringResolver.sen(-1292576022) }, shown);
         }
         finally
         {
-            Issue22Tests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { serial });
+            ItemAndEntryFormsTests.Sql("DELETE FROM item_price WHERE item_code = @p0; DELETE FROM item_unit WHERE item_code = @p0; DELETE FROM item WHERE code = @p0", new object[] { serial });
         }
     }
 
@@ -263,10 +263,10 @@ public class Issue27Tests : IDisposable
     {
         Modals.Run(() =>
         {
-            Issue22Tests.Type(view.GridControl, column, text);
-            Issue36Tests.Press(form, Keys.Down);
+            ItemAndEntryFormsTests.Type(view.GridControl, column, text);
+            LineGridKeysTests.Press(form, Keys.Down);
         });
-        Modals.Run(() => Issue22Tests.Type(view.GridControl, code, item));
+        Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, code, item));
         return view.GetRowCellValue(view.FocusedRowHandle, field);
     }
 

@@ -10,13 +10,13 @@ using Xunit;
 /// What the grid stand-in, the text box stand-in and the data layer hand the first commit's code
 /// (issue 25), each job run from the form as the main window opens it, on an item of the test's own.
 /// </summary>
-public class Issue25Tests : FormDriver, IDisposable
+public class StandInResultsTests : FormDriver, IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
     private readonly string item = "I25" + Run;
     private readonly string barcode = "B25" + Run;
 
-    public Issue25Tests()
+    public StandInResultsTests()
     {
         Sql("INSERT INTO item (code, barcode, name, unit, price) VALUES (@p0, @p1, 'item of issue 25', 'PCS', 4)", this.item, this.barcode);
         Sql("INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p1, 0, 4), (@p0, 'PCS', @p2, 0, 4) ON CONFLICT DO NOTHING",

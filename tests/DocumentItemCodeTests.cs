@@ -8,13 +8,13 @@ using Xunit;
 /// The document and costing forms of issue 21 as the main window opens them: the menu items,
 /// lists, first values and line columns that the parts written here give their code.
 /// </summary>
-public class Issue21Tests : FormDriver, IDisposable
+public class DocumentItemCodeTests : FormDriver, IDisposable
 {
     private const string Item = "I21T-ITEM";
     private const string Store = "I21T-W";
     private const string Customer = "I21T-C";
 
-    public Issue21Tests()
+    public DocumentItemCodeTests()
     {
         Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true) ON CONFLICT (code) DO NOTHING", Store);
         Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Gear', 'PCS', 30) ON CONFLICT (code) DO NOTHING;"
@@ -137,15 +137,15 @@ public class Issue21Tests : FormDriver, IDisposable
             line = Focused(f, "gridView", -1292782629) + " " + Focused(f, "gridView", -1292803198) + " " + Focused(f, "gridView", -1292790349);
             // kept with Enter, its unit cell typed: a box of ten
             DataGridView grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").GridControl;
-            Issue26Tests.Press(grid, Keys.Return);
-            Issue37Tests.TypeUnit(grid, 0, "BOX");
+            CostingLinesTests.Press(grid, Keys.Return);
+            LinePriceAndDiscountTests.TypeUnit(grid, 0, "BOX");
             DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView");
             box = view.GetRowCellValue(0, StringResolver.sen(-1292764141));
             // with an account chosen (its name fills the name box): back to PCS, then BOX again
             Edit(f, "accountLookUp").EditValue = Customer;
-            Issue37Tests.TypeUnit(grid, 0, "PCS");
+            LinePriceAndDiscountTests.TypeUnit(grid, 0, "PCS");
             object pieces = view.GetRowCellValue(0, StringResolver.sen(-1292764141));
-            Issue37Tests.TypeUnit(grid, 0, "BOX");
+            LinePriceAndDiscountTests.TypeUnit(grid, 0, "BOX");
             withAccount = new[] { Get<Control>(f, "accountNameEdit").Text, pieces, view.GetRowCellValue(0, StringResolver.sen(-1292764141)) };
             f.Close();
         });
