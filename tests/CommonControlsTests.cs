@@ -27,9 +27,9 @@ public class CommonControlsTests : IDisposable
     public void Dispose()
     {
         AccessChecker.AccessLevel2 = null;
-        DataLayerTests.Remove("item", "code", "i18" + Run);
-        DataLayerTests.Remove("warehouse", "code", "i18a" + Run);
-        DataLayerTests.Remove("warehouse", "code", "i18b" + Run);
+        DataLayerTests.Remove("item", "code", "cci" + Run);
+        DataLayerTests.Remove("warehouse", "code", "cca" + Run);
+        DataLayerTests.Remove("warehouse", "code", "ccb" + Run);
     }
 
     private static void Sql(string text, params object[] values)
@@ -51,11 +51,11 @@ public class CommonControlsTests : IDisposable
     private static ItemEditForm NewMovement()
     {
         Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'Nut', 'pc', 'goods') ON CONFLICT DO NOTHING;"
-            + "INSERT INTO warehouse (code, is_open) VALUES (@p1, true), (@p2, true) ON CONFLICT DO NOTHING", "i18" + Run, "i18a" + Run, "i18b" + Run);
+            + "INSERT INTO warehouse (code, is_open) VALUES (@p1, true), (@p2, true) ON CONFLICT DO NOTHING", "cci" + Run, "cca" + Run, "ccb" + Run);
         ItemEditForm movement = new ItemEditForm(string.Empty, AccountTypes.accj);
         Modals.Run(() => movement.Show());
-        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryEdit").EditValue = "i18a" + Run;
-        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryComboBox").EditValue = "i18b" + Run;
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryEdit").EditValue = "cca" + Run;
+        ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryComboBox").EditValue = "ccb" + Run;
         return movement;
     }
 
@@ -75,7 +75,7 @@ public class CommonControlsTests : IDisposable
     public void TheOneLineTypedIntoAnEmptyDocumentIsSaved()
     {
         ItemEditForm movement = NewMovement();
-        Modals.Run(() => Type(ItemsTests.Field<GridControl>(movement, "gridControl"), "i18" + Run));
+        Modals.Run(() => Type(ItemsTests.Field<GridControl>(movement, "gridControl"), "cci" + Run));
         // The line reaches the save: the document's own (hidden) SQL is then refused by the server.
         Assert.Equal(new[] { StringResolver.Get(-1292203743) }, Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(movement, "saveButton").PerformClick()));
         Assert.Single(ItemsTests.Field<DataTable>(movement, "countTable").Rows);

@@ -6,16 +6,16 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The costing lines of issue 26, each run from the form as the main window opens it, on items of
+/// The costing lines, each run from the form as the main window opens it, on items of
 /// the test's own (priced 10.00, one of them with a discount of 25 percent, at the shipped price level)
 /// in a warehouse of its own.
 /// </summary>
 public class CostingLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I26" + Run;
-    private readonly string discounted = "D26" + Run;
-    private readonly string store = "W26" + Run;
+    private readonly string item = "ICL" + Run;
+    private readonly string discounted = "DCL" + Run;
+    private readonly string store = "WCL" + Run;
 
     public CostingLinesTests()
     {
@@ -24,7 +24,7 @@ public class CostingLinesTests : IDisposable
         ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
         foreach (string code in new[] { this.item, this.discounted })
         {
-            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 26', 'PCS', 10);"
+            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of the costing lines', 'PCS', 10);"
                 + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
                 + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p2, 0, 10);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 50)", code, this.store, AppSettings.PriceLevel);

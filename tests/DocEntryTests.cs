@@ -170,7 +170,7 @@ public class DocEntryTests : FormDriver
     }
 
     /// <summary>
-    /// A shortcut key pressed in the line grid of a form with a line (issue 56) runs once, though the
+    /// A shortcut key pressed in the line grid of a form with a line runs once, though the
     /// form previews keys: F9 refuses the second new document once, F12 asks once and Yes leaves the
     /// form in View, where its save (printButton, F12) is off and asks nothing.
     /// </summary>

@@ -5,14 +5,14 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The document and costing forms of issue 21 as the main window opens them: the menu items,
+/// The document and costing forms as the main window opens them: the menu items,
 /// lists, first values and line columns that the parts written here give their code.
 /// </summary>
 public class DocumentItemCodeTests : FormDriver, IDisposable
 {
-    private const string Item = "I21T-ITEM";
-    private const string Store = "I21T-W";
-    private const string Customer = "I21T-C";
+    private const string Item = "DICT-ITEM";
+    private const string Store = "DICT-W";
+    private const string Customer = "DICT-C";
 
     public DocumentItemCodeTests()
     {
@@ -64,7 +64,7 @@ public class DocumentItemCodeTests : FormDriver, IDisposable
             DevExpress.XtraEditors.ComboBoxEdit store = (DevExpress.XtraEditors.ComboBoxEdit)Edit(f, "categoryCombo2");
             listed = store.Properties.Items.Contains(Store);
             store.EditValue = Store;
-            Choose(f, "customerLookup", "C-21");
+            Choose(f, "customerLookup", "C-DIC");
             TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
             price = Focused(f, "gridView", -1292764141);
             f.Close();
@@ -103,7 +103,7 @@ public class DocumentItemCodeTests : FormDriver, IDisposable
         this.WhenShown(f => f == form, f => Click(f, "finishButton"), f =>
         {
             currency = Edit(f, "currencyCombo").EditValue;
-            Choose(f, "customerLookup", "C-21");
+            Choose(f, "customerLookup", "C-DIC");
             TypeInGrid(f, "gridView", StringResolver.sen(-1292764032), Item);
             name = Focused(f, "gridView", -1292782629);
             line = Focused(f, "gridView", -1292803198) + " " + (Focused(f, "gridView", -1292790349).Equals(Focused(f, "gridView", -1292764141)));
@@ -154,8 +154,8 @@ public class DocumentItemCodeTests : FormDriver, IDisposable
 
         Assert.Equal("-1292191123", this.messages[0]);
         Assert.Equal("Gear 1 30.00", line);
-        // a box of ten at its price at the price level (issue 43), with the invoice's name box empty,
-        // and with an account chosen too (issue 49)
+        // a box of ten at its price at the price level, with the invoice's name box empty,
+        // and with an account chosen too
         Assert.Equal(280m, box);
         Assert.Equal(new object[] { "Buyer", 30m, 280m }, withAccount);
     }
@@ -187,7 +187,7 @@ public class DocumentItemCodeTests : FormDriver, IDisposable
         object amount = null;
         this.WhenShown(f => f == form, f => Click(f, "postButton"), f =>
         {
-            Choose(f, "itemLookup", "C-21");
+            Choose(f, "itemLookup", "C-DIC");
             DevExpress.XtraGrid.Views.Grid.GridView lines = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView");
             DataTable table = (DataTable)lines.GridControl.DataSource;
             DataRow row = table.NewRow();

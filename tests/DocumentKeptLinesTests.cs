@@ -10,28 +10,28 @@ using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 
 /// <summary>
-/// The document forms of issue 27 as the main window opens them, on items priced at the shipped
+/// The document forms as the main window opens them, on items priced at the shipped
 /// price level (their own list price is another), a warehouse holding their stock and a customer of
 /// the test's own: lines typed and kept at their prices (letters refused in a new line's quantity
-/// and dropped with Escape leave no line, issue 50; an emptied kept quantity keeps the line's price,
-/// issue 53), an item filling an invoice line without a question, a line kept without an item
+/// and dropped with Escape leave no line; an emptied kept quantity keeps the line's price),
+/// an item filling an invoice line without a question, a line kept without an item
 /// staying new for the item typed after, a new document after a discarded one, a fresh invoice
 /// closed.
 /// </summary>
 public class DocumentKeptLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string pen = "P27" + Run;
-    private readonly string book = "B27" + Run;
-    private readonly string store = "W27" + Run;
-    private readonly string customer = "C27" + Run;
+    private readonly string pen = "PKL" + Run;
+    private readonly string book = "BKL" + Run;
+    private readonly string store = "WKL" + Run;
+    private readonly string customer = "CKL" + Run;
 
     public DocumentKeptLinesTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of issue 27')", new object[] { this.store });
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 27')", new object[] { this.customer });
+        ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'store of the kept lines')", new object[] { this.store });
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the kept lines')", new object[] { this.customer });
         foreach (object[] item in new[] { new object[] { this.pen, 5m, 2m }, new object[] { this.book, 12m, 6m } })
         {
             ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, @p0, 'PCS', 1);"
@@ -95,7 +95,7 @@ public class DocumentKeptLinesTests : IDisposable
         Assert.Equal(34m, ItemsTests.Field<TextEdit>(form, "rateEdit").EditValue);
         // Letters in a kept line's quantity are refused; Escape gives its value back, without the
         // error mark. Then emptied, Tab, a click on another row: no message, and the line keeps
-        // its code and its price at quantity 0 (issue 53).
+        // its code and its price at quantity 0.
         int quantity = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.Get(-1292803198)).Index;
         grid.Focus();
         grid.CurrentCell = grid.Rows[1].Cells[quantity];
@@ -227,7 +227,7 @@ public class DocumentKeptLinesTests : IDisposable
     public void AVoucherLineKeptWithoutAnItemStaysNewAndAsksForTheDetailsOfTheItemTypedAfter()
     {
         // An item of the kind whose line the voucher asks details for (its serials) when it is kept.
-        string serial = "S27" + Run;
+        string serial = "SKL" + Run;
         ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, @p0, 'PCS', 1, @p1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 3)",

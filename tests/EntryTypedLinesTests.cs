@@ -6,24 +6,24 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The entry and item forms of issue 28, each job run from the form as the main window opens it,
+/// The entry and item forms, each job run from the form as the main window opens it,
 /// on a customer, an open warehouse and an item of the test's own.
 /// </summary>
 public class EntryTypedLinesTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string customer = "C28" + Run;
-    private readonly string store = "W28" + Run;
-    private readonly string item = "I28" + Run;
+    private readonly string customer = "CTL" + Run;
+    private readonly string store = "WTL" + Run;
+    private readonly string item = "ITL" + Run;
 
     public EntryTypedLinesTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 28')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the typed lines')", this.customer);
         ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
         // of the type the item document's lookup asks for
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 28', 'PCS', 7, @p1);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of the typed lines', 'PCS', 7, @p1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7)", this.item, StringResolver.sen(-1292792615));
     }
@@ -62,7 +62,7 @@ public class EntryTypedLinesTests : IDisposable
             LineGridKeysTests.Press(document, Keys.Down);
         });
         Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, StringResolver.sen(-1292764032), this.item));
-        Assert.Equal("item of issue 28", view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
+        Assert.Equal("item of the typed lines", view.GetRowCellValue(view.FocusedRowHandle, StringResolver.sen(-1292782629)));
     }
 
     [Fact]
@@ -129,7 +129,7 @@ public class EntryTypedLinesTests : IDisposable
         Modals.Run(() => card.Show());
         DevExpress.XtraGrid.Views.Grid.GridView lines = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(card, "lineGridView");
         Modals.Run(() => ItemAndEntryFormsTests.Type(lines.GridControl, StringResolver.sen(-1292658218), this.item));
-        Assert.Equal(new object[] { "item of issue 28", "PCS", 1m, 7m },
+        Assert.Equal(new object[] { "item of the typed lines", "PCS", 1m, 7m },
             new[] { -1292782629, -1292763996, -1292803198, -1292764141 }.Select(field => lines.GetRowCellValue(lines.FocusedRowHandle, StringResolver.sen(field))));
     }
 
@@ -138,7 +138,7 @@ public class EntryTypedLinesTests : IDisposable
     {
         ItemEntryForm2 sale = OpenSaleEntry();
         DevExpress.XtraGrid.Views.Grid.GridView lines = ItemsTests.Field<DevExpress.XtraGrid.Views.Grid.GridView>(sale, "gridView");
-        Assert.Equal(new object[] { "item of issue 28", "PCS", 7m },
+        Assert.Equal(new object[] { "item of the typed lines", "PCS", 7m },
             new[] { -1292782629, -1292763996, -1292764141 }.Select(field => lines.GetRowCellValue(lines.FocusedRowHandle, StringResolver.sen(field))));
     }
 

@@ -7,21 +7,21 @@ using Npgsql;
 using Xunit;
 
 /// <summary>
-/// The item and entry forms whose controls and handlers the parts written here joined (issue 22),
+/// The item and entry forms whose controls and handlers the parts written here joined,
 /// each job run from the form as the main window opens it, on a customer and items of the test's own.
 /// </summary>
 public class ItemAndEntryFormsTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string customer = "C22" + Run;
-    private readonly string item = "I22" + Run;
+    private readonly string customer = "CIE" + Run;
+    private readonly string item = "IIE" + Run;
 
     public ItemAndEntryFormsTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 22')", this.customer);
-        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 22', 'BOX', 4)", this.item);
+        Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the item and entry forms')", this.customer);
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of the item and entry forms', 'BOX', 4)", this.item);
     }
 
     public void Dispose()

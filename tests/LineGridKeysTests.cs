@@ -6,25 +6,25 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The grid stand-in's keys as a key press reaches the focused control (issue 36): Escape after a
+/// The grid stand-in's keys as a key press reaches the focused control: Escape after a
 /// refused item code drops the new line and keeps the grid focused on the fresh one, and Ctrl+Home
 /// in an empty list does nothing. The line typed then, changed to a box of ten, comes at ten times its
-/// price (issue 40). Kept with Enter, it stays the only line after Ctrl+End's close prompt is
-/// cancelled, and the lines stay as they are after a line is removed: the empty new line is no line (issue 44).
+/// price. Kept with Enter, it stays the only line after Ctrl+End's close prompt is
+/// cancelled, and the lines stay as they are after a line is removed: the empty new line is no line.
 /// </summary>
 public class LineGridKeysTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I36" + Run;
-    private readonly string customer = "C36" + Run;
+    private readonly string item = "IGK" + Run;
+    private readonly string customer = "CGK" + Run;
 
     public LineGridKeysTests()
     {
         Program.LoadSettings();
         AppContext.UserId = "admin";
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 36')", this.customer);
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the line grid keys')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of the line grid keys', 'PCS');"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10)", this.item);
     }
@@ -81,14 +81,14 @@ public class LineGridKeysTests : IDisposable
     }
 
     /// <summary>
-    /// A kept line whose code is typed over with another item (issue 59): for the discount kind
+    /// A kept line whose code is typed over with another item: for the discount kind
     /// that takes the item's tax rate, the line's tax is that item's price times its rate, not 0.
     /// </summary>
     [Fact]
     public void AnotherItemTypedOverAKeptLineComesWithItsTax()
     {
-        string taxed = "J36" + Run;
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'taxed item of issue 59', 'PCS');"
+        string taxed = "JGK" + Run;
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'taxed item', 'PCS');"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 9);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_tax (item_code, rate) VALUES (@p0, 10)", taxed);

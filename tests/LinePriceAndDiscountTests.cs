@@ -7,22 +7,22 @@ using DevExpress.XtraGrid;
 using Xunit;
 
 /// <summary>
-/// AllocationForm's typed lines (issue 37 item 1) and the sale's (EntryEditForm5) discount boxes
-/// (item 4) as the main window opens them, on an item whose price stands at the shipped price level
+/// AllocationForm's typed lines and the sale's (EntryEditForm5) discount boxes
+/// as the main window opens them, on an item whose price stands at the shipped price level
 /// (its own list price is another): each line comes at that level's price, and an allocation line
-/// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty (issue 43); a typed
+/// whose unit cell is changed to a box of ten comes at the box's price there, its currency box empty; a typed
 /// line removed with Delete line leaves the other and the totals follow.
 /// </summary>
 public class LinePriceAndDiscountTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I37" + Run;
+    private readonly string item = "ILP" + Run;
 
     public LinePriceAndDiscountTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 1);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of the line price and discount', 'PCS', 1);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1), (@p0, 'BOX', 10);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7), (@p0, 'BOX', 'IDR', 0, 65)", this.item);
     }

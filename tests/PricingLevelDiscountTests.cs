@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using Xunit;
 
 /// <summary>
-/// The price level of PricingForm's save of all lines (issue 37 item 2), run from the form as the
+/// The price level of PricingForm's save of all lines, run from the form as the
 /// main window opens it, on a customer with no account row (so the form's price mode stays empty),
 /// a warehouse that holds an item of the test's own, and that item's discount row at the price
 /// level in use (IDR) and another at ''.
@@ -14,17 +14,17 @@ using Xunit;
 public class PricingLevelDiscountTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I37" + Run;
-    private readonly string customer = "C37" + Run;
-    private readonly string store = "W37" + Run;
+    private readonly string item = "IPD" + Run;
+    private readonly string customer = "CPD" + Run;
+    private readonly string store = "WPD" + Run;
 
     public PricingLevelDiscountTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 37')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the level discount')", this.customer);
         ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, name, is_open) VALUES (@p0, '', true)", this.store);
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 37', 'PCS', 7);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of the level discount', 'PCS', 7);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7);"
             + "INSERT INTO stock_on_hand (item_code, location, quantity, average_cost) VALUES (@p0, @p1, 50, 5);"

@@ -7,15 +7,15 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The grid stand-in's commit of a cell whose value did not change (issue 36 item 3), run from
+/// The grid stand-in's commit of a cell whose value did not change, run from
 /// PricingForm as the main window opens it, on a warehouse and two items in stock there of the
 /// test's own, priced at level IDR.
 /// </summary>
 public class PricingLineDeleteTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string store = "W36" + Run;
-    private readonly string[] items = { "A36" + Run, "B36" + Run };
+    private readonly string store = "WLD" + Run;
+    private readonly string[] items = { "ALD" + Run, "BLD" + Run };
 
     public PricingLineDeleteTests()
     {
@@ -24,7 +24,7 @@ public class PricingLineDeleteTests : IDisposable
         ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
         foreach (string item in this.items)
         {
-            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of issue 36', 'PCS');"
+            ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit) VALUES (@p0, 'item of the pricing line delete', 'PCS');"
                 + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', 'IDR', 7);"
                 + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p1, 10)", item, this.store);
         }
@@ -67,7 +67,7 @@ public class PricingLineDeleteTests : IDisposable
     }
 
     /// <summary>
-    /// End pressed in the grid on a kept line (issue 48): the form's shortcut runs once, not from the
+    /// End pressed in the grid on a kept line: the form's shortcut runs once, not from the
     /// form's key preview and the grid's KeyDown both: one delete prompt, and Yes removes one line.
     /// </summary>
     [Fact]

@@ -4,23 +4,23 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The sale entry (ItemEntryForm2) and the sale (EntryEditForm5) of issue 33, each run from the form
+/// The sale entry (ItemEntryForm2) and the sale (EntryEditForm5), each run from the form
 /// as the main window opens it, on a customer, an open warehouse and an item (priced 1.70) of the test's own.
 /// </summary>
 public class SaleEntryTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string customer = "C33" + Run;
-    private readonly string store = "W33" + Run;
-    private readonly string item = "I33" + Run;
+    private readonly string customer = "CSE" + Run;
+    private readonly string store = "WSE" + Run;
+    private readonly string item = "ISE" + Run;
 
     public SaleEntryTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 33')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the sale entry')", this.customer);
         ItemAndEntryFormsTests.Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true)", this.store);
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of issue 33', 'PCS', 1.70);"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'item of the sale entry', 'PCS', 1.70);"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, price) VALUES (@p0, 'PCS', @p1, 1.70)", this.item, AppSettings.PriceLevel);
     }

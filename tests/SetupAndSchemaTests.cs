@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Npgsql;
 using Xunit;
 
-/// <summary>Issue 20: the setup's start, package files, the schema's report objects and the run way in.</summary>
+/// <summary>The setup's start, package files, the schema's report objects and the run way in.</summary>
 public class SetupAndSchemaTests
 {
     public SetupAndSchemaTests()
@@ -18,7 +18,7 @@ public class SetupAndSchemaTests
 
     static string NewPackagePath()
     {
-        return Path.Combine(Path.GetTempPath(), "issue20-" + Guid.NewGuid().ToString("N") + ".db");
+        return Path.Combine(Path.GetTempPath(), "setup-package-" + Guid.NewGuid().ToString("N") + ".db");
     }
 
     /// <summary>A package file opens under Mono: the validator's open, then a write and a read on it.</summary>
@@ -29,10 +29,10 @@ public class SetupAndSchemaTests
         Assert.Equal(0, new ProfileValidator(AppContext.Connection).SubmitValue(path));
         DataContext package = new DataContext(path);
         Assert.Equal(0, package.Connect());
-        Assert.Equal(0, package.ExecuteCommand("CREATE TABLE item (code text); INSERT INTO item VALUES ('i20')"));
+        Assert.Equal(0, package.ExecuteCommand("CREATE TABLE item (code text); INSERT INTO item VALUES ('sas')"));
         DataTable rows = null;
         string error;
-        Assert.Equal(0, package.Fill("SELECT code FROM item WHERE code = @p0", ref rows, out error, "i20"));
+        Assert.Equal(0, package.Fill("SELECT code FROM item WHERE code = @p0", ref rows, out error, "sas"));
         Assert.Single(rows.Rows);
         package.Close();
         File.Delete(path);
@@ -46,7 +46,7 @@ public class SetupAndSchemaTests
     public void TheWizardsDatabaseListReachesTheServerBeforeTheDatabaseExists()
     {
         string configured = AppContext.ConnectionString;
-        AppContext.ConnectionString = new NpgsqlConnectionStringBuilder(configured) { Database = "no_such_database_i20" }.ConnectionString;
+        AppContext.ConnectionString = new NpgsqlConnectionStringBuilder(configured) { Database = "no_such_database_setup" }.ConnectionString;
         try
         {
             ArrayList databases;
@@ -74,7 +74,7 @@ public class SetupAndSchemaTests
         string path = NewPackagePath();
         DataContext package = new DataContext(path);
         package.Connect();
-        package.ExecuteCommand("CREATE TABLE i20_first (code text); CREATE TABLE i20_second (code text)");
+        package.ExecuteCommand("CREATE TABLE sas_first (code text); CREATE TABLE sas_second (code text)");
         package.Close();
         string previous = AppSettings.BackupFileName;
         AppSettings.BackupFileName = path;
@@ -94,8 +94,8 @@ public class SetupAndSchemaTests
 
                 Assert.Equal(2, form.ProgressBar.Properties.Maximum);
                 Assert.Equal(5, form.utgdInfoListBox.Items.Count);
-                Assert.Contains("i20_first", (string)form.utgdInfoListBox.Items[2]);
-                Assert.Contains("i20_second", (string)form.utgdInfoListBox.Items[3]);
+                Assert.Contains("sas_first", (string)form.utgdInfoListBox.Items[2]);
+                Assert.Contains("sas_second", (string)form.utgdInfoListBox.Items[3]);
                 Assert.Equal(form.StatusLabel.Text, form.utgdInfoListBox.Items[4]);
             }
         }
@@ -110,17 +110,17 @@ public class SetupAndSchemaTests
     [Fact]
     public void ProgressFormReadsTheDistrictsWorkingDays()
     {
-        Sql("INSERT INTO m_distrik (kode_distrik, hari_kerja) VALUES ('i20-d', '5')");
+        Sql("INSERT INTO m_distrik (kode_distrik, hari_kerja) VALUES ('sas-d', '5')");
         try
         {
             using (ProgressForm form = new ProgressForm())
             {
-                Assert.Equal("5", form.QueryRecordValue("i20-d"));
+                Assert.Equal("5", form.QueryRecordValue("sas-d"));
             }
         }
         finally
         {
-            Sql("DELETE FROM m_distrik WHERE kode_distrik = 'i20-d'");
+            Sql("DELETE FROM m_distrik WHERE kode_distrik = 'sas-d'");
         }
     }
 
@@ -131,11 +131,11 @@ public class SetupAndSchemaTests
     [Fact]
     public void TheSalesByMonthRoutineSumsTheMonthAndTheYear()
     {
-        Sql("INSERT INTO party (kind, code, name, credit_days) VALUES ('customer', 'i20-p', 'Ana', 30);"
+        Sql("INSERT INTO party (kind, code, name, credit_days) VALUES ('customer', 'sas-p', 'Ana', 30);"
             + "INSERT INTO journal (document_no, line_no, posting_date, account, party, side, debit, credit, description, branch, currency, rate, journal_type, status, posting, reference) VALUES "
-            + "('i20-1', 1, '2025-03-05', '', 'i20-p', 'D', 100, 0, '', '', '', 1, '', '', '', ''),"
-            + "('i20-2', 1, '2025-03-20', '', 'i20-p', 'C', 0, 30, '', '', '', 1, '', '', '', ''),"
-            + "('i20-3', 1, '2025-01-10', '', 'i20-p', 'D', 70, 0, '', '', '', 1, '', '', '', '')");
+            + "('sas-1', 1, '2025-03-05', '', 'sas-p', 'D', 100, 0, '', '', '', 1, '', '', '', ''),"
+            + "('sas-2', 1, '2025-03-20', '', 'sas-p', 'C', 0, 30, '', '', '', 1, '', '', '', ''),"
+            + "('sas-3', 1, '2025-01-10', '', 'sas-p', 'D', 70, 0, '', '', '', 1, '', '', '', '')");
         try
         {
             // As MonthlyReportForm asks for it: the routine's name, then its four named values.
@@ -147,13 +147,13 @@ public class SetupAndSchemaTests
             access.AddParameter("todateslp", new DateTime(2025, 3, 31));
             DataTable rows = null;
             Assert.Equal(0, access.Fill("dt_Report", ref rows, true));
-            DataRow row = rows.Select("salesman_initial = 'i20-p'")[0];
+            DataRow row = rows.Select("salesman_initial = 'sas-p'")[0];
 
             Assert.Equal("Ana|y|100.0000|30.0000|70.0000", string.Join("|", row["salesman_name"], row["is_creditarea"], row["total_serial_qty"], row["total_return_serial_qty"], row["year_serial_qty"]));
         }
         finally
         {
-            Sql("DELETE FROM journal WHERE document_no IN ('i20-1', 'i20-2', 'i20-3'); DELETE FROM party WHERE code = 'i20-p'");
+            Sql("DELETE FROM journal WHERE document_no IN ('sas-1', 'sas-2', 'sas-3'); DELETE FROM party WHERE code = 'sas-p'");
         }
     }
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The shared helpers as their callers use them (issue 19): an item typed by its code into a line
+/// The shared helpers as their callers use them: an item typed by its code into a line
 /// and its stock check,
 /// a line's price in the document's currency, an amount box that is typed into, a new invoice's
 /// save, and a delete built from a condition with its value's place in it. Rows of the test's own are taken away after.

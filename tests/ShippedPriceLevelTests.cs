@@ -7,25 +7,25 @@ using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 
 /// <summary>
-/// The line grids of issue 31 as the main window opens them, on an item whose price stands at the
+/// The line grids as the main window opens them, on an item whose price stands at the
 /// shipped price level only (its own list price is another): each line comes at that level's price.
 /// </summary>
 public class ShippedPriceLevelTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I31" + Run;
-    private readonly string customer = "C31" + Run;
-    private readonly string assembly = "A31" + Run;
+    private readonly string item = "ISL" + Run;
+    private readonly string customer = "CSL" + Run;
+    private readonly string assembly = "ASL" + Run;
 
     public ShippedPriceLevelTests()
     {
         Program.LoadSettings();
         AccessChecker.AccessLevel2 = "admin";
-        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of issue 31')", this.customer);
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of issue 31', 'PCS', 1, '-1292804136');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO party (kind, code, name) VALUES ('customer', @p0, 'customer of the shipped level')", this.customer);
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, price, item_type) VALUES (@p0, 'item of the shipped level', 'PCS', 1, '-1292804136');"
             + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1);"
             + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, 7)", this.item);
-        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of issue 31', 'PCS', '-1292827420');"
+        ItemAndEntryFormsTests.Sql("INSERT INTO item (code, name, unit, item_type) VALUES (@p0, 'assembly of the shipped level', 'PCS', '-1292827420');"
             + "INSERT INTO warehouse (code) VALUES (@p0); INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p0, 1)", this.assembly);
     }
 
@@ -57,13 +57,13 @@ public class ShippedPriceLevelTests : IDisposable
     public void AnInvoicesTypedLinesComeAtThePriceOfTheShippedLevel()
     {
         EntryEditForm4 invoice = EntryTests.OpenNewInvoice();
-        // a customer with no account row: his currency is the base currency (issue 37 item 3)
+        // a customer with no account row: his currency is the base currency
         ItemsTests.Field<LookUpEdit>(invoice, "itemLookup").EditValue = this.customer;
         DevExpress.XtraGrid.GridControl grid = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(invoice, "itemsGrid");
         EntryTypedLinesTests.TypeLine(grid, "cxidbarang", this.item);
         EntryTypedLinesTests.TypeLine(grid, "cxidbarang", this.item);
         Assert.Equal(new object[] { 7m, 7m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxhargaper"]));
-        // each at quantity 1 (issue 37)
+        // each at quantity 1
         Assert.Equal(new object[] { 1m, 1m }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(row => row["cxjumlah"]));
     }
 
@@ -77,7 +77,7 @@ public class ShippedPriceLevelTests : IDisposable
         EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), this.item);
         DataRow[] lines = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToArray();
         Assert.Equal(new object[] { 7m, 7m }, lines.Select(line => line[StringResolver.Get(-1292764141)]));
-        // at quantity 1 (issue 37), each line's amount worked out when its code is typed (issue 40), and the payment page's totals
+        // at quantity 1, each line's amount worked out when its code is typed, and the payment page's totals
         Assert.Equal(new object[] { 1m, 1m }, lines.Select(line => line[StringResolver.Get(-1292803198)]));
         Assert.Equal(new object[] { 7m, 7m }, lines.Select(line => line[StringResolver.Get(-1292790349)]));
         Assert.Equal(new object[] { 14m, 14m, 14m, 14m }, new[] { "subtotalEdit", "amountEdit", "totalEdit", "balanceEdit" }
@@ -95,7 +95,7 @@ public class ShippedPriceLevelTests : IDisposable
         DataRow line = ((DataTable)grid.DataSource).Rows[0];
         Assert.Equal(10m, line[StringResolver.Get(-1292874886)]);
         Assert.Equal(6.3m, line[StringResolver.Get(-1292790349)]);
-        // In a box of ten (issue 43) the line comes at ten times its price, converted from its base price.
+        // In a box of ten the line comes at ten times its price, converted from its base price.
         ItemAndEntryFormsTests.Sql("INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'BOX', 10)", this.item);
         LinePriceAndDiscountTests.TypeUnit(grid, 0, "BOX");
         Assert.Equal(70m, line[StringResolver.Get(-1292764141)]);
@@ -136,7 +136,7 @@ public class ShippedPriceLevelTests : IDisposable
             EntryTypedLinesTests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
             EntryTypedLinesTests.TypeLine(lines, StringResolver.sen(-1292658218), this.item);
             prices = ((DataTable)lines.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();
-            // the second grid finds the items of its type (issue 40 item 5)
+            // the second grid finds the items of its type
             DevExpress.XtraGrid.GridControl second = ItemsTests.Field<DevExpress.XtraGrid.GridControl>(editor, "gridControl_Detail_Coa");
             EntryTypedLinesTests.TypeLine(second, StringResolver.sen(-1292658218), this.item);
             secondPrices = ((DataTable)second.DataSource).Rows.Cast<DataRow>().Select(row => row[StringResolver.sen(-1292764141)]).ToArray();

@@ -7,18 +7,18 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// What the grid stand-in, the text box stand-in and the data layer hand the first commit's code
-/// (issue 25), each job run from the form as the main window opens it, on an item of the test's own.
+/// What the grid stand-in, the text box stand-in and the data layer hand the first commit's code,
+/// each job run from the form as the main window opens it, on an item of the test's own.
 /// </summary>
 public class StandInResultsTests : FormDriver, IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string item = "I25" + Run;
-    private readonly string barcode = "B25" + Run;
+    private readonly string item = "ISR" + Run;
+    private readonly string barcode = "BSR" + Run;
 
     public StandInResultsTests()
     {
-        Sql("INSERT INTO item (code, barcode, name, unit, price) VALUES (@p0, @p1, 'item of issue 25', 'PCS', 4)", this.item, this.barcode);
+        Sql("INSERT INTO item (code, barcode, name, unit, price) VALUES (@p0, @p1, 'item of the stand-in results', 'PCS', 4)", this.item, this.barcode);
         Sql("INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', @p1, 0, 4), (@p0, 'PCS', @p2, 0, 4) ON CONFLICT DO NOTHING",
             this.item, AppSettings.BaseCurrency, AppSettings.PriceGroup);
     }
@@ -79,14 +79,14 @@ public class StandInResultsTests : FormDriver, IDisposable
     [Fact]
     public void ANewDocumentWithEmptyNotesGetsPastThemOnSave()
     {
-        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'issue 25') ON CONFLICT (code) DO NOTHING", this.item);
+        Sql("INSERT INTO warehouse (code, name) VALUES (@p0, 'branch of the notes save') ON CONFLICT (code) DO NOTHING", this.item);
         string branch = AppSettings.BranchCode;
         AppSettings.BranchCode = this.item;
         try
         {
             DocumentEditForm3 form = new DocumentEditForm3();
             Modals.Run(() => form.Show());
-            ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(form, "_gcAccess").EditValue = "A25";
+            ItemsTests.Field<DevExpress.XtraEditors.LookUpEdit>(form, "_gcAccess").EditValue = "ASR";
             DataTable lines = (DataTable)ItemsTests.Field<DevExpress.XtraGrid.GridControl>(form, "_gridControl1").DataSource;
             lines.Rows.Add(lines.NewRow());
             // Past the notes (DocumentEditForm3.cs:686) the batch reaches the server, which refuses its hidden table.

@@ -6,14 +6,14 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The grid stand-in's line delete and keys, and the currency operation of a currency not found
-/// (issue 32), each run from the form as the main window opens it, on an account of the test's own.
+/// The grid stand-in's line delete and keys, and the currency operation of a currency not found,
+/// each run from the form as the main window opens it, on an account of the test's own.
 /// </summary>
 public class VoucherGridTests : IDisposable
 {
     private static readonly string Run = DataLayerTests.Run;
-    private readonly string account = "L32" + Run;
-    private readonly string currency = "U32" + Run;
+    private readonly string account = "LVG" + Run;
+    private readonly string currency = "UVG" + Run;
 
     public VoucherGridTests()
     {
@@ -21,7 +21,7 @@ public class VoucherGridTests : IDisposable
         AppContext.UserId = "admin";
         AccessChecker.AccessLevel2 = "admin";
         // A currency at rate 1, multiplied (the table's default operation), and a line account in it.
-        ItemAndEntryFormsTests.Sql("INSERT INTO currency (code) VALUES (@p0); INSERT INTO account (code, name, currency) VALUES (@p1, 'account of issue 32', @p0)", this.currency, this.account);
+        ItemAndEntryFormsTests.Sql("INSERT INTO currency (code) VALUES (@p0); INSERT INTO account (code, name, currency) VALUES (@p1, 'account of the voucher grid', @p0)", this.currency, this.account);
     }
 
     public void Dispose()
