@@ -37,7 +37,7 @@ public sealed partial class AllocationForm : XtraForm
     /// <summary>The document kind (DialogRunner's action code); it keys the numbering, the rights and the journal.</summary>
     private string accountCode = string.Empty;
     /// <summary>The number as it was loaded or last saved (the number to open, from the constructor).</summary>
-    private string currencyCode = string.Empty;
+    private string currentNumber = string.Empty;
     /// <summary>The rate type as it was loaded or last saved.</summary>
     private string departmentCode = string.Empty;
     private DateTime savedDate = DateTime.MinValue;
@@ -191,9 +191,9 @@ public sealed partial class AllocationForm : XtraForm
     public AllocationForm(string documentNumber, string kind)
     {
         this.InitializeComponent();
-        this.currencyCode = documentNumber ?? string.Empty;
+        this.currentNumber = documentNumber ?? string.Empty;
         this.accountCode = kind ?? string.Empty;
-        this.userCode = AppSettings.ajms;
+        this.userCode = AppSettings.UserName;
         this.ledgerAccount = DefaultOptions.aeym(AccountTypes.acez(this.accountCode));
         this.accessChecker = new AccessChecker();
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
@@ -214,9 +214,9 @@ public sealed partial class AllocationForm : XtraForm
         this.lookupBinder.FillLookup(this.customerLookup, StringResolver.sen(-1292802915));
         this.ClearInputs();
         this.connection = DataHelper.EditMode.None;
-        if (this.currencyCode.Length > 0)
+        if (this.currentNumber.Length > 0)
         {
-            this.LoadDocument(this.currencyCode);
+            this.LoadDocument(this.currentNumber);
         }
         this.SetControlState();
         if (!this.isClosing)
@@ -257,7 +257,7 @@ public sealed partial class AllocationForm : XtraForm
         this.newButton.Enabled = !open;
         this.reloadButton.Enabled = open;
         this.saveButton.Enabled = open;
-        this.noteButton.Enabled = this.currencyCode.Length > 0;
+        this.noteButton.Enabled = this.currentNumber.Length > 0;
         this.deleteButton.Enabled = open;
         this.itemsGrid.Enabled = open;
         this.codeEdit.Properties.ReadOnly = !open;
@@ -265,10 +265,8 @@ public sealed partial class AllocationForm : XtraForm
         this.customerButton.Enabled = open;
         this.importButton.Enabled = open;
         this.lookupButton.Enabled = open;
-        DataHelper.ajtk(this, (int)this.connection, this.connection.ToString(), StringResolver.sen(-1292193941), this.codeEdit.Text);
+        DataHelper.SetFormTitle(this, (int)this.connection, this.connection.ToString(), StringResolver.sen(-1292193941), this.codeEdit.Text);
     }
-
-    private void zqa() { this.SetControlState(); }
 
     private void UpdateControlStates() { this.SetControlState(); }
 
@@ -319,7 +317,7 @@ public sealed partial class AllocationForm : XtraForm
         this.statusCombo.EditValue = null;
         this.rateTypeCombo.EditValue = string.Empty;
         this.modeCombo.EditValue = string.Empty;
-        this.dateEdit.EditValue = this.dateEdit.Properties.ReadOnly ? this.calculator.sew() : DateTime.Now;
+        this.dateEdit.EditValue = this.dateEdit.Properties.ReadOnly ? this.calculator.GetServerTime() : DateTime.Now;
         foreach (TextEdit number in new TextEdit[] { this.amountEdit, this.subtotalEdit, this.quantityEdit, this.discountEdit,
             this.netEdit, this.taxAmountEdit, this.shippingEdit, this.payableEdit, this.paidEdit, this.advanceEdit, this.changeEdit })
         {

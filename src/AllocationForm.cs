@@ -33,13 +33,13 @@ using DevExpress.XtraGrid.Views.Grid;
         void LoadReferenceNumber()
         {
             codeEdit.Text = itemUpdater.ReadValue();
-            currencyCode = codeEdit.Text;
+            currentNumber = codeEdit.Text;
         }
 
         void ResetReferenceNumber()
         {
             codeEdit.Text = StringResolver.sen(-1292802568);
-            currencyCode = codeEdit.Text;
+            currentNumber = codeEdit.Text;
         }
 
         /// <summary>
@@ -69,15 +69,15 @@ using DevExpress.XtraGrid.Views.Grid;
 
             foreach (DataRow dr in lines.Rows)
             {
-                subtotal = subtotal + DataHelper.aqke(dr[StringResolver.sen(-1292790349)]);
-                itemsTotal = itemsTotal + DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
+                subtotal = subtotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292790349)]);
+                itemsTotal = itemsTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
                 // Each line's tax is rounded before summing, so taxSum can differ from rounding
                 // the summed tax once.
-                taxSum = taxSum + Math.Round(DataHelper.aqke(dr[StringResolver.sen(-1292725084)]), AppSettings.ajll);
-                lineTotal = lineTotal + DataHelper.aqke(dr[StringResolver.sen(-1292127633)]);
+                taxSum = taxSum + Math.Round(DataHelper.ToDecimal(dr[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
+                lineTotal = lineTotal + DataHelper.ToDecimal(dr[StringResolver.sen(-1292127633)]);
                 count++;
             }
-            subtotal = Math.Round(subtotal, AppSettings.ajli);
+            subtotal = Math.Round(subtotal, AppSettings.TotalDecimals);
             decimal netValue
                 = Convert.ToDecimal(netEdit.EditValue);
 
@@ -85,13 +85,13 @@ using DevExpress.XtraGrid.Views.Grid;
             quantityEdit.EditValue = itemsTotal;
             // Net is the rounded subtotal less the rounded discount; it can go negative if the
             // discount exceeds the subtotal.
-            net = subtotal - Math.Round(Convert.ToDecimal(discountEdit.EditValue), AppSettings.ajll);
+            net = subtotal - Math.Round(Convert.ToDecimal(discountEdit.EditValue), AppSettings.DecimalPlaces);
             shipping = Convert.ToDecimal(shippingEdit.EditValue);
 
             if (modeCombo.Text.Equals(StringResolver.sen(-1292612818)))
             {
                 amountEdit.EditValue = 0M;
-                taxAmountEdit.EditValue = Math.Round(taxSum, AppSettings.ajll);
+                taxAmountEdit.EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
             }
             else if (modeCombo.Text.Equals(StringResolver.sen(-1292730028)))
             {
@@ -99,14 +99,14 @@ using DevExpress.XtraGrid.Views.Grid;
                 {
                     // The tax base is 11/12 of net. For example, net 120.00 gives base 110.00, and
                     // a rate of 5 then gives tax 5.50.
-                    decimal taxBase = Math.Round(0.9166666666666666666666666667M * net, AppSettings.ajll);
+                    decimal taxBase = Math.Round(0.9166666666666666666666666667M * net, AppSettings.DecimalPlaces);
                     tax
-                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * taxBase, AppSettings.ajll);
+                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * taxBase, AppSettings.DecimalPlaces);
                 }
                 else
                 {
                     tax
-                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * net, AppSettings.ajll);
+                        = Math.Round(Convert.ToDecimal(amountEdit.EditValue) / 100 * net, AppSettings.DecimalPlaces);
                 }
 
                 taxAmountEdit.EditValue = tax;
@@ -136,7 +136,7 @@ using DevExpress.XtraGrid.Views.Grid;
             
             // Payable is rounded half away from zero, unlike the default banker's rounding used
             // for the other amounts.
-            payable = Math.Round(payable, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            payable = Math.Round(payable, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
 
             payableEdit.EditValue = payable;
 
@@ -153,7 +153,7 @@ using DevExpress.XtraGrid.Views.Grid;
                 changeEdit.EditValue = 0M;
             }
 
-            ComboBinder.ebb(rateTypeCombo, showAllItems, count);
+            ComboBinder.UpdateWarehouseState(rateTypeCombo, showAllItems, count);
 
             zqd();
         }
@@ -169,7 +169,7 @@ using DevExpress.XtraGrid.Views.Grid;
             foreach (DataRow dr in rr)
             {
                 dr[StringResolver.sen(-1292165291)]
-                    = DataHelper.aqke(dr[StringResolver.sen(-1292165291)]) + (newAmount - oldAmount);
+                    = DataHelper.ToDecimal(dr[StringResolver.sen(-1292165291)]) + (newAmount - oldAmount);
             }
         }
 
@@ -186,31 +186,31 @@ using DevExpress.XtraGrid.Views.Grid;
             decimal
                 amount = 0M;
 
-            dataAccess.ajgr(StringResolver.sen(-1292194028));
-            dataAccess.ajgr(StringResolver.sen(-1292194612), (object)documentId);
+            dataAccess.SetQuery(StringResolver.sen(-1292194028));
+            dataAccess.AddParameter(StringResolver.sen(-1292194612), (object)documentId);
             // A positive return aborts with nothing queued.
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             {
                 return;
             }
 
             foreach (DataRow row in table.Rows)
             {
-                account = DataHelper.aqkc(row[StringResolver.sen(-1292127566)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+                account = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
 
-                ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
+                ledgerPoster.PostMovement(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
 
             // Only the account and amount of the last row are recorded in the insert. If there are
             // no rows, the insert still runs with an empty account and zero amount.
             query = StringResolver.sen(-1292194593);
-            batch.mdu(BatchOperation.Insert, StringResolver.sen(-1292820105));
-            batch.mdu(query);
-            batch.mdv(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292165310), account);
-            batch.mdv(StringResolver.sen(-1292194736), amount);
-            batch.mdx();
+            batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292820105));
+            batch.SetSql(query);
+            batch.AddValue(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292165310), account);
+            batch.AddValue(StringResolver.sen(-1292194736), amount);
+            batch.EndStatement();
         }
 
         /// <summary>
@@ -227,23 +227,23 @@ using DevExpress.XtraGrid.Views.Grid;
             decimal
                 amount = 0M;
 
-            dataAccess.ajgr(StringResolver.sen(-1292194715));
-            dataAccess.ajgr(StringResolver.sen(-1292194791), (object)documentId);
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+            dataAccess.SetQuery(StringResolver.sen(-1292194715));
+            dataAccess.AddParameter(StringResolver.sen(-1292194791), (object)documentId);
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             {
                 return;
             }
 
             foreach (DataRow row in table.Rows)
             {
-                account = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-                amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+                account = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+                amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
 
-                ledgerPoster.pun(account, ledgerAccount, (amount * -1), 0M, ref batch);
+                ledgerPoster.PostMovement(account, ledgerAccount, (amount * -1), 0M, ref batch);
             }
 
-            batch.mdu(BatchOperation.Delete, StringResolver.sen(-1292194776));
-            batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), documentId, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchOperation.Delete, StringResolver.sen(-1292194776));
+            batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), documentId, string.Empty);
+            batch.EndStatement();
         }
     }

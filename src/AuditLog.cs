@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// The audit trail: each Write puts one row into the audit_log table, naming what was done (the
 /// module and the action), to which record, by which user, on which station, when and with which
-/// program. The forms call it with 11 to 15 values in three shapes; the names xxi, SaveLog,
+/// program. The forms call it with 11 to 15 values in three shapes; the names SaveLog,
 /// sbInsertLogUpdateDataBase and as_insertLogPengguna are the same call.
 /// </summary>
 internal static class AuditLog
@@ -91,10 +91,6 @@ internal static class AuditLog
     {
         Write(module, subject, description, reference, documentNo, null, action, userId, account, station, place, at, program, version, note);
     }
-
-    public static void xxi(Enum module, string subject, string description, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note = null) { Write(module, subject, description, action, userId, account, station, place, at, program, version, note); }
-    public static void xxi(Enum module, string subject, string description, string reference, string documentNo, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note = null) { Write(module, subject, description, reference, documentNo, action, userId, account, station, place, at, program, version, note); }
-    public static void xxi(Enum module, string subject, string description, string reference, string documentNo, string detail, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note) { Write(module, subject, description, reference, documentNo, detail, action, userId, account, station, place, at, program, version, note); }
     public static void SaveLog(Enum module, string subject, string description, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note = null) { Write(module, subject, description, action, userId, account, station, place, at, program, version, note); }
     public static void sbInsertLogUpdateDataBase(Enum module, string subject, string description, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note = null) { Write(module, subject, description, action, userId, account, station, place, at, program, version, note); }
     public static void as_insertLogPengguna(Enum module, string subject, string description, Enum action, string userId, string account, string station, string place, DateTime at, string program, string version, string note = null) { Write(module, subject, description, action, userId, account, station, place, at, program, version, note); }

@@ -50,11 +50,11 @@ sealed partial class BatchPostingWorker
         System.Data.DataTable table;
         string query = StringResolver.sen(-1292217009);
         DataAccess access = new DataAccess(connection);
-        access.ajgr(query);
+        access.SetQuery(query);
         table = null;
 
         // A positive result ends the load early and keeps whatever list was already set.
-        if (access.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (access.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return;
 
         if (table == null)
@@ -65,7 +65,7 @@ sealed partial class BatchPostingWorker
 
         foreach (DataRow row in table.Rows)
         {
-            string item = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
+            string item = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
             pendingItems.Add(item);
         }
     }
@@ -150,15 +150,15 @@ sealed partial class BatchPostingWorker
         profile = null;
 
         context = new DataContext(sourcePath);
-        context.gda(sourcePath);
-        context.gda();
-        context.apag();
+        context.Connect(sourcePath);
+        context.Connect();
+        context.Connect();
         validator = new RecordValidator(connection, context);
         pesan = string.Empty;
 
         // Package-level checks run once; ii keeps counting across this phase and the per-item
         // phase.
-        state.Message = validator.vec(AppSettings.ajlf, string.Empty, out jum);
+        state.Message = validator.vec(AppSettings.BranchCode, string.Empty, out jum);
         CollectResult(state.Message, jum, ref ii, ref pesan);
 
         state.Message = validator.vec(out jum);
@@ -224,9 +224,9 @@ sealed partial class BatchPostingWorker
         }
 
         // The context is closed before the connection call that follows.
-        context.gde();
+        context.Close();
         context = null;
-        connection.apyd(true);
+        connection.Refresh(true);
 
         // ii stays 0 only if no check in either phase returned a positive code; only then is the
         // package logged.
@@ -236,9 +236,9 @@ sealed partial class BatchPostingWorker
             state.Summary = state.Summary + StringResolver.sen(-1292227210) + state.TotalCount.ToString() + StringResolver.sen(-1292217853);
             sourcePath.Substring(0, sourcePath.LastIndexOf(StringResolver.sen(-1292828526)));
             LogWriter log = new LogWriter();
-            log.apnj();
-            log.apnl(StringResolver.sen(-1292227646), sourcePath);
-            log.rdh();
+            log.Open();
+            log.Write(StringResolver.sen(-1292227646), sourcePath);
+            log.Save();
         }
         else
         {

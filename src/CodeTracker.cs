@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 
 /// <summary>
-/// Holds one stored setting scoped to the connection key passed in and to AppSettings.ajlf; every
+/// Holds one stored setting scoped to the connection key passed in and to AppSettings.BranchCode; every
 /// query below filters on both.
 /// </summary>
 internal sealed partial class CodeTracker
@@ -25,13 +25,13 @@ internal sealed partial class CodeTracker
         // A new DataAccess is created on each call, so nothing from a previous call carries over.
         dataAccess = new DataAccess(AppContext.CurrentUser);
 
-        dataAccess.ajgr(StringResolver.sen(-1292124272));
-        dataAccess.ajgr(StringResolver.sen(-1292124344), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.ajlf);
+        dataAccess.SetQuery(StringResolver.sen(-1292124272));
+        dataAccess.AddParameter(StringResolver.sen(-1292124344), (object)connectionKey);
+        dataAccess.AddParameter(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
         DataTable table = null;
         // A positive return aborts with an empty string, as does a null table, so callers cannot
         // tell "no value" from a failed read.
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return string.Empty;
 
         if (table == null)
@@ -40,7 +40,7 @@ internal sealed partial class CodeTracker
         // If several rows match, the last row's value wins. With no rows the result stays empty.
         foreach (DataRow row in table.Rows)
         {
-            result = DataHelper.aqkc(row[StringResolver.sen(-1292124324)]);
+            result = DataHelper.ToText(row[StringResolver.sen(-1292124324)]);
         }
         result = result.Trim();
         result = result.Replace(StringResolver.sen(-1292827653), string.Empty);
@@ -57,13 +57,13 @@ internal sealed partial class CodeTracker
         string sql = string.Empty;
         sql += StringResolver.sen(-1292124319);
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(sql);
-        dataAccess.ajgr(StringResolver.sen(-1292305048), (object)value);
-        dataAccess.ajgr(StringResolver.sen(-1292124535), (object)connectionKey);
-        dataAccess.ajgr(StringResolver.sen(-1292816155), (object)AppSettings.ajlf);
+        dataAccess.SetQuery(sql);
+        dataAccess.AddParameter(StringResolver.sen(-1292305048), (object)value);
+        dataAccess.AddParameter(StringResolver.sen(-1292124535), (object)connectionKey);
+        dataAccess.AddParameter(StringResolver.sen(-1292816155), (object)AppSettings.BranchCode);
 
         table = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
             return;
 
         if (table == null)
@@ -73,31 +73,31 @@ internal sealed partial class CodeTracker
             string XMLResult = string.Empty;
             sql = StringResolver.sen(-1292124950);
             BatchWriter expobj = new BatchWriter();
-            expobj.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292820105));
-            expobj.mdu(sql);
-            expobj.mdv(StringResolver.sen(-1292613711), (object)connectionKey);
-            expobj.mdv(StringResolver.sen(-1292813674), (object)AppSettings.ajlf);
-            // mdx must follow the conditions added above, before the batch is finalised through
-            // mdu(out).
-            expobj.mdx();
-            expobj.mdu(out XMLResult);
+            expobj.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292820105));
+            expobj.SetSql(sql);
+            expobj.AddValue(StringResolver.sen(-1292613711), (object)connectionKey);
+            expobj.AddValue(StringResolver.sen(-1292813674), (object)AppSettings.BranchCode);
+            // EndStatement must follow the conditions added above, before the batch is finalised through
+            // Commit(out).
+            expobj.EndStatement();
+            expobj.Commit(out XMLResult);
         }
     }
 
 
     /// <summary>
-    /// Applies the change immediately, matching on filter, connection key and AppSettings.ajlf. The
+    /// Applies the change immediately, matching on filter, connection key and AppSettings.BranchCode. The
     /// DataAccess is dropped afterwards.
     /// </summary>
     public void DeleteValue(string filter, string value)
     {
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292613724));
-        dataAccess.ajgt(StringResolver.sen(-1292813033), (object)value);
-        dataAccess.ajgr(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
-        dataAccess.ajgr(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        dataAccess.ajgr(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.ajlf, string.Empty);
-        dataAccess.ajgt();
+        dataAccess.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292613724));
+        dataAccess.AddParameter(StringResolver.sen(-1292813033), (object)value);
+        dataAccess.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
+        dataAccess.AddWhere(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
+        dataAccess.AddWhere(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
+        dataAccess.ExecuteCommand();
         dataAccess = null;
     }
 
@@ -107,12 +107,12 @@ internal sealed partial class CodeTracker
     /// </summary>
     public void BuildDeleteQuery(string filter, string value, ref BatchWriter expobj)
     {
-        expobj.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292613724));
-        expobj.mdv(StringResolver.sen(-1292813033), (object)value);
-        expobj.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
-        expobj.mdu(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
-        expobj.mdu(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.ajlf, string.Empty);
-        expobj.mdx();
+        expobj.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292613724));
+        expobj.AddValue(StringResolver.sen(-1292813033), (object)value);
+        expobj.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), (object)filter, StringResolver.sen(-1292878063));
+        expobj.AddWhere(StringResolver.sen(-1292124647), StringResolver.sen(-1292828373), (object)connectionKey, StringResolver.sen(-1292878063));
+        expobj.AddWhere(StringResolver.sen(-1292813674), StringResolver.sen(-1292828373), (object)AppSettings.BranchCode, string.Empty);
+        expobj.EndStatement();
     }
 
 

@@ -253,7 +253,7 @@ public sealed partial class CostingForm : XtraForm
         this.comboFiller.ebh(this.typeCombo);
         this.comboFiller.ebc(this.categoryCombo);
         this.comboFiller.FillLookup(this.itemLookup, StringResolver.sen(-1292802915));
-        this.comboFiller.ebb(this.accountLookup, StringResolver.sen(-1292726721));
+        this.comboFiller.Bind(this.accountLookup, StringResolver.sen(-1292726721));
         this.ClearForm();
         this.editMode = DataHelper.EditMode.None;
         if (this.documentNumber.Length > 0)
@@ -264,7 +264,7 @@ public sealed partial class CostingForm : XtraForm
         if (!this.isImport)
         {
             this.sessionTracker = new SessionTracker(this.sessionLabel);
-            this.sessionTracker.hjr();
+            this.sessionTracker.Start();
         }
     }
 
@@ -326,14 +326,12 @@ public sealed partial class CostingForm : XtraForm
         this.findButton.Enabled = open;
         this.lookupButton.Enabled = open;
         this.browseButton.Enabled = open;
-        DataHelper.ajtk(this, (int)this.editMode, this.editMode.ToString(), StringResolver.sen(-1292035396), this.codeEdit.Text);
+        DataHelper.SetFormTitle(this, (int)this.editMode, this.editMode.ToString(), StringResolver.sen(-1292035396), this.codeEdit.Text);
     }
 
     private void UpdateControlState() { this.ApplyEditMode(); }
 
     private void UpdateEditState() { this.ApplyEditMode(); }
-
-    private void cnl() { this.ApplyEditMode(); }
 
     /// <summary>A value of the voucher changed: a voucher in View becomes Edit again, so it can be saved.</summary>
     private void RefreshDisplay()
@@ -344,10 +342,6 @@ public sealed partial class CostingForm : XtraForm
             this.ApplyEditMode();
         }
     }
-
-    private void cnq() { this.RefreshDisplay(); }
-
-    private void cnr() { this.RefreshDisplay(); }
 
     private void RefreshStatus() { this.RefreshDisplay(); }
 
@@ -399,14 +393,14 @@ public sealed partial class CostingForm : XtraForm
         this.codeEdit3.EditValue = string.Empty;
         this.barcodeEdit.EditValue = string.Empty;
         this.searchEdit.EditValue = string.Empty;
-        this.descriptionEdit.EditValue = AppSettings.ajlf;
+        this.descriptionEdit.EditValue = AppSettings.BranchCode;
         this.focusEdit.EditValue = string.Empty;
         this.noteEdit.EditValue = string.Empty;
         this.itemLookup.EditValue = string.Empty;
         this.accountLookup.EditValue = string.Empty;
         this.typeCombo.EditValue = null;
         this.actionCombo.EditValue = string.Empty;
-        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.sew() : DateTime.Now;
+        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.GetServerTime() : DateTime.Now;
         foreach (TextEdit number in new TextEdit[] { this.rateEdit, this.transferEdit, this.paymentTypeEdit, this.baseAmountEdit,
             this.percentEdit, this.discountEdit, this.totalEdit, this.markupEdit, this.costEdit, this.balanceEdit })
         {
@@ -456,10 +450,10 @@ public sealed partial class CostingForm : XtraForm
     private void LoadDefaults()
     {
         this.codeEdit.EditValue = StringResolver.sen(-1292803582);
-        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.sew() : DateTime.Now;
-        this.descriptionEdit.EditValue = AppSettings.ajlf;
-        this.typeCombo.EditValue = AppSettings.ajlh;
-        this.rateEdit.EditValue = this.comboFiller.GetRate(AppSettings.ajlh);
+        this.orderDate.EditValue = this.orderDate.Properties.ReadOnly ? this.PricingCalculator.GetServerTime() : DateTime.Now;
+        this.descriptionEdit.EditValue = AppSettings.BranchCode;
+        this.typeCombo.EditValue = AppSettings.BaseCurrency;
+        this.rateEdit.EditValue = this.comboFiller.GetRate(AppSettings.BaseCurrency);
         this.dueDate = this.orderDate.DateTime.AddDays((double)AppSettings.ajlg);
         this.isPosted = true;
     }
@@ -563,21 +557,21 @@ public sealed partial class CostingForm : XtraForm
             {
                 continue;
             }
-            subtotal += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+            subtotal += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             // Each line's tax is rounded before summing, as the lines show it.
-            taxSum += Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
             count++;
         }
-        subtotal = Math.Round(subtotal, AppSettings.ajli);
+        subtotal = Math.Round(subtotal, AppSettings.TotalDecimals);
         this.baseAmountEdit.EditValue = subtotal;
-        decimal net = subtotal - Math.Round(Convert.ToDecimal(this.balanceEdit.EditValue), AppSettings.ajll);
+        decimal net = subtotal - Math.Round(Convert.ToDecimal(this.balanceEdit.EditValue), AppSettings.DecimalPlaces);
         if (this.actionCombo.Text.Equals(StringResolver.sen(-1292612818)))
         {
-            this.totalEdit.EditValue = Math.Round(taxSum, AppSettings.ajll);
+            this.totalEdit.EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
         }
         else if (this.actionCombo.Text.Equals(StringResolver.sen(-1292730028)))
         {
-            decimal tax = Math.Round(Convert.ToDecimal(this.discountEdit.EditValue) / 100m * net, AppSettings.ajll);
+            decimal tax = Math.Round(Convert.ToDecimal(this.discountEdit.EditValue) / 100m * net, AppSettings.DecimalPlaces);
             this.totalEdit.EditValue = tax;
             net += tax;
         }
@@ -590,16 +584,14 @@ public sealed partial class CostingForm : XtraForm
         {
             payable += Convert.ToDecimal(this.markupEdit.EditValue);
         }
-        this.costEdit.EditValue = Math.Round(payable, AppSettings.ajll, MidpointRounding.AwayFromZero);
-        ComboBinder.ebb(this.categoryCombo, false, count);
+        this.costEdit.EditValue = Math.Round(payable, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
+        ComboBinder.UpdateWarehouseState(this.categoryCombo, false, count);
         this.RefreshDisplay();
     }
 
     private void UpdateTotals() { this.RecalculateTotals(); }
 
     private void UpdateLineTotals() { this.RecalculateTotals(); }
-
-    private void cny() { this.RecalculateTotals(); }
 
     /// <summary>The baseline accounts the layout or the product pick chose take effect in the totals.</summary>
     private void ApplyBaseline()
@@ -637,8 +629,6 @@ public sealed partial class CostingForm : XtraForm
             line[StringResolver.Resolve(-1292803198)] = total;
         }
     }
-
-    private void cnh(string itemCode, string variant) { this.RemoveIncludedRowByKey(itemCode, variant); }
 
     /// <summary>The warehouse the line's discounts, taxes and batches are looked up in.</summary>
     private string aoum()

@@ -78,7 +78,7 @@ public sealed partial class CostingForm : XtraForm
 
         // The date rule is checked first, and its text goes straight into resultMessage. That lets
         // callers with showErrors false still read why the save stopped.
-        if (!Messages.vbe(orderDate.DateTime, showErrors, out resultMessage))
+        if (!Messages.CheckPeriod(orderDate.DateTime, showErrors, out resultMessage))
         {
             return result;
         }
@@ -87,7 +87,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292802673);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             codeEdit.Focus();
             // The trimmed code is written back so the box does not keep surrounding blanks.
             codeEdit.EditValue = documentNo;
@@ -98,7 +98,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292802648);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             orderDate.Focus();
             return result;
         }
@@ -111,7 +111,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292023578);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 itemLookup.Focus();
                 return result;
             }
@@ -122,7 +122,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292023578);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 itemLookup.Focus();
                 return result;
             }
@@ -132,7 +132,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292803440);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             typeCombo.Focus();
             return result;
         }
@@ -145,7 +145,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292782358);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -153,7 +153,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292782358);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -169,15 +169,15 @@ public sealed partial class CostingForm : XtraForm
                     if (categoryCombo.EditValue.ToString() != branchCode)
                     {
                         // Category uses its own lookup method, while code, name, group and unit
-                        // all go through aowv.
-                        var categoryValid = comboFiller.aowx(categoryCombo.EditValue.ToString());
+                        // all go through IsOwnerActive.
+                        var categoryValid = comboFiller.IsWarehouseOpen(categoryCombo.EditValue.ToString());
 
                         message = string.Empty;
 
                         if (!categoryValid)
                         {
                             message = StringResolver.sen(-1292202740) + categoryCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -187,14 +187,14 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotCode != baselineCode)
                     {
-                        var codeValid = comboFiller.aowv(baselineCode);
+                        var codeValid = comboFiller.IsOwnerActive(baselineCode);
 
                         message = string.Empty;
 
                         if (!codeValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineCode + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -204,14 +204,14 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotName != baselineName)
                     {
-                        var nameValid = comboFiller.aowv(baselineName);
+                        var nameValid = comboFiller.IsOwnerActive(baselineName);
 
                         message = string.Empty;
 
                         if (!nameValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineName + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -221,14 +221,14 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotGroup != baselineGroup)
                     {
-                        var groupValid = comboFiller.aowv(baselineGroup);
+                        var groupValid = comboFiller.IsOwnerActive(baselineGroup);
 
                         message = string.Empty;
 
                         if (!groupValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineGroup + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -238,14 +238,14 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (snapshotUnit != baselineUnit)
                     {
-                        var unitValid = comboFiller.aowv(baselineUnit);
+                        var unitValid = comboFiller.IsOwnerActive(baselineUnit);
 
                         message = string.Empty;
 
                         if (!unitValid)
                         {
                             message = StringResolver.sen(-1292174707) + baselineUnit + StringResolver.sen(-1292203314);
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return result;
                         }
                     }
@@ -254,69 +254,69 @@ public sealed partial class CostingForm : XtraForm
             else
             {
                 // New records always have their category checked, even if it is blank or empty.
-                var categoryValid = comboFiller.aowx(categoryCombo.EditValue.ToString());
+                var categoryValid = comboFiller.IsWarehouseOpen(categoryCombo.EditValue.ToString());
 
                 message = string.Empty;
 
                 if (!categoryValid)
                 {
                     message = StringResolver.sen(-1292202740) + categoryCombo.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return result;
                 }
 
                 if (baselineCode != string.Empty)
                 {
-                    var codeValid = comboFiller.aowv(baselineCode);
+                    var codeValid = comboFiller.IsOwnerActive(baselineCode);
 
                     message = string.Empty;
 
                     if (!codeValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineCode + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
 
                 if (baselineName != string.Empty)
                 {
-                    var nameValid = comboFiller.aowv(baselineName);
+                    var nameValid = comboFiller.IsOwnerActive(baselineName);
 
                     message = string.Empty;
 
                     if (!nameValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineName + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
 
                 if (baselineGroup != string.Empty)
                 {
-                    var groupValid = comboFiller.aowv(baselineGroup);
+                    var groupValid = comboFiller.IsOwnerActive(baselineGroup);
 
                     message = string.Empty;
 
                     if (!groupValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineGroup + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
 
                 if (baselineUnit != string.Empty)
                 {
-                    var unitValid = comboFiller.aowv(baselineUnit);
+                    var unitValid = comboFiller.IsOwnerActive(baselineUnit);
 
                     message = string.Empty;
 
                     if (!unitValid)
                     {
                         message = StringResolver.sen(-1292174707) + baselineUnit + StringResolver.sen(-1292203314);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return result;
                     }
                 }
@@ -327,7 +327,7 @@ public sealed partial class CostingForm : XtraForm
         // in later steps.
         if (!isImport)
         {
-            DataHelper.aqjo(10);
+            DataHelper.SetProgress(10);
         }
 
         decimal totalCost = 0;
@@ -344,7 +344,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292203289);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -354,7 +354,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292026689);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -364,7 +364,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292026689);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -381,7 +381,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     message = StringResolver.sen(-1292026865);
 
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return result;
                 }
             }
@@ -404,7 +404,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292023679);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -412,7 +412,7 @@ public sealed partial class CostingForm : XtraForm
         {
             message = StringResolver.sen(-1292203356);
 
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
 
@@ -422,7 +422,7 @@ public sealed partial class CostingForm : XtraForm
             {
                 message = StringResolver.sen(-1292203063);
 
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return result;
             }
         }
@@ -457,9 +457,9 @@ public sealed partial class CostingForm : XtraForm
             Records.ItemRow item;
 
             item = new Records.ItemRow();
-            item.pso = DataHelper.aqkc(itemLine[StringResolver.sen(-1292764032)]);
-            item.psp = DataHelper.aqkc(itemLine[StringResolver.sen(-1292764272)]);
-            item.psq = DataHelper.aqke(itemLine[StringResolver.sen(-1292813691)]);
+            item.pso = DataHelper.ToText(itemLine[StringResolver.sen(-1292764032)]);
+            item.psp = DataHelper.ToText(itemLine[StringResolver.sen(-1292764272)]);
+            item.psq = DataHelper.ToDecimal(itemLine[StringResolver.sen(-1292813691)]);
             itemRows.Add(item);
         }
 
@@ -478,22 +478,22 @@ public sealed partial class CostingForm : XtraForm
 
                 // The number must be free in both the header table and the ccr table. A status of
                 // 1 means it is taken.
-                status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNo);
+                status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNo);
 
                 if (status == 1)
                 {
                     message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     codeEdit.Focus();
                     return result;
                 }
 
-                status = SqlExecutor.ajgr(ccr, StringResolver.sen(-1292813033), documentNo);
+                status = SqlExecutor.Count(ccr, StringResolver.sen(-1292813033), documentNo);
 
                 if (status == 1)
                 {
                     message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     codeEdit.Focus();
                     return result;
                 }
@@ -507,13 +507,13 @@ public sealed partial class CostingForm : XtraForm
                 }
                 else
                 {
-                    postDate = PricingCalculator.sew();
+                    postDate = PricingCalculator.GetServerTime();
                 }
 
                 // The pending check runs only when ajtk reports true for the lines. A non-empty
                 // text from ebe blocks the save, and the dialog appears only when showErrors is
                 // set.
-                if (DataHelper.ajtk(lines))
+                if (DataHelper.HasChangedLines(lines))
                 {
                     var pendingMessage = comboFiller.ebe(itemTable, postDate);
 
@@ -524,7 +524,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (showErrors)
                         {
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                         return result;
@@ -536,146 +536,146 @@ public sealed partial class CostingForm : XtraForm
                 // from this batch.
                 insertBatch = new BatchWriter();
 
-                insertBatch.mdv();
+                insertBatch.Reset();
 
-                insertBatch.mdu(BatchWriter.BatchOperation.Insert, secondaryCode);
-                insertBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                insertBatch.mdv(StringResolver.sen(-1292803106), descriptionEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292199483), categoryCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292807496), postDate);
-                insertBatch.mdv(StringResolver.sen(-1292819850), companyCode2);
+                insertBatch.Begin(BatchWriter.BatchOperation.Insert, secondaryCode);
+                insertBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                insertBatch.AddValue(StringResolver.sen(-1292803106), descriptionEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292807496), postDate);
+                insertBatch.AddValue(StringResolver.sen(-1292819850), companyCode2);
                 // Blank optional lookups are left out of the insert, so their columns take
                 // whatever the table gives them. The update path instead writes null explicitly.
                 if (!Convert.ToString(itemLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292803160), itemLookup.EditValue);
+                    insertBatch.AddValue(StringResolver.sen(-1292803160), itemLookup.EditValue);
                 }
 
                 if (!Convert.ToString(accountLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292181257), accountLookup.EditValue);
+                    insertBatch.AddValue(StringResolver.sen(-1292181257), accountLookup.EditValue);
                 }
 
                 if (!baselineName.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026482), baselineName);
+                    insertBatch.AddValue(StringResolver.sen(-1292026482), baselineName);
                 }
 
                 if (!baselineGroup.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026465), baselineGroup);
+                    insertBatch.AddValue(StringResolver.sen(-1292026465), baselineGroup);
                 }
 
                 if (!baselineUnit.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292026452), baselineUnit);
+                    insertBatch.AddValue(StringResolver.sen(-1292026452), baselineUnit);
                 }
 
-                insertBatch.mdv(StringResolver.sen(-1292812728), typeCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
-                insertBatch.mdv(StringResolver.sen(-1292203910), cgh);
-                insertBatch.mdv(StringResolver.sen(-1292204022), cgi);
-                insertBatch.mdv(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292209551), percentEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292426856), balanceEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292875567), totalEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292203979), markupEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292203579), costEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292803177), cii.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                insertBatch.mdv(StringResolver.sen(-1292203566), regionFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203551), categoryFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203535), brandFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203635), channelFilter);
-                insertBatch.mdv(StringResolver.sen(-1292203619), shipMethod);
-                insertBatch.mdv(StringResolver.sen(-1292512559), termsCode);
-                insertBatch.mdv(StringResolver.sen(-1292026435), layoutName);
-                insertBatch.mdv(StringResolver.sen(-1292026547), cdf);
-                insertBatch.mdv(StringResolver.sen(-1292026535), taxCode);
-                insertBatch.mdv(StringResolver.sen(-1292026519), priceList);
-                insertBatch.mdv(StringResolver.sen(-1292026502), currencyCode);
-                insertBatch.mdv(StringResolver.sen(-1292203605), tagFilter);
-                insertBatch.mdv(StringResolver.sen(-1292026613), lastFolder);
-                insertBatch.mdv(StringResolver.sen(-1292209373), subtotalA);
-                insertBatch.mdv(StringResolver.sen(-1292203705), subtotalB);
-                insertBatch.mdv(StringResolver.sen(-1292511963), subtotalC);
-                insertBatch.mdv(StringResolver.sen(-1292026591), subtotalD);
-                insertBatch.mdv(StringResolver.sen(-1292026576), subtotalE);
-                insertBatch.mdv(StringResolver.sen(-1292027196), subtotalF);
+                insertBatch.AddValue(StringResolver.sen(-1292812728), typeCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
+                insertBatch.AddValue(StringResolver.sen(-1292203910), cgh);
+                insertBatch.AddValue(StringResolver.sen(-1292204022), cgi);
+                insertBatch.AddValue(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292209551), percentEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292426856), balanceEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292875567), totalEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292203979), markupEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292203579), costEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292803177), cii.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                insertBatch.AddValue(StringResolver.sen(-1292203566), regionFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203551), categoryFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203535), brandFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203635), channelFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292203619), shipMethod);
+                insertBatch.AddValue(StringResolver.sen(-1292512559), termsCode);
+                insertBatch.AddValue(StringResolver.sen(-1292026435), layoutName);
+                insertBatch.AddValue(StringResolver.sen(-1292026547), cdf);
+                insertBatch.AddValue(StringResolver.sen(-1292026535), taxCode);
+                insertBatch.AddValue(StringResolver.sen(-1292026519), priceList);
+                insertBatch.AddValue(StringResolver.sen(-1292026502), currencyCode);
+                insertBatch.AddValue(StringResolver.sen(-1292203605), tagFilter);
+                insertBatch.AddValue(StringResolver.sen(-1292026613), lastFolder);
+                insertBatch.AddValue(StringResolver.sen(-1292209373), subtotalA);
+                insertBatch.AddValue(StringResolver.sen(-1292203705), subtotalB);
+                insertBatch.AddValue(StringResolver.sen(-1292511963), subtotalC);
+                insertBatch.AddValue(StringResolver.sen(-1292026591), subtotalD);
+                insertBatch.AddValue(StringResolver.sen(-1292026576), subtotalE);
+                insertBatch.AddValue(StringResolver.sen(-1292027196), subtotalF);
 
-                insertBatch.mdv(StringResolver.sen(-1292203675), dueDate.Date);
+                insertBatch.AddValue(StringResolver.sen(-1292203675), dueDate.Date);
                 // Blank billing fields are stored as null rather than as empty strings.
                 if (!billAddress.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027180), billAddress);
+                    insertBatch.AddValue(StringResolver.sen(-1292027180), billAddress);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027180), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027180), null);
                 }
                 if (!billCity.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027167), billCity);
+                    insertBatch.AddValue(StringResolver.sen(-1292027167), billCity);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027167), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027167), null);
                 }
                 if (!billRegion.Trim().Equals(string.Empty))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027137), billRegion);
+                    insertBatch.AddValue(StringResolver.sen(-1292027137), billRegion);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292027137), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292027137), null);
                 }
-                insertBatch.mdv(StringResolver.sen(-1292027255), shipAddress);
-                insertBatch.mdv(StringResolver.sen(-1292027228), shipCity);
-                insertBatch.mdv(StringResolver.sen(-1292027212), shipRegion);
-                insertBatch.mdv(StringResolver.sen(-1292027328), amountOne);
-                insertBatch.mdv(StringResolver.sen(-1292027310), amountTwo);
-                insertBatch.mdv(StringResolver.sen(-1292027292), amountThree);
-                insertBatch.mdv(StringResolver.sen(-1292027274), amountFour);
-                insertBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
-                insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-                insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+                insertBatch.AddValue(StringResolver.sen(-1292027255), shipAddress);
+                insertBatch.AddValue(StringResolver.sen(-1292027228), shipCity);
+                insertBatch.AddValue(StringResolver.sen(-1292027212), shipRegion);
+                insertBatch.AddValue(StringResolver.sen(-1292027328), amountOne);
+                insertBatch.AddValue(StringResolver.sen(-1292027310), amountTwo);
+                insertBatch.AddValue(StringResolver.sen(-1292027292), amountThree);
+                insertBatch.AddValue(StringResolver.sen(-1292027274), amountFour);
+                insertBatch.AddValue(StringResolver.sen(-1292209400), tagSelection);
+                insertBatch.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+                insertBatch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
                 // The stored cost value is derived from postDate, the item, the cost total and the
                 // line snapshot taken before the switch.
-                insertBatch.mdv(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
+                insertBatch.AddValue(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
 
-                insertBatch.mdv(StringResolver.sen(-1292478179), discountEdit.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292745119), actionCombo.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292430117), sourceId);
-                insertBatch.mdv(StringResolver.sen(-1292027272), holdReason);
-                insertBatch.mdv(StringResolver.sen(-1292426937), cms.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292706406), codeEdit3.EditValue);
-                insertBatch.mdv(StringResolver.sen(-1292423538), referenceNumber);
-                insertBatch.mdv(StringResolver.sen(-1292423437), commissionRate);
-                insertBatch.mdv(StringResolver.sen(-1292209339), remark);
+                insertBatch.AddValue(StringResolver.sen(-1292478179), discountEdit.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292745119), actionCombo.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292430117), sourceId);
+                insertBatch.AddValue(StringResolver.sen(-1292027272), holdReason);
+                insertBatch.AddValue(StringResolver.sen(-1292426937), cms.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292706406), codeEdit3.EditValue);
+                insertBatch.AddValue(StringResolver.sen(-1292423538), referenceNumber);
+                insertBatch.AddValue(StringResolver.sen(-1292423437), commissionRate);
+                insertBatch.AddValue(StringResolver.sen(-1292209339), remark);
                 if (!string.IsNullOrEmpty(fixedUnit))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), fixedUnit);
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), fixedUnit);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292657885), null);
                 }
                 if (!string.IsNullOrEmpty(cnc.Text))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292038313), cnc.Text);
+                    insertBatch.AddValue(StringResolver.sen(-1292038313), cnc.Text);
                 }
                 else
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292038313), null);
+                    insertBatch.AddValue(StringResolver.sen(-1292038313), null);
                 }
                 // The reference is written only when the approval above produced one.
                 if (!string.IsNullOrEmpty(authorizationReference))
                 {
-                    insertBatch.mdv(StringResolver.sen(-1292803254), authorizationReference);
+                    insertBatch.AddValue(StringResolver.sen(-1292803254), authorizationReference);
                 }
 
-                insertBatch.mdx();
+                insertBatch.EndStatement();
 
                 // The extra header record is queued only when ccg is set, and it goes into the
                 // same batch.
@@ -686,82 +686,82 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!isImport)
                 {
-                    DataHelper.aqjo(20);
+                    DataHelper.SetProgress(20);
                 }
 
                 foreach (DataRow line in lines.Rows)
                 {
-                    var entryCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                    var subCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                    var entryQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                    var appCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                    var channelClass = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                    var entryCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                    var subCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                    var entryQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                    var appCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                    var channelClass = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
                     // The stored line serial is the document number followed by the grid's serial.
                     // For example, "R100" with "3" gives "R1003".
-                    var lineSerial = documentNo + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                    var lineSerial = documentNo + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                    var linePrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                    var linePrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                    insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
-                    insertBatch.mdv(StringResolver.sen(-1292813052), lineSerial);
-                    insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                    insertBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                    insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                    insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                    insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                    insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                    insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                    insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                    insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                    insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
-                    insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                    insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                    insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                    insertBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                    insertBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
-                    insertBatch.mdv(StringResolver.sen(-1292534219), linePrice);
-                    insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                    insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                    insertBatch.Begin(BatchWriter.BatchOperation.Insert, primaryCode);
+                    insertBatch.AddValue(StringResolver.sen(-1292813052), lineSerial);
+                    insertBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                    insertBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    insertBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292534219), linePrice);
+                    insertBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                    if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                    if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                     {
-                        insertBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                        insertBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                     }
                     else
                     {
-                        insertBatch.mdv(StringResolver.sen(-1292657885), null);
+                        insertBatch.AddValue(StringResolver.sen(-1292657885), null);
                     }
 
-                    insertBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                    insertBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                    insertBatch.mdx();
+                    insertBatch.EndStatement();
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                     {
                         // Receipt lines reach the stock call with the quantity negated. A grid
                         // quantity of 5 is passed as -5, with the true flag.
-                        PricingCalculator.sew(entryCode, categoryCombo.Text, subCode, decimal.MinusOne * entryQty, linePrice, appCode, true, ref insertBatch);
+                        PricingCalculator.PostStock(entryCode, categoryCombo.Text, subCode, decimal.MinusOne * entryQty, linePrice, appCode, true, ref insertBatch);
 
                         // Lines of the matching channel class also get their own posting row,
                         // keyed by the full line serial.
                         if (channelClass.Equals(StringResolver.sen(-1292826732)))
                         {
-                            PricingCalculator.sew(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
+                            PricingCalculator.PostCostLayer(lineSerial, documentNo, postDate, companyCode2, appCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), linePrice, ref insertBatch);
                         }
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                     {
                         // The detailed calculation mode uses a separate call signature and has no
                         // channel-class posting.
-                        PricingCalculator.sew(lineSerial, documentNo, categoryCombo.Text, appCode, entryCode, entryQty, subCode, ref insertBatch);
+                        PricingCalculator.PostAverageCost(lineSerial, documentNo, categoryCombo.Text, appCode, entryCode, entryQty, subCode, ref insertBatch);
                     }
 
                     rowCount++;
@@ -770,15 +770,15 @@ public sealed partial class CostingForm : XtraForm
                     {
                         // Line progress is spread over the 20 to 80 range in proportion to rows
                         // done.
-                        DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                        DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
                     }
                 }
 
                 // When the number in the box differs from the one the form was opened with, that
-                // change is reported through pui in the same batch.
+                // change is reported through BuildDeleteQuery in the same batch.
                 if (!documentNumber.Equals(documentNo))
                 {
-                    StatusReporter.pui(documentNumber, documentNo, ref insertBatch);
+                    StatusReporter.BuildDeleteQuery(documentNumber, documentNo, ref insertBatch);
                 }
 
                 // SaveAllRows can veto the save. Returning here means nothing from this batch is
@@ -794,7 +794,7 @@ public sealed partial class CostingForm : XtraForm
                 {
                     if (subtotalB != 0)
                     {
-                        PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref insertBatch);
+                        PricingCalculator.PostPayment(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref insertBatch);
                     }
                 }
 
@@ -807,7 +807,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         returnNo = documentNo + StringResolver.sen(-1292027364);
 
-                        PricingCalculator.sew(returnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref insertBatch);
+                        PricingCalculator.PostPayment(returnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref insertBatch);
                     }
                 }
 
@@ -852,21 +852,21 @@ public sealed partial class CostingForm : XtraForm
 
                 // lineCounter is passed by reference and moved forward by this call. Each later
                 // line adds one first, so journal line numbers stay unique within the document.
-                JournalService.aeyl(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref insertBatch);
+                JournalService.AddEntry(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref insertBatch);
                 chargeRef = string.Empty;
 
                 lineCounter++;
-                JournalService.aeyl(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 lineCounter++;
-                JournalService.aeyl(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 lineCounter++;
                 // The same four-amount sum is posted on one side to layoutName and on the other to
                 // cdf. Changing one of these lines without the other unbalances the entry.
-                JournalService.aeyl(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
                 lineCounter++;
-                JournalService.aeyl(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
+                JournalService.AddJournalLine(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref insertBatch);
 
                 if (commissionRate > 0)
                 {
@@ -940,7 +940,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // A status of 0 means the whole batch committed. Any other value means errorText
                 // describes the failure.
-                status = insertBatch.mdu(out errorText);
+                status = insertBatch.Commit(out errorText);
 
                 insertBatch = null;
 
@@ -950,15 +950,15 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.Write(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023706), string.Empty, documentNo, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationReference);
                     }
 
                     // In approval mode the notifier receives the same number twice, because there
                     // is no previous number for a new record.
-                    if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
+                    if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         var notifier = new ConfirmDialog(AppContext.CurrentUser);
-                        notifier.xxg(companyCode2, editMode, documentNo, documentNo);
+                        notifier.RecordApproval(companyCode2, editMode, documentNo, documentNo);
                     }
 
                     // These baselines are what the next edit compares against for renumbering,
@@ -974,14 +974,14 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showErrors && !isImport)
                     {
-                        var noticeText = comboFiller.ebb(postDate);
+                        var noticeText = comboFiller.GetPeriodNotice(postDate);
 
                         if (noticeText != string.Empty)
                         {
                             // The notice is added to whatever message was built earlier and shown
                             // as information. It does not stop the save.
                             message += noticeText;
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                     }
 
@@ -990,19 +990,19 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showSuccess)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
-                    // After success the form switches to View, and cnl and cnt refresh it. In the
+                    // After success the form switches to View, and ApplyEditMode and cnt refresh it. In the
                     // add path cnt also runs for imports.
                     editMode = DataHelper.EditMode.View;
-                    cnl();
+                    ApplyEditMode();
 
                     cnt();
 
                     if (!isImport)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
 
                     result = 0;
@@ -1043,7 +1043,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // A rejected approval cancels the edit quietly with -1. The same dialog object is
                 // used again after commit to notify.
-                if (confirmDialog.xxg(this, companyCode2, editMode, documentNumber) == ConfirmDialog.ApprovalResult.Rejected)
+                if (confirmDialog.RequestApproval(this, companyCode2, editMode, documentNumber) == ConfirmDialog.ApprovalResult.Rejected)
                 {
                     return result;
                 }
@@ -1058,7 +1058,7 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                     }
 
@@ -1067,16 +1067,16 @@ public sealed partial class CostingForm : XtraForm
 
                 // The record being edited must still exist under its loaded number. If it is gone,
                 // the form drops to None mode.
-                status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNumber);
+                status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNumber);
 
                 if (status == 0)
                 {
                     message = string.Format(StringResolver.sen(-1292803927), documentNumber);
 
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     editMode = DataHelper.EditMode.None;
-                    cnl();
+                    ApplyEditMode();
 
                     return result;
                 }
@@ -1086,30 +1086,30 @@ public sealed partial class CostingForm : XtraForm
                 // number.
                 if (!documentNo.Equals(documentNumber))
                 {
-                    status = SqlExecutor.ajgr(secondaryCode, StringResolver.sen(-1292813033), documentNo);
+                    status = SqlExecutor.Count(secondaryCode, StringResolver.sen(-1292813033), documentNo);
 
                     if (status == 1)
                     {
                         message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         return result;
                     }
 
-                    status = SqlExecutor.ajgr(ccr, StringResolver.sen(-1292813033), documentNo);
+                    status = SqlExecutor.Count(ccr, StringResolver.sen(-1292813033), documentNo);
 
                     if (status == 1)
                     {
                         message = string.Format(StringResolver.sen(-1292803575), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         return result;
                     }
 
-                    if (DataHelper.ajtk(lines))
+                    if (DataHelper.HasChangedLines(lines))
                     {
                         message = string.Format(StringResolver.sen(-1292192043), documentNo);
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         codeEdit.Focus();
                         codeEdit.Text = documentNumber;
                         return result;
@@ -1126,7 +1126,7 @@ public sealed partial class CostingForm : XtraForm
                     }
                     else
                     {
-                        postDate = PricingCalculator.sew();
+                        postDate = PricingCalculator.GetServerTime();
                     }
                 }
                 else
@@ -1134,7 +1134,7 @@ public sealed partial class CostingForm : XtraForm
                     postDate = new DateTime(orderDate.DateTime.Year, orderDate.DateTime.Month, orderDate.DateTime.Day, orderDate.DateTime.Hour, orderDate.DateTime.Minute, orderDate.DateTime.Second);
                 }
 
-                if (DataHelper.ajtk(lines))
+                if (DataHelper.HasChangedLines(lines))
                 {
                     var pendingMessage = comboFiller.ebe(itemTable, postDate);
 
@@ -1145,7 +1145,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (showErrors)
                         {
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                         return result;
@@ -1154,188 +1154,188 @@ public sealed partial class CostingForm : XtraForm
 
                 updateBatch = new BatchWriter();
 
-                updateBatch.mdv();
+                updateBatch.Reset();
 
-                updateBatch.mdu(BatchWriter.BatchOperation.Update, secondaryCode);
-                updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                updateBatch.mdv(StringResolver.sen(-1292807496), postDate);
-                updateBatch.mdv(StringResolver.sen(-1292819850), companyCode2);
+                updateBatch.Begin(BatchWriter.BatchOperation.Update, secondaryCode);
+                updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                updateBatch.AddValue(StringResolver.sen(-1292807496), postDate);
+                updateBatch.AddValue(StringResolver.sen(-1292819850), companyCode2);
                 if (!Convert.ToString(itemLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803160), itemLookup.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292803160), itemLookup.EditValue);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803160), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292803160), null);
                 }
 
                 if (!Convert.ToString(accountLookup.EditValue).Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292181257), accountLookup.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292181257), accountLookup.EditValue);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292181257), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292181257), null);
                 }
 
                 if (!baselineName.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026482), baselineName);
+                    updateBatch.AddValue(StringResolver.sen(-1292026482), baselineName);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026482), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026482), null);
                 }
 
                 if (!baselineGroup.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026465), baselineGroup);
+                    updateBatch.AddValue(StringResolver.sen(-1292026465), baselineGroup);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026465), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026465), null);
                 }
 
                 if (!baselineUnit.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026452), baselineUnit);
+                    updateBatch.AddValue(StringResolver.sen(-1292026452), baselineUnit);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026452), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026452), null);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292812728), typeCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292199483), categoryCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
-                updateBatch.mdv(StringResolver.sen(-1292203910), cgh);
-                updateBatch.mdv(StringResolver.sen(-1292204022), cgi);
-                updateBatch.mdv(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292209551), percentEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292426856), balanceEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292875567), totalEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292203979), markupEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292203579), costEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292812728), typeCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292807592), focusEdit.EditValue.ToString());
+                updateBatch.AddValue(StringResolver.sen(-1292203910), cgh);
+                updateBatch.AddValue(StringResolver.sen(-1292204022), cgi);
+                updateBatch.AddValue(StringResolver.sen(-1292782082), baseAmountEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292209551), percentEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292426856), balanceEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292875567), totalEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292203979), markupEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292203579), costEdit.EditValue);
 
                 // Imports leave the editor and modified-time columns as they were.
                 if (!isImport)
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292804050), cii.EditValue);
-                    updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                    updateBatch.AddValue(StringResolver.sen(-1292804050), cii.EditValue);
+                    updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292203566), regionFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203551), categoryFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203535), brandFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203635), channelFilter);
-                updateBatch.mdv(StringResolver.sen(-1292203619), shipMethod);
-                updateBatch.mdv(StringResolver.sen(-1292512559), termsCode);
-                updateBatch.mdv(StringResolver.sen(-1292026435), layoutName);
-                updateBatch.mdv(StringResolver.sen(-1292026547), cdf);
-                updateBatch.mdv(StringResolver.sen(-1292026535), taxCode);
-                updateBatch.mdv(StringResolver.sen(-1292026519), priceList);
+                updateBatch.AddValue(StringResolver.sen(-1292203566), regionFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203551), categoryFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203535), brandFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203635), channelFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292203619), shipMethod);
+                updateBatch.AddValue(StringResolver.sen(-1292512559), termsCode);
+                updateBatch.AddValue(StringResolver.sen(-1292026435), layoutName);
+                updateBatch.AddValue(StringResolver.sen(-1292026547), cdf);
+                updateBatch.AddValue(StringResolver.sen(-1292026535), taxCode);
+                updateBatch.AddValue(StringResolver.sen(-1292026519), priceList);
 
                 if (!currencyCode.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026502), currencyCode);
+                    updateBatch.AddValue(StringResolver.sen(-1292026502), currencyCode);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026502), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026502), null);
                 }
 
                 if (!lastFolder.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026613), lastFolder);
+                    updateBatch.AddValue(StringResolver.sen(-1292026613), lastFolder);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292026613), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292026613), null);
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292203605), tagFilter);
-                updateBatch.mdv(StringResolver.sen(-1292209373), subtotalA);
-                updateBatch.mdv(StringResolver.sen(-1292203705), subtotalB);
-                updateBatch.mdv(StringResolver.sen(-1292511963), subtotalC);
-                updateBatch.mdv(StringResolver.sen(-1292026591), subtotalD);
-                updateBatch.mdv(StringResolver.sen(-1292026576), subtotalE);
-                updateBatch.mdv(StringResolver.sen(-1292027196), subtotalF);
-                updateBatch.mdv(StringResolver.sen(-1292203675), dueDate.Date);
+                updateBatch.AddValue(StringResolver.sen(-1292203605), tagFilter);
+                updateBatch.AddValue(StringResolver.sen(-1292209373), subtotalA);
+                updateBatch.AddValue(StringResolver.sen(-1292203705), subtotalB);
+                updateBatch.AddValue(StringResolver.sen(-1292511963), subtotalC);
+                updateBatch.AddValue(StringResolver.sen(-1292026591), subtotalD);
+                updateBatch.AddValue(StringResolver.sen(-1292026576), subtotalE);
+                updateBatch.AddValue(StringResolver.sen(-1292027196), subtotalF);
+                updateBatch.AddValue(StringResolver.sen(-1292203675), dueDate.Date);
                 if (!billAddress.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027180), billAddress);
+                    updateBatch.AddValue(StringResolver.sen(-1292027180), billAddress);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027180), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027180), null);
                 }
                 if (!billCity.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027167), billCity);
+                    updateBatch.AddValue(StringResolver.sen(-1292027167), billCity);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027167), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027167), null);
                 }
                 if (!billRegion.Trim().Equals(string.Empty))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027137), billRegion);
+                    updateBatch.AddValue(StringResolver.sen(-1292027137), billRegion);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292027137), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292027137), null);
                 }
-                updateBatch.mdv(StringResolver.sen(-1292027255), shipAddress);
-                updateBatch.mdv(StringResolver.sen(-1292027228), shipCity);
-                updateBatch.mdv(StringResolver.sen(-1292027212), shipRegion);
-                updateBatch.mdv(StringResolver.sen(-1292027328), amountOne);
-                updateBatch.mdv(StringResolver.sen(-1292027310), amountTwo);
-                updateBatch.mdv(StringResolver.sen(-1292027292), amountThree);
-                updateBatch.mdv(StringResolver.sen(-1292027274), amountFour);
-                updateBatch.mdv(StringResolver.sen(-1292209400), tagSelection);
+                updateBatch.AddValue(StringResolver.sen(-1292027255), shipAddress);
+                updateBatch.AddValue(StringResolver.sen(-1292027228), shipCity);
+                updateBatch.AddValue(StringResolver.sen(-1292027212), shipRegion);
+                updateBatch.AddValue(StringResolver.sen(-1292027328), amountOne);
+                updateBatch.AddValue(StringResolver.sen(-1292027310), amountTwo);
+                updateBatch.AddValue(StringResolver.sen(-1292027292), amountThree);
+                updateBatch.AddValue(StringResolver.sen(-1292027274), amountFour);
+                updateBatch.AddValue(StringResolver.sen(-1292209400), tagSelection);
 
                 // Returns and imports keep their stored cost value and do not recompute it.
                 if (!isReturn && !isImport)
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
+                    updateBatch.AddValue(StringResolver.sen(-1292699722), CostCalculator2.psn(postDate, itemLookup.EditValue.ToString(), Convert.ToDecimal(costEdit.EditValue), itemRows));
                 }
 
-                updateBatch.mdv(StringResolver.sen(-1292478179), discountEdit.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292745119), actionCombo.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292430117), sourceId);
-                updateBatch.mdv(StringResolver.sen(-1292027272), holdReason);
-                updateBatch.mdv(StringResolver.sen(-1292426937), cms.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292706406), codeEdit3.EditValue);
-                updateBatch.mdv(StringResolver.sen(-1292423538), referenceNumber);
-                updateBatch.mdv(StringResolver.sen(-1292423437), commissionRate);
-                updateBatch.mdv(StringResolver.sen(-1292209339), remark);
+                updateBatch.AddValue(StringResolver.sen(-1292478179), discountEdit.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292745119), actionCombo.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292430117), sourceId);
+                updateBatch.AddValue(StringResolver.sen(-1292027272), holdReason);
+                updateBatch.AddValue(StringResolver.sen(-1292426937), cms.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292706406), codeEdit3.EditValue);
+                updateBatch.AddValue(StringResolver.sen(-1292423538), referenceNumber);
+                updateBatch.AddValue(StringResolver.sen(-1292423437), commissionRate);
+                updateBatch.AddValue(StringResolver.sen(-1292209339), remark);
                 if (!string.IsNullOrEmpty(fixedUnit))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292657885), fixedUnit);
+                    updateBatch.AddValue(StringResolver.sen(-1292657885), fixedUnit);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                 }
                 if (!string.IsNullOrEmpty(cnc.Text))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292038313), cnc.Text);
+                    updateBatch.AddValue(StringResolver.sen(-1292038313), cnc.Text);
                 }
                 else
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292038313), null);
+                    updateBatch.AddValue(StringResolver.sen(-1292038313), null);
                 }
                 if (!string.IsNullOrEmpty(authorizationReference))
                 {
-                    updateBatch.mdv(StringResolver.sen(-1292803254), authorizationReference);
+                    updateBatch.AddValue(StringResolver.sen(-1292803254), authorizationReference);
                 }
 
                 // The WHERE value is the number the record was loaded with, not the number in the
                 // code box. This is what lets a renumbered document update its existing header row
                 // instead of missing it.
-                updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
-                updateBatch.mdx();
+                updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentNumber, string.Empty);
+                updateBatch.EndStatement();
 
                 if (ccg.Equals(true))
                 {
@@ -1346,7 +1346,7 @@ public sealed partial class CostingForm : XtraForm
                 // mark, and the per-line pass runs up to 80.
                 if (!isImport)
                 {
-                    DataHelper.aqjo(20);
+                    DataHelper.SetProgress(20);
                 }
 
                 queryName = StringResolver.sen(-1292023804);
@@ -1354,14 +1354,14 @@ public sealed partial class CostingForm : XtraForm
                 existingLines = null;
 
                 updateBatch.mdu(BatchWriter.BatchOperation.Select);
-                updateBatch.mdu(queryName);
-                updateBatch.mdv(StringResolver.sen(-1292813033), documentNumber);
+                updateBatch.SetSql(queryName);
+                updateBatch.AddValue(StringResolver.sen(-1292813033), documentNumber);
 
                 // The document's current lines are read inside the same batch object. A positive
                 // return shows the save's failure and aborts the save before anything is written.
                 // The lookup uses the loaded documentNumber, so for a renumbered document it reads
                 // lines stored under the old number.
-                if (updateBatch.mdu(ref existingLines) > 0)
+                if (updateBatch.Query(ref existingLines) > 0)
                 {
                     message = string.Format(StringResolver.sen(-1292203743), documentNo);
                     resultMessage = message;
@@ -1384,8 +1384,8 @@ public sealed partial class CostingForm : XtraForm
                 {
                     foreach (DataRow existingLine in existingLines.Rows)
                     {
-                        existingSerial = DataHelper.aqkc(existingLine[StringResolver.sen(-1292813052)]);
-                        var existingAppCode = DataHelper.aqkc(existingLine[StringResolver.sen(-1292819850)]);
+                        existingSerial = DataHelper.ToText(existingLine[StringResolver.sen(-1292813052)]);
+                        var existingAppCode = DataHelper.ToText(existingLine[StringResolver.sen(-1292819850)]);
 
                         // A line that is stored for this document but no longer in the grid was
                         // removed by the user. Its stock effect is reversed first, using the
@@ -1393,38 +1393,38 @@ public sealed partial class CostingForm : XtraForm
                         // opposite of how it was posted. Only then is its row deleted. If the
                         // delete ran without the reversal, the stock for that line would stay
                         // booked.
-                        if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), existingSerial) == -1)
+                        if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), existingSerial) == -1)
                         {
-                            deletedRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), existingSerial);
+                            deletedRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), existingSerial);
 
-                            var existingQty = DataHelper.aqke(deletedRow[StringResolver.sen(-1292803198)]);
+                            var existingQty = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292803198)]);
 
-                            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
-                                PricingCalculator.sew(DataHelper.aqkc(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.aqkc(existingLine[StringResolver.sen(-1292763996)]), DataHelper.aqke(existingLine[StringResolver.sen(-1292803198)]), DataHelper.aqke(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
+                                PricingCalculator.PostStock(DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), branchCode, DataHelper.ToText(existingLine[StringResolver.sen(-1292763996)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292803198)]), DataHelper.ToDecimal(existingLine[StringResolver.sen(-1292534219)]), existingAppCode, false, ref updateBatch);
                                 // The second Standard-mode call takes the stored line serial,
                                 // document number and code.
-                                PricingCalculator.sew(existingSerial, DataHelper.aqkc(existingLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
+                                PricingCalculator.DeleteCostLayer(existingSerial, DataHelper.ToText(existingLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(existingLine[StringResolver.sen(-1292764032)]), ref updateBatch);
                             }
-                            else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
-                                var existingCode = DataHelper.aqkc(deletedRow[StringResolver.sen(-1292764032)]);
-                                var existingSubCode = DataHelper.aqkc(deletedRow[StringResolver.sen(-1292763996)]);
-                                var existingSerNo = DataHelper.aqke(deletedRow[StringResolver.sen(-1292338307)]);
+                                var existingCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292764032)]);
+                                var existingSubCode = DataHelper.ToText(deletedRow[StringResolver.sen(-1292763996)]);
+                                var existingSerNo = DataHelper.ToDecimal(deletedRow[StringResolver.sen(-1292338307)]);
                                 // The detailed mode also needs the stored serial-number column of
                                 // the removed line.
-                                PricingCalculator.sew(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
+                                PricingCalculator.ReverseAverageCost(existingSerial, documentNo, branchCode, existingCode, existingQty, existingSubCode, existingSerNo, ref updateBatch);
                             }
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryCode);
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingSerial, string.Empty);
-                            updateBatch.mdx();
+                            updateBatch.Begin(BatchWriter.BatchOperation.Delete, primaryCode);
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingSerial, string.Empty);
+                            updateBatch.EndStatement();
 
                             rowCount++;
 
                             if (!isImport)
                             {
-                                DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 20);
+                                DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 20);
                             }
 
                             hasDeleted = true;
@@ -1439,71 +1439,71 @@ public sealed partial class CostingForm : XtraForm
 
                     foreach (DataRow line in lines.Rows)
                     {
-                        var serialNo = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                        var serialNo = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
                         // The row-state column decides one of four paths. One value means the row
                         // was edited, another means it was added, a third means it was marked
                         // deleted, and any other value is treated as unchanged. The three compare
                         // values must match what the grid writes into that column, or rows
                         // silently fall into the unchanged path.
-                        if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                        if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                         {
-                            existingRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), serialNo);
+                            existingRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), serialNo);
 
-                            DataHelper.aqkc(line[StringResolver.sen(-1292202913)]);
-                            var oldCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292764032)]);
-                            var newCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var oldSubCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292763996)]);
-                            var newSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var oldQty = DataHelper.aqke(existingRow[StringResolver.sen(-1292803198)]);
-                            var newQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var oldPrice = DataHelper.aqke(existingRow[StringResolver.sen(-1292534219)]);
-                            var lineAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var lineChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                            var newPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            DataHelper.ToText(line[StringResolver.sen(-1292202913)]);
+                            var oldCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292764032)]);
+                            var newCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var oldSubCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292763996)]);
+                            var newSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var oldQty = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292803198)]);
+                            var newQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var oldPrice = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292534219)]);
+                            var lineAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var lineChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                            var newPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
-                            updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
-                            updateBatch.mdv(StringResolver.sen(-1292534219), newPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), serialNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                            updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292534219), newPrice);
+                            updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                            if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                            if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
 
-                            updateBatch.mdx();
+                            updateBatch.EndStatement();
 
                             // Stock and posting are redone only when quantity, sub code or price
                             // differ from the stored row. A change to any other column just
@@ -1512,25 +1512,25 @@ public sealed partial class CostingForm : XtraForm
                             // entirely.
                             if (oldQty != newQty || oldSubCode != newSubCode || oldPrice != newPrice)
                             {
-                                if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
                                     // This call gets both the stored values and the new values,
                                     // the new quantity negated, so it can undo the old effect and
                                     // apply the new one. With old quantity 5 and new quantity 8,
                                     // it receives 5 and -8.
-                                    PricingCalculator.sew(oldCode, branchCode, oldSubCode, oldQty, oldPrice, categoryCombo.Text, newSubCode, decimal.MinusOne * newQty, newPrice, lineAppCode, true, ref updateBatch);
+                                    PricingCalculator.AdjustStock(oldCode, branchCode, oldSubCode, oldQty, oldPrice, categoryCombo.Text, newSubCode, decimal.MinusOne * newQty, newPrice, lineAppCode, true, ref updateBatch);
 
                                     if (lineChannel.Equals(StringResolver.sen(-1292826732)))
                                     {
-                                        PricingCalculator.sew(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
+                                        PricingCalculator.PostCostLayer(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, lineAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), newPrice, ref updateBatch);
                                     }
                                 }
-                                else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                                 {
                                     // The detailed mode also reads the stored serial-number column
                                     // of the edited line.
-                                    var oldSerNo = DataHelper.aqke(existingRow[StringResolver.sen(-1292338307)]);
-                                    PricingCalculator.sew(serialNo, documentNo, newCode, lineAppCode, branchCode, oldQty, oldSubCode, oldSerNo, categoryCombo.EditValue.ToString(), newQty, newSubCode, ref updateBatch);
+                                    var oldSerNo = DataHelper.ToDecimal(existingRow[StringResolver.sen(-1292338307)]);
+                                    PricingCalculator.AdjustAverageCost(serialNo, documentNo, newCode, lineAppCode, branchCode, oldQty, oldSubCode, oldSerNo, categoryCombo.EditValue.ToString(), newQty, newSubCode, ref updateBatch);
                                 }
 
                                 needsSave = true;
@@ -1538,91 +1538,91 @@ public sealed partial class CostingForm : XtraForm
 
                             hasModified = true;
                         }
-                        else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                        else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                         {
-                            var addedCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var addedSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var addedQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var addedAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var addedChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                            var addedCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var addedSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var addedQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var addedAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var addedChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
                             // Added rows get the document number as a prefix on their serial, as
                             // in the add path. Modified and unchanged rows keep the serial already
                             // stored in the grid, which already carries that prefix. For example,
                             // document "R100" with grid serial "3" becomes "R1003".
-                            var addedSerial = documentNo + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                            var addedSerial = documentNo + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                            var addedPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var addedPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), addedSerial);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                            updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                            updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(line[StringResolver.sen(-1292202819)]));
-                            updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                            updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                            updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(line[StringResolver.sen(-1292874886)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(line[StringResolver.sen(-1292875628)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(line[StringResolver.sen(-1292875691)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(line[StringResolver.sen(-1292875758)]));
-                            updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                            updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(line[StringResolver.sen(-1292875567)]));
-                            updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                            updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(line[StringResolver.sen(-1292202913)]));
-                            updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                            updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(line[StringResolver.sen(-1292658063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022872), DataHelper.aqkc(line[StringResolver.sen(-1292022872)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022856), DataHelper.aqke(line[StringResolver.sen(-1292022856)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022968), DataHelper.aqkc(line[StringResolver.sen(-1292022968)]));
-                            updateBatch.mdv(StringResolver.sen(-1292742063), DataHelper.aqki(line[StringResolver.sen(-1292742063)]));
-                            updateBatch.mdv(StringResolver.sen(-1292022952), DataHelper.aqkc(line[StringResolver.sen(-1292022952)]));
-                            updateBatch.mdv(StringResolver.sen(-1292534219), addedPrice);
-                            updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                            updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
+                            updateBatch.Begin(BatchWriter.BatchOperation.Insert, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), addedSerial);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(line[StringResolver.sen(-1292202819)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(line[StringResolver.sen(-1292874886)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(line[StringResolver.sen(-1292875628)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(line[StringResolver.sen(-1292875691)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(line[StringResolver.sen(-1292875758)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(line[StringResolver.sen(-1292875567)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                            updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(line[StringResolver.sen(-1292202913)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(line[StringResolver.sen(-1292658063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022872), DataHelper.ToText(line[StringResolver.sen(-1292022872)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022856), DataHelper.ToDecimal(line[StringResolver.sen(-1292022856)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022968), DataHelper.ToText(line[StringResolver.sen(-1292022968)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292742063), DataHelper.ToBool(line[StringResolver.sen(-1292742063)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292022952), DataHelper.ToText(line[StringResolver.sen(-1292022952)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292534219), addedPrice);
+                            updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
 
-                            if (!string.IsNullOrEmpty(DataHelper.aqkc(line[StringResolver.sen(-1292745024)])))
+                            if (!string.IsNullOrEmpty(DataHelper.ToText(line[StringResolver.sen(-1292745024)])))
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), DataHelper.aqkc(line[StringResolver.sen(-1292745024)]));
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), DataHelper.ToText(line[StringResolver.sen(-1292745024)]));
                             }
                             else
                             {
-                                updateBatch.mdv(StringResolver.sen(-1292657885), null);
+                                updateBatch.AddValue(StringResolver.sen(-1292657885), null);
                             }
 
-                            updateBatch.mdv(StringResolver.sen(-1292025973), DataHelper.aqke(line[StringResolver.sen(-1292025973)]));
+                            updateBatch.AddValue(StringResolver.sen(-1292025973), DataHelper.ToDecimal(line[StringResolver.sen(-1292025973)]));
 
-                            updateBatch.mdx();
+                            updateBatch.EndStatement();
 
-                            if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                             {
-                                PricingCalculator.sew(addedCode, categoryCombo.Text, addedSubCode, decimal.MinusOne * addedQty, addedPrice, addedAppCode, true, ref updateBatch);
+                                PricingCalculator.PostStock(addedCode, categoryCombo.Text, addedSubCode, decimal.MinusOne * addedQty, addedPrice, addedAppCode, true, ref updateBatch);
 
                                 if (addedChannel.Equals(StringResolver.sen(-1292826732)))
                                 {
-                                    PricingCalculator.sew(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
+                                    PricingCalculator.PostCostLayer(addedSerial, documentNo, postDate, companyCode2, addedAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), addedPrice, ref updateBatch);
                                 }
                             }
-                            else if (AppSettings.ajsx == AppSettings.CalculationMode.Detailed)
+                            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Detailed)
                             {
-                                PricingCalculator.sew(addedSerial, documentNo, categoryCombo.Text, addedAppCode, addedCode, addedQty, addedSubCode, ref updateBatch);
+                                PricingCalculator.PostAverageCost(addedSerial, documentNo, categoryCombo.Text, addedAppCode, addedCode, addedQty, addedSubCode, ref updateBatch);
                             }
 
                             needsSave = true;
                         }
-                        else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                        else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                         {
                             needsSave = true;
-                            var deletedCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var deletedSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var deletedQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var deletedAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var deletedChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
+                            var deletedCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var deletedSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var deletedQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var deletedAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var deletedChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
 
-                            var deletedSerial = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
+                            var deletedSerial = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
 
-                            var deletedPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var deletedPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
                             // For a row marked deleted in the grid, only the channel-class posting
                             // is rewritten. There is no line delete and no stock call here. The
@@ -1630,7 +1630,7 @@ public sealed partial class CostingForm : XtraForm
                             // grid no longer holds that serial.
                             if (deletedChannel.Equals(StringResolver.sen(-1292826732)))
                             {
-                                PricingCalculator.sew(deletedSerial, documentNo, postDate, companyCode2, deletedAppCode, categoryCombo.EditValue.ToString(), deletedCode, deletedQty, deletedSubCode, deletedPrice, ref updateBatch);
+                                PricingCalculator.PostCostLayer(deletedSerial, documentNo, postDate, companyCode2, deletedAppCode, categoryCombo.EditValue.ToString(), deletedCode, deletedQty, deletedSubCode, deletedPrice, ref updateBatch);
                             }
                         }
                         else
@@ -1638,25 +1638,25 @@ public sealed partial class CostingForm : XtraForm
                             // Unchanged rows rewrite only their document number (which follows a
                             // renumbered header) and line number by serial. The stored row is
                             // looked up so that old values can drive a category move.
-                            var prevRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), serialNo);
+                            var prevRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), serialNo);
 
-                            var prevCode = DataHelper.aqkc(prevRow[StringResolver.sen(-1292764032)]);
-                            DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                            var prevSubCode = DataHelper.aqkc(prevRow[StringResolver.sen(-1292763996)]);
-                            var curSubCode = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                            var prevQty = DataHelper.aqke(prevRow[StringResolver.sen(-1292803198)]);
-                            var curQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                            var curAppCode = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                            var curChannel = DataHelper.aqkc(line[StringResolver.sen(-1292658103)]);
-                            var prevPrice = DataHelper.aqke(prevRow[StringResolver.sen(-1292534219)]);
-                            var curPrice = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                            var prevCode = DataHelper.ToText(prevRow[StringResolver.sen(-1292764032)]);
+                            DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                            var prevSubCode = DataHelper.ToText(prevRow[StringResolver.sen(-1292763996)]);
+                            var curSubCode = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                            var prevQty = DataHelper.ToDecimal(prevRow[StringResolver.sen(-1292803198)]);
+                            var curQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                            var curAppCode = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                            var curChannel = DataHelper.ToText(line[StringResolver.sen(-1292658103)]);
+                            var prevPrice = DataHelper.ToDecimal(prevRow[StringResolver.sen(-1292534219)]);
+                            var curPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                            updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryCode);
-                            updateBatch.mdv(StringResolver.sen(-1292813052), serialNo);
-                            updateBatch.mdv(StringResolver.sen(-1292813033), documentNo);
-                            updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                            updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
-                            updateBatch.mdx();
+                            updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryCode);
+                            updateBatch.AddValue(StringResolver.sen(-1292813052), serialNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292813033), documentNo);
+                            updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                            updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), serialNo, string.Empty);
+                            updateBatch.EndStatement();
 
                             // Unchanged rows clear needsSave only when no earlier row was deleted
                             // or modified and the form has no pending header changes. needsSave
@@ -1672,9 +1672,9 @@ public sealed partial class CostingForm : XtraForm
                             // into the new one, negated.
                             if (!branchCode.Equals(categoryCombo.Text))
                             {
-                                if (AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
-                                    PricingCalculator.sew(prevCode, branchCode, prevSubCode, prevQty, prevPrice, categoryCombo.Text, curSubCode, decimal.MinusOne * curQty, curPrice, curAppCode, true, ref updateBatch);
+                                    PricingCalculator.AdjustStock(prevCode, branchCode, prevSubCode, prevQty, prevPrice, categoryCombo.Text, curSubCode, decimal.MinusOne * curQty, curPrice, curAppCode, true, ref updateBatch);
                                 }
                             }
 
@@ -1684,9 +1684,9 @@ public sealed partial class CostingForm : XtraForm
                             // run.
                             if (!modifiedDate.Equals(orderDate.DateTime) || !documentNumber.Equals(codeEdit.Text))
                             {
-                                if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.ajsx == AppSettings.CalculationMode.Standard)
+                                if (curChannel.Equals(StringResolver.sen(-1292826732)) && AppSettings.CostingMethod == AppSettings.CalculationMode.Standard)
                                 {
-                                    PricingCalculator.sew(DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
+                                    PricingCalculator.PostCostLayer(DataHelper.ToText(line[StringResolver.sen(-1292813052)]), documentNo, postDate, companyCode2, curAppCode, categoryCombo.EditValue.ToString(), DataHelper.ToText(line[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]), DataHelper.ToText(line[StringResolver.sen(-1292763996)]), curPrice, ref updateBatch);
                                 }
 
                                 needsSave = true;
@@ -1697,7 +1697,7 @@ public sealed partial class CostingForm : XtraForm
 
                         if (!isImport)
                         {
-                            DataHelper.ajtk(lines.Rows.Count, rowCount, 20, 80);
+                            DataHelper.UpdateProgress(lines.Rows.Count, rowCount, 20, 80);
                         }
                     }
                 }
@@ -1708,7 +1708,7 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!documentNumber.Equals(documentNo))
                 {
-                    StatusReporter.pui(documentNumber, documentNo, ref updateBatch);
+                    StatusReporter.BuildDeleteQuery(documentNumber, documentNo, ref updateBatch);
                 }
 
                 // SaveAllRows is skipped only when needsSave was cleared. A -1 from it aborts
@@ -1726,11 +1726,11 @@ public sealed partial class CostingForm : XtraForm
                     // The earlier posting filed under the old document number is removed before a
                     // new one is added under documentNo. Without the removal, renumbering would
                     // leave two postings.
-                    PricingCalculator.sfa(documentNumber, companyCode2, StringResolver.sen(-1292023726), ref updateBatch);
+                    PricingCalculator.DeletePayment(documentNumber, companyCode2, StringResolver.sen(-1292023726), ref updateBatch);
 
                     if (subtotalB != 0)
                     {
-                        PricingCalculator.sew(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref updateBatch);
+                        PricingCalculator.PostPayment(documentNo, shipMethod, postDate, companyCode2, subtotalB, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292023726), ref updateBatch);
                     }
                 }
 
@@ -1738,7 +1738,7 @@ public sealed partial class CostingForm : XtraForm
                 // plus a fixed suffix. It is recreated only if commission and the reference type
                 // still call for it, so turning commission off drops the entry.
                 oldReturnNo = documentNumber + StringResolver.sen(-1292027364);
-                PricingCalculator.sfa(oldReturnNo, companyCode2, StringResolver.sen(-1292021688), ref updateBatch);
+                PricingCalculator.DeletePayment(oldReturnNo, companyCode2, StringResolver.sen(-1292021688), ref updateBatch);
 
                 if (commissionRate > 0)
                 {
@@ -1746,7 +1746,7 @@ public sealed partial class CostingForm : XtraForm
                     {
                         newReturnNo = documentNo + StringResolver.sen(-1292027364);
 
-                        PricingCalculator.sew(newReturnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref updateBatch);
+                        PricingCalculator.PostPayment(newReturnNo, shipMethod, postDate, companyCode2, commissionRate, itemLookup.EditValue.ToString(), descriptionEdit.EditValue.ToString(), StringResolver.sen(-1292021688), ref updateBatch);
                     }
                 }
 
@@ -1757,12 +1757,12 @@ public sealed partial class CostingForm : XtraForm
 
                 if (!isImport)
                 {
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
 
                 // All journal lines of the old document number are cleared here. The block below
                 // then rewrites them in full, and lineCounter starts again from its current value.
-                JournalService.aeyl(documentNumber, ref updateBatch);
+                JournalService.DeleteJournal(documentNumber, ref updateBatch);
 
                 if (actionCombo.Text.Equals(StringResolver.sen(-1292612818)))
                 {
@@ -1799,19 +1799,19 @@ public sealed partial class CostingForm : XtraForm
                     UpdateDiscounts(ref updateBatch);
                 }
 
-                JournalService.aeyl(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref updateBatch);
+                JournalService.AddEntry(string.Empty, 0, string.Empty, ref lineCounter, categoryFilter, saleTotal, StringResolver.sen(-1292826844), 0, brandFilter, markupTotal, StringResolver.sen(-1292826764), 0, tagSelection, tagFilter, StringResolver.sen(-1292826844), 0, regionFilter, balanceTotal, StringResolver.sen(-1292826764), 0, channelFilter, openAmount, StringResolver.sen(-1292826764), 0, termsCode, subtotalC, StringResolver.sen(-1292826764), 0, taxCode, subtotalD, StringResolver.sen(-1292826764), 0, priceList, subtotalE, StringResolver.sen(-1292826764), 0, shipMethod, subtotalB, StringResolver.sen(-1292826764), 0, cdm, markupTotal, StringResolver.sen(-1292826844), 0, chu, markupTotal, string.Empty, 0, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, companyCode2, ref updateBatch);
                 chargeRef = string.Empty;
 
                 lineCounter++;
-                JournalService.aeyl(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(currencyCode, subtotalF, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 lineCounter++;
-                JournalService.aeyl(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(lastFolder, sourceTotal, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 lineCounter++;
-                JournalService.aeyl(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(layoutName, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826764), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
                 lineCounter++;
-                JournalService.aeyl(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
+                JournalService.AddJournalLine(cdf, amountOne + amountTwo + amountThree + amountFour, StringResolver.sen(-1292826844), lineCounter, documentNo, StringResolver.sen(-1292826708), postDate, StringResolver.sen(-1292814171), currencyText, Convert.ToString(descriptionEdit.EditValue), Convert.ToString(typeCombo.EditValue), Convert.ToDecimal(rateEdit.EditValue), DefaultOptions.aeyf, string.Empty, ref updateBatch);
 
                 if (commissionRate > 0)
                 {
@@ -1878,7 +1878,7 @@ public sealed partial class CostingForm : XtraForm
 
                 // The update batch commits in one call. On failure nothing marks the form as
                 // saved, and the baselines stay as they were.
-                status = updateBatch.mdu(out errorText);
+                status = updateBatch.Commit(out errorText);
 
                 updateBatch = null;
 
@@ -1890,14 +1890,14 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        AuditLog.xxi(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationReference);
+                        AuditLog.Write(AuditLog.AuditAction.Save, companyCode2, StringResolver.sen(-1292023428), string.Empty, documentNo, AuditLog.AuditSource.Edit, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationReference);
                     }
 
-                    if (AppSettings.ajsz == AppSettings.AccessMode.Approval)
+                    if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval)
                     {
                         // The approval notice passes both the new and the old number so a
                         // renumbering can be matched.
-                        confirmDialog.xxg(companyCode2, editMode, documentNo, documentNumber);
+                        confirmDialog.RecordApproval(companyCode2, editMode, documentNo, documentNumber);
                     }
 
                     // The baselines advance only after a successful commit, so a failed save can
@@ -1908,12 +1908,12 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showErrors && !isImport)
                     {
-                        var noticeText = comboFiller.ebb(postDate);
+                        var noticeText = comboFiller.GetPeriodNotice(postDate);
 
                         if (noticeText != string.Empty)
                         {
                             message += noticeText;
-                            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                     }
 
@@ -1923,11 +1923,11 @@ public sealed partial class CostingForm : XtraForm
 
                     if (showSuccess)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
                     editMode = DataHelper.EditMode.View;
-                    cnl();
+                    ApplyEditMode();
 
                     // Unlike the add path, imports skip cnt here.
                     if (!isImport)
@@ -1937,12 +1937,12 @@ public sealed partial class CostingForm : XtraForm
 
                     if (!isImport)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
 
                     if (!isImport)
                     {
-                        DataHelper.aqjo(100);
+                        DataHelper.SetProgress(100);
                     }
 
                     result = 0;

@@ -32,14 +32,11 @@ internal sealed partial class DataAccess2
     public void SetDiscountNote(string value) { this.discountNote = value ?? string.Empty; }
     public string jnf() { return this.discountNote; }
 
-    /// <summary>The line's location, as the customer voucher reads it back.</summary>
-    public string jnb() { return this.GetLocationCode(); }
-
     // ---- the customer voucher's line lookup (DocumentTotalsForm): what it stores, read back by its cell handler
 
     public void SetRemark(string value) { this.SetRemarks(value); }
 
-    /// <summary>The line's base price, the one a unit change converts from (read back under apdb); a text that is no number gives none.</summary>
+    /// <summary>The line's base price, the one a unit change converts from (read back under GetWeight); a text that is no number gives none.</summary>
     public void SetCost(decimal value) { this.jmx(value); }
 
     public void SetCost(string value)

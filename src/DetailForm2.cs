@@ -48,7 +48,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;
@@ -73,7 +73,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;
@@ -95,7 +95,7 @@ public sealed class DetailForm2 : XtraForm
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.itemKind = itemKind;
         this.codeLabel.Text = itemCode;
-        this.nameLabel.Text = this.comboBinder.ebb(itemCode);
+        this.nameLabel.Text = this.comboBinder.GetName(itemCode);
         this.chosenTable = chosenTable;
         this.availableTable = availableTable;
         this.documentKey = documentKey;
@@ -178,9 +178,9 @@ public sealed class DetailForm2 : XtraForm
         {
             foreach (DataRow chosenRow in this.chosenTable.Rows)
             {
-                if (this.documentKey.Equals(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292813052)])))
+                if (this.documentKey.Equals(DataHelper.ToText(chosenRow[StringResolver.sen(-1292813052)])))
                 {
-                    this.chosenListBox.Items.Add(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292149093)]));
+                    this.chosenListBox.Items.Add(DataHelper.ToText(chosenRow[StringResolver.sen(-1292149093)]));
                 }
             }
         }
@@ -188,27 +188,27 @@ public sealed class DetailForm2 : XtraForm
         {
             foreach (DataRow chosenRow in this.chosenTable.Rows)
             {
-                if (this.alternateKey.Equals(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292234194)])))
+                if (this.alternateKey.Equals(DataHelper.ToText(chosenRow[StringResolver.sen(-1292234194)])))
                 {
-                    this.chosenListBox.Items.Add(DataHelper.aqkc(chosenRow[StringResolver.sen(-1292149093)]));
+                    this.chosenListBox.Items.Add(DataHelper.ToText(chosenRow[StringResolver.sen(-1292149093)]));
                 }
             }
         }
         foreach (DataRow availableRow in this.availableTable.Rows)
         {
-            itemValue = DataHelper.aqkc(availableRow[StringResolver.sen(-1292149093)]);
+            itemValue = DataHelper.ToText(availableRow[StringResolver.sen(-1292149093)]);
             // With a secondary key, a row that matches the item code also has to pass the
             // secondary-key or item-kind tests below. Without one, the item code alone is enough.
             if (!this.secondaryKey.Equals(string.Empty))
             {
                 string rowSecondaryKey;
                 string rowKind;
-                string rowFilter = DataHelper.aqkc(availableRow[StringResolver.sen(-1292193831)]);
-                rowSecondaryKey = DataHelper.aqkc(availableRow[StringResolver.sen(-1292194248)]);
-                rowKind = DataHelper.aqkc(availableRow[StringResolver.sen(-1292193834)]);
-                if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])))
+                string rowFilter = DataHelper.ToText(availableRow[StringResolver.sen(-1292193831)]);
+                rowSecondaryKey = DataHelper.ToText(availableRow[StringResolver.sen(-1292194248)]);
+                rowKind = DataHelper.ToText(availableRow[StringResolver.sen(-1292193834)]);
+                if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])))
                 {
-                    if (this.secondaryKey.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292149384)])))
+                    if (this.secondaryKey.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292149384)])))
                     {
                         this.availableListBox.Items.Add(itemValue);
                     }
@@ -225,13 +225,13 @@ public sealed class DetailForm2 : XtraForm
                             this.availableListBox.Items.Add(itemValue);
                         }
                     }
-                    else if ((this.itemKind.Equals(StringResolver.sen(-1292814144)) || this.itemKind.Equals(StringResolver.sen(-1292761415))) && (DataHelper.ajtk(this.availableTable, StringResolver.sen(-1292149093), itemValue) == 1))
+                    else if ((this.itemKind.Equals(StringResolver.sen(-1292814144)) || this.itemKind.Equals(StringResolver.sen(-1292761415))) && (DataHelper.CountMatches(this.availableTable, StringResolver.sen(-1292149093), itemValue) == 1))
                     {
                         this.availableListBox.Items.Add(itemValue);
                     }
                 }
             }
-            else if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])))
+            else if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])))
             {
                 this.availableListBox.Items.Add(itemValue);
             }
@@ -260,22 +260,22 @@ public sealed class DetailForm2 : XtraForm
         }
         if (selected.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051129), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051129), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (DataHelper.ajtk(this.chosenListBox, selected))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (DataHelper.aqjz(this.chosenTable, StringResolver.sen(-1292149093), StringResolver.sen(-1292764032), selected, this.codeLabel.Text))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.availableListBox.Focus();
         }
         else if (this.maxCount <= this.chosenListBox.Items.Count)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292051729), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292051729), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.okButton.Focus();
         }
         else
@@ -321,9 +321,9 @@ public sealed class DetailForm2 : XtraForm
                     // from the last one.
                     foreach (DataRow availableRow in this.availableTable.Rows)
                     {
-                        if (this.codeLabel.Text.Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292764032)])) && this.chosenListBox.Items[index].ToString().Equals(DataHelper.aqkc(availableRow[StringResolver.sen(-1292149093)])))
+                        if (this.codeLabel.Text.Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292764032)])) && this.chosenListBox.Items[index].ToString().Equals(DataHelper.ToText(availableRow[StringResolver.sen(-1292149093)])))
                         {
-                            price = DataHelper.aqke(availableRow[StringResolver.sen(-1292764141)]);
+                            price = DataHelper.ToDecimal(availableRow[StringResolver.sen(-1292764141)]);
                         }
                     }
                     newRow = this.chosenTable.NewRow();
@@ -488,21 +488,21 @@ public sealed class DetailForm2 : XtraForm
         if (this.chosenListBox.SelectedIndex != -1)
         {
             selected = this.chosenListBox.SelectedItem.ToString();
-            if (MessageBox.Show(string.Format(StringResolver.sen(-1292052308), selected), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(string.Format(StringResolver.sen(-1292052308), selected), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 if (selected.Equals(string.Empty))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292056971), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292056971), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else if (DataHelper.ajtk(this.availableListBox, selected))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292051107), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else if (DataHelper.aqjz(this.availableTable, StringResolver.sen(-1292149093), StringResolver.sen(-1292764032), selected, this.codeLabel.Text))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292051141), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.chosenListBox.Focus();
                 }
                 else
@@ -560,7 +560,7 @@ public sealed class DetailForm2 : XtraForm
         {
             if (!DataHelper.ajtk(this.availableListBox, text))
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292057076), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292057076), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.searchTextEdit.EditValue = string.Empty;
                 this.searchTextEdit.Focus();
             }

@@ -199,26 +199,26 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _swFForm(false);
         }
 
-        DataHelper.ajtk(_pnlControl);
-        DataHelper.ajtk(_SBbaru);
-        DataHelper.ajtk(_SBsimpan);
-        DataHelper.ajtk(_SBbatal);
-        DataHelper.ajtk(_SBdetail);
-        DataHelper.ajtk(_SBend);
-        DataHelper.ajtk(_SBreport);
-        DataHelper.ajtl(_gridView1);
-        DataHelper.ajtq(_colNo);
-        DataHelper.ajtq(_colCode);
-        DataHelper.ajtq(_colName);
-        DataHelper.ajtq(_colQty);
-        DataHelper.ajtq(_colUnit);
-        DataHelper.ajtq(_colInfo1);
-        DataHelper.ajtq(_colInfo2);
-        DataHelper.ajtq(_colRemark);
-        DataHelper.ajtq(_colPrice);
-        DataHelper.ajtq(_colTotal);
-        DataHelper.ajtq(_colDate);
-        DataHelper.ajtq(_colNote);
+        DataHelper.StyleControl(_pnlControl);
+        DataHelper.StyleControl(_SBbaru);
+        DataHelper.StyleControl(_SBsimpan);
+        DataHelper.StyleControl(_SBbatal);
+        DataHelper.StyleControl(_SBdetail);
+        DataHelper.StyleControl(_SBend);
+        DataHelper.StyleControl(_SBreport);
+        DataHelper.ApplyGridStyle(_gridView1);
+        DataHelper.ApplyColumnStyle(_colNo);
+        DataHelper.ApplyColumnStyle(_colCode);
+        DataHelper.ApplyColumnStyle(_colName);
+        DataHelper.ApplyColumnStyle(_colQty);
+        DataHelper.ApplyColumnStyle(_colUnit);
+        DataHelper.ApplyColumnStyle(_colInfo1);
+        DataHelper.ApplyColumnStyle(_colInfo2);
+        DataHelper.ApplyColumnStyle(_colRemark);
+        DataHelper.ApplyColumnStyle(_colPrice);
+        DataHelper.ApplyColumnStyle(_colTotal);
+        DataHelper.ApplyColumnStyle(_colDate);
+        DataHelper.ApplyColumnStyle(_colNote);
     }
 
     /// <summary>
@@ -282,7 +282,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBsimpan.Enabled = true;
                 _SBentry.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
                 _SBbatal.Text = StringResolver.sen(-1292816689);
                 _swFForm(false);
                 break;
@@ -293,7 +293,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBbatal.Enabled = true;
                 _SBsimpan.Enabled = true;
                 _SBbatal.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
                 _SBbatal.Text = StringResolver.sen(-1292824910);
                 break;
             case DataHelper.EditMode.View:
@@ -303,7 +303,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBbatal.Enabled = true;
                 _SBsimpan.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1291988278), StringResolver.sen(-1292608941), _vtran);
                 _SBbatal.Text = StringResolver.sen(-1292824910);
                 break;
             case DataHelper.EditMode.Closed:
@@ -314,11 +314,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _SBsimpan.Enabled = false;
                 _SBentry.Enabled = false;
                 _SBbatal.Image = iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1291987649), StringResolver.sen(-1292608941), string.Empty);
                 _clearAllFields();
                 _SBbatal.Text = StringResolver.sen(-1292816689);
                 _swFForm(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -332,20 +332,20 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // off.
         if (!fNoLock)
         {
-            _comboBinder.ebb(_vtran, tblHeader, false, string.Empty, string.Empty);
+            _comboBinder.SetLock(_vtran, tblHeader, false, string.Empty, string.Empty);
         }
         _defaults = new DefaultOptions();
         _gcAccess.EditValue = _defaults.aqee(StringResolver.sen(-1292805241));
         _defaultSetting = _defaults.aqee(StringResolver.sen(-1292805627));
         _postingLine = 0;
         _txtVoucher.Text = string.Empty;
-        _txtOffice.EditValue = AppSettings.ajlf;
+        _txtOffice.EditValue = AppSettings.BranchCode;
 
         // A read-only date takes its value from the price calculator instead of the local clock.
         if (!_dtpTransaksi.Properties.ReadOnly)
             _dtpTransaksi.EditValue = DateTime.Now;
         else
-            _dtpTransaksi.EditValue = _priceCalculator.sew();
+            _dtpTransaksi.EditValue = _priceCalculator.GetServerTime();
 
         _tbSubTot.EditValue = new decimal(0);
         _tbTotalQty.EditValue = new decimal(0);
@@ -355,11 +355,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _txtUser.EditValue = AccessChecker.AccessLevel2;
 
         _picBox.Image = null;
-        DataHelper.ajtm(Messages.uzh);
-        _comboBinder.ebb(_cbGCType, _nState, out fLocationFixed);
-        _cbGCType.SelectedItem = AppSettings.ajlf;
+        DataHelper.SetStatus(Messages.uzh);
+        _comboBinder.FillWarehouses(_cbGCType, _nState, out fLocationFixed);
+        _cbGCType.SelectedItem = AppSettings.BranchCode;
         // This rebuilds the lookup choices for the access field.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Own || AppSettings.ajsz == AppSettings.AccessMode.All)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Own || AppSettings.CurrentAccessMode == AppSettings.AccessMode.All)
             _defaults.aeyl(_gcAccess, string.Empty, true, false);
         else
             _defaults.aeyl(_gcAccess, string.Empty, true, true);
@@ -367,24 +367,24 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         _generateTemp();
         _generateTempDetil();
         _prevLocation = _cbGCType.Text;
-        _pnlPicture.Visible = AppSettings.ajpz;
-        DataHelper.ajtl(_tbTotalQty, true);
-        DataHelper.ajtk(_tbSubTot, true);
-        DataHelper.ajtl(_repQty);
-        DataHelper.ajtm(_repPrice);
-        DataHelper.ajtm(_repTotal);
+        _pnlPicture.Visible = AppSettings.ShowPicture;
+        DataHelper.FormatQuantityEdit(_tbTotalQty, true);
+        DataHelper.FormatAmountEdit(_tbSubTot, true);
+        DataHelper.FormatQuantityItem(_repQty);
+        DataHelper.FormatAmountItem(_repPrice);
+        DataHelper.FormatAmountItem(_repTotal);
         if (_nState == DataHelper.EditMode.Add)
-            DataHelper.ajtl(_dtpTransaksi);
+            DataHelper.StyleEditableControl(_dtpTransaksi);
         else
-            DataHelper.ajtk(_dtpTransaksi);
+            DataHelper.StyleControl(_dtpTransaksi);
 
         _gridControl1.DataSource = dtTrans;
         _colCode.OptionsColumn.AllowEdit = true;
-        _colRemark.Visible = AppSettings.ajqy;
-        _colInfo1.Visible = AppSettings.ajqz;
-        _colInfo2.Visible = AppSettings.ajra;
-        _colDate.Visible = AppSettings.ajrb;
-        _colNote.Visible = AppSettings.ajrb;
+        _colRemark.Visible = AppSettings.ShowRemark;
+        _colInfo1.Visible = AppSettings.ShowUnitGroup;
+        _colInfo2.Visible = AppSettings.ShowTax;
+        _colDate.Visible = AppSettings.TrackUpdates;
+        _colNote.Visible = AppSettings.TrackUpdates;
         fRowChanged = false;
     }
 
@@ -485,12 +485,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         int nCount = 0;
         foreach (DataRow row in dtLines.Rows)
         {
-            nTotal += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            _totalQty += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            nTotal += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            _totalQty += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             nCount++;
         }
         // The subtotal is rounded once after summing. The line totals are not rounded again.
-        nTotal = Math.Round(nTotal, AppSettings.ajli);
+        nTotal = Math.Round(nTotal, AppSettings.TotalDecimals);
         _tbTotalQty.EditValue = _totalQty;
         _tbSubTot.EditValue = nTotal;
         // The location may be locked depending on how many lines exist.
@@ -533,13 +533,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         sNumber = _txtVoucher.Text.Trim();
         // The date check runs first, so a closed or invalid period stops the save before the other
         // field checks.
-        if (!Messages.vbe(_dtpTransaksi.DateTime, fShow, out sMessage))
+        if (!Messages.CheckPeriod(_dtpTransaksi.DateTime, fShow, out sMessage))
             return nRes;
 
         if (_txtVoucher.Text.Trim().Equals(string.Empty))
         {
             sqry = StringResolver.sen(-1292802673);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _txtVoucher.Focus();
             _txtVoucher.EditValue = sNumber;
             return nRes;
@@ -548,7 +548,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (_dtpTransaksi.EditValue == null)
         {
             sqry = StringResolver.sen(-1292802648);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _dtpTransaksi.Focus();
             return nRes;
         }
@@ -556,7 +556,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (Convert.ToString(_gcAccess.EditValue).Equals(string.Empty))
         {
             sqry = StringResolver.sen(-1292000108);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gcAccess.Focus();
             return nRes;
         }
@@ -567,14 +567,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (dtLines == null)
         {
             sqry = StringResolver.sen(-1292782358);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gridControl1.Focus();
             return nRes;
         }
         if (dtLines.Rows.Count == 0)
         {
             sqry = StringResolver.sen(-1292782358);
-            MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             _gridControl1.Focus();
             return nRes;
         }
@@ -588,24 +588,24 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 // location is no longer allowed.
                 if (_prevLocation != string.Empty && _cbGCType.EditValue.ToString() != _prevLocation)
                 {
-                    bool isAllowed = _comboBinder.aowx(_cbGCType.EditValue.ToString());
+                    bool isAllowed = _comboBinder.IsWarehouseOpen(_cbGCType.EditValue.ToString());
                     sqry = string.Empty;
                     if (!isAllowed)
                     {
                         sqry = StringResolver.sen(-1292202740) + _cbGCType.EditValue.ToString() + StringResolver.sen(-1292203314);
-                        MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return nRes;
                     }
                 }
             }
             else
             {
-                bool isAllowed = _comboBinder.aowx(_cbGCType.EditValue.ToString());
+                bool isAllowed = _comboBinder.IsWarehouseOpen(_cbGCType.EditValue.ToString());
                 sqry = string.Empty;
                 if (!isAllowed)
                 {
                     sqry = StringResolver.sen(-1292202740) + _cbGCType.EditValue.ToString() + StringResolver.sen(-1292203314);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return nRes;
                 }
             }
@@ -641,19 +641,19 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A number must be free in both header tables. A hit in either one rejects the save
             // before any batch is built.
-            nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), sNumber);
+            nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), sNumber);
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _txtVoucher.Focus();
                 return nRes;
             }
-            nResult = _dataAccess.ajgr(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
+            nResult = _dataAccess.Count(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
             if (nResult == 1)
             {
                 sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _txtVoucher.Focus();
                 return nRes;
             }
@@ -668,38 +668,38 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                tdTrans = _priceCalculator.sew();
+                tdTrans = _priceCalculator.GetServerTime();
             }
 
             // Every insert, posting and release below is queued into this one batch. Nothing
             // reaches storage until the single run call further down.
             batchAdd = new BatchWriter();
-            batchAdd.mdv();
-            batchAdd.mdu(BatchWriter.BatchOperation.Insert, tblHeader);
-            batchAdd.mdv(StringResolver.sen(-1292813033), sNumber);
-            batchAdd.mdv(StringResolver.sen(-1292803106), _txtOffice.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292807496), tdTrans);
-            batchAdd.mdv(StringResolver.sen(-1292819850), authorityGroupName);
-            batchAdd.mdv(StringResolver.sen(-1292812728), AppSettings.ajlh);
-            batchAdd.mdv(StringResolver.sen(-1292803073), 1);
-            batchAdd.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
-            batchAdd.mdv(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292203910), _totalQty);
-            batchAdd.mdv(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292803177), _txtUser.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batchAdd.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
-            batchAdd.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-            batchAdd.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+            batchAdd.Reset();
+            batchAdd.Begin(BatchWriter.BatchOperation.Insert, tblHeader);
+            batchAdd.AddValue(StringResolver.sen(-1292813033), sNumber);
+            batchAdd.AddValue(StringResolver.sen(-1292803106), _txtOffice.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292199449), _cbGCType.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292807496), tdTrans);
+            batchAdd.AddValue(StringResolver.sen(-1292819850), authorityGroupName);
+            batchAdd.AddValue(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
+            batchAdd.AddValue(StringResolver.sen(-1292803073), 1);
+            batchAdd.AddValue(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
+            batchAdd.AddValue(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292203910), _totalQty);
+            batchAdd.AddValue(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292803177), _txtUser.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batchAdd.AddValue(StringResolver.sen(-1292516156), _gcAccess.EditValue);
+            batchAdd.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+            batchAdd.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
             if (!string.IsNullOrEmpty(auditReason))
             {
-                batchAdd.mdv(StringResolver.sen(-1292803254), auditReason);
+                batchAdd.AddValue(StringResolver.sen(-1292803254), auditReason);
             }
-            batchAdd.mdx();
+            batchAdd.EndStatement();
             if (!fAutoMode)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             // nResult is still the result of the last duplicate check, so 0 here means the number
@@ -708,55 +708,55 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 foreach (DataRow row in dtLines.Rows)
                 {
-                    string sCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal nQty = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string sOffice = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
+                    string sCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string sUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal nQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string sOffice = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
                     // The stored line id is the document number followed by the grid's line id, so
                     // ids stay unique across documents.
-                    string sNewId = sNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                    decimal nCost = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string sNewId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                    decimal nCost = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batchAdd.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
-                    batchAdd.mdv(StringResolver.sen(-1292813052), sNewId);
-                    batchAdd.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                    batchAdd.mdv(StringResolver.sen(-1292813033), sNumber);
-                    batchAdd.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batchAdd.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batchAdd.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batchAdd.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batchAdd.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                    batchAdd.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                    batchAdd.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-                    batchAdd.mdv(StringResolver.sen(-1292534219), nCost);
-                    batchAdd.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-                    batchAdd.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-                    batchAdd.mdx();
+                    batchAdd.Begin(BatchWriter.BatchOperation.Insert, tblDetil);
+                    batchAdd.AddValue(StringResolver.sen(-1292813052), sNewId);
+                    batchAdd.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292813033), sNumber);
+                    batchAdd.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                    batchAdd.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292534219), nCost);
+                    batchAdd.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+                    batchAdd.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+                    batchAdd.EndStatement();
 
-                    decimal nPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                    decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                     decimal nDisc1 = 0;
                     decimal nDisc2 = 0;
                     string sPostId = sNewId;
                     // In Average mode each line queues a cost posting plus a stock movement at the
                     // chosen location. In Fifo mode it queues only the posting. The discounts are
                     // always zero here.
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
-                        _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
-                        _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
+                        _priceCalculator.AddStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.EditValue.ToString(),
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchAdd);
+                        _priceCalculator.PostStock(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchAdd);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                     {
                         _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchAdd);
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchAdd);
                     }
                     nLine++;
                     if (!fAutoMode)
                     {
-                        DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 80);
+                        DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 80);
                     }
                 }
             }
@@ -776,7 +776,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 string sNotes = _Notes.Text;
                 // The first posting side depends on the cost basis setting. The second posting
                 // kind is always added.
-                if (AppSettings.ajsw == AppSettings.CostBasis.Standard)
+                if (AppSettings.CostBasisMode == AppSettings.CostBasis.Standard)
                     _addPosting(ref batchAdd, sNotes, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), tdTrans);
                 else
                     _addPosting(ref batchAdd, sNotes, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), tdTrans);
@@ -801,15 +801,15 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A non-zero result means the whole batch failed and sErr holds the reason. The batch
             // is dropped either way and is never reused.
-            nResult = batchAdd.mdu(out sErr);
+            nResult = batchAdd.Commit(out sErr);
             batchAdd = null;
             if (nResult == 0)
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
-                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988313), string.Empty, sNumber,
+                        AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 nRes = 0;
                 // _vtran and _prevLocation must be updated before _editIt reloads, because later
@@ -823,13 +823,13 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 {
                     if (!fAutoMode)
                     {
-                        string sWarning = _comboBinder.ebb(tdTrans);
+                        string sWarning = _comboBinder.GetPeriodNotice(tdTrans);
                         if (sWarning != string.Empty)
                         {
                             sqry += sWarning;
                         }
                     }
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // After a successful insert the form moves to View, so the next change puts it
                 // back into Edit through _switchToEdit.
@@ -838,7 +838,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _refreshListForms();
                 if (!fAutoMode)
                 {
-                    DataHelper.ajtm(Messages.uzk);
+                    DataHelper.SetStatus(Messages.uzk);
                 }
                 _postingLine = 0;
             }
@@ -866,7 +866,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 sMessage = sqry;
                 if (!fAutoMode)
                 {
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                 }
                 return nRes;
@@ -874,11 +874,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // If the document was removed elsewhere, the form closes it instead of writing an
             // update that would find no row.
-            nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), _vtran);
+            nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), _vtran);
             if (nResult == 0)
             {
                 sqry = string.Format(StringResolver.sen(-1292803927), _vtran);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 _nState = DataHelper.EditMode.Closed;
                 loadStucture();
                 return nRes;
@@ -887,28 +887,28 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // Renumbering must pass the same two-table uniqueness check as a new document.
             if (!sNumber.Equals(_vtran))
             {
-                nResult = _dataAccess.ajgr(tblHeader, StringResolver.sen(-1292813033), sNumber);
+                nResult = _dataAccess.Count(tblHeader, StringResolver.sen(-1292813033), sNumber);
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     return nRes;
                 }
-                nResult = _dataAccess.ajgr(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
+                nResult = _dataAccess.Count(tblHeaderOther, StringResolver.sen(-1292813033), sNumber);
                 if (nResult == 1)
                 {
                     sqry = string.Format(StringResolver.sen(-1292803575), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     return nRes;
                 }
-                // When DataHelper.ajtk reports the lines, renumbering is refused and the old
+                // When DataHelper.HasChangedLines reports the lines, renumbering is refused and the old
                 // number is put back in the field.
-                if (DataHelper.ajtk(dtLines))
+                if (DataHelper.HasChangedLines(dtLines))
                 {
                     sqry = string.Format(StringResolver.sen(-1292192043), sNumber);
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     _txtVoucher.Focus();
                     _txtVoucher.Text = _vtran;
                     return nRes;
@@ -920,7 +920,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             tdTrans = new DateTime(_dtpTransaksi.DateTime.Year, _dtpTransaksi.DateTime.Month, _dtpTransaksi.DateTime.Day,
                                    _dtpTransaksi.DateTime.Hour, _dtpTransaksi.DateTime.Minute, _dtpTransaksi.DateTime.Second);
 
-            if (DataHelper.ajtk(dtLines))
+            if (DataHelper.HasChangedLines(dtLines))
             {
                 string sCheck = _comboBinder.ebd(_dt, tdTrans);
                 if (sCheck != string.Empty)
@@ -929,7 +929,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     sMessage = sqry;
                     if (fShow)
                     {
-                        MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     return nRes;
                 }
@@ -937,48 +937,48 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
             // A non-empty result from this check blocks the save, and the text is passed back to
             // the caller.
-            sqry = _comboBinder.ebb(_vtran, tdTrans, authorityGroupName);
+            sqry = _comboBinder.CheckEditable(_vtran, tdTrans, authorityGroupName);
             if (sqry != string.Empty)
             {
                 sMessage = sqry;
                 if (fShow)
                 {
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 return nRes;
             }
 
             batchEdit = new BatchWriter();
-            batchEdit.mdv();
-            batchEdit.mdu(BatchWriter.BatchOperation.Update, tblHeader);
-            batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-            batchEdit.mdv(StringResolver.sen(-1292807496), tdTrans);
-            batchEdit.mdv(StringResolver.sen(-1292819850), authorityGroupName);
-            batchEdit.mdv(StringResolver.sen(-1292199449), _cbGCType.EditValue);
-            batchEdit.mdv(StringResolver.sen(-1292812728), AppSettings.ajlh);
-            batchEdit.mdv(StringResolver.sen(-1292803073), 1);
-            batchEdit.mdv(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
-            batchEdit.mdv(StringResolver.sen(-1292203910), _totalQty);
-            batchEdit.mdv(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
-            batchEdit.mdv(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
+            batchEdit.Reset();
+            batchEdit.Begin(BatchWriter.BatchOperation.Update, tblHeader);
+            batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+            batchEdit.AddValue(StringResolver.sen(-1292807496), tdTrans);
+            batchEdit.AddValue(StringResolver.sen(-1292819850), authorityGroupName);
+            batchEdit.AddValue(StringResolver.sen(-1292199449), _cbGCType.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292812728), AppSettings.BaseCurrency);
+            batchEdit.AddValue(StringResolver.sen(-1292803073), 1);
+            batchEdit.AddValue(StringResolver.sen(-1292807592), _Notes.EditValue.ToString());
+            batchEdit.AddValue(StringResolver.sen(-1292203910), _totalQty);
+            batchEdit.AddValue(StringResolver.sen(-1292203579), _tbSubTot.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292782082), _tbSubTot.EditValue);
             // Unattended saves leave the last-editor and timestamp fields untouched.
             if (!fAutoMode)
             {
-                batchEdit.mdv(StringResolver.sen(-1292804050), _txtUser.EditValue);
-                batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                batchEdit.AddValue(StringResolver.sen(-1292804050), _txtUser.EditValue);
+                batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             }
-            batchEdit.mdv(StringResolver.sen(-1292516156), _gcAccess.EditValue);
+            batchEdit.AddValue(StringResolver.sen(-1292516156), _gcAccess.EditValue);
             if (!string.IsNullOrEmpty(auditReason))
             {
-                batchEdit.mdv(StringResolver.sen(-1292803254), auditReason);
+                batchEdit.AddValue(StringResolver.sen(-1292803254), auditReason);
             }
             // The update is keyed on the old number (_vtran), so a renumber rewrites the key in
             // place.
-            batchEdit.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), _vtran, string.Empty);
-            batchEdit.mdx();
+            batchEdit.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), _vtran, string.Empty);
+            batchEdit.EndStatement();
             if (!fAutoMode)
             {
-                DataHelper.aqjo(20);
+                DataHelper.SetProgress(20);
             }
 
             string sQuery = StringResolver.sen(-1291988296);
@@ -987,9 +987,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // are still stored under. A failed read returns -1 before the batch runs, so nothing is
             // written.
             batchEdit.mdu(BatchWriter.BatchOperation.Select);
-            batchEdit.mdu(sQuery);
-            batchEdit.mdv(StringResolver.sen(-1292813033), _vtran);
-            if (batchEdit.mdu(ref dtOld) > 0)
+            batchEdit.SetSql(sQuery);
+            batchEdit.AddValue(StringResolver.sen(-1292813033), _vtran);
+            if (batchEdit.Query(ref dtOld) > 0)
             {
                 sqry = string.Format(StringResolver.sen(-1292203743), sNumber);
                 sMessage = sqry;
@@ -1006,37 +1006,37 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 // lines removed from the grid
                 foreach (DataRow oldLine in dtOld.Rows)
                 {
-                    sOldId = DataHelper.aqkc(oldLine[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.ajtl(dtLines, StringResolver.sen(-1292813052), sOldId) == -1)
+                    sOldId = DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.FindRowIndex(dtLines, StringResolver.sen(-1292813052), sOldId) == -1)
                     {
-                        string sOldOffice = DataHelper.aqkc(oldLine[StringResolver.sen(-1292819850)]);
-                        _priceCalculator.sfa(DataHelper.aqkc(oldLine[StringResolver.sen(-1292813033)]), DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]),
-                            DataHelper.aqkc(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        string sOldOffice = DataHelper.ToText(oldLine[StringResolver.sen(-1292819850)]);
+                        _priceCalculator.RemoveStockIn(DataHelper.ToText(oldLine[StringResolver.sen(-1292813033)]), DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]),
+                            DataHelper.ToText(oldLine[StringResolver.sen(-1292813052)]), authorityGroupName, ref batchEdit);
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
                             // In Average mode the reversal uses _prevLocation because that is
                             // where the stock was booked.
-                            _priceCalculator.sew(DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
-                                DataHelper.aqkc(oldLine[StringResolver.sen(-1292763996)]),
-                                decimal.MinusOne * DataHelper.aqke(oldLine[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqke(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
-                            _priceCalculator.sew(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
+                            _priceCalculator.PostStock(DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]), _prevLocation,
+                                DataHelper.ToText(oldLine[StringResolver.sen(-1292763996)]),
+                                decimal.MinusOne * DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]), sOldOffice, false, ref batchEdit);
+                            _priceCalculator.ReversePosting(sOldId, sNumber, authorityGroupName, PriceCalculator.PostingFlag.Update, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
-                            decimal nOldPrice = DataHelper.aqke(oldLine[StringResolver.sen(-1292764389)]);
+                            decimal nOldPrice = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292764389)]);
                             decimal nZero = 0;
-                            string sOldUnit = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764272)]);
-                            string sOldItem = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764193)]);
-                            decimal nOldQty = DataHelper.aqke(oldLine[StringResolver.sen(-1292813691)]);
-                            _priceCalculator.sew(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
+                            string sOldUnit = DataHelper.ToText(oldLine[StringResolver.sen(-1292764272)]);
+                            string sOldItem = DataHelper.ToText(oldLine[StringResolver.sen(-1292764193)]);
+                            decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292813691)]);
+                            _priceCalculator.RemoveBatch(sOldId, sNumber, _prevLocation, sOldItem, nOldQty, sOldUnit, nOldPrice, nZero, ref batchEdit);
                         }
-                        batchEdit.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sOldId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Delete, tblDetil);
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sOldId, string.Empty);
+                        batchEdit.EndStatement();
                         if (!fAutoMode)
                         {
-                            DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 20);
+                            DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 20);
                         }
                     }
                 }
@@ -1049,160 +1049,160 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 nLine = 0;
                 foreach (DataRow line in dtLines.Rows)
                 {
-                    sLineId = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                    if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+                    sLineId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                    if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
                     {
                         // changed line
-                        oldRow = DataHelper.aqjw(dtOld, StringResolver.sen(-1292813052), sLineId);
+                        oldRow = DataHelper.FindRow(dtOld, StringResolver.sen(-1292813052), sLineId);
                         // A changed line must still exist in dtOld, because only loaded lines can
                         // carry the changed status.
-                        string sOldCode = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-                        string sNewCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        string sOldUnit = DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-                        string sNewUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nOldQty = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-                        decimal nNewQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sNewOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                        decimal nOldCost = DataHelper.aqke(oldRow[StringResolver.sen(-1292534219)]);
-                        decimal nNewCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        string sOldCode = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+                        string sNewCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        string sOldUnit = DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+                        string sNewUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nOldQty = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+                        decimal nNewQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sNewOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                        decimal nOldCost = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292534219)]);
+                        decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                        batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                        batchEdit.mdv(StringResolver.sen(-1292534219), nNewCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Update, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sLineId);
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batchEdit.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292534219), nNewCost);
+                        batchEdit.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
+                        batchEdit.EndStatement();
 
-                        decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                        decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
-                        string sPostId = DataHelper.aqkc(line[StringResolver.sen(-1292791929)]);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
+                            _priceCalculator.UpdateStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // In Average mode, one call moves the old quantity out of the old
                             // location and the new quantity into the current one. For example, an
                             // old quantity of 5 becomes -5 at the old location and +7 at the new
                             // one.
-                            _priceCalculator.sew(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
+                            _priceCalculator.AdjustStock(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
                                 _cbGCType.Text, sNewUnit, nNewQty, nNewCost, sNewOffice, false, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
-                            decimal nOldPrice = DataHelper.aqke(oldRow[StringResolver.sen(-1292764141)]);
+                            decimal nOldPrice = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292764141)]);
                             decimal nOldDisc = 0;
-                            decimal nNewPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nNewPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nNewDisc = 0;
-                            _priceCalculator.sew(sLineId, sNumber, sNewCode, _prevLocation, nOldQty, sOldUnit, nOldPrice, nOldDisc,
+                            _priceCalculator.UpdateBatch(sLineId, sNumber, sNewCode, _prevLocation, nOldQty, sOldUnit, nOldPrice, nOldDisc,
                                 _cbGCType.Text, nNewQty, sNewUnit, nNewPrice, nNewDisc, ref batchEdit);
                         }
                     }
-                    else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                    else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                     {
                         // new line
-                        string sCode = DataHelper.aqkc(line[StringResolver.sen(-1292764032)]);
-                        string sUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
+                        string sCode = DataHelper.ToText(line[StringResolver.sen(-1292764032)]);
+                        string sUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
                         // New lines get the same number-prefixed id as in Add mode.
-                        string sNewId = sNumber + DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                        decimal nCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        string sNewId = sNumber + DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                        decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Insert, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sNewId);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(line[StringResolver.sen(-1292764032)]));
-                        batchEdit.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(line[StringResolver.sen(-1292803198)]));
-                        batchEdit.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                        batchEdit.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(line[StringResolver.sen(-1292764141)]));
-                        batchEdit.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(line[StringResolver.sen(-1292790349)]));
-                        batchEdit.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                        batchEdit.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(line[StringResolver.sen(-1292219442)]));
-                        batchEdit.mdv(StringResolver.sen(-1292534219), nCost);
-                        batchEdit.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(line[StringResolver.sen(-1292744732)]));
-                        batchEdit.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(line[StringResolver.sen(-1292660283)]));
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Insert, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sNewId);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(line[StringResolver.sen(-1292764032)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(line[StringResolver.sen(-1292790349)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                        batchEdit.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(line[StringResolver.sen(-1292219442)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292534219), nCost);
+                        batchEdit.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(line[StringResolver.sen(-1292744732)]));
+                        batchEdit.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(line[StringResolver.sen(-1292660283)]));
+                        batchEdit.EndStatement();
 
-                        decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                        decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                         decimal nDisc1 = 0;
                         decimal nDisc2 = 0;
                         string sPostId = sNewId;
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
-                            _priceCalculator.sew(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
+                            _priceCalculator.AddStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
+                            _priceCalculator.PostStock(sCode, _cbGCType.Text, sUnit, nQty, nCost, sOffice, false, ref batchEdit);
                         }
-                        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+                        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
                         {
                             _priceCalculator.sew(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchEdit);
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, ref batchEdit);
                         }
                     }
-                    else if (DataHelper.aqkc(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
+                    else if (DataHelper.ToText(line[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292127580)))
                     {
                         // line to be posted again
-                        string sRepostId = DataHelper.aqkc(line[StringResolver.sen(-1292813052)]);
-                        decimal nCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        string sRepostId = DataHelper.ToText(line[StringResolver.sen(-1292813052)]);
+                        decimal nCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
-                            _priceCalculator.sew(sRepostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
+                            _priceCalculator.AddStockCard(sRepostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nCost, ref batchEdit);
                         }
                     }
                     else
                     {
                         // unchanged line
-                        DataRow oldLine = DataHelper.aqjw(dtOld, StringResolver.sen(-1292813052), sLineId);
-                        string sOldCode = DataHelper.aqkc(oldLine[StringResolver.sen(-1292764032)]);
-                        string sOldUnit = DataHelper.aqkc(oldLine[StringResolver.sen(-1292763996)]);
-                        string sNewUnit = DataHelper.aqkc(line[StringResolver.sen(-1292763996)]);
-                        decimal nOldQty = DataHelper.aqke(oldLine[StringResolver.sen(-1292803198)]);
-                        decimal nNewQty = DataHelper.aqke(line[StringResolver.sen(-1292803198)]);
-                        string sNewOffice = DataHelper.aqkc(line[StringResolver.sen(-1292819850)]);
-                        decimal nOldCost = DataHelper.aqke(oldLine[StringResolver.sen(-1292534219)]);
-                        decimal nNewCost = DataHelper.aqke(line[StringResolver.sen(-1292534219)]);
+                        DataRow oldLine = DataHelper.FindRow(dtOld, StringResolver.sen(-1292813052), sLineId);
+                        string sOldCode = DataHelper.ToText(oldLine[StringResolver.sen(-1292764032)]);
+                        string sOldUnit = DataHelper.ToText(oldLine[StringResolver.sen(-1292763996)]);
+                        string sNewUnit = DataHelper.ToText(line[StringResolver.sen(-1292763996)]);
+                        decimal nOldQty = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292803198)]);
+                        decimal nNewQty = DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]);
+                        string sNewOffice = DataHelper.ToText(line[StringResolver.sen(-1292819850)]);
+                        decimal nOldCost = DataHelper.ToDecimal(oldLine[StringResolver.sen(-1292534219)]);
+                        decimal nNewCost = DataHelper.ToDecimal(line[StringResolver.sen(-1292534219)]);
 
-                        batchEdit.mdu(BatchWriter.BatchOperation.Update, tblDetil);
-                        batchEdit.mdv(StringResolver.sen(-1292813052), sLineId);
-                        batchEdit.mdv(StringResolver.sen(-1292813033), sNumber);
-                        batchEdit.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(line[StringResolver.sen(-1292803230)]));
-                        batchEdit.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
-                        batchEdit.mdx();
+                        batchEdit.Begin(BatchWriter.BatchOperation.Update, tblDetil);
+                        batchEdit.AddValue(StringResolver.sen(-1292813052), sLineId);
+                        batchEdit.AddValue(StringResolver.sen(-1292813033), sNumber);
+                        batchEdit.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(line[StringResolver.sen(-1292803230)]));
+                        batchEdit.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), sLineId, string.Empty);
+                        batchEdit.EndStatement();
 
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                         {
-                            decimal nPrice = DataHelper.aqke(line[StringResolver.sen(-1292764141)]);
+                            decimal nPrice = DataHelper.ToDecimal(line[StringResolver.sen(-1292764141)]);
                             decimal nDisc1 = 0;
                             decimal nDisc2 = 0;
-                            string sPostId = DataHelper.aqkc(line[StringResolver.sen(-1292791929)]);
-                            _priceCalculator.sex(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
-                                DataHelper.aqkc(line[StringResolver.sen(-1292764193)]), DataHelper.aqke(line[StringResolver.sen(-1292803198)]),
-                                DataHelper.aqkc(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
+                            string sPostId = DataHelper.ToText(line[StringResolver.sen(-1292791929)]);
+                            _priceCalculator.UpdateStockCard(sPostId, sNumber, tdTrans, authorityGroupName, _cbGCType.Text,
+                                DataHelper.ToText(line[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(line[StringResolver.sen(-1292803198)]),
+                                DataHelper.ToText(line[StringResolver.sen(-1292763996)]), nPrice, nDisc1, nDisc2, nNewCost, ref batchEdit);
                             // Stock is moved only when the header location changed since the last
                             // load or save.
                             if (!_prevLocation.Equals(_cbGCType.Text))
                             {
-                                _priceCalculator.sew(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
+                                _priceCalculator.AdjustStock(sOldCode, _prevLocation, sOldUnit, decimal.MinusOne * nOldQty, nOldCost,
                                     _cbGCType.Text, sNewUnit, nNewQty, nNewCost, sNewOffice, false, ref batchEdit);
                             }
                         }
@@ -1210,7 +1210,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                     nLine++;
                     if (!fAutoMode)
                     {
-                        DataHelper.ajtk(dtLines.Rows.Count, nLine, 20, 80);
+                        DataHelper.UpdateProgress(dtLines.Rows.Count, nLine, 20, 80);
                     }
                 }
             }
@@ -1223,12 +1223,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
             _saveDetails(ref batchEdit);
             // This is queued before the new postings of the same document are added.
-            _defaults.aeyl(_vtran, ref batchEdit);
+            _defaults.DeleteJournal(_vtran, ref batchEdit);
 
             if (Convert.ToDecimal(_tbSubTot.EditValue) > decimal.Zero)
             {
                 string sNotes = _Notes.Text;
-                if (AppSettings.ajsw == AppSettings.CostBasis.Standard)
+                if (AppSettings.CostBasisMode == AppSettings.CostBasis.Standard)
                     _addPosting(ref batchEdit, sNotes, StringResolver.sen(-1292203655), StringResolver.sen(-1292826764), tdTrans);
                 else
                     _addPosting(ref batchEdit, sNotes, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), tdTrans);
@@ -1252,15 +1252,15 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             // 1.
             _postingLine = 0;
 
-            nResult = batchEdit.mdu(out sErr);
+            nResult = batchEdit.Commit(out sErr);
             batchEdit = null;
             if (nResult == 0)
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
-                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, authorityGroupName, StringResolver.sen(-1291988045), string.Empty, sNumber,
+                        AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 _vtran = sNumber;
                 _prevLocation = _cbGCType.Text;
@@ -1274,19 +1274,19 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 {
                     if (!fAutoMode)
                     {
-                        string sWarning = _comboBinder.ebb(tdTrans);
+                        string sWarning = _comboBinder.GetPeriodNotice(tdTrans);
                         if (sWarning != string.Empty)
                         {
                             sqry += sWarning;
                         }
                     }
-                    MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 // In Average mode an interactive save opens the preview for the saved document.
-                if (!fAutoMode && AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                if (!fAutoMode && AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
                     PreviewForm preview = new PreviewForm(authorityGroupName, _txtVoucher.Text, this);
-                    preview.jeu();
+                    preview.ShowPreview();
                 }
                 nRes = 0;
                 _nState = DataHelper.EditMode.View;
@@ -1297,11 +1297,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 }
                 if (!fAutoMode)
                 {
-                    DataHelper.ajtm(Messages.uzk);
+                    DataHelper.SetStatus(Messages.uzk);
                 }
                 if (!fAutoMode)
                 {
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
             }
             else
@@ -1343,22 +1343,22 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         sList = StringResolver.sen(-1292191987);
         foreach (DataRow row in dtTrans.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
                 // The quantity is read as an integer here, so the count check is made on whole
                 // units only.
-                int nQty = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                sCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                nDetailCount = _countDetails(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-                nFactor = _priceCalculator.sew(sCode, sUnit, decimal.One);
+                int nQty = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                sCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                sUnit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                nDetailCount = _countDetails(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+                nFactor = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
                 // A detail-type line needs exactly its quantity times the unit factor in detail
                 // rows. For example, quantity 3 with a factor of 12 needs 36 rows, and 35 or 37
                 // rows both mark the line as incomplete.
                 if (nQty * Convert.ToInt32(nFactor) != nDetailCount)
                 {
                     sList = sList + StringResolver.sen(-1292507418) + sCode + StringResolver.sen(-1292822653)
-                          + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                          + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     nMissing++;
                 }
             }
@@ -1377,11 +1377,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 if (!fAutoMode)
                 {
-                    MessageBox.Show(sList, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(sList, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 nResult = 1;
             }
-            else if (MessageBox.Show(sList, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            else if (MessageBox.Show(sList, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 nResult = 0;
             }
@@ -1401,7 +1401,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         int nCount = 0;
         foreach (DataRow row in _dt.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292813052)]).Equals(sLineId))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292813052)]).Equals(sLineId))
             {
                 nCount++;
             }
@@ -1460,29 +1460,29 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         DataTable dtPosting = null;
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(sQuery);
-        batch.mdv(StringResolver.sen(-1292813033), sNumber);
+        batch.SetSql(sQuery);
+        batch.AddValue(StringResolver.sen(-1292813033), sNumber);
         // A failed read queues nothing for this kind.
-        if (batch.mdu(ref dtPosting) > 0)
+        if (batch.Query(ref dtPosting) > 0)
             return;
 
         foreach (DataRow row in dtPosting.Rows)
         {
-            nAmount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+            nAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
             // Amounts are rounded half away from zero. For example, 2.345 at 2 places gives 2.35
             // and -2.345 gives -2.35.
-            nAmount = Math.Round(nAmount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            sAccount = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+            nAmount = Math.Round(nAmount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
+            sAccount = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
             // With that setting on, the account for this kind comes from the selected location
             // instead of the query row.
-            if (AppSettings.ajqn && sKind.Equals(StringResolver.sen(-1292813270)))
+            if (AppSettings.SeparateReturnAccount && sKind.Equals(StringResolver.sen(-1292813270)))
             {
                 sAccount = _defaults.aeyp(_cbGCType.EditValue.ToString());
             }
             // Each queued ledger line takes the next number, continuing from whatever earlier
             // calls left in _postingLine.
             _postingLine++;
-            _defaults.aeyl(sAccount, nAmount, sSide, _postingLine, sNumber, StringResolver.sen(-1292826708), tdTrans,
+            _defaults.AddJournalLine(sAccount, nAmount, sSide, _postingLine, sNumber, StringResolver.sen(-1292826708), tdTrans,
                 StringResolver.sen(-1292814171), sNotes, Convert.ToString(_txtOffice.EditValue), StringResolver.sen(-1292814154),
                 decimal.One, DefaultOptions.DefaultPosting, string.Empty, ref batch);
         }
@@ -1506,20 +1506,20 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             sQuery = StringResolver.sen(-1292193275);
             DataTable dtOld = null;
             batch.mdu(BatchWriter.BatchOperation.Select);
-            batch.mdu(sQuery);
-            batch.mdv(StringResolver.sen(-1292149839), sNumber);
+            batch.SetSql(sQuery);
+            batch.AddValue(StringResolver.sen(-1292149839), sNumber);
             // A failed read of stored serials skips the whole method, including the new and
             // changed rows below.
-            if (batch.mdu(ref dtOld) > 0)
+            if (batch.Query(ref dtOld) > 0)
                 return;
 
             foreach (DataRow row in dtOld.Rows)
             {
-                sSerial = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-                if (DataHelper.ajtl(_dt, StringResolver.sen(-1292149093), sSerial) == -1)
+                sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+                if (DataHelper.FindRowIndex(_dt, StringResolver.sen(-1292149093), sSerial) == -1)
                 {
-                    _priceCalculator.sfb(sSerial, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
-                        DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), authorityGroupName, ref batch);
+                    _priceCalculator.DeleteStockCard(sSerial, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
+                        DataHelper.ToText(row[StringResolver.sen(-1292813052)]), authorityGroupName, ref batch);
                 }
             }
         }
@@ -1537,42 +1537,42 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         foreach (DataRow row in _dt.Rows)
         {
             sNumber = _txtVoucher.Text.Trim();
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
             {
                 // New detail rows get the document number as a prefix, like their lines do.
-                sDetailId = sNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                sDetailId = sNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                _priceCalculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
             }
-            else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
+            else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292139050)))
             {
-                sDetailId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                sDetailId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 if (fRepost)
                 {
-                    sSerial = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+                    sSerial = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
                     // These deletes remove the earlier records of the serial before it is posted
                     // again.
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292827653));
-                    batch.mdx();
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), sSerial, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), sDetailId, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                _priceCalculator.AddStockIn(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
-                _priceCalculator.sfc(sDetailId, DataHelper.aqkc(row[StringResolver.sen(-1292149093)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), sNumber, ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
+                _priceCalculator.KeepStockIn(sDetailId, DataHelper.ToText(row[StringResolver.sen(-1292149093)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292764032)]), sNumber, ref batch);
             }
             else
             {
-                sDetailId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                _priceCalculator.sey(DataHelper.aqkc(row[StringResolver.sen(-1292149093)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+                sDetailId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                _priceCalculator.sey(DataHelper.ToText(row[StringResolver.sen(-1292149093)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                     sDetailId, _vtran, sNumber, authorityGroupName, Convert.ToString(_cbGCType.EditValue),
-                    DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch);
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch);
             }
         }
     }
@@ -1584,10 +1584,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     {
         // The query and its parameter are set on _dataAccess first. The read afterwards runs with
         // them.
-        _dataAccess.ajgr(StringResolver.sen(-1292192828));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1292192828));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         DataTable dtHeader = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtHeader, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtHeader, true) > 0)
             return;
 
         // Fields are cleared only after a successful read, so a failed read leaves the form as it
@@ -1597,19 +1597,19 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             // The lock on the document is taken unless fNoLock is set. _clearAllFields and
             // FormClosing release it.
-            _comboBinder.ebb(vtran, tblHeader, true, DataHelper.ajtl(), AccessChecker.AccessLevel2);
+            _comboBinder.SetLock(vtran, tblHeader, true, DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         }
 
         if (dtHeader != null && dtHeader.Rows.Count > 0)
         {
-            _txtVoucher.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292813033)]);
-            _txtOffice.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292803106)]);
-            _prevLocation = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
-            _cbGCType.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
-            _dtpTransaksi.EditValue = DataHelper.ajtk(dtHeader.Rows[0][StringResolver.sen(-1292807496)]);
-            _Notes.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292807592)]);
-            _tbSubTot.EditValue = DataHelper.aqke(dtHeader.Rows[0][StringResolver.sen(-1292203579)]);
-            _gcAccess.EditValue = DataHelper.aqkc(dtHeader.Rows[0][StringResolver.sen(-1292516156)]);
+            _txtVoucher.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292813033)]);
+            _txtOffice.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292803106)]);
+            _prevLocation = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
+            _cbGCType.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292199449)]);
+            _dtpTransaksi.EditValue = DataHelper.ToDbValue(dtHeader.Rows[0][StringResolver.sen(-1292807496)]);
+            _Notes.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292807592)]);
+            _tbSubTot.EditValue = DataHelper.ToDecimal(dtHeader.Rows[0][StringResolver.sen(-1292203579)]);
+            _gcAccess.EditValue = DataHelper.ToText(dtHeader.Rows[0][StringResolver.sen(-1292516156)]);
             // Details are loaded before lines so that _dt is ready when the line load triggers
             // selection and totals.
             _loadDetails(vtran);
@@ -1626,10 +1626,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     {
         DataTable dtLines;
         int nLineNo = 0;
-        _dataAccess.ajgr(StringResolver.sen(-1291988138));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988138));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         dtLines = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtLines, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtLines, true) > 0)
             return;
 
         _generateTemp();
@@ -1641,29 +1641,29 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 DataRow source = dtLines.Rows[i];
                 // nTransRow ends at the highest line number found, so new ids from
                 // CellValueChanged never reuse a loaded number.
-                nLineNo = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(source[StringResolver.sen(-1292813052)])));
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                nLineNo = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(source[StringResolver.sen(-1292813052)])));
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 // Loaded lines are marked unchanged, or all marked for reposting when fRepost is
                 // set, which sends them down the matching branch on save.
                 if (!fRepost)
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 else
                     row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
-                row[StringResolver.sen(-1292658103)] = DataHelper.aqkc(source[StringResolver.sen(-1292658103)]);
-                row[StringResolver.sen(-1292819850)] = DataHelper.aqkc(source[StringResolver.sen(-1292819850)]);
-                row[StringResolver.sen(-1292803230)] = DataHelper.aqkf(source[StringResolver.sen(-1292803230)]);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292782629)] = DataHelper.aqkc(source[StringResolver.sen(-1292782629)]);
-                row[StringResolver.sen(-1292803198)] = DataHelper.aqke(source[StringResolver.sen(-1292803198)]);
-                row[StringResolver.sen(-1292763996)] = DataHelper.aqkc(source[StringResolver.sen(-1292763996)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
-                row[StringResolver.sen(-1292790349)] = DataHelper.aqke(source[StringResolver.sen(-1292790349)]);
-                row[StringResolver.sen(-1292219442)] = DataHelper.aqkc(source[StringResolver.sen(-1292219442)]);
-                row[StringResolver.sen(-1292764251)] = DataHelper.aqkc(source[StringResolver.sen(-1292764251)]);
-                row[StringResolver.sen(-1292825454)] = DataHelper.aqkc(source[StringResolver.sen(-1292825454)]);
-                row[StringResolver.sen(-1292202894)] = DataHelper.aqke(source[StringResolver.sen(-1292202894)]);
-                row[StringResolver.sen(-1292744732)] = DataHelper.ajtk(source[StringResolver.sen(-1292744732)]);
-                row[StringResolver.sen(-1292660283)] = DataHelper.aqkc(source[StringResolver.sen(-1292660283)]);
+                row[StringResolver.sen(-1292658103)] = DataHelper.ToText(source[StringResolver.sen(-1292658103)]);
+                row[StringResolver.sen(-1292819850)] = DataHelper.ToText(source[StringResolver.sen(-1292819850)]);
+                row[StringResolver.sen(-1292803230)] = DataHelper.ToInt(source[StringResolver.sen(-1292803230)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292782629)] = DataHelper.ToText(source[StringResolver.sen(-1292782629)]);
+                row[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292803198)]);
+                row[StringResolver.sen(-1292763996)] = DataHelper.ToText(source[StringResolver.sen(-1292763996)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292790349)]);
+                row[StringResolver.sen(-1292219442)] = DataHelper.ToText(source[StringResolver.sen(-1292219442)]);
+                row[StringResolver.sen(-1292764251)] = DataHelper.ToText(source[StringResolver.sen(-1292764251)]);
+                row[StringResolver.sen(-1292825454)] = DataHelper.ToText(source[StringResolver.sen(-1292825454)]);
+                row[StringResolver.sen(-1292202894)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292202894)]);
+                row[StringResolver.sen(-1292744732)] = DataHelper.ToDbValue(source[StringResolver.sen(-1292744732)]);
+                row[StringResolver.sen(-1292660283)] = DataHelper.ToText(source[StringResolver.sen(-1292660283)]);
                 dtTrans.Rows.Add(row);
                 if (nLineNo > nTransRow)
                 {
@@ -1678,11 +1678,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _loadDetails(string vtran)
     {
-        _dataAccess.ajgr(StringResolver.sen(-1291988814));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
-        _dataAccess.ajgr(StringResolver.sen(-1292193692), authorityGroupName);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988814));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.AddParameter(StringResolver.sen(-1292193692), authorityGroupName);
         DataTable dtDetail = null;
-        if (_dataAccess.ajgr(StringResolver.sen(-1292638781), ref dtDetail, true) > 0)
+        if (_dataAccess.Fill(StringResolver.sen(-1292638781), ref dtDetail, true) > 0)
             return;
 
         _generateTempDetil();
@@ -1692,12 +1692,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 DataRow row = _dt.NewRow();
                 DataRow source = dtDetail.Rows[i];
-                row[StringResolver.sen(-1292813052)] = DataHelper.aqkc(source[StringResolver.sen(-1292813052)]);
+                row[StringResolver.sen(-1292813052)] = DataHelper.ToText(source[StringResolver.sen(-1292813052)]);
                 // Loaded details always start as unchanged.
                 row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                row[StringResolver.sen(-1292764032)] = DataHelper.aqkc(source[StringResolver.sen(-1292764032)]);
-                row[StringResolver.sen(-1292149093)] = DataHelper.aqkc(source[StringResolver.sen(-1292149093)]);
-                row[StringResolver.sen(-1292764141)] = DataHelper.aqke(source[StringResolver.sen(-1292764141)]);
+                row[StringResolver.sen(-1292764032)] = DataHelper.ToText(source[StringResolver.sen(-1292764032)]);
+                row[StringResolver.sen(-1292149093)] = DataHelper.ToText(source[StringResolver.sen(-1292149093)]);
+                row[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(source[StringResolver.sen(-1292764141)]);
                 _dt.Rows.Add(row);
             }
         }
@@ -1722,31 +1722,31 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         string sNumber = _txtVoucher.Text.Trim();
 
         // A non-zero result from the costing check stops the delete before any prompt.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
         {
-            if (_priceCalculator.sex(string.Empty, sOldNumber, authorityGroupName, string.Empty) != 0)
+            if (_priceCalculator.CheckStockReversal(string.Empty, sOldNumber, authorityGroupName, string.Empty) != 0)
                 return;
         }
-        else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo
-                 && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272))
-                 && _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, _cbGCType.EditValue.ToString(), string.Empty) != 0)
+        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo
+                 && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272))
+                 && _priceCalculator.CheckCostReversal(string.Empty, sOldNumber, authorityGroupName, _cbGCType.EditValue.ToString(), string.Empty) != 0)
         {
             return;
         }
 
         // Result 2 blocks the delete. The message is shown only for interactive calls.
-        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.appp(sOldNumber, authorityGroupName) == 2)
+        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.GetPostingState(sOldNumber, authorityGroupName) == 2)
         {
             if (fAsk)
             {
                 sqry = string.Format(StringResolver.sen(-1292189994), sNumber);
-                MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             return;
         }
 
-        DataHelper.aqjo(0);
-        if (_validator.pup(sOldNumber, fAsk) == 2)
+        DataHelper.SetProgress(0);
+        if (_validator.CheckUsage(sOldNumber, fAsk) == 2)
             return;
 
         if (fAsk)
@@ -1756,7 +1756,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             else if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.View)
                 sqry = string.Format(StringResolver.sen(-1292665953), sNumber);
 
-            if (MessageBox.Show(sqry, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(sqry, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
         }
 
@@ -1764,14 +1764,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // tracker, and the placeholder is never handed back.
         if (_nState == DataHelper.EditMode.Add)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (_txtVoucher.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 _codeTracker.WriteValue(sNumber);
             }
             _nState = DataHelper.EditMode.Closed;
             loadStucture();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -1779,36 +1779,36 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             BatchWriter batch = new BatchWriter();
             string sErr = string.Empty;
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // Stock, cost and ledger reversals are queued before the rows they refer to are
             // deleted. Lines go before the header.
-            _defaults.aeyl(sOldNumber, ref batch);
-            _priceCalculator.sex(sOldNumber, authorityGroupName, ref batch);
+            _defaults.DeleteJournal(sOldNumber, ref batch);
+            _priceCalculator.ReverseStock(sOldNumber, authorityGroupName, ref batch);
             _reversePostings(sOldNumber, ref batch);
-            DataHelper.aqjo(50);
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            DataHelper.SetProgress(50);
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                _priceCalculator.sew(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
+                _priceCalculator.ReversePosting(string.Empty, sOldNumber, authorityGroupName, PriceCalculator.PostingFlag.Delete, ref batch);
             }
-            batch.mdu(BatchWriter.BatchOperation.Delete, tblDetil);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
-            batch.mdx();
-            DataHelper.aqjo(80);
-            batch.mdu(BatchWriter.BatchOperation.Delete, tblHeader);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, tblDetil);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
+            batch.EndStatement();
+            DataHelper.SetProgress(80);
+            batch.Begin(BatchWriter.BatchOperation.Delete, tblHeader);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), sOldNumber, string.Empty);
+            batch.EndStatement();
 
             // All reversals and deletes run as one batch. On failure the form stays in its current
             // state.
-            int nResult = batch.mdu(out sErr);
+            int nResult = batch.Commit(out sErr);
             batch = null;
             if (nResult == 0)
             {
                 if (!fAutoMode)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
-                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf,
-                        DateTime.Now, AppInfo.acno, Application.ProductVersion, auditReason);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, string.Empty, StringResolver.sen(-1291988967), string.Empty, sOldNumber,
+                        AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode,
+                        DateTime.Now, AppInfo.ProductName, Application.ProductVersion, auditReason);
                 }
                 _refreshListForms();
                 // The document's number is handed back to the tracker only after a successful
@@ -1819,7 +1819,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 }
                 _nState = DataHelper.EditMode.Closed;
                 loadStucture();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
             sqry = string.Format(StringResolver.sen(-1292325627), sNumber);
@@ -1833,36 +1833,36 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void _reversePostings(string vtran, ref BatchWriter batch)
     {
-        _dataAccess.ajgr(StringResolver.sen(-1291988931));
-        _dataAccess.ajgr(StringResolver.sen(-1292803658), vtran);
+        _dataAccess.SetQuery(StringResolver.sen(-1291988931));
+        _dataAccess.AddParameter(StringResolver.sen(-1292803658), vtran);
         DataTable dtOld = null;
-        if (_dataAccess.ajgr(tblDetil, ref dtOld, true) > 0)
+        if (_dataAccess.Fill(tblDetil, ref dtOld, true) > 0)
             return;
         if (dtOld == null)
             return;
 
         foreach (DataRow row in dtOld.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
                 // The negated quantity cancels the original movement. For example, a stored
                 // quantity of 4 is queued as -4.
-                _priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), _prevLocation,
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764272)]),
-                    decimal.MinusOne * DataHelper.aqke(row[StringResolver.sen(-1292813691)]),
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref batch);
+                _priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]), _prevLocation,
+                    DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
+                    decimal.MinusOne * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref batch);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
-                decimal nPrice = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+                decimal nPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
                 decimal nDisc = 0;
-                string sPostId = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                string sLocation = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string sUnit = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string sItem = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal nQty = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-                _priceCalculator.sew(sPostId, vtran, sLocation, sItem, nQty, sUnit, nPrice, nDisc, ref batch);
+                string sPostId = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                string sLocation = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string sUnit = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string sItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal nQty = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+                _priceCalculator.RemoveBatch(sPostId, vtran, sLocation, sItem, nQty, sUnit, nPrice, nDisc, ref batch);
             }
         }
         dtOld = null;
@@ -1870,10 +1870,10 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBsimpan_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string sMessage = string.Empty;
         _SimpanData(true, out sMessage);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void _SBbaru_Click(object sender, EventArgs e)
@@ -1883,7 +1883,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.Add)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), _txtVoucher.EditValue), AppInfo.acnk,
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), _txtVoucher.EditValue), AppInfo.ProductName,
                 MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
@@ -1895,9 +1895,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBbatal_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         _deleteDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void _SBend_Click(object sender, EventArgs e)
@@ -1927,23 +1927,23 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             return;
 
         // In Average mode a line the costing check refuses cannot be removed.
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Average && _priceCalculator.sex(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average && _priceCalculator.CheckStockReversal(sLineId, sNumber, authorityGroupName, string.Empty) != 0)
             return;
 
-        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.sez(sNumber, sCode, sLineId, authorityGroupName) == 2)
+        if (_vtran.Trim().ToUpper() != StringResolver.sen(-1292803582) && _priceCalculator.GetDetailState(sNumber, sCode, sLineId, authorityGroupName) == 2)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), sCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), sCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), sCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), sCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             // The line goes first, then its details in _dt, so that the detail count check stays
             // consistent.
             _gridView1.DeleteRow(nRow);
             _gridView1.SelectRow(nRow);
-            Messages.vbf(_dt, sLineId);
-            DataHelper.aqju((DataTable)_gridControl1.DataSource);
+            Messages.RemoveRows(_dt, sLineId);
+            DataHelper.RenumberRows((DataTable)_gridControl1.DataSource);
             _calculateTotals();
         }
     }
@@ -1978,23 +1978,23 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (sCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         if (sType.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         // The dialog limit is based on cost times quantity. For example, a cost of 12.50 times a
         // quantity of 4 gives 50.00.
         decimal nAmount = nCost * nQty;
-        decimal nLimit = _priceCalculator.sew(nPrice, nAmount);
+        decimal nLimit = _priceCalculator.PerBaseUnit(nPrice, nAmount);
         EntryDialog dialog = new EntryDialog(sCode, sLineId, null, nAmount, authorityGroupName, sStatus, nLimit, _dt);
         dialog.ShowDialog();
         // Only a confirmed dialog marks the document as edited.
-        if (dialog.aptt())
+        if (dialog.HasCommitted())
         {
             _switchToEdit();
         }
@@ -2041,8 +2041,8 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             _SBentry.Enabled = false;
 
         _colCode.OptionsColumn.AllowEdit = false;
-        _detailSource.uxx(sCode, _picBox, _lblPicture);
-        _comboBinder.ebb(_repUnit, sCode);
+        _detailSource.ShowPicture(sCode, _picBox, _lblPicture);
+        _comboBinder.FillUnits(_repUnit, sCode);
     }
 
     private void _gridView1_CellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -2082,16 +2082,16 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // handler relies on that event having run first.
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            sCode = _itemBuffer.apcs();
-            sName = _itemBuffer.jms();
-            sUnit = _itemBuffer.jmt();
-            sType = _itemBuffer.jmw();
-            nPrice = _itemBuffer.apcv();
-            sOffice = _itemBuffer.jna();
-            sInfo1 = _itemBuffer.jmv();
-            sInfo2 = _itemBuffer.jmu();
-            _itemBuffer.jmp();
-            nNo = DataHelper.aqjt(dtTrans);
+            sCode = _itemBuffer.GetItemCode();
+            sName = _itemBuffer.GetName();
+            sUnit = _itemBuffer.GetUnit();
+            sType = _itemBuffer.GetItemType();
+            nPrice = _itemBuffer.GetPrice();
+            sOffice = _itemBuffer.GetCategory();
+            sInfo1 = _itemBuffer.GetTax();
+            sInfo2 = _itemBuffer.GetUnitGroup();
+            _itemBuffer.GetItemCode();
+            nNo = DataHelper.MaxLineNumber(dtTrans);
             // The quantity defaults to 1 when the row has none yet.
             nQty = decimal.One;
             try
@@ -2103,8 +2103,8 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
             }
             // The price is rounded to the configured places, while the cost is taken unrounded.
-            nPrice = Math.Round(_priceCalculator.sey(sCode, sUnit, AppSettings.ajlh, decimal.One), AppSettings.ajll);
-            nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
+            nPrice = Math.Round(_priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One), AppSettings.DecimalPlaces);
+            nCost = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
             sLineId = string.Empty;
 
             // A row without a sequence number is new. It gets a fresh id built from the office,
@@ -2133,7 +2133,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), sInfo2);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), nCost);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732), DateTime.Now);
                 }
@@ -2151,7 +2151,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), sInfo2);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), string.Empty);
             }
-            _comboBinder.ebb(_repUnit, sCode);
+            _comboBinder.FillUnits(_repUnit, sCode);
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292219442)))
         {
@@ -2172,11 +2172,11 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         {
             try
             {
-                nPrice = Math.Round(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.ajll);
+                nPrice = Math.Round(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))), AppSettings.DecimalPlaces);
                 // Negative entries are made positive. The total is quantity times price, rounded.
                 // For example, 2.5 times 4.10 gives 10.25.
                 nQty = Math.Abs(Convert.ToDecimal(value));
-                nTotal = Math.Round(nQty * nPrice, AppSettings.ajll);
+                nTotal = Math.Round(nQty * nPrice, AppSettings.DecimalPlaces);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), nTotal);
                 if (!sStatus.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -2193,8 +2193,8 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             {
                 nPrice = Math.Abs(Convert.ToDecimal(value));
                 nQty = Math.Abs(Convert.ToDecimal(_gridView1.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
-                nPrice = Math.Round(nPrice, AppSettings.ajll);
-                nTotal = Math.Round(nQty * nPrice, AppSettings.ajll);
+                nPrice = Math.Round(nPrice, AppSettings.DecimalPlaces);
+                nTotal = Math.Round(nQty * nPrice, AppSettings.DecimalPlaces);
                 _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), nTotal);
                 if (!sStatus.Equals(StringResolver.sen(-1292793909)))
                 {
@@ -2247,9 +2247,9 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         if (sField.Equals(StringResolver.sen(-1292763996)))
         {
             sUnit = Convert.ToString(e.Value);
-            nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.ajlh, decimal.One);
+            nPrice = _priceCalculator.sey(sCode, sUnit, AppSettings.BaseCurrency, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), nPrice);
-            decimal nCost = _priceCalculator.sew(sCode, sUnit, decimal.One);
+            decimal nCost = _priceCalculator.ConvertQuantity(sCode, sUnit, decimal.One);
             _gridView1.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), nCost);
         }
     }
@@ -2296,7 +2296,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             if (fInitNewRow)
             {
                 nAmount = nCost * nQty;
-                decimal nLimit = _priceCalculator.sew(nPrice, nAmount);
+                decimal nLimit = _priceCalculator.PerBaseUnit(nPrice, nAmount);
                 EntryDialog dialog = new EntryDialog(sCode, sLineId, null, nAmount, authorityGroupName, sStatus, nLimit, _dt);
                 dialog.ShowDialog();
             }
@@ -2361,23 +2361,23 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
 
             // The lookup uses the current location, and results 0 and 1 both count as found.
-            _detailSource.uxx(_cbGCType.EditValue.ToString());
+            _detailSource.SetBranch(_cbGCType.EditValue.ToString());
             nResult = _detailSource.uxx(sValue, _picBox, _lblPicture, false, ref sCode, ref sAlias, ref sName, ref sUnit, ref nPrice,
                                         ref sType, ref sOffice, ref sInfo1, ref sInfo2);
             if (nResult == 0 || nResult == 1)
             {
-                _itemBuffer.jmp(sCode);
-                _itemBuffer.jmr(sAlias);
-                _itemBuffer.jms(sName);
-                _itemBuffer.jmt(sUnit);
-                _itemBuffer.jmw(sType);
-                _itemBuffer.jmq(nPrice);
-                _itemBuffer.jna(sOffice);
-                _itemBuffer.jmv(sInfo1);
-                _itemBuffer.jmu(sInfo2);
+                _itemBuffer.SetItemCode(sCode);
+                _itemBuffer.SetItemId(sAlias);
+                _itemBuffer.SetName(sName);
+                _itemBuffer.SetUnit(sUnit);
+                _itemBuffer.SetItemType(sType);
+                _itemBuffer.SetPrice(nPrice);
+                _itemBuffer.SetCategory(sOffice);
+                _itemBuffer.SetTax(sInfo1);
+                _itemBuffer.SetUnitGroup(sInfo2);
                 // A zero or negative price needs a Yes to keep the item.
                 if (nPrice <= decimal.Zero
-                    && MessageBox.Show(StringResolver.sen(-1292190980) + sCode + StringResolver.sen(-1292191093), AppInfo.acnk,
+                    && MessageBox.Show(StringResolver.sen(-1292190980) + sCode + StringResolver.sen(-1292191093), AppInfo.ProductName,
                                        MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
                 {
                     SendKeys.Send(StringResolver.sen(-1292794871));
@@ -2413,7 +2413,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
         if (_nState == DataHelper.EditMode.Edit || _nState == DataHelper.EditMode.Add)
         {
-            DialogResult dr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), _txtVoucher.EditValue), AppInfo.acnk,
+            DialogResult dr = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), _txtVoucher.EditValue), AppInfo.ProductName,
                                               MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dr == DialogResult.Yes)
             {
@@ -2435,14 +2435,14 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
             }
         }
         // The document lock is released on every close that gets this far.
-        _comboBinder.ebb(_vtran, tblHeader, false, string.Empty, string.Empty);
-        DataHelper.ajtm(Messages.uzh);
+        _comboBinder.SetLock(_vtran, tblHeader, false, string.Empty, string.Empty);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void _SBdetail_Click(object sender, EventArgs e)
     {
         DetailDialog dialog = new DetailDialog(_vtran.Trim(), authorityGroupName);
-        dialog.ampy(StringResolver.sen(-1291998648));
+        dialog.SetReportName(StringResolver.sen(-1291998648));
         dialog.ShowDialog();
     }
 
@@ -2531,12 +2531,12 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _txtVoucher_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void _dtpTransaksi_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void _gridControl1_Enter(object sender, EventArgs e)
@@ -2544,7 +2544,7 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
         // Form-level key preview is off while the grid has focus so grid keys are not taken by the
         // form. Leaving the grid turns it back on.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void _gridControl1_Leave(object sender, EventArgs e)
@@ -2559,18 +2559,18 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBdeleteRow_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void _SBentry_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void _gcAccess_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Own || AppSettings.ajsz == AppSettings.AccessMode.All)
+        DataHelper.SetStatus(Messages.vap);
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Own || AppSettings.CurrentAccessMode == AppSettings.AccessMode.All)
         {
             _defaults.aeyl(_gcAccess, string.Empty, true, false);
             return;
@@ -2580,32 +2580,32 @@ public sealed class DocumentEditForm3 : DevExpress.XtraEditors.XtraForm
 
     private void _SBbaru_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBsimpan_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBbatal_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBdetail_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _SBend_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void _Notes_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void _gridView1_InvalidRowException(object sender, InvalidRowExceptionEventArgs e)

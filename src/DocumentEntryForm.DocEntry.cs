@@ -207,7 +207,7 @@ public sealed partial class DocumentEntryForm
         }
         foreach (DataRow row in this.aftl.Rows)
         {
-            if (row.RowState != DataRowState.Deleted && DataHelper.aqkc(row[StringResolver.sen(-1292764032)]).Length == 0)
+            if (row.RowState != DataRowState.Deleted && DataHelper.ToText(row[StringResolver.sen(-1292764032)]).Length == 0)
             {
                 return 1;
             }
@@ -239,9 +239,9 @@ public sealed partial class DocumentEntryForm
         decimal total = 0m;
         foreach (DataRow row in this.afto.Rows)
         {
-            if (row.RowState != DataRowState.Deleted && DataHelper.aqkc(row[StringResolver.sen(-1292233167)]).Equals(lineKey))
+            if (row.RowState != DataRowState.Deleted && DataHelper.ToText(row[StringResolver.sen(-1292233167)]).Equals(lineKey))
             {
-                total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
+                total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
             }
         }
         return total;
@@ -288,15 +288,6 @@ public sealed partial class DocumentEntryForm
     /// <summary>The component lines (afto), emptied.</summary>
     private void afzr() { this.afto = NewTable(ComponentTexts, ComponentNumbers, false); }
 
-    /// <summary>LoadDocument's first step: the form emptied before the stored document fills it.</summary>
-    private void afzt() { this.ClearForm(); }
-
-    /// <summary>LoadDocument's step once the document is loaded: controls follow the mode.</summary>
-    private void afzs() { this.ApplyEditMode(); }
-
-    /// <summary>The totals' other name.</summary>
-    private void agaa() { this.UpdateTotals(); }
-
     // ---------------------------------------------------------------- state of the form
 
     /// <summary>Sums the lines' amounts and quantities into the footer.</summary>
@@ -312,14 +303,14 @@ public sealed partial class DocumentEntryForm
                 {
                     continue;
                 }
-                amount += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-                quantity += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+                amount += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+                quantity += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             }
         }
         this.totalAmount = amount;
         this.subtotalEdit.EditValue = amount;
-        this.totalLabel.Text = amount.ToString("N" + AppSettings.ajll);
-        this.weightLabel.Text = quantity.ToString("N" + AppSettings.ajll);
+        this.totalLabel.Text = amount.ToString("N" + AppSettings.DecimalPlaces);
+        this.weightLabel.Text = quantity.ToString("N" + AppSettings.DecimalPlaces);
     }
 
     /// <summary>The save, delete and line buttons as the mode allows (New stays on: it refuses itself while a document is open; save is off in View).</summary>

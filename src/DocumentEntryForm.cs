@@ -54,7 +54,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		code = codeEdit.Text.Trim();
 		// When this date check fails, its message comes back through statusString and nothing is
 		// written.
-		if (!Messages.vbe(dateEdit.DateTime, display, out statusString))
+		if (!Messages.CheckPeriod(dateEdit.DateTime, display, out statusString))
 		{
 			return result;
 		}
@@ -62,7 +62,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (codeEdit.Text.Trim().Equals(string.Empty))
 		{
 			message = StringResolver.sen(-1292802673);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			codeEdit.Focus();
 			// Puts the trimmed code back into the editor, so a code of only spaces is cleared.
 			codeEdit.EditValue = code;
@@ -71,7 +71,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (dateEdit.EditValue == null)
 		{
 			message = StringResolver.sen(-1292802648);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			dateEdit.Focus();
 			return result;
 		}
@@ -79,7 +79,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (Convert.ToString(customerLookup.EditValue).Trim().Equals(string.Empty))
 		{
 			message = StringResolver.sen(-1292026745);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			customerLookup.Focus();
 			return result;
 		}
@@ -87,7 +87,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (categoryCombo.EditValue == null)
 		{
 			message = StringResolver.sen(-1292803440);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			categoryCombo.Focus();
 			return result;
 		}
@@ -99,13 +99,13 @@ public sealed partial class DocumentEntryForm : XtraForm
 		if (lines == null)
 		{
 			message = StringResolver.sen(-1292782358);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return result;
 		}
 		if (lines.Rows.Count == 0)
 		{
 			message = StringResolver.sen(-1292782358);
-			MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return result;
 		}
 
@@ -118,28 +118,28 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (savedCategory != string.Empty && categoryCombo2.EditValue.ToString() != savedCategory)
 				{
-					bool categoryValid = RecordService.aowx(categoryCombo2.EditValue.ToString());
+					bool categoryValid = RecordService.IsWarehouseOpen(categoryCombo2.EditValue.ToString());
 
 					message = string.Empty;
 
 					if (!categoryValid)
 					{
 						message = StringResolver.sen(-1292202740) + categoryCombo2.EditValue.ToString() + StringResolver.sen(-1292203314);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						return result;
 					}
 				}
 			}
 			else
 			{
-				bool categoryValid = RecordService.aowx(categoryCombo2.EditValue.ToString());
+				bool categoryValid = RecordService.IsWarehouseOpen(categoryCombo2.EditValue.ToString());
 
 				message = string.Empty;
 
 				if (!categoryValid)
 				{
 					message = StringResolver.sen(-1292202740) + categoryCombo2.EditValue.ToString() + StringResolver.sen(-1292203314);
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return result;
 				}
 			}
@@ -147,7 +147,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 		if (!isDraft)
 		{
-			DataHelper.aqjo(10);
+			DataHelper.SetProgress(10);
 		}
 
 		// A result of 1 from line validation stops the save. Only drafts get a status message from
@@ -181,22 +181,22 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 			// The new code must not already exist in either documentType or secondaryTable. A
 			// match in either one blocks the insert.
-			validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), code);
+			validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), code);
 
 			if (validation == 1)
 			{
 				message = string.Format(StringResolver.sen(-1292803575), code);
-				MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				codeEdit.Focus();
 				return result;
 			}
 
-			validation = dataAccess.ajgr(secondaryTable, StringResolver.sen(-1292813033), code);
+			validation = dataAccess.Count(secondaryTable, StringResolver.sen(-1292813033), code);
 
 			if (validation == 1)
 			{
 				message = string.Format(StringResolver.sen(-1292803575), code);
-				MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				codeEdit.Focus();
 				return result;
 			}
@@ -209,7 +209,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			}
 			else
 			{
-				date = ItemWriter.sew();
+				date = ItemWriter.GetServerTime();
 			}
 
 			// The limit check runs only when limitSetting is on. A non-empty message cancels the
@@ -223,7 +223,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (display)
 					{
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 
 					return result;
@@ -234,95 +234,95 @@ public sealed partial class DocumentEntryForm : XtraForm
 			// until then, so the document, lines, stock, payments and ledger are saved or fail
 			// together.
 			insertBatch = new BatchWriter();
-			insertBatch.mdv();
-			insertBatch.mdu(BatchWriter.BatchOperation.Insert, documentType);
-			insertBatch.mdv(StringResolver.sen(-1292813033), code);
-			insertBatch.mdv(StringResolver.sen(-1292803106), accountEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292807496), date);
-			insertBatch.mdv(StringResolver.sen(-1292819850), currentUser);
-			insertBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
-			insertBatch.mdv(StringResolver.sen(-1292203910), extraField1);
-			insertBatch.mdv(StringResolver.sen(-1292204022), extraField2);
-			insertBatch.mdv(StringResolver.sen(-1291996447), extraField3);
-			insertBatch.mdv(StringResolver.sen(-1292782082), percentEdit.EditValue);
+			insertBatch.Reset();
+			insertBatch.Begin(BatchWriter.BatchOperation.Insert, documentType);
+			insertBatch.AddValue(StringResolver.sen(-1292813033), code);
+			insertBatch.AddValue(StringResolver.sen(-1292803106), accountEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292807496), date);
+			insertBatch.AddValue(StringResolver.sen(-1292819850), currentUser);
+			insertBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
+			insertBatch.AddValue(StringResolver.sen(-1292203910), extraField1);
+			insertBatch.AddValue(StringResolver.sen(-1292204022), extraField2);
+			insertBatch.AddValue(StringResolver.sen(-1291996447), extraField3);
+			insertBatch.AddValue(StringResolver.sen(-1292782082), percentEdit.EditValue);
 			// The same percentEdit value goes into two different fields.
-			insertBatch.mdv(StringResolver.sen(-1292203579), percentEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292803177), referenceEdit.EditValue);
-			insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-			insertBatch.mdv(StringResolver.sen(-1292203551), locationCode);
+			insertBatch.AddValue(StringResolver.sen(-1292203579), percentEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292803177), referenceEdit.EditValue);
+			insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+			insertBatch.AddValue(StringResolver.sen(-1292203551), locationCode);
 			// Counter-type fields of a new document start at 0.
-			insertBatch.mdv(StringResolver.sen(-1292209373), 0);
-			insertBatch.mdv(StringResolver.sen(-1292203705), 0);
-			insertBatch.mdv(StringResolver.sen(-1292511963), 0);
-			insertBatch.mdv(StringResolver.sen(-1292203692), 0);
-			insertBatch.mdv(StringResolver.sen(-1292209663), terminalId);
-			insertBatch.mdv(StringResolver.sen(-1292153344), 0);
-			insertBatch.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-			insertBatch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
+			insertBatch.AddValue(StringResolver.sen(-1292209373), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292203705), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292511963), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292203692), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292209663), terminalId);
+			insertBatch.AddValue(StringResolver.sen(-1292153344), 0);
+			insertBatch.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+			insertBatch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
 			// The authorization field is added only when a code was obtained, so an empty code
 			// leaves that column to the database default.
 			if (!string.IsNullOrEmpty(authorizationCode))
 			{
-				insertBatch.mdv(StringResolver.sen(-1292803254), authorizationCode);
+				insertBatch.AddValue(StringResolver.sen(-1292803254), authorizationCode);
 			}
-			insertBatch.mdx();
-			if (!isDraft) DataHelper.aqjo(20);
+			insertBatch.EndStatement();
+			if (!isDraft) DataHelper.SetProgress(20);
 
 			foreach (DataRow row in lines.Rows)
 			{
 				// These reads keep no result. Their values are not used.
-				DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-				DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-				DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+				DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+				DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
 				// The stored line key is the document code followed by the grid's line code. For
 				// example, code D001 and line 3 give D0013.
-				lineCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+				lineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-				decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+				decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-				insertBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
-				insertBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-				insertBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-				insertBatch.mdv(StringResolver.sen(-1292813033), code);
-				insertBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-				insertBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-				insertBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-				insertBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-				insertBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-				insertBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-				insertBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-				insertBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-				insertBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-				insertBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-				insertBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-				insertBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
-				insertBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-				insertBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-				insertBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-				insertBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
-				insertBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-				insertBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-				insertBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-				insertBatch.mdx();
+				insertBatch.Begin(BatchWriter.BatchOperation.Insert, primaryQuery);
+				insertBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+				insertBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+				insertBatch.AddValue(StringResolver.sen(-1292813033), code);
+				insertBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+				insertBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+				insertBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+				insertBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+				insertBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+				insertBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+				insertBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+				insertBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+				insertBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+				insertBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+				insertBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+				insertBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+				insertBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+				insertBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+				insertBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+				insertBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+				insertBatch.EndStatement();
 
 				// Posts the stock effect of each new line with zero as the previous quantity, so
 				// the whole quantity counts as new.
-				ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref insertBatch);
+				ItemWriter.TakeFromOrder(DataHelper.ToText(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), ref insertBatch);
 
 				counter++;
 
 				if (!isDraft)
 				{
 					// Moves the progress display across the 20 to 80 range as rows are processed.
-					DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 80);
+					DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 80);
 				}
 			}
 
@@ -330,7 +330,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			// tracker is told about the change inside the same batch.
 			if (!savedCode.Equals(code))
 			{
-				codeTracker.pui(savedCode, code, ref insertBatch);
+				codeTracker.BuildDeleteQuery(savedCode, code, ref insertBatch);
 			}
 
 			SyncDetailLines(ref insertBatch, code, date);
@@ -366,7 +366,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 			// Executes the whole batch. 0 means success. Any other value leaves the form in its
 			// current mode, except -2, which switches it to Edit.
-			validation = insertBatch.mdu(out errorText);
+			validation = insertBatch.Commit(out errorText);
 
 			insertBatch = null;
 
@@ -374,7 +374,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 			{
 				if (!isDraft)
 				{
-					AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+					AuditLog.Write(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996421), string.Empty, code, AuditLog.AuditSource.New, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationCode);
 				}
 
 				// Stored as the baseline for the next save: the code decides later Edit checks and
@@ -397,7 +397,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						string notice = RecordService.ebb(date);
+						string notice = RecordService.GetPeriodNotice(date);
 
 						if (notice != string.Empty)
 						{
@@ -405,7 +405,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 						}
 					}
 
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 
 				// The form becomes read-only only after a successful save. On failure the user
@@ -417,7 +417,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				if (!isDraft)
 				{
-					DataHelper.ajtm(Messages.uzk);
+					DataHelper.SetStatus(Messages.uzk);
 				}
 
 				result = 0;
@@ -453,7 +453,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (!isDraft)
 					{
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 					}
 					return result;
@@ -461,12 +461,12 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// The document last saved under savedCode must still exist. If it has been
 				// removed, the form drops to None mode and nothing is written.
-				validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), savedCode);
+				validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), savedCode);
 
 				if (validation == 0)
 				{
 					message = string.Format(StringResolver.sen(-1292803927), savedCode);
-					MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
 					editMode = DataHelper.EditMode.None;
 					ApplyEditMode();
@@ -478,30 +478,30 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// editor is reset to savedCode.
 				if (!code.Equals(savedCode))
 				{
-					validation = dataAccess.ajgr(documentType, StringResolver.sen(-1292813033), code);
+					validation = dataAccess.Count(documentType, StringResolver.sen(-1292813033), code);
 
 					if (validation == 1)
 					{
 						message = string.Format(StringResolver.sen(-1292803575), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						return result;
 					}
 
-					validation = dataAccess.ajgr(secondaryTable, StringResolver.sen(-1292813033), code);
+					validation = dataAccess.Count(secondaryTable, StringResolver.sen(-1292813033), code);
 
 					if (validation == 1)
 					{
 						message = string.Format(StringResolver.sen(-1292803575), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						return result;
 					}
 
-					if (DataHelper.ajtk(lines))
+					if (DataHelper.HasChangedLines(lines))
 					{
 						message = string.Format(StringResolver.sen(-1292192043), code);
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						codeEdit.Focus();
 						codeEdit.Text = savedCode;
 						return result;
@@ -521,7 +521,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 						if (display)
 						{
-							MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+							MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 
 						return result;
@@ -529,37 +529,37 @@ public sealed partial class DocumentEntryForm : XtraForm
 				}
 
 				updateBatch = new BatchWriter();
-				updateBatch.mdv();
-				updateBatch.mdu(BatchWriter.BatchOperation.Update, documentType);
-				updateBatch.mdv(StringResolver.sen(-1292813033), code);
-				updateBatch.mdv(StringResolver.sen(-1292807496), date);
-				updateBatch.mdv(StringResolver.sen(-1292819850), currentUser);
-				updateBatch.mdv(StringResolver.sen(-1292803160), customerLookup.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292812728), categoryCombo.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292803073), rateEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
-				updateBatch.mdv(StringResolver.sen(-1292203910), extraField1);
-				updateBatch.mdv(StringResolver.sen(-1292204022), extraField2);
-				updateBatch.mdv(StringResolver.sen(-1291996447), extraField3);
-				updateBatch.mdv(StringResolver.sen(-1292782082), percentEdit.EditValue);
-				updateBatch.mdv(StringResolver.sen(-1292203579), percentEdit.EditValue);
+				updateBatch.Reset();
+				updateBatch.Begin(BatchWriter.BatchOperation.Update, documentType);
+				updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+				updateBatch.AddValue(StringResolver.sen(-1292807496), date);
+				updateBatch.AddValue(StringResolver.sen(-1292819850), currentUser);
+				updateBatch.AddValue(StringResolver.sen(-1292803160), customerLookup.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292203923), descriptionEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292812728), categoryCombo.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292803073), rateEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292199483), categoryCombo2.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292807592), noteEdit.EditValue.ToString());
+				updateBatch.AddValue(StringResolver.sen(-1292203910), extraField1);
+				updateBatch.AddValue(StringResolver.sen(-1292204022), extraField2);
+				updateBatch.AddValue(StringResolver.sen(-1291996447), extraField3);
+				updateBatch.AddValue(StringResolver.sen(-1292782082), percentEdit.EditValue);
+				updateBatch.AddValue(StringResolver.sen(-1292203579), percentEdit.EditValue);
 				if (!isDraft)
 				{
-					updateBatch.mdv(StringResolver.sen(-1292804050), referenceEdit.EditValue);
-					updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+					updateBatch.AddValue(StringResolver.sen(-1292804050), referenceEdit.EditValue);
+					updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
 				}
-				updateBatch.mdv(StringResolver.sen(-1292203551), locationCode);
+				updateBatch.AddValue(StringResolver.sen(-1292203551), locationCode);
 				if (!string.IsNullOrEmpty(authorizationCode))
 				{
-					updateBatch.mdv(StringResolver.sen(-1292803254), authorizationCode);
+					updateBatch.AddValue(StringResolver.sen(-1292803254), authorizationCode);
 				}
 				// Updates the row found by the old code (savedCode), so a changed code is written
 				// in the same update.
-				updateBatch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedCode, string.Empty);
-				updateBatch.mdx();
-				if (!isDraft) DataHelper.aqjo(20);
+				updateBatch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), savedCode, string.Empty);
+				updateBatch.EndStatement();
+				if (!isDraft) DataHelper.SetProgress(20);
 
 				string linesQuery = StringResolver.sen(-1291996518);
 				existingLines = null;
@@ -568,10 +568,10 @@ public sealed partial class DocumentEntryForm : XtraForm
 				// runs, to compare them with the grid. A positive return from the read aborts the
 				// save with -1 and the failed-save message.
 				updateBatch.mdu(BatchWriter.BatchOperation.Select);
-				updateBatch.mdu(linesQuery);
-				updateBatch.mdv(StringResolver.sen(-1292813033), savedCode);
+				updateBatch.SetSql(linesQuery);
+				updateBatch.AddValue(StringResolver.sen(-1292813033), savedCode);
 
-				if (updateBatch.mdu(ref existingLines) > 0)
+				if (updateBatch.Query(ref existingLines) > 0)
 				{
 					message = string.Format(StringResolver.sen(-1292203743), code);
 
@@ -594,32 +594,32 @@ public sealed partial class DocumentEntryForm : XtraForm
 					// removed.
 					foreach (DataRow existing in existingLines.Rows)
 					{
-						lineCode = DataHelper.aqkc(existing[StringResolver.sen(-1292813052)]);
+						lineCode = DataHelper.ToText(existing[StringResolver.sen(-1292813052)]);
 
-						DataHelper.aqkc(existing[StringResolver.sen(-1292819850)]);
-						DataHelper.aqkc(existing[StringResolver.sen(-1292658103)]);
+						DataHelper.ToText(existing[StringResolver.sen(-1292819850)]);
+						DataHelper.ToText(existing[StringResolver.sen(-1292658103)]);
 
 						// The grid is searched by the raw stored line key, so grid line codes are
 						// expected to already hold the full key in Edit mode.
-						if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), lineCode) == -1)
+						if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), lineCode) == -1)
 						{
-							DataRow removedRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow removedRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							decimal removedQuantity = DataHelper.aqke(removedRow[StringResolver.sen(-1292803198)]);
+							decimal removedQuantity = DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292803198)]);
 
-							PostAdjustments(DataHelper.aqkc(existing[StringResolver.sen(-1292813033)]), DataHelper.aqkc(existing[StringResolver.sen(-1292813052)]), ref updateBatch);
+							PostAdjustments(DataHelper.ToText(existing[StringResolver.sen(-1292813033)]), DataHelper.ToText(existing[StringResolver.sen(-1292813052)]), ref updateBatch);
 
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(existing[StringResolver.sen(-1292764032)]), DataHelper.aqke(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(removedRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(existing[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(removedRow[StringResolver.sen(-1292202819)]), removedQuantity, decimal.Zero, ref updateBatch);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Delete, primaryQuery);
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Delete, primaryQuery);
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 
 							counter++;
 
 							if (!isDraft)
 							{
-								DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 20);
+								DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 20);
 							}
 						}
 					}
@@ -634,119 +634,119 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					foreach (DataRow row in lines.Rows)
 					{
-						lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+						lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
-						if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
+						if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913)))
 						{
-							DataRow oldRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow oldRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							DataHelper.aqkc(row[StringResolver.sen(-1292202913)]);
-							string oldItem = DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							decimal oldQuantity = DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-							decimal newQuantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
-							decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292202913)]);
+							string oldItem = DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							decimal oldQuantity = DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+							decimal newQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
+							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
-							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
-							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+							updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+							updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+							updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+							updateBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+							updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 
 							// Stock is corrected using the old item with the old and new
 							// quantities, so changing the quantity moves only the difference.
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, DataHelper.aqke(row[StringResolver.sen(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(oldRow[StringResolver.sen(-1292202913)]), descriptionEdit.Text, oldItem, DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), oldQuantity, newQuantity, ref updateBatch);
 						}
-						else if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+						else if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
 						{
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
 							// A line added during the edit gets the same code-prefixed key as
 							// lines created by Add.
-							string newLineCode = code + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-							decimal lineAmount = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+							string newLineCode = code + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+							decimal lineAmount = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Insert, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), newLineCode);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-							updateBatch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-							updateBatch.mdv(StringResolver.sen(-1292202819), DataHelper.aqke(row[StringResolver.sen(-1292202819)]));
-							updateBatch.mdv(StringResolver.sen(-1292025873), DataHelper.aqke(row[StringResolver.sen(-1292025873)]));
-							updateBatch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-							updateBatch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-							updateBatch.mdv(StringResolver.sen(-1292874886), DataHelper.aqke(row[StringResolver.sen(-1292874886)]));
-							updateBatch.mdv(StringResolver.sen(-1292875628), DataHelper.aqke(row[StringResolver.sen(-1292875628)]));
-							updateBatch.mdv(StringResolver.sen(-1292875691), DataHelper.aqke(row[StringResolver.sen(-1292875691)]));
-							updateBatch.mdv(StringResolver.sen(-1292875758), DataHelper.aqke(row[StringResolver.sen(-1292875758)]));
-							updateBatch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-							updateBatch.mdv(StringResolver.sen(-1292875567), DataHelper.aqke(row[StringResolver.sen(-1292875567)]));
-							updateBatch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-							updateBatch.mdv(StringResolver.sen(-1292219442), DataHelper.aqkc(row[StringResolver.sen(-1292219442)]));
-							updateBatch.mdv(StringResolver.sen(-1292658063), DataHelper.aqkc(row[StringResolver.sen(-1292658063)]));
-							updateBatch.mdv(StringResolver.sen(-1292202913), DataHelper.aqkc(row[StringResolver.sen(-1292202913)]));
-							updateBatch.mdv(StringResolver.sen(-1292534219), lineAmount);
-							updateBatch.mdv(StringResolver.sen(-1292744732), DataHelper.ajtk(row[StringResolver.sen(-1292744732)]));
-							updateBatch.mdv(StringResolver.sen(-1292660283), DataHelper.aqkc(row[StringResolver.sen(-1292660283)]));
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Insert, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), newLineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+							updateBatch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202819), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]));
+							updateBatch.AddValue(StringResolver.sen(-1292025873), DataHelper.ToDecimal(row[StringResolver.sen(-1292025873)]));
+							updateBatch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+							updateBatch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+							updateBatch.AddValue(StringResolver.sen(-1292874886), DataHelper.ToDecimal(row[StringResolver.sen(-1292874886)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875628), DataHelper.ToDecimal(row[StringResolver.sen(-1292875628)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875691), DataHelper.ToDecimal(row[StringResolver.sen(-1292875691)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875758), DataHelper.ToDecimal(row[StringResolver.sen(-1292875758)]));
+							updateBatch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+							updateBatch.AddValue(StringResolver.sen(-1292875567), DataHelper.ToDecimal(row[StringResolver.sen(-1292875567)]));
+							updateBatch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+							updateBatch.AddValue(StringResolver.sen(-1292219442), DataHelper.ToText(row[StringResolver.sen(-1292219442)]));
+							updateBatch.AddValue(StringResolver.sen(-1292658063), DataHelper.ToText(row[StringResolver.sen(-1292658063)]));
+							updateBatch.AddValue(StringResolver.sen(-1292202913), DataHelper.ToText(row[StringResolver.sen(-1292202913)]));
+							updateBatch.AddValue(StringResolver.sen(-1292534219), lineAmount);
+							updateBatch.AddValue(StringResolver.sen(-1292744732), DataHelper.ToDbValue(row[StringResolver.sen(-1292744732)]));
+							updateBatch.AddValue(StringResolver.sen(-1292660283), DataHelper.ToText(row[StringResolver.sen(-1292660283)]));
+							updateBatch.EndStatement();
 
-							ItemWriter.TakeFromOrder(DataHelper.aqkc(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqke(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.aqke(row[StringResolver.sen(-1292803198)]), ref updateBatch);
+							ItemWriter.TakeFromOrder(DataHelper.ToText(row[StringResolver.sen(-1292202913)]), descriptionEdit.Text, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292202819)]), decimal.Zero, DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), ref updateBatch);
 						}
 						else
 						{
-							DataRow oldRow = DataHelper.aqjw(existingLines, StringResolver.sen(-1292813052), lineCode);
+							DataRow oldRow = DataHelper.FindRow(existingLines, StringResolver.sen(-1292813052), lineCode);
 
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-							DataHelper.aqkc(oldRow[StringResolver.sen(-1292763996)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-							DataHelper.aqke(oldRow[StringResolver.sen(-1292803198)]);
-							DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-							DataHelper.aqkc(row[StringResolver.sen(-1292658103)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+							DataHelper.ToText(oldRow[StringResolver.sen(-1292763996)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+							DataHelper.ToDecimal(oldRow[StringResolver.sen(-1292803198)]);
+							DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+							DataHelper.ToText(row[StringResolver.sen(-1292658103)]);
 
-							updateBatch.mdu(BatchWriter.BatchOperation.Update, primaryQuery);
-							updateBatch.mdv(StringResolver.sen(-1292813052), lineCode);
-							updateBatch.mdv(StringResolver.sen(-1292813033), code);
-							updateBatch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-							updateBatch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
-							updateBatch.mdx();
+							updateBatch.Begin(BatchWriter.BatchOperation.Update, primaryQuery);
+							updateBatch.AddValue(StringResolver.sen(-1292813052), lineCode);
+							updateBatch.AddValue(StringResolver.sen(-1292813033), code);
+							updateBatch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+							updateBatch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), lineCode, string.Empty);
+							updateBatch.EndStatement();
 						}
 
 						counter++;
 
 						if (!isDraft)
 						{
-							DataHelper.ajtk((decimal)lines.Rows.Count, counter, 20, 80);
+							DataHelper.UpdateProgress((decimal)lines.Rows.Count, counter, 20, 80);
 						}
 					}
 				}
@@ -755,12 +755,12 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				if (!isDraft)
 				{
-					DataHelper.aqjo(100);
+					DataHelper.SetProgress(100);
 				}
 
 				if (!savedCode.Equals(code))
 				{
-					codeTracker.pui(savedCode, code, ref updateBatch);
+					codeTracker.BuildDeleteQuery(savedCode, code, ref updateBatch);
 				}
 
 				SyncDetailLines(ref updateBatch, savedCode, date);
@@ -769,7 +769,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Removes the ledger entries stored under the old code before new ones are posted,
 				// so a renamed document keeps no entries under its old code.
-				LedgerWriter.aeyl(savedCode, ref updateBatch);
+				LedgerWriter.DeleteJournal(savedCode, ref updateBatch);
 
 				note = noteEdit.Text;
 
@@ -796,7 +796,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 				// Unlike the Add branch, a failed update never changes editMode, and statusString
 				// gets the formatted message instead of the raw error.
-				validation = updateBatch.mdu(out errorText);
+				validation = updateBatch.Commit(out errorText);
 
 				updateBatch = null;
 
@@ -804,7 +804,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 				{
 					if (!isDraft)
 					{
-						AuditLog.xxi(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, authorizationCode);
+						AuditLog.Write(AuditLog.AuditAction.Save, currentUser, StringResolver.sen(-1291996265), string.Empty, code, AuditLog.AuditSource.Edit, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, authorizationCode);
 					}
 
 					savedCode = code;
@@ -823,7 +823,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 					{
 						if (!isDraft)
 						{
-							string notice = RecordService.ebb(date);
+							string notice = RecordService.GetPeriodNotice(date);
 
 							if (notice != string.Empty)
 							{
@@ -831,7 +831,7 @@ public sealed partial class DocumentEntryForm : XtraForm
 							}
 						}
 
-						MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 
 					editMode = DataHelper.EditMode.View;
@@ -845,12 +845,12 @@ public sealed partial class DocumentEntryForm : XtraForm
 
 					if (!isDraft)
 					{
-						DataHelper.ajtm(Messages.uzk);
+						DataHelper.SetStatus(Messages.uzk);
 					}
 
 					if (!isDraft)
 					{
-						DataHelper.aqjo(100);
+						DataHelper.SetProgress(100);
 					}
 
 					result = 0;

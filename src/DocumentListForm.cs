@@ -104,7 +104,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         isLoaded = true;
 
         btnSortDescending.Checked = true;
-        comboBinder.ebc(cboOffice, true);
+        comboBinder.BindBranches(cboOffice, true);
 
         RefreshList();
 
@@ -119,7 +119,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         SetupMarkButton();
 
         // The mark button ends up hidden on every path here.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Viewer)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Viewer)
         {
             btnMark.Visible = false;
         }
@@ -132,15 +132,15 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(panelButtons);
-        DataHelper.ajtk(btnNew);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnNextPage);
-        DataHelper.ajtk(btnPreviousPage);
-        DataHelper.ajtk(btnSelect);
-        DataHelper.ajtk(btnMark);
+        DataHelper.StyleControl(panelButtons);
+        DataHelper.StyleControl(btnNew);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnNextPage);
+        DataHelper.StyleControl(btnPreviousPage);
+        DataHelper.StyleControl(btnSelect);
+        DataHelper.StyleControl(btnMark);
     }
 
     /// <summary>
@@ -198,19 +198,19 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             numbers[index] = this.gridViewDocuments.GetRowCellValue(rows[index], StringResolver.sen(-1292817311)).ToString();
 
             writer = new BatchWriter();
-            writer.mdu(BatchWriter.BatchOperation.Update, this.headerTable);
+            writer.Begin(BatchWriter.BatchOperation.Update, this.headerTable);
             if (e.Item.Hint == StringResolver.sen(-1292812448))
             {
-                writer.mdv(StringResolver.sen(-1292802013), true);
+                writer.AddValue(StringResolver.sen(-1292802013), true);
             }
             else if (e.Item.Hint == StringResolver.sen(-1292827428))
             {
-                writer.mdv(StringResolver.sen(-1292802013), false);
+                writer.AddValue(StringResolver.sen(-1292802013), false);
             }
-            writer.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), numbers[index], string.Empty);
-            writer.mdx();
+            writer.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), numbers[index], string.Empty);
+            writer.EndStatement();
 
-            int result = writer.mdu(out error);
+            int result = writer.Commit(out error);
             writer = null;
 
             // The list is reloaded after each successful write, so a multi-row mark reloads once
@@ -224,7 +224,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
     private void SetupMarkButton()
     {
-        Messages.vbe(this.btnMark);
+        Messages.SetMarkHint(this.btnMark);
     }
 
     /// <summary>
@@ -276,26 +276,26 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Columns are added with display position 0 to 7; the type column gets -1 and false, so it
         // is loaded for the status logic but not shown.
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807526), StringResolver.sen(-1292817311), StringResolver.sen(-1292817311), 120, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807526), StringResolver.sen(-1292817311), StringResolver.sen(-1292817311), 120, false, string.Empty, true, 0);
 
         // Only one party column is added, chosen by the document type pair, to match the column
         // DeleteDocument reads.
         if (this.documentMode.Equals(ViewModes.ahdz))
         {
-            DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199470), StringResolver.sen(-1292490902), StringResolver.sen(-1292490902), 65, false, string.Empty, true, 1);
+            DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292199470), StringResolver.sen(-1292490902), StringResolver.sen(-1292490902), 65, false, string.Empty, true, 1);
         }
         else if (this.documentMode.Equals(ViewModes.ahea))
         {
-            DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292199874), StringResolver.sen(-1292426256), StringResolver.sen(-1292426256), 65, false, string.Empty, true, 1);
+            DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292199874), StringResolver.sen(-1292426256), StringResolver.sen(-1292426256), 65, false, string.Empty, true, 1);
         }
 
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807496), StringResolver.sen(-1292813003), StringResolver.sen(-1292813003), 120, false, StringResolver.sen(-1292826868), true, 2);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 3);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801602), StringResolver.sen(-1292803177), StringResolver.sen(-1292803177), 80, false, string.Empty, true, 4);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801710), StringResolver.sen(-1292804050), StringResolver.sen(-1292804050), 80, false, string.Empty, true, 5);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801674), StringResolver.sen(-1292803254), StringResolver.sen(-1292803254), 80, false, StringResolver.sen(-1292826732), true, 6);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801790), StringResolver.sen(-1292801783), StringResolver.sen(-1292801783), 80, false, string.Empty, true, 7);
-        DataHelper.ajtk(this.gridViewDocuments, StringResolver.sen(-1292801761), StringResolver.sen(-1292806155), StringResolver.sen(-1292806155), 80, false, string.Empty, false, -1);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807496), StringResolver.sen(-1292813003), StringResolver.sen(-1292813003), 120, false, StringResolver.sen(-1292826868), true, 2);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 3);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801602), StringResolver.sen(-1292803177), StringResolver.sen(-1292803177), 80, false, string.Empty, true, 4);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801710), StringResolver.sen(-1292804050), StringResolver.sen(-1292804050), 80, false, string.Empty, true, 5);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801674), StringResolver.sen(-1292803254), StringResolver.sen(-1292803254), 80, false, StringResolver.sen(-1292826732), true, 6);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801790), StringResolver.sen(-1292801783), StringResolver.sen(-1292801783), 80, false, string.Empty, true, 7);
+        DataHelper.AddGridColumn(this.gridViewDocuments, StringResolver.sen(-1292801761), StringResolver.sen(-1292806155), StringResolver.sen(-1292806155), 80, false, string.Empty, false, -1);
 
         this.cboSortBy.Properties.Items.Add(StringResolver.sen(-1292807526));
         this.cboSortBy.Properties.Items.Add(StringResolver.sen(-1292807496));
@@ -539,24 +539,24 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         listSql += condition;
         countSql += condition;
 
-        this.countData.ajgr(countSql);
+        this.countData.SetQuery(countSql);
         // The search text is wrapped the same way for both search parameters, so both fields are
         // matched against the same pattern.
-        this.countData.ajgr(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.countData.ajgr(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.countData.ajgr(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
-        this.countData.ajgr(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
-        this.countData.ajgr(StringResolver.sen(-1292817932), endDate);
+        this.countData.AddParameter(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.countData.AddParameter(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.countData.AddParameter(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
+        this.countData.AddParameter(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
+        this.countData.AddParameter(StringResolver.sen(-1292817932), endDate);
 
         if (days > 0)
         {
-            this.countData.ajgr(StringResolver.sen(-1292790362), sinceDate);
+            this.countData.AddParameter(StringResolver.sen(-1292790362), sinceDate);
         }
 
         table = null;
         // A non-zero return means the query failed; the labels, buttons and grid are then left as
         // they were.
-        if (this.countData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.countData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -568,13 +568,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Rounds the page count up. For example, 45 records at 20 per page give 45 / 20 = 2 with
         // remainder 5, so 3 pages; 40 records give exactly 2.
-        if (recordCount % AppSettings.ajle == 0)
+        if (recordCount % AppSettings.PageSize == 0)
         {
-            totalPages = recordCount / AppSettings.ajle;
+            totalPages = recordCount / AppSettings.PageSize;
         }
         else
         {
-            totalPages = recordCount / AppSettings.ajle + 1;
+            totalPages = recordCount / AppSettings.PageSize + 1;
         }
 
         this.pageCount = totalPages;
@@ -640,22 +640,22 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
         // Page size and offset are appended as numbers. For example, pageIndex 2 at 20 per page
         // skips 40 rows and returns rows 41 to 60.
-        listSql += StringResolver.sen(-1292791090) + AppSettings.ajle + StringResolver.sen(-1292791085) + this.pageIndex * AppSettings.ajle + StringResolver.sen(-1292827653);
+        listSql += StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + this.pageIndex * AppSettings.PageSize + StringResolver.sen(-1292827653);
 
-        this.listData.ajgr(listSql);
-        this.listData.ajgr(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.listData.ajgr(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
-        this.listData.ajgr(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
-        this.listData.ajgr(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
-        this.listData.ajgr(StringResolver.sen(-1292817932), endDate);
+        this.listData.SetQuery(listSql);
+        this.listData.AddParameter(StringResolver.sen(-1292803658), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.listData.AddParameter(StringResolver.sen(-1292790281), StringResolver.sen(-1292790289) + this.txtSearch.Text + StringResolver.sen(-1292790289));
+        this.listData.AddParameter(StringResolver.sen(-1292534707), this.cboOffice.EditValue);
+        this.listData.AddParameter(StringResolver.sen(-1292806178), this.dateFrom.EditValue);
+        this.listData.AddParameter(StringResolver.sen(-1292817932), endDate);
 
         if (days > 0)
         {
-            this.listData.ajgr(StringResolver.sen(-1292790362), sinceDate);
+            this.listData.AddParameter(StringResolver.sen(-1292790362), sinceDate);
         }
 
         table = null;
-        if (this.listData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.listData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -668,7 +668,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         int rowIndex = 0;
         foreach (DataRow row in table.Rows)
         {
-            type = DataHelper.aqkc(row[StringResolver.sen(-1292806155)]);
+            type = DataHelper.ToText(row[StringResolver.sen(-1292806155)]);
             if (type.Equals(AccountTypes.acdp) || type.Equals(AccountTypes.acdr))
             {
                 table.Rows[rowIndex][StringResolver.sen(-1292801783)] = StringResolver.sen(-1292801897);
@@ -753,7 +753,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     private void btnClear_Click(object sender, EventArgs e)
     {
         this.txtSearch.Text = string.Empty;
-        this.cboOffice.EditValue = AppSettings.ajlf;
+        this.cboOffice.EditValue = AppSettings.BranchCode;
         RefreshList();
     }
 
@@ -827,14 +827,14 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         catch (Exception)
         {
             message = StringResolver.sen(-1292807696);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        message = comboBinder.aoxd(number, this.headerTable, DataHelper.ajtl(), AccessChecker.aol);
+        message = comboBinder.CheckLocked(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
         if (message != string.Empty)
         {
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
 
@@ -843,7 +843,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             editForm = new DocumentEditForm3(number, StringResolver.sen(-1292813317));
             // A true result means the form is not shown.
-            if (DataHelper.ajtk(editForm, this.MdiParent, false, true, number))
+            if (DataHelper.IsAlreadyOpen(editForm, this.MdiParent, false, true, number))
             {
                 editForm = null;
                 return;
@@ -854,7 +854,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         else
         {
             entryForm = new DocumentEntryForm2(number, StringResolver.sen(-1292813401));
-            if (DataHelper.ajtk(entryForm, this.MdiParent, false, true, number))
+            if (DataHelper.IsAlreadyOpen(entryForm, this.MdiParent, false, true, number))
             {
                 entryForm = null;
                 return;
@@ -903,13 +903,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         if (this.gridViewDocuments.GetSelectedRows().Length == 0)
         {
             message = StringResolver.sen(-1292632852);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         message = string.Format(StringResolver.sen(-1292633633));
 
-        if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -923,11 +923,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             count++;
             number = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292817311)).ToString();
             type = this.gridViewDocuments.GetRowCellValue(row, StringResolver.sen(-1292806155)).ToString();
-            message = comboBinder.aoxd(number, this.headerTable, DataHelper.ajtl(), AccessChecker.aol);
+            message = comboBinder.CheckLocked(number, this.headerTable, DataHelper.GetMachineName(), AccessChecker.aol);
 
             if (message != string.Empty)
             {
-                MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
@@ -948,7 +948,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         if (count == 0)
         {
             message = StringResolver.sen(-1292807696);
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -971,73 +971,73 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         // anything is queued.
         if (this.documentMode.Equals(ViewModes.ahdz))
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                if (this.priceCalculator.sex(string.Empty, number, docType, string.Empty) != 0)
+                if (this.priceCalculator.CheckStockReversal(string.Empty, number, docType, string.Empty) != 0)
                 {
                     return;
                 }
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo && !AppSettings.ajpp.Equals(StringResolver.sen(-1292824272)) && 
-                this.priceCalculator.sew(string.Empty, number, docType, party, string.Empty) != 0)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo && !AppSettings.CostingOption.Equals(StringResolver.sen(-1292824272)) && 
+                this.priceCalculator.CheckCostReversal(string.Empty, number, docType, party, string.Empty) != 0)
             {
                 return;
             }
 
             // A result of 2 blocks the delete; the message is shown only when the caller asks for
             // it.
-            if (this.priceCalculator.appp(number, docType) == 2)
+            if (this.priceCalculator.GetPostingState(number, docType) == 2)
             {
                 if (showMessage)
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292189994), displayNumber), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292189994), displayNumber), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 return;
             }
         }
         
         // Progress is reported in steps of 0, 30, 50, 80 and 100 as the batch is built.
-        DataHelper.aqjo(0);
-        DataHelper.aqjo(30);
+        DataHelper.SetProgress(0);
+        DataHelper.SetProgress(30);
         BatchWriter writer = new BatchWriter();
         string error = string.Empty;
-        this.defaultOptions.aeyl(number, ref writer);
+        this.defaultOptions.DeleteJournal(number, ref writer);
 
         // Stock reversals are queued before the row deletes, so they can still read the detail
         // rows of this document.
         if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
         {
-            this.priceCalculator.sex(number, docType, ref writer);
+            this.priceCalculator.ReverseStock(number, docType, ref writer);
             this.ReverseStockItems(number, ref writer);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                this.priceCalculator.sew(string.Empty, number, docType, PriceCalculator.PostingFlag.Reverse, ref writer);
+                this.priceCalculator.ReversePosting(string.Empty, number, docType, PriceCalculator.PostingFlag.Reverse, ref writer);
             }
         }
         else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
         {
             this.ReverseAccountEntries(number, ref writer);
-            this.priceCalculator.sfb(number, docType, StringResolver.sen(-1292826780), ref writer);
+            this.priceCalculator.DeleteStockCard(number, docType, StringResolver.sen(-1292826780), ref writer);
             this.ReverseLinkedItems(number, ref writer);
         }
 
-        DataHelper.aqjo(50);
+        DataHelper.SetProgress(50);
 
         // Detail rows are deleted before the header row, in the same batch, so no detail row is
         // left without its header.
-        writer.mdu(BatchWriter.BatchOperation.Delete, this.detailTable);
-        writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Delete, this.detailTable);
+        writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
+        writer.EndStatement();
 
-        DataHelper.aqjo(80);
+        DataHelper.SetProgress(80);
 
-        writer.mdu(BatchWriter.BatchOperation.Delete, this.headerTable);
-        writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
-        writer.mdx();
+        writer.Begin(BatchWriter.BatchOperation.Delete, this.headerTable);
+        writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), number, string.Empty);
+        writer.EndStatement();
 
-        DataHelper.aqjo(100);
-        int result = writer.mdu(out error);
+        DataHelper.SetProgress(100);
+        int result = writer.Commit(out error);
         writer = null;
         // The audit action and source text follow the document type. The reason comes from the
         // permission prompt in btnDelete_Click.
@@ -1045,11 +1045,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         {
             if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.AuditAction.DeleteSalesReturn, string.Empty, StringResolver.sen(-1291988967), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
             else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
             {
-                AuditLog.xxi(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.AuditAction.DeletePurchaseReturn, string.Empty, StringResolver.sen(-1291985358), string.Empty, number, AuditLog.AuditSource.Desktop, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
         }
         else
@@ -1066,20 +1066,20 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     {
         string accountCode = string.Empty;
 
-        this.detailData.ajgr(StringResolver.sen(-1292027411));
-        this.detailData.ajgr(StringResolver.sen(-1292021747), number);
+        this.detailData.SetQuery(StringResolver.sen(-1292027411));
+        this.detailData.AddParameter(StringResolver.sen(-1292021747), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
         foreach (DataRow row in table.Rows)
         {
-            accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-            string accountName = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            accountCode = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+            string accountName = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
             
-            this.priceCalculator.sey(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref writer);
+            this.priceCalculator.DeleteSerialEntry(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref writer);
         }
     }
 
@@ -1090,11 +1090,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ReverseStockItems(string number, ref BatchWriter writer)
     {
-        this.detailData.ajgr(StringResolver.sen(-1291984937));
-        this.detailData.ajgr(StringResolver.sen(-1292803658), number);
+        this.detailData.SetQuery(StringResolver.sen(-1291984937));
+        this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(this.detailTable, ref table, true) > 0)
+        if (this.detailData.Fill(this.detailTable, ref table, true) > 0)
         {
             return;
         }
@@ -1105,24 +1105,24 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                string partyCode = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string locationCode = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                this.priceCalculator.sew(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.aqke(row[StringResolver.sen(-1292813691)]), 
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]), DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                this.priceCalculator.PostStock(itemCode, partyCode, locationCode, (decimal)(-1) * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), 
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]), DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
-                decimal price = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292745063)]);
-                string batchCode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                string partyCode = DataHelper.aqkc(row[StringResolver.sen(-1292490902)]);
-                string locationCode = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-                this.priceCalculator.sew(batchCode, number, partyCode, itemCode, quantity, locationCode, price, cost, ref writer);
+                decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292745063)]);
+                string batchCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                string partyCode = DataHelper.ToText(row[StringResolver.sen(-1292490902)]);
+                string locationCode = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+                this.priceCalculator.RemoveBatch(batchCode, number, partyCode, itemCode, quantity, locationCode, price, cost, ref writer);
             }
         }
         table = null;
@@ -1134,11 +1134,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void ReverseLinkedItems(string number, ref BatchWriter writer)
     {
-        this.detailData.ajgr(StringResolver.sen(-1291985665));
-        this.detailData.ajgr(StringResolver.sen(-1292803658), number);
+        this.detailData.SetQuery(StringResolver.sen(-1291985665));
+        this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
 
         DataTable table = null;
-        if (this.detailData.ajgr(StringResolver.sen(-1292815181), ref table, true) > 0)
+        if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
             return;
         }
@@ -1148,21 +1148,21 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-            decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
-            decimal price = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+            string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+            decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
+            decimal price = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                this.priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), number, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), ref writer);
-                this.priceCalculator.sew(itemCode, DataHelper.aqkc(row[StringResolver.sen(-1292426256)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), quantity, price, 
-                    DataHelper.aqkc(row[StringResolver.sen(-1292819850)]), false, ref writer);
+                this.priceCalculator.DeleteCostLayer(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), number, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), ref writer);
+                this.priceCalculator.PostStock(itemCode, DataHelper.ToText(row[StringResolver.sen(-1292426256)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), quantity, price, 
+                    DataHelper.ToText(row[StringResolver.sen(-1292819850)]), false, ref writer);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Fifo)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Fifo)
             {
-                this.priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292791929)]), DataHelper.aqkc(row[StringResolver.sen(-1292817311)]), DataHelper.aqkc(row[StringResolver.sen(-1292426256)]), 
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292813691)]), DataHelper.aqkc(row[StringResolver.sen(-1292764272)]), 
-                    DataHelper.aqke(row[StringResolver.sen(-1292338307)]), ref writer);
+                this.priceCalculator.ReverseAverageCost(DataHelper.ToText(row[StringResolver.sen(-1292791929)]), DataHelper.ToText(row[StringResolver.sen(-1292817311)]), DataHelper.ToText(row[StringResolver.sen(-1292426256)]), 
+                    DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]), DataHelper.ToText(row[StringResolver.sen(-1292764272)]), 
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292338307)]), ref writer);
             }
         }
         table = null;
@@ -1227,13 +1227,13 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, this.cboLastDays, this.btnNew);
+            DataHelper.MoveFocus(e.KeyCode, this.cboLastDays, this.btnNew);
         }
     }
 
     private void gridDocuments_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void lblSortBy_Click(object sender, EventArgs e)
@@ -1256,7 +1256,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -1281,17 +1281,17 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
     private void txtSearch_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void cboSortBy_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaa);
+        DataHelper.SetStatus(Messages.vaa);
     }
 
     private void Form_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void Form_KeyDown(object sender, KeyEventArgs e)

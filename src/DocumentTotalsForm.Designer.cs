@@ -27,18 +27,18 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       message = StringResolver.sen(-1292191987);
       foreach ( DataRow row in itemsTable.Rows )
       {
-        if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+        if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
         {
-          var quantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-          itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-          unitName = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-          actualCount = CountRowsWithCode(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
-          ratio = priceCalculator.sew(itemCode, unitName, decimal.One);
+          var quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+          itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+          unitName = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+          actualCount = CountRowsWithCode(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
+          ratio = priceCalculator.ConvertQuantity(itemCode, unitName, decimal.One);
           if (quantity * Convert.ToInt32(ratio) != actualCount)
           {
             message = message + StringResolver.sen(-1292507418) +
                  itemCode + StringResolver.sen(-1292822653) +
-                 DataHelper.aqkc(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                 DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
             mismatchCount++;
           }
         }
@@ -57,7 +57,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           if (!suppressClose)
           {
             MessageBox.Show
-              ( message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+              ( message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
           }
 
           result = 1;
@@ -66,7 +66,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           if (DialogResult.Yes
             == MessageBox.Show
-                 ( message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ))
+                 ( message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ))
           {
             result = 0;
           }
@@ -85,7 +85,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       var count = 0;
       foreach (object item in lookupTable.Rows)
       {
-        if (DataHelper.aqkc(((DataRow) item)[StringResolver.sen(-1292813052)]).Equals(code))
+        if (DataHelper.ToText(((DataRow) item)[StringResolver.sen(-1292813052)]).Equals(code))
         {
           count++;
         }
@@ -102,20 +102,20 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         records = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292195628), documentNumber);
-      if (0 < batch.mdu(ref records))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292195628), documentNumber);
+      if (0 < batch.Query(ref records))
       {
         return;
       }
 
       foreach (DataRow row in records.Rows)
       {
-        itemKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-        var lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-        priceCalculator.sex
+        itemKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+        var lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+        priceCalculator.Post
           ( itemKey + StringResolver.sen(-1292815795) + lineCode,
-            DataHelper.aqkc(row[StringResolver.sen(-1292813033)]), DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), ref batch );
+            DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292149384)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref batch );
       }
     }
 
@@ -128,59 +128,59 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         foreach (object item in lookupTable.Rows)
         {
-          itemKey = DataHelper.aqkc(((DataRow) item)[StringResolver.sen(-1292149093)]);
-          batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292534099));
-          batch.mdu
+          itemKey = DataHelper.ToText(((DataRow) item)[StringResolver.sen(-1292149093)]);
+          batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292534099));
+          batch.AddWhere
             ( StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), itemKey, StringResolver.sen(-1292827653) );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
       if (editMode == DataHelper.EditMode.Edit)
       {
         documentNumber = tmp;
-        if (0 == AppSettings.ajsx)
+        if (0 == AppSettings.CostingMethod)
         {
           PostItemRecords(documentNumber, ref batch);
         }
 
-        priceCalculator.sfb(documentNumber, parentCode, StringResolver.sen(-1292826780), ref batch);
+        priceCalculator.DeleteStockCard(documentNumber, parentCode, StringResolver.sen(-1292826780), ref batch);
       }
 
       foreach (DataRow row in lookupTable.Rows)
       {
         documentNumber = documentNumberEdit.Text.Trim();
-        itemKey = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
-        if (DataHelper.aqkc(row[StringResolver.sen(-1292789343)]).Equals
+        itemKey = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
+        if (DataHelper.ToText(row[StringResolver.sen(-1292789343)]).Equals
               ( StringResolver.sen(-1292793909) ))
         {
-          lineCode = documentNumber + DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-          priceCalculator.sew
-            ( itemKey, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]),
+          lineCode = documentNumber + DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+          priceCalculator.AddStockOut
+            ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
               lineCode, null,
-              DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
+              DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
-          if (0 == AppSettings.ajsx)
+          if (0 == AppSettings.CostingMethod)
           {
-            priceCalculator.sew
-              ( lineCode, documentNumber, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode,
-                currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), itemKey,
-                DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch );
+            priceCalculator.PostSerialCard
+              ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
+                currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
+                DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );
           }
         }
         else
         {
-          lineCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-          priceCalculator.sew
-            ( itemKey, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), lineCode, null,
-              DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
+          lineCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+          priceCalculator.AddStockOut
+            ( itemKey, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), lineCode, null,
+              DataHelper.ToText(row[StringResolver.sen(-1292149384)]), documentNumber, parentCode, StringResolver.sen(-1292826692),
               ref batch );
-          if (0 == AppSettings.ajsx)
+          if (0 == AppSettings.CostingMethod)
           {
-            priceCalculator.sew
-              ( lineCode, documentNumber, DataHelper.aqkc(row[StringResolver.sen(-1292149384)]), parentCode,
-                currencyCombo.EditValue.ToString(), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), itemKey,
-                DataHelper.aqke(row[StringResolver.sen(-1292764141)]), ref batch );
+            priceCalculator.PostSerialCard
+              ( lineCode, documentNumber, DataHelper.ToText(row[StringResolver.sen(-1292149384)]), parentCode,
+                currencyCombo.EditValue.ToString(), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), itemKey,
+                DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), ref batch );
           }
         }
       }
@@ -233,17 +233,17 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       }
 
       documentNumber = documentNumberEdit.Text.Trim();
-      if (0 == AppSettings.ajsx)
+      if (0 == AppSettings.CostingMethod)
       {
         query = StringResolver.sen(-1292192703) + columnName +
-               StringResolver.sen(-1292192298) + AppSettings.ajll +
+               StringResolver.sen(-1292192298) + AppSettings.DecimalPlaces +
                StringResolver.sen(-1292192483) + groupColumn +
                StringResolver.sen(-1292193188) + columnName;
       }
-      else if ((AppSettings.CalculationMode) 1 == AppSettings.ajsx)
+      else if ((AppSettings.CalculationMode) 1 == AppSettings.CostingMethod)
       {
         query = StringResolver.sen(-1292195623) + columnName +
-               StringResolver.sen(-1292195731) + AppSettings.ajll +
+               StringResolver.sen(-1292195731) + AppSettings.DecimalPlaces +
                StringResolver.sen(-1292192483) + groupColumn +
                StringResolver.sen(-1292193188) + columnName;
       }
@@ -251,19 +251,19 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         totals = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292813033), documentNumber);
-      if (0 < batch.mdu(ref totals))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292813033), documentNumber);
+      if (0 < batch.Query(ref totals))
       {
         return;
       }
 
       foreach (DataRow row in totals.Rows)
       {
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292507873)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292507873)]);
         amount = Math.Round
-          ( amount, AppSettings.ajll, MidpointRounding.AwayFromZero );
-        accountCode = DataHelper.aqkc(row[StringResolver.sen(-1292507858)]);
+          ( amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero );
+        accountCode = DataHelper.ToText(row[StringResolver.sen(-1292507858)]);
         if (entryType.Equals(StringResolver.sen(-1292203655)))
         {
           accountCode = DefaultOptions.aeym(AccountTypes.acez(parentCode));
@@ -273,22 +273,22 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           decimal
             discount = Math.Round
-              ( DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll,
+              ( DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces,
                 MidpointRounding.AwayFromZero );
 
-          if (AppSettings.ajrj.Equals(StringResolver.sen(-1292812448)) &&
+          if (AppSettings.PaymentRule.Equals(StringResolver.sen(-1292812448)) &&
               ((discountTypeCombo.Text.Equals(StringResolver.sen(-1292612818)))))
           {
             amount -= discount;
           }
 
-          if (AppSettings.ajqn && entryType.Equals(StringResolver.sen(-1292813270)))
+          if (AppSettings.SeparateReturnAccount && entryType.Equals(StringResolver.sen(-1292813270)))
           {
             accountCode = EntryPoster.aeyp(currencyCombo.EditValue.ToString());
           }
 
           tmf++;
-          EntryPoster.aeyl
+          EntryPoster.AddJournalLine
             ( accountCode, amount, accountSide, tmf, documentNumber, StringResolver.sen(-1292826708), entryDate,
               StringResolver.sen(-1292814171),
               description, Convert.ToString(codePrefixEdit.EditValue),
@@ -319,9 +319,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       DataTable
         balances = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292194738), docKey);
-      if (0 < batch.mdu(ref balances))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292194738), docKey);
+      if (0 < batch.Query(ref balances))
       {
         return;
       }
@@ -333,38 +333,38 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in allRows.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
         key = docKey;
         bool
           exists = TryGetBalance(key, accountKey, ref existing);
-        amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+        amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         if (!exists)
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194738), key);
-          batch.mdv(StringResolver.sen(-1292165310), accountKey);
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdx();
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194738), key);
+          batch.AddValue(StringResolver.sen(-1292165310), accountKey);
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.EndStatement();
         }
         else
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194736), (existing + amount));
-          batch.mdu
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194736), (existing + amount));
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key,
               StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
-      batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
-      batch.mdu(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
-      batch.mdx();
+      batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
+      batch.AddWhere(StringResolver.sen(-1292194736), StringResolver.sen(-1292828373), 0, string.Empty);
+      batch.EndStatement();
     }
 
     private void PostBalanceDifferences(ref BatchWriter batch, string documentKey)
@@ -386,55 +386,55 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       query = StringResolver.sen(-1292194715);
       balances = null;
       batch.mdu((BatchWriter.BatchOperation) 4);
-      batch.mdu(query);
-      batch.mdv(StringResolver.sen(-1292194738), docKey);
-      if (0 < batch.mdu(ref balances))
+      batch.SetSql(query);
+      batch.AddValue(StringResolver.sen(-1292194738), docKey);
+      if (0 < batch.Query(ref balances))
       {
         return;
       }
 
       foreach (DataRow row in balances.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
         key = docKey;
-        if (decimal.MinusOne == DataHelper.ajtl( allRows, StringResolver.sen(-1292165310), accountKey ))
+        if (decimal.MinusOne == DataHelper.FindRowIndex( allRows, StringResolver.sen(-1292165310), accountKey ))
         {
-          ledgerPoster.pun(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
-          batch.mdu
+          ledgerPoster.PostMovement(accountKey, customerCode, amount*decimal.MinusOne, decimal.Zero, ref batch);
+          batch.Begin((BatchWriter.BatchOperation) 2, StringResolver.sen(-1292194776));
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
 
       foreach (DataRow row in allRows.Rows)
       {
-        accountKey = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-        amount = DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        accountKey = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+        amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
         key = docKey;
         if (!TryGetBalance(key, accountKey, ref existing))
         {
-          ledgerPoster.pun(accountKey, customerCode, amount, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194738), key);
-          batch.mdv(StringResolver.sen(-1292165310), accountKey);
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdx();
+          ledgerPoster.PostMovement(accountKey, customerCode, amount, decimal.Zero, ref batch);
+          batch.Begin((BatchWriter.BatchOperation) 0, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194738), key);
+          batch.AddValue(StringResolver.sen(-1292165310), accountKey);
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.EndStatement();
         }
         else
         {
           difference = amount - existing;
-          ledgerPoster.pun(accountKey, customerCode, difference, decimal.Zero, ref batch);
-          batch.mdu((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
-          batch.mdv(StringResolver.sen(-1292194736), amount);
-          batch.mdu
+          ledgerPoster.PostMovement(accountKey, customerCode, difference, decimal.Zero, ref batch);
+          batch.Begin((BatchWriter.BatchOperation) 1, StringResolver.sen(-1292194776));
+          batch.AddValue(StringResolver.sen(-1292194736), amount);
+          batch.AddWhere
             ( StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), key, StringResolver.sen(-1292878063) );
-          batch.mdu
+          batch.AddWhere
             ( StringResolver.sen(-1292165310), StringResolver.sen(-1292828373), accountKey, string.Empty );
-          batch.mdx();
+          batch.EndStatement();
         }
       }
     }
@@ -442,12 +442,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
     private bool TryGetBalance(string documentKey, string accountKey, ref decimal balance)
     {
       var found = false;
-      queryRunner.ajgr( StringResolver.sen(-1292195517) );
-      queryRunner.ajgr(StringResolver.sen(-1292194791), documentKey);
-      queryRunner.ajgr(StringResolver.sen(-1292195556), accountKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292195517) );
+      queryRunner.AddParameter(StringResolver.sen(-1292194791), documentKey);
+      queryRunner.AddParameter(StringResolver.sen(-1292195556), accountKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true))
       {
         return found;
       }
@@ -460,7 +460,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (0 < result.Rows.Count)
       {
         found = true;
-        balance = DataHelper.aqke(result.Rows[0][StringResolver.sen(-1292194736)]);
+        balance = DataHelper.ToDecimal(result.Rows[0][StringResolver.sen(-1292194736)]);
       }
 
       return found;
@@ -470,12 +470,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       TryGetPriorBalance(string documentKey, string accountKey, ref decimal balance)
     {
       var found = false;
-      queryRunner.ajgr( StringResolver.sen(-1292195540) );
-      queryRunner.ajgr(StringResolver.sen(-1292194791), documentKey);
-      queryRunner.ajgr(StringResolver.sen(-1292195556), accountKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292195540) );
+      queryRunner.AddParameter(StringResolver.sen(-1292194791), documentKey);
+      queryRunner.AddParameter(StringResolver.sen(-1292195556), accountKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true))
       {
         return found;
       }
@@ -488,7 +488,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       if (0 < result.Rows.Count)
       {
         found = true;
-        balance = DataHelper.aqke(result.Rows[0][StringResolver.sen(-1292194736)]);
+        balance = DataHelper.ToDecimal(result.Rows[0][StringResolver.sen(-1292194736)]);
       }
 
       return found;
@@ -502,7 +502,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       foreach (DataRow row in allRows.Rows)
       {
-        total += DataHelper.aqke(row[StringResolver.sen(-1292165291)]);
+        total += DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]);
       }
 
       return total;
@@ -510,87 +510,87 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadDocumentHeader(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292192828) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292192828) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       DataTable
         header = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref header, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref header, true))
       {
         return;
       }
 
       if (!tnq)
       {
-        dataLinker.ebb
-          ( documentKey, sourceKey, true, DataHelper.ajtl(),
+        dataLinker.SetLock
+          ( documentKey, sourceKey, true, DataHelper.GetMachineName(),
             AccessChecker.AccessLevel2);
       }
       if (null != header
           && 0 < header.Rows.Count)
       {
-        documentNumberEdit.EditValue = DataHelper.aqkc
+        documentNumberEdit.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292813033)] );
-        codePrefixEdit.EditValue = DataHelper.aqkc
+        codePrefixEdit.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292803106)] );
-        tog.EditValue = DataHelper.ajtk
+        tog.EditValue = DataHelper.ToDbValue
           ( header.Rows[0][StringResolver.sen(-1292807496)] );
-        customerLookup.EditValue = DataHelper.aqkc
+        customerLookup.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292803160)] );
-        tmq = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292199449)]);
-        currencyCombo.EditValue = DataHelper.aqkc
+        tmq = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292199449)]);
+        currencyCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292199449)] );
-        categoryCombo.EditValue = DataHelper.aqkc
+        categoryCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292812728)] );
-        unitPriceEdit.EditValue = DataHelper.aqke
+        unitPriceEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292803073)] );
-        autoCalcCheck.EditValue = DataHelper.aqki
+        autoCalcCheck.EditValue = DataHelper.ToBool
           ( header.Rows[0][StringResolver.sen(-1292195164)] );
-        tqm.EditValue = DataHelper.aqkc
+        tqm.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292807592)] );
-        grossTotalEdit.EditValue = DataHelper.aqke
+        grossTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292782082)] );
-        marginEdit.EditValue = DataHelper.aqke
+        marginEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292209551)] );
-        discountAmountEdit.EditValue = DataHelper.aqke
+        discountAmountEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292875567)] );
-        netTotalEdit.EditValue = DataHelper.aqke
+        netTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203579)] );
-        netTotalEdit.EditValue = DataHelper.aqke
+        netTotalEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203579)] );
-        extraChargeEdit.EditValue = DataHelper.aqke
+        extraChargeEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203979)] );
-        discountTypeCombo.EditValue = DataHelper.aqkc
+        discountTypeCombo.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292745119)] );
-        if (DataHelper.aqkj(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
+        if (DataHelper.ToNullableBool(header.Rows[0][StringResolver.sen(-1292209282)]).HasValue)
         {
-          var paymentValue = DataHelper.aqki
+          var paymentValue = DataHelper.ToBool
             ( header.Rows[0][StringResolver.sen(-1292209282)] ).ToString();
           paymentKind = paymentValue.ToLower();
         }
         else
         {
-          paymentKind = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292209400)]);
+          paymentKind = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292209400)]);
         }
 
-        tmv = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203566)]);
-        tmw = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203551)]);
-        tmx = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203535)]);
-        unitCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203635)]);
-        tmz = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292203619)]);
-        taxCode = DataHelper.aqkc(header.Rows[0][StringResolver.sen(-1292512559)]);
-        costEdit.EditValue = DataHelper.aqke
+        tmv = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203566)]);
+        tmw = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203551)]);
+        tmx = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203535)]);
+        unitCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203635)]);
+        tmz = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292203619)]);
+        taxCode = DataHelper.ToText(header.Rows[0][StringResolver.sen(-1292512559)]);
+        costEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292209373)] );
-        adjustmentEdit.EditValue = DataHelper.aqke
+        adjustmentEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292203705)] );
-        cashReceivedEdit.EditValue = DataHelper.aqke
+        cashReceivedEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292511963)] );
-        noteText = DataHelper.aqkc
+        noteText = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292657885)] );
-        discountPercentEdit.EditValue = DataHelper.aqke
+        discountPercentEdit.EditValue = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292478179)] );
-        tnu = DataHelper.aqke
+        tnu = DataHelper.ToDecimal
           ( header.Rows[0][StringResolver.sen(-1292478179)] );
-        trk.EditValue = DataHelper.aqkc
+        trk.EditValue = DataHelper.ToText
           ( header.Rows[0][StringResolver.sen(-1292195147)] );
         tmt = tog.DateTime;
         tmr = customerLookup.EditValue.ToString();
@@ -599,7 +599,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         RebuildLines(documentKey);
         LoadAllRows(documentKey);
         editMode = DataHelper.EditMode.View;
-        tst();
+        ApplyEditMode();
         OnSelectionChanged
           ( null, (DevExpress.Data.SelectionChangedEventArgs) null );
         if (tms > decimal.Zero)
@@ -618,7 +618,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       {
         MessageBox.Show
           ( StringResolver.sen(-1292183930),
-            AppInfo.acnk,
+            AppInfo.ProductName,
             MessageBoxButtons.OK,
             MessageBoxIcon.Information
           );
@@ -628,11 +628,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void ReadRateInfo(string itemKey, ref decimal rate, ref string unit, ref decimal factor)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184052) );
-      queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292184052) );
+      queryRunner.AddParameter(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true)
           || null == result || 0 == result.Rows.Count)
       {
         return;
@@ -640,19 +640,19 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       DataRow
         row = result.Rows[0];
-      rate = DataHelper.aqke( row[StringResolver.sen(-1292813691)] );
-      unit = DataHelper.aqkc( row[StringResolver.sen(-1292764272)] );
-      factor = DataHelper.aqke( row[StringResolver.sen(-1292764389)] );
+      rate = DataHelper.ToDecimal( row[StringResolver.sen(-1292813691)] );
+      unit = DataHelper.ToText( row[StringResolver.sen(-1292764272)] );
+      factor = DataHelper.ToDecimal( row[StringResolver.sen(-1292764389)] );
     }
 
     private void
       ReadAlternateRateInfo(string itemKey, ref decimal rate, ref string unit, ref decimal factor)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292183554) );
-      queryRunner.ajgr(StringResolver.sen(-1292152701), itemKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292183554) );
+      queryRunner.AddParameter(StringResolver.sen(-1292152701), itemKey);
       DataTable
         result = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true)
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true)
           || null == result || 0 == result.Rows.Count)
       {
         return;
@@ -660,9 +660,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
       DataRow
         row = result.Rows[0];
-      rate = DataHelper.aqke( row[StringResolver.sen(-1292813691)] );
-      unit = DataHelper.aqkc( row[StringResolver.sen(-1292764272)] );
-      factor = DataHelper.aqke( row[StringResolver.sen(-1292764389)] );
+      rate = DataHelper.ToDecimal( row[StringResolver.sen(-1292813691)] );
+      unit = DataHelper.ToText( row[StringResolver.sen(-1292764272)] );
+      factor = DataHelper.ToDecimal( row[StringResolver.sen(-1292764389)] );
     }
 
     private void RebuildLines(string documentKey)
@@ -684,10 +684,10 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
       rateFactor = default(decimal);
       rateUnit = string.Empty;
       tnr = false;
-      queryRunner.ajgr( StringResolver.sen(-1292183682) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292183682) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }
@@ -699,9 +699,9 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
           newRow = itemsTable.NewRow();
           lineNumber = Convert.ToInt32
-            ( DataHelper.aqjn( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] ) ) );
+            ( DataHelper.ExtractNumber( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] ) ) );
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           if (!tno)
           {
             newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
@@ -712,97 +712,97 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           }
 
           newRow[StringResolver.sen(-1292658103)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292658103)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292658103)] );
           newRow[StringResolver.sen(-1292819850)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292819850)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292819850)] );
           newRow[StringResolver.sen(-1292803230)] =
-            DataHelper.aqkf( source.Rows[index][StringResolver.sen(-1292803230)] );
+            DataHelper.ToInt( source.Rows[index][StringResolver.sen(-1292803230)] );
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292782629)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292782629)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292782629)] );
           newRow[StringResolver.sen(-1292803198)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292803198)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292803198)] );
           newRow[StringResolver.sen(-1292202819)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292202819)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292202819)] );
           newRow[StringResolver.sen(-1292763996)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292763996)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292763996)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292764141)] );
           newRow[StringResolver.sen(-1292874886)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292874886)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292874886)] );
           newRow[StringResolver.sen(-1292790349)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292790349)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292790349)] );
           newRow[StringResolver.sen(-1292875567)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] );
           newRow[StringResolver.sen(-1292202913)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292202913)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292202913)] );
           newRow[StringResolver.sen(-1292149384)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] );
           newRow[StringResolver.sen(-1292219442)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292219442)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292219442)] );
           newRow[StringResolver.sen(-1292764251)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764251)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764251)] );
           newRow[StringResolver.sen(-1292825454)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292825454)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292825454)] );
           newRow[StringResolver.sen(-1292725084)] = priceCalculator.sex
-            ( DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292790349)] ),
-              DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] ),
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292657885)] ) );
+            ( DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292790349)] ),
+              DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] ),
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292657885)] ) );
           newRow[StringResolver.sen(-1292202894)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292202894)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292202894)] );
           newRow[StringResolver.sen(-1292744732)] =
-            DataHelper.ajtk( source.Rows[index][StringResolver.sen(-1292744732)] );
+            DataHelper.ToDbValue( source.Rows[index][StringResolver.sen(-1292744732)] );
           newRow[StringResolver.sen(-1292660283)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292660283)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292660283)] );
           newRow[StringResolver.sen(-1292745024)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292657885)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292657885)] );
           newRow[StringResolver.sen(-1292203008)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292875567)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292875567)] );
           if (autoCalcCheck.EditValue.Equals(false))
           {
             ReadRateInfo
-              ( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
+              ( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
                 ref rateUnit,
                 ref rateFactor );
           }
           else
           {
             ReadAlternateRateInfo
-              ( DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
+              ( DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] ), ref rate,
                 ref rateUnit,
                 ref rateFactor );
           }
 
           newRow[StringResolver.sen(-1292127566)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292127566)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292127566)] );
           newRow[StringResolver.sen(-1292194179)] = rate;
           newRow[StringResolver.sen(-1292194294)] = rateUnit;
           newRow[StringResolver.sen(-1292194277)] = rateFactor;
           newRow[StringResolver.sen(-1292127633)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292127633)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292127633)] );
           newRow[StringResolver.sen(-1292127617)] =
-            DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292127633)] );
+            DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292127633)] );
           var
-            storedPrice = DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292764141)] );
-          quantity = DataHelper.aqke( source.Rows[index][StringResolver.sen(-1292803198)] );
+            storedPrice = DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292764141)] );
+          quantity = DataHelper.ToDecimal( source.Rows[index][StringResolver.sen(-1292803198)] );
           price = priceCalculator.sew
             (
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] ), rateUnit,
-              DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292763996)] ), rateFactor
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] ), rateUnit,
+              DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292763996)] ), rateFactor
             );
-          discountPercent = DataHelper.aqke
+          discountPercent = DataHelper.ToDecimal
             ( source.Rows[index][StringResolver.sen(-1292874886)] );
           lineTotal = default(decimal);
           basePrice = price;
           var
-            roundedStored = Math.Round( storedPrice, AppSettings.ajll );
-          price = Math.Round( price, AppSettings.ajll );
+            roundedStored = Math.Round( storedPrice, AppSettings.DecimalPlaces );
+          price = Math.Round( price, AppSettings.DecimalPlaces );
           if (roundedStored != price)
           {
             lineTotal = quantity*
                  (basePrice - discountPercent/new decimal( 100 )*basePrice);
-            lineTotal = Math.Round(lineTotal, AppSettings.ajll);
+            lineTotal = Math.Round(lineTotal, AppSettings.DecimalPlaces);
             newRow[StringResolver.sen(-1292764141)] = basePrice;
             newRow[StringResolver.sen(-1292790349)] = lineTotal;
             newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292793913);
@@ -825,11 +825,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void RebuildItems(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184486) );
-      queryRunner.ajgr(StringResolver.sen(-1292803658), documentKey);
+      queryRunner.SetQuery( StringResolver.sen(-1292184486) );
+      queryRunner.AddParameter(StringResolver.sen(-1292803658), documentKey);
       DataTable
         source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }
@@ -842,18 +842,18 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           DataRow
             newRow = lookupTable.NewRow();
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           newRow[StringResolver.sen(-1292149384)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149384)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149384)] );
           newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292149093)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149093)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149093)] );
           newRow[StringResolver.sen(-1292193815)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292193815)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292193815)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764141)] );
           lookupTable.Rows.Add(newRow);
         }
       }
@@ -863,11 +863,11 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
     private void RebuildSubItems(string documentKey)
     {
-      queryRunner.ajgr( StringResolver.sen(-1292184526) );
-      queryRunner.ajgr( StringResolver.sen(-1292534707), currencyCombo.Text );
+      queryRunner.SetQuery( StringResolver.sen(-1292184526) );
+      queryRunner.AddParameter( StringResolver.sen(-1292534707), currencyCombo.Text );
       DataTable
         source = null;
-      if (0 < queryRunner.ajgr(StringResolver.sen(-1292815181), ref source, true))
+      if (0 < queryRunner.Fill(StringResolver.sen(-1292815181), ref source, true))
       {
         return;
       }
@@ -880,20 +880,20 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
           DataRow
             newRow = historyTable.NewRow();
           newRow[StringResolver.sen(-1292813052)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292813052)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292813052)] );
           newRow[StringResolver.sen(-1292194248)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292534664)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292534664)] );
           newRow[StringResolver.sen(-1292193834)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292806155)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292806155)] );
           newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
           newRow[StringResolver.sen(-1292764032)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764032)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764032)] );
           newRow[StringResolver.sen(-1292149093)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292149093)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292149093)] );
           newRow[StringResolver.sen(-1292764141)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292764141)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292764141)] );
           newRow[StringResolver.sen(-1292193831)] =
-            DataHelper.aqkc( source.Rows[index][StringResolver.sen(-1292817311)] );
+            DataHelper.ToText( source.Rows[index][StringResolver.sen(-1292817311)] );
           historyTable.Rows.Add(newRow);
         }
       }

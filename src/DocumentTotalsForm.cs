@@ -107,23 +107,23 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in lines.Rows)
         {
-            grossAmount += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            sumOfAmounts += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            grossAmount += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            sumOfAmounts += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
             // Each line's tax is rounded before it is summed, so the total can differ from
             // rounding the sum once.
-            taxSum += Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292725084)]), AppSettings.ajll);
-            receivedAmount += DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+            taxSum += Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292725084)]), AppSettings.DecimalPlaces);
+            receivedAmount += DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             lineCount++;
         }
 
-        grossAmount = Math.Round(grossAmount, AppSettings.ajli);
+        grossAmount = Math.Round(grossAmount, AppSettings.TotalDecimals);
 
         ((BaseEdit)grossTotalEdit).EditValue = grossAmount;
         ((BaseEdit)sumEdit).EditValue = sumOfAmounts;
 
         // The deduction is rounded to the same precision as the tax before it is subtracted, so
         // the net amount does not pick up extra decimals.
-        netAmount = grossAmount - Math.Round(Convert.ToDecimal(((BaseEdit)deductionEdit).EditValue), AppSettings.ajll);
+        netAmount = grossAmount - Math.Round(Convert.ToDecimal(((BaseEdit)deductionEdit).EditValue), AppSettings.DecimalPlaces);
 
         extraCharge = Convert.ToDecimal(((BaseEdit)extraChargeEdit).EditValue);
 
@@ -132,7 +132,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         if (((Control)discountTypeCombo).Text.Equals(StringResolver.sen(-1292612818)))
         {
             ((BaseEdit)discountPercentEdit).EditValue = 0m;
-            ((BaseEdit)discountAmountEdit).EditValue = Math.Round(taxSum, AppSettings.ajll);
+            ((BaseEdit)discountAmountEdit).EditValue = Math.Round(taxSum, AppSettings.DecimalPlaces);
         }
         else if (((Control)discountTypeCombo).Text.Equals(StringResolver.sen(-1292730028)))
         {
@@ -140,12 +140,12 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             {
                 // With this note value, the percentage applies to 11/12 of the net amount.
                 // Example: net 120 gives a base of 110, and a 10 percent rate adds 11.
-                decimal taxBase = Math.Round(0.9166666666666666666666666667m * netAmount, AppSettings.ajll);
-                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * taxBase, AppSettings.ajll);
+                decimal taxBase = Math.Round(0.9166666666666666666666666667m * netAmount, AppSettings.DecimalPlaces);
+                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * taxBase, AppSettings.DecimalPlaces);
             }
             else
             {
-                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * netAmount, AppSettings.ajll);
+                taxAmount = Math.Round(Convert.ToDecimal(((BaseEdit)discountPercentEdit).EditValue) / 100 * netAmount, AppSettings.DecimalPlaces);
             }
             ((BaseEdit)discountAmountEdit).EditValue = taxAmount;
             netAmount = netAmount + Convert.ToDecimal(((BaseEdit)discountAmountEdit).EditValue);
@@ -170,7 +170,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         // Midpoint values round away from zero here, unlike the default banker's rounding used for
         // the other rounded amounts.
-        total = Math.Round(total, AppSettings.ajll, MidpointRounding.AwayFromZero);
+        total = Math.Round(total, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
         ((BaseEdit)netTotalEdit).EditValue = total;
 
         settledAmount = Convert.ToDecimal(((BaseEdit)costEdit).EditValue) + Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue);
@@ -179,13 +179,13 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         // the remainder.
         if (autoCalcCheck.Checked != true)
         {
-            receivedAmount = Math.Round(receivedAmount, AppSettings.ajll, MidpointRounding.AwayFromZero);
+            receivedAmount = Math.Round(receivedAmount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
             ((BaseEdit)cashReceivedEdit).EditValue = receivedAmount;
             if (receivedAmount <= Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue))
             {
                 // Only reached when received cash does not exceed the net total; a negative
                 // remainder is floored to zero in the cost field, never shown as negative.
-                outstanding = Math.Round(Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue) - Convert.ToDecimal(((BaseEdit)cashReceivedEdit).EditValue) - Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue), AppSettings.ajll);
+                outstanding = Math.Round(Convert.ToDecimal(((BaseEdit)netTotalEdit).EditValue) - Convert.ToDecimal(((BaseEdit)cashReceivedEdit).EditValue) - Convert.ToDecimal(((BaseEdit)adjustmentEdit).EditValue), AppSettings.DecimalPlaces);
                 if (outstanding < 0)
                 {
                     ((BaseEdit)costEdit).EditValue = 0m;
@@ -216,7 +216,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        ComboBinder.ebb(currencyCombo, isFiltered, lineCount);
+        ComboBinder.UpdateWarehouseState(currencyCombo, isFiltered, lineCount);
 
         // Once any line exists, customer, lookup, auto-calculate and discount type are locked so
         // the lines and their totals cannot diverge. They unlock only when the grid is empty
@@ -246,7 +246,7 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         {
             // Adds the difference, not the new value, so applying it repeatedly with matching old
             // and new values stays consistent.
-            row[StringResolver.sen(-1292165291)] = DataHelper.aqke(row[StringResolver.sen(-1292165291)]) + (newValue - oldValue);
+            row[StringResolver.sen(-1292165291)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292165291)]) + (newValue - oldValue);
         }
     }
 
@@ -259,35 +259,35 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
 
         quantity = 0;
 
-        queryRunner.ajgr(StringResolver.sen(-1292194028));
-        queryRunner.ajgr(StringResolver.sen(-1292194612), (object)code);
+        queryRunner.SetQuery(StringResolver.sen(-1292194028));
+        queryRunner.AddParameter(StringResolver.sen(-1292194612), (object)code);
 
         DataTable result = null;
 
         // A positive return from the query aborts the reversal, and nothing is added to the batch.
-        if (queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true) > 0)
+        if (queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true) > 0)
         {
             return;
         }
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292127566)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292127633)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292127566)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             // Quantities are negated so the posting reverses the earlier stock movement.
-            ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
+            ledgerPoster.PostMovement(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
 
         // Only the item code and quantity from the last row read are recorded. With no rows, an
         // empty code and zero quantity are inserted.
         tableName = StringResolver.sen(-1292194593);
-        batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
-        batch.mdu(tableName);
-        batch.mdv(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
-        batch.mdv(StringResolver.sen(-1292165310), (object)itemCode);
-        batch.mdv(StringResolver.sen(-1292194736), (object)quantity);
+        batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
+        batch.SetSql(tableName);
+        batch.AddValue(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
+        batch.AddValue(StringResolver.sen(-1292165310), (object)itemCode);
+        batch.AddValue(StringResolver.sen(-1292194736), (object)quantity);
 
-        batch.mdx();
+        batch.EndStatement();
     }
 
     private void FillSecondaryParameters(string code, ref BatchWriter batch)
@@ -296,28 +296,28 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
         decimal quantity;
         quantity = 0;
 
-        queryRunner.ajgr(StringResolver.sen(-1292194715));
-        queryRunner.ajgr(StringResolver.sen(-1292194791), (object)code);
+        queryRunner.SetQuery(StringResolver.sen(-1292194715));
+        queryRunner.AddParameter(StringResolver.sen(-1292194791), (object)code);
 
         DataTable result = null;
 
-        if (queryRunner.ajgr(StringResolver.sen(-1292815181), ref result, true) > 0)
+        if (queryRunner.Fill(StringResolver.sen(-1292815181), ref result, true) > 0)
         {
             return;
         }
 
         foreach (DataRow row in result.Rows)
         {
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292165310)]);
-            quantity = DataHelper.aqke(row[StringResolver.sen(-1292194736)]);
-            ledgerPoster.pun(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292165310)]);
+            quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292194736)]);
+            ledgerPoster.PostMovement(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
         }
 
         // Reversal postings are queued before the delete of the document's rows, all in the same
         // batch.
-        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
-        batch.mdu(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), (object)code, string.Empty);
+        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292194776));
+        batch.AddWhere(StringResolver.sen(-1292194738), StringResolver.sen(-1292828373), (object)code, string.Empty);
 
-        batch.mdx();
+        batch.EndStatement();
     }
 }

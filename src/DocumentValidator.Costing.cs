@@ -8,9 +8,6 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed partial class DocumentValidator
 {
-    public void pun(string itemCode, string itemType, decimal quantity, decimal amount, ref BatchWriter batch) { this.PostMovement(itemCode, itemType, quantity, amount, ref batch); }
-
-    public string puo(DataTable items, string itemType) { return this.ValidateItems(items, itemType); }
 
     public int Validate(string code, bool showMessage, int kind) { return this.CheckUsage(code, showMessage); }
 
@@ -20,7 +17,7 @@ internal sealed partial class DocumentValidator
     /// </summary>
     public int pun(string customer, decimal amount)
     {
-        return new PriceCalculator(AppContext.CurrentUser).CheckCreditLimit(customer, amount, AppSettings.ajlf, true) ? -1 : 0;
+        return new PriceCalculator(AppContext.CurrentUser).CheckCreditLimit(customer, amount, AppSettings.BranchCode, true) ? -1 : 0;
     }
 
     /// <summary>What other documents have settled and paid of the document's open item (PriceCalculator.GetSettledAmount).</summary>

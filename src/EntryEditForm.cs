@@ -118,17 +118,17 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   /// </summary>
   private void OnFormLoad(object sender,System.EventArgs e)
   {ResetForm();if (editMode == DataHelper.EditMode.New){SetAutoNumber();}else if (editMode == 
-  DataHelper.EditMode.Edit){LoadRecord(recordNumber);}if (!AppSettings.ajqg) 
+  DataHelper.EditMode.Edit){LoadRecord(recordNumber);}if (!AppSettings.MultiCurrency) 
   {currencyCombo.Visible = false;rateEdit.Visible = false;rateLabel.  
   Visible = false;currencyLabel.Visible = false;}statusMemo.BackColor = 
   this.BackColor;this.statusMemo.BorderStyle = 
   DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
   DataHelper.ReadDateTime(headerPanel);DataHelper.ReadDateTime(printButton);DataHelper.ReadDateTime(saveButton);
   DataHelper.ReadDateTime(actionButton);DataHelper.ReadDateTime(copyButton);DataHelper.ReadDateTime(closeButton);DataHelper.CurrentUserId(itemView);
-  DataHelper.ajtq(columnCode);DataHelper.ajtq(columnName);DataHelper.ajtq(columnQuantity);DataHelper.ajtq(columnUnit);
-  DataHelper.ajtq(columnPrice);DataHelper.ajtq(columnExtra2);DataHelper.ajtq(columnExtra3);DataHelper.ajtq(columnExtra1);
-  DataHelper.ajtq(columnDiscount);DataHelper.ajtq(columnTax);DataHelper.ajtq(columnTotal);DataHelper.ajtq(columnWarehouse);
-  DataHelper.ajtq(columnNote);DataHelper.ajtq(columnBatchNo);DataHelper.ajtq(columnExpiryDate);}
+  DataHelper.ApplyColumnStyle(columnCode);DataHelper.ApplyColumnStyle(columnName);DataHelper.ApplyColumnStyle(columnQuantity);DataHelper.ApplyColumnStyle(columnUnit);
+  DataHelper.ApplyColumnStyle(columnPrice);DataHelper.ApplyColumnStyle(columnExtra2);DataHelper.ApplyColumnStyle(columnExtra3);DataHelper.ApplyColumnStyle(columnExtra1);
+  DataHelper.ApplyColumnStyle(columnDiscount);DataHelper.ApplyColumnStyle(columnTax);DataHelper.ApplyColumnStyle(columnTotal);DataHelper.ApplyColumnStyle(columnWarehouse);
+  DataHelper.ApplyColumnStyle(columnNote);DataHelper.ApplyColumnStyle(columnBatchNo);DataHelper.ApplyColumnStyle(columnExpiryDate);}
 
   /// <summary>
   /// Columns added without a type are strings, since that is the DataColumn default. The decimal
@@ -251,16 +251,16 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   refresh_16;DataHelper.ReadDateTime(this,Convert.ToByte(1), 
   StringResolver.GetString(-1292005394), StringResolver.GetString( 
   -1292608023), string.Empty);ResetForm();actionButton.Text =   
-  StringResolver.GetString(-1292816689);SetReadOnly(true);DataHelper.ajtm(Messages.uzj);break;}}
+  StringResolver.GetString(-1292816689);SetReadOnly(true);DataHelper.SetStatus(Messages.uzj);break;}}
 
   private void ResetForm()
-  {numberEdit.Text = string.Empty;branchEdit.EditValue = AppSettings.ajlf;
+  {numberEdit.Text = string.Empty;branchEdit.EditValue = AppSettings.BranchCode;
   // A read-only date, for example one the user may not change, takes its value from
   // priceCalculator instead of the local clock. This test depends on the read-only state
   // SetReadOnly last set.
   if (!this.dateEdit.Properties.ReadOnly){this.dateEdit. 
   EditValue = System.DateTime.Now;}else{this.dateEdit.  
-  EditValue = priceCalculator.sew();}this.partnerLookup.EditValue = 
+  EditValue = priceCalculator.GetServerTime();}this.partnerLookup.EditValue = 
   string.Empty;currencyCombo.Text = string.Empty; 
   defaultValue1 = defaultOptions.aqee(StringResolver.GetString(-1292810981));defaultValue2 = 
   defaultOptions.aqee(StringResolver.GetString(-1292810952));defaultValue3 =  
@@ -273,20 +273,20 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   unitCode4 = string.Empty;pendingAmount = 0;pendingDiscount = 0;pendingTax = 0;pendingCost = 
   0;notesMemo.Text = string.Empty;itemGrid.DataSource = null; 
   this.userEdit.EditValue = AccessChecker.AccessLevel2;itemPicture.Image = null; 
-  DataHelper.ajtm(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.ebb(partnerLookup,  
-  StringResolver.GetString(-1292802192));comboBinder.ebd(optionCombo,true);this.
+  DataHelper.SetStatus(Messages.uzh);comboBinder.ebh(currencyCombo);comboBinder.Bind(partnerLookup,  
+  StringResolver.GetString(-1292802192));comboBinder.BindBranches(optionCombo,true);this.
   comboBinder.ebc(categoryCombo);Messages.vbh(typeCombo);statusMemo.Text = string.Empty; 
   // The three tables are rebuilt empty on every reset. itemTable is then bound to the grid below,
   // which was set to null above.
-  CreateItemTable();CreateSerialTable();CreateDetailTable();currencyPanel.Visible = AppSettings.ajpz; this.
+  CreateItemTable();CreateSerialTable();CreateDetailTable();currencyPanel.Visible = AppSettings.ShowPicture; this.
   grandTotalEdit.EditValue = new System.Decimal(0);this.quantityTotalEdit. 
-  EditValue = new System.Decimal(0);DataHelper.ajto(rateEdit);
+  EditValue = new System.Decimal(0);DataHelper.FormatRateEdit(rateEdit);
   DataHelper.ReadDateTime(grandTotalEdit,true);DataHelper.CurrentUserId(quantityTotalEdit,true);DataHelper.CurrentUserId(secondaryTotalEdit, 
-  true);DataHelper.ajtm(nameRepository);DataHelper.CurrentUserId(quantityRepository);DataHelper.ajtn(priceRepository);
-  DataHelper.ajto(discountRepository);DataHelper.CurrentUserId(amountRepository);DataHelper.ajtp(columnUnit);
-  DataHelper.ajtn(columnDiscount);DataHelper.ajtm(columnTax);DataHelper.ajtn(columnTotal);
+  true);DataHelper.FormatAmountItem(nameRepository);DataHelper.CurrentUserId(quantityRepository);DataHelper.FormatAmountItem(priceRepository);
+  DataHelper.FormatRateItem(discountRepository);DataHelper.CurrentUserId(amountRepository);DataHelper.FormatQuantityColumn(columnUnit);
+  DataHelper.FormatAmountColumn(columnDiscount);DataHelper.FormatAmountColumn(columnTax);DataHelper.FormatAmountColumn(columnTotal);
   // The date editor gets a different helper call depending on whether the document is new.
-  DataHelper.ajto(columnWarehouse);DataHelper.ajtp(columnNote);if (editMode == 
+  DataHelper.FormatRateColumn(columnWarehouse);DataHelper.FormatQuantityColumn(columnNote);if (editMode == 
   DataHelper.EditMode.New){DataHelper.CurrentUserId(dateEdit);}else{DataHelper.
   ReadDateTime(dateEdit);}quantityTotal = 0;secondaryTotal = 0;defaultOptionText = optionCombo.Text;
   // The grid is bound only after the column defaults above are set. ApplyEntryLayout runs last, so
@@ -297,9 +297,9 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   ajpl).Equals(StringResolver.GetString(-1292824272))){formatCode = 
   StringResolver.GetString(-1292826108);}else{formatCode =   
   StringResolver.GetString(-1292814085);}isModified = false;this.columnWarehouse.
-  Visible = AppSettings.ajqi;columnExtra1.Visible = AppSettings.ajqy;columnExtra2. 
-  Visible = AppSettings.ajqz;columnExtra3.Visible = AppSettings.ajra;this.columnBatchNo. 
-  Visible = AppSettings.ajrb;columnExpiryDate.Visible = AppSettings.ajrb;columnDiscount. 
+  Visible = AppSettings.ajqi;columnExtra1.Visible = AppSettings.ShowRemark;columnExtra2. 
+  Visible = AppSettings.ShowUnitGroup;columnExtra3.Visible = AppSettings.ShowTax;this.columnBatchNo. 
+  Visible = AppSettings.TrackUpdates;columnExpiryDate.Visible = AppSettings.TrackUpdates;columnDiscount. 
   Visible = false;columnTotal.Visible = false;grandTotalEdit.Visible =  
   false;this.addRowButton.Enabled = true;extraButton.Visible = 
   false;importButton.Visible = false;ApplyEntryLayout(codeKey);}
@@ -389,11 +389,11 @@ public sealed partial class EntryEditForm : DevExpress.XtraEditors.XtraForm
   amountTotal = 0;netTotal = 0;if (table == null){ return;} quantityTotal = 0;secondaryTotal = 0;foreach(System.Data.DataRow row in table.Rows)
   {amountTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292790349)]);quantityTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292803198)]);
   secondaryTotal += DataHelper.ReadDecimal(row[StringResolver.GetString(-1292175477)]);rowPrice = DataHelper.ReadDecimal(row[StringResolver.GetString(-1292875567)]);
-  // Only the amount total is rounded, to AppSettings.ajli places. Math.Round rounds half to even
+  // Only the amount total is rounded, to AppSettings.TotalDecimals places. Math.Round rounds half to even
   // by default, so 10.125 at 2 places becomes 10.12, while 10.135 becomes 10.14. The quantity and
   // secondary totals are shown unrounded. Any recalculation also moves a Pending document back to
   // Edit.
   rowAmount = DataHelper.ReadDecimal(row[StringResolver.GetString(-1292790349)]);rowNet = priceCalculator.sex(rowAmount,rowPrice,(string)null);netTotal += rowNet;}amountTotal = System.Math. 
-  Round(amountTotal,AppSettings.ajli);this.grandTotalEdit.EditValue = amountTotal;quantityTotalEdit.EditValue = quantityTotal;secondaryTotalEdit.EditValue = secondaryTotal;LeavePendingMode();}
+  Round(amountTotal,AppSettings.TotalDecimals);this.grandTotalEdit.EditValue = amountTotal;quantityTotalEdit.EditValue = quantityTotal;secondaryTotalEdit.EditValue = secondaryTotal;LeavePendingMode();}
   #endregion
 }

@@ -50,14 +50,14 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
     {
         System.Data.DataTable table = new System.Data.DataTable(StringResolver.sen(-1292822807));
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(StringResolver.sen(-1292038046));
-        dataAccess.ajgr(StringResolver.sen(-1292038117), recordKey);
+        dataAccess.SetQuery(StringResolver.sen(-1292038046));
+        dataAccess.AddParameter(StringResolver.sen(-1292038117), recordKey);
         // The table must start as null so a fetch that fills nothing is caught by the null check
         // below.
         table = null;
         // A positive return from the fetch is treated as failure and leaves the fields as
         // ResetFields set them on Load.
-        if (dataAccess.ajgr(StringResolver.sen(-1292632821), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292632821), ref table, true) > 0)
             return;
         // Reset before filling so a query that returns no rows leaves the defaults rather than
         // stale values.
@@ -67,11 +67,11 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
         if (table.Rows.Count > 0)
         {
             System.Data.DataRow row = table.Rows[0];
-            codeTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292880829)]);
-            dateEdit.DateTime = DataHelper.aqkb(row[StringResolver.sen(-1292183021)]);
-            optionComboBox.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292038097)]);
-            detailTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292038083)]);
-            extraTextEdit.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292037682)]);
+            codeTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292880829)]);
+            dateEdit.DateTime = DataHelper.ToDateTime(row[StringResolver.sen(-1292183021)]);
+            optionComboBox.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292038097)]);
+            detailTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292038083)]);
+            extraTextEdit.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292037682)]);
         }
     }
 
@@ -82,31 +82,31 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
         ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
         // Approval is asked before the empty-code check, so a denied approval returns without any
         // message.
-        if (approval.xxg(this, StringResolver.sen(-1292037678), editMode, recordKey) == ConfirmDialog.ApprovalResult.Denied) return;
+        if (approval.RequestApproval(this, StringResolver.sen(-1292037678), editMode, recordKey) == ConfirmDialog.ApprovalResult.Denied) return;
         // A blank or whitespace-only code stops the save; the code box is disabled after reset, so
         // it is filled only by loading a record.
         if (codeTextEdit.Text.Trim().Equals(string.Empty))
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292037658), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292037658), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             codeTextEdit.Focus();
             return;
         }
         if (editMode == DataHelper.EditMode.Edit)
         {
-            dataAccess.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292880809));
-            dataAccess.ajgt(StringResolver.sen(-1292183021), dateEdit.DateTime);
-            dataAccess.ajgt(StringResolver.sen(-1292038097), optionComboBox.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292038083), detailTextEdit.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292037682), extraTextEdit.EditValue);
+            dataAccess.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292880809));
+            dataAccess.AddParameter(StringResolver.sen(-1292183021), dateEdit.DateTime);
+            dataAccess.AddParameter(StringResolver.sen(-1292038097), optionComboBox.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292038083), detailTextEdit.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292037682), extraTextEdit.EditValue);
             // The update is keyed on recordKey, the code as it was loaded, not on the code box
             // text.
-            dataAccess.ajgr(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), recordKey, string.Empty);
+            dataAccess.AddWhere(StringResolver.sen(-1292880829), StringResolver.sen(-1292828373), recordKey, string.Empty);
             try
             {
                 // Reset before the call so an exception leaves result at -1 and the failure branch
                 // shows the collected error text.
                 result = -1;
-                result = dataAccess.ajgt();
+                result = dataAccess.ExecuteCommand();
             }
             catch (DataAccessException ex)
             {
@@ -116,12 +116,12 @@ public sealed class EntryEditForm2 : DevExpress.XtraEditors.XtraForm
             // exception, goes to the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion);
+                AuditLog.Write(AuditLog.TelemetryEvent.Edit, string.Empty, StringResolver.sen(-1292037640), AuditLog.AuditSource.Desktop, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion);
                 // In Supervised mode the approval is recorded a second time after the save has
                 // succeeded.
-                if (AppSettings.ajsz == AppSettings.AccessMode.Supervised) approval.xxg(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Supervised) approval.RecordApproval(StringResolver.sen(-1292037678), editMode, recordKey, recordKey);
                 RefreshOpenLists();
-                System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292037742), codeTextEdit.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292037742), codeTextEdit.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                 // Later saves from this dialog update the row under the code now shown.
                 recordKey = codeTextEdit.Text;
             }

@@ -58,10 +58,10 @@ public sealed class EntryForm : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(OnMenuCommand));
         dataAccess = new DataAccess(AppContext.CurrentUser);
-        dataAccess.ajgr(StringResolver.sen(-1292660236));
+        dataAccess.SetQuery(StringResolver.sen(-1292660236));
         DataTable table = null;
         // A nonzero result leaves the grid bound to whatever data it already had.
-        if (dataAccess.ajgr(tableName, ref table, true) > 0)
+        if (dataAccess.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -74,7 +74,7 @@ public sealed class EntryForm : XtraForm
     {
         LoadData();
         // Checker stations get a read-only screen with the add, edit and delete buttons hidden.
-        if (AppSettings.ajsz == AppSettings.AccessMode.StationCeckerShortOutlet || AppSettings.ajsz == AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.StationCeckerShortOutlet || AppSettings.CurrentAccessMode == AppSettings.AccessMode.StationCeckerFullOutlet)
         {
             buttonAdd.Visible = false;
             buttonEdit.Visible = false;
@@ -90,7 +90,7 @@ public sealed class EntryForm : XtraForm
     private void gridView_MouseUp(object sender, MouseEventArgs e)
     {
         // The right-click menu is offered only outside checker stations.
-        if ((AppSettings.ajsz != AppSettings.AccessMode.StationCeckerShortOutlet && AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet) && e.Button == MouseButtons.Right)
+        if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerShortOutlet && AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet) && e.Button == MouseButtons.Right)
         {
             gridHelper.jjn(gridControl, e.Location, Control.MousePosition);
         }
@@ -127,11 +127,11 @@ public sealed class EntryForm : XtraForm
                 {
                     if (!newValue.ToString().Trim().Equals(string.Empty))
                     {
-                        dataAccess.ajgr(DataAccess.CommandKind.Insert, tableName);
-                        dataAccess.ajgs(codeField, newValue);
-                        if (dataAccess.ajgt() == 0)
+                        dataAccess.BeginCommand(DataAccess.CommandKind.Insert, tableName);
+                        dataAccess.AddParameter(codeField, newValue);
+                        if (dataAccess.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660403), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                         }
                     }
@@ -140,14 +140,14 @@ public sealed class EntryForm : XtraForm
                 {
                     if (!newValue.ToString().Trim().Equals(string.Empty))
                     {
-                        dataAccess.ajgr(DataAccess.CommandKind.Update, tableName);
-                        dataAccess.ajgt(codeField, newValue);
+                        dataAccess.BeginCommand(DataAccess.CommandKind.Update, tableName);
+                        dataAccess.AddParameter(codeField, newValue);
                         // The update is matched on the original code, because the row's own code
                         // cell already holds the new value.
-                        dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
-                        if (dataAccess.ajgt() == 0)
+                        dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
+                        if (dataAccess.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                         }
                     }
@@ -163,12 +163,12 @@ public sealed class EntryForm : XtraForm
             // A blank name is never written, and neither is a blank code.
             if (!newValue.ToString().Trim().Equals(string.Empty))
             {
-                dataAccess.ajgr(DataAccess.CommandKind.Update, tableName);
-                dataAccess.ajgt(nameField, newValue);
-                dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
-                if (dataAccess.ajgt() == 0)
+                dataAccess.BeginCommand(DataAccess.CommandKind.Update, tableName);
+                dataAccess.AddParameter(nameField, newValue);
+                dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), originalCode, string.Empty);
+                if (dataAccess.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.Convert, newValue.ToString(), StringResolver.sen(-1292660381), AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
 
                 }
 
@@ -191,7 +191,7 @@ public sealed class EntryForm : XtraForm
         if (id.Trim().Equals(string.Empty))
         {
             e.Valid = false;
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
     }
@@ -211,7 +211,7 @@ public sealed class EntryForm : XtraForm
             CompanyAddress = reason
         };
         editor.ShowDialog();
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
     }
     private void buttonEdit_Click(object sender, EventArgs e)
@@ -230,7 +230,7 @@ public sealed class EntryForm : XtraForm
         }
         catch (Exception)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
         RecordEditForm3 editor = new RecordEditForm3(code)
@@ -239,7 +239,7 @@ public sealed class EntryForm : XtraForm
         };
         editor.ShowDialog();
 
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
     }
 
@@ -251,7 +251,7 @@ public sealed class EntryForm : XtraForm
         string reason;
         if (!accessChecker.aop(StringResolver.sen(-1292660451), AccessChecker.AccessLevel.Delete, true, out reason)) return;
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292660433), code), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return;
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292660433), code), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return;
         Dictionary<int, Boolean> results = new Dictionary<int, Boolean>();
 
         // Each selected row is deleted on its own, so one failure does not stop the others.
@@ -280,11 +280,11 @@ public sealed class EntryForm : XtraForm
         // An empty selection shows a message instead of running the follow-up refresh.
         if (count == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             return;
         }
 
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
         controller.amue();
 
     }
@@ -296,13 +296,13 @@ public sealed class EntryForm : XtraForm
         bool ok = false;
         try
         {
-            dataAccess.ajgr(DataAccess.CommandKind.Delete, tableName);
-            dataAccess.ajgr(codeField, StringResolver.sen(-1292828373), code, string.Empty);
+            dataAccess.BeginCommand(DataAccess.CommandKind.Delete, tableName);
+            dataAccess.AddWhere(codeField, StringResolver.sen(-1292828373), code, string.Empty);
 
             // The audit entry is written only when the delete command returns 0.
-            if (dataAccess.ajgt() == 0)
+            if (dataAccess.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, reason);
+                AuditLog.Write(AuditLog.TelemetryEvent.Convert, code, StringResolver.sen(-1292656936), AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, reason);
             }
             ok = true;
         }
@@ -328,7 +328,7 @@ public sealed class EntryForm : XtraForm
     {
         bool passNestedCatch = true;
         // Only the full-outlet checker mode skips shortcuts entirely.
-        if (AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet)
         {
             HandleShortcut(e.KeyCode, e.Control, ref passNestedCatch);
         }
@@ -385,15 +385,15 @@ public sealed class EntryForm : XtraForm
     private void EntryForm_Shown(object sender, EventArgs e)
     {
         // The message set here is cleared again in FormClosing.
-        if (AppSettings.ajsz != AppSettings.AccessMode.StationCeckerFullOutlet)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.StationCeckerFullOutlet)
         {
-            DataHelper.ajtm(Messages.vba);
+            DataHelper.SetStatus(Messages.vba);
         }
 
     }
     private void EntryForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void gridView_PopupMenuShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
     {

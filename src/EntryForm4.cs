@@ -81,7 +81,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         this.comboBinder = new ComboBinder(AppContext.CurrentUser);
         this.dataAccess = new DataAccess(AppContext.CurrentUser);
         this.dataLoader.apgb();
-        this.logWriter.apnj();
+        this.logWriter.Open();
         this.priceCalculator = new PriceCalculator(AppContext.CurrentUser);
         // Needed so OnFormKeyDown receives F2 while a child control has focus.
         base.KeyPreview = true;
@@ -99,7 +99,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LoadShiftData()
     {
-        string text = this.comboBinder.aoxa(AccessChecker.AccessLevel2, DataHelper.ajtl(), AppSettings.ajms);
+        string text = this.comboBinder.GetOpenFund(AccessChecker.AccessLevel2, DataHelper.GetMachineName(), AppSettings.UserName);
         if (!text.Equals(string.Empty))
         {
             decimal begin;
@@ -130,22 +130,22 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// The four amount editors are passed to DataHelper.ajtk before LoadShiftData fills them. The
+    /// The four amount editors are passed to DataHelper.FormatAmountEdit before LoadShiftData fills them. The
     /// disabled identity fields are given black text, so they stay readable while locked.
     /// </summary>
     private void InitializeFields()
     {
-        this.txtCashierName.EditValue = DataHelper.ajtl();
+        this.txtCashierName.EditValue = DataHelper.GetMachineName();
         this.txtUserId.EditValue = AccessChecker.AccessLevel2;
-        this.txtTerminalNo.EditValue = AppSettings.ajms;
+        this.txtTerminalNo.EditValue = AppSettings.UserName;
         this.txtCashierName.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtUserId.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.txtTerminalNo.Properties.AppearanceDisabled.ForeColor = Color.Black;
         this.dateStart.Properties.AppearanceDisabled.ForeColor = Color.Black;
-        DataHelper.ajtk(this.txtBeginning, true);
-        DataHelper.ajtk(this.txtSales, true);
-        DataHelper.ajtk(this.txtBalance, true);
-        DataHelper.ajtk(this.txtEnding, true);
+        DataHelper.FormatAmountEdit(this.txtBeginning, true);
+        DataHelper.FormatAmountEdit(this.txtSales, true);
+        DataHelper.FormatAmountEdit(this.txtBalance, true);
+        DataHelper.FormatAmountEdit(this.txtEnding, true);
         this.btnAdjust.Enabled = false;
         this.LoadShiftData();
     }
@@ -153,13 +153,13 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal GetSalesTotal(DateTime date)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292050383));
-        this.dataAccess.ajgr(StringResolver.sen(-1292536771), date);
-        this.dataAccess.ajgr(StringResolver.sen(-1292408519), DateTime.Now);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
-        this.dataAccess.ajgr(StringResolver.sen(-1292137271), DataHelper.ajtl());
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292050383));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292536771), date);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292408519), DateTime.Now);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292137271), DataHelper.GetMachineName());
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
         // When the query returns several rows, each one overwrites sales, so the last row's value
         // wins. No rows, or a null table, gives 0.
         decimal sales = 0.00M;
@@ -167,7 +167,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sales = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292046628)]);
+                sales = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292046628)]);
             }
         }
         dt = null;
@@ -198,18 +198,18 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         begin = 0.00M;
         sales = 0;
         date = Convert.ToDateTime(null);
-        this.dataAccess.ajgr(StringResolver.sen(-1292146626));
-        this.dataAccess.ajgr(StringResolver.sen(-1292152406), cashierno);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292146626));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292152406), cashierno);
         // A positive result ends the method with the default values from above.
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
         {
             return;
         }
         foreach (DataRow row in dt.Rows)
         {
-            begin = DataHelper.aqke(row[StringResolver.sen(-1292328672)]);
-            date = DataHelper.aqkb(row[StringResolver.sen(-1292328637)]);
-            sales = DataHelper.aqke(row[StringResolver.sen(-1292325181)]);
+            begin = DataHelper.ToDecimal(row[StringResolver.sen(-1292328672)]);
+            date = DataHelper.ToDateTime(row[StringResolver.sen(-1292328637)]);
+            sales = DataHelper.ToDecimal(row[StringResolver.sen(-1292325181)]);
             return;
         }
     }
@@ -244,19 +244,19 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
 
         BatchWriter udbo;
         udbo = new BatchWriter();
-        udbo.mdu(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
-        udbo.mdv(StringResolver.sen(-1292328653), sles);
-        udbo.mdv(StringResolver.sen(-1292325181), blnc);
-        udbo.mdv(StringResolver.sen(-1292325152), eding);
-        udbo.mdv(StringResolver.sen(-1292328607), xdat);
-        udbo.mdv(StringResolver.sen(-1292325207), false);
-        udbo.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
-        udbo.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
-        udbo.mdx();
-        if (udbo.mdu(out mnr) == 0)
+        udbo.Begin(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
+        udbo.AddValue(StringResolver.sen(-1292328653), sles);
+        udbo.AddValue(StringResolver.sen(-1292325181), blnc);
+        udbo.AddValue(StringResolver.sen(-1292325152), eding);
+        udbo.AddValue(StringResolver.sen(-1292328607), xdat);
+        udbo.AddValue(StringResolver.sen(-1292325207), false);
+        udbo.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
+        udbo.AddWhere(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
+        udbo.EndStatement();
+        if (udbo.Commit(out mnr) == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
-                AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.Write(AuditLog.AuditAction.UPDATE, string.Empty, StringResolver.sen(-1292046624), string.Empty, string.Empty, AuditLog.AuditSource.LOCAL,
+                AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
         }
         else
         {
@@ -285,14 +285,14 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         string cshnme = this.txtCashierName.EditValue.ToString();
         BatchWriter udbo;
         udbo = new BatchWriter();
-        udbo.mdu(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
-        udbo.mdv(StringResolver.sen(-1292328653), sles);
-        udbo.mdv(StringResolver.sen(-1292325181), blnc);
-        udbo.mdv(StringResolver.sen(-1292325152), eding);
-        udbo.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
-        udbo.mdu(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
-        udbo.mdx();
-        if (udbo.mdu(out mnr) != 0)
+        udbo.Begin(BatchWriter.BatchOperation.UPDATE, StringResolver.sen(-1292325306));
+        udbo.AddValue(StringResolver.sen(-1292328653), sles);
+        udbo.AddValue(StringResolver.sen(-1292325181), blnc);
+        udbo.AddValue(StringResolver.sen(-1292325152), eding);
+        udbo.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), cshno, StringResolver.sen(-1292149078));
+        udbo.AddWhere(StringResolver.sen(-1292325207), StringResolver.sen(-1292828373), true, string.Empty);
+        udbo.EndStatement();
+        if (udbo.Commit(out mnr) != 0)
         {
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292046685)), mnr);
         }
@@ -301,12 +301,12 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal GetSalesByDate(DateTime date)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292046661));
-        this.dataAccess.ajgr(StringResolver.sen(-1292325384), DataHelper.ajtl());
-        this.dataAccess.ajgr(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
-        this.dataAccess.ajgr(StringResolver.sen(-1292325479), AppSettings.ajms);
-        this.dataAccess.ajgr(StringResolver.sen(-1292622855), date);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292046661));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325384), DataHelper.GetMachineName());
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325482), AccessChecker.AccessLevel2);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292325479), AppSettings.UserName);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292622855), date);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         // As in GetSalesTotal, the last row's value is returned, and 0 when there are no rows.
         decimal sales = 0.00M;
@@ -314,7 +314,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sales = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292325181)]);
+                sales = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292325181)]);
             }
         }
         dt = null;
@@ -322,22 +322,22 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Closes the shift after a Yes/No confirmation. If DataHelper.aqjk() is true, it shows a
+    /// Closes the shift after a Yes/No confirmation. If DataHelper.HasOpenDocuments() is true, it shows a
     /// warning and opens the named child window if none by that name is open, without saving.
     /// Otherwise it saves the closing and calls vvd(6) on the main window.
     /// </summary>
     private void OnCloseShiftClick(object sender, EventArgs e)
     {
-        if (MessageBox.Show(StringResolver.sen(-1292046353) + AccessChecker.AccessLevel2 + StringResolver.sen(-1292046419), AppInfo.acnk,
+        if (MessageBox.Show(StringResolver.sen(-1292046353) + AccessChecker.AccessLevel2 + StringResolver.sen(-1292046419), AppInfo.ProductName,
                              MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
         base.Dispose();
         base.Close();
-        if (DataHelper.aqjk())
+        if (DataHelper.HasOpenDocuments())
         {
-            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
             // Open form names are gathered, so the child window is only created when no form with
             // that name already exists.
@@ -403,16 +403,16 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private decimal[] GetPaymentAmounts(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325047));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325047));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         decimal[] c_mtyps = new decimal[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                c_mtyps[i] = DataHelper.aqke(dt.Rows[i][StringResolver.sen(-1292325181)]);
+                c_mtyps[i] = DataHelper.ToDecimal(dt.Rows[i][StringResolver.sen(-1292325181)]);
             }
         }
         dt = null;
@@ -422,16 +422,16 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private string[] GetPaymentNames(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325094));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325094));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         string[] c_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                c_mnme[i] = DataHelper.aqkc(dt.Rows[i][StringResolver.sen(-1292325653)]);
+                c_mnme[i] = DataHelper.ToText(dt.Rows[i][StringResolver.sen(-1292325653)]);
             }
         }
         dt = null;
@@ -441,16 +441,16 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     private string[] GetPaymentRemarks(string cashierno)
     {
         DataTable dt = null;
-        this.dataAccess.ajgr(StringResolver.sen(-1292325756));
-        this.dataAccess.ajgr(StringResolver.sen(-1292891362), cashierno);
-        this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292325756));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292891362), cashierno);
+        this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true);
 
         string[] cc_mnme = new string[dt == null ? 0 : dt.Rows.Count];
         if (dt != null)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                cc_mnme[i] = DataHelper.aqkc(dt.Rows[i][StringResolver.sen(-1292325801)]);
+                cc_mnme[i] = DataHelper.ToText(dt.Rows[i][StringResolver.sen(-1292325801)]);
             }
         }
         dt = null;
@@ -837,7 +837,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Prints the closing slip. After confirmation and the aqjq check, the closing is saved first,
+    /// Prints the closing slip. After confirmation and the HasOpenDocuments check, the closing is saved first,
     /// then printer settings and report data are loaded, and the slip is built for the configured
     /// width. An empty or unbuilt slip stops the method before output. On success completionState
     /// becomes 1, the form closes, and vvd(6) is called on the main window.
@@ -846,15 +846,15 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     {
         string str = this.txtCashierNo.EditValue.ToString();
         if (
-            MessageBox.Show(StringResolver.sen(-1292046571) + AccessChecker.AccessLevel2, AppInfo.acnk, MessageBoxButtons.OKCancel,
+            MessageBox.Show(StringResolver.sen(-1292046571) + AccessChecker.AccessLevel2, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                              MessageBoxIcon.Question) == DialogResult.Cancel)
         {
             return;
         }
 
-        if (DataHelper.aqjq())
+        if (DataHelper.HasOpenDocuments())
         {
-            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
             for (int i = 0; i < Application.OpenForms.Count; i++)
             {
@@ -889,18 +889,18 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
             this.BuildReport30();
         }
 
-        MessageBox.Show(StringResolver.sen(-1292047288), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(StringResolver.sen(-1292047288), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         if (reportBuilder == null)
         {
-            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         // The slip must contain at least one line before output.
         if (reportBuilder.apic() <= 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292326127), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -909,7 +909,7 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         // GetCompletionState reports 1 only after a slip has been output through this path.
         completionState = 1;
 
-        MessageBox.Show(StringResolver.sen(-1292047329), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(StringResolver.sen(-1292047329), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         base.Dispose();
         base.Close();
@@ -924,13 +924,13 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// Writes the slip to the printer unless AppSettings.ajpb equals the export setting. In that
+    /// Writes the slip to the printer unless AppSettings.ReceiptFormat equals the export setting. In that
     /// case the closing figures and dates are handed to ExportWriter instead, and nothing is
     /// printed.
     /// </summary>
     private void OutputReport()
     {
-        if (AppSettings.ajpb != StringResolver.sen(-1292713233))
+        if (AppSettings.ReceiptFormat != StringResolver.sen(-1292713233))
         {
             this.WriteReportToPrinter();
             return;

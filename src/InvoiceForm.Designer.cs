@@ -14,7 +14,7 @@ using DevExpress.XtraTab;
 /// <summary>
 /// What InvoiceForm's two pieces use and neither declares: the constructor, the fields and
 /// controls, InitializeComponent with each handler attached to its control, and the summary that
-/// the pieces refresh under the names mzg and mzw.
+/// the pieces refresh through RefreshSummary.
 /// </summary>
 public sealed partial class InvoiceForm : XtraForm
 {
@@ -120,10 +120,6 @@ public sealed partial class InvoiceForm : XtraForm
         this.BuildTypedTables(StringResolver.sen(-1292657589));
         this.BuildTypedTables(StringResolver.sen(-1292657583));
     }
-
-    private void mzg() { this.RefreshSummary(); }
-
-    private void mzw() { this.RefreshSummary(); }
 
     /// <summary>
     /// Sums the three typed detail tables into the summary table (mqm), one row per item code and

@@ -37,7 +37,7 @@ public sealed partial class ItemEditForm : XtraForm
     private string detailTableName = StringResolver.sen(-1291997143);
     private string linkedTableName = StringResolver.sen(-1291997143);
     /// <summary>The saved document's code, categories and date, which an update compares against.</summary>
-    private string ownerCode = string.Empty;
+    private string currentCode = string.Empty;
     private string typeCode = string.Empty;
     private string targetTypeCode = string.Empty;
     private DateTime lastDate;
@@ -98,7 +98,7 @@ public sealed partial class ItemEditForm : XtraForm
     {
         this.InitializeComponent();
         this.itemKind = itemKind ?? string.Empty;
-        this.ownerCode = (documentCode ?? string.Empty).Trim();
+        this.currentCode = (documentCode ?? string.Empty).Trim();
         this.originalCode = AccountTypes.GetName(this.itemKind);
         this.calculator = new PriceCalculator(AppContext.CurrentUser);
         this.auditLogger = new ComboBinder(AppContext.CurrentUser);
@@ -116,9 +116,9 @@ public sealed partial class ItemEditForm : XtraForm
     private void ItemEditForm_Load(object sender, EventArgs e)
     {
         this.FillLists();
-        if (this.ownerCode.Length > 0)
+        if (this.currentCode.Length > 0)
         {
-            this.LoadRecord(this.ownerCode);
+            this.LoadRecord(this.currentCode);
         }
         else
         {
@@ -139,8 +139,8 @@ public sealed partial class ItemEditForm : XtraForm
         this.moduleCode = false;
         this.dev = true;
         this.FillLists();
-        this.LoadRecord(this.ownerCode);
-        this.closeAction = this.ownerCode.Length > 0 ? DataHelper.EditMode.Edit : DataHelper.EditMode.Add;
+        this.LoadRecord(this.currentCode);
+        this.closeAction = this.currentCode.Length > 0 ? DataHelper.EditMode.Edit : DataHelper.EditMode.Add;
     }
 
     /// <summary>DialogRunner's second step: the save without messages; 0 when it ran, with its message.</summary>
@@ -208,8 +208,6 @@ public sealed partial class ItemEditForm : XtraForm
         }
     }
 
-    private void dhq() { this.ClearFields(); }
-
     /// <summary>Empties the header and the tables and forgets the saved document's values.</summary>
     private void ClearFields()
     {
@@ -222,15 +220,13 @@ public sealed partial class ItemEditForm : XtraForm
         this.dateEdit.EditValue = DateTime.Now;
         this.imageEdit.Image = null;
         this.statusLabel.Text = string.Empty;
-        this.ownerCode = this.typeCode = this.targetTypeCode = this.del = this.runReference = string.Empty;
+        this.currentCode = this.typeCode = this.targetTypeCode = this.del = this.runReference = string.Empty;
         this.sequenceNumber = 0;
         this.dec = 0;
         this.isDirty = false;
         this.isNewRow = false;
         this.NewTables();
     }
-
-    private void dhu() { this.NewDocumentDefaults(); }
 
     /// <summary>
     /// A new document's defaults: the placeholder code (the real one is drawn at the save,
@@ -255,8 +251,6 @@ public sealed partial class ItemEditForm : XtraForm
         this.codeEdit.Text = this.voucherService.ReadValue();
     }
 
-    private void dho() { this.UpdateControlState(); }
-
     /// <summary>
     /// The buttons and editors for the mode: a new or changed document (Add, Edit) can be saved, a
     /// saved one (View, Edit) previewed, any open one deleted (a new one is discarded), and a new
@@ -278,8 +272,6 @@ public sealed partial class ItemEditForm : XtraForm
         }
     }
 
-    private void dhs() { this.RefreshDocumentList(); }
-
     /// <summary>The open document lists read their rows again.</summary>
     private void RefreshDocumentList()
     {
@@ -292,10 +284,6 @@ public sealed partial class ItemEditForm : XtraForm
             }
         }
     }
-
-    private void dhr() { this.MarkEdited(); }
-
-    private void dhv() { this.MarkEdited(); }
 
     /// <summary>A value or line of the document changed: a viewed document becomes Edit, so it can be saved.</summary>
     private void MarkEdited()

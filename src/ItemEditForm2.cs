@@ -34,29 +34,29 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // The key is a prefix, then the trimmed name, then the current tick count, each joined
             // by the same separator. The tick count makes keys from separate saves differ even
             // when the name is the same.
-            recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
+            recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
 
-            batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
-            batch.mdv(StringResolver.sen(-1292813052), recordId);
-            batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-            batch.mdv(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657230), 1);
+            batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
+            batch.AddValue(StringResolver.sen(-1292813052), recordId);
+            batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+            batch.AddValue(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657230), 1);
             // Notes that are blank after trimming are stored as database null, not as whitespace.
             // The untrimmed text is kept when it is not blank.
             if (!this.notesEdit.Text.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292763918), this.notesEdit.Text);
+                batch.AddValue(StringResolver.sen(-1292763918), this.notesEdit.Text);
             }
             else
             {
-                batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
             }
-            batch.mdv(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            batch.mdx();
+            batch.AddValue(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.EndStatement();
 
         }
         else
@@ -64,39 +64,39 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // The update also writes a freshly generated key. The stored header therefore gets a
             // new key on every save, while the WHERE clause below still finds it through the old
             // value.
-            recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
-            batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-            batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-            batch.mdv(StringResolver.sen(-1292813052), recordId);
-            batch.mdv(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
-            batch.mdv(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657230), 1);
+            recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292664066);
+            batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+            batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+            batch.AddValue(StringResolver.sen(-1292813052), recordId);
+            batch.AddValue(StringResolver.sen(-1292763996), this.typeCombo.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292657233), this.dateEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657230), 1);
             if (!this.notesEdit.Text.Trim().Equals(string.Empty))
             {
-                batch.mdv(StringResolver.sen(-1292763918), this.notesEdit.Text);
+                batch.AddValue(StringResolver.sen(-1292763918), this.notesEdit.Text);
             }
             else
             {
-                batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
             }
-            batch.mdv(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
-            batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
-            batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            batch.AddValue(StringResolver.sen(-1292657341), this.secondaryEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292657328), this.priceEdit.EditValue);
+            batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826764));
+            batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             // The WHERE clause matches the key column against the id field's text. The new key is
             // held separately in recordId, so the lookup uses the old key.
-            batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.idEdit.Text, string.Empty);
-            batch.mdx();
+            batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), this.idEdit.Text, string.Empty);
+            batch.EndStatement();
         }
         // Loads the rows currently stored under this name, so that lines removed in the grid can
         // be deleted.
-        dataClient.ajgr(StringResolver.sen(-1292664185));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.SetQuery(StringResolver.sen(-1292664185));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
 
         DataTable existing = null;
         // A positive return is treated as failure. The method then stops with 0, keeping whatever
         // operations were already queued, including the header.
-        if (dataClient.ajgr(StringResolver.sen(-1292884532), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884532), ref existing, true) > 0)
         {
             return 0;
         }
@@ -106,13 +106,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // This deletion pass runs before the grid lines are inserted or updated.
             foreach (DataRow row in existing.Rows)
             {
-                key = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                if (DataHelper.ajtl(lines, StringResolver.sen(-1292813052), key) == -1)
+                key = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                if (DataHelper.FindRowIndex(lines, StringResolver.sen(-1292813052), key) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884532));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), key, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884532));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), key, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -128,7 +128,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         this.rowIndex = 0;
         foreach (DataRow line in lines.Rows)
         {
-            key = DataHelper.aqkc(line[StringResolver.sen(-1292789343)]);
+            key = DataHelper.ToText(line[StringResolver.sen(-1292789343)]);
             this.rowIndex++;
 
             // The line's status column chooses the operation. One value queues an insert, a second
@@ -136,61 +136,61 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // other status are skipped.
             if (key.Equals(StringResolver.sen(-1292793909)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.aqkf(line[StringResolver.sen(-1292657233)]));
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
                 // In the insert branch, a blank note is simply left out rather than set to
                 // database null.
-                if (!DataHelper.aqkc(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
+                if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.aqkc(line[StringResolver.sen(-1292763918)]));
+                    batch.AddValue(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.aqke(line[StringResolver.sen(-1292657230)]));
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.aqke(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.aqke(line[StringResolver.sen(-1292657328)]));
-                batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.AddValue(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                batch.AddValue(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.AddValue(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
+                batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (key.Equals(StringResolver.sen(-1292793913)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(line[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657233), DataHelper.aqkf(line[StringResolver.sen(-1292657233)]));
-                batch.mdv(StringResolver.sen(-1292657230), DataHelper.aqke(line[StringResolver.sen(-1292657230)]));
-                if (!DataHelper.aqkc(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(line[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657233), DataHelper.ToInt(line[StringResolver.sen(-1292657233)]));
+                batch.AddValue(StringResolver.sen(-1292657230), DataHelper.ToDecimal(line[StringResolver.sen(-1292657230)]));
+                if (!DataHelper.ToText(line[StringResolver.sen(-1292763918)]).Trim().Equals(string.Empty))
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DataHelper.aqkc(line[StringResolver.sen(-1292763918)]));
+                    batch.AddValue(StringResolver.sen(-1292763918), DataHelper.ToText(line[StringResolver.sen(-1292763918)]));
                 }
                 else
                 {
-                    batch.mdv(StringResolver.sen(-1292763918), DBNull.Value);
+                    batch.AddValue(StringResolver.sen(-1292763918), DBNull.Value);
                 }
-                batch.mdv(StringResolver.sen(-1292657341), DataHelper.aqke(line[StringResolver.sen(-1292657341)]));
-                batch.mdv(StringResolver.sen(-1292657328), DataHelper.aqke(line[StringResolver.sen(-1292657328)]));
-                batch.mdv(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292657341), DataHelper.ToDecimal(line[StringResolver.sen(-1292657341)]));
+                batch.AddValue(StringResolver.sen(-1292657328), DataHelper.ToDecimal(line[StringResolver.sen(-1292657328)]));
+                batch.AddValue(StringResolver.sen(-1292819850), StringResolver.sen(-1292826844));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
                 // The row is matched on the key it had when it was loaded. The new key replaces it
                 // in the same statement.
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), string.Empty);
-                batch.mdx();
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.EndStatement();
             }
             else if (key.Equals(StringResolver.sen(-1292794809)))
             {
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.rowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.aqkc(line[StringResolver.sen(-1292813052)]), string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884532));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), DataHelper.ToText(line[StringResolver.sen(-1292813052)]), string.Empty);
+                batch.EndStatement();
             }
         }
 
@@ -225,13 +225,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             // A new data client is created here and replaces the shared field. Later calls on
             // dataClient in the same save use this instance.
             dataClient = new DataAccess(AppContext.CurrentUser);
-            dataClient.ajgr(query);
+            dataClient.SetQuery(query);
             // Rows are looked up under the old name, because the stored rows still carry it until
             // this batch runs.
-            dataClient.ajgr(StringResolver.sen(-1292768598), lastFilter);
-            dataClient.ajgr(StringResolver.sen(-1292663991), type);
+            dataClient.AddParameter(StringResolver.sen(-1292768598), lastFilter);
+            dataClient.AddParameter(StringResolver.sen(-1292663991), type);
             DataTable rows = null;
-            if (dataClient.ajgr(StringResolver.sen(-1292884508), ref rows, true) > 0)
+            if (dataClient.Fill(StringResolver.sen(-1292884508), ref rows, true) > 0)
             {
                 return result;
             }
@@ -241,33 +241,33 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
             foreach (DataRow row in rows.Rows)
             {
                 rowIndex++;
-                oldId = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                kind = DataHelper.aqkc(row[StringResolver.sen(-1292663962)]);
-                code = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                decimal firstValue = DataHelper.aqke(row[StringResolver.sen(-1292663957)]);
-                decimal secondValue = DataHelper.aqke(row[StringResolver.sen(-1292663937)]);
+                oldId = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                kind = DataHelper.ToText(row[StringResolver.sen(-1292663962)]);
+                code = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                decimal firstValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292663957)]);
+                decimal secondValue = DataHelper.ToDecimal(row[StringResolver.sen(-1292663937)]);
                 // The kind column decides the key shape, which matches the shapes used when those
                 // rows are first inserted in SyncAllRecords. A row of any other kind keeps the
                 // newId from the previous iteration, or an empty string if it is the first row.
                 if (kind.Equals(StringResolver.sen(-1292826700)))
                 {
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + code;
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + code;
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826836)))
                 {
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + firstValue.ToString() + StringResolver.sen(-1292815795) + code;
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + firstValue.ToString() + StringResolver.sen(-1292815795) + code;
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826852)))
                 {
                     // This kind formats the second value with a fixed format string and appends
                     // the tick count. Its keys therefore change on every rekey.
-                    newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + secondValue.ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                    newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + secondValue.ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
                 }
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292791929), newId);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292791929), newId);
                 // Only the key column is rewritten. The row is matched on its old key.
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), oldId, string.Empty);
-                batch.mdx();
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), oldId, string.Empty);
+                batch.EndStatement();
             }
         }
         result = 0;
@@ -300,13 +300,13 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         recordId = string.Empty;
         code = string.Empty;
 
-        dataClient.ajgr(StringResolver.sen(-1292664011));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
-        dataClient.ajgr(StringResolver.sen(-1292768695), group);
+        dataClient.SetQuery(StringResolver.sen(-1292664011));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.AddParameter(StringResolver.sen(-1292768695), group);
         DataTable existing = null;
         // A positive return is treated as failure, and the method stops with 0 before any deletion
         // is queued.
-        if (dataClient.ajgr(StringResolver.sen(-1292884491), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884491), ref existing, true) > 0)
         {
             return 0;
         }
@@ -314,15 +314,15 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow row in existing.Rows)
             {
-                existingId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                existingId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 // Stored rows whose key is missing from the selected table are deleted, in the
                 // same way as in SaveRecord.
-                if (DataHelper.ajtl(source, StringResolver.sen(-1292813052), existingId) == -1)
+                if (DataHelper.FindRowIndex(source, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884491));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884491));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -335,56 +335,56 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         this.detailRowIndex = 0;
         foreach (DataRow row in source.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
-            code = DataHelper.aqkc(row[StringResolver.sen(-1292658218)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
+            code = DataHelper.ToText(row[StringResolver.sen(-1292658218)]);
             this.detailRowIndex++;
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 // The key is made from prefix, name, group, code, ticks and position. For example,
                 // group G and code C at tick 100 in row 2 give prefix, name, G, C, 100, 2, each
                 // joined by the separator.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292801657), group);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292801657), group);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292658218), DataHelper.aqkc(row[StringResolver.sen(-1292658218)]));
-                batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292801657), group);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292658218), DataHelper.ToText(row[StringResolver.sen(-1292658218)]));
+                batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292801657), group);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
             else
             {
-                string newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
+                string newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292815795) + group + StringResolver.sen(-1292815795) + code + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292815795) + this.detailRowIndex.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884491));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         return 0;
@@ -400,12 +400,12 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         string status = string.Empty;
         recordId = string.Empty;
         string newId = string.Empty;
-        dataClient.ajgr(StringResolver.sen(-1292664704));
-        dataClient.ajgr(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
+        dataClient.SetQuery(StringResolver.sen(-1292664704));
+        dataClient.AddParameter(StringResolver.sen(-1292658613), this.nameEdit.Text.Trim());
         DataTable existing = null;
         // A positive return is treated as failure, and 0 is returned before any of the three
         // tables is processed.
-        if (dataClient.ajgr(StringResolver.sen(-1292884491), ref existing, true) > 0)
+        if (dataClient.Fill(StringResolver.sen(-1292884491), ref existing, true) > 0)
         {
             return 0;
         }
@@ -413,36 +413,36 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         {
             foreach (DataRow row in existing.Rows)
             {
-                string kind = DataHelper.aqkc(row[StringResolver.sen(-1292658235)]);
-                string existingId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+                string kind = DataHelper.ToText(row[StringResolver.sen(-1292658235)]);
+                string existingId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
                 // Each kind is checked only against its own table. A row of an unknown kind is
                 // never deleted here.
                 if (kind.Equals(StringResolver.sen(-1292826836)))
                 {
-                    if (DataHelper.ajtl(this.net, StringResolver.sen(-1292813052), existingId) == -1)
+                    if (DataHelper.FindRowIndex(this.net, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
-                        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                        batch.EndStatement();
                     }
                 }
                 else if (kind.Equals(StringResolver.sen(-1292826852)))
                 {
-                    if (DataHelper.ajtl(this.optionsTable, StringResolver.sen(-1292813052), existingId) == -1)
+                    if (DataHelper.FindRowIndex(this.optionsTable, StringResolver.sen(-1292813052), existingId) == -1)
                     {
 
-                        batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                        batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                        batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                        batch.EndStatement();
                     }
                 }
-                else if (kind.Equals(StringResolver.sen(-1292826700)) && DataHelper.ajtl(this.pricesTable, StringResolver.sen(-1292813052), existingId) == -1)
+                else if (kind.Equals(StringResolver.sen(-1292826700)) && DataHelper.FindRowIndex(this.pricesTable, StringResolver.sen(-1292813052), existingId) == -1)
                 {
 
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
-                    batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292884508));
+                    batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), existingId, string.Empty);
+                    batch.EndStatement();
                 }
             }
         }
@@ -450,7 +450,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         // keep their stored key.
         foreach (DataRow row in this.net.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 // These counters increase with every insert and are never reset in this method, so
@@ -459,105 +459,105 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
                 // The key shape is prefix, name, a kind separator, the date-like value, a
                 // separator and the code. It has no tick count, so two new rows with the same
                 // value and code collide.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.aqkf(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.aqkf(row[StringResolver.sen(-1292657552)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.aqkf(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657552), DataHelper.aqkf(row[StringResolver.sen(-1292657552)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664043) + DataHelper.ToInt(row[StringResolver.sen(-1292657552)]).ToString() + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657552), DataHelper.ToInt(row[StringResolver.sen(-1292657552)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826836));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         foreach (DataRow row in this.optionsTable.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 this.secondaryInsertCount++;
                 // Option keys add the tick count, so they differ on every save.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.aqke(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.aqke(row[StringResolver.sen(-1292657601)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.aqke(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664037) + DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]).ToString(StringResolver.sen(-1292664031)) + StringResolver.sen(-1292815795) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]) + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString();
 
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292657601), DataHelper.aqke(row[StringResolver.sen(-1292657601)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292657601), DataHelper.ToDecimal(row[StringResolver.sen(-1292657601)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826852));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         foreach (DataRow row in this.pricesTable.Rows)
         {
-            status = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+            status = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
             if (status.Equals(StringResolver.sen(-1292793909)))
             {
                 this.tertiaryInsertCount++;
                 // Price keys hold only the name and code, so a code can appear only once per name.
-                recordId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), recordId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                recordId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), recordId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
             }
             else if (status.Equals(StringResolver.sen(-1292793913)))
             {
-                newId = AppSettings.ajlf + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                recordId = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
-                batch.mdv(StringResolver.sen(-1292813052), newId);
-                batch.mdv(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
-                batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                batch.mdv(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
-                batch.mdv(StringResolver.sen(-1292657660), DataHelper.aqke(row[StringResolver.sen(-1292657660)]));
-                batch.mdv(StringResolver.sen(-1292657643), DataHelper.aqke(row[StringResolver.sen(-1292657643)]));
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
-                batch.mdx();
+                newId = AppSettings.BranchCode + StringResolver.sen(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.sen(-1292664049) + DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                recordId = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292884508));
+                batch.AddValue(StringResolver.sen(-1292813052), newId);
+                batch.AddValue(StringResolver.sen(-1292764032), this.nameEdit.Text.Trim());
+                batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                batch.AddValue(StringResolver.sen(-1292658235), StringResolver.sen(-1292826700));
+                batch.AddValue(StringResolver.sen(-1292657660), DataHelper.ToDecimal(row[StringResolver.sen(-1292657660)]));
+                batch.AddValue(StringResolver.sen(-1292657643), DataHelper.ToDecimal(row[StringResolver.sen(-1292657643)]));
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), recordId, string.Empty);
+                batch.EndStatement();
             }
         }
         int result = 0;
@@ -587,7 +587,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         RecordListForm form = new RecordListForm();
         form.ShowDialog();
-        comboLoader.ebo(this.categoryCombo);
+        comboLoader.LoadCategories(this.categoryCombo);
         npm();
     }
     private void OpenBrandEditor(object sender, EventArgs e)
@@ -598,7 +598,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
         }
         MainForm4 form = new MainForm4();
         form.ShowDialog();
-        comboLoader.ebn(this.brandCombo);
+        comboLoader.LoadUnits(this.brandCombo);
         npm();
     }
     private void OpenReportForm(object sender, EventArgs e)
@@ -633,7 +633,7 @@ public sealed partial class ItemEditForm2 : DevExpress.XtraEditors.XtraForm
     private void ConfirmSave(object sender, EventArgs e)
     {
         // Nothing is saved unless the user confirms.
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664798)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292664798)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }

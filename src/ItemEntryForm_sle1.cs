@@ -62,17 +62,17 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				return;
 			}
 			// The ref arguments receive the looked-up values that are pushed into aeat below.
-			lookupResult = this.aead.uxx(itemCode, false, true, ref resolvedCode, ref secondValue, ref thirdValue, ref fourthValue, ref lookupAmount, ref fifthValue, ref sixthValue);
+			lookupResult = this.aead.FindItem(itemCode, false, true, ref resolvedCode, ref secondValue, ref thirdValue, ref fourthValue, ref lookupAmount, ref fifthValue, ref sixthValue);
 			if (lookupResult == 0 || lookupResult == 1)
 			{
-				this.aeat.jmp(resolvedCode);
-				this.aeat.jmr(secondValue);
-				this.aeat.jms(thirdValue);
-				this.aeat.jmt(fourthValue);
-				this.aeat.jmw(fifthValue);
-				this.aeat.jmq(lookupAmount);
-				this.aeat.jna(sixthValue);
-				this.aeat.jmv(emptyValue);
+				this.aeat.SetItemCode(resolvedCode);
+				this.aeat.SetItemId(secondValue);
+				this.aeat.SetName(thirdValue);
+				this.aeat.SetUnit(fourthValue);
+				this.aeat.SetItemType(fifthValue);
+				this.aeat.SetPrice(lookupAmount);
+				this.aeat.SetCategory(sixthValue);
+				this.aeat.SetTax(emptyValue);
 				if (lookupResult == 0)
 				{
 					e.Value = resolvedCode;
@@ -151,9 +151,9 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		if (e.Column.FieldName.Equals(StringResolver.GetString(-1292658218)))
 		{
 			itemCode = Convert.ToString(e.Value);
-			defaultValue = this.aeat.jms();
-			unit = this.aeat.jmt();
-			unitCost = this.aeat.apcv();
+			defaultValue = this.aeat.GetName();
+			unit = this.aeat.GetUnit();
+			unitCost = this.aeat.GetPrice();
 			// Stays 1 only if the read throws. A null cell converts to 0, and then lineNumber also
 			// becomes 0.
 			quantity = decimal.One;
@@ -166,7 +166,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 			{
 			}
 			// The unit cost written to the row comes from aeac.sey for this code and unit.
-			unitCost = this.aeac.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+			unitCost = this.aeac.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 			string group = string.Empty;
 			// lineNumber <= 0, including the -1 left by a failed read, is treated as a new line.
 			// Only new lines get entryType filled and the group cell cleared to an empty string.
@@ -190,7 +190,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), unitCost);
 			}
 			// Reloads the unit choices for the new code.
-			this.comboLoader.ebb(this.unitComboEditor, itemCode);
+			this.comboLoader.FillUnits(this.unitComboEditor, itemCode);
 		}
 		else if (e.Column.FieldName.Equals(StringResolver.GetString(-1292803198)))
 		{
@@ -204,7 +204,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				quantity = Math.Abs(Convert.ToDecimal(newValue));
 				// The cost is fetched again for every quantity edit, so a typed-in cost is
 				// replaced.
-				unitCost = this.aeac.sey(itemCode, unit, AppSettings.ajlh, decimal.One);
+				unitCost = this.aeac.sey(itemCode, unit, AppSettings.BaseCurrency, decimal.One);
 				amount = unitCost * quantity;
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), unitCost);
 				this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292790349), amount);
@@ -267,7 +267,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		if (text3.Equals(StringResolver.GetString(-1292763996)))
 		{
 			text2 = Convert.ToString(e.Value);
-			num = this.aeac.sey(text, text2, AppSettings.ajlh, decimal.One);
+			num = this.aeac.sey(text, text2, AppSettings.BaseCurrency, decimal.One);
 			this.itemGridView.SetRowCellValue(e.RowHandle, StringResolver.GetString(-1292764141), num);
 			this.RecalculateTotals();
 		}
@@ -294,7 +294,7 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		{
 			this.newRowPending = false;
 		}
-		this.comboLoader.ebb(this.unitComboEditor, text);
+		this.comboLoader.FillUnits(this.unitComboEditor, text);
 		// Recalculates totals once for a raised aear flag, then clears the flag.
 		if (this.aear)
 		{
@@ -319,10 +319,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
 			this.aeds.DeleteRow(selectedRow);
 		}
@@ -341,10 +341,10 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.GetString(-1292665883), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show(string.Format(StringResolver.GetString(-1292664476), new object[0]), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
 			this.itemGridView.DeleteRow(selectedRow);
 		}
@@ -405,12 +405,12 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 		{
 			query = StringResolver.GetString(-1292664238);
 			this.dbCommand = new DataAccess(AppContext.CurrentUser);
-			this.dbCommand.ajgr(query);
+			this.dbCommand.SetQuery(query);
 			// The query is bound to lastSearchText, while the new values below use the current
 			// nameEdit text.
-			this.dbCommand.ajgr(StringResolver.GetString(-1292768598), this.lastSearchText);
+			this.dbCommand.AddParameter(StringResolver.GetString(-1292768598), this.lastSearchText);
 			DataTable dataTable = null;
-			if (this.dbCommand.ajgr(StringResolver.GetString(-1292884508), ref dataTable, true) > 0)
+			if (this.dbCommand.Fill(StringResolver.GetString(-1292884508), ref dataTable, true) > 0)
 			{
 				return num;
 			}
@@ -425,22 +425,22 @@ public sealed partial class ItemEntryForm : DevExpress.XtraEditors.XtraForm
 				decimal secondAmount = DataHelper.ReadDecimal(dataRow[StringResolver.GetString(-1292663937)]);
 				if (text2.Equals(StringResolver.GetString(-1292826700)))
 				{
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664049) + text3;
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664049) + text3;
 				}
 				else if (text2.Equals(StringResolver.GetString(-1292826836)))
 				{
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664043) + firstAmount.ToString() + StringResolver.GetString(-1292815795) + text3;
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664043) + firstAmount.ToString() + StringResolver.GetString(-1292815795) + text3;
 				}
 				else if (text2.Equals(StringResolver.GetString(-1292826852)))
 				{
 					// Appending DateTime.Now.Ticks makes this form differ on every call.
-					text = AppSettings.ajlf + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664037) + secondAmount.ToString() + StringResolver.GetString(-1292815795) + text3 + StringResolver.GetString(-1292815795) + DateTime.Now.Ticks.ToString();
+					text = AppSettings.BranchCode + StringResolver.GetString(-1292815795) + this.nameEdit.Text.Trim() + StringResolver.GetString(-1292664037) + secondAmount.ToString() + StringResolver.GetString(-1292815795) + text3 + StringResolver.GetString(-1292815795) + DateTime.Now.Ticks.ToString();
 				}
 				// Each row is updated using the groupKey read from that same row.
-				writer.mdu(BatchWriter.BatchOperation.Update, StringResolver.GetString(-1292884508));
-				writer.mdv(StringResolver.GetString(-1292791929), text);
-				writer.mdu(StringResolver.GetString(-1292791929), StringResolver.GetString(-1292828373), groupKey, string.Empty);
-				writer.mdx();
+				writer.Begin(BatchWriter.BatchOperation.Update, StringResolver.GetString(-1292884508));
+				writer.AddValue(StringResolver.GetString(-1292791929), text);
+				writer.AddWhere(StringResolver.GetString(-1292791929), StringResolver.GetString(-1292828373), groupKey, string.Empty);
+				writer.EndStatement();
 			}
 		}
 		num = 0;

@@ -294,11 +294,11 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		// on the exact text, so captions here and there must stay identical.
 		this.gridHelper.jjn(new GridHelper.RefreshHandler(this.ItemListForm_Popup));
 		dataAccess = new DataAccess(AppContext.CurrentUser);
-		dataAccess.ajgr("Select ID, JBMC, MXMC From w_kclb");
+		dataAccess.SetQuery("Select ID, JBMC, MXMC From w_kclb");
 		DataTable dt = null;
 		// A positive return from the load ends the method early, leaving the previous DataSource
 		// bound to the grid.
-		if (dataAccess.ajgr(tableName, ref dt, true) > 0)
+		if (dataAccess.Fill(tableName, ref dt, true) > 0)
 			return;
 		gridControl1.DataSource = dt;
 		dt = null;
@@ -309,7 +309,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	private void ItemListForm_Load(object sender, System.EventArgs e)
 	{
 		ReloadGrid();
-		if (AppSettings.ajsz == AccessMode.ReadOnly || AppSettings.ajsz == AccessMode.ViewOnly)
+		if (AppSettings.CurrentAccessMode == AccessMode.ReadOnly || AppSettings.CurrentAccessMode == AccessMode.ViewOnly)
 		{
 			this.btnAdd.Visible = false;
 			this.btnEdit.Visible = false;
@@ -328,7 +328,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	{
 		// The menu is offered only in modes that can change data, matching the buttons hidden in
 		// ItemListForm_Load.
-		if (AppSettings.ajsz != AccessMode.ReadOnly && AppSettings.ajsz != AccessMode.ViewOnly && e.Button == MouseButtons.Right)
+		if (AppSettings.CurrentAccessMode != AccessMode.ReadOnly && AppSettings.CurrentAccessMode != AccessMode.ViewOnly && e.Button == MouseButtons.Right)
 			this.gridHelper.jjn(gridControl1, e.Location, Control.MousePosition);
 	}
 
@@ -370,11 +370,11 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
                 // Blank or whitespace-only names are never written and never logged.
                 if (!JBMC.ToString().Trim().Equals(string.Empty))
                 {
-                    dataAccess.ajgr(CommandKind.Insert, tableName);
-                    dataAccess.ajgs(nameField, JBMC);
-                    if (dataAccess.ajgt() == 0)
+                    dataAccess.BeginCommand(CommandKind.Insert, tableName);
+                    dataAccess.AddParameter(nameField, JBMC);
+                    if (dataAccess.ExecuteCommand() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl() , AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "新增主机相关信息", AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName() , AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                 }
             }
@@ -382,12 +382,12 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!JBMC.ToString().Trim().Equals(string.Empty))
                 {
-                    dataAccess.ajgr(CommandKind.Update, tableName);
-                    dataAccess.ajgt(nameField, JBMC);
-                    dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
-                    if (dataAccess.ajgt() == 0)
+                    dataAccess.BeginCommand(CommandKind.Update, tableName);
+                    dataAccess.AddParameter(nameField, JBMC);
+                    dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
+                    if (dataAccess.ExecuteCommand() == 0)
                     {
-                        AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                        AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                 }
             }
@@ -401,12 +401,12 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
             // cannot be blanked from the grid.
             if (!JBMC.ToString().Trim().Equals(string.Empty))
             {
-                dataAccess.ajgr(CommandKind.Update, tableName);
-                dataAccess.ajgt(descriptionField, JBMC);
-                dataAccess.ajgr(nameField, "ID = {0}", old_IDValue, string.Empty);
-                if (dataAccess.ajgt() == 0)
+                dataAccess.BeginCommand(CommandKind.Update, tableName);
+                dataAccess.AddParameter(descriptionField, JBMC);
+                dataAccess.AddWhere(nameField, "ID = {0}", old_IDValue, string.Empty);
+                if (dataAccess.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.Operation, JBMC.ToString(), "修改主机相关信息", AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 }
             }
         }
@@ -430,7 +430,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		if ((JBMC.Trim ().Equals (string.Empty)))
 		{
 			e.Valid = false;
-			MessageBox.Show ("ID不可以为空", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show ("ID不可以为空", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return;
 		}	
 	}
@@ -468,7 +468,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 
         // GYSID is still empty at this point, so the prompt shows no entry name, and it comes
         // before the check for a selection.
-        if (MessageBox.Show(string.Format (@"确认要删除 {0} 主机相关信息 ?", GYSID), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No)
+        if (MessageBox.Show(string.Format (@"确认要删除 {0} 主机相关信息 ?", GYSID), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No)
             return;
 
         // Outcomes are collected first and rows removed afterwards, because deleting while walking
@@ -496,10 +496,10 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
         // appears.
         if (iCt == 0)
         {
-            MessageBox.Show(@"先选择其中一行再继续操作", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(@"先选择其中一行再继续操作", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        AppController ak = new AppController(AppContext.CurrentUser.apyc());
+        AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
         ak.amtu();
 	}
 
@@ -508,13 +508,13 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
         bool flag = false;
         try
         {
-            dataAccess.ajgr(CommandKind.Delete, tableName);
-            dataAccess.ajgr(nameField, "ID = {0}", ID, string.Empty);
+            dataAccess.BeginCommand(CommandKind.Delete, tableName);
+            dataAccess.AddWhere(nameField, "ID = {0}", ID, string.Empty);
             // Only a zero result is logged, yet the row still counts as deleted; only a
             // DataAccessException marks it as failed.
-            if (dataAccess.ajgt() == 0)
+            if (dataAccess.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, Application.ProductVersion, czy);
+                AuditLog.Write(AuditLog.TelemetryEvent.Operation, ID, "删除主机相关信息", AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, Application.ProductVersion, czy);
             }
 
             flag = true;
@@ -537,7 +537,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		RecordEditForm5 cId = new RecordEditForm5();
 		cId.applicationVersion = strPUBLIC;
 		cId.ShowDialog();
-		AppController ak = new AppController(AppContext.CurrentUser.apyc());
+		AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
 		ak.amtu();
 	}
 
@@ -560,14 +560,14 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		}
 	    catch (Exception)
         {
-            MessageBox.Show(@"请先选择其中一行再继续操作", AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(@"请先选择其中一行再继续操作", AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
         
 		RecordEditForm5 cId = new RecordEditForm5(ID);
 		cId.applicationVersion = strPUBLIC;
 		cId.ShowDialog();
-		AppController ak = new AppController(AppContext.CurrentUser.apyc());
+		AppController ak = new AppController(AppContext.CurrentUser.GetConnectionString());
 		ak.amtu();
 	}
 
@@ -576,7 +576,7 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 		// Cancel always ends up true, so the test below never sets Handled and key presses still
 		// reach the focused control.
 		bool Cancel = true;
-		if (AppSettings.ajsz != AccessMode.ViewOnly)
+		if (AppSettings.CurrentAccessMode != AccessMode.ViewOnly)
 			this.ItemListForm_Popup(e.KeyCode, e.Control, ref Cancel);
 		if (!Cancel)
 			e.Handled = Cancel;
@@ -635,14 +635,14 @@ public sealed class ItemListForm : DevExpress.XtraEditors.XtraForm
 	private void ItemListForm_Shown(object sender, System.EventArgs e)
 	{
 		// The status text is set only outside view-only mode, while FormClosing always clears it.
-		if (AppSettings.ajsz != AccessMode.ViewOnly)
-			DataHelper.ajtm(Messages.vba);
+		if (AppSettings.CurrentAccessMode != AccessMode.ViewOnly)
+			DataHelper.SetStatus(Messages.vba);
 	}
 
 
 	private void ItemListForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
-		DataHelper.ajtm(string.Empty);
+		DataHelper.SetStatus(string.Empty);
 	}
 
 

@@ -176,9 +176,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             fmShowData(txnCod);
         }
 
-        // When AppSettings.ajqg is off, the currency and rate fields are hidden in both the header
+        // When AppSettings.MultiCurrency is off, the currency and rate fields are hidden in both the header
         // and the grid.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             cmbCurr.Visible = false;
             txtExchngRate.Visible = false;
@@ -192,23 +192,23 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (accessChecker.aop(StringResolver.sen(-1292782013), AccessChecker.AccessLevel.View, false))
             txtBal.Visible = true;
 
-        DataHelper.ajtk(pnlBtns);
-        DataHelper.ajtk(btnNew);
-        DataHelper.ajtk(btnSave);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnPrint);
-        DataHelper.ajtk(btnClose);
+        DataHelper.StyleControl(pnlBtns);
+        DataHelper.StyleControl(btnNew);
+        DataHelper.StyleControl(btnSave);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnPrint);
+        DataHelper.StyleControl(btnClose);
 
-        DataHelper.ajtl(grdvwItms);
+        DataHelper.ApplyGridStyle(grdvwItms);
 
-        DataHelper.ajtq(grdclInd);
-        DataHelper.ajtq(grdclAcct);
-        DataHelper.ajtq(grdclNm);
-        DataHelper.ajtq(grdclRmks);
-        DataHelper.ajtq(grdclCurr);
-        DataHelper.ajtq(grdclRate);
-        DataHelper.ajtq(grdclAmt);
-        DataHelper.ajtq(grdclRef);
+        DataHelper.ApplyColumnStyle(grdclInd);
+        DataHelper.ApplyColumnStyle(grdclAcct);
+        DataHelper.ApplyColumnStyle(grdclNm);
+        DataHelper.ApplyColumnStyle(grdclRmks);
+        DataHelper.ApplyColumnStyle(grdclCurr);
+        DataHelper.ApplyColumnStyle(grdclRate);
+        DataHelper.ApplyColumnStyle(grdclAmt);
+        DataHelper.ApplyColumnStyle(grdclRef);
     }
 
     public void SetFormKind(string fmRtr_Nm)
@@ -254,9 +254,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 fmEnblEdtCntrls(false);
                 break;
@@ -267,9 +267,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = true;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 fmEnblEdtCntrls(false);
                 break;
@@ -280,9 +280,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.delete;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292782036), StringResolver.sen(-1292781963), txnCod);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
+                    DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292781626), StringResolver.sen(-1292782049), txnCod);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 fmEnblEdtCntrls(false);
                 break;
@@ -293,15 +293,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 btnSave.Enabled = false;
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292781992), StringResolver.sen(-1292781963), string.Empty);
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
-                    DataHelper.ajtk(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
+                    DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292782075), StringResolver.sen(-1292782049), string.Empty);
                 fmClrCntrls();
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 // Deleted is the only state that passes true here, making the editors read-only
                 // and disabling the grid.
                 fmEnblEdtCntrls(true);
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -309,7 +309,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     void fmLdAcctLkp()
     {
         rpsAcct.ShowClearButton = false;
-        if (AppSettings.ajsz == AppSettings.AccessMode.Standalone || AppSettings.ajsz == AppSettings.AccessMode.Client)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client)
             defaults.aeyl(rpsAcct);
         else if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
             defaults.aeyl(rpsAcct, StringResolver.sen(-1292827412));
@@ -337,7 +337,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         //Text Boxes
         txtCod.Text = string.Empty;
-        txtBrnch.EditValue = AppSettings.ajlf;
+        txtBrnch.EditValue = AppSettings.BranchCode;
         txtDt.EditValue = DateTime.Now;
         cmbCurr.Text = string.Empty;
         lkpAcct.EditValue = string.Empty;
@@ -349,15 +349,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         txtUsr.EditValue = AccessChecker.AccessLevel2;
         txtTot.EditValue = (decimal)0;
         txtAmt.EditValue = (decimal)0;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
 
         //Combo
         comboBinder.ebh(cmbCurr);
 
         //Search Look Up
-        comboBinder.ebb(rpsRef);
+        comboBinder.BindReferences(rpsRef);
         fmLdAcctLkp();
-        if (AppSettings.ajsz == AppSettings.AccessMode.Client || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, false);
             defaults.aeyl(lkpRef);
@@ -381,18 +381,18 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         //Others
         fmInit();
-        DataHelper.ajto(txtExchngRate);
-        DataHelper.ajtk(txtTot, false);
-        DataHelper.ajtk(txtAmt, false);
-        DataHelper.ajtk(txtBal, true);
-        DataHelper.ajtm(rpsAmt);
-        DataHelper.ajtp(rpsRate);
-        DataHelper.ajtn(grdclAmt);
+        DataHelper.FormatRateEdit(txtExchngRate);
+        DataHelper.FormatAmountEdit(txtTot, false);
+        DataHelper.FormatAmountEdit(txtAmt, false);
+        DataHelper.FormatAmountEdit(txtBal, true);
+        DataHelper.FormatAmountItem(rpsAmt);
+        DataHelper.FormatRateItem(rpsRate);
+        DataHelper.FormatAmountColumn(grdclAmt);
         // The date editor is set one way for New and another for every other mode.
         if (editMode == DataHelper.EditMode.New)
-            DataHelper.ajtl(txtDt);
+            DataHelper.StyleEditableControl(txtDt);
         else
-            DataHelper.ajtk(txtDt);
+            DataHelper.StyleControl(txtDt);
 
         //Grdcntl
         grdItms.DataSource = itmsTbl;
@@ -519,22 +519,22 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         foreach (System.Data.DataRow dr in dt.Rows)
         {
-            rowCurr = DataHelper.aqkc(dr[StringResolver.sen(-1292812728)]);
+            rowCurr = DataHelper.ToText(dr[StringResolver.sen(-1292812728)]);
             rowTyp = comboBinder.ebf(rowCurr);
-            rowAmt = DataHelper.aqke(dr[StringResolver.sen(-1292803198)]);
-            // The row amount is rounded to the total's precision (ajll) before conversion, so the
+            rowAmt = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803198)]);
+            // The row amount is rounded to the total's precision (DecimalPlaces) before conversion, so the
             // sum only sees the amount as it is displayed.
-            rowAmt = Math.Round(rowAmt, AppSettings.ajll);
-            rowRate = DataHelper.aqke(dr[StringResolver.sen(-1292803073)]);
+            rowAmt = Math.Round(rowAmt, AppSettings.DecimalPlaces);
+            rowRate = DataHelper.ToDecimal(dr[StringResolver.sen(-1292803073)]);
 
             if (vldTyp.Equals(StringResolver.sen(-1292820105)))
             {
                 // When the header currency type matches this branch, each row is first divided by
                 // its own rate and then multiplied by the header exchange rate. Each step is
-                // rounded to AppSettings.ajli places. Example: row amount 100, row rate 4, header
+                // rounded to AppSettings.TotalDecimals places. Example: row amount 100, row rate 4, header
                 // rate 2 gives 100 / 4 = 25, then 25 * 2 = 50. The row rate must be non-zero,
                 // because decimal division by zero throws DivideByZeroException.
-                totAmt += Math.Round(Math.Round(rowAmt / rowRate, AppSettings.ajli) * exchngRate, AppSettings.ajli);
+                totAmt += Math.Round(Math.Round(rowAmt / rowRate, AppSettings.TotalDecimals) * exchngRate, AppSettings.TotalDecimals);
             }
             else if (vldTyp.Equals(StringResolver.sen(-1292806254)))
             {
@@ -542,7 +542,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // by the header rate. Example: row amount 100, row rate 4, header rate 2 gives 100
                 // * 4 = 400, then 400 / 2 = 200. The header rate cannot be zero here, because
                 // txtExchngRate_EditValueChanged replaces any value of zero or below with 1.
-                totAmt += Math.Round(Math.Round(rowAmt * rowRate, AppSettings.ajli) / exchngRate, AppSettings.ajli);
+                totAmt += Math.Round(Math.Round(rowAmt * rowRate, AppSettings.TotalDecimals) / exchngRate, AppSettings.TotalDecimals);
             }
             else if (vldTyp.Equals(string.Empty))
             {
@@ -550,15 +550,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // divided when the row currency type matches the first branch's type and
                 // multiplied otherwise. The header exchange rate is not used.
                 if (rowTyp.Equals(StringResolver.sen(-1292820105)))
-                    totAmt += Math.Round(rowAmt / rowRate, AppSettings.ajli);
+                    totAmt += Math.Round(rowAmt / rowRate, AppSettings.TotalDecimals);
                 else
-                    totAmt += Math.Round(rowAmt * rowRate, AppSettings.ajli);
+                    totAmt += Math.Round(rowAmt * rowRate, AppSettings.TotalDecimals);
             }
         }
 
-        // Row results are rounded to ajli while they are added up, and the total is rounded to
-        // ajll once at the end. The save check at 605 compares against this rounded figure.
-        totAmt = Math.Round(totAmt, AppSettings.ajll);
+        // Row results are rounded to TotalDecimals while they are added up, and the total is rounded to
+        // DecimalPlaces once at the end. The save check at 605 compares against this rounded figure.
+        totAmt = Math.Round(totAmt, AppSettings.DecimalPlaces);
         txtTot.EditValue = totAmt;
 
         // Recomputing the total counts as an edit, so a Saved record moves back to Modified.
@@ -607,14 +607,14 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         eod = -1;
         polCod = txtCod.Text.Trim();
 
-        // Messages.vbe both validates the date and fills fmtdDt. A false result stops the save
+        // Messages.CheckPeriod both validates the date and fills fmtdDt. A false result stops the save
         // before any other check.
-        if (!Messages.vbe(txtDt.DateTime, true, out fmtdDt)) return;
+        if (!Messages.CheckPeriod(txtDt.DateTime, true, out fmtdDt)) return;
 
         if (txtCod.Text.Trim().Equals(string.Empty))
         {
             tmpSn = StringResolver.sen(-1292802673);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtCod.Focus();
             // The trimmed code is written back into the box, so surrounding spaces are dropped
             // even though the save is refused.
@@ -625,7 +625,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (txtDt.EditValue == null)
         {
             tmpSn = StringResolver.sen(-1292802648);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtDt.Focus();
             return;
         }
@@ -633,7 +633,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (lkpAcct.Text.Trim().Equals(string.Empty))
         {
             tmpSn = StringResolver.sen(-1292782391);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkpAcct.Focus();
             return;
         }
@@ -641,7 +641,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (cmbCurr.EditValue == null)
         {
             tmpSn = StringResolver.sen(-1292803440);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             cmbCurr.Focus();
             return;
         }
@@ -650,13 +650,13 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (dtItms == null)
         {
             tmpSn = StringResolver.sen(-1292782358);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         else if (dtItms.Rows.Count == 0)
         {
             tmpSn = StringResolver.sen(-1292782358);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -664,8 +664,8 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         totAmt = Convert.ToDecimal(txtTot.EditValue);
         bal = Convert.ToDecimal(txtBal.EditValue);
 
-        amt = Math.Round(amt, AppSettings.ajll);
-        totAmt = Math.Round(totAmt, AppSettings.ajll);
+        amt = Math.Round(amt, AppSettings.DecimalPlaces);
+        totAmt = Math.Round(totAmt, AppSettings.DecimalPlaces);
 
         amtMsg = string.Empty;
         diffMsg = string.Empty;
@@ -680,21 +680,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             diffMsg = StringResolver.sen(-1292782533);
         }
 
-        // Both the entered amount and the computed total must be positive after rounding to ajll
+        // Both the entered amount and the computed total must be positive after rounding to DecimalPlaces
         // places.
         if (amt <= 0 || totAmt <= 0)
         {
             tmpSn = amtMsg;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
         // The entered amount must equal the line total exactly after rounding. A one-unit gap at
-        // ajll precision is enough to block the save.
+        // DecimalPlaces precision is enough to block the save.
         if (amt != totAmt)
         {
             tmpSn = diffMsg;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txtAmt.Focus();
             return;
         }
@@ -702,7 +702,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         hdrDt = System.DateTime.Now;
 
         rwCnt = 0;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         // lkpRef.EditValue is used without a null check. An empty reference is stored as database
         // null at 670.
         hdrRef = lkpRef.EditValue.ToString();
@@ -719,7 +719,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (bal < amt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -735,21 +735,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             }
 
             //Check If TxnCode Already Inserted
-            eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), polCod);
+            eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), polCod);
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
 
             //Check If Trns Code Already Inserted
-            eod = dataAccess.ajgr(jrnlTbl, StringResolver.sen(-1292813033), polCod);
+            eod = dataAccess.Count(jrnlTbl, StringResolver.sen(-1292813033), polCod);
             if (eod == 1)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
@@ -760,29 +760,29 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                                  System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
 
             SavData = new BatchWriter();
-            SavData.mdu(BatchWriter.BatchOperation.Insert, hdrTbl);
-            SavData.mdv(StringResolver.sen(-1292813033), polCod);
-            SavData.mdv(StringResolver.sen(-1292803106), txtBrnch.EditValue);
-            SavData.mdv(StringResolver.sen(-1292812401), lkpAcct.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807496), hdrDt);
+            SavData.Begin(BatchWriter.BatchOperation.Insert, hdrTbl);
+            SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+            SavData.AddValue(StringResolver.sen(-1292803106), txtBrnch.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292812401), lkpAcct.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807496), hdrDt);
             if (!hdrRef.Equals(string.Empty))
-                SavData.mdv(StringResolver.sen(-1292813649), hdrRef);
+                SavData.AddValue(StringResolver.sen(-1292813649), hdrRef);
             else
-                SavData.mdv(StringResolver.sen(-1292813649), null);
-            SavData.mdv(StringResolver.sen(-1292812728), cmbCurr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
-            SavData.mdv(StringResolver.sen(-1292819850), fmKind);
-            SavData.mdv(StringResolver.sen(-1292803198), txtAmt.EditValue);
-            SavData.mdv(StringResolver.sen(-1292782082), txtTot.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807592), txtRmks.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803177), txtUsr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            SavData.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+                SavData.AddValue(StringResolver.sen(-1292813649), null);
+            SavData.AddValue(StringResolver.sen(-1292812728), cmbCurr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292819850), fmKind);
+            SavData.AddValue(StringResolver.sen(-1292803198), txtAmt.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292782082), txtTot.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807592), txtRmks.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803177), txtUsr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            SavData.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
 
             if (!String.IsNullOrEmpty(ApprovalReference))
-                SavData.mdv(StringResolver.sen(-1292803254), ApprovalReference);
+                SavData.AddValue(StringResolver.sen(-1292803254), ApprovalReference);
 
-            SavData.mdx();
+            SavData.EndStatement();
 
             dbAmt = 0;
             crAmt = 0;
@@ -816,60 +816,60 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             foreach (DataRow dtItm in dtItms.Rows)
             {
                 // On a new entry every row is inserted. Its code is polCod followed by the
                 // temporary row code created in the grid.
-                string trnsCod = polCod + DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
-                rmks = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813625)]);
-                bool isDflt = DataHelper.aqki(dtItm[StringResolver.sen(-1292789326)]);
-                itmRef = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789436)]);
+                string trnsCod = polCod + DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
+                rmks = DataHelper.ToText(dtItm[StringResolver.sen(-1292813625)]);
+                bool isDflt = DataHelper.ToBool(dtItm[StringResolver.sen(-1292789326)]);
+                itmRef = DataHelper.ToText(dtItm[StringResolver.sen(-1292789436)]);
 
-                SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
-                SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
-                SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
-                SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
-                SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                SavData.Begin(BatchWriter.BatchOperation.Insert, dtlTbl);
+                SavData.AddValue(StringResolver.sen(-1292813052), trnsCod);
+                SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                 if (!itmRef.Equals(string.Empty))
-                    SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                    SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                 else
-                    SavData.mdv(StringResolver.sen(-1292813649), null);
-                SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                SavData.mdx();
+                    SavData.AddValue(StringResolver.sen(-1292813649), null);
+                SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                SavData.EndStatement();
 
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
                 {
                     // A line is posted only when its amount is above zero. A zero row is still
                     // stored as a detail row, and lnNo advances only for lines that are posted.
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
                         dbAmt = default(decimal);
-                        crAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        crAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
-                        dbAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        dbAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
                         crAmt = default(decimal);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
 
                 rwCnt += 1;
-                DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
+                DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
             }
 
             // When the code saved differs from the one first shown, codeTracker queues cleanup for
@@ -879,7 +879,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
             // A result of 0 means the batch was written. The audit entry, the reload and the Saved
             // state all follow only in that case.
-            eod = SavData.mdu(out fmtdDt);
+            eod = SavData.Commit(out fmtdDt);
             SavData = null;
 
             if (eod == 0)
@@ -896,12 +896,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782184);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
-                             DataHelper.ajtl(),
-                             AppSettings.ajlf,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2,
+                             AppSettings.UserName,
+                             DataHelper.GetMachineName(),
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
 
@@ -911,16 +911,16 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 fmShowData(polCod);
 
                 tmpSn = string.Format(StringResolver.sen(-1292803327), polCod);
-                string kpHstry = comboBinder.ebb(hdrDt);
+                string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 editMode = DataHelper.EditMode.Saved;
 
                 fmEnblCntrls();
                 fmRfrshPrnt();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
@@ -930,7 +930,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 editMode = DataHelper.EditMode.Modified;
 
             tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, fmtdDt);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -941,18 +941,18 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (txtCod.Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803850), polCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCod.Focus();
                 return;
             }
 
             // If the record was removed elsewhere since it was loaded, the form switches to
             // Deleted and clears itself instead of saving.
-            eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), txnCod);
+            eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), txnCod);
             if (eod == 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803927), txnCod);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 editMode = DataHelper.EditMode.Deleted;
                 fmEnblCntrls();
                 return;
@@ -963,21 +963,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (!polCod.Equals(txnCod))
             {
                 //Check If TxnCode Already Inserted
-                eod = dataAccess.ajgr(hdrTbl, StringResolver.sen(-1292813033), polCod);
+                eod = dataAccess.Count(hdrTbl, StringResolver.sen(-1292813033), polCod);
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtCod.Focus();
                     return;
                 }
 
                 //Check If Trns Code Already Inserted
-                eod = dataAccess.ajgr(jrnlTbl, StringResolver.sen(-1292813033), polCod);
+                eod = dataAccess.Count(jrnlTbl, StringResolver.sen(-1292813033), polCod);
                 if (eod == 1)
                 {
                     tmpSn = string.Format(StringResolver.sen(-1292803575), polCod);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtCod.Focus();
                     return;
                 }
@@ -993,7 +993,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (amt > orgnlAmt && bal < amt - orgnlAmt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -1003,7 +1003,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 if (!lkpAcct.EditValue.ToString().Equals(orgnlAcct) && bal < amt)
                 {
                     tmpSn = StringResolver.sen(-1292803394);
-                    MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtAmt.Focus();
                     return;
                 }
@@ -1015,33 +1015,33 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                                  txtDt.DateTime.Hour, txtDt.DateTime.Minute, txtDt.DateTime.Second);
 
             SavData = new BatchWriter();
-            SavData.mdu(BatchWriter.BatchOperation.Update, hdrTbl);
-            SavData.mdv(StringResolver.sen(-1292813033), polCod);
-            SavData.mdv(StringResolver.sen(-1292803106), txtBrnch.EditValue);
-            SavData.mdv(StringResolver.sen(-1292812401), lkpAcct.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807496), hdrDt);
+            SavData.Begin(BatchWriter.BatchOperation.Update, hdrTbl);
+            SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+            SavData.AddValue(StringResolver.sen(-1292803106), txtBrnch.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292812401), lkpAcct.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807496), hdrDt);
             if (!hdrRef.Equals(string.Empty))
-                SavData.mdv(StringResolver.sen(-1292813649), hdrRef);
+                SavData.AddValue(StringResolver.sen(-1292813649), hdrRef);
             else
-                SavData.mdv(StringResolver.sen(-1292813649), null);
-            SavData.mdv(StringResolver.sen(-1292812728), cmbCurr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
-            SavData.mdv(StringResolver.sen(-1292819850), fmKind);
-            SavData.mdv(StringResolver.sen(-1292803198), txtAmt.EditValue);
-            SavData.mdv(StringResolver.sen(-1292782082), txtTot.EditValue);
-            SavData.mdv(StringResolver.sen(-1292807592), txtRmks.EditValue);
-            SavData.mdv(StringResolver.sen(-1292804050), txtUsr.EditValue);
-            SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
+                SavData.AddValue(StringResolver.sen(-1292813649), null);
+            SavData.AddValue(StringResolver.sen(-1292812728), cmbCurr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292803073), txtExchngRate.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292819850), fmKind);
+            SavData.AddValue(StringResolver.sen(-1292803198), txtAmt.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292782082), txtTot.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292807592), txtRmks.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292804050), txtUsr.EditValue);
+            SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
             if (!String.IsNullOrEmpty(ApprovalReference))
-                SavData.mdv(StringResolver.sen(-1292803254), ApprovalReference);
+                SavData.AddValue(StringResolver.sen(-1292803254), ApprovalReference);
             // The update is keyed on txnCod, the code the record was loaded with. polCod is the
             // value written, which is what allows a rename.
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
-            SavData.mdx();
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
+            SavData.EndStatement();
 
             // This call is queued in the same batch ahead of the new posting lines. The posting
             // lines below are then rebuilt from scratch with line numbers starting at 1.
-            defaults.aeyl(txnCod, ref SavData);
+            defaults.DeleteJournal(txnCod, ref SavData);
 
             dbAmt = 0;
             crAmt = 0;
@@ -1072,16 +1072,16 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 }
             }
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             // Reads the detail rows currently stored for this record. If that read reports an
             // error, save stops with the failure message and nothing in the batch is sent.
-            dataAccess.ajgr(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
-            dataAccess.ajgr(StringResolver.sen(-1292803658), txnCod);
+            dataAccess.SetQuery(StringResolver.sen(-1292782160) + dtlTbl + StringResolver.sen(-1292794338));
+            dataAccess.AddParameter(StringResolver.sen(-1292803658), txnCod);
             DataTable dtChks = null;
-            if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
+            if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dtChks, true) > 0)
             {
                 tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, string.Empty);
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -1091,16 +1091,16 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             {
                 foreach (System.Data.DataRow dr in dtChks.Rows)
                 {
-                    string dr0 = DataHelper.aqkc(dr[StringResolver.sen(-1292813052)]);
+                    string dr0 = DataHelper.ToText(dr[StringResolver.sen(-1292813052)]);
                     // Stored detail rows whose code no longer appears in the grid are queued for
                     // deletion. These are lines the user removed.
-                    if (DataHelper.ajtl(dtItms, StringResolver.sen(-1292813052), dr0) == -1)
+                    if (DataHelper.FindRowIndex(dtItms, StringResolver.sen(-1292813052), dr0) == -1)
                     {
-                        SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
-                        SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), dr0, string.Empty);
-                        SavData.mdx();
+                        SavData.Begin(BatchWriter.BatchOperation.Delete, dtlTbl);
+                        SavData.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), dr0, string.Empty);
+                        SavData.EndStatement();
                         rwCnt += 1;
-                        DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 20);
+                        DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 20);
                     }
                 }
             }
@@ -1110,19 +1110,19 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // On a rename, the stored rows still under the old code move to the new one.
             if (!txnCod.Equals(polCod))
             {
-                SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
-                SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
-                SavData.mdx();
+                SavData.Begin(BatchWriter.BatchOperation.Update, dtlTbl);
+                SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), txnCod, string.Empty);
+                SavData.EndStatement();
             }
 
             foreach (DataRow dtItm in dtItms.Rows)
             {
-                string rowCod = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
-                rmks = DataHelper.aqkc(dtItm[StringResolver.sen(-1292813625)]);
-                string rowSts = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789343)]);
-                bool isDflt = DataHelper.aqki(dtItm[StringResolver.sen(-1292789326)]);
-                itmRef = DataHelper.aqkc(dtItm[StringResolver.sen(-1292789436)]);
+                string rowCod = DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
+                rmks = DataHelper.ToText(dtItm[StringResolver.sen(-1292813625)]);
+                string rowSts = DataHelper.ToText(dtItm[StringResolver.sen(-1292789343)]);
+                bool isDflt = DataHelper.ToBool(dtItm[StringResolver.sen(-1292789326)]);
+                itmRef = DataHelper.ToText(dtItm[StringResolver.sen(-1292789436)]);
 
                 // Grid rows carry a status. Rows with the updated status are rewritten in place
                 // under their existing code. Rows with the new status are inserted under a code
@@ -1130,72 +1130,72 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 // produce a posting line below.
                 if (rowSts.Equals(StringResolver.sen(-1292793913)))
                 {
-                    SavData.mdu(BatchWriter.BatchOperation.Update, dtlTbl);
-                    SavData.mdv(StringResolver.sen(-1292813052), rowCod);
-                    SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
-                    SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
-                    SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                    SavData.Begin(BatchWriter.BatchOperation.Update, dtlTbl);
+                    SavData.AddValue(StringResolver.sen(-1292813052), rowCod);
+                    SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                    SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                    SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
-                        SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                        SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                     else
-                        SavData.mdv(StringResolver.sen(-1292813649), null);
-                    SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    SavData.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowCod, string.Empty);
-                    SavData.mdx();
+                        SavData.AddValue(StringResolver.sen(-1292813649), null);
+                    SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    SavData.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowCod, string.Empty);
+                    SavData.EndStatement();
                 }
-                else if (DataHelper.aqkc(dtItm[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                else if (DataHelper.ToText(dtItm[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
                     // The prefix is added only on insert. An updated row already holds its stored
                     // code, so prefixing it again would break the key match at 997.
-                    string trnsCod = polCod + DataHelper.aqkc(dtItm[StringResolver.sen(-1292813052)]);
-                    SavData.mdu(BatchWriter.BatchOperation.Insert, dtlTbl);
-                    SavData.mdv(StringResolver.sen(-1292813052), trnsCod);
-                    SavData.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(dtItm[StringResolver.sen(-1292803230)]));
-                    SavData.mdv(StringResolver.sen(-1292813033), polCod);
-                    SavData.mdv(StringResolver.sen(-1292812401), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]));
-                    SavData.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(dtItm[StringResolver.sen(-1292812728)]));
-                    SavData.mdv(StringResolver.sen(-1292813625), rmks);
-                    SavData.mdv(StringResolver.sen(-1292803073), DataHelper.aqke(dtItm[StringResolver.sen(-1292803073)]));
-                    SavData.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]));
-                    SavData.mdv(StringResolver.sen(-1292812757), isDflt);
+                    string trnsCod = polCod + DataHelper.ToText(dtItm[StringResolver.sen(-1292813052)]);
+                    SavData.Begin(BatchWriter.BatchOperation.Insert, dtlTbl);
+                    SavData.AddValue(StringResolver.sen(-1292813052), trnsCod);
+                    SavData.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(dtItm[StringResolver.sen(-1292803230)]));
+                    SavData.AddValue(StringResolver.sen(-1292813033), polCod);
+                    SavData.AddValue(StringResolver.sen(-1292812401), DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]));
+                    SavData.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(dtItm[StringResolver.sen(-1292812728)]));
+                    SavData.AddValue(StringResolver.sen(-1292813625), rmks);
+                    SavData.AddValue(StringResolver.sen(-1292803073), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803073)]));
+                    SavData.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]));
+                    SavData.AddValue(StringResolver.sen(-1292812757), isDflt);
                     if (!itmRef.Equals(string.Empty))
-                        SavData.mdv(StringResolver.sen(-1292813649), itmRef);
+                        SavData.AddValue(StringResolver.sen(-1292813649), itmRef);
                     else
-                        SavData.mdv(StringResolver.sen(-1292813649), null);
-                    SavData.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    SavData.mdx();
+                        SavData.AddValue(StringResolver.sen(-1292813649), null);
+                    SavData.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    SavData.EndStatement();
                 }
 
                 if (fmKind.Equals(AccountTypes.acee) || fmKind.Equals(AccountTypes.acef))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
                         dbAmt = default(decimal);
-                        crAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        crAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826844), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
                 else if (fmKind.Equals(AccountTypes.aceg) || fmKind.Equals(AccountTypes.aceh))
                 {
-                    if (DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
+                    if (DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]) > decimal.Zero)
                     {
-                        dbAmt = DataHelper.aqke(dtItm[StringResolver.sen(-1292803198)]);
+                        dbAmt = DataHelper.ToDecimal(dtItm[StringResolver.sen(-1292803198)]);
                         crAmt = default(decimal);
 
                         lnNo += 1;
-                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.aqkc(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
+                        defaults.aeyl(lnNo, polCod, StringResolver.sen(-1292826708), hdrDt, StringResolver.sen(-1292814171), rmks, DataHelper.ToText(dtItm[StringResolver.sen(-1292812401)]), StringResolver.sen(-1292826764), dbAmt, crAmt, Convert.ToString(txtBrnch.EditValue), StringResolver.sen(-1292814154), decimal.One, DefaultOptions.aeyi, itmRef, ref SavData);
                     }
                 }
 
                 rwCnt += 1;
-                DataHelper.ajtk(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
+                DataHelper.UpdateProgress(Convert.ToDecimal(dtItms.Rows.Count), rwCnt, 20, 80);
             }
 
             dtChks = null;
@@ -1203,7 +1203,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             if (!txnCod.Equals(polCod))
                 codeTracker.BuildDeleteQuery(txnCod, polCod, ref SavData);
 
-            eod = SavData.mdu(out fmtdDt);
+            eod = SavData.Commit(out fmtdDt);
             SavData = null;
 
             if (eod == 0)
@@ -1220,33 +1220,33 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782333);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
-                             DataHelper.ajtl(),
-                             AppSettings.ajlf,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, lkpAcct.EditValue.ToString(), AuditLog.AuditSource.Update, AccessChecker.AccessLevel2,
+                             AppSettings.UserName,
+                             DataHelper.GetMachineName(),
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
                 txnCod = polCod;
                 fmShowData(polCod);
                 tmpSn = string.Format(StringResolver.sen(-1292803327), polCod);
-                string kpHstry = comboBinder.ebb(hdrDt);
+                string kpHstry = comboBinder.GetPeriodNotice(hdrDt);
                 if (kpHstry != string.Empty)
                     tmpSn += kpHstry;
-                MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 editMode = DataHelper.EditMode.Saved;
 
                 fmEnblCntrls();
                 fmRfrshPrnt();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
 
             tmpSn = string.Format(StringResolver.sen(-1292803278), polCod, fmtdDt);
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
     }
 
@@ -1257,30 +1257,30 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     void fmShowData(string polCod)
     {
         fmClrCntrls();
-        dataAccess.ajgr(StringResolver.sen(-1292782307));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), polCod);
+        dataAccess.SetQuery(StringResolver.sen(-1292782307));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), polCod);
         DataTable dt = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
             return;
         // The editors are filled only when the header row is found. Otherwise the form stays
         // cleared and editMode is left unchanged.
         if (dt != null && dt.Rows.Count > 0)
         {
-            txtCod.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292813033)]);
-            txtBrnch.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292803106)]);
-            lkpAcct.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812401)]);
-            txtDt.EditValue = DataHelper.ajtk(dt.Rows[0][StringResolver.sen(-1292807496)]);
-            cmbCurr.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812728)]);
-            txtExchngRate.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803073)]);
-            txtAmt.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803198)]);
-            txtRmks.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292807592)]);
-            txtTot.EditValue = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292782082)]);
-            lkpRef.EditValue = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292813649)]);
+            txtCod.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292813033)]);
+            txtBrnch.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292803106)]);
+            lkpAcct.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812401)]);
+            txtDt.EditValue = DataHelper.ToDbValue(dt.Rows[0][StringResolver.sen(-1292807496)]);
+            cmbCurr.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812728)]);
+            txtExchngRate.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803073)]);
+            txtAmt.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803198)]);
+            txtRmks.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292807592)]);
+            txtTot.EditValue = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292782082)]);
+            lkpRef.EditValue = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292813649)]);
 
             // The saved amount and account are kept so that the balance checks at 871 and 879 can
             // compare against them.
-            orgnlAmt = DataHelper.aqke(dt.Rows[0][StringResolver.sen(-1292803198)]);
-            orgnlAcct = DataHelper.aqkc(dt.Rows[0][StringResolver.sen(-1292812401)]);
+            orgnlAmt = DataHelper.ToDecimal(dt.Rows[0][StringResolver.sen(-1292803198)]);
+            orgnlAcct = DataHelper.ToText(dt.Rows[0][StringResolver.sen(-1292812401)]);
 
             fmLdGrd(polCod);
             // Called with null arguments to set the reference column's read-only state for the
@@ -1297,11 +1297,11 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     {
         DataTable dt;
         int selRwInd = 0;
-        dataAccess.ajgr(StringResolver.sen(-1292782849));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), polCod);
+        dataAccess.SetQuery(StringResolver.sen(-1292782849));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), polCod);
         dt = null;
 
-        if (dataAccess.ajgr(StringResolver.sen(-1292815181), ref dt, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292815181), ref dt, true) > 0)
             return;
 
         // The table is rebuilt only after a successful read, so a failed read leaves the earlier
@@ -1314,21 +1314,21 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                 DataRow dtRow = itmsTbl.NewRow();
                 // The highest existing row index is tracked so that new rows added at 1409
                 // continue the numbering instead of reusing an index.
-                selRwInd = Convert.ToInt32(DataHelper.aqjn(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813052)])));
-                dtRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813052)]);
+                selRwInd = Convert.ToInt32(DataHelper.ExtractNumber(DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813052)])));
+                dtRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813052)]);
                 // Loaded rows get a status other than new or updated. Unless edited, they are left
                 // as they are on save.
                 dtRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                dtRow[StringResolver.sen(-1292803230)] = DataHelper.aqkf(dt.Rows[row][StringResolver.sen(-1292803230)]);
-                dtRow[StringResolver.sen(-1292812401)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812401)]);
-                dtRow[StringResolver.sen(-1292813240)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813240)]);
-                dtRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812728)]);
-                dtRow[StringResolver.sen(-1292813625)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813625)]);
-                dtRow[StringResolver.sen(-1292803073)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803073)]);
-                dtRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(dt.Rows[row][StringResolver.sen(-1292803198)]);
+                dtRow[StringResolver.sen(-1292803230)] = DataHelper.ToInt(dt.Rows[row][StringResolver.sen(-1292803230)]);
+                dtRow[StringResolver.sen(-1292812401)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812401)]);
+                dtRow[StringResolver.sen(-1292813240)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813240)]);
+                dtRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812728)]);
+                dtRow[StringResolver.sen(-1292813625)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813625)]);
+                dtRow[StringResolver.sen(-1292803073)] = DataHelper.ToDecimal(dt.Rows[row][StringResolver.sen(-1292803073)]);
+                dtRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(dt.Rows[row][StringResolver.sen(-1292803198)]);
                 // A stored default flag that cannot be parsed as a boolean is read as false.
-                bool b1; dtRow[StringResolver.sen(-1292789326)] = bool.TryParse(DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
-                dtRow[StringResolver.sen(-1292789436)] = DataHelper.aqkc(dt.Rows[row][StringResolver.sen(-1292813649)]);
+                bool b1; dtRow[StringResolver.sen(-1292789326)] = bool.TryParse(DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292812757)]), out b1) == true ? b1 : false;
+                dtRow[StringResolver.sen(-1292789436)] = DataHelper.ToText(dt.Rows[row][StringResolver.sen(-1292813649)]);
                 itmsTbl.Rows.Add(dtRow);
 
                 if (selRwInd > maxItmInd)
@@ -1369,7 +1369,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         string orgnlpolCod = txtCod.Text.Trim();
         BatchWriter SavData;
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (al)
         {
             if (editMode == DataHelper.EditMode.New)
@@ -1377,13 +1377,13 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             else if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.Saved)
                 tmpSn = string.Format(StringResolver.sen(-1292800321), orgnlpolCod);
 
-            if (MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
         }
 
         if (editMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // Discarding a new entry hands its code back to codeTracker unless it still shows the
             // placeholder. The same happens after a stored record is deleted at 1259.
             if (txtCod.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
@@ -1393,7 +1393,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             // through the Deleted state.
             editMode = DataHelper.EditMode.Deleted;
             fmEnblCntrls();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
 
@@ -1401,19 +1401,19 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         {
             SavData = new BatchWriter();
             string clsSecTmp = string.Empty;
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // This call, the detail delete and the header delete are queued in one batch, so they
             // are all sent in a single call.
-            defaults.aeyl(polCod, ref SavData);
-            SavData.mdu(BatchWriter.BatchOperation.Delete, dtlTbl);
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
-            SavData.mdx();
-            DataHelper.aqjo(60);
-            SavData.mdu(BatchWriter.BatchOperation.Delete, hdrTbl);
-            SavData.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
-            SavData.mdx();
+            defaults.DeleteJournal(polCod, ref SavData);
+            SavData.Begin(BatchWriter.BatchOperation.Delete, dtlTbl);
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
+            SavData.EndStatement();
+            DataHelper.SetProgress(60);
+            SavData.Begin(BatchWriter.BatchOperation.Delete, hdrTbl);
+            SavData.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), polCod, string.Empty);
+            SavData.EndStatement();
 
-            eod = SavData.mdu(out clsSecTmp);
+            eod = SavData.Commit(out clsSecTmp);
             SavData = null;
             if (eod == 0)
             {
@@ -1429,12 +1429,12 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
                     eodLogDesc = StringResolver.sen(-1292782656);
                     eodLogTyp = StringResolver.sen(-1292782049);
                 }
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
-                             AppSettings.ajms,
-                             DataHelper.ajtl(),
-                             AppSettings.ajlf,
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, eodLogTyp, eodLogDesc, string.Empty, polCod, string.Empty, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2,
+                             AppSettings.UserName,
+                             DataHelper.GetMachineName(),
+                             AppSettings.BranchCode,
                              System.DateTime.Now,
-                             AppInfo.acno,
+                             AppInfo.ProductName,
                              Application.ProductVersion,
                              ApprovalReference);
                 fmRfrshPrnt();
@@ -1443,22 +1443,22 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
                 editMode = DataHelper.EditMode.Deleted;
                 fmEnblCntrls();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
             // On failure the mode is kept and the message carries the text returned by the batch.
             tmpSn = StringResolver.sen(-1292800505) + clsSecTmp;
-            MessageBox.Show(tmpSn, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(tmpSn, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 
     private void fmHndlSvChngsEvnts(object sender,
                                     EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         fmSetUp();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void fmHndlNwEvnts(object sender,
@@ -1478,7 +1478,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.New)
         {
             // A new entry cannot be started while the current one is New or Modified.
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCod.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCod.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
 
@@ -1493,9 +1493,9 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmHndlDltEvnts(object sender,
                                 EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         fmTrmntFrm(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void fmHndlClsEvnts(object sender,
@@ -1521,11 +1521,11 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
 
         if (vndrCod.Equals(string.Empty))
             return;
-        else if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), vndrCod), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        else if (MessageBox.Show(string.Format(StringResolver.sen(-1292794777), vndrCod), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             grdvwItms.DeleteRow(rwInd);
-            // The table is passed to DataHelper.aqju before the total is recomputed.
-            DataHelper.aqju((System.Data.DataTable)grdItms.DataSource);
+            // The table is passed to DataHelper.RenumberRows before the total is recomputed.
+            DataHelper.RenumberRows((System.Data.DataTable)grdItms.DataSource);
             fmGetsSums();
         }
     }
@@ -1588,10 +1588,10 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         {
             string tmpCurrCdo = defaults.aqeg(nVal.ToString());
             string tmpCurrTyp = defaults.aeyo(nVal.ToString());
-            decimal tmpPrcnt = comboBinder.aown(tmpCurrTyp);
+            decimal tmpPrcnt = comboBinder.GetRate(tmpCurrTyp);
             tmpDflt = defaults.aqeh(nVal.ToString());
 
-            ind = DataHelper.aqjt(itmsTbl);
+            ind = DataHelper.MaxLineNumber(itmsTbl);
 
             try { eod = Convert.ToInt32(grdvwItms.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803230))); }
             catch (Exception) { }
@@ -1700,7 +1700,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             string tmpCurrCdo = defaults.aqeg(acctCod);
             string tmpCurrTyp = defaults.aeyo(acctCod);
             bool tmpDflt = defaults.aqeh(acctCod);
-            decimal tmpPrcnt = comboBinder.aown(tmpCurrTyp);
+            decimal tmpPrcnt = comboBinder.GetRate(tmpCurrTyp);
 
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292813240), tmpCurrCdo);
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292812728), tmpCurrTyp);
@@ -1762,8 +1762,8 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             SendKeys.Send(StringResolver.sen(-1292794871));
         }
 
-        // Rows in the currency AppSettings.ajlh always get a rate of 1.
-        if (currCod.Equals(AppSettings.ajlh))
+        // Rows in the currency AppSettings.BaseCurrency always get a rate of 1.
+        if (currCod.Equals(AppSettings.BaseCurrency))
             grdvwItms.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803073), 1);
 
         isItmsRwAdd = false;
@@ -1779,7 +1779,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         // Only New and Modified count as unsaved. Saved and Deleted close without a prompt.
         if (editMode == DataHelper.EditMode.Modified || editMode == DataHelper.EditMode.New)
         {
-            DialogResult dlgRslt = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCod.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dlgRslt = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCod.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dlgRslt == DialogResult.Yes)
             {
                 fmSetUp();
@@ -1796,7 +1796,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
             else if (dlgRslt == DialogResult.No && editMode == DataHelper.EditMode.New)
                 fmTrmntFrm(false);
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void fmRqstSrvcEvent(object sender,
@@ -1805,15 +1805,15 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
         // The dialog is given the trimmed code as it appears in the box, together with the form
         // kind.
         DetailDialog dtlDlg = new DetailDialog(txtCod.Text.Trim(), fmKind);
-        dtlDlg.ampy(StringResolver.sen(-1292800243));
+        dtlDlg.SetReportName(StringResolver.sen(-1292800243));
         dtlDlg.ShowDialog();
     }
 
     private void fmShwCurrLbl()
     {
         // The exchange rate cannot be edited when the header currency is the one in
-        // AppSettings.ajlh.
-        if (cmbCurr.Text.Equals(AppSettings.ajlh))
+        // AppSettings.BaseCurrency.
+        if (cmbCurr.Text.Equals(AppSettings.BaseCurrency))
             txtExchngRate.Enabled = false;
         else txtExchngRate.Enabled = true;
     }
@@ -1821,7 +1821,7 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     private void fmChngExchngVal(object sender,
                                  EventArgs e)
     {
-        txtExchngRate.EditValue = comboBinder.aown(cmbCurr.Text);
+        txtExchngRate.EditValue = comboBinder.GetRate(cmbCurr.Text);
         fmShwCurrLbl();
     }
 
@@ -1928,37 +1928,37 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     }
 
     private void fmHndlCodEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzl); }
+    { DataHelper.SetStatus(Messages.uzl); }
 
     private void fmHndlDtEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzm); }
+    { DataHelper.SetStatus(Messages.uzm); }
 
     private void fmHndlCurrEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzp); }
+    { DataHelper.SetStatus(Messages.uzp); }
 
     private void fmHndlRateEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzq); }
+    { DataHelper.SetStatus(Messages.uzq); }
 
     private void fmHndlGrdEntr(object sender, EventArgs e)
     {
         // Form-level key preview is turned off while the grid has focus, so that keys typed into
         // cells reach the grid. It is turned back on at 1736.
         this.KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
         fmLdAcctLkp();
     }
 
     private void fmHndlAcctEntr(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Client || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        DataHelper.SetStatus(Messages.uzv);
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, false);
         else
             defaults.aeyl(lkpAcct, StringResolver.sen(-1292815893), true, true);
     }
 
     private void fmHndlAmtEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.uzw); }
+    { DataHelper.SetStatus(Messages.uzw); }
 
     private void fmHndlGrdLv(object sender, EventArgs e)
     {
@@ -1971,25 +1971,25 @@ public sealed class JournalEntryForm : DevExpress.XtraEditors.XtraForm
     }
 
     private void fmHndlRmksEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.vaf); }
+    { DataHelper.SetStatus(Messages.vaf); }
 
     private void fmHndlDelRwEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(Messages.vap); }
+    { DataHelper.SetStatus(Messages.vap); }
 
     private void fmHndlNwEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlSvEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlDltEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlPrntEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void fmHndlClsEntr(object sender, EventArgs e)
-    { DataHelper.ajtm(string.Empty); }
+    { DataHelper.SetStatus(string.Empty); }
 
     private void dgvItmsInvldRwExcptn(object sender,
                                       InvalidRowExceptionEventArgs e)

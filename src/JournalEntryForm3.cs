@@ -161,7 +161,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         // When this setting is off, the status and discount fields and the matching grid columns
         // are hidden. Their values are still written on save.
-        if (!AppSettings.ajqg) {
+        if (!AppSettings.MultiCurrency) {
             this.txtStatus.Visible = false;
             this.txtDiscount.Visible = false;
             this.lblStatus.Visible = false;
@@ -170,25 +170,25 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             colPrice.Visible = false;
         }
         // set panel
-        DataHelper.ajtk(this.panelButtons);
-        DataHelper.ajtk(this.btnNew);
-        DataHelper.ajtk(this.btnSave);
-        DataHelper.ajtk(this.btnDelete);
-        DataHelper.ajtk(this.btnPrint);
-        DataHelper.ajtk(this.btnClose);
+        DataHelper.StyleControl(this.panelButtons);
+        DataHelper.StyleControl(this.btnNew);
+        DataHelper.StyleControl(this.btnSave);
+        DataHelper.StyleControl(this.btnDelete);
+        DataHelper.StyleControl(this.btnPrint);
+        DataHelper.StyleControl(this.btnClose);
         // set grid
-        DataHelper.ajtl(this.gridViewItems);
-        DataHelper.ajtq(this.colRemark);
-        DataHelper.ajtq(this.colItemCode);
-        DataHelper.ajtq(this.colRefer);
-        DataHelper.ajtq(this.colDate);
-        DataHelper.ajtq(this.colDueDate);
-        DataHelper.ajtq(this.colStatus);
-        DataHelper.ajtq(this.colPrice);
-        DataHelper.ajtq(this.colOrderPrice);
-        DataHelper.ajtq(this.colPaid);
-        DataHelper.ajtq(this.colAmount);
-        DataHelper.ajtq(this.colAdjust);
+        DataHelper.ApplyGridStyle(this.gridViewItems);
+        DataHelper.ApplyColumnStyle(this.colRemark);
+        DataHelper.ApplyColumnStyle(this.colItemCode);
+        DataHelper.ApplyColumnStyle(this.colRefer);
+        DataHelper.ApplyColumnStyle(this.colDate);
+        DataHelper.ApplyColumnStyle(this.colDueDate);
+        DataHelper.ApplyColumnStyle(this.colStatus);
+        DataHelper.ApplyColumnStyle(this.colPrice);
+        DataHelper.ApplyColumnStyle(this.colOrderPrice);
+        DataHelper.ApplyColumnStyle(this.colPaid);
+        DataHelper.ApplyColumnStyle(this.colAmount);
+        DataHelper.ApplyColumnStyle(this.colAdjust);
     }
 
     /// <summary>
@@ -229,7 +229,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
 
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 SetReadOnly(false);
                 break;
@@ -241,7 +241,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.delete;
 
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 SetReadOnly(false);
                 break;
@@ -255,7 +255,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.delete;
 
-                DataHelper.ajtk(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
+                DataHelper.SetFormTitle(this, 2, StringResolver.sen(-1292174076), StringResolver.sen(-1292173981), currentCode);
                 btnDelete.Text = StringResolver.sen(-1292824910);
                 SetReadOnly(false);
                 break;
@@ -267,12 +267,12 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // change image
                 btnDelete.Image = iResLib.Properties.Resources.refresh_16;
 
-                DataHelper.ajtk(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
+                DataHelper.SetFormTitle(this, 1, StringResolver.sen(-1292174006), StringResolver.sen(-1292173981), string.Empty);
                 this.ClearForm();
                 btnDelete.Text = StringResolver.sen(-1292816689);
                 SetReadOnly(true);
 
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -284,13 +284,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     private void ClearForm() {
         this.extraReference = this.defaultOptions.aqee(StringResolver.sen(-1292810751));
         this.txtCode.Text = string.Empty;
-        this.txtStation.EditValue = AppSettings.ajlf;
+        this.txtStation.EditValue = AppSettings.BranchCode;
         // A read-only date means the user may not choose it, so the value comes from
         // priceCalculator instead of the local clock.
         if (!this.dateEntry.Properties.ReadOnly) {
             this.dateEntry.EditValue = System.DateTime.Now;
         } else {
-            this.dateEntry.EditValue = this.priceCalculator.sew();
+            this.dateEntry.EditValue = this.priceCalculator.GetServerTime();
         }
         this.txtRef2.EditValue = string.Empty;
         this.lookupRefer.EditValue = string.Empty;
@@ -306,14 +306,14 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // CheckedChanged, which calls MarkChanged.
         this.chkBackOrder.Checked = false;
         this.cboPaymentStatus.Enabled = true;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
 
-        Messages.vbe(this.cboPaymentStatus, StringResolver.sen(-1292609473));
-        this.comboBinder.ebb(this.lookupRefer, StringResolver.sen(-1292726721));
+        Messages.FillPaymentTypes(this.cboPaymentStatus, StringResolver.sen(-1292609473));
+        this.comboBinder.Bind(this.lookupRefer, StringResolver.sen(-1292726721));
 
         // Server and standalone modes list warehouses without a filter. The other modes pass a
         // filter value and different flags.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Server || AppSettings.ajsz == AppSettings.AccessMode.Standalone) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Server || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
             this.defaultOptions.aeyl(this.lookupWarehouse, string.Empty, true, false);
         } else {
             this.defaultOptions.aeyl(this.lookupWarehouse, StringResolver.sen(-1292815893), true, true);
@@ -327,24 +327,24 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         this.txtTotal.Enabled = false;
         this.txtCredit.Enabled = false;
         this.txtDebit.Enabled = false;
-        DataHelper.ajto(this.txtDiscount);
-        DataHelper.ajtk(this.txtTotal, true);
-        DataHelper.ajtk(this.txtCredit, true);
-        DataHelper.ajtk(this.txtDebit, true);
-        DataHelper.ajtm(this.repoPaidEdit);
-        DataHelper.ajtm(this.repoAdjustEdit);
-        DataHelper.ajtn(this.colOrderPrice);
-        DataHelper.ajtn(this.colPaid);
-        DataHelper.ajtn(this.colAmount);
-        DataHelper.ajtn(this.colAdjust);
-        DataHelper.ajtl(this.colPrice);
+        DataHelper.FormatRateEdit(this.txtDiscount);
+        DataHelper.FormatAmountEdit(this.txtTotal, true);
+        DataHelper.FormatAmountEdit(this.txtCredit, true);
+        DataHelper.FormatAmountEdit(this.txtDebit, true);
+        DataHelper.FormatAmountItem(this.repoPaidEdit);
+        DataHelper.FormatAmountItem(this.repoAdjustEdit);
+        DataHelper.FormatAmountColumn(this.colOrderPrice);
+        DataHelper.FormatAmountColumn(this.colPaid);
+        DataHelper.FormatAmountColumn(this.colAmount);
+        DataHelper.FormatAmountColumn(this.colAdjust);
+        DataHelper.FormatRateColumn(this.colPrice);
         if (editMode == DataHelper.EditMode.Addnew) {
-            DataHelper.ajtl(this.dateEntry);
+            DataHelper.StyleEditableControl(this.dateEntry);
         } else {
-            DataHelper.ajtk(this.dateEntry);
+            DataHelper.StyleControl(this.dateEntry);
         }
-        DataHelper.ajtk(this.datePeriodStart);
-        DataHelper.ajtk(this.datePeriodEnd);
+        DataHelper.StyleControl(this.datePeriodStart);
+        DataHelper.StyleControl(this.datePeriodEnd);
         // periodStart is the first day of this month. periodEnd becomes one millisecond before the
         // first of next month, for example 2024-02-01 00:00:00.000 minus 1 ms gives 2024-01-31
         // 23:59:59.999. This works for months of any length.
@@ -355,8 +355,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         periodEnd = periodStart.AddMonths(1).AddMilliseconds(-1);
         datePeriodStart.DateTime = periodStart;
         datePeriodEnd.DateTime = periodEnd;
-        AppController controller = new AppController(AppContext.CurrentUser.apyc());
-        controller.amsv();
+        AppController controller = new AppController(AppContext.CurrentUser.GetConnectionString());
+        controller.Initialize();
     }
 
     /// <summary>
@@ -407,7 +407,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             this.cboPaymentStatus.Enabled = false;
         }
         // Terminal and client modes never show btnEditValue, whatever the earlier checks set.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Terminal || AppSettings.ajsz == AppSettings.AccessMode.Client) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Terminal || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Client) {
             btnEditValue.Enabled = false;
             btnEditValue.Visible = false;
         }
@@ -474,9 +474,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             return;
         }
         foreach (DataRow r in table.Rows) {
-            amount = DataHelper.aqke(r[StringResolver.sen(-1292183198)]);
+            amount = DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]);
             total += amount;
-            string rowDetail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
+            string rowDetail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
             if (rowDetail.Equals(StringResolver.sen(-1292814144)) || rowDetail.Equals(StringResolver.sen(-1292232875))) {
                 credit += Math.Abs(amount);
             } else {
@@ -534,25 +534,25 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         code = this.txtCode.Text.Trim();
 
-        if (!Messages.vbe(dateEntry.DateTime, true, out errorText)) {
+        if (!Messages.CheckPeriod(dateEntry.DateTime, true, out errorText)) {
             return;
         }
         if (txtCode.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292802673);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.txtCode.Focus();
             txtCode.EditValue = code;
             return;
         }
         if (dateEntry.EditValue == null) {
             message = StringResolver.sen(-1292802648);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.dateEntry.Focus();
             return;
         }
         if (lookupRefer.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292202667);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.lookupRefer.Focus();
             return;
         }
@@ -560,25 +560,25 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // string so the check normally sees a value.
         if (((object)lookupWarehouse.EditValue).ToString().Equals(string.Empty)) {
             message = StringResolver.sen(-1292782391);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.lookupWarehouse.Focus();
             return;
         }
         if (lookupWarehouse.Text.Trim().Equals(string.Empty)) {
             message = StringResolver.sen(-1292803440);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             this.txtStatus.Focus();
             return;
         }
         items = (DataTable)gridItems.DataSource;
         if (items == null) {
             message = StringResolver.sen(-1292183272);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         if (items.Rows.Count == 0) {
             message = StringResolver.sen(-1292183272);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
 
@@ -586,7 +586,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         // amounts.
         if (System.Convert.ToDecimal(txtDebit.EditValue) <= 0) {
             message = StringResolver.sen(-1292174646);
-            System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         // When modifying, the reference is checked again only if it differs from the one loaded.
@@ -594,21 +594,21 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (editMode == DataHelper.EditMode.Modify) {
             if (((object)lookupRefer.EditValue).ToString() != string.Empty) {
                 if (loadedRefer != ((object)lookupRefer.EditValue).ToString()) {
-                    bool yesno = comboBinder.aowv(((object)lookupRefer.EditValue).ToString());
+                    bool yesno = comboBinder.IsOwnerActive(((object)lookupRefer.EditValue).ToString());
                     message = string.Empty;
                     if (yesno == false) {
                         message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
-                        System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
             }
         } else {
-            bool yesno = comboBinder.aowv(((object)lookupRefer.EditValue).ToString());
+            bool yesno = comboBinder.IsOwnerActive(((object)lookupRefer.EditValue).ToString());
             message = string.Empty;
             if (yesno == false) {
                 message = StringResolver.sen(-1292174707) + ((object)lookupRefer.EditValue).ToString() + StringResolver.sen(-1292203314);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
         }
@@ -616,7 +616,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         DateTime periodFrom = System.DateTime.Now;
         DateTime periodUntil = System.DateTime.Now;
         progress = 0;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         if (editMode == DataHelper.EditMode.Addnew) {
             // The placeholder code is replaced by a reserved number only now, so numbers are not
             // used up by entries that are never saved.
@@ -626,17 +626,17 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // The code must be unused in both the header table and the secondary table. A result
             // of 1 means it already exists.
-            result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
-            result = dataAccess.ajgr(secondaryTableName, StringResolver.sen(-1292813033), code);
+            result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
             if (result == 1) {
                 message = string.Format(StringResolver.sen(-1292803575), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
@@ -645,65 +645,65 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // the same day keep their order.
                 entryDate = new System.DateTime(dateEntry.DateTime.Year, dateEntry.DateTime.Month, dateEntry.DateTime.Day, System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
             } else {
-                entryDate = priceCalculator.sew();
+                entryDate = priceCalculator.GetServerTime();
             }
             periodFrom = new System.DateTime(datePeriodStart.DateTime.Year, datePeriodStart.DateTime.Month, datePeriodStart.DateTime.Day, datePeriodStart.DateTime.Hour, datePeriodStart.DateTime.Minute, datePeriodStart.DateTime.Second);
             periodUntil = new System.DateTime(datePeriodEnd.DateTime.Year, datePeriodEnd.DateTime.Month, datePeriodEnd.DateTime.Day, datePeriodEnd.DateTime.Hour, datePeriodEnd.DateTime.Minute, datePeriodEnd.DateTime.Second);
 
             insertWriter = new BatchWriter();
-            insertWriter.mdu(BatchWriter.BatchOperation.Insert, headerTableName);
+            insertWriter.Begin(BatchWriter.BatchOperation.Insert, headerTableName);
 
-            insertWriter.mdv(StringResolver.sen(-1292813033), code);
-            insertWriter.mdv(StringResolver.sen(-1292803106), txtStation.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292807496), entryDate);
-            insertWriter.mdv(StringResolver.sen(-1292819850), moduleCode);
-            insertWriter.mdv(StringResolver.sen(-1292803160), lookupRefer.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292812728), txtStatus.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292188044), Messages.vbj(this.cboPaymentStatus.EditValue.ToString()));
-            insertWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
-            insertWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            insertWriter.mdv(StringResolver.sen(-1292803177), txtUser.EditValue);
-            insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            insertWriter.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
-            insertWriter.mdv(StringResolver.sen(-1292511610), chkBackOrder.Checked);
-            insertWriter.mdv(StringResolver.sen(-1292174770), periodFrom);
-            insertWriter.mdv(StringResolver.sen(-1292174756), periodUntil);
-            insertWriter.mdv(StringResolver.sen(-1292174742), extraReference);
+            insertWriter.AddValue(StringResolver.sen(-1292813033), code);
+            insertWriter.AddValue(StringResolver.sen(-1292803106), txtStation.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292807496), entryDate);
+            insertWriter.AddValue(StringResolver.sen(-1292819850), moduleCode);
+            insertWriter.AddValue(StringResolver.sen(-1292803160), lookupRefer.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292812728), txtStatus.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292803073), txtDiscount.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188073), txtTotal.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
+            insertWriter.AddValue(StringResolver.sen(-1292883765), txtRef2.Text);
+            insertWriter.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            insertWriter.AddValue(StringResolver.sen(-1292803177), txtUser.EditValue);
+            insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            insertWriter.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
+            insertWriter.AddValue(StringResolver.sen(-1292511610), chkBackOrder.Checked);
+            insertWriter.AddValue(StringResolver.sen(-1292174770), periodFrom);
+            insertWriter.AddValue(StringResolver.sen(-1292174756), periodUntil);
+            insertWriter.AddValue(StringResolver.sen(-1292174742), extraReference);
             if (!string.IsNullOrEmpty(ApprovalReason)) {
-                insertWriter.mdv(StringResolver.sen(-1292803254), ApprovalReason);
+                insertWriter.AddValue(StringResolver.sen(-1292803254), ApprovalReason);
             }
-            insertWriter.mdx();
-            DataHelper.aqjo(20);
+            insertWriter.EndStatement();
+            DataHelper.SetProgress(20);
             foreach (DataRow r in items.Rows) {
-                itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                 // Row keys are prefixed with the document code, so the same grid key is unique
                 // across documents.
-                string rowCode = code + DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                 // This condition checks the document total, not the row, and it is the same for
                 // every row. When the total is negative, no detail rows are inserted although the
                 // header is.
                 if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                    insertWriter.mdu(BatchWriter.BatchOperation.Insert, detailTableName);
-                    insertWriter.mdv(StringResolver.sen(-1292813052), rowCode);
-                    insertWriter.mdv(StringResolver.sen(-1292813033), code);
-                    insertWriter.mdv(StringResolver.sen(-1292165235), itemCode);
-                    insertWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    insertWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                    insertWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
-                    insertWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    insertWriter.mdv(StringResolver.sen(-1292803160), refer);
-                    insertWriter.mdx();
+                    insertWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                    insertWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                    insertWriter.AddValue(StringResolver.sen(-1292813033), code);
+                    insertWriter.AddValue(StringResolver.sen(-1292165235), itemCode);
+                    insertWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                    insertWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                    insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    insertWriter.AddValue(StringResolver.sen(-1292803160), refer);
+                    insertWriter.EndStatement();
                     // Adds the stock effect of each inserted row to the same batch, so it commits
                     // or fails together with the rows.
                     documentValidator.pun(itemCode, detail, refer, true, ref insertWriter);
                     progress++;
-                    DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 80);
+                    DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
                 }
             }
             // Unless the payment status is the excluded value, an extra ledger entry for the whole
@@ -718,13 +718,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             }
             // The batch runs all queued statements. A result of 0 means success and errorText
             // carries the failure details.
-            result = insertWriter.mdu(out errorText);
+            result = insertWriter.Commit(out errorText);
             insertWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174843), string.Empty, code, AuditLog.AuditSource.Add, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
                     ConfirmDialog approval = new ConfirmDialog(AppContext.CurrentUser);
-                    approval.xxg(moduleCode, editMode, code, code);
+                    approval.RecordApproval(moduleCode, editMode, code, code);
                 }
 
                 currentCode = code;
@@ -732,18 +732,18 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // Change, which is set again below.
                 LoadData(code);
                 message = string.Format(StringResolver.sen(-1292803327), code);
-                string dateNote = comboBinder.ebb(entryDate);
+                string dateNote = comboBinder.GetPeriodNotice(entryDate);
                 if (dateNote != string.Empty) {
                     message += dateNote;
                 }
 
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 editMode = DataHelper.EditMode.Change;
                 SetFormState();
 
                 RefreshBrowseForms();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
             // On a -2 result the form is switched to Modify before the error dialog, so Save stays
@@ -758,39 +758,39 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (editMode == DataHelper.EditMode.Modify) {
             ConfirmDialog confirm = new ConfirmDialog(AppContext.CurrentUser);
             // Gives the approval dialog a chance to veto the change before anything is written.
-            if (confirm.xxg(this, moduleCode, editMode, currentCode) == ConfirmDialog.ApprovalResult.No) {
+            if (confirm.RequestApproval(this, moduleCode, editMode, currentCode) == ConfirmDialog.ApprovalResult.No) {
                 return;
             }
             // A saved document cannot be given the placeholder code back.
             if (txtCode.Text.Trim().ToUpper() == StringResolver.sen(-1292803582)) {
                 message = string.Format(StringResolver.sen(-1292803850), code);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.txtCode.Focus();
                 return;
             }
             // If the document was deleted elsewhere, the form goes to AddBack instead of
             // recreating it.
-            result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), currentCode);
+            result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), currentCode);
             if (result == 0) {
                 message = string.Format(StringResolver.sen(-1292803927), currentCode);
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 editMode = DataHelper.EditMode.AddBack;
                 SetFormState();
                 return;
             }
             // Renaming to a new code is allowed only if that code is free in both tables.
             if (!code.Equals(currentCode)) {
-                result = dataAccess.ajgr(headerTableName, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(headerTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
-                    System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtCode.Focus();
                     return;
                 }
-                result = dataAccess.ajgr(secondaryTableName, StringResolver.sen(-1292813033), code);
+                result = dataAccess.Count(secondaryTableName, StringResolver.sen(-1292813033), code);
                 if (result == 1) {
                     message = string.Format(StringResolver.sen(-1292803575), code);
-                    System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtCode.Focus();
                     return;
                 }
@@ -802,42 +802,42 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
             modifyWriter = new BatchWriter();
 
-            modifyWriter.mdu(BatchWriter.BatchOperation.Modify, headerTableName);
-            modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-            modifyWriter.mdv(StringResolver.sen(-1292803106), txtStation.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292807496), entryDate);
-            modifyWriter.mdv(StringResolver.sen(-1292819850), moduleCode);
-            modifyWriter.mdv(StringResolver.sen(-1292803160), lookupRefer.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292812728), txtStatus.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292803073), txtDiscount.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188073), txtTotal.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292188044), Messages.vbj(this.cboPaymentStatus.EditValue.ToString()));
-            modifyWriter.mdv(StringResolver.sen(-1292883765), txtRef2.Text);
-            modifyWriter.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            modifyWriter.mdv(StringResolver.sen(-1292804050), txtUser.EditValue);
-            modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-            modifyWriter.mdv(StringResolver.sen(-1292511610), chkBackOrder.Checked);
-            modifyWriter.mdv(StringResolver.sen(-1292174770), periodFrom);
-            modifyWriter.mdv(StringResolver.sen(-1292174756), periodUntil);
-            modifyWriter.mdv(StringResolver.sen(-1292174742), extraReference);
+            modifyWriter.Begin(BatchWriter.BatchOperation.Modify, headerTableName);
+            modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+            modifyWriter.AddValue(StringResolver.sen(-1292803106), txtStation.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292807496), entryDate);
+            modifyWriter.AddValue(StringResolver.sen(-1292819850), moduleCode);
+            modifyWriter.AddValue(StringResolver.sen(-1292803160), lookupRefer.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292812728), txtStatus.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292803073), txtDiscount.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188073), txtTotal.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188060), lookupWarehouse.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292188044), Messages.ToPaymentCode(this.cboPaymentStatus.EditValue.ToString()));
+            modifyWriter.AddValue(StringResolver.sen(-1292883765), txtRef2.Text);
+            modifyWriter.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            modifyWriter.AddValue(StringResolver.sen(-1292804050), txtUser.EditValue);
+            modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+            modifyWriter.AddValue(StringResolver.sen(-1292511610), chkBackOrder.Checked);
+            modifyWriter.AddValue(StringResolver.sen(-1292174770), periodFrom);
+            modifyWriter.AddValue(StringResolver.sen(-1292174756), periodUntil);
+            modifyWriter.AddValue(StringResolver.sen(-1292174742), extraReference);
             if (!string.IsNullOrEmpty(ApprovalReason)) {
-                modifyWriter.mdv(StringResolver.sen(-1292803254), ApprovalReason);
+                modifyWriter.AddValue(StringResolver.sen(-1292803254), ApprovalReason);
             }
             // The header update is keyed on the old code, so a rename updates the existing row.
-            modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-            modifyWriter.mdx();
+            modifyWriter.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+            modifyWriter.EndStatement();
 
-            DataHelper.aqjo(20);
+            DataHelper.SetProgress(20);
             // Loads the stored rows so their stock effects can be reversed or reapplied against
             // what was actually saved.
-            dataAccess.ajgr(StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338));
-            dataAccess.ajgr(StringResolver.sen(-1292803658), currentCode);
+            dataAccess.SetQuery(StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338));
+            dataAccess.AddParameter(StringResolver.sen(-1292803658), currentCode);
 
             existing = null;
             // A positive result means the query failed. The save then ends with the failure
             // message and the header update is never run.
-            if (dataAccess.ajgr(detailTableName, ref existing, true) > 0) {
+            if (dataAccess.Fill(detailTableName, ref existing, true) > 0) {
                 message = string.Format(StringResolver.sen(-1292203743), code);
                 DialogLauncher.ShowMessageDialog(message, string.Empty);
                 return;
@@ -845,20 +845,20 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             progress = 0;
             if (existing != null) {
                 foreach (DataRow r in existing.Rows) {
-                    rowKey = DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                    rowKey = DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                     // Stored rows missing from the grid were removed by the user. Their stock
                     // effect is reversed (false) and the row is deleted.
-                    if (DataHelper.ajtl(items, StringResolver.sen(-1292813052), rowKey) == -1) {
-                        DataHelper.aqjw(existing, StringResolver.sen(-1292813052), rowKey);
-                        itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                        detail = Messages.vbt(DataHelper.aqkc(r[StringResolver.sen(-1292819850)]));
-                        refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                    if (DataHelper.FindRowIndex(items, StringResolver.sen(-1292813052), rowKey) == -1) {
+                        DataHelper.FindRow(existing, StringResolver.sen(-1292813052), rowKey);
+                        itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                        detail = Messages.vbt(DataHelper.ToText(r[StringResolver.sen(-1292819850)]));
+                        refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                         documentValidator.pun(itemCode, detail, refer, false, ref modifyWriter);
-                        modifyWriter.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
-                        modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
-                        modifyWriter.mdx();
+                        modifyWriter.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
+                        modifyWriter.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
+                        modifyWriter.EndStatement();
                         progress++;
-                        DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 20);
+                        DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 20);
                     }
                 }
             }
@@ -867,64 +867,64 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
             // On a rename, every stored row still under the old code is moved to the new code.
             if (!currentCode.Equals(code)) {
-                modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
-                modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                modifyWriter.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
-                modifyWriter.mdx();
+                modifyWriter.Begin(BatchWriter.BatchOperation.Modify, detailTableName);
+                modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                modifyWriter.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentCode, string.Empty);
+                modifyWriter.EndStatement();
             }
 
             foreach (DataRow r in items.Rows) {
-                rowKey = DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                rowKey = DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                 // Rows marked as edited are updated in place. Their stored item and detail are
                 // read from the existing row before the effect is reapplied.
-                if (DataHelper.aqkc(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913))) {
-                    modifyWriter.mdu(BatchWriter.BatchOperation.Modify, detailTableName);
-                    detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                    modifyWriter.mdv(StringResolver.sen(-1292813052), DataHelper.aqkc(r[StringResolver.sen(-1292813052)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                    modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.aqkc(r[StringResolver.sen(-1292165235)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                    modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
-                    modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.aqkc(r[StringResolver.sen(-1292803160)]));
-                    modifyWriter.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
-                    modifyWriter.mdx();
+                if (DataHelper.ToText(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793913))) {
+                    modifyWriter.Begin(BatchWriter.BatchOperation.Modify, detailTableName);
+                    detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                    modifyWriter.AddValue(StringResolver.sen(-1292813052), DataHelper.ToText(r[StringResolver.sen(-1292813052)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                    modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                    modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
+                    modifyWriter.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowKey, string.Empty);
+                    modifyWriter.EndStatement();
 
                     // This lookup expects the row to exist in the stored set. An edited row that
                     // was never saved has no matching stored row.
-                    DataRow existingRow = DataHelper.aqjw(existing, StringResolver.sen(-1292813052), rowKey);
-                    itemCode = DataHelper.aqkc(existingRow[StringResolver.sen(-1292165235)]);
-                    detail = DataHelper.aqkc(existingRow[StringResolver.sen(-1292819850)]);
-                    refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+                    DataRow existingRow = DataHelper.FindRow(existing, StringResolver.sen(-1292813052), rowKey);
+                    itemCode = DataHelper.ToText(existingRow[StringResolver.sen(-1292165235)]);
+                    detail = DataHelper.ToText(existingRow[StringResolver.sen(-1292819850)]);
+                    refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                     documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
-                } else if (DataHelper.aqkc(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
-                    itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-                    detail = DataHelper.aqkc(r[StringResolver.sen(-1292173896)]);
-                    refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
-                    string rowCode = code + DataHelper.aqkc(r[StringResolver.sen(-1292813052)]);
+                } else if (DataHelper.ToText(r[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909))) {
+                    itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+                    detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
+                    refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
+                    string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
                     if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                        modifyWriter.mdu(BatchWriter.BatchOperation.Insert, detailTableName);
-                        modifyWriter.mdv(StringResolver.sen(-1292813052), rowCode);
-                        modifyWriter.mdv(StringResolver.sen(-1292813033), code);
-                        modifyWriter.mdv(StringResolver.sen(-1292165235), DataHelper.aqkc(r[StringResolver.sen(-1292165235)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292819850), detail);
-                        modifyWriter.mdv(StringResolver.sen(-1292812728), DataHelper.aqkc(r[StringResolver.sen(-1292812728)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183216), DataHelper.aqke(r[StringResolver.sen(-1292183216)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292183198), DataHelper.aqke(r[StringResolver.sen(-1292183198)]));
-                        modifyWriter.mdv(StringResolver.sen(-1292820357), System.DateTime.Now);
-                        modifyWriter.mdv(StringResolver.sen(-1292803160), DataHelper.aqkc(r[StringResolver.sen(-1292803160)]));
-                        modifyWriter.mdx();
+                        modifyWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                        modifyWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                        modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                        modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                        modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                        modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                        modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
+                        modifyWriter.EndStatement();
                         documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
                     }
                 }
                 progress++;
-                DataHelper.ajtk((decimal)items.Rows.Count, progress, 20, 80);
+                DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
             }
             // Existing ledger entries for the old code are removed before the new ones are queued,
             // so a modify never doubles them.
-            defaultOptions.aeyl(currentCode, ref modifyWriter);
+            defaultOptions.DeleteJournal(currentCode, ref modifyWriter);
             if (selectText != StringResolver.sen(-1292814192)) {
                 defaultOptions.aeyl(code, entryDate, string.Empty, ((object)lookupWarehouse.EditValue).ToString(), extraReference, System.Convert.ToDecimal(txtTotal.EditValue), 0M, memoNote.Text, System.Convert.ToString(txtStation.EditValue), DefaultOptions.aeyf, StringResolver.sen(-1292826724), ref modifyWriter);
             }
@@ -937,29 +937,29 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             if (!currentCode.Equals(code)) {
                 codeTracker.BuildDeleteQuery(currentCode, code, ref modifyWriter);
             }
-            result = modifyWriter.mdu(out errorText);
+            result = modifyWriter.Commit(out errorText);
             modifyWriter = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292174802), string.Empty, code, AuditLog.AuditSource.Modify, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
 
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
-                    confirm.xxg(moduleCode, editMode, code, currentCode);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
+                    confirm.RecordApproval(moduleCode, editMode, code, currentCode);
                 }
 
                 currentCode = code;
                 LoadData(code);
                 message = string.Format(StringResolver.sen(-1292803327), code);
-                string dateNote = comboBinder.ebb(entryDate);
+                string dateNote = comboBinder.GetPeriodNotice(entryDate);
                 if (dateNote != string.Empty) {
                     message += dateNote;
                 }
 
-                System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 editMode = DataHelper.EditMode.Change;
                 SetFormState();
                 RefreshBrowseForms();
-                DataHelper.ajtm(Messages.uzk);
-                DataHelper.aqjo(100);
+                DataHelper.SetStatus(Messages.uzk);
+                DataHelper.SetProgress(100);
                 return;
             }
             message = string.Format(StringResolver.sen(-1292203743), code);
@@ -973,13 +973,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// query reads stored data, so rows being saved in the same batch are not included.
     /// </summary>
     private void AddBuyBackEntries(string pReceiving, string pNote, ref BatchWriter pWriter) {
-        dataAccess.ajgr(StringResolver.sen(-1292174387));
-        dataAccess.ajgr(StringResolver.sen(-1292888939), pReceiving);
+        dataAccess.SetQuery(StringResolver.sen(-1292174387));
+        dataAccess.AddParameter(StringResolver.sen(-1292888939), pReceiving);
         DateTime dueDate;
         string reference, customer;
         DataTable rows = null;
         // A failed query adds no entries, and the caller's batch continues without them.
-        if (dataAccess.ajgr(detailTableName, ref rows, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref rows, true) > 0) {
             return;
         }
         dueDate = dateEntry.DateTime;
@@ -989,13 +989,13 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         customer = string.Empty;
         foreach (DataRow r in rows.Rows) {
             string newCode = defaultOptions.aqee(StringResolver.sen(-1292810633));
-            DataHelper.aqkc(r[StringResolver.sen(-1292813625)]);
-            customer = DataHelper.aqkc(r[StringResolver.sen(-1292523205)]);
-            DataHelper.aqkc(r[StringResolver.sen(-1292806155)]);
-            amount = DataHelper.aqke(r[StringResolver.sen(-1292511523)]);
-            reference = DataHelper.aqkc(r[StringResolver.sen(-1292883443)]);
-            dueDate = DataHelper.ajtk(r[StringResolver.sen(-1292188156)], dateEntry.DateTime);
-            DataHelper.aqki(r[StringResolver.sen(-1292511610)]);
+            DataHelper.ToText(r[StringResolver.sen(-1292813625)]);
+            customer = DataHelper.ToText(r[StringResolver.sen(-1292523205)]);
+            DataHelper.ToText(r[StringResolver.sen(-1292806155)]);
+            amount = DataHelper.ToDecimal(r[StringResolver.sen(-1292511523)]);
+            reference = DataHelper.ToText(r[StringResolver.sen(-1292883443)]);
+            dueDate = DataHelper.ToDateTime(r[StringResolver.sen(-1292188156)], dateEntry.DateTime);
+            DataHelper.ToBool(r[StringResolver.sen(-1292511610)]);
             defaultOptions.aeyl(pReceiving, dueDate, string.Empty, customer, newCode, amount, 0M, pNote, reference, DefaultOptions.aeyf, StringResolver.sen(-1292826724), ref pWriter);
         }
     }
@@ -1005,33 +1005,33 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// Change. If nothing is found the form keeps its cleared state and its mode.
     /// </summary>
     private void LoadData(string pCore) {
-        dataAccess.ajgr(StringResolver.sen(-1292175222));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(StringResolver.sen(-1292175222));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
         DataTable table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         if (table != null && table.Rows.Count > 0) {
-            this.txtCode.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292813033)]);
-            this.txtStation.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803106)]);
-            this.dateEntry.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292807496)]);
+            this.txtCode.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292813033)]);
+            this.txtStation.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803106)]);
+            this.dateEntry.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292807496)]);
             // loadedRefer keeps the reference as loaded, so SaveData only revalidates it when the
             // user changes it.
-            this.loadedRefer = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
+            this.loadedRefer = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
             // While loading, this raises lookupRefer_EditValueChanged. Items are reloaded from the
             // reference only after the form is shown.
-            this.lookupRefer.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292803160)]);
-            this.lookupWarehouse.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188060)]);
-            this.txtStatus.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292812728)]);
-            this.txtDiscount.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292803073)]);
-            this.txtTotal.EditValue = DataHelper.aqke(table.Rows[0][StringResolver.sen(-1292188073)]);
-            this.cboPaymentStatus.EditValue = Messages.vbk(DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292188044)]));
-            this.txtRef2.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292883765)]);
-            this.memoNote.EditValue = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292807592)]);
-            this.chkBackOrder.Checked = DataHelper.aqki(table.Rows[0][StringResolver.sen(-1292511610)]);
-            this.datePeriodStart.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292174770)]);
-            this.datePeriodEnd.EditValue = DataHelper.ajtk(table.Rows[0][StringResolver.sen(-1292174756)]);
-            this.extraReference = DataHelper.aqkc(table.Rows[0][StringResolver.sen(-1292174742)]);
+            this.lookupRefer.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292803160)]);
+            this.lookupWarehouse.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188060)]);
+            this.txtStatus.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292812728)]);
+            this.txtDiscount.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292803073)]);
+            this.txtTotal.EditValue = DataHelper.ToDecimal(table.Rows[0][StringResolver.sen(-1292188073)]);
+            this.cboPaymentStatus.EditValue = Messages.ToPaymentName(DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292188044)]));
+            this.txtRef2.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292883765)]);
+            this.memoNote.EditValue = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292807592)]);
+            this.chkBackOrder.Checked = DataHelper.ToBool(table.Rows[0][StringResolver.sen(-1292511610)]);
+            this.datePeriodStart.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292174770)]);
+            this.datePeriodEnd.EditValue = DataHelper.ToDbValue(table.Rows[0][StringResolver.sen(-1292174756)]);
+            this.extraReference = DataHelper.ToText(table.Rows[0][StringResolver.sen(-1292174742)]);
 
             this.currentCode = pCore;
             LoadItems(pCore);
@@ -1051,29 +1051,29 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         query = StringResolver.sen(-1292175277);
         query += StringResolver.sen(-1292174911);
         query += StringResolver.sen(-1292175025);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
 
         table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         CreateItemTable();
         if (table != null) {
             for (int i = 0; i < table.Rows.Count; i++) {
                 DataRow newRow = itemTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292165235)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292165235)]);
-                newRow[StringResolver.sen(-1292807496)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292807496)]);
+                newRow[StringResolver.sen(-1292165235)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292165235)]);
+                newRow[StringResolver.sen(-1292807496)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292807496)]);
                 // The display column gets the converted detail text. The raw value goes in the
                 // hidden column that totals and saves read.
-                newRow[StringResolver.sen(-1292819850)] = Messages.vbs(DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]));
-                newRow[StringResolver.sen(-1292173896)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
-                newRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292812728)]);
-                newRow[StringResolver.sen(-1292183216)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183216)]);
-                newRow[StringResolver.sen(-1292183198)] = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183198)]);
-                newRow[StringResolver.sen(-1292803160)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292803160)]);
+                newRow[StringResolver.sen(-1292819850)] = Messages.vbs(DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]));
+                newRow[StringResolver.sen(-1292173896)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
+                newRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292812728)]);
+                newRow[StringResolver.sen(-1292183216)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183216)]);
+                newRow[StringResolver.sen(-1292183198)] = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183198)]);
+                newRow[StringResolver.sen(-1292803160)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292803160)]);
                 itemTable.Rows.Add(newRow);
             }
         }
@@ -1105,31 +1105,31 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         periodStart = datePeriodStart.DateTime;
         periodEnd = datePeriodEnd.DateTime;
         query += StringResolver.sen(-1292175102);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292790395), pRefer);
-        dataAccess.ajgr(StringResolver.sen(-1292806178), periodStart);
-        dataAccess.ajgr(StringResolver.sen(-1292817932), periodEnd);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292790395), pRefer);
+        dataAccess.AddParameter(StringResolver.sen(-1292806178), periodStart);
+        dataAccess.AddParameter(StringResolver.sen(-1292817932), periodEnd);
         table = null;
         // If the query fails, the grid stays unbound and the totals keep their old values.
-        if (dataAccess.ajgr(StringResolver.sen(-1292522817), ref table, true) > 0) {
+        if (dataAccess.Fill(StringResolver.sen(-1292522817), ref table, true) > 0) {
             return;
         }
         if (table != null) {
             for (int i = 0; i < table.Rows.Count; i++) {
                 rowCounter++;
-                itemCode = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292813033)]);
+                itemCode = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292813033)]);
                 rowCode = StringResolver.sen(-1292815795) + txtStation.Text + itemCode + StringResolver.sen(-1292815795) + rowCounter.ToString();
-                price = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292183216)]);
-                amount = DataHelper.aqke(table.Rows[i][StringResolver.sen(-1292181278)]);
-                detail = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292819850)]);
+                price = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292183216)]);
+                amount = DataHelper.ToDecimal(table.Rows[i][StringResolver.sen(-1292181278)]);
+                detail = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292819850)]);
                 newRow = itemTable.NewRow();
                 newRow[StringResolver.sen(-1292813052)] = rowCode;
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 newRow[StringResolver.sen(-1292165235)] = itemCode;
                 newRow[StringResolver.sen(-1292819850)] = Messages.vbs(detail);
                 newRow[StringResolver.sen(-1292173896)] = detail;
-                newRow[StringResolver.sen(-1292807496)] = DataHelper.ajtk(table.Rows[i][StringResolver.sen(-1292807496)]);
-                newRow[StringResolver.sen(-1292812728)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292812728)]);
+                newRow[StringResolver.sen(-1292807496)] = DataHelper.ToDbValue(table.Rows[i][StringResolver.sen(-1292807496)]);
+                newRow[StringResolver.sen(-1292812728)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292812728)]);
                 newRow[StringResolver.sen(-1292183216)] = price;
                 // Both credit-type details are stored with a negative amount. CalculateTotals then
                 // counts both of them as credit by their absolute value.
@@ -1137,7 +1137,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     amount *= -1;
                 }
                 newRow[StringResolver.sen(-1292183198)] = amount;
-                newRow[StringResolver.sen(-1292803160)] = DataHelper.aqkc(table.Rows[i][StringResolver.sen(-1292181257)]);
+                newRow[StringResolver.sen(-1292803160)] = DataHelper.ToText(table.Rows[i][StringResolver.sen(-1292181257)]);
                 itemTable.Rows.Add(newRow);
             }
             gridItems.DataSource = itemTable;
@@ -1150,7 +1150,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// value.
     /// </summary>
     private void UpdateDiscountState() {
-        if (txtStatus.Text.Equals(AppSettings.ajlh)) {
+        if (txtStatus.Text.Equals(AppSettings.BaseCurrency)) {
             txtDiscount.Enabled = false;
             return;
         }
@@ -1182,48 +1182,48 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             } else if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Change) {
                 message = string.Format(StringResolver.sen(-1292665953), code);
             }
-            if (System.Windows.Forms.MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
+            if (System.Windows.Forms.MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
                 return;
             }
         }
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (editMode == DataHelper.EditMode.Addnew) {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             // Only a real reserved number is written back. The placeholder was never reserved.
             if (txtCode.Text.Trim().ToUpper() != StringResolver.sen(-1292803582)) {
                 codeTracker.WriteValue(code);
             }
             editMode = DataHelper.EditMode.AddBack;
             SetFormState();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Change) {
             ConfirmDialog confirm = new ConfirmDialog(AppContext.CurrentUser);
-            if (confirm.xxg(this, moduleCode, DataHelper.EditMode.Delete, deleteCode) == ConfirmDialog.ApprovalResult.No) {
+            if (confirm.RequestApproval(this, moduleCode, DataHelper.EditMode.Delete, deleteCode) == ConfirmDialog.ApprovalResult.No) {
                 return;
             }
             string errorText = string.Empty;
             writer = new BatchWriter();
             // Ledger entries and the stock effects of the rows are queued before the rows and
             // header, so everything is undone in one batch.
-            defaultOptions.aeyl(deleteCode, ref writer);
+            defaultOptions.DeleteJournal(deleteCode, ref writer);
             RestoreItems(deleteCode, ref writer);
-            DataHelper.aqjo(30);
-            writer.mdu(BatchWriter.BatchOperation.Delete, detailTableName);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
-            writer.mdx();
-            DataHelper.aqjo(60);
-            writer.mdu(BatchWriter.BatchOperation.Delete, headerTableName);
-            writer.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
-            writer.mdx();
-            DataHelper.aqjo(100);
-            int result = writer.mdu(out errorText);
+            DataHelper.SetProgress(30);
+            writer.Begin(BatchWriter.BatchOperation.Delete, detailTableName);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
+            writer.EndStatement();
+            DataHelper.SetProgress(60);
+            writer.Begin(BatchWriter.BatchOperation.Delete, headerTableName);
+            writer.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), deleteCode, string.Empty);
+            writer.EndStatement();
+            DataHelper.SetProgress(100);
+            int result = writer.Commit(out errorText);
             writer = null;
             if (result == 0) {
-                AuditLog.xxi(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
-                if (AppSettings.ajsz == AppSettings.AccessMode.Approval) {
-                    confirm.xxg(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
+                AuditLog.Write(AuditLog.AuditAction.JournalEntry, moduleCode, StringResolver.sen(-1292181369), string.Empty, deleteCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, ApprovalReason);
+                if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Approval) {
+                    confirm.RecordApproval(moduleCode, DataHelper.EditMode.Delete, deleteCode, string.Empty);
                 }
                 RefreshBrowseForms();
                 // The code is written back even after a saved document is deleted, so the number
@@ -1253,19 +1253,19 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
         table = null;
         query = StringResolver.sen(-1292828500) + detailTableName + StringResolver.sen(-1292794338);
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), pCore);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), pCore);
         table = null;
-        if (dataAccess.ajgr(detailTableName, ref table, true) > 0) {
+        if (dataAccess.Fill(detailTableName, ref table, true) > 0) {
             return;
         }
         if (table == null) {
             return;
         }
         foreach (DataRow r in table.Rows) {
-            itemCode = DataHelper.aqkc(r[StringResolver.sen(-1292165235)]);
-            detail = DataHelper.aqkc(r[StringResolver.sen(-1292819850)]);
-            refer = DataHelper.aqkc(r[StringResolver.sen(-1292803160)]);
+            itemCode = DataHelper.ToText(r[StringResolver.sen(-1292165235)]);
+            detail = DataHelper.ToText(r[StringResolver.sen(-1292819850)]);
+            refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
             documentValidator.pun(itemCode, detail, refer, false, ref pWriter);
         }
     }
@@ -1275,7 +1275,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// second reference. Any other status unticks back order.
     /// </summary>
     private void UpdatePaymentState() {
-        if (Messages.vbj(cboPaymentStatus.Text).Equals(StringResolver.sen(-1292523214))) {
+        if (Messages.ToPaymentCode(cboPaymentStatus.Text).Equals(StringResolver.sen(-1292523214))) {
             txtRef2.Enabled = false;
             txtRef2.EditValue = string.Empty;
             chkBackOrder.Checked = true;
@@ -1288,9 +1288,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void btnSave_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         SaveData();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnNew_Click(object sender, EventArgs e) {
@@ -1299,7 +1299,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         }
         // A document with unsaved edits blocks New, and the user is only shown a message.
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Addnew) {
-            System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCode.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800457), txtCode.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
         ClearForm();
@@ -1309,9 +1309,9 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void btnDelete_Click(object sender, EventArgs e) {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteData(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void btnClose_Click(object sender, EventArgs e) {
@@ -1334,7 +1334,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
         if (itemCode.Equals(string.Empty)) {
             return;
         }
-        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292189521), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292189521), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
             gridViewItems.DeleteRow(rowHandle);
             CalculateTotals();
         }
@@ -1342,10 +1342,10 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
 
     private void btnRemove_Click(object sender, EventArgs e) {
         if (gridViewItems.GetSelectedRows().Length == 0) {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292718031)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
+        if (System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292718031)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
             return;
         }
         gridViewItems.DeleteSelectedRows();
@@ -1409,7 +1409,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// </summary>
     private void JournalEntryForm3_FormClosing(object sender, FormClosingEventArgs e) {
         if (editMode == DataHelper.EditMode.Modify || editMode == DataHelper.EditMode.Addnew) {
-            DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCode.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult answer = System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292800074), txtCode.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (answer == DialogResult.Yes) {
                 SaveData();
                 e.Cancel = true;
@@ -1423,12 +1423,12 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 DeleteData(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void btnPrint_Click(object sender, EventArgs e) {
         DetailDialog dialog = new DetailDialog(currentCode, moduleCode);
-        dialog.ampy(StringResolver.sen(-1292181331));
+        dialog.SetReportName(StringResolver.sen(-1292181331));
         dialog.ShowDialog();
     }
 
@@ -1521,7 +1521,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     private void btnBrowse_Click(object sender, EventArgs e) {
         RecordBrowserForm2 browser = new RecordBrowserForm2();
         if (browser.ShowPicker() == 1) {
-            comboBinder.ebb(lookupRefer, StringResolver.sen(-1292726721));
+            comboBinder.Bind(lookupRefer, StringResolver.sen(-1292726721));
             lookupRefer.EditValue = browser.GetSelectedValue();
             LoadReferItems(browser.GetSelectedValue());
             return;
@@ -1530,58 +1530,58 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void txtCode_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void dateEntry_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void lookupRefer_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzn);
+        DataHelper.SetStatus(Messages.uzn);
     }
 
     private void txtDiscount_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzq);
+        DataHelper.SetStatus(Messages.uzq);
     }
 
     private void gridItems_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void memoNote_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void btnRemove_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void btnNew_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnSave_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnDelete_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnPrint_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void btnClose_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void lookupWarehouse_EditValueChanged(object sender, EventArgs e) {
         // The warehouse sets the status, and the status sets the default discount and whether it
         // can be edited.
         txtStatus.EditValue = defaultOptions.aeyo(Convert.ToString(lookupWarehouse.EditValue));
-        txtDiscount.EditValue = comboBinder.aown(txtStatus.Text);
+        txtDiscount.EditValue = comboBinder.GetRate(txtStatus.Text);
         UpdateDiscountState();
         CalculateTotals();
     }
@@ -1604,7 +1604,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void lookupWarehouse_Enter(object sender, EventArgs e) {
-        if (AppSettings.ajsz == AppSettings.AccessMode.Server || AppSettings.ajsz == AppSettings.AccessMode.Standalone) {
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Server || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone) {
             defaultOptions.aeyl(lookupWarehouse, string.Empty, true, false);
             return;
         }
@@ -1616,7 +1616,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void datePeriodStart_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     /// <summary>
@@ -1637,7 +1637,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     }
 
     private void datePeriodEnd_Enter(object sender, EventArgs e) {
-        DataHelper.ajtm(Messages.uzm);
+        DataHelper.SetStatus(Messages.uzm);
     }
 
     private void txtCode_Leave(object sender, EventArgs e) {
@@ -1651,8 +1651,8 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// </summary>
     private void btnEditValue_Click(object sender, EventArgs e) {
         ValueEditorDialog editor = new ValueEditorDialog(StringResolver.sen(-1292181435), extraReference);
-        if (editor.aktg() == 1) {
-            extraReference = editor.aqlg();
+        if (editor.ShowEditor() == 1) {
+            extraReference = editor.GetValue();
             MarkChanged();
         }
     }

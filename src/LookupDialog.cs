@@ -54,7 +54,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // Visibility depends on both the access mode and inquiry mode; ShowPicker sets inquiry
         // mode before ShowDialog, so it is already known when Load runs.
-        if (AppSettings.ajsz == AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.ViewOnly)
         {
             btnAdd.Visible = false;
             btnEdit.Visible = false;
@@ -62,7 +62,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             btnPayment.Visible = false;
             btnArAdvReceive.Visible = false;
         }
-        else if (AppSettings.ajsz == AppSettings.AccessMode.Restricted)
+        else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted)
         {
             btnAdd.Visible = false;
             btnDelete.Visible = false;
@@ -93,16 +93,16 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(pnlBottom);
-        DataHelper.ajtk(btnAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnPayment);
-        DataHelper.ajtk(btnArAdvReceive);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnPaging2);
-        DataHelper.ajtk(btnPaging1);
-        DataHelper.ajtk(btnChoose);
+        DataHelper.StyleControl(pnlBottom);
+        DataHelper.StyleControl(btnAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnPayment);
+        DataHelper.StyleControl(btnArAdvReceive);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnPaging2);
+        DataHelper.StyleControl(btnPaging1);
+        DataHelper.StyleControl(btnChoose);
 
         // This is the first data load, after columns, search fields and button visibility are all
         // set.
@@ -163,7 +163,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         gridHelper = new GridHelper(this);
         // In Restricted mode the grid helper is set up with a different set of flags from the
         // other modes.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Restricted)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Restricted)
         {
             gridHelper.jjn(false, false, false, true, false);
         }
@@ -173,25 +173,25 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         }
         gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuItemClicked));
 
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292819468), rb.sen(-1292883430), rb.sen(-1292883430), 80, false, string.Empty, true, 0);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292804601), rb.sen(-1292812728), rb.sen(-1292812728), 50, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292819461), rb.sen(-1292793560), rb.sen(-1292793560), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717750), rb.sen(-1292883395), rb.sen(-1292883395), 70, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670942), rb.sen(-1292670610), rb.sen(-1292670610), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670921), rb.sen(-1292670605), rb.sen(-1292670605), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717731), rb.sen(-1292717713), rb.sen(-1292717713), 100, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717711), rb.sen(-1292717809), rb.sen(-1292717809), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292726426), rb.sen(-1292717655), rb.sen(-1292717655), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292723264), rb.sen(-1292723243), rb.sen(-1292723243), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717658), rb.sen(-1292717640), rb.sen(-1292717640), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292806311), rb.sen(-1292670551), rb.sen(-1292670551), 80, false, rb.sen(-1292826732), true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292806293), rb.sen(-1292736445), rb.sen(-1292736445), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292670959), rb.sen(-1292670627), rb.sen(-1292670627), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292725119), rb.sen(-1292724898), rb.sen(-1292724898), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717796), rb.sen(-1292717791), rb.sen(-1292717791), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292717771), rb.sen(-1292714301), rb.sen(-1292714301), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292660096), rb.sen(-1292714286), rb.sen(-1292714286), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(QuoteGridView, rb.sen(-1292807592), rb.sen(-1292813625), rb.sen(-1292813625), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292819468), rb.sen(-1292883430), rb.sen(-1292883430), 80, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292804601), rb.sen(-1292812728), rb.sen(-1292812728), 50, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292819461), rb.sen(-1292793560), rb.sen(-1292793560), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717750), rb.sen(-1292883395), rb.sen(-1292883395), 70, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670942), rb.sen(-1292670610), rb.sen(-1292670610), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670921), rb.sen(-1292670605), rb.sen(-1292670605), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717731), rb.sen(-1292717713), rb.sen(-1292717713), 100, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717711), rb.sen(-1292717809), rb.sen(-1292717809), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292726426), rb.sen(-1292717655), rb.sen(-1292717655), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292723264), rb.sen(-1292723243), rb.sen(-1292723243), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717658), rb.sen(-1292717640), rb.sen(-1292717640), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292806311), rb.sen(-1292670551), rb.sen(-1292670551), 80, false, rb.sen(-1292826732), true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292806293), rb.sen(-1292736445), rb.sen(-1292736445), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292670959), rb.sen(-1292670627), rb.sen(-1292670627), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292725119), rb.sen(-1292724898), rb.sen(-1292724898), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717796), rb.sen(-1292717791), rb.sen(-1292717791), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292717771), rb.sen(-1292714301), rb.sen(-1292714301), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292660096), rb.sen(-1292714286), rb.sen(-1292714286), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(QuoteGridView, rb.sen(-1292807592), rb.sen(-1292813625), rb.sen(-1292813625), 150, false, string.Empty, true, 1);
 
         cmbSearchField.Properties.Items.Add(rb.sen(-1292819468));
         cmbSearchField.Properties.Items.Add(rb.sen(-1292819461));
@@ -216,7 +216,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (isInquiryMode) return;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.ViewOnly)
         {
             if (e.Button == MouseButtons.Right)
             {
@@ -282,59 +282,59 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // Both queries get the same base text and the same filter and search parameters, so the
         // page count stays in step with the rows the main query returns.
-        countQuery.ajgr(AddSqlCount);
+        countQuery.SetQuery(AddSqlCount);
 
-        countQuery.ajgr(rb.sen(-1292727336), filterValue);
+        countQuery.AddParameter(rb.sen(-1292727336), filterValue);
 
         // Each search parameter wraps the typed text in the same string on both sides, and one
         // value is bound per searchable column.
-        countQuery.ajgr(rb.sen(-1292812732),
+        countQuery.AddParameter(rb.sen(-1292812732),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292790382),
+        countQuery.AddParameter(rb.sen(-1292790382),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658928),
+        countQuery.AddParameter(rb.sen(-1292658928),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658910),
-            String.Format(rb.sen(-1292790289) +
-                "{0}" +
-                rb.sen(-1292790289), txtSearchString.Text));
-
-        countQuery.ajgr(rb.sen(-1292714182),
+        countQuery.AddParameter(rb.sen(-1292658910),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        countQuery.ajgr(rb.sen(-1292714806),
+        countQuery.AddParameter(rb.sen(-1292714182),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714788),
+
+        countQuery.AddParameter(rb.sen(-1292714806),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658890),
+        countQuery.AddParameter(rb.sen(-1292714788),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714769),
+        countQuery.AddParameter(rb.sen(-1292658890),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292658930),
+        countQuery.AddParameter(rb.sen(-1292714769),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292714766),
+        countQuery.AddParameter(rb.sen(-1292658930),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        countQuery.ajgr(rb.sen(-1292790281),
+        countQuery.AddParameter(rb.sen(-1292714766),
+            String.Format(rb.sen(-1292790289) +
+                "{0}" +
+                rb.sen(-1292790289), txtSearchString.Text));
+        countQuery.AddParameter(rb.sen(-1292790281),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
@@ -342,7 +342,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         DataTable dt = null;
         // A result above zero from the count query ends the refresh early, leaving the grid,
         // labels and paging buttons as they were.
-        if (countQuery.ajgr(rb.sen(-1292714873), ref dt, true) > 0) return;
+        if (countQuery.Fill(rb.sen(-1292714873), ref dt, true) > 0) return;
 
         if (dt.Rows.Count > 0)
         {
@@ -351,15 +351,15 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         countQuery = null;
 
-        // Rounds the record count up to whole pages of AppSettings.ajle rows, for example 45
+        // Rounds the record count up to whole pages of AppSettings.PageSize rows, for example 45
         // records at 20 per page give 3 pages and 40 records give 2.
-        if (j % AppSettings.ajle == 0)
+        if (j % AppSettings.PageSize == 0)
         {
-            i = j / AppSettings.ajle;
+            i = j / AppSettings.PageSize;
         }
         else
         {
-            i = j / AppSettings.ajle + 1;
+            i = j / AppSettings.PageSize + 1;
         }
 
         totalPages = i;
@@ -423,62 +423,62 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         // The page size and a row offset of currentPage times the page size go into the query
         // text, for example page index 2 at 20 rows per page skips 40 rows.
-        AddSql += rb.sen(-1292791090) + AppSettings.ajle.ToString() + rb.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + rb.sen(-1292827653);
+        AddSql += rb.sen(-1292791090) + AppSettings.PageSize.ToString() + rb.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + rb.sen(-1292827653);
 
-        mainQuery.ajgr(AddSql);
+        mainQuery.SetQuery(AddSql);
 
-        mainQuery.ajgr(rb.sen(-1292727336), filterValue);
+        mainQuery.AddParameter(rb.sen(-1292727336), filterValue);
 
-        mainQuery.ajgr(rb.sen(-1292812732),
-            String.Format(rb.sen(-1292790289) +
-                "{0}" +
-                rb.sen(-1292790289), txtSearchString.Text));
-
-        mainQuery.ajgr(rb.sen(-1292790382),
+        mainQuery.AddParameter(rb.sen(-1292812732),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292658928),
+        mainQuery.AddParameter(rb.sen(-1292790382),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292658910),
+        mainQuery.AddParameter(rb.sen(-1292658928),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292714182),
+        mainQuery.AddParameter(rb.sen(-1292658910),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
 
-        mainQuery.ajgr(rb.sen(-1292714806),
+        mainQuery.AddParameter(rb.sen(-1292714182),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714788),
+
+        mainQuery.AddParameter(rb.sen(-1292714806),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292658890),
+        mainQuery.AddParameter(rb.sen(-1292714788),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714769),
+        mainQuery.AddParameter(rb.sen(-1292658890),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292658930),
+        mainQuery.AddParameter(rb.sen(-1292714769),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292714766),
+        mainQuery.AddParameter(rb.sen(-1292658930),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
-        mainQuery.ajgr(rb.sen(-1292790281),
+        mainQuery.AddParameter(rb.sen(-1292714766),
+            String.Format(rb.sen(-1292790289) +
+                "{0}" +
+                rb.sen(-1292790289), txtSearchString.Text));
+        mainQuery.AddParameter(rb.sen(-1292790281),
             String.Format(rb.sen(-1292790289) +
                 "{0}" +
                 rb.sen(-1292790289), txtSearchString.Text));
@@ -486,7 +486,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         dt = null;
         // As with the count query, a result above zero leaves the previous page of rows in the
         // grid.
-        if (mainQuery.ajgr(rb.sen(-1292714855), ref dt, true) > 0) return;
+        if (mainQuery.Fill(rb.sen(-1292714855), ref dt, true) > 0) return;
 
         // Remembers the highlighted row before the data source is replaced, so the same position
         // can be selected again afterwards; with nothing selected the index read throws and the
@@ -635,9 +635,9 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     private void Quote_Edit(object sender, EventArgs e)
     {
         string accessNote = string.Empty;
-        // When AppSettings.ajrc is true, the edit permission check is skipped and accessNote stays
+        // When AppSettings.FreeEdit is true, the edit permission check is skipped and accessNote stays
         // empty.
-        if (!AppSettings.ajrc && !accessChecker.aop(rb.sen(-1292726884), AccessChecker.AccessLevel.Edit, true, out accessNote)) return;
+        if (!AppSettings.FreeEdit && !accessChecker.aop(rb.sen(-1292726884), AccessChecker.AccessLevel.Edit, true, out accessNote)) return;
 
         int rowselected = -1;
         string KeyValue = string.Empty;
@@ -650,13 +650,13 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         EntryEditForm3 entryForm = new EntryEditForm3(KeyValue);
         entryForm.akik = accessNote;
-        if (DataHelper.ajtk(entryForm, MdiParent, false, true, KeyValue))
+        if (DataHelper.IsAlreadyOpen(entryForm, MdiParent, false, true, KeyValue))
         {
             entryForm = null;
             return;
@@ -679,11 +679,11 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         // Checks that at least one row is selected before asking the user to confirm.
         if (QuoteGridView.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(rb.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(rb.sen(-1292714821), KeyValue), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(rb.sen(-1292714821), KeyValue), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             return;
 
         // Deletes each selected row by its key column one at a time; one failed delete shows its
@@ -697,7 +697,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
 
         if (deletedCount == 0)
         {
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -716,11 +716,11 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         try
         {
             DataAccess command = new DataAccess(AppContext.CurrentUser);
-            command.ajgr(DataAccess.CommandKind.Delete, rb.sen(-1292881249));
-            command.ajgr(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
-            if (command.ajgt() == 0)
+            command.BeginCommand(DataAccess.CommandKind.Delete, rb.sen(-1292881249));
+            command.AddWhere(rb.sen(-1292819468), rb.sen(-1292828373), keyValue, string.Empty);
+            if (command.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, accessNote);
+                AuditLog.Write(AuditLog.TelemetryEvent.Delete, keyValue, rb.sen(-1292714893), AuditLog.AuditSource.Application, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, accessNote);
             }
         }
         catch (DataAccessException error)
@@ -787,7 +787,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -806,7 +806,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
             RefreshData();
         }
 
-        DataHelper.ajtk(e.KeyCode, txtSearchString, QuoteGrid);
+        DataHelper.MoveFocus(e.KeyCode, txtSearchString, QuoteGrid);
     }
 
     /// <summary>
@@ -858,7 +858,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, txtSearchString, QuoteGrid);
+            DataHelper.MoveFocus(e.KeyCode, txtSearchString, QuoteGrid);
         }
     }
 
@@ -866,7 +866,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, QuoteGrid, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, QuoteGrid, btnClose);
         }
     }
 
@@ -874,7 +874,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, btnChoose, txtSearchString);
+            DataHelper.MoveFocus(e.KeyCode, btnChoose, txtSearchString);
         }
     }
 
@@ -892,7 +892,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, QuoteGrid, btnChoose);
+            DataHelper.MoveFocus(e.KeyCode, QuoteGrid, btnChoose);
         }
     }
 
@@ -1005,12 +1005,12 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void LookupDialog_Shown(object sender, System.EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     private void LookupDialog_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     /// <summary>
@@ -1039,7 +1039,7 @@ public sealed partial class LookupDialog : DevExpress.XtraEditors.XtraForm
         catch (Exception error) 
         { 
             error.ToString();
-            MessageBox.Show(rb.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(rb.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 

@@ -76,12 +76,12 @@ public sealed class MainForm4 : XtraForm
 
         mg_dbu = new DataAccess(AppContext.svo);
 
-        mg_dbu.ajgr(StringResolver.sen(-1292722733));
+        mg_dbu.SetQuery(StringResolver.sen(-1292722733));
 
         DataTable data = null;
 
         // A positive result from the load stops here and leaves the grid without a data source.
-        if (mg_dbu.ajgr(mg_tname, ref data, true) > 0)
+        if (mg_dbu.Fill(mg_tname, ref data, true) > 0)
         {
             return;
         }
@@ -96,7 +96,7 @@ public sealed class MainForm4 : XtraForm
         LoadRecords();
 
         // Counter and restaurant modes hide add, edit and delete; every other mode shows them.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Konter || AppSettings.ajsz == AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Konter || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Resto)
         {
             mg_bt_create.Visible = false;
             mg_bt_modif.Visible = false;
@@ -117,8 +117,8 @@ public sealed class MainForm4 : XtraForm
     {
         // Right-click actions are offered only outside counter and restaurant modes, matching the
         // hidden buttons.
-        if (AppSettings.ajsz != AppSettings.AccessMode.Konter 
-            && AppSettings.ajsz != AppSettings.AccessMode.Resto 
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Konter 
+            && AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto 
             && e.Button == MouseButtons.Right)
         {
             mg_loadwait.jjn(grid, e.Location, System.Windows.Forms.Control.MousePosition);
@@ -172,11 +172,11 @@ public sealed class MainForm4 : XtraForm
                 {
                     if (!obj.ToString().Trim().Equals(String.Empty))
                     {
-                        mg_dbu.ajgr(DataAccess.CommandKind.Insert, mg_tname);
-                        mg_dbu.ajgs(mg_key_fname, obj);
-                        if (mg_dbu.ajgt() == 0)
+                        mg_dbu.BeginCommand(DataAccess.CommandKind.Insert, mg_tname);
+                        mg_dbu.AddParameter(mg_key_fname, obj);
+                        if (mg_dbu.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722769), AuditLog.AuditSource.Insert, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                         }
                     }
                 }
@@ -184,17 +184,17 @@ public sealed class MainForm4 : XtraForm
                 {
                     if (!obj.ToString().Trim().Equals(String.Empty))
                     {
-                        mg_dbu.ajgr(DataAccess.CommandKind.Update, mg_tname);
+                        mg_dbu.BeginCommand(DataAccess.CommandKind.Update, mg_tname);
 
-                        mg_dbu.ajgt(mg_key_fname, obj);
+                        mg_dbu.AddParameter(mg_key_fname, obj);
 
                         // The update is keyed on the previous name, so the row matched in the
                         // database is the one as it was before this edit.
-                        mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
+                        mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
 
-                        if (mg_dbu.ajgt() == 0)
+                        if (mg_dbu.ExecuteCommand() == 0)
                         {
-                            AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                            AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                         }
                     }
                 }
@@ -208,17 +208,17 @@ public sealed class MainForm4 : XtraForm
         {
             if (!obj.ToString().Trim().Equals(String.Empty))
             {
-                mg_dbu.ajgr(DataAccess.CommandKind.Update, mg_tname);
+                mg_dbu.BeginCommand(DataAccess.CommandKind.Update, mg_tname);
 
-                mg_dbu.ajgt(mg_key_list, obj);
+                mg_dbu.AddParameter(mg_key_list, obj);
 
                 // Edits to the list column are keyed on the stored previous name, so they reach
                 // the same database row as name edits.
-                mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
+                mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_old, String.Empty);
 
-                if (mg_dbu.ajgt() == 0)
+                if (mg_dbu.ExecuteCommand() == 0)
                 {
-                    AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                    AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, obj.ToString(), StringResolver.sen(-1292722873), AuditLog.AuditSource.Update, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 }
             }
         }
@@ -245,7 +245,7 @@ public sealed class MainForm4 : XtraForm
         {
             e.Valid = false;
 
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292660357), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
@@ -273,7 +273,7 @@ public sealed class MainForm4 : XtraForm
         form.ShowDialog();
 
         // The controller is refreshed after the dialog closes, whether or not anything was saved.
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -298,7 +298,7 @@ public sealed class MainForm4 : XtraForm
         }
         catch (Exception)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292786070), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
@@ -308,7 +308,7 @@ public sealed class MainForm4 : XtraForm
 
         form.ShowDialog();
 
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -325,7 +325,7 @@ public sealed class MainForm4 : XtraForm
 
         // The confirmation is shown before any row is read, so the formatted code is still the
         // empty string at this point.
-        if (DialogResult.No == System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292660433), string_code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+        if (DialogResult.No == System.Windows.Forms.MessageBox.Show(string.Format(StringResolver.sen(-1292660433), string_code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
         {
             return;
         }
@@ -362,12 +362,12 @@ public sealed class MainForm4 : XtraForm
         // nothing was chosen and the refresh below is skipped.
         if (i == 0)
         {
-            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            System.Windows.Forms.MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             return;
         }
 
-        AppController mg_dbq = new AppController(AppContext.svo.apyc());
+        AppController mg_dbq = new AppController(AppContext.svo.GetConnectionString());
         mg_dbq.amtp();
     }
 
@@ -377,13 +377,13 @@ public sealed class MainForm4 : XtraForm
 
         try
         {
-            mg_dbu.ajgr(DataAccess.CommandKind.Delete, mg_tname);
+            mg_dbu.BeginCommand(DataAccess.CommandKind.Delete, mg_tname);
 
-            mg_dbu.ajgr(mg_key_fname, StringResolver.sen(-1292828373), string_code, String.Empty);
+            mg_dbu.AddWhere(mg_key_fname, StringResolver.sen(-1292828373), string_code, String.Empty);
 
-            if (mg_dbu.ajgt() == 0)
+            if (mg_dbu.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, type_unit);
+                AuditLog.Write(AuditLog.TelemetryEvent.TTHDR, string_code, StringResolver.sen(-1292722863), AuditLog.AuditSource.Delete, AccessChecker.aol, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, type_unit);
             }
 
             // The delete counts as done whenever no DataAccessException is thrown, whatever the
@@ -421,7 +421,7 @@ public sealed class MainForm4 : XtraForm
     {
         bool draw = true;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto)
         {
             mg_keydown(e.KeyCode, e.Control, out draw);
         }
@@ -504,15 +504,15 @@ public sealed class MainForm4 : XtraForm
     /// </summary>
     private void mg_shown(object sender, EventArgs e)
     {
-        if (AppSettings.ajsz != AppSettings.AccessMode.Resto)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Resto)
         {
-            DataHelper.ajtm(Messages.vba);
+            DataHelper.SetStatus(Messages.vba);
         }
     }
 
     private void mg_closing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(String.Empty);
+        DataHelper.SetStatus(String.Empty);
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ public sealed class MonthlyReportForm : XtraForm
         _rptFileName = "CashFlowStatement";
         _rptDefformat = "CashFlowStatementUSD";
         if (!AppSettings.ajmg) { cmdPreview.Enabled = false; }
-        if (AppState.adga == AppState.abu.ReadOnlyUser) { cmdPreview.Enabled = false; }
+        if (AppState.UserKind == AppState.abu.ReadOnlyUser) { cmdPreview.Enabled = false; }
         InitializeDataSet();
     }
 
@@ -116,13 +116,13 @@ public sealed class MonthlyReportForm : XtraForm
             DateHelper.aihz(this._monthStart, out _yearStart, out _yearEnd);
             _fromDate = _yearStart;
 
-            this._objDataHandling.ajgr("sp_da_sales_by_month");
-            this._objDataHandling.ajgr("fromdate", this._fromDate);
-            this._objDataHandling.ajgr("todate", this._toDate);
-            this._objDataHandling.ajgr("fromdateslp", this._monthStart);
-            this._objDataHandling.ajgr("todateslp", this._monthEnd);
+            this._objDataHandling.SetQuery("sp_da_sales_by_month");
+            this._objDataHandling.AddParameter("fromdate", this._fromDate);
+            this._objDataHandling.AddParameter("todate", this._toDate);
+            this._objDataHandling.AddParameter("fromdateslp", this._monthStart);
+            this._objDataHandling.AddParameter("todateslp", this._monthEnd);
             DataTable dataTable = null;
-            if (this._objDataHandling.ajgr("dt_Report", ref dataTable, true) > 0)
+            if (this._objDataHandling.Fill("dt_Report", ref dataTable, true) > 0)
                 return;
 
             decimal d1 = new decimal();
@@ -131,10 +131,10 @@ public sealed class MonthlyReportForm : XtraForm
             string text = string.Empty;
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                string str = DataHelper.aqkc(dataRow["is_creditarea"]);
-                d1 = DataHelper.aqke(dataRow["total_serial_qty"]);
-                d2 = DataHelper.aqke(dataRow["total_return_serial_qty"]);
-                DataHelper.aqkc(dataRow["salesman_initial"]);
+                string str = DataHelper.ToText(dataRow["is_creditarea"]);
+                d1 = DataHelper.ToDecimal(dataRow["total_serial_qty"]);
+                d2 = DataHelper.ToDecimal(dataRow["total_return_serial_qty"]);
+                DataHelper.ToText(dataRow["salesman_initial"]);
                 // Reset per row: a salesman outside the credit area has no amount, rather than the
                 // previous salesman's.
                 d3 = 0m;
@@ -145,13 +145,13 @@ public sealed class MonthlyReportForm : XtraForm
 
                 var row = this._salesTable.NewRow();
                 row["monnam"] = DataHelper.ajtm(i);
-                row["salesman_initial"] = DataHelper.aqkc(dataRow["salesman_initial"]);
-                row["salesman_name"] = DataHelper.aqkc(dataRow["salesman_name"]);
+                row["salesman_initial"] = DataHelper.ToText(dataRow["salesman_initial"]);
+                row["salesman_name"] = DataHelper.ToText(dataRow["salesman_name"]);
                 row["dos"] = d3;
 
                 this._salesTable.Rows.Add(row);
 
-                var str1 = DataHelper.aqkc(dataRow["salesman_name"]);
+                var str1 = DataHelper.ToText(dataRow["salesman_name"]);
 
                 text = text + str1 + "-" + (string.Format("{0:#,##0.00}", d3)) + "K; ";
             }
@@ -176,11 +176,11 @@ public sealed class MonthlyReportForm : XtraForm
 
         if (RptOption.Equals("USD") || RptOption.Equals(string.Empty))
         {
-            ds = Math.Round(FCAmt / SysExch, AppSettings.ajll);
+            ds = Math.Round(FCAmt / SysExch, AppSettings.DecimalPlaces);
         }
         else if (RptOption.Equals("MMK"))
         {
-            ds = Math.Round(FCAmt * SysExch, AppSettings.ajll);
+            ds = Math.Round(FCAmt * SysExch, AppSettings.DecimalPlaces);
         }
 
         return ds;
@@ -193,33 +193,33 @@ public sealed class MonthlyReportForm : XtraForm
         DataTable dt = null;
         //System document header Data
         DataTableBuilder headerBuilder = new DataTableBuilder();
-        if (AppSettings.ajqm)
+        if (AppSettings.NotTaxBranchName)
         {
-            headerBuilder.acgx("comp_name", AppSettings.ajsq);
+            headerBuilder.AddRow("comp_name", AppSettings.BranchName);
         }
         else
         {
-            headerBuilder.acgx("comp_name", DateHelper.aihz("ZALTEREL_name"));
+            headerBuilder.AddRow("comp_name", DateHelper.GetText("ZALTEREL_name"));
         }
-        if (AppSettings.ajql)
+        if (AppSettings.NotTaxBranch)
         {
-            headerBuilder.acgx("hdr1", AppSettings.ajsn);
-            headerBuilder.acgx("hdr2", AppSettings.ajso);
-            headerBuilder.acgx("hdr3", AppSettings.ajsp);
+            headerBuilder.AddRow("hdr1", AppSettings.BranchAddress1);
+            headerBuilder.AddRow("hdr2", AppSettings.BranchTel);
+            headerBuilder.AddRow("hdr3", AppSettings.BranchTax);
         }
         else
         {
-            headerBuilder.acgx("hdr1", DateHelper.aihz("ZALTEREL_address"));
-            headerBuilder.acgx("hdr4", DateHelper.aihz("ZALTEREL_hdr4"));
-            headerBuilder.acgx("hdr2", DateHelper.aihz("ZALTEREL_phone"));
-            headerBuilder.acgx("hdr3", DateHelper.aihz("email2"));
+            headerBuilder.AddRow("hdr1", DateHelper.GetText("ZALTEREL_address"));
+            headerBuilder.AddRow("hdr4", DateHelper.GetText("ZALTEREL_hdr4"));
+            headerBuilder.AddRow("hdr2", DateHelper.GetText("ZALTEREL_phone"));
+            headerBuilder.AddRow("hdr3", DateHelper.GetText("email2"));
         }
-        headerBuilder.acgx("hdr0", DateHelper.aihz("ZALTEREL_hdr0"));
-        headerBuilder.acgx("hdr5", DateHelper.aihz("ZALTEREL_hdr5"));
+        headerBuilder.AddRow("hdr0", DateHelper.GetText("ZALTEREL_hdr0"));
+        headerBuilder.AddRow("hdr5", DateHelper.GetText("ZALTEREL_hdr5"));
 
-        headerBuilder.acgx("hdr9", filter);
+        headerBuilder.AddRow("hdr9", filter);
 
-        dt = headerBuilder.aqax();
+        dt = headerBuilder.ToDataTable();
 
         _reportData.Tables.Add(dt);
     }
@@ -249,7 +249,7 @@ public sealed class MonthlyReportForm : XtraForm
 
         GetSalesData();
         FillDataSet();
-        ReportFileWriter.abow(
+        ReportFileWriter.Preview(
         _rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn
                                  , _reportData);
     }
@@ -270,7 +270,7 @@ public sealed class MonthlyReportForm : XtraForm
 
         GetSalesData();
         FillDataSet();
-        ReportFileWriter.abou(_rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn, _reportData);
+        ReportFileWriter.ExportToExcel(_rptFileLocation + "\\" + _rptFormat + AppSettings.ajpn, _reportData);
     }
 
 

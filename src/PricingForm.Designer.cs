@@ -76,8 +76,8 @@ public sealed partial class PricingForm : XtraForm
                 }
                 else
                 {
-                    taxRate = AppSettings.ajlw;
-                    taxCode = AppSettings.ajqp;
+                    taxRate = AppSettings.DefaultTaxRate;
+                    taxCode = AppSettings.DefaultTaxCode;
                 }
 
                 taxAmount = 0;
@@ -96,7 +96,7 @@ public sealed partial class PricingForm : XtraForm
             }
 
             ProductData.jmp();
-            rowNumber = DataHelper.aqjt(entryTable);
+            rowNumber = DataHelper.MaxLineNumber(entryTable);
             quantity = 1;
             try
             {
@@ -118,39 +118,39 @@ public sealed partial class PricingForm : XtraForm
 
             if (isLocked)
             {
-                if (AppSettings.ajlu.Equals(StringResolver.sen(-1292764961)))
+                if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826700)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826852)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                 }
-                else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826836)))
+                else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
                 }
             }
             else if (priceLevel.Equals(""))
             {
-                price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                     Convert.ToDecimal(amountEdit.EditValue));
             }
             else
             {
-                price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                     Convert.ToDecimal(amountEdit.EditValue), priceLevel);
             }
 
-            price = Math.Round(price, AppSettings.ajll);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
             RateProvider.agkz(unit, ref price, ref quantity);
             taxAmount = journalPoster.sex(price, taxRate, taxCode);
             comboLoader.ebb(accountLookup.EditValue.ToString(), itemCode, out discountMode, out discount1, out discount2, out discount3, out discount4);
@@ -160,21 +160,21 @@ public sealed partial class PricingForm : XtraForm
                 discount1 = 0;
             }
 
-            comboLoader.ebb(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
+            comboLoader.GetCostBreakdown(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
             aajm = true;
             if (aajm)
             {
-                if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                 {
-                    netPrice = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                    netPrice = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                     priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                     message = comboLoader.ebb(netPrice, priceLimit, false);
                     if (message != null && message != "")
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         if (netPrice <= priceLimit)
                         {
-                            MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
@@ -182,7 +182,7 @@ public sealed partial class PricingForm : XtraForm
                 aajm = false;
             }
 
-            unitCost = journalPoster.sew(itemCode, unit, 1);
+            unitCost = journalPoster.GetConversion(itemCode, unit, 1);
             rowKey = "";
             if (rowId <= 0)
             {
@@ -219,7 +219,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), taxAmount);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), unitCost);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), taxCode);
-                if (AppSettings.ajrb)
+                if (AppSettings.TrackUpdates)
                 {
                     gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292744732),
                         DateTime.Now);
@@ -250,7 +250,7 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
             }
 
-            comboLoader.ebb(statusRepository, itemCode);
+            comboLoader.FillUnits(statusRepository, itemCode);
             selectedTotal = price;
             selectedRate = discount1;
             selectedValue = discount2;
@@ -279,24 +279,24 @@ public sealed partial class PricingForm : XtraForm
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
                 if (isLocked)
                 {
-                    if (AppSettings.ajlu.Equals(StringResolver.sen(-1292764961)))
+                    if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292764961)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292764961));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826700)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826700)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826700));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826852)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826852));
                     }
-                    else if (AppSettings.ajlu.Equals(StringResolver.sen(-1292826836)))
+                    else if (AppSettings.PriceLevel.Equals(StringResolver.sen(-1292826836)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue), StringResolver.sen(-1292826836));
                     }
                 }
@@ -304,18 +304,18 @@ public sealed partial class PricingForm : XtraForm
                 {
                     if (journalPoster.appk(itemCode).Equals(StringResolver.sen(-1292826852)))
                     {
-                        price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                        price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                             Convert.ToDecimal(amountEdit.EditValue));
                     }
                 }
                 else if (priceLevel.Equals(StringResolver.sen(-1292826852)))
                 {
-                    price = journalPoster.sew(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
+                    price = journalPoster.Calculate(itemCode, accountLookup.EditValue.ToString(), unit, quantity, Convert.ToString(modeCombo.Text),
                         Convert.ToDecimal(amountEdit.EditValue), priceLevel);
                 }
 
-                price = Math.Round(price, AppSettings.ajll);
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (!rowStatus.Equals(StringResolver.sen(-1292793909)))
@@ -353,7 +353,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -367,7 +367,7 @@ public sealed partial class PricingForm : XtraForm
                 selectedTotal = price;
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -379,16 +379,16 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -432,7 +432,7 @@ public sealed partial class PricingForm : XtraForm
             try
             {
                 price = Math.Abs(Convert.ToDecimal(newValue));
-                price = Math.Round(price, AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle,
@@ -444,11 +444,11 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -461,15 +461,15 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -509,7 +509,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(Convert.ToDecimal(newValue));
@@ -520,11 +520,11 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -537,15 +537,15 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -585,7 +585,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -596,11 +596,11 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -613,15 +613,15 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -661,7 +661,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -672,11 +672,11 @@ public sealed partial class PricingForm : XtraForm
                 discount4 = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875758))));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -689,15 +689,15 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -737,7 +737,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 price = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 quantity = Math.Abs(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 discount1 = Math.Abs(
@@ -748,11 +748,11 @@ public sealed partial class PricingForm : XtraForm
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292875691))));
                 discount4 = Math.Abs(Convert.ToDecimal(newValue));
                 taxCode = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024)).ToString();
-                subtotal = Messages.vbe(quantity, price, discount1, discount2, discount3, discount4);
+                subtotal = Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), subtotal);
                 if (aajm)
                 {
-                    if (AppSettings.ajqu.Equals(StringResolver.sen(-1292812448)))
+                    if (AppSettings.CostCheckMode.Equals(StringResolver.sen(-1292812448)))
                     {
                         try
                         {
@@ -765,15 +765,15 @@ public sealed partial class PricingForm : XtraForm
                         {
                         }
 
-                        price = Messages.vbf(quantity, price, discount1, discount2, discount3, discount4);
+                        price = Messages.CalculateCost(quantity, price, discount1, discount2, discount3, discount4);
                         priceLimit = journalPoster.sey(itemCode, unit, Convert.ToString(modeCombo.Text), Convert.ToDecimal(amountEdit.EditValue));
                         message = comboLoader.ebb(price, priceLimit, true);
                         if (message != null && message != "")
                         {
-                            answer = MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                            answer = MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                             if (answer == DialogResult.OK && price <= priceLimit)
                             {
-                                answer = MessageBox.Show(Messages.vbc, AppInfo.acnk, MessageBoxButtons.OKCancel,
+                                answer = MessageBox.Show(Messages.vbc, AppInfo.ProductName, MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Asterisk);
                             }
 
@@ -813,7 +813,7 @@ public sealed partial class PricingForm : XtraForm
             {
                 subtotal = Math.Round(
                     Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349))),
-                    AppSettings.ajll);
+                    AppSettings.DecimalPlaces);
                 itemType = gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850)).ToString();
                 taxCode = Convert.ToString(gridView.GetRowCellValue(e.RowHandle,
                     StringResolver.sen(-1292745024)));

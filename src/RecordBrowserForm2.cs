@@ -82,7 +82,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     {
         gridOptionEditor = new GridHelper(this);
         // In Limited mode the grid helper gets a different option set from the other modes.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Limited) gridOptionEditor.jjn(false, false, false, true, false);
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Limited) gridOptionEditor.jjn(false, false, false, true, false);
         else
             gridOptionEditor.jjn(true, true, true, false, false);
         // Context-menu choices come back through popUpActionClicked.
@@ -90,22 +90,22 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // Columns are registered in display order. The last argument is 0 only for this first
         // column.
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, string.Empty, true, 0);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717796), StringResolver.sen(-1292717791), StringResolver.sen(-1292717791), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, string.Empty, true, 1);
-        DataHelper.ajtk(kosagrid, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717796), StringResolver.sen(-1292717791), StringResolver.sen(-1292717791), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(kosagrid, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, string.Empty, true, 1);
 
         // These items must use the same captions that GetSortColumn checks, or the sort silently
         // falls back to the default column.
@@ -136,19 +136,19 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         // every searchable field.
         object pattern = StringResolver.sen(-1292790289) + this.txtKataPencari.Text + StringResolver.sen(-1292790289);
 
-        query.ajgr(StringResolver.sen(-1292727336), (object)tableName);
-        query.ajgr(StringResolver.sen(-1292812732), pattern);
-        query.ajgr(StringResolver.sen(-1292790382), pattern);
-        query.ajgr(StringResolver.sen(-1292658928), pattern);
-        query.ajgr(StringResolver.sen(-1292658910), pattern);
-        query.ajgr(StringResolver.sen(-1292714182), pattern);
-        query.ajgr(StringResolver.sen(-1292714806), pattern);
-        query.ajgr(StringResolver.sen(-1292714788), pattern);
-        query.ajgr(StringResolver.sen(-1292658890), pattern);
-        query.ajgr(StringResolver.sen(-1292714769), pattern);
-        query.ajgr(StringResolver.sen(-1292658930), pattern);
-        query.ajgr(StringResolver.sen(-1292714766), pattern);
-        query.ajgr(StringResolver.sen(-1292790281), pattern);
+        query.AddParameter(StringResolver.sen(-1292727336), (object)tableName);
+        query.AddParameter(StringResolver.sen(-1292812732), pattern);
+        query.AddParameter(StringResolver.sen(-1292790382), pattern);
+        query.AddParameter(StringResolver.sen(-1292658928), pattern);
+        query.AddParameter(StringResolver.sen(-1292658910), pattern);
+        query.AddParameter(StringResolver.sen(-1292714182), pattern);
+        query.AddParameter(StringResolver.sen(-1292714806), pattern);
+        query.AddParameter(StringResolver.sen(-1292714788), pattern);
+        query.AddParameter(StringResolver.sen(-1292658890), pattern);
+        query.AddParameter(StringResolver.sen(-1292714769), pattern);
+        query.AddParameter(StringResolver.sen(-1292658930), pattern);
+        query.AddParameter(StringResolver.sen(-1292714766), pattern);
+        query.AddParameter(StringResolver.sen(-1292790281), pattern);
     }
 
     private void DeleteRecord(string code, string approver)
@@ -157,14 +157,14 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         try
         {
             DataAccess query = new DataAccess(AppContext.CurrentUser);
-            query.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881249));
-            query.ajgr(StringResolver.sen(-1292819468), StringResolver.sen(-1292828373), (object)code, string.Empty);
+            query.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881249));
+            query.AddWhere(StringResolver.sen(-1292819468), StringResolver.sen(-1292828373), (object)code, string.Empty);
             // The deletion is written to the audit log only when the command returns 0.
-            if (query.ajgt() == 0)
+            if (query.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, approver);
+                AuditLog.Write(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292721668), AuditLog.AuditSource.Master,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
+                    AppInfo.ProductName, Application.ProductVersion, approver);
             }
         }
         catch (DataAccessException ex)
@@ -226,13 +226,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // ViewOnly hides every edit button. Limited and other modes show Add always, and show Edit
         // and Delete only outside lookup mode.
-        if (AppSettings.ajsz == AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.ViewOnly)
         {
             this.btnAdd.Visible = false;
             this.btnEdit.Visible = false;
             this.btnDelete.Visible = false;
         }
-        else if (AppSettings.ajsz == AppSettings.AccessMode.Limited)
+        else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Limited)
         {
             this.btnAdd.Visible = false;
             this.btnEdit.Visible = false;
@@ -258,14 +258,14 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        DataHelper.ajtk(panelBottom);
-        DataHelper.ajtk(btnAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDelete);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnPrevPage);
-        DataHelper.ajtk(btnNextPage);
-        DataHelper.ajtk(btnSelect);
+        DataHelper.StyleControl(panelBottom);
+        DataHelper.StyleControl(btnAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDelete);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnPrevPage);
+        DataHelper.StyleControl(btnNextPage);
+        DataHelper.StyleControl(btnSelect);
 
         // The load sequence ends with an explicit reload, after the button visibility is settled.
         ReloadRecords();
@@ -278,7 +278,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         // The custom right-click menu is never shown in picker mode or in ViewOnly mode.
         if (isLookup) return;
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.ViewOnly)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.ViewOnly)
         {
             if (e.Button == MouseButtons.Right)
                 gridOptionEditor.jjn(gridControl, e.Location, Control.MousePosition);
@@ -332,13 +332,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         strSQL += StringResolver.sen(-1292721953);
         strSQLTotalCount += StringResolver.sen(-1292721953);
 
-        countQuery.ajgr(strSQLTotalCount);
+        countQuery.SetQuery(strSQLTotalCount);
         AddSearchParameters(countQuery);
 
         DataTable tblTotalCount = null;
         // A result above zero from the count query stops the reload. The grid, labels and buttons
         // then keep their previous state.
-        if (countQuery.ajgr(StringResolver.sen(-1292722126), ref tblTotalCount, true) > 0) return;
+        if (countQuery.Fill(StringResolver.sen(-1292722126), ref tblTotalCount, true) > 0) return;
 
         if (tblTotalCount.Rows.Count > 0)
             jumlah = Convert.ToInt64(tblTotalCount.Rows[0][StringResolver.sen(-1292790349)]);
@@ -349,9 +349,9 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // Page count is the total divided by page size, rounded up. With a page size of 20: 45
         // rows give 3 pages, 40 rows give 2, and 0 rows give 0.
-        if (jumlah % AppSettings.ajle == 0) intPageCount = jumlah / AppSettings.ajle;
+        if (jumlah % AppSettings.PageSize == 0) intPageCount = jumlah / AppSettings.PageSize;
         else
-            intPageCount = (jumlah / AppSettings.ajle) + 1;
+            intPageCount = (jumlah / AppSettings.PageSize) + 1;
 
         pageCount = intPageCount;
 
@@ -403,15 +403,15 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         // The offset is pageIndex times the page size. With pageIndex 2 and a page size of 20,
         // rows start at offset 40.
-        strSQL += StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085)
-            + (pageIndex * AppSettings.ajle).ToString() + StringResolver.sen(-1292777063);
+        strSQL += StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085)
+            + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
 
-        dataQuery.ajgr(strSQL);
+        dataQuery.SetQuery(strSQL);
         AddSearchParameters(dataQuery);
 
         System.Data.DataTable args = null;
         // Same rule as the count query: a result above zero leaves the grid as it was.
-        if (dataQuery.ajgr(StringResolver.sen(-1292659467), ref args, true) > 0) return;
+        if (dataQuery.Fill(StringResolver.sen(-1292659467), ref args, true) > 0) return;
 
         // Remember the selected row handle before rebinding so the same position is reselected
         // afterwards. It stays -1 when nothing is selected.
@@ -539,8 +539,8 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnEdit_Click(object sender, EventArgs e)
     {
         string approver = string.Empty;
-        // When ajrc is set, the permission check is skipped and approver stays empty.
-        if (!AppSettings.ajrc && !accessChecker.aop(StringResolver.sen(-1292720884), AccessChecker.AccessLevel.Edit, true, out approver)) return;
+        // When FreeEdit is set, the permission check is skipped and approver stays empty.
+        if (!AppSettings.FreeEdit && !accessChecker.aop(StringResolver.sen(-1292720884), AccessChecker.AccessLevel.Edit, true, out approver)) return;
 
         int selectedRow = -1;
         string code = string.Empty;
@@ -553,13 +553,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
         RecordEditForm2 editForm = new RecordEditForm2(code);
         editForm.bgl = approver;
-        if (DataHelper.ajtk(editForm, this.MdiParent, false, true, code)) return;
+        if (DataHelper.IsAlreadyOpen(editForm, this.MdiParent, false, true, code)) return;
 
         editForm.MdiParent = this.MdiParent;
         editForm.Show();
@@ -578,11 +578,11 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
         deletedCount = 0;
         if (this.kosagrid.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292721717), code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292721717), code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             return;
 
         // Each selected row is deleted on its own, and each one is audited with the same approver.
@@ -596,7 +596,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
         if (deletedCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -642,7 +642,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
             }
             else
             {
-                MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -657,7 +657,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     {
         if (e.KeyCode == Keys.Return)
             ReloadRecords();
-        DataHelper.ajtk(e.KeyCode, txtKataPencari, gridControl);
+        DataHelper.MoveFocus(e.KeyCode, txtKataPencari, gridControl);
     }
 
     private void gridControl_KeyDown(object sender, KeyEventArgs e)
@@ -704,7 +704,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void cboSortColumn_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, txtKataPencari, gridControl);
+            DataHelper.MoveFocus(e.KeyCode, txtKataPencari, gridControl);
     }
 
     private void btnAdd_Enter(object sender, EventArgs e)
@@ -715,7 +715,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnAdd_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, gridControl, btnSelect);
+            DataHelper.MoveFocus(e.KeyCode, gridControl, btnSelect);
     }
 
     private void btnSelect_Enter(object sender, EventArgs e)
@@ -731,13 +731,13 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     private void btnSelect_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, gridControl, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, gridControl, btnClose);
     }
 
     private void btnClose_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
-            DataHelper.ajtk(e.KeyCode, btnSelect, txtKataPencari);
+            DataHelper.MoveFocus(e.KeyCode, btnSelect, txtKataPencari);
     }
 
     private void gridControl_DoubleClick(object sender, EventArgs e)
@@ -762,7 +762,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
 
     private void RecordBrowserForm2_Shown(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     #endregion
@@ -773,7 +773,7 @@ public sealed class RecordBrowserForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void RecordBrowserForm2_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     #endregion
 

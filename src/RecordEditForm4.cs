@@ -126,7 +126,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = true;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
+                DataHelper.SetFormTitle((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
                 this.buttonDelete.Text = StringResolver.sen(-1292816689);
                 this.SetReadOnly(false);
                 break;
@@ -136,7 +136,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = true;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.delete;
-                DataHelper.ajtk((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
+                DataHelper.SetFormTitle((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
                 this.buttonDelete.Text = StringResolver.sen(-1292824910);
                 this.SetReadOnly(false);
                 break;
@@ -146,7 +146,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = true;
                 this.buttonSave.Enabled = false;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.delete;
-                DataHelper.ajtk((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
+                DataHelper.SetFormTitle((Form) this, 2, StringResolver.sen(-1292779600), StringResolver.sen(-1292779537), currentNumber);
                 this.buttonDelete.Text = StringResolver.sen(-1292824910);
                 this.SetReadOnly(false);
                 break;
@@ -156,12 +156,12 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.buttonDelete.Enabled = false;
                 this.buttonSave.Enabled = false;
                 this.buttonDelete.Image = global::iResLib.Properties.Resources.refresh_16;
-                DataHelper.ajtk((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
+                DataHelper.SetFormTitle((Form) this, 1, StringResolver.sen(-1292779624), StringResolver.sen(-1292779537), string.Empty);
                 this.ClearForm();
                 this.buttonDelete.Text = StringResolver.sen(-1292816689);
                 this.SetReadOnly(true);
                 // Waiting mode also clears the form and locks the inputs until New is pressed.
-                DataHelper.ajtm(Messages.uzj); //eFJenisDokumen
+                DataHelper.SetStatus(Messages.uzj); //eFJenisDokumen
                 break;
         }
     }
@@ -209,7 +209,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void ClearForm()
     {
         this.textNumber.Text = string.Empty;
-        this.textBranch.EditValue = AppSettings.ajlf;
+        this.textBranch.EditValue = AppSettings.BranchCode;
         this.dateOrder.EditValue = DateTime.Now;
         this.comboCurrency.Text = string.Empty;
         this.comboCreditCurrency.Text = string.Empty;
@@ -221,13 +221,13 @@ public sealed partial class RecordEditForm4 : XtraForm
         this.lookupCreditCard.EditValue = string.Empty;
         this.memoNote.Text = string.Empty;
         this.textUser.EditValue = AccessChecker.AccessLevel2;
-        DataHelper.ajtm(Messages.uzh); //eFColFocus
+        DataHelper.SetStatus(Messages.uzh); //eFColFocus
 
         this.comboBinder.ebh(this.comboCurrency);
         this.comboBinder.ebh(this.comboCreditCurrency);
 
         //COA.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupAccount, StringResolver.sen(-1292815893), true, false); //reload akun akuntansi per account active(bergabung:1 atau tidak: 0)
             this.defaultOptions.aeyl(this.lookupCreditAccount, StringResolver.sen(-1292815893), true, false); //reload akun akuntansi per account active(bergabung:1 atau tidak: 0)
@@ -253,20 +253,20 @@ public sealed partial class RecordEditForm4 : XtraForm
         this.lookupCard.EditValue = this.stockCardCode; //txtAccount
         this.lookupCreditCard.EditValue = this.emptyWarehouseCode; //tAkunKartu2
 
-        DataHelper.ajto(this.textRate);
-        DataHelper.ajto(this.textCreditRate);
-        DataHelper.ajtk(this.textAmount, false);
+        DataHelper.FormatRateEdit(this.textRate);
+        DataHelper.FormatRateEdit(this.textCreditRate);
+        DataHelper.FormatAmountEdit(this.textAmount, false);
 
-        DataHelper.ajtk(this.textBalance, true);
+        DataHelper.FormatAmountEdit(this.textBalance, true);
 
         // The date editor is prepared one way in add mode and another way in other modes.
         if (this.editMode == DataHelper.EditMode.Add)
         {
-            DataHelper.ajtl(this.dateOrder);
+            DataHelper.StyleEditableControl(this.dateOrder);
         }
         else
         {
-            DataHelper.ajtk(this.dateOrder);
+            DataHelper.StyleControl(this.dateOrder);
         }
 
         // A new record has no saved amount, so the balance check later covers the full amount.
@@ -291,7 +291,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         }
 
         // With multi-currency off, all currency and rate inputs are hidden.
-        if (!AppSettings.ajqg)
+        if (!AppSettings.MultiCurrency)
         {
             this.comboCurrency.Visible = false;
             this.textRate.Visible = false;
@@ -311,12 +311,12 @@ public sealed partial class RecordEditForm4 : XtraForm
             this.textBalance.Visible = true;
         }
 
-        DataHelper.ajtk(this.panelButtons);
-        DataHelper.ajtk(this.buttonNew);
-        DataHelper.ajtk(this.buttonSave);
-        DataHelper.ajtk(this.buttonDelete);
-        DataHelper.ajtk(this.buttonPrint);
-        DataHelper.ajtk(this.buttonClose);
+        DataHelper.StyleControl(this.panelButtons);
+        DataHelper.StyleControl(this.buttonNew);
+        DataHelper.StyleControl(this.buttonSave);
+        DataHelper.StyleControl(this.buttonDelete);
+        DataHelper.StyleControl(this.buttonPrint);
+        DataHelper.StyleControl(this.buttonClose);
     }
 
     /// <summary>
@@ -327,7 +327,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     {
         if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Add)
         {
-            DialogResult jawab = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), this.textNumber.EditValue), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult jawab = MessageBox.Show(string.Format(StringResolver.sen(-1292800074), this.textNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (jawab == DialogResult.Yes)
             {
                 e.Cancel = true;
@@ -343,7 +343,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.DeleteRecord(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
     #endregion 
 
@@ -362,7 +362,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     {
         // A currency equal to the configured base currency needs no rate, so the rate field is
         // disabled.
-        if (this.comboCurrency.Text.Equals(AppSettings.ajlh))
+        if (this.comboCurrency.Text.Equals(AppSettings.BaseCurrency))
         {
             this.textRate.Enabled = false;
             return;
@@ -372,7 +372,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void UpdateCreditRateState()
     {
-        if (this.comboCreditCurrency.Text.Equals(AppSettings.ajlh))
+        if (this.comboCreditCurrency.Text.Equals(AppSettings.BaseCurrency))
         {
             this.textCreditRate.Enabled = false;
             return;
@@ -428,27 +428,27 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void LoadRecord(string noBukti)
     {
         this.ClearForm();
-        this.dataAccess.ajgr(StringResolver.sen(-1292780299));
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), noBukti);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292780299));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), noBukti);
         DataTable tabel = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref tabel, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref tabel, true) > 0)
         {
             return;
         }
 
         if (tabel != null && tabel.Rows.Count > 0)
         {
-            this.textNumber.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813033)]);
-            this.textBranch.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292803106)]);
-            this.lookupAccount.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812401)]);
-            this.dateOrder.EditValue = DataHelper.ajtk(tabel.Rows[0][StringResolver.sen(-1292807496)]);
-            this.comboCurrency.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812728)]);
-            this.textRate.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803073)]);
-            this.textAmount.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803198)]);
+            this.textNumber.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813033)]);
+            this.textBranch.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292803106)]);
+            this.lookupAccount.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812401)]);
+            this.dateOrder.EditValue = DataHelper.ToDbValue(tabel.Rows[0][StringResolver.sen(-1292807496)]);
+            this.comboCurrency.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812728)]);
+            this.textRate.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803073)]);
+            this.textAmount.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803198)]);
             // The saved amount is kept for the balance check on a later edit.
-            this.originalAmount = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803198)]);
-            this.memoNote.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292807592)]);
-            this.lookupCard.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813649)]);
+            this.originalAmount = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803198)]);
+            this.memoNote.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292807592)]);
+            this.lookupCard.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813649)]);
             this.LoadDetail(noBukti);
             this.editMode = DataHelper.EditMode.Detail;
             this.ApplyMode();
@@ -460,21 +460,21 @@ public sealed partial class RecordEditForm4 : XtraForm
     /// </summary>
     private void LoadDetail(string noBukti)
     {
-        this.dataAccess.ajgr(StringResolver.sen(-1292782849));
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), noBukti);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292782849));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), noBukti);
         DataTable tabel = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref tabel, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref tabel, true) > 0)
         {
             return;
         }
 
         if (tabel != null)
         {
-            this.textDetailId.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813052)]);
-            this.lookupCreditAccount.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812401)]);
-            this.textCreditRate.EditValue = DataHelper.aqke(tabel.Rows[0][StringResolver.sen(-1292803073)]);
-            this.comboCreditCurrency.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292812728)]);
-            this.lookupCreditCard.EditValue = DataHelper.aqkc(tabel.Rows[0][StringResolver.sen(-1292813649)]);
+            this.textDetailId.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813052)]);
+            this.lookupCreditAccount.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812401)]);
+            this.textCreditRate.EditValue = DataHelper.ToDecimal(tabel.Rows[0][StringResolver.sen(-1292803073)]);
+            this.comboCreditCurrency.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292812728)]);
+            this.lookupCreditCard.EditValue = DataHelper.ToText(tabel.Rows[0][StringResolver.sen(-1292813649)]);
         }
         tabel = null;
     }
@@ -504,7 +504,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         int retApaAja = -1;
         string NoBukti = this.textNumber.Text.Trim();
 
-        if (!Messages.vbe(this.dateOrder.DateTime, true, out retError))
+        if (!Messages.CheckPeriod(this.dateOrder.DateTime, true, out retError))
         {
             return;
         }
@@ -513,7 +513,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.textNumber.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292802673);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textNumber.Focus();
             this.textNumber.EditValue = NoBukti;
             return;
@@ -522,7 +522,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.dateOrder.EditValue == null)
         {
             MsgBox = StringResolver.sen(-1292802648);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.dateOrder.Focus();
             return;
         }
@@ -530,7 +530,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupAccount.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292782391);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupAccount.Focus();
             return;
         }
@@ -538,7 +538,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCard.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780458);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCard.Focus();
             return;
         }
@@ -546,7 +546,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCreditCard.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780429);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCreditCard.Focus();
             return;
         }
@@ -554,7 +554,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.lookupCreditAccount.Text.Trim().Equals(string.Empty))
         {
             MsgBox = StringResolver.sen(-1292780505);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.lookupCreditAccount.Focus();
             return;
         }
@@ -562,7 +562,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (this.comboCurrency.EditValue == null)
         {
             MsgBox = StringResolver.sen(-1292803440);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.comboCurrency.Focus();
             return;
         }
@@ -571,11 +571,11 @@ public sealed partial class RecordEditForm4 : XtraForm
         Convert.ToDecimal(this.textBalance.EditValue);
         // The amount is rounded to the configured precision before the zero check and the balance
         // check, so a value that rounds to 0 is rejected.
-        nominal = Math.Round(nominal, AppSettings.ajll);
+        nominal = Math.Round(nominal, AppSettings.DecimalPlaces);
         if (nominal <= 0)
         {
             MsgBox = StringResolver.sen(-1292780088);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textAmount.Focus();
             return;
         }
@@ -584,13 +584,13 @@ public sealed partial class RecordEditForm4 : XtraForm
         if (nominal > this.originalAmount && this.defaultOptions.aeyl(DateTime.Now, Convert.ToString(this.lookupAccount.EditValue)) < nominal - this.originalAmount)
         {
             MsgBox = StringResolver.sen(-1292803394);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.textAmount.Focus();
             return;
         }
 
         DateTime tanggal = DateTime.Now;
-        DataHelper.aqjo(10);
+        DataHelper.SetProgress(10);
         string kodeKurs = this.comboBinder.ebf(this.comboCurrency.Text);
         string kodeKurs2 = this.comboBinder.ebf(this.comboCreditCurrency.Text);
         string kartu = this.lookupCard.EditValue.ToString();
@@ -608,20 +608,20 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             // A number must be free in both the cash order table and the journal table. A return
             // of 1 means it is already taken there.
-            retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
+            retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
 
-            retApaAja = this.dataAccess.ajgr(journalTable, StringResolver.sen(-1292813033), NoBukti);
+            retApaAja = this.dataAccess.Count(journalTable, StringResolver.sen(-1292813033), NoBukti);
             if (retApaAja == 1)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
@@ -632,36 +632,36 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             //header kas order
             BatchWriter parm = new BatchWriter();
-            parm.mdu(BatchWriter.BatchOperation.Insert, cashOrderTable);
-            parm.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm.mdv(StringResolver.sen(-1292803106), this.textBranch.EditValue);
-            parm.mdv(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
-            parm.mdv(StringResolver.sen(-1292807496), tanggal);
+            parm.Begin(BatchWriter.BatchOperation.Insert, cashOrderTable);
+            parm.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm.AddValue(StringResolver.sen(-1292803106), this.textBranch.EditValue);
+            parm.AddValue(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292807496), tanggal);
             if (!kartu.Equals(string.Empty))
             {
-                parm.mdv(StringResolver.sen(-1292813649), kartu);
+                parm.AddValue(StringResolver.sen(-1292813649), kartu);
             }
             else
             {
-                parm.mdv(StringResolver.sen(-1292813649), null);
+                parm.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm.mdv(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
-            parm.mdv(StringResolver.sen(-1292803073), this.textRate.EditValue);
-            parm.mdv(StringResolver.sen(-1292819850), documentType);
-            parm.mdv(StringResolver.sen(-1292803198), this.textAmount.EditValue);
-            parm.mdv(StringResolver.sen(-1292782082), this.textAmount.EditValue);
-            parm.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            parm.AddValue(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803073), this.textRate.EditValue);
+            parm.AddValue(StringResolver.sen(-1292819850), documentType);
+            parm.AddValue(StringResolver.sen(-1292803198), this.textAmount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292782082), this.textAmount.EditValue);
+            parm.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
             // On insert the user is written to a different column than on update.
-            parm.mdv(StringResolver.sen(-1292803177), this.textUser.EditValue);
-            parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            parm.mdv(StringResolver.sen(-1292803173), AppSettings.ajms);
+            parm.AddValue(StringResolver.sen(-1292803177), this.textUser.EditValue);
+            parm.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            parm.AddValue(StringResolver.sen(-1292803173), AppSettings.UserName);
             if (!string.IsNullOrEmpty(AuthorizationNote))
             {
-                parm.mdv(StringResolver.sen(-1292803254), AuthorizationNote);
+                parm.AddValue(StringResolver.sen(-1292803254), AuthorizationNote);
             }
-            parm.mdx();
+            parm.EndStatement();
 
-            DataHelper.aqjo(40);
+            DataHelper.SetProgress(40);
             // The detail key joins the number, the branch and the current tick count, so two saves
             // of the same number in one branch still get different keys.
             string kodeRincian = NoBukti + StringResolver.sen(-1292815795) + this.textBranch.Text + StringResolver.sen(-1292815795) + DateTime.Now.Ticks.ToString() + StringResolver.sen(-1292803235);
@@ -675,7 +675,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                     // The amount is divided by the debit rate and rounded, then multiplied by the
                     // credit rate. With amount 1000, rate 2 and credit rate 3, this gives 1000 / 2
                     // = 500, then 500 × 3 = 1500.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajli) * Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.TotalDecimals) * Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(StringResolver.sen(-1292806254)))
                 {
@@ -683,17 +683,17 @@ public sealed partial class RecordEditForm4 : XtraForm
                     // credit rate. With amount 1000, rate 2 and credit rate 3, this gives 2000 / 3
                     // = 666.666…, which becomes 666.67 at the final rounding if two decimals are
                     // configured.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajli) / Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.TotalDecimals) / Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(string.Empty))
                 {
                     if (kodeKurs2.Equals(StringResolver.sen(-1292820105)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajli);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.TotalDecimals);
                     }
                     else if (kodeKurs2.Equals(StringResolver.sen(-1292806254)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajli);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.TotalDecimals);
                     }
                     else
                     {
@@ -708,30 +708,30 @@ public sealed partial class RecordEditForm4 : XtraForm
             }
             // Any exception in the conversion, such as a division by a zero rate, is swallowed.
             // The detail line is then written with 0.
-            nilai = Math.Round(nilai, AppSettings.ajll);
+            nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
-            parm.mdu(BatchWriter.BatchOperation.Insert, journalDetailTable);
-            parm.mdv(StringResolver.sen(-1292813052), kodeRincian);
-            parm.mdv(StringResolver.sen(-1292803230), 1);
-            parm.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm.mdv(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
+            parm.Begin(BatchWriter.BatchOperation.Insert, journalDetailTable);
+            parm.AddValue(StringResolver.sen(-1292813052), kodeRincian);
+            parm.AddValue(StringResolver.sen(-1292803230), 1);
+            parm.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm.AddValue(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
             if (!kartu2.Equals(string.Empty))
             {
-                parm.mdv(StringResolver.sen(-1292813649), kartu2);
+                parm.AddValue(StringResolver.sen(-1292813649), kartu2);
             }
             else
             {
-                parm.mdv(StringResolver.sen(-1292813649), null);
+                parm.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm.mdv(StringResolver.sen(-1292812757), true);
-            parm.mdv(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
-            parm.mdv(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
-            parm.mdv(StringResolver.sen(-1292803198), nilai);
-            parm.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-            parm.mdx();
+            parm.AddValue(StringResolver.sen(-1292812757), true);
+            parm.AddValue(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
+            parm.AddValue(StringResolver.sen(-1292803198), nilai);
+            parm.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+            parm.EndStatement();
 
-            DataHelper.aqjo(70);
+            DataHelper.SetProgress(70);
             // The tracker is told about the used number only when it differs from the number last
             // generated or loaded.
             if (!currentNumber.Equals(NoBukti))
@@ -763,29 +763,29 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             // The header, the detail, the number update and the journal lines run as one batch
             // here. A return of 0 means success, and nothing is shown as saved otherwise.
-            retApaAja = parm.mdu(out retError);
+            retApaAja = parm.Commit(out retError);
             parm = null;
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780053), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
+                    AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
-                string infoKurs = this.comboBinder.ebb(tanggal);
+                string infoKurs = this.comboBinder.GetPeriodNotice(tanggal);
                 if (infoKurs != string.Empty)
                 {
                     MsgBox += infoKurs;
                 }
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
                 this.RefreshOrderList();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
@@ -796,7 +796,7 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.editMode = DataHelper.EditMode.Edit;
             }
             MsgBox = string.Format(StringResolver.sen(-1292803278), NoBukti, retError);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -805,18 +805,18 @@ public sealed partial class RecordEditForm4 : XtraForm
             if (this.textNumber.Text.Trim().ToUpper() == StringResolver.sen(-1292803582))
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803850), NoBukti);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.textNumber.Focus();
                 return;
             }
 
             // If the record being edited no longer exists, the form drops to waiting mode instead
             // of updating nothing.
-            retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), currentNumber);
+            retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), currentNumber);
             if (retApaAja == 0)
             {
                 MsgBox = string.Format(StringResolver.sen(-1292803927), currentNumber);
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.editMode = DataHelper.EditMode.Waiting;
                 this.ApplyMode();
                 return;
@@ -826,20 +826,20 @@ public sealed partial class RecordEditForm4 : XtraForm
             // number skips this check.
             if (!NoBukti.Equals(currentNumber))
             {
-                retApaAja = this.dataAccess.ajgr(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
+                retApaAja = this.dataAccess.Count(cashOrderTable, StringResolver.sen(-1292813033), NoBukti);
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                    MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.textNumber.Focus();
                     return;
                 }
 
-                retApaAja = this.dataAccess.ajgr(journalTable, StringResolver.sen(-1292813033), NoBukti);
+                retApaAja = this.dataAccess.Count(journalTable, StringResolver.sen(-1292813033), NoBukti);
                 if (retApaAja == 1)
                 {
                     MsgBox = string.Format(StringResolver.sen(-1292803575), NoBukti);
-                    MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.textNumber.Focus();
                     return;
                 }
@@ -850,36 +850,36 @@ public sealed partial class RecordEditForm4 : XtraForm
 
             //header kas order
             BatchWriter parm2 = new BatchWriter();
-            parm2.mdu(BatchWriter.BatchOperation.Update, cashOrderTable);
-            parm2.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm2.mdv(StringResolver.sen(-1292803106), this.textBranch.EditValue);
-            parm2.mdv(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292807496), tanggal);
+            parm2.Begin(BatchWriter.BatchOperation.Update, cashOrderTable);
+            parm2.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm2.AddValue(StringResolver.sen(-1292803106), this.textBranch.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292812401), this.lookupAccount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292807496), tanggal);
             if (!kartu.Equals(string.Empty))
             {
-                parm2.mdv(StringResolver.sen(-1292813649), kartu);
+                parm2.AddValue(StringResolver.sen(-1292813649), kartu);
             }
             else
             {
-                parm2.mdv(StringResolver.sen(-1292813649), null);
+                parm2.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm2.mdv(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
-            parm2.mdv(StringResolver.sen(-1292803073), this.textRate.EditValue);
-            parm2.mdv(StringResolver.sen(-1292819850), documentType);
-            parm2.mdv(StringResolver.sen(-1292803198), this.textAmount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292782082), this.textAmount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
-            parm2.mdv(StringResolver.sen(-1292804050), this.textUser.EditValue);
-            parm2.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            parm2.AddValue(StringResolver.sen(-1292812728), this.comboCurrency.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292803073), this.textRate.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292819850), documentType);
+            parm2.AddValue(StringResolver.sen(-1292803198), this.textAmount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292782082), this.textAmount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292807592), this.memoNote.EditValue.ToString());
+            parm2.AddValue(StringResolver.sen(-1292804050), this.textUser.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             if (!string.IsNullOrEmpty(AuthorizationNote))
             {
-                parm2.mdv(StringResolver.sen(-1292803254), AuthorizationNote);
+                parm2.AddValue(StringResolver.sen(-1292803254), AuthorizationNote);
             }
             // The row is matched by the old number, so a renamed record updates in place.
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
-            parm2.mdx();
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), currentNumber, string.Empty);
+            parm2.EndStatement();
 
-            DataHelper.aqjo(40);
+            DataHelper.SetProgress(40);
             string kodeRincian = this.textDetailId.EditValue.ToString();
 
             //nilai sesuai kurs
@@ -890,21 +890,21 @@ public sealed partial class RecordEditForm4 : XtraForm
                 {
                     // Same conversion as in add mode. Here the intermediate rounding uses the
                     // amount precision setting instead of the rate precision setting.
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajll) * Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textRate.EditValue), AppSettings.DecimalPlaces) * Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(StringResolver.sen(-1292806254)))
                 {
-                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.ajll) / Convert.ToDecimal(this.textCreditRate.EditValue);
+                    nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textRate.EditValue), AppSettings.DecimalPlaces) / Convert.ToDecimal(this.textCreditRate.EditValue);
                 }
                 else if (kodeKurs.Equals(string.Empty))
                 {
                     if (kodeKurs2.Equals(StringResolver.sen(-1292820105)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajll);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) * Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.DecimalPlaces);
                     }
                     else if (kodeKurs2.Equals(StringResolver.sen(-1292806254)))
                     {
-                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.ajll);
+                        nilai = Math.Round(Convert.ToDecimal(this.textAmount.EditValue) / Convert.ToDecimal(this.textCreditRate.EditValue), AppSettings.DecimalPlaces);
                     }
                     else
                     {
@@ -915,39 +915,39 @@ public sealed partial class RecordEditForm4 : XtraForm
             catch (Exception)
             {
             }
-            nilai = Math.Round(nilai, AppSettings.ajll);
+            nilai = Math.Round(nilai, AppSettings.DecimalPlaces);
 
             //rincian kas order
-            parm2.mdu(BatchWriter.BatchOperation.Update, journalDetailTable);
-            parm2.mdv(StringResolver.sen(-1292813033), NoBukti);
-            parm2.mdv(StringResolver.sen(-1292803230), 1);
-            parm2.mdv(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
-            parm2.mdv(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
+            parm2.Begin(BatchWriter.BatchOperation.Update, journalDetailTable);
+            parm2.AddValue(StringResolver.sen(-1292813033), NoBukti);
+            parm2.AddValue(StringResolver.sen(-1292803230), 1);
+            parm2.AddValue(StringResolver.sen(-1292812401), this.lookupCreditAccount.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292812728), this.comboCreditCurrency.EditValue);
             if (!kartu2.Equals(string.Empty))
             {
-                parm2.mdv(StringResolver.sen(-1292813649), kartu2);
+                parm2.AddValue(StringResolver.sen(-1292813649), kartu2);
             }
             else
             {
-                parm2.mdv(StringResolver.sen(-1292813649), null);
+                parm2.AddValue(StringResolver.sen(-1292813649), null);
             }
-            parm2.mdv(StringResolver.sen(-1292812757), true);
-            parm2.mdv(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
-            parm2.mdv(StringResolver.sen(-1292803198), nilai);
-            parm2.mdv(StringResolver.sen(-1292820357), DateTime.Now);
+            parm2.AddValue(StringResolver.sen(-1292812757), true);
+            parm2.AddValue(StringResolver.sen(-1292803073), this.textCreditRate.EditValue);
+            parm2.AddValue(StringResolver.sen(-1292803198), nilai);
+            parm2.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
             // The detail row is matched by its stored key, which was loaded into the hidden
             // textDetailId field.
-            parm2.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), kodeRincian, string.Empty);
-            parm2.mdx();
+            parm2.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), kodeRincian, string.Empty);
+            parm2.EndStatement();
 
-            DataHelper.aqjo(70);
+            DataHelper.SetProgress(70);
             if (!currentNumber.Equals(NoBukti))
             {
                 codeTracker.BuildDeleteQuery(currentNumber, NoBukti, ref parm2);
             }
             // The existing journal lines of the old number are queued for removal before the new
             // lines are added, so a re-save does not double them.
-            this.defaultOptions.aeyl(currentNumber, ref parm2);
+            this.defaultOptions.DeleteJournal(currentNumber, ref parm2);
 
             //jurnal
             string keterangan = Convert.ToString(this.memoNote.EditValue);
@@ -968,34 +968,34 @@ public sealed partial class RecordEditForm4 : XtraForm
                 this.defaultOptions.aeyl(baris, NoBukti, StringResolver.sen(-1292826708), tanggal, StringResolver.sen(-1292814171), keterangan, this.lookupCreditAccount.EditValue.ToString(), StringResolver.sen(-1292826764), debit, kredit, Convert.ToString(this.textBranch.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.aeyi, kartu2, ref parm2);
             }
 
-            retApaAja = parm2.mdu(out retError);
+            retApaAja = parm2.Commit(out retError);
             parm2 = null;
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
-                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292780159), string.Empty, NoBukti, this.lookupAccount.EditValue.ToString(),
+                    AuditLog.AuditSource.Update, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 this.currentNumber = NoBukti;
                 this.LoadRecord(NoBukti);
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 MsgBox = string.Format(StringResolver.sen(-1292803327), NoBukti);
-                string infoKurs = this.comboBinder.ebb(tanggal);
+                string infoKurs = this.comboBinder.GetPeriodNotice(tanggal);
                 if (infoKurs != string.Empty)
                 {
                     MsgBox += infoKurs;
                 }
-                MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 this.editMode = DataHelper.EditMode.Detail;
                 this.ApplyMode();
                 this.RefreshOrderList();
-                DataHelper.ajtm(Messages.uzk);
+                DataHelper.SetStatus(Messages.uzk);
                 return;
             }
 
             MsgBox = string.Format(StringResolver.sen(-1292803278), NoBukti, retError);
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
     }
     #endregion
@@ -1019,7 +1019,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         string MsgBox = string.Empty;
         string NoBuktiOld = this.currentNumber.Trim();
         string NoBuktiNew = this.textNumber.Text.Trim();
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
 
         if (showDialogConfirm)
         {
@@ -1031,7 +1031,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             {
                 MsgBox = string.Format(StringResolver.sen(-1292780352), NoBuktiNew);
             }
-            if (MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -1039,7 +1039,7 @@ public sealed partial class RecordEditForm4 : XtraForm
 
         if (this.editMode == DataHelper.EditMode.Add) //mode add
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             if (textNumber.Text.Trim().ToUpper() != StringResolver.sen(-1292803582))
             {
                 // Leaving add mode hands a generated number back to the tracker. A placeholder
@@ -1049,7 +1049,7 @@ public sealed partial class RecordEditForm4 : XtraForm
             
             this.editMode = DataHelper.EditMode.Waiting;
             this.ApplyMode();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             return;
         }
         else if (this.editMode == DataHelper.EditMode.Edit || editMode == DataHelper.EditMode.Detail) //mode edit
@@ -1060,26 +1060,26 @@ public sealed partial class RecordEditForm4 : XtraForm
             string retError = string.Empty;
 
             //hapus header dan childs
-            DataHelper.aqjo(30);
+            DataHelper.SetProgress(30);
             // Journal lines go first, then the details, then the header. All of them are matched
             // by the number of the loaded record.
-            defaultOptions.aeyl(NoBuktiOld, ref parm2);
-            parm2.mdu(BatchWriter.BatchOperation.Delete, journalDetailTable);
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
-            parm2.mdx();
+            defaultOptions.DeleteJournal(NoBuktiOld, ref parm2);
+            parm2.Begin(BatchWriter.BatchOperation.Delete, journalDetailTable);
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
+            parm2.EndStatement();
 
-            DataHelper.aqjo(60);
-            parm2.mdu(BatchWriter.BatchOperation.Delete, cashOrderTable);
-            parm2.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
-            parm2.mdx();
+            DataHelper.SetProgress(60);
+            parm2.Begin(BatchWriter.BatchOperation.Delete, cashOrderTable);
+            parm2.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), NoBuktiOld, string.Empty);
+            parm2.EndStatement();
 
-            retApaAja = parm2.mdu(out retError);
+            retApaAja = parm2.Commit(out retError);
             parm2 = null;
 
             if (retApaAja == 0)
             {
-                AuditLog.xxi(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, AuthorizationNote);
+                AuditLog.Write(AuditLog.AuditSource2.Transaction, StringResolver.sen(-1292779537), StringResolver.sen(-1292779562), string.Empty, NoBuktiOld, string.Empty,
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, AuthorizationNote);
 
                 RefreshOrderList();
                 // After a delete, the number is handed back to the tracker unless it is still the
@@ -1088,12 +1088,12 @@ public sealed partial class RecordEditForm4 : XtraForm
 
                 this.editMode = DataHelper.EditMode.Waiting;
                 this.ApplyMode(); //set ulang mode tampilan item
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 return;
             }
 
             MsgBox = StringResolver.sen(-1292800505) + retError;
-            MessageBox.Show(MsgBox, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(MsgBox, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
     #endregion
@@ -1101,14 +1101,14 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region SELECTED CHANGE ----------------------------------------------------------------------------------
     private void comboCurrency_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.textRate.EditValue = this.comboBinder.aown(this.comboCurrency.Text);
+        this.textRate.EditValue = this.comboBinder.GetRate(this.comboCurrency.Text);
         this.UpdateRateState();
         this.MarkModified();
     }
 
     private void comboCreditCurrency_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.textCreditRate.EditValue = this.comboBinder.aown(this.comboCreditCurrency.Text);
+        this.textCreditRate.EditValue = this.comboBinder.GetRate(this.comboCreditCurrency.Text);
         this.UpdateCreditRateState();
         this.MarkModified();
     }
@@ -1133,9 +1133,9 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region BUTTONS -------------------------------------------------------------------------------------------
     private void buttonDelete_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.DeleteRecord(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void buttonNew_Click(object sender, EventArgs e)
@@ -1150,7 +1150,7 @@ public sealed partial class RecordEditForm4 : XtraForm
         // first.
         if (this.editMode == DataHelper.EditMode.Edit || this.editMode == DataHelper.EditMode.Add)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.textNumber.EditValue), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Question);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292800457), this.textNumber.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
         }
 
@@ -1267,7 +1267,7 @@ public sealed partial class RecordEditForm4 : XtraForm
     private void buttonPrint_Click(object sender, EventArgs e)
     {
         DetailDialog sagk = new DetailDialog(this.textNumber.Text.Trim(), this.documentType);
-        sagk.ampy(StringResolver.sen(-1292800243)); //FormOrderGetTitle
+        sagk.SetReportName(StringResolver.sen(-1292800243)); //FormOrderGetTitle
         sagk.ShowDialog();
     }
 
@@ -1288,20 +1288,20 @@ public sealed partial class RecordEditForm4 : XtraForm
     #region FOCUS EVENTS
     private void textNumber_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzl);
+        DataHelper.SetStatus(Messages.uzl);
     }
 
     private void dateOrder_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzm); //eFColFocus..
+        DataHelper.SetStatus(Messages.uzm); //eFColFocus..
     }
 
     private void lookupAccount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
+        DataHelper.SetStatus(Messages.uzv);
         // The account list is reloaded each time the field is entered, using the same flag rule as
         // ClearForm.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupAccount, StringResolver.sen(-1292815893), true, false);
         }
@@ -1313,8 +1313,8 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void lookupCreditAccount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzv);
-        if (AppSettings.ajsz == AppSettings.AccessMode.Joined || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        DataHelper.SetStatus(Messages.uzv);
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Joined || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.lookupCreditAccount, StringResolver.sen(-1292815893), true, false);
         }
@@ -1326,39 +1326,39 @@ public sealed partial class RecordEditForm4 : XtraForm
 
     private void textAmount_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.uzw);
+        DataHelper.SetStatus(Messages.uzw);
     }
 
     private void memoNote_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
     #endregion
 
     #region BUTTON FOCUS
     private void buttonNew_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonSave_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonDelete_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonPrint_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void buttonClose_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     #endregion
 }

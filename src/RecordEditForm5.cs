@@ -69,7 +69,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         txt_ma.EditValue = string.Empty;
         txt_ten.EditValue = string.Empty;
         // lkp_phongban
-        if (AppSettings.ajsz == AppSettings.AccessMode.Manager || AppSettings.ajsz == AppSettings.AccessMode.Admin)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Manager || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Admin)
         {
             defaultOptions.aeyl(lkp_phongban, string.Empty, true, false);
             defaultOptions.aeyl(lkp_chucvu, string.Empty, true, false);
@@ -86,13 +86,13 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         dataAccess = new DataAccess(AppContext.CurrentUser);
 
         // Nếu là sửa
-        dataAccess.ajgr(StringResolver.sen(-1292659805));
-        dataAccess.ajgr(StringResolver.sen(-1292659880), editingCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292659805));
+        dataAccess.AddParameter(StringResolver.sen(-1292659880), editingCode);
         tableData = null;
 
         // A positive return from the query aborts loading and leaves the freshly cleared fields as
         // they are.
-        if (dataAccess.ajgr(StringResolver.sen(-1292780901), ref tableData, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292780901), ref tableData, true) > 0)
         {
             return;
         }
@@ -107,10 +107,10 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         if (tableData.Rows.Count > 0)
         {
             DataRow ro = tableData.Rows[0];
-            txt_ma.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292883347)]);
-            txt_ten.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659421)]);
-            lkp_phongban.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659864)]);
-            lkp_chucvu.EditValue = DataHelper.aqkc(ro[StringResolver.sen(-1292659843)]);
+            txt_ma.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292883347)]);
+            txt_ten.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659421)]);
+            lkp_phongban.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659864)]);
+            lkp_chucvu.EditValue = DataHelper.ToText(ro[StringResolver.sen(-1292659843)]);
             // The key used for the later update is reset from the stored code, not from the
             // constructor argument.
             editingCode = txt_ma.Text;
@@ -127,50 +127,50 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
 
         if (txt_ma.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292780973), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292780973), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txt_ma.Focus(); return;
         }
         else if (txt_ten.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292780940), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292780940), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             txt_ten.Focus(); return;
         }
         else if (lkp_phongban.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292659954), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292659954), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkp_phongban.Focus(); return;
         }
         else if (lkp_chucvu.Text.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1292659906), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(StringResolver.sen(-1292659906), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             lkp_chucvu.Focus(); return;
         }
 
         if (editMode == DataHelper.EditMode.AddNew)
         {
             // Khoi tao cau SQL
-            dataAccess.ajgr(DataAccess.CommandKind.generatesql, StringResolver.sen(-1292883366));
+            dataAccess.BeginCommand(DataAccess.CommandKind.generatesql, StringResolver.sen(-1292883366));
 
-            dataAccess.ajgs(StringResolver.sen(-1292883347), txt_ma.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659421), txt_ten.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
-            dataAccess.ajgs(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292883347), txt_ma.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659421), txt_ten.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
 
-            try { result = dataAccess.ajgt(); }
+            try { result = dataAccess.ExecuteCommand(); }
             catch (DataAccessException ex) { errmessage = errmessage + ex.Message + StringResolver.sen(-1292826408); }
             // Only a zero result counts as success; a caught data access exception leaves the
             // result at -1 and its message goes into the error dialog.
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
+                AuditLog.Write(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660114), AuditLog.AuditSource.Insert,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, applicationVersion);
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
+                    AppInfo.ProductName, Application.ProductVersion, applicationVersion);
 
                 // The list forms are refreshed before the message box, so the grid already shows
                 // the new row while the user reads it.
                 Action();
-                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // After an insert the form is cleared for the next entry, while the dialog stays
                 // in add mode.
                 lkp_Load();
@@ -185,28 +185,28 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
         else if (editMode == DataHelper.EditMode.Edit)
         {
             // Khoi tao cau SQL
-            dataAccess.ajgr(DataAccess.CommandKind.updatesql, StringResolver.sen(-1292883366));
+            dataAccess.BeginCommand(DataAccess.CommandKind.updatesql, StringResolver.sen(-1292883366));
 
-            dataAccess.ajgt(StringResolver.sen(-1292883347), txt_ma.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659421), txt_ten.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
-            dataAccess.ajgt(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292883347), txt_ma.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659421), txt_ten.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659864), lkp_phongban.EditValue);
+            dataAccess.AddParameter(StringResolver.sen(-1292659843), lkp_chucvu.EditValue);
 
             // The filter uses the code remembered at load time, so renaming the code updates the
             // original row instead of looking up the new code.
-            dataAccess.ajgr(StringResolver.sen(-1292883347), StringResolver.sen(-1292828373), editingCode, string.Empty);
+            dataAccess.AddWhere(StringResolver.sen(-1292883347), StringResolver.sen(-1292828373), editingCode, string.Empty);
 
-            try { result = dataAccess.ajgt(); }
+            try { result = dataAccess.ExecuteCommand(); }
             catch (DataAccessException ex) { errmessage = errmessage + ex.Message + StringResolver.sen(-1292826408); }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
+                AuditLog.Write(AuditLog.TelemetryEvent.Catalog, txt_ma.EditValue.ToString(),
                     StringResolver.sen(-1292660103), AuditLog.AuditSource.Update,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, applicationVersion);
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
+                    AppInfo.ProductName, Application.ProductVersion, applicationVersion);
 
                 Action();
-                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292660497), txt_ma.Text), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 // After a successful update the new code becomes the key, so a second save in the
                 // same session finds the renamed row.
@@ -268,11 +268,11 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
     }
     private void RecordEditForm5_Shown(object sender, System.EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaz);
+        DataHelper.SetStatus(Messages.vaz);
     }
     private void RecordEditForm5_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     /// <summary>
     /// The pickers are rebound each time the department picker gains focus, using the same
@@ -280,7 +280,7 @@ public sealed partial class RecordEditForm5 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     private void lkp_phongban_Enter(object sender, EventArgs e)
     {
-        if (AppSettings.ajsz == AppSettings.AccessMode.Manager || AppSettings.ajsz == AppSettings.AccessMode.Admin)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Manager || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Admin)
         {
             defaultOptions.aeyl(lkp_phongban, string.Empty, true, false);
             defaultOptions.aeyl(lkp_chucvu, string.Empty, true, false);

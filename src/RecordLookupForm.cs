@@ -306,12 +306,12 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         /// </summary>
         private void InitializeGrid()
            {
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670636), StringResolver.sen(-1292771887), StringResolver.sen(-1292771887), 80, false, string.Empty, false, -1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292792830), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
-              DataHelper.ajtk(resultView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670636), StringResolver.sen(-1292771887), StringResolver.sen(-1292771887), 80, false, string.Empty, false, -1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292792830), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, string.Empty, true, 1);
+              DataHelper.AddGridColumn(resultView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, string.Empty, true, 1);
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670959));
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670942));
               searchFieldCombo.Properties.Items.Add(StringResolver.sen(-1292670921));
@@ -350,28 +350,28 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               // The keyword is wrapped on both sides by the same string and bound six times, once
               // for each placeholder in the condition. Adding a searchable column means adding a
               // binding here and in the page query below.
-              countAccess.ajgr(countQuery);
-              countAccess.ajgr(StringResolver.sen(-1292790395), filterCode);
-              countAccess.ajgr(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              countAccess.ajgr(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.SetQuery(countQuery);
+              countAccess.AddParameter(StringResolver.sen(-1292790395), filterCode);
+              countAccess.AddParameter(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              countAccess.AddParameter(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
               table = null;
               // A positive result from the count query ends the refresh. The grid, labels and
               // paging buttons keep their previous state.
-              if (countAccess.ajgr(StringResolver.sen(-1292659493), ref table, true) > 0)
+              if (countAccess.Fill(StringResolver.sen(-1292659493), ref table, true) > 0)
                  return;
               if (table.Rows.Count > 0)
                  totalCount = Convert.ToInt64(table.Rows[0][StringResolver.sen(-1292790349)]);
               countAccess = null;
               // Ceiling division by the page size. For example, 45 rows with a page size of 20
               // gives 2 full pages plus 1 partial page, so 3 pages. 40 rows gives exactly 2 pages.
-              if (totalCount % AppSettings.ajle == 0)
-                 pageCount = totalCount / AppSettings.ajle;
+              if (totalCount % AppSettings.PageSize == 0)
+                 pageCount = totalCount / AppSettings.PageSize;
               else
-                 pageCount = (totalCount / AppSettings.ajle) + 1;
+                 pageCount = (totalCount / AppSettings.PageSize) + 1;
 
               totalPages = pageCount;
               // Fewer pages may now exist, for example after a narrower keyword or a delete. In
@@ -418,17 +418,17 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
 
               // Adds the page limit and the offset. With a page size of 20 and pageIndex 2, the
               // offset is 40, so rows 41 to 60 are returned.
-              query = query + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (pageIndex * AppSettings.ajle).ToString() + StringResolver.sen(-1292777063);
-              dataAccess.ajgr(query);
-              dataAccess.ajgr(StringResolver.sen(-1292790395), filterCode);
-              dataAccess.ajgr(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
-              dataAccess.ajgr(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              query = query + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (pageIndex * AppSettings.PageSize).ToString() + StringResolver.sen(-1292777063);
+              dataAccess.SetQuery(query);
+              dataAccess.AddParameter(StringResolver.sen(-1292790395), filterCode);
+              dataAccess.AddParameter(StringResolver.sen(-1292658930), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658928), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658910), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658890), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292658887), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
+              dataAccess.AddParameter(StringResolver.sen(-1292659510), StringResolver.sen(-1292790289) + keywordEdit.Text + StringResolver.sen(-1292790289));
               table = null;
-              if (dataAccess.ajgr(StringResolver.sen(-1292659467), ref table, true) > 0)
+              if (dataAccess.Fill(StringResolver.sen(-1292659467), ref table, true) > 0)
                  return;
               // -1 stands for no selection. GetSelectedRows returns an empty array when nothing is
               // selected, and indexing it throws; the empty catch keeps -1 in that case.
@@ -582,7 +582,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
                     }
                  catch (Exception)
                     {
-                       MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                       MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                        return;
                     }
                  #endregion
@@ -614,7 +614,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               // also receives the edit box and the grid.
               if (e.KeyCode == Keys.Return)
                  RefreshResults();
-              DataHelper.ajtk(e.KeyCode, keywordEdit, resultGrid);
+              DataHelper.MoveFocus(e.KeyCode, keywordEdit, resultGrid);
            }
         private void OnGridKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
@@ -640,7 +640,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnSearchFieldKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, keywordEdit, resultGrid);
+                 DataHelper.MoveFocus(e.KeyCode, keywordEdit, resultGrid);
            }
         private void OnDefaultEnter(object sender, System.EventArgs e)
            {
@@ -649,7 +649,7 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnGridNavigateKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, resultGrid, addButton);
+                 DataHelper.MoveFocus(e.KeyCode, resultGrid, addButton);
            }
         private void OnAddEnter(object sender, System.EventArgs e)
            {
@@ -662,12 +662,12 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         private void OnAddKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, resultGrid, closeButton);
+                 DataHelper.MoveFocus(e.KeyCode, resultGrid, closeButton);
            }
         private void OnCloseKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
            {
               if (e.Control)
-                 DataHelper.ajtk(e.KeyCode, addButton, keywordEdit);
+                 DataHelper.MoveFocus(e.KeyCode, addButton, keywordEdit);
            }
         private void OnGridDoubleClick(object sender, System.EventArgs e)
            {
@@ -718,11 +718,11 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
         /// </summary>
         private void OnFormShown(object sender, System.EventArgs e)
            {
-              DataHelper.ajtm(Messages.vbb);
+              DataHelper.SetStatus(Messages.vbb);
            }
         private void OnFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
            {
-              DataHelper.ajtm("");
+              DataHelper.SetStatus("");
            }
         private void OnGridPopupMenuShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
            {
@@ -748,19 +748,19 @@ public sealed class RecordLookupForm : DevExpress.XtraEditors.XtraForm
               catch (Exception)
                  {
                     message = StringResolver.sen(-1292807696);
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                  }
               message = string.Format(StringResolver.sen(-1292659216), code);
-              if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+              if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                  {
                     try
                        {
                           DataAccess access = new DataAccess(AppContext.CurrentUser);
-                          access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
-                          access.ajgr(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
-                          if (access.ajgt() == 0)
-                             AuditLog.xxi(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                          access.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292881308));
+                          access.AddWhere(StringResolver.sen(-1292771887), StringResolver.sen(-1292828373), code, string.Empty);
+                          if (access.ExecuteCommand() == 0)
+                             AuditLog.Write(AuditLog.TelemetryEvent.RecordDeleted, code, StringResolver.sen(-1292659284), AuditLog.AuditSource.Client, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                     }
                     catch (DataAccessException ex)
                        {

@@ -79,14 +79,14 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// not change.
 		ascendingButton.Checked = true;
 
-		if (AppSettings.ajsz == AppSettings.AccessMode.aig)
+		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aig)
 		{
 			addButton.Visible = false;
 			editButton.Visible = false;
 			deleteButton.Visible = false;
 			paymentButton.Visible = false;
 		}
-		else if (AppSettings.ajsz == AppSettings.AccessMode.aif)
+		else if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aif)
 		{
 			addButton.Visible = false;
 			editButton.Visible = true;
@@ -111,15 +111,15 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		}
 
 		// Kasih tampilan biar bagus
-		DataHelper.ajtk(bottomPanel);
-		DataHelper.ajtk(addButton);
-		DataHelper.ajtk(editButton);
-		DataHelper.ajtk(deleteButton);
-		DataHelper.ajtk(paymentButton);
-		DataHelper.ajtk(closeButton);
-		DataHelper.ajtk(previousButton);
-		DataHelper.ajtk(nextButton);
-		DataHelper.ajtk(selectButton);
+		DataHelper.StyleControl(bottomPanel);
+		DataHelper.StyleControl(addButton);
+		DataHelper.StyleControl(editButton);
+		DataHelper.StyleControl(deleteButton);
+		DataHelper.StyleControl(paymentButton);
+		DataHelper.StyleControl(closeButton);
+		DataHelper.StyleControl(previousButton);
+		DataHelper.StyleControl(nextButton);
+		DataHelper.StyleControl(selectButton);
 				
 		RefreshGrid();				
 	}
@@ -202,7 +202,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		gridHelper = new GridHelper(this);
 		
-		if (AppSettings.ajsz == AppSettings.AccessMode.aif)
+		if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.aif)
 		{
 			gridHelper.jjn(
 				false, false, false, true, false
@@ -218,22 +218,22 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// Items chosen from the grid's context menu are passed to OnGridMenuItemClicked.
 		gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuItemClicked));
 
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, String.Empty, true, 0);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717796), StringResolver.sen(-1292726405), StringResolver.sen(-1292726405), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, String.Empty, true, 1);
-		DataHelper.ajtk(gridView, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 80, false, String.Empty, true, 0);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292804601), StringResolver.sen(-1292812728), StringResolver.sen(-1292812728), 50, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292819461), StringResolver.sen(-1292793560), StringResolver.sen(-1292793560), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670942), StringResolver.sen(-1292670610), StringResolver.sen(-1292670610), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670921), StringResolver.sen(-1292670605), StringResolver.sen(-1292670605), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292726426), StringResolver.sen(-1292717655), StringResolver.sen(-1292717655), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292723264), StringResolver.sen(-1292723243), StringResolver.sen(-1292723243), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717658), StringResolver.sen(-1292717640), StringResolver.sen(-1292717640), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292806311), StringResolver.sen(-1292670551), StringResolver.sen(-1292670551), 80, false, StringResolver.sen(-1292826732), true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292806293), StringResolver.sen(-1292736445), StringResolver.sen(-1292736445), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292670959), StringResolver.sen(-1292670627), StringResolver.sen(-1292670627), 150, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292725119), StringResolver.sen(-1292724898), StringResolver.sen(-1292724898), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717796), StringResolver.sen(-1292726405), StringResolver.sen(-1292726405), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292717771), StringResolver.sen(-1292714301), StringResolver.sen(-1292714301), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292660096), StringResolver.sen(-1292714286), StringResolver.sen(-1292714286), 80, false, String.Empty, true, 1);
+		DataHelper.AddGridColumn(gridView, StringResolver.sen(-1292807592), StringResolver.sen(-1292813625), StringResolver.sen(-1292813625), 150, false, String.Empty, true, 1);
 
 		// The order of these items only sets the order of the sort list. A label can be sorted
 		// only if GetSortColumn has a matching branch for it.
@@ -262,7 +262,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 		// The custom right-click menu is shown only outside picking mode and outside the aig
 		// access mode. The built-in grid menu is always suppressed in OnGridPopupMenuShowing.
-		if ((AppSettings.ajsz != AppSettings.AccessMode.aig) && (e.Button == System.Windows.Forms.MouseButtons.Right))
+		if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.aig) && (e.Button == System.Windows.Forms.MouseButtons.Right))
 		{
 			gridHelper.jjn(gridControl, e.Location, Control.MousePosition);
 		}
@@ -333,29 +333,29 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		dataSql += StringResolver.sen(-1292708027);
 		countSql += StringResolver.sen(-1292708027);
 		
-		countQuery.ajgr(countSql);
+		countQuery.SetQuery(countSql);
 
-		countQuery.ajgr(StringResolver.sen(-1292727336), typeFilter);
+		countQuery.AddParameter(StringResolver.sen(-1292727336), typeFilter);
 
 		// The search text is wrapped in the same prefix and suffix for every searched column, so
 		// one input matches against all of them at once.
-		countQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		countQuery.ajgr(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		countQuery.AddParameter(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
 		
 		table = null;
 		// If the count query fails, the method returns early. The page and count labels then keep
 		// their old values, and the grid keeps showing the previous rows.
-		if (countQuery.ajgr(tableName, ref table, true) > 0)
+		if (countQuery.Fill(tableName, ref table, true) > 0)
 		{
 			return;
 		}
@@ -370,13 +370,13 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		// Pages are rounded up, so a partly filled last page still counts. With a page size of 20,
 		// 45 records give 2 pages plus one more, 3 in all, and 40 records give exactly 2. A count
 		// of zero gives zero pages.
-		if (recordCount % AppSettings.ajle == 0)
+		if (recordCount % AppSettings.PageSize == 0)
 		{
-			totalPages = recordCount / AppSettings.ajle;
+			totalPages = recordCount / AppSettings.PageSize;
 		}
 		else
 		{
-			totalPages = recordCount / AppSettings.ajle + 1;
+			totalPages = recordCount / AppSettings.PageSize + 1;
 		}
 
 		pageCount = totalPages;
@@ -445,28 +445,28 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 
 		// The offset is the zero-based page times the page size. For example, page index 2 with a
 		// page size of 20 skips 40 rows and loads rows 41 to 60.
-		dataSql = dataSql + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + StringResolver.sen(-1292827653);
+		dataSql = dataSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
 
-		dataQuery.ajgr(dataSql);
+		dataQuery.SetQuery(dataSql);
 
-		dataQuery.ajgr(StringResolver.sen(-1292727336), typeFilter);
+		dataQuery.AddParameter(StringResolver.sen(-1292727336), typeFilter);
 
-		dataQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
-		dataQuery.ajgr(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708712), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292728602), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708694), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708678), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708788), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708769), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708754), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708747), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292708857), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
+		dataQuery.AddParameter(StringResolver.sen(-1292751920), StringResolver.sen(-1292790289) + searchTextEdit.Text + StringResolver.sen(-1292790289));
 		
 		table = null;
-		if (dataQuery.ajgr(tableName, ref table, true) > 0)
+		if (dataQuery.Fill(tableName, ref table, true) > 0)
 		{
 			return;
 		}
@@ -614,9 +614,9 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	private void OnEditClick(object sender, System.EventArgs e)
 	{
 		String approver = String.Empty;
-		// When AppSettings.ajrc is set, the permission prompt is skipped and the approver stays
+		// When AppSettings.FreeEdit is set, the permission prompt is skipped and the approver stays
 		// empty. The detail form then gets no approver name.
-		if (!AppSettings.ajrc)
+		if (!AppSettings.FreeEdit)
 		{
 			if (!accessChecker.aop(StringResolver.sen(-1292708266), AccessChecker.AccessLevel.c, true, out approver))
 			{
@@ -636,14 +636,14 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		}
 		catch (Exception)
 		{
-			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 				
 		DetailForm5 detailForm = new DetailForm5(code);
 		detailForm.yll = approver;
 		
-		if (DataHelper.ajtk(detailForm, base.MdiParent, false, true, code))
+		if (DataHelper.IsAlreadyOpen(detailForm, base.MdiParent, false, true, code))
 		{
 			detailForm = null;
 			return;
@@ -669,13 +669,13 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		
 		if (gridView.GetSelectedRows().Length == 0)
 		{
-			MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+			MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 			return;
 		}
 		
 		// The user confirms once for the whole selection. After that, every selected row is
 		// deleted one by one.
-		if (MessageBox.Show(String.Format(StringResolver.sen(-1292708856), code), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+		if (MessageBox.Show(String.Format(StringResolver.sen(-1292708856), code), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 		{
 			return;
 		}
@@ -693,7 +693,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		
 		if (deletedCount == 0)
 		{
-			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+			MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 			return;
 		}
 		
@@ -712,23 +712,23 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 		try
 		{
 			DataAccess command = new DataAccess(AppContext.CurrentUser);
-			command.ajgr(DataAccess.CommandKind.aju, StringResolver.sen(-1292881249));
+			command.BeginCommand(DataAccess.CommandKind.aju, StringResolver.sen(-1292881249));
 
-			command.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), code, String.Empty);
+			command.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), code, String.Empty);
 
-			if (command.ajgt() == 0)
+			if (command.ExecuteCommand() == 0)
 			{
-				AuditLog.xxi(
+				AuditLog.Write(
 					AuditLog.TelemetryEvent.aox,
 					code,
 					StringResolver.sen(-1292708413),
 					AuditLog.AuditSource.aow,
 					AccessChecker.AccessLevel2,
-					AppSettings.ajms,
-					DataHelper.ajtl(),
-					AppSettings.ajlf,
+					AppSettings.UserName,
+					DataHelper.GetMachineName(),
+					AppSettings.BranchCode,
 					DateTime.Now,
-					AppInfo.acno,
+					AppInfo.ProductName,
 					Application.ProductVersion,
 					approver
 				);
@@ -797,7 +797,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 			}
 			else
 			{
-				MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+				MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 				return;
 			}
 		}
@@ -815,7 +815,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 			RefreshGrid();
 		}
 
-		DataHelper.ajtk(e.KeyCode, searchTextEdit, gridControl);
+		DataHelper.MoveFocus(e.KeyCode, searchTextEdit, gridControl);
 	}
 
 	private void OnGridKeyDown(object sender, KeyEventArgs e)
@@ -864,7 +864,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, searchTextEdit, gridControl);
+			DataHelper.MoveFocus(e.KeyCode, searchTextEdit, gridControl);
 		}
 	}
 	
@@ -882,7 +882,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, gridControl, closeButton);
+			DataHelper.MoveFocus(e.KeyCode, gridControl, closeButton);
 		}
 	}	
 	
@@ -890,7 +890,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, selectButton, searchTextEdit);
+			DataHelper.MoveFocus(e.KeyCode, selectButton, searchTextEdit);
 		}
 	}
 	
@@ -898,7 +898,7 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		if (e.Control)
 		{
-			DataHelper.ajtk(e.KeyCode, gridControl, selectButton);
+			DataHelper.MoveFocus(e.KeyCode, gridControl, selectButton);
 		}
 	}
 	
@@ -1046,12 +1046,12 @@ public sealed class RecordPickerForm : DevExpress.XtraEditors.XtraForm
 	{
 		// The text set when the form is shown is cleared again when it closes, so it does not stay
 		// behind after the window is gone.
-		DataHelper.ajtm(Messages.vbb);
+		DataHelper.SetStatus(Messages.vbb);
 	}
 	
 	private void OnFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
-		DataHelper.ajtm(String.Empty);
+		DataHelper.SetStatus(String.Empty);
 	}
 
 	private void OnGridPopupMenuShowing(Object sender, PopupMenuShowingEventArgs e)

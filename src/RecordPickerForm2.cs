@@ -91,7 +91,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         tgb_SortAscending.Checked = true;
 
-        if (AppSettings.ajsz == AppSettings.AccessMode.Bistro)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Bistro)
         {
             AKbtn_View.Visible = false;
             AKbtn_Modify.Visible = false;
@@ -104,15 +104,15 @@ public sealed class RecordPickerForm2 : XtraForm
             AKbtn_Delete.Visible = !AKblnSelectMode;
         }
         RefreshRecords();
-        DataHelper.ajtk(AKPC_MaintainPanel);
-        DataHelper.ajtk(AKbtn_View);
-        DataHelper.ajtk(AKbtn_Modify);
-        DataHelper.ajtk(AKbtn_Delete);
-        DataHelper.ajtk(AKbtn_GPP);
-        DataHelper.ajtk(AKbtn_Close);
-        DataHelper.ajtk(AKbtn_Next);
-        DataHelper.ajtk(AKbtn_Prev);
-        DataHelper.ajtk(AKRRS_RecordSelect);
+        DataHelper.StyleControl(AKPC_MaintainPanel);
+        DataHelper.StyleControl(AKbtn_View);
+        DataHelper.StyleControl(AKbtn_Modify);
+        DataHelper.StyleControl(AKbtn_Delete);
+        DataHelper.StyleControl(AKbtn_GPP);
+        DataHelper.StyleControl(AKbtn_Close);
+        DataHelper.StyleControl(AKbtn_Next);
+        DataHelper.StyleControl(AKbtn_Prev);
+        DataHelper.StyleControl(AKRRS_RecordSelect);
     }
     public void SetSelectedValue(string strReturnValue)
     {
@@ -153,8 +153,8 @@ public sealed class RecordPickerForm2 : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(MenuItem_Clicked));
 
-        DataHelper.ajtk(AKstt, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
-        DataHelper.ajtk(AKstt, StringResolver.sen(-1292717731), StringResolver.sen(-1292717713), StringResolver.sen(-1292717713), 300, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(AKstt, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(AKstt, StringResolver.sen(-1292717731), StringResolver.sen(-1292717713), StringResolver.sen(-1292717713), 300, false, string.Empty, true, 1);
         AKcmb_InvFilter.Properties.Items.Add(StringResolver.sen(-1292819468));
         AKcmb_InvFilter.Properties.Items.Add(StringResolver.sen(-1292717731));
         AKcmb_InvFilter.EditValue = StringResolver.sen(-1292819468);
@@ -167,7 +167,7 @@ public sealed class RecordPickerForm2 : XtraForm
     private void vigv_open_CustomerView(object sender, MouseEventArgs e)
     {
         if (AKblnSelectMode) { return; }
-        if ((AppSettings.ajsz != AppSettings.AccessMode.Bistro) && (e.Button == System.Windows.Forms.MouseButtons.Right))
+        if ((AppSettings.CurrentAccessMode != AppSettings.AccessMode.Bistro) && (e.Button == System.Windows.Forms.MouseButtons.Right))
         {
             gridHelper.jjn(sstcTranSummary, e.Location, Control.MousePosition);
         }
@@ -223,14 +223,14 @@ public sealed class RecordPickerForm2 : XtraForm
         // The count query and the page query get the same base text and the same two search
         // parameters. This keeps the page count in step with the rows that are paged. The search
         // text is wrapped in the same string on both sides before it is bound.
-        AKObjDBHandlerPG.ajgr(sCountRecordsQuery);
-        AKObjDBHandlerPG.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
-        AKObjDBHandlerPG.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        AKObjDBHandlerPG.SetQuery(sCountRecordsQuery);
+        AKObjDBHandlerPG.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        AKObjDBHandlerPG.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
 
         dtRecords = null;
         // A positive result leaves the grid, labels and buttons as they were, and nothing is shown
         // to the user.
-        if (0 < AKObjDBHandlerPG.ajgr(sColumnName, ref dtRecords, true))
+        if (0 < AKObjDBHandlerPG.Fill(sColumnName, ref dtRecords, true))
         {
             return;
         }
@@ -240,15 +240,15 @@ public sealed class RecordPickerForm2 : XtraForm
 
         AKObjDBHandlerPG = null;
 
-        // This is ceiling division by the page size ajle. With ajle = 20, 45 rows give 3 pages and
+        // This is ceiling division by the page size PageSize. With PageSize = 20, 45 rows give 3 pages and
         // 40 rows give 2. No rows gives 0 pages.
-        if (lRecordCount % AppSettings.ajle == 0)
+        if (lRecordCount % AppSettings.PageSize == 0)
         {
-            iTotalPages = lRecordCount / AppSettings.ajle;
+            iTotalPages = lRecordCount / AppSettings.PageSize;
         }
         else
         {
-            iTotalPages = lRecordCount / AppSettings.ajle + 1;
+            iTotalPages = lRecordCount / AppSettings.PageSize + 1;
         }
 
         NAST_iMaxPageIndex = iTotalPages;
@@ -311,16 +311,16 @@ public sealed class RecordPickerForm2 : XtraForm
             sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292790504) + GetFilterColumn(AKcmb_InvFilter.Text) + StringResolver.sen(-1292790467);
         }
 
-        // The row offset is the page index times the page size. With ajle = 20, index 2 skips 40
+        // The row offset is the page index times the page size. With PageSize = 20, index 2 skips 40
         // rows.
-        sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.ajle + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.ajle) + StringResolver.sen(-1292827653);
+        sQueryToFetchAllRecords = sQueryToFetchAllRecords + StringResolver.sen(-1292791090) + AppSettings.PageSize + StringResolver.sen(-1292791085) + (NAST_iMaxRecords * AppSettings.PageSize) + StringResolver.sen(-1292827653);
 
-        GRM_Database.ajgr(sQueryToFetchAllRecords);
-        GRM_Database.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
-        GRM_Database.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        GRM_Database.SetQuery(sQueryToFetchAllRecords);
+        GRM_Database.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
+        GRM_Database.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + AKtxt_SearchText.Text + StringResolver.sen(-1292790289));
 
         dtRecords = null;
-        if (0 < GRM_Database.ajgr(sColumnName, ref dtRecords, true))
+        if (0 < GRM_Database.Fill(sColumnName, ref dtRecords, true))
         {
             return;
         }
@@ -452,7 +452,7 @@ public sealed class RecordPickerForm2 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         DesignerForm objfm = new DesignerForm(sInvNo);
@@ -471,11 +471,11 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (AKstt.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292707686), sInvNo), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292707686), sInvNo), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -489,7 +489,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (iCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 
@@ -497,7 +497,7 @@ public sealed class RecordPickerForm2 : XtraForm
     }
 
     /// <summary>
-    /// The audit entry is written only when ajgt returns 0. A DataAccessException is reported in a
+    /// The audit entry is written only when ExecuteCommand returns 0. A DataAccessException is reported in a
     /// dialog and then swallowed, so the caller carries on with the next row.
     /// </summary>
     private void DeleteTransaction(string aad_InvNo)
@@ -506,13 +506,13 @@ public sealed class RecordPickerForm2 : XtraForm
         try
         {
             DataAccess AKObjAKeyValueFilterPG = new DataAccess(AppContext.CurrentUser);
-            AKObjAKeyValueFilterPG.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292883007));
-            AKObjAKeyValueFilterPG.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), aad_InvNo, string.Empty);
-            if (AKObjAKeyValueFilterPG.ajgt() == 0)
+            AKObjAKeyValueFilterPG.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292883007));
+            AKObjAKeyValueFilterPG.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), aad_InvNo, string.Empty);
+            if (AKObjAKeyValueFilterPG.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
-                    AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now,
-                    AppInfo.acno, Application.ProductVersion, currentUser);
+                AuditLog.Write(AuditLog.TelemetryEvent.TransactionHeader, aad_InvNo, StringResolver.sen(-1292706887), AuditLog.AuditSource.Deleted,
+                    AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now,
+                    AppInfo.ProductName, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException eDeleteTranPostgresExcep)
@@ -571,7 +571,7 @@ public sealed class RecordPickerForm2 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         NASSI_SelectedIndex = 1;
@@ -586,7 +586,7 @@ public sealed class RecordPickerForm2 : XtraForm
             RefreshRecords();
         }
 
-        DataHelper.ajtk(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
+        DataHelper.MoveFocus(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
     }
 
     /// <summary>
@@ -603,7 +603,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKcmb_InvFilter, AKbtn_View);
+            DataHelper.MoveFocus(e.KeyCode, AKcmb_InvFilter, AKbtn_View);
         }
     }
 
@@ -627,7 +627,7 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
+            DataHelper.MoveFocus(e.KeyCode, AKtxt_SearchText, sstcTranSummary);
         }
     }
 
@@ -645,7 +645,7 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, sstcTranSummary, AKbtn_Close);
+            DataHelper.MoveFocus(e.KeyCode, sstcTranSummary, AKbtn_Close);
         }
     }
 
@@ -653,14 +653,14 @@ public sealed class RecordPickerForm2 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, AKRRS_RecordSelect, AKtxt_SearchText);
+            DataHelper.MoveFocus(e.KeyCode, AKRRS_RecordSelect, AKtxt_SearchText);
         }
     }
     private void btn_Close_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, sstcTranSummary, AKRRS_RecordSelect);
+            DataHelper.MoveFocus(e.KeyCode, sstcTranSummary, AKRRS_RecordSelect);
         }
     }
 
@@ -773,7 +773,7 @@ public sealed class RecordPickerForm2 : XtraForm
 
     private void cgv_SelectData_Load(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     /// <summary>
@@ -781,7 +781,7 @@ public sealed class RecordPickerForm2 : XtraForm
     /// </summary>
     private void cmbInvFilter_SelectedIndexChanged(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void cgv_Summary_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)

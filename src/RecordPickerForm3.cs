@@ -81,7 +81,7 @@ public sealed class RecordPickerForm3 : XtraForm
         btnSortAsc.Checked = true;
         // In Doctor access mode the add, edit and delete buttons are hidden. The right-click menu
         // is withheld in that mode as well.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Doctor)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Doctor)
         {
             btnEdit.Visible = false;
             bntAdd.Visible = false;
@@ -95,15 +95,15 @@ public sealed class RecordPickerForm3 : XtraForm
         }
 
         ReloadPage();
-        DataHelper.ajtk(panel2);
-        DataHelper.ajtk(bntAdd);
-        DataHelper.ajtk(btnEdit);
-        DataHelper.ajtk(btnDel);
-        DataHelper.ajtk(btnReload);
-        DataHelper.ajtk(btnClose);
-        DataHelper.ajtk(btnBack);
-        DataHelper.ajtk(btnNext);
-        DataHelper.ajtk(btnSelect);
+        DataHelper.StyleControl(panel2);
+        DataHelper.StyleControl(bntAdd);
+        DataHelper.StyleControl(btnEdit);
+        DataHelper.StyleControl(btnDel);
+        DataHelper.StyleControl(btnReload);
+        DataHelper.StyleControl(btnClose);
+        DataHelper.StyleControl(btnBack);
+        DataHelper.StyleControl(btnNext);
+        DataHelper.StyleControl(btnSelect);
     }
 
     public void SetSelectedValue(string value)
@@ -148,8 +148,8 @@ public sealed class RecordPickerForm3 : XtraForm
         gridHelper.jjn(true, true, true, false, false);
         gridHelper.jjn(new GridHelper.RefreshHandler(OnGridMenuCommand));
 
-        DataHelper.ajtk(dgvList, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
-        DataHelper.ajtk(dgvList, StringResolver.sen(-1292717711), StringResolver.sen(-1292717809), StringResolver.sen(-1292717809), 300, false, string.Empty, true, 1);
+        DataHelper.AddGridColumn(dgvList, StringResolver.sen(-1292819468), StringResolver.sen(-1292883430), StringResolver.sen(-1292883430), 150, false, string.Empty, true, 0);
+        DataHelper.AddGridColumn(dgvList, StringResolver.sen(-1292717711), StringResolver.sen(-1292717809), StringResolver.sen(-1292717809), 300, false, string.Empty, true, 1);
 
         cboSearchItem.Properties.Items.Add(StringResolver.sen(-1292819468));
         cboSearchItem.Properties.Items.Add(StringResolver.sen(-1292717711));
@@ -167,7 +167,7 @@ public sealed class RecordPickerForm3 : XtraForm
             return;
         }
 
-        if (AppSettings.ajsz != AppSettings.AccessMode.Doctor)
+        if (AppSettings.CurrentAccessMode != AppSettings.AccessMode.Doctor)
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
@@ -239,14 +239,14 @@ public sealed class RecordPickerForm3 : XtraForm
         pageSql = pageSql + StringResolver.sen(-1292719977);
         countSql = countSql + StringResolver.sen(-1292719977);
 
-        countQuery.ajgr(countSql);
-        countQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
-        countQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        countQuery.SetQuery(countSql);
+        countQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        countQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
 
         table = null;
         // A positive return ends the refresh here. The grid, labels and pager buttons then keep
         // their previous state.
-        if (countQuery.ajgr(tableName, ref table, true) > 0)
+        if (countQuery.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -261,13 +261,13 @@ public sealed class RecordPickerForm3 : XtraForm
         //end gen command --------------------------------------
 
         //จำนวนหน้าทั้งหมด --------------------------------------
-        if (rowCount % AppSettings.ajle == 0)
+        if (rowCount % AppSettings.PageSize == 0)
         {
-            pageCount = rowCount / AppSettings.ajle;
+            pageCount = rowCount / AppSettings.PageSize;
         }
         else
         {
-            pageCount = rowCount / AppSettings.ajle + 1;
+            pageCount = rowCount / AppSettings.PageSize + 1;
         }
 
         totalPages = pageCount;
@@ -333,14 +333,14 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         // The offset is currentPage times the page size: the third page (index 2) at 10 per page
         // skips 20 rows.
-        pageSql = pageSql + StringResolver.sen(-1292791090) + AppSettings.ajle.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.ajle).ToString() + StringResolver.sen(-1292827653);
+        pageSql = pageSql + StringResolver.sen(-1292791090) + AppSettings.PageSize.ToString() + StringResolver.sen(-1292791085) + (currentPage * AppSettings.PageSize).ToString() + StringResolver.sen(-1292827653);
 
-        pageQuery.ajgr(pageSql);
-        pageQuery.ajgr(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
-        pageQuery.ajgr(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        pageQuery.SetQuery(pageSql);
+        pageQuery.AddParameter(StringResolver.sen(-1292632825), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
+        pageQuery.AddParameter(StringResolver.sen(-1292720056), StringResolver.sen(-1292790289) + txtSearch.Text + StringResolver.sen(-1292790289));
 
         table = null;
-        if (pageQuery.ajgr(tableName, ref table, true) > 0)
+        if (pageQuery.Fill(tableName, ref table, true) > 0)
         {
             return;
         }
@@ -469,7 +469,7 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -487,11 +487,11 @@ public sealed class RecordPickerForm3 : XtraForm
         //1.check select
         if (dgvList.GetSelectedRows().Length == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292632852), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292720036), recordId), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292720036), recordId), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -507,7 +507,7 @@ public sealed class RecordPickerForm3 : XtraForm
         // already ruled out.
         if (deletedCount == 0)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -525,12 +525,12 @@ public sealed class RecordPickerForm3 : XtraForm
         {
             DataAccess access = new DataAccess(AppContext.CurrentUser);
 
-            access.ajgr(DataAccess.CommandKind.Delete, StringResolver.sen(-1292882979));
-            access.ajgr(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), recordId, string.Empty);
-            if (access.ajgt() == 0)
+            access.BeginCommand(DataAccess.CommandKind.Delete, StringResolver.sen(-1292882979));
+            access.AddWhere(StringResolver.sen(-1292883430), StringResolver.sen(-1292828373), recordId, string.Empty);
+            if (access.ExecuteCommand() == 0)
             {
-                AuditLog.xxi(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
-                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion, currentUser);
+                AuditLog.Write(AuditLog.TelemetryEvent.Customer, recordId, StringResolver.sen(-1292720110),
+                    AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion, currentUser);
             }
         }
         catch (DataAccessException ex)
@@ -586,7 +586,7 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         catch (Exception)
         {
-            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringResolver.sen(-1292807696), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
@@ -606,7 +606,7 @@ public sealed class RecordPickerForm3 : XtraForm
             ReloadPage();
         }
 
-        DataHelper.ajtk(e.KeyCode, txtSearch, grdMain);
+        DataHelper.MoveFocus(e.KeyCode, txtSearch, grdMain);
 
     }
 
@@ -626,7 +626,7 @@ public sealed class RecordPickerForm3 : XtraForm
 
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, cboSearchItem, bntAdd);
+            DataHelper.MoveFocus(e.KeyCode, cboSearchItem, bntAdd);
         }
     }
 
@@ -649,7 +649,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, txtSearch, grdMain);
+            DataHelper.MoveFocus(e.KeyCode, txtSearch, grdMain);
         }
     }
 
@@ -667,7 +667,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, grdMain, btnClose);
+            DataHelper.MoveFocus(e.KeyCode, grdMain, btnClose);
         }
     }
 
@@ -675,7 +675,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, btnSelect, txtSearch);
+            DataHelper.MoveFocus(e.KeyCode, btnSelect, txtSearch);
         }
     }
 
@@ -683,7 +683,7 @@ public sealed class RecordPickerForm3 : XtraForm
     {
         if (e.Control)
         {
-            DataHelper.ajtk(e.KeyCode, grdMain, btnSelect);
+            DataHelper.MoveFocus(e.KeyCode, grdMain, btnSelect);
         }
     }
 
@@ -771,13 +771,13 @@ public sealed class RecordPickerForm3 : XtraForm
     /// </summary>
     private void RecordPickerForm3_Shown(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vbb);
+        DataHelper.SetStatus(Messages.vbb);
     }
 
     //Form Closing
     private void RecordPickerForm3_FormClosing(object sender, FormClosingEventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     /// <summary>

@@ -21,26 +21,26 @@ internal sealed class ReportDataLoader
 		DataTableBuilder builder;
 		System.Data.DataTable dataTable;
 		string sQL = StringResolver.sen(-1292581714);
-		this.dataAccess.ajgr(sQL);
-		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		this.dataAccess.SetQuery(sQL);
+		this.dataAccess.AddParameter(StringResolver.sen(-1292888939), (object)this.id);
 		dataTable = null;
 		// A positive return from this call is treated as failure, so the whole load returns null
 		// and any tables already added stay in the data set until the next call clears it.
-		if (this.dataAccess.ajgr(StringResolver.sen(-1292577099), ref dataTable, true) > 0)
+		if (this.dataAccess.Fill(StringResolver.sen(-1292577099), ref dataTable, true) > 0)
 		{
 			return null;
 		}
 		WordsConverter.AddWordsColumn(dataTable, StringResolver.sen(-1292511523));
-		Messages.vbe(dataTable);
+		Messages.DataTable_SetColumnsDefaultSettings(dataTable);
 		this.dataSet.Tables.Add(dataTable);
 		// Each query loads into a fresh table reference, since a table can belong to only one data
 		// set.
 		dataTable = null;
 		sQL = StringResolver.sen(-1292582267);
-		this.dataAccess.ajgr(sQL);
-		this.dataAccess.ajgr(StringResolver.sen(-1292888939), (object)this.id);
+		this.dataAccess.SetQuery(sQL);
+		this.dataAccess.AddParameter(StringResolver.sen(-1292888939), (object)this.id);
 		dataTable = null;
-		if (this.dataAccess.ajgr(StringResolver.sen(-1292576840), ref dataTable, true) > 0)
+		if (this.dataAccess.Fill(StringResolver.sen(-1292576840), ref dataTable, true) > 0)
 		{
 			return null;
 		}
@@ -55,32 +55,32 @@ internal sealed class ReportDataLoader
 		this.dataSet.Relations.Add(dataRelation);
 		dataTable = null;
 		builder = new DataTableBuilder();
-		if (AppSettings.ajqm)
+		if (AppSettings.NotTaxBranchName)
 		{
-			builder.acgx(StringResolver.sen(-1292806229), AppSettings.ajsq);
+			builder.AddRow(StringResolver.sen(-1292806229), AppSettings.BranchName);
 		}
 		else
 		{
-			builder.acgx(StringResolver.sen(-1292806229), DateHelper.aihz(StringResolver.sen(-1292806332)));
+			builder.AddRow(StringResolver.sen(-1292806229), DateHelper.GetText(StringResolver.sen(-1292806332)));
 		}
 		// When this flag is off, a fourth header field is added that the settings branch leaves
 		// out.
-		if (AppSettings.ajql)
+		if (AppSettings.NotTaxBranch)
 		{
-			builder.acgx(StringResolver.sen(-1292806313), AppSettings.ajsn);
-			builder.acgx(StringResolver.sen(-1292806311), AppSettings.ajso);
-			builder.acgx(StringResolver.sen(-1292806293), AppSettings.ajsp);
+			builder.AddRow(StringResolver.sen(-1292806313), AppSettings.BranchAddress1);
+			builder.AddRow(StringResolver.sen(-1292806311), AppSettings.BranchTel);
+			builder.AddRow(StringResolver.sen(-1292806293), AppSettings.BranchTax);
 		}
 		else
 		{
-			builder.acgx(StringResolver.sen(-1292806313), DateHelper.aihz(StringResolver.sen(-1292806287)));
-			builder.acgx(StringResolver.sen(-1292806385), DateHelper.aihz(StringResolver.sen(-1292806383)));
-			builder.acgx(StringResolver.sen(-1292806311), DateHelper.aihz(StringResolver.sen(-1292806353)));
-			builder.acgx(StringResolver.sen(-1292806293), DateHelper.aihz(StringResolver.sen(-1292806338)));
+			builder.AddRow(StringResolver.sen(-1292806313), DateHelper.GetText(StringResolver.sen(-1292806287)));
+			builder.AddRow(StringResolver.sen(-1292806385), DateHelper.GetText(StringResolver.sen(-1292806383)));
+			builder.AddRow(StringResolver.sen(-1292806311), DateHelper.GetText(StringResolver.sen(-1292806353)));
+			builder.AddRow(StringResolver.sen(-1292806293), DateHelper.GetText(StringResolver.sen(-1292806338)));
 		}
-		builder.acgx(StringResolver.sen(-1292806976), DateHelper.aihz(StringResolver.sen(-1292806953)));
-		builder.acgx(StringResolver.sen(-1292806938), DateHelper.aihz(StringResolver.sen(-1292806932)));
-		dataTable = builder.aqax();
+		builder.AddRow(StringResolver.sen(-1292806976), DateHelper.GetText(StringResolver.sen(-1292806953)));
+		builder.AddRow(StringResolver.sen(-1292806938), DateHelper.GetText(StringResolver.sen(-1292806932)));
+		dataTable = builder.ToDataTable();
 		this.dataSet.Tables.Add(dataTable);
 		return this.dataSet;
 	}

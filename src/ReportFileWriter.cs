@@ -11,8 +11,8 @@ using System.Windows.Forms;
 /// preview shows the data set's tables in PreviewForm's plain read-only grids, and the Excel export
 /// writes them into a workbook (Excel's XML spreadsheet format) beside the template.
 /// <code>
-/// ReportFileWriter.abow(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // preview
-/// ReportFileWriter.abou(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // Reports\Sales.xls
+/// ReportFileWriter.Preview(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // preview
+/// ReportFileWriter.ExportToExcel(Application.StartupPath + "\\Reports\\Sales" + AppSettings.ajpn, data); // Reports\Sales.xls
 /// </code>
 /// </summary>
 internal static class ReportFileWriter
@@ -25,8 +25,6 @@ internal static class ReportFileWriter
             preview.ShowDialog();
         }
     }
-
-    public static void abow(string templatePath, DataSet data) { Preview(templatePath, data); }
 
     /// <summary>
     /// Writes the data set to an Excel workbook named after the template (its extension made
@@ -70,8 +68,6 @@ internal static class ReportFileWriter
         File.WriteAllText(path, xml.ToString(), Encoding.UTF8);
         return path;
     }
-
-    public static string abou(string templatePath, DataSet data) { return ExportToExcel(templatePath, data); }
 
     /// <summary>A worksheet cell: numbers as numbers, anything else as its text.</summary>
     private static string Cell(object value)

@@ -323,7 +323,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         this.txt_GroupCode.EditValue = String.Empty;
         this.txt_GroupName.EditValue = String.Empty;
 
-        if ((AppSettings.ajsz == AppSettings.AccessMode.Administrator) || (AppSettings.ajsz == AppSettings.AccessMode.Developer)) {
+        if ((AppSettings.CurrentAccessMode == AppSettings.AccessMode.Administrator) || (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Developer)) {
             objDefaultOptions.aeyl(GET_Category, "", true, false);
         } else {
             objDefaultOptions.aeyl(GET_Category, "", true, true);
@@ -340,11 +340,11 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         System.Data.DataTable dtGroup = null;
 
         objPrdGroup = new DataAccess(AppContext.CurrentUser);
-        objPrdGroup.ajgr(StringResolver.sen(-1292657047));
-        objPrdGroup.ajgr(StringResolver.sen(-1292657108), strGroupID);
+        objPrdGroup.SetQuery(StringResolver.sen(-1292657047));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657108), strGroupID);
 
         // A positive result is treated as a failed query, and the form is left as Load reset it.
-        if (objPrdGroup.ajgr(StringResolver.sen(-1292780901), ref dtGroup, true) > 0) {
+        if (objPrdGroup.Fill(StringResolver.sen(-1292780901), ref dtGroup, true) > 0) {
             return;
         }
 
@@ -358,9 +358,9 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
 
         if (dtGroup.Rows.Count > 0) {
             System.Data.DataRow row = dtGroup.Rows[0];
-            this.txt_GroupCode.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292660283)]);
-            this.txt_GroupName.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292660268)]);
-            this.GET_Category.EditValue = DataHelper.aqkc(row[StringResolver.sen(-1292657092)]);
+            this.txt_GroupCode.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292660283)]);
+            this.txt_GroupName.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292660268)]);
+            this.GET_Category.EditValue = DataHelper.ToText(row[StringResolver.sen(-1292657092)]);
             // The key is taken from the loaded row so the update filter matches the stored code.
             strGroupID = this.txt_GroupCode.Text;
         }
@@ -371,35 +371,35 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         String strMsg = String.Empty;
 
         if (this.txt_GroupCode.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
         if (this.txt_GroupName.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupName.Focus();
             return;
         }
 
         if (this.GET_Category.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             // Focus goes to the code box, not the category box, after this message.
             this.txt_GroupCode.Focus();
             return;
         }
-        objPrdGroup.ajgr(DataAccess.CommandKind.Update, StringResolver.sen(-1292660249));
-        objPrdGroup.ajgt(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
-        objPrdGroup.ajgt(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
-        objPrdGroup.ajgt(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
+        objPrdGroup.BeginCommand(DataAccess.CommandKind.Update, StringResolver.sen(-1292660249));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
         // The update targets the row found by the code as loaded, not as typed; the code box is
         // disabled in edit mode, so the two stay the same.
-        objPrdGroup.ajgr(StringResolver.sen(-1292660283), StringResolver.sen(-1292828373), strGroupID, String.Empty);
+        objPrdGroup.AddWhere(StringResolver.sen(-1292660283), StringResolver.sen(-1292828373), strGroupID, String.Empty);
 
         try {
             x = -1;
             // Only 0 counts as success; x starts at -1, so an exception leaves it at -1 and takes
             // the failure branch with the collected message.
-            x = objPrdGroup.ajgt();
+            x = objPrdGroup.ExecuteCommand();
         } catch (DataAccessException g) {
             strMsg = strMsg + g.Message + Environment.NewLine;
 
@@ -408,12 +408,12 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
 
         if (x == 0) {
             // ทำการบันทึก Log
-            AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+            AuditLog.Write(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "แก้ไขรหัสกลุ่มสินค้า", AuditLog.AuditSource.EditData, AccessChecker.AccessLevel2,
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
-            System.Windows.Forms.MessageBox.Show(String.Format("แก้ไขรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(String.Format("แก้ไขรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             
             // After a successful save, later saves keep targeting the same record.
             strGroupID = this.txt_GroupCode.Text;
@@ -429,30 +429,30 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         String strMsg = String.Empty;
 
         if (this.txt_GroupCode.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก รหัส กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
         if (this.txt_GroupName.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณากรอก ชื่อ กลุ่มสินค้า ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupName.Focus();
             return;
         }
 
         if (this.GET_Category.Text.Trim().Equals(String.Empty)) {
-            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            System.Windows.Forms.MessageBox.Show("กรุณาเลือก หมวดหมู่ ของกลุ่ม ก่อน", AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             this.txt_GroupCode.Focus();
             return;
         }
 
-        objPrdGroup.ajgr(DataAccess.CommandKind.Insert, StringResolver.sen(-1292660249));
-        objPrdGroup.ajgs(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
-        objPrdGroup.ajgs(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
-        objPrdGroup.ajgs(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
+        objPrdGroup.BeginCommand(DataAccess.CommandKind.Insert, StringResolver.sen(-1292660249));
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660283), this.txt_GroupCode.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292660268), this.txt_GroupName.EditValue);
+        objPrdGroup.AddParameter(StringResolver.sen(-1292657092), this.GET_Category.EditValue);
 
         try {
             x = -1;
-            x = objPrdGroup.ajgt();
+            x = objPrdGroup.ExecuteCommand();
         } catch (DataAccessException g) {
             strMsg = strMsg + g.Message + Environment.NewLine;
 
@@ -460,12 +460,12 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
         }
         if (x == 0) {
             // ทำการบันทึก Log
-            AuditLog.xxi(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
-                AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, System.DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
+            AuditLog.Write(AuditLog.TelemetryEvent.ProductGroup, this.txt_GroupCode.EditValue.ToString(), "เพิ่มรหัสกลุ่มสินค้า", AuditLog.AuditSource.AddData, AccessChecker.AccessLevel2,
+                AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, System.DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, CompanyAddress);
 
             Refresh_Report_Forms();
 
-            System.Windows.Forms.MessageBox.Show(String.Format("เพิ่มรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.acnk, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(String.Format("เพิ่มรหัสสินค้า {0} เรียบร้อยแล้ว", this.txt_GroupCode.Text), AppInfo.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             
             // The form is cleared after an insert so the next group can be typed straight away; it
             // stays in New mode.
@@ -511,7 +511,7 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
     /// mode just as in ResetGroupForm.
     /// </summary>
     private void GET_Category_Enter(object sender, System.EventArgs e) {
-        if ((AppSettings.ajsz == AppSettings.AccessMode.Administrator) || (AppSettings.ajsz == AppSettings.AccessMode.Developer)) {
+        if ((AppSettings.CurrentAccessMode == AppSettings.AccessMode.Administrator) || (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Developer)) {
             objDefaultOptions.aeyl(GET_Category, "", true, false);
         } else {
             objDefaultOptions.aeyl(GET_Category, "", true, true);
@@ -522,11 +522,11 @@ public sealed class RecordEditForm3 : DevExpress.XtraEditors.XtraForm {
     /// The value set when the form is shown is cleared on close.
     /// </summary>
     private void frmUT_EC_Group_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
-        DataHelper.ajtm(String.Empty);
+        DataHelper.SetStatus(String.Empty);
     }
 
     private void frmUT_EC_Group_Shown(object sender, System.EventArgs e) {
-        DataHelper.ajtm(Messages.vaz);
+        DataHelper.SetStatus(Messages.vaz);
     }
 
     protected override void Dispose(bool disposing) {

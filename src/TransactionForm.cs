@@ -164,7 +164,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private void OnFormLoad(object sender, EventArgs e)
     {
         ResetForm();
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.ajtl(), AccessChecker.AccessLevel2);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292812448), DataHelper.GetMachineName(), AccessChecker.AccessLevel2);
         loadMode = DataHelper.EditMode.Idle;
 
         gridHelper = new GridHelper(this);
@@ -174,23 +174,23 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         LoadDocument(GetDocumentCode());
 
-        DataHelper.ajtk(buttonPanel);
-        DataHelper.ajtk(deleteButton);
-        DataHelper.ajtk(saveButton);
-        DataHelper.ajtk(deleteButton);
-        DataHelper.ajtk(printButton);
-        DataHelper.ajtk(closeButton);
-        DataHelper.ajtk(reportButton);
+        DataHelper.StyleControl(buttonPanel);
+        DataHelper.StyleControl(deleteButton);
+        DataHelper.StyleControl(saveButton);
+        DataHelper.StyleControl(deleteButton);
+        DataHelper.StyleControl(printButton);
+        DataHelper.StyleControl(closeButton);
+        DataHelper.StyleControl(reportButton);
 
-        DataHelper.ajtl(gridView);
-        DataHelper.ajtq(rowNumberColumn);
-        DataHelper.ajtq(itemCodeColumn);
-        DataHelper.ajtq(descriptionColumn);
-        DataHelper.ajtq(quantityColumn);
-        DataHelper.ajtq(unitColumn);
-        DataHelper.ajtq(locationColumn);
-        DataHelper.ajtq(priceColumn);
-        DataHelper.ajtq(amountColumn);
+        DataHelper.ApplyGridStyle(gridView);
+        DataHelper.ApplyColumnStyle(rowNumberColumn);
+        DataHelper.ApplyColumnStyle(itemCodeColumn);
+        DataHelper.ApplyColumnStyle(descriptionColumn);
+        DataHelper.ApplyColumnStyle(quantityColumn);
+        DataHelper.ApplyColumnStyle(unitColumn);
+        DataHelper.ApplyColumnStyle(locationColumn);
+        DataHelper.ApplyColumnStyle(priceColumn);
+        DataHelper.ApplyColumnStyle(amountColumn);
     }
 
     private void OnGridMouseUp(object sender, MouseEventArgs e)
@@ -217,14 +217,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private string GetPeriodText()
     {
         // Period text built from the year and the formatted month of the working period.
-        return AppSettings.ajlz.ToString() + StringResolver.sen(-1292815795) + AppSettings.ajly.ToString(StringResolver.sen(-1292775080));
+        return AppSettings.PeriodYear.ToString() + StringResolver.sen(-1292815795) + AppSettings.PeriodMonth.ToString(StringResolver.sen(-1292775080));
     }
 
     private DateTime GetPeriodStart()
     {
         // The first day of the working month. It is stamped on every saved line and used for the
         // cost postings.
-        return new DateTime(AppSettings.ajlz, AppSettings.ajly, 1);
+        return new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1);
     }
 
     private void CreateGridTable()
@@ -301,7 +301,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 printButton.Enabled = false;
                 detailButton.Enabled = false;
                 deleteButton.Image = iResLib.Properties.Resources.delete;
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 break;
         }
     }
@@ -310,9 +310,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void ResetForm()
     {
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
         defaultOptions = new DefaultOptions();
-        locationText.EditValue = AppSettings.ajlf;
+        locationText.EditValue = AppSettings.BranchCode;
         defaultValue = defaultOptions.aqee(StringResolver.sen(-1292805627));
         // The grid is unbound while its tables are rebuilt, then bound to the new gridTable
         // further down.
@@ -320,22 +320,22 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         userText.EditValue = AccessChecker.AccessLevel2;
         totalText.EditValue = 0M;
         itemPicture.Image = null;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         comboBinder.ebc(locationEditor);
         CreateGridTable();
         CreateOrderTable();
         CreatePrintTable();
 
-        picturePanel.Visible = AppSettings.ajpz;
+        picturePanel.Visible = AppSettings.ShowPicture;
         quantityTotalText.EditValue = 0.00M;
-        DataHelper.ajtl(quantityTotalText, true);
+        DataHelper.FormatQuantityEdit(quantityTotalText, true);
 
-        DataHelper.ajtk(totalText, true);
-        DataHelper.ajtm(priceEditor);
-        DataHelper.ajtl(quantityEditor);
-        DataHelper.ajtp(quantityColumn);
-        DataHelper.ajtn(priceColumn);
-        DataHelper.ajtn(amountColumn);
+        DataHelper.FormatAmountEdit(totalText, true);
+        DataHelper.FormatAmountItem(priceEditor);
+        DataHelper.FormatQuantityItem(quantityEditor);
+        DataHelper.FormatQuantityColumn(quantityColumn);
+        DataHelper.FormatAmountColumn(priceColumn);
+        DataHelper.FormatAmountColumn(amountColumn);
         grid.DataSource = gridTable;
         itemCodeColumn.OptionsColumn.AllowEdit = true;
         periodLabel.Text = StringResolver.sen(-1292783969) + GetPeriodStart().ToString(StringResolver.sen(-1292783937));
@@ -381,13 +381,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in table.Rows)
         {
-            total += DataHelper.aqke(row[StringResolver.sen(-1292790349)]);
-            totalQuantity += DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
+            total += DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]);
+            totalQuantity += DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
         }
 
         // The amount total is rounded to the configured decimals. The quantity total is not
         // rounded.
-        total = Math.Round(total, AppSettings.ajli);
+        total = Math.Round(total, AppSettings.TotalDecimals);
         totalText.EditValue = total;
 
         quantityTotalText.EditValue = totalQuantity;
@@ -447,50 +447,50 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             periodStart = GetPeriodStart();
             batch = new BatchWriter();
-            batch.mdv();
+            batch.Reset();
 
             // Removed lines are reversed before current lines are written, so their stock and cost
             // effects are undone within the same batch as the new postings. The batch is committed
             // only once, at batch.mdu(out error).
             foreach (DataRow removed in removedTable.Rows)
             {
-                string rowCode = DataHelper.aqkc(removed[StringResolver.sen(-1292813052)]);
-                string itemCode = DataHelper.aqkc(removed[StringResolver.sen(-1292764032)]);
-                decimal quantity = DataHelper.aqke(removed[StringResolver.sen(-1292803198)]);
-                string reference = DataHelper.aqkc(removed[StringResolver.sen(-1292819850)]);
+                string rowCode = DataHelper.ToText(removed[StringResolver.sen(-1292813052)]);
+                string itemCode = DataHelper.ToText(removed[StringResolver.sen(-1292764032)]);
+                decimal quantity = DataHelper.ToDecimal(removed[StringResolver.sen(-1292803198)]);
+                string reference = DataHelper.ToText(removed[StringResolver.sen(-1292819850)]);
 
-                string location = DataHelper.aqkc(removed[StringResolver.sen(-1292883443)]);
-                string unit = DataHelper.aqkc(removed[StringResolver.sen(-1292763996)]);
-                decimal rate = DataHelper.aqke(removed[StringResolver.sen(-1292534219)]);
+                string location = DataHelper.ToText(removed[StringResolver.sen(-1292883443)]);
+                string unit = DataHelper.ToText(removed[StringResolver.sen(-1292763996)]);
+                decimal rate = DataHelper.ToDecimal(removed[StringResolver.sen(-1292534219)]);
 
-                priceCalculator.sfa(documentCode, itemCode, rowCode, documentType, ref batch);
+                priceCalculator.RemoveStockIn(documentCode, itemCode, rowCode, documentType, ref batch);
 
-                batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
-                batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                batch.Begin(BatchWriter.BatchOperation.Delete, mainTable);
+                batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
 
-                // Each batch operation is closed with mdx before the next one starts. The stock
+                // Each batch operation is closed with EndStatement before the next one starts. The stock
                 // and cost postings below add their own operations to the same batch.
-                batch.mdx();
+                batch.EndStatement();
 
-                if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                 {
                     // In batch-costing mode the removed line's stock is posted back with the
                     // quantity negated. Quantity and unit here are the values captured when the
                     // row was removed, taken from the original-quantity and original-unit columns.
-                    priceCalculator.sew(itemCode, location, unit, -1 * quantity, rate, reference, false, ref batch);
-                    priceCalculator.sew(rowCode, documentCode, documentType, PriceCalculator.PostingFlag.RemoveLine, ref batch);
+                    priceCalculator.PostStock(itemCode, location, unit, -1 * quantity, rate, reference, false, ref batch);
+                    priceCalculator.ReversePosting(rowCode, documentCode, documentType, PriceCalculator.PostingFlag.RemoveLine, ref batch);
                 }
-                else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                 {
-                    decimal cost = DataHelper.aqke(removed[StringResolver.sen(-1292764389)]);
+                    decimal cost = DataHelper.ToDecimal(removed[StringResolver.sen(-1292764389)]);
                     decimal extra;
                     extra = 0.00M;
-                    string sourceUnit = DataHelper.aqkc(removed[StringResolver.sen(-1292764272)]);
-                    string sourceItem = DataHelper.aqkc(removed[StringResolver.sen(-1292764193)]);
-                    decimal sourceQuantity = DataHelper.aqke(removed[StringResolver.sen(-1292813691)]);
+                    string sourceUnit = DataHelper.ToText(removed[StringResolver.sen(-1292764272)]);
+                    string sourceItem = DataHelper.ToText(removed[StringResolver.sen(-1292764193)]);
+                    decimal sourceQuantity = DataHelper.ToDecimal(removed[StringResolver.sen(-1292813691)]);
 
 
-                    priceCalculator.sew(rowCode, documentCode, location, sourceItem, sourceQuantity, sourceUnit, cost, extra, ref batch);
+                    priceCalculator.RemoveBatch(rowCode, documentCode, location, sourceItem, sourceQuantity, sourceUnit, cost, extra, ref batch);
                 }
 
             }
@@ -498,12 +498,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             foreach (DataRow row in rows.Rows)
             {
-                string rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-                string rowType = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
+                string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+                string rowType = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
 
                 // The price is rounded to the configured price decimals before it is passed to the
                 // cost postings. The stored price column receives the unrounded value.
-                decimal price = Math.Round(DataHelper.aqke(row[StringResolver.sen(-1292764141)]), AppSettings.ajll);
+                decimal price = Math.Round(DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]), AppSettings.DecimalPlaces);
 
                 // The row type decides the posting. One type marks lines already in the database
                 // that were edited, the next marks lines added on this screen, and the third marks
@@ -511,54 +511,54 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // untouched lines, are skipped.
                 if (rowType.Equals(StringResolver.sen(-1292793913)))
                 {
-                    string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string originalUnit = DataHelper.aqkc(row[StringResolver.sen(-1292091169)]);
-                    string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    string originalLocation = DataHelper.aqkc(row[StringResolver.sen(-1292090561)]);
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal originalQuantity = DataHelper.aqke(row[StringResolver.sen(-1292091185)]);
-                    decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string reference = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    decimal originalFactor = DataHelper.aqke(row[StringResolver.sen(-1292091293)]);
-                    decimal rate = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string originalUnit = DataHelper.ToText(row[StringResolver.sen(-1292091169)]);
+                    string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    string originalLocation = DataHelper.ToText(row[StringResolver.sen(-1292090561)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal originalQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292091185)]);
+                    decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string reference = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    decimal originalFactor = DataHelper.ToDecimal(row[StringResolver.sen(-1292091293)]);
+                    decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
-                    batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                    batch.mdv(StringResolver.sen(-1292819850), documentType);
-                    batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                    batch.mdv(StringResolver.sen(-1292764032), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                    batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
-                    batch.mdv(StringResolver.sen(-1292534219), rate);
-                    batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                    batch.Begin(BatchWriter.BatchOperation.Update, mainTable);
+                    batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                    batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                    batch.AddValue(StringResolver.sen(-1292807496), periodStart);
+                    batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batch.AddValue(StringResolver.sen(-1292764032), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batch.AddValue(StringResolver.sen(-1292534237), DateTime.Now);
+                    batch.AddValue(StringResolver.sen(-1292534219), rate);
+                    batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
 
-                    batch.mdx();
+                    batch.EndStatement();
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
                         // Reverses the line as it was last loaded or saved (original location,
                         // unit, quantity negated and factor) and posts it as it is now, in a
                         // single call.
-                        priceCalculator.sew(itemCode, originalLocation, originalUnit, -1 * originalQuantity, originalFactor, location, unit, quantity, rate, reference, false, ref batch);
+                        priceCalculator.AdjustStock(itemCode, originalLocation, originalUnit, -1 * originalQuantity, originalFactor, location, unit, quantity, rate, reference, false, ref batch);
 
-                        string billCode = DataHelper.aqkc(row[StringResolver.sen(-1292791929)]);
-                        priceCalculator.sex(billCode, documentCode, periodStart, documentType, location, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
+                        string billCode = DataHelper.ToText(row[StringResolver.sen(-1292791929)]);
+                        priceCalculator.UpdateStockCard(billCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, 0, 0, rate, ref batch);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
                         // newPrice and oldPrice are both read from the same current price cell, so
                         // this call receives identical old and new prices.
-                        decimal newPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                        decimal newPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                         decimal newExtra = 0;
-                        decimal oldPrice = DataHelper.aqke(row[StringResolver.sen(-1292764141)]);
+                        decimal oldPrice = DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]);
                         decimal oldExtra = 0;
 
-                        priceCalculator.sew(rowCode, documentCode, itemCode, originalLocation, originalQuantity, originalUnit, newPrice, newExtra, location, quantity, unit, oldPrice, oldExtra, ref batch);
+                        priceCalculator.UpdateBatch(rowCode, documentCode, itemCode, originalLocation, originalQuantity, originalUnit, newPrice, newExtra, location, quantity, unit, oldPrice, oldExtra, ref batch);
                     }
 
                     AddPrintCode(rowCode);
@@ -567,28 +567,28 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 else if (rowType.Equals(StringResolver.sen(-1292793909)))
                 {
 
-                    string itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-                    string unit = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-                    decimal quantity = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-                    string reference = DataHelper.aqkc(row[StringResolver.sen(-1292819850)]);
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal rate = DataHelper.aqke(row[StringResolver.sen(-1292534219)]);
+                    string itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+                    string unit = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+                    decimal quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+                    string reference = DataHelper.ToText(row[StringResolver.sen(-1292819850)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]);
 
-                    batch.mdu(BatchWriter.BatchOperation.Insert, mainTable);
-                    batch.mdv(StringResolver.sen(-1292745097), rowCode);
-                    batch.mdv(StringResolver.sen(-1292803230), DataHelper.aqkf(row[StringResolver.sen(-1292803230)]));
-                    batch.mdv(StringResolver.sen(-1292813033), documentCode);
-                    batch.mdv(StringResolver.sen(-1292819850), documentType);
-                    batch.mdv(StringResolver.sen(-1292807496), periodStart);
-                    batch.mdv(StringResolver.sen(-1292764193), DataHelper.aqkc(row[StringResolver.sen(-1292764032)]));
-                    batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(row[StringResolver.sen(-1292883443)]));
-                    batch.mdv(StringResolver.sen(-1292803198), DataHelper.aqke(row[StringResolver.sen(-1292803198)]));
-                    batch.mdv(StringResolver.sen(-1292763996), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]));
-                    batch.mdv(StringResolver.sen(-1292764141), DataHelper.aqke(row[StringResolver.sen(-1292764141)]));
-                    batch.mdv(StringResolver.sen(-1292790349), DataHelper.aqke(row[StringResolver.sen(-1292790349)]));
-                    batch.mdv(StringResolver.sen(-1292534219), rate);
-                    batch.mdv(StringResolver.sen(-1292534237), DateTime.Now);
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Insert, mainTable);
+                    batch.AddValue(StringResolver.sen(-1292745097), rowCode);
+                    batch.AddValue(StringResolver.sen(-1292803230), DataHelper.ToInt(row[StringResolver.sen(-1292803230)]));
+                    batch.AddValue(StringResolver.sen(-1292813033), documentCode);
+                    batch.AddValue(StringResolver.sen(-1292819850), documentType);
+                    batch.AddValue(StringResolver.sen(-1292807496), periodStart);
+                    batch.AddValue(StringResolver.sen(-1292764193), DataHelper.ToText(row[StringResolver.sen(-1292764032)]));
+                    batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(row[StringResolver.sen(-1292883443)]));
+                    batch.AddValue(StringResolver.sen(-1292803198), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]));
+                    batch.AddValue(StringResolver.sen(-1292763996), DataHelper.ToText(row[StringResolver.sen(-1292763996)]));
+                    batch.AddValue(StringResolver.sen(-1292764141), DataHelper.ToDecimal(row[StringResolver.sen(-1292764141)]));
+                    batch.AddValue(StringResolver.sen(-1292790349), DataHelper.ToDecimal(row[StringResolver.sen(-1292790349)]));
+                    batch.AddValue(StringResolver.sen(-1292534219), rate);
+                    batch.AddValue(StringResolver.sen(-1292534237), DateTime.Now);
+                    batch.EndStatement();
 
                     decimal firstExtra;
                     firstExtra = 0.00M;
@@ -597,33 +597,33 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     string lineCode = rowCode;
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
-                        priceCalculator.sew(itemCode, location, unit, quantity, rate, reference, false, ref batch);
-                        priceCalculator.sew(lineCode,
+                        priceCalculator.PostStock(itemCode, location, unit, quantity, rate, reference, false, ref batch);
+                        priceCalculator.AddStockCard(lineCode,
                             documentCode,
                             periodStart,
                             documentType,
                             location,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]),
                             price,
                             firstExtra,
                             secondExtra,
                             rate,
                             ref batch);
                     }
-                    else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+                    else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
                     {
                         priceCalculator.sew(lineCode,
                             documentCode,
                             periodStart,
                             documentType,
                             location,
-                            DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                            DataHelper.aqke(row[StringResolver.sen(-1292803198)]),
-                            DataHelper.aqkc(row[StringResolver.sen(-1292763996)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                            DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]),
+                            DataHelper.ToText(row[StringResolver.sen(-1292763996)]),
                             price,
                             firstExtra,
                             secondExtra,
@@ -633,28 +633,28 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 }
                 else if (rowType.Equals(StringResolver.sen(-1292127580)))
                 {
-                    string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                    decimal factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                    string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                    decimal factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
 
                     // The stored factor is written only when the row loaded with no positive
                     // factor, which happens when the database value was zero or missing and
                     // LoadSessionRows had to derive it.
-                    if (DataHelper.aqke(row[StringResolver.sen(-1292091151)]) <= 0.00M)
+                    if (DataHelper.ToDecimal(row[StringResolver.sen(-1292091151)]) <= 0.00M)
                     {
-                        batch.mdu(BatchWriter.BatchOperation.Update, mainTable);
-                        batch.mdv(StringResolver.sen(-1292534219), factor);
-                        batch.mdu(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
-                        batch.mdx();
+                        batch.Begin(BatchWriter.BatchOperation.Update, mainTable);
+                        batch.AddValue(StringResolver.sen(-1292534219), factor);
+                        batch.AddWhere(StringResolver.sen(-1292745097), StringResolver.sen(-1292828373), rowCode, string.Empty);
+                        batch.EndStatement();
                     }
 
-                    if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                    if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                     {
                         decimal firstExtra;
                         firstExtra = 0.00M; decimal secondExtra;
                         secondExtra = 0.00M;
 
                         string lineCode = rowCode;
-                        priceCalculator.sew(lineCode, documentCode, periodStart, documentType, location, DataHelper.aqkc(row[StringResolver.sen(-1292764193)]), DataHelper.aqke(row[StringResolver.sen(-1292803198)]), DataHelper.aqkc(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
+                        priceCalculator.AddStockCard(lineCode, documentCode, periodStart, documentType, location, DataHelper.ToText(row[StringResolver.sen(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]), DataHelper.ToText(row[StringResolver.sen(-1292763996)]), price, firstExtra, secondExtra, factor, ref batch);
                     }
                 }
             }
@@ -667,20 +667,20 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
 
 
-            int saveResult = batch.mdu(out error);
+            int saveResult = batch.Commit(out error);
             batch = null;
 
             // The progress indicator is set to 100 only for interactive saves. Batch posting runs
             // without UI updates.
             if (!isBatchPost)
             {
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
             }
             if (saveResult == 0)
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292091268), string.Empty, documentCode, AuditLog.AuditSource.Save, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 result = 0;
@@ -707,11 +707,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     if (showMessage == true)
                     {
-                        MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         // A print preview is offered only in batch-costing mode, and it receives
                         // the row codes gathered by AddPrintCode.
-                        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+                        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
                         {
                             PreviewForm preview = new PreviewForm(documentType, documentCode, this);
                             preview.jes(printTable);
@@ -723,9 +723,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                     if (!isBatchPost)
                     {
-                        DataHelper.ajtm(Messages.uzk);
+                        DataHelper.SetStatus(Messages.uzk);
                     }
-                    DataHelper.aqjo(100);
+                    DataHelper.SetProgress(100);
                 }
             }
             else
@@ -749,10 +749,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // quantity, unit and factor become the new originals. The next edit is then reversed
             // against these values.
             row[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-            row[StringResolver.sen(-1292090561)] = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-            row[StringResolver.sen(-1292091185)] = DataHelper.aqke(row[StringResolver.sen(-1292803198)]);
-            row[StringResolver.sen(-1292091169)] = DataHelper.aqkc(row[StringResolver.sen(-1292763996)]);
-            row[StringResolver.sen(-1292091293)] = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+            row[StringResolver.sen(-1292090561)] = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+            row[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292803198)]);
+            row[StringResolver.sen(-1292091169)] = DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
+            row[StringResolver.sen(-1292091293)] = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
         }
     }
 
@@ -771,7 +771,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void PrepareLogPaths()
     {
-        logFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.sen(-1292864294) + AppInfo.acno + StringResolver.sen(-1292090902);
+        logFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.sen(-1292864294) + AppInfo.ProductName + StringResolver.sen(-1292090902);
         logFilePath = logFolder + StringResolver.sen(-1292090895);
     }
 
@@ -840,16 +840,16 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in gridTable.Rows)
         {
-            if (DataHelper.aqkc(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(row[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
-                // aqkf yields an int, so any fraction in the quantity is dropped before the
+                // ToInt yields an int, so any fraction in the quantity is dropped before the
                 // comparison with the linked order rows.
-                int quantity = DataHelper.aqkf(row[StringResolver.sen(-1292803198)]);
-                itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
+                int quantity = DataHelper.ToInt(row[StringResolver.sen(-1292803198)]);
+                itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
 
-                linkedCount = CountOrderRows(DataHelper.aqkc(row[StringResolver.sen(-1292813052)]));
+                linkedCount = CountOrderRows(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
 
-                factor = DataHelper.aqke(row[StringResolver.sen(-1292202894)]);
+                factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
 
                 // The expected count is the line quantity times the unit factor, converted to
                 // whole numbers. For example, 3 cartons at factor 12 expect 36 linked order rows.
@@ -857,7 +857,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // integer (banker's rounding), so a factor of 2.5 counts as 2.
                 if (quantity * Convert.ToInt32(factor) != linkedCount)
                 {
-                    line = StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(row[StringResolver.sen(-1292782629)]);
+                    line = StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]);
                     // The dialog text takes at most 51 mismatch lines, for counts 0 through 50, so
                     // the message box stays readable. Every mismatch still goes to mismatchLines
                     // and from there to the log file.
@@ -886,14 +886,14 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             {
                 if (!isBatchPost)
                 {
-                    MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     WriteMismatchLog();
                 }
                 result = 1;
             }
             else
             {
-                if (MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                if (MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     result = 0;
                 }
@@ -915,7 +915,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             // Counts the order rows that point at this line code. The lookup is linear in the size
             // of orderTable and runs once per relevant grid row.
-            if (DataHelper.aqkc(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(rowCode))
+            if (DataHelper.ToText(((DataRow)row)[StringResolver.sen(-1292813052)]).Equals(rowCode))
             {
                 count++;
             }
@@ -942,12 +942,12 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         foreach (DataRow row in table.Rows)
         {
-            string code = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
+            string code = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
 
             if (rowCode.Equals(code))
             {
-                location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                rowState = DataHelper.aqkc(row[StringResolver.sen(-1292784134)]);
+                location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                rowState = DataHelper.ToText(row[StringResolver.sen(-1292784134)]);
                 return;
             }
         }
@@ -969,22 +969,22 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         System.Data.DataTable existing = null;
 
         batch.mdu(BatchWriter.BatchOperation.Select);
-        batch.mdu(query);
-        batch.mdv(StringResolver.sen(-1292149839), documentCode);
+        batch.SetSql(query);
+        batch.AddValue(StringResolver.sen(-1292149839), documentCode);
         // If the query for existing links fails, the method returns and no order links are saved.
         // The line postings already queued stay in the batch.
-        if (batch.mdu(ref existing) != 0)
+        if (batch.Query(ref existing) != 0)
         {
             return;
         }
         foreach (System.Data.DataRow row in existing.Rows)
         {
-            linkNo = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            linkNo = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
             // Links stored in the database that are no longer in orderTable are released through
             // sfb, so orders dropped on screen are unlinked when the document is saved.
-            if (DataHelper.ajtl(orderTable, StringResolver.sen(-1292149093), linkNo) == -1)
+            if (DataHelper.FindRowIndex(orderTable, StringResolver.sen(-1292149093), linkNo) == -1)
             {
-                priceCalculator.sfb(linkNo, DataHelper.aqkc(row[StringResolver.sen(-1292764032)]), DataHelper.aqkc(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
+                priceCalculator.DeleteStockCard(linkNo, DataHelper.ToText(row[StringResolver.sen(-1292764032)]), DataHelper.ToText(row[StringResolver.sen(-1292813052)]), documentType, ref batch);
             }
         }
 
@@ -992,18 +992,18 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // written again below.
         if (isSession)
         {
-            batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292534099));
+            batch.EndStatement();
         }
 
         foreach (DataRow row in orderTable.Rows)
         {
-            rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292813052)]);
-            itemCode = DataHelper.aqkc(row[StringResolver.sen(-1292764032)]);
-            rowType = DataHelper.aqkc(row[StringResolver.sen(-1292789343)]);
-            linkNo = DataHelper.aqkc(row[StringResolver.sen(-1292149093)]);
+            rowCode = DataHelper.ToText(row[StringResolver.sen(-1292813052)]);
+            itemCode = DataHelper.ToText(row[StringResolver.sen(-1292764032)]);
+            rowType = DataHelper.ToText(row[StringResolver.sen(-1292789343)]);
+            linkNo = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
 
-            cost = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
+            cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
 
             string location;
             location = string.Empty;
@@ -1012,46 +1012,46 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             if (rowType.Equals(StringResolver.sen(-1292793909)))
             {
-                priceCalculator.sew(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
+                priceCalculator.AddStockIn(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
             }
             else if (rowType.Equals(StringResolver.sen(-1292139050)))
             {
                 if (isSession)
                 {
-                    batch.mdu(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
-                    batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                    batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292827653));
-                    batch.mdx();
+                    batch.Begin(BatchWriter.BatchOperation.Delete, StringResolver.sen(-1292616791));
+                    batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                    batch.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292827653));
+                    batch.EndStatement();
                 }
-                priceCalculator.sew(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
+                priceCalculator.AddStockIn(linkNo, itemCode, rowCode, documentCode, documentType, location, cost, ref batch);
             }
             else if (rowType.Equals(StringResolver.sen(-1292794809)) && rowState.Equals(StringResolver.sen(-1292793913)))
             {
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292534099));
-                batch.mdv(StringResolver.sen(-1292654245), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292883443), location);
-                batch.mdv(StringResolver.sen(-1292806155), documentType);
-                batch.mdv(StringResolver.sen(-1292817311), documentCode);
-                batch.mdv(StringResolver.sen(-1292764389), cost);
-                batch.mdv(StringResolver.sen(-1292534678), documentType);
-                batch.mdv(StringResolver.sen(-1292534664), rowCode);
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292534099));
+                batch.AddValue(StringResolver.sen(-1292654245), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292883443), location);
+                batch.AddValue(StringResolver.sen(-1292806155), documentType);
+                batch.AddValue(StringResolver.sen(-1292817311), documentCode);
+                batch.AddValue(StringResolver.sen(-1292764389), cost);
+                batch.AddValue(StringResolver.sen(-1292534678), documentType);
+                batch.AddValue(StringResolver.sen(-1292534664), rowCode);
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
+                batch.EndStatement();
 
-                batch.mdu(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292616791));
-                batch.mdv(StringResolver.sen(-1292654245), DateTime.Now);
-                batch.mdv(StringResolver.sen(-1292883443), location);
-                batch.mdv(StringResolver.sen(-1292806155), documentType);
-                batch.mdv(StringResolver.sen(-1292817311), documentCode);
-                batch.mdv(StringResolver.sen(-1292791929), rowCode);
-                batch.mdv(StringResolver.sen(-1292764389), cost);
-                batch.mdv(StringResolver.sen(-1292534678), documentType);
-                batch.mdv(StringResolver.sen(-1292534664), rowCode);
-                batch.mdu(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292878063));
-                batch.mdu(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Update, StringResolver.sen(-1292616791));
+                batch.AddValue(StringResolver.sen(-1292654245), DateTime.Now);
+                batch.AddValue(StringResolver.sen(-1292883443), location);
+                batch.AddValue(StringResolver.sen(-1292806155), documentType);
+                batch.AddValue(StringResolver.sen(-1292817311), documentCode);
+                batch.AddValue(StringResolver.sen(-1292791929), rowCode);
+                batch.AddValue(StringResolver.sen(-1292764389), cost);
+                batch.AddValue(StringResolver.sen(-1292534678), documentType);
+                batch.AddValue(StringResolver.sen(-1292534664), rowCode);
+                batch.AddWhere(StringResolver.sen(-1292534693), StringResolver.sen(-1292828373), linkNo, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292817311), StringResolver.sen(-1292828373), documentCode, StringResolver.sen(-1292878063));
+                batch.AddWhere(StringResolver.sen(-1292791929), StringResolver.sen(-1292828373), rowCode, StringResolver.sen(-1292827653));
+                batch.EndStatement();
             }
         }
 
@@ -1085,21 +1085,21 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         string query = string.Empty;
 
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
         {
             query = StringResolver.sen(-1292090974);
         }
-        else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+        else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
         {
             query = StringResolver.sen(-1292087623);
         }
 
-        dataAccess.ajgr(query);
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(query);
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         table = null;
         // A positive return value means the query failed. The grid then keeps its previous table,
         // because CreateGridTable is not reached.
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
             return;
         }
@@ -1110,31 +1110,31 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (index = 0; index <= table.Rows.Count - 1; index++)
             {
                 newRow = gridTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292745097)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292745097)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
+                newRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
                 // Row numbers are assigned in load order starting at 1, not read from the
                 // database.
                 newRow[StringResolver.sen(-1292803230)] = (index + 1);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292209554)]);
-                newRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
-                newRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292090561)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091185)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091151)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292534219)]);
-                newRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292091169)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                newRow[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]);
-                factor = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292209554)]);
+                newRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
+                newRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292090561)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091151)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292534219)]);
+                newRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292091169)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]);
+                factor = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
                 // A missing or non-positive stored factor is taken from the item's unit. If that
                 // also gives nothing positive, it falls back to 1, so later quantity times factor
                 // products never become zero through the factor.
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.GetConversion(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;
@@ -1146,8 +1146,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                     newRow[StringResolver.sen(-1292202894)] = factor;
                 }
 
-                decimal firstValue = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292788769)]);
-                decimal secondValue = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292584932)]);
+                decimal firstValue = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292788769)]);
+                decimal secondValue = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292584932)]);
                 // The status column is set from whether the two source values are equal.
                 // OnGridShowingEditor uses this status to block location editing on rows where the
                 // values differ.
@@ -1172,11 +1172,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadOrderRows(string documentCode)
     {
-        dataAccess.ajgr(StringResolver.sen(-1291988814));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
-        dataAccess.ajgr(StringResolver.sen(-1292193692), documentType);
+        dataAccess.SetQuery(StringResolver.sen(-1291988814));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.AddParameter(StringResolver.sen(-1292193692), documentType);
         DataTable table = null;
-        if (dataAccess.ajgr(StringResolver.sen(-1292638781), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292638781), ref table, true) > 0)
         {
             return;
         }
@@ -1187,11 +1187,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = orderTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
                 orderTable.Rows.Add(newRow);
             }
         }
@@ -1201,11 +1201,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
     private void DeleteDocument(bool confirm)
     {
         string documentCode = GetDocumentCode();
-        if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+        if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
         {
             // In batch-costing mode a non-zero result from sex stops the delete without showing
             // any message here.
-            if (priceCalculator.sex(string.Empty, documentCode, documentType, string.Empty) != 0)
+            if (priceCalculator.CheckStockReversal(string.Empty, documentCode, documentType, string.Empty) != 0)
             {
                 return;
             }
@@ -1213,25 +1213,25 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         // A result of 2 means the document cannot be deleted. The reason is shown only for
         // interactive deletes, so silent calls return quietly.
-        if (priceCalculator.appp(documentCode, documentType) == 2)
+        if (priceCalculator.GetPostingState(documentCode, documentType) == 2)
         {
             if (confirm)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292189994), documentCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292189994), documentCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             return;
         }
 
-        DataHelper.aqjo(0);
+        DataHelper.SetProgress(0);
         if (confirm)
         {
             ApprovalDialog approval = new ApprovalDialog();
-            if (approval.urr() != 1)
+            if (approval.RequestApproval() != 1)
             {
                 return;
             }
 
-            if (MessageBox.Show(string.Format(StringResolver.sen(-1292087451)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show(string.Format(StringResolver.sen(-1292087451)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -1240,11 +1240,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // nothing.
         if (loadMode == DataHelper.EditMode.New)
         {
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
             editMode = DataHelper.EditMode.Idle;
             loadMode = DataHelper.EditMode.New;
             ApplyEditMode();
-            DataHelper.aqjo(100);
+            DataHelper.SetProgress(100);
             ResetForm();
         }
         else if (loadMode == DataHelper.EditMode.Edit || loadMode == DataHelper.EditMode.View)
@@ -1253,48 +1253,48 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             BatchWriter batch = new BatchWriter();
             string error = string.Empty;
 
-            DataHelper.aqjo(15);
+            DataHelper.SetProgress(15);
 
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                priceCalculator.sew(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
+                priceCalculator.ReversePosting(string.Empty, documentCode, documentType, PriceCalculator.PostingFlag.RemoveAll, ref batch);
             }
-            priceCalculator.sex(documentCode, documentType, ref batch);
-            DataHelper.aqjo(30);
+            priceCalculator.ReverseStock(documentCode, documentType, ref batch);
+            DataHelper.SetProgress(30);
 
             // Stock reversal for each line must be queued before the line rows are deleted,
             // because ReverseDocumentRows reads those rows from the database while it builds the
             // batch.
             ReverseDocumentRows(documentCode, ref batch);
 
-            DataHelper.aqjo(50);
+            DataHelper.SetProgress(50);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, mainTable);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, mainTable);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
+            batch.EndStatement();
 
 
-            DataHelper.aqjo(80);
+            DataHelper.SetProgress(80);
 
-            batch.mdu(BatchWriter.BatchOperation.Delete, secondaryTable);
-            batch.mdu(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
-            batch.mdx();
+            batch.Begin(BatchWriter.BatchOperation.Delete, secondaryTable);
+            batch.AddWhere(StringResolver.sen(-1292813033), StringResolver.sen(-1292828373), documentCode, string.Empty);
+            batch.EndStatement();
 
             // All reversals and both table deletes are committed as one batch, and the audit entry
             // and reset happen only when that commit succeeds.
-            int deleteResult = batch.mdu(out error);
+            int deleteResult = batch.Commit(out error);
             batch = null;
             if (deleteResult == 0)
             {
                 if (!isBatchPost)
                 {
-                    AuditLog.xxi(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, System.Windows.Forms.Application.ProductVersion, reportTitle);
+                    AuditLog.Write(AuditLog.AuditAction.Transaction, documentType, StringResolver.sen(-1292090521), string.Empty, documentCode, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, System.Windows.Forms.Application.ProductVersion, reportTitle);
                 }
 
                 editMode = DataHelper.EditMode.Idle;
                 loadMode = DataHelper.EditMode.New;
                 ApplyEditMode();
-                DataHelper.aqjo(100);
+                DataHelper.SetProgress(100);
                 ResetForm();
             }
             else
@@ -1306,10 +1306,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void ReverseDocumentRows(string documentCode, ref BatchWriter batch)
     {
-        dataAccess.ajgr(StringResolver.sen(-1292088119));
-        dataAccess.ajgr(StringResolver.sen(-1292803658), documentCode);
+        dataAccess.SetQuery(StringResolver.sen(-1292088119));
+        dataAccess.AddParameter(StringResolver.sen(-1292803658), documentCode);
         DataTable table = null;
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
             return;
         }
@@ -1319,27 +1319,27 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         }
         foreach (DataRow row in table.Rows)
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                priceCalculator.sew(DataHelper.aqkc(row[StringResolver.sen(-1292764193)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292883443)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292764272)]),
-                    -1 * DataHelper.aqke(row[StringResolver.sen(-1292813691)]),
-                    DataHelper.aqke(row[StringResolver.sen(-1292534219)]),
-                    DataHelper.aqkc(row[StringResolver.sen(-1292033226)]),
+                priceCalculator.PostStock(DataHelper.ToText(row[StringResolver.sen(-1292764193)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292883443)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292764272)]),
+                    -1 * DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]),
+                    DataHelper.ToDecimal(row[StringResolver.sen(-1292534219)]),
+                    DataHelper.ToText(row[StringResolver.sen(-1292033226)]),
                     false,
                     ref batch);
             }
-            else if (AppSettings.ajsx == AppSettings.CalculationMode.Average)
+            else if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
-                decimal cost = DataHelper.aqke(row[StringResolver.sen(-1292764389)]);
-                string rowCode = DataHelper.aqkc(row[StringResolver.sen(-1292745097)]);
-                string location = DataHelper.aqkc(row[StringResolver.sen(-1292883443)]);
-                string sourceUnit = DataHelper.aqkc(row[StringResolver.sen(-1292764272)]);
-                string sourceItem = DataHelper.aqkc(row[StringResolver.sen(-1292764193)]);
-                decimal sourceQuantity = DataHelper.aqke(row[StringResolver.sen(-1292813691)]);
+                decimal cost = DataHelper.ToDecimal(row[StringResolver.sen(-1292764389)]);
+                string rowCode = DataHelper.ToText(row[StringResolver.sen(-1292745097)]);
+                string location = DataHelper.ToText(row[StringResolver.sen(-1292883443)]);
+                string sourceUnit = DataHelper.ToText(row[StringResolver.sen(-1292764272)]);
+                string sourceItem = DataHelper.ToText(row[StringResolver.sen(-1292764193)]);
+                decimal sourceQuantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292813691)]);
                 decimal extra = 0;
-                priceCalculator.sew(rowCode, documentCode,
+                priceCalculator.RemoveBatch(rowCode, documentCode,
                     location,
                     sourceItem,
                     sourceQuantity,
@@ -1356,17 +1356,17 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnSaveClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         string message = string.Empty;
         SaveEntries(true, out message);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnDeleteClick(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         DeleteDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
 
     private void OnCloseClick(object sender, EventArgs e)
@@ -1376,7 +1376,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnRemoveRowsClick(object sender, EventArgs e)
     {
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292633633)), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292633633)), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -1411,7 +1411,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             itemCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764032)).ToString();
             rowCode = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292813052)).ToString();
-            originalQuantity = DataHelper.aqke(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
+            originalQuantity = DataHelper.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091185)));
             originalUnit = gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091169)).ToString();
             price = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764141)));
             originalFactor = Convert.ToDecimal(gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292091293)));
@@ -1434,17 +1434,17 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // lines have to pass the batch check and must not be reported as blocked (result 2).
         if (!rowType.Equals(StringResolver.sen(-1292793909)))
         {
-            if (AppSettings.ajsx == AppSettings.CalculationMode.Batch)
+            if (AppSettings.CostingMethod == AppSettings.CalculationMode.Batch)
             {
-                if (priceCalculator.sex(rowCode, documentCode, documentType, string.Empty) != 0)
+                if (priceCalculator.CheckStockReversal(rowCode, documentCode, documentType, string.Empty) != 0)
                 {
                     return;
                 }
             }
 
-            if (priceCalculator.sez(documentCode, itemCode, rowCode, documentType) == 2)
+            if (priceCalculator.GetDetailState(documentCode, itemCode, rowCode, documentType) == 2)
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
         }
@@ -1468,10 +1468,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         gridView.SelectRow(rowHandle);
 
-        // The removed line's order links are handed to vbf together with orderTable before the
+        // The removed line's order links are handed to RemoveRows together with orderTable before the
         // grid data is refreshed.
-        Messages.vbf(orderTable, rowCode);
-        DataHelper.aqju((DataTable)grid.DataSource);
+        Messages.RemoveRows(orderTable, rowCode);
+        DataHelper.RenumberRows((DataTable)grid.DataSource);
     }
     private void OnDetailClick(object sender, EventArgs e)
     {
@@ -1512,25 +1512,25 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
         // Lines of this category cannot open the detail entry dialog.
         if (category.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243)), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
 
 
         // The dialog works in base units. For example, 2 units at factor 6 are passed as 12.
         decimal amount = factor * quantity;
-        decimal total = priceCalculator.sew(price, amount);
+        decimal total = priceCalculator.PerBaseUnit(price, amount);
         EntryDialog dialog = new EntryDialog(itemCode, rowCode, null, amount, documentType, rowType, total, orderTable);
         dialog.ShowDialog();
         // The form is marked modified only when the dialog reports a change.
-        if (dialog.aptt())
+        if (dialog.HasCommitted())
         {
             MarkModified();
         }
@@ -1585,9 +1585,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         }
         itemCodeColumn.OptionsColumn.AllowEdit = false;
 
-        detailSource.uxx(itemCode, itemPicture, pictureLabel);
+        detailSource.ShowPicture(itemCode, itemPicture, pictureLabel);
 
-        comboBinder.ebb(unitEditor, itemCode);
+        comboBinder.FillUnits(unitEditor, itemCode);
     }
 
     private void OnGridCellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -1617,19 +1617,19 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // The item details come from itemBuffer, which OnGridValidatingEditor filled just
             // before this value was committed. jmp() then clears the buffer so a stale lookup
             // cannot be reused.
-            itemCode = itemBuffer.apcs();
+            itemCode = itemBuffer.GetItemCode();
 
-            description = itemBuffer.jms();
-            string unit = itemBuffer.jmt();
-            string category = itemBuffer.jmw();
+            description = itemBuffer.GetName();
+            string unit = itemBuffer.GetUnit();
+            string category = itemBuffer.GetItemType();
 
-            price = itemBuffer.apcv();
-            string reference = itemBuffer.jna();
+            price = itemBuffer.GetPrice();
+            string reference = itemBuffer.GetCategory();
 
-            itemBuffer.jmp();
+            itemBuffer.GetItemCode();
 
             int rowNumber = 0;
-            rowNumber = DataHelper.aqjt(gridTable);
+            rowNumber = DataHelper.MaxLineNumber(gridTable);
             decimal rowQuantity = 1;
             int existingNumber = -1;
             try
@@ -1643,10 +1643,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
             // The price from the lookup is replaced by the unit price from sey and rounded to the
             // configured price decimals.
-            price = priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1);
-            price = Math.Round(price, AppSettings.ajll);
+            price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
+            price = Math.Round(price, AppSettings.DecimalPlaces);
 
-            decimal factor = priceCalculator.sew(itemCode, unit, 1);
+            decimal factor = priceCalculator.GetConversion(itemCode, unit, 1);
 
             string rowCode = string.Empty;
             // A row without a positive row number is new. It gets a generated code made of the
@@ -1657,7 +1657,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
                 maxRowIndex += 1;
                 rowNumber += 1;
-                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.ajlf + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ajtk(20) + StringResolver.sen(-1292815795) + rowNumber;
+                rowCode = GetDocumentCode() + StringResolver.sen(-1292815795) + AppSettings.BranchCode + StringResolver.sen(-1292815795) + DateTime.Now.Ticks + StringResolver.sen(-1292815795) + DataHelper.ToDbValue(20) + StringResolver.sen(-1292815795) + rowNumber;
                 // A blank type marks a row as added on this screen. A row that already has a type
                 // keeps it.
                 if (rowType.Equals(string.Empty))
@@ -1669,7 +1669,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803230), rowNumber);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292782629), description);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292819850), reference);
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292883443), AppSettings.ajlf);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292883443), AppSettings.BranchCode);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292763996), unit);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198), rowQuantity);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
@@ -1689,7 +1689,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292091153), StringResolver.sen(-1292824272));
             }
 
-            comboBinder.ebb(unitEditor, itemCode);
+            comboBinder.FillUnits(unitEditor, itemCode);
 
         }
         else if (e.Column.FieldName.Equals(StringResolver.sen(-1292803198)))
@@ -1702,8 +1702,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 // is quantity times price, rounded.
                 quantity = Math.Abs(Convert.ToDecimal(newValue));
                 decimal discount = 0;
-                price = Math.Round(price, AppSettings.ajll);
-                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
+                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.DecimalPlaces);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 
@@ -1726,8 +1726,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
                 price = Math.Abs(Convert.ToDecimal(newValue));
                 quantity = Math.Abs(Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.sen(-1292803198))));
                 decimal discount = 0;
-                price = Math.Round(price, AppSettings.ajll);
-                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.ajll);
+                price = Math.Round(price, AppSettings.DecimalPlaces);
+                decimal amount = Math.Round(quantity * (price - (discount / 100) * price), AppSettings.DecimalPlaces);
 
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292790349), amount);
 
@@ -1777,10 +1777,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             unit = Convert.ToString(e.Value);
 
-            price = priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1);
+            price = priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764141), price);
 
-            decimal factor = priceCalculator.sew(itemCode, unit, 1);
+            decimal factor = priceCalculator.GetConversion(itemCode, unit, 1);
             gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292202894), factor);
         }
     }
@@ -1827,7 +1827,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             if (isNewRow)
             {
                 decimal amount = factor * quantity;
-                decimal total = priceCalculator.sew(price, amount);
+                decimal total = priceCalculator.PerBaseUnit(price, amount);
 
                 EntryDialog dialog = new EntryDialog(itemCode, rowCode, null, amount, documentType, rowType, total, orderTable);
                 dialog.ShowDialog();
@@ -1917,20 +1917,20 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             // keeps the editor open with an error.
             if (lookup == 0 || lookup == 1)
             {
-                itemBuffer.jmp(itemCode);
-                itemBuffer.jmr(alias);
-                itemBuffer.jms(description);
-                itemBuffer.jmt(unit);
-                itemBuffer.jmw(category);
-                itemBuffer.jmq(itemPrice);
-                itemBuffer.jna(reference);
-                itemBuffer.jmv(variant);
+                itemBuffer.SetItemCode(itemCode);
+                itemBuffer.SetItemId(alias);
+                itemBuffer.SetName(description);
+                itemBuffer.SetUnit(unit);
+                itemBuffer.SetItemType(category);
+                itemBuffer.SetPrice(itemPrice);
+                itemBuffer.SetCategory(reference);
+                itemBuffer.SetTax(variant);
 
                 // A zero or negative item price needs the user's confirmation. Answering No
                 // rejects the entry.
                 if (itemPrice <= 0)
                 {
-                    if (MessageBox.Show(StringResolver.sen(-1292190980) + itemCode + StringResolver.sen(-1292191093), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                    if (MessageBox.Show(StringResolver.sen(-1292190980) + itemCode + StringResolver.sen(-1292191093), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                     {
                         SendKeys.Send(StringResolver.sen(-1292794871));
                         e.Valid = false;
@@ -1983,7 +1983,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         {
             // Yes saves and keeps the form open. Cancel aborts the close. No on a new document
             // runs a silent delete to discard it.
-            DialogResult answer = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult answer = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (answer == DialogResult.Yes)
             {
                 string message = string.Empty;
@@ -2003,9 +2003,9 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             }
         }
 
-        comboBinder.ebb(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
+        comboBinder.CheckLocked(StringResolver.sen(-1292891131), StringResolver.sen(-1292824272), string.Empty, string.Empty);
 
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
 
     private void OnPrintClick(object sender, EventArgs e)
@@ -2091,7 +2091,7 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         // The form stops previewing keys while the grid is focused so grid editing keys are not
         // taken by the form. OnGridKeyDown still forwards keys other than Delete.
         KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
 
     private void OnGridLeave(object sender, EventArgs e)
@@ -2107,102 +2107,102 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void OnInputEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void OnRemoveButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnDetailButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnListEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnGridButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
 
     private void OnPanelEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnSaveButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnDeleteButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnPrintButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnCloseButtonEnter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
 
     private void OnInputEnter2(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vaf);
+        DataHelper.SetStatus(Messages.vaf);
     }
 
     private void EditCustomValue1(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292191193), customValue1);
 
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue1 = dialog.aqlg();
+            customValue1 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue2(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190775), customValue2);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue2 = dialog.aqlg();
+            customValue2 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue3(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190724), customValue3);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue3 = dialog.aqlg();
+            customValue3 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue4(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190804), customValue4);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue4 = dialog.aqlg();
+            customValue4 = dialog.GetValue();
         }
     }
 
     private void EditCustomValue5(object sender, EventArgs e)
     {
         ValueEditorDialog dialog = new ValueEditorDialog(StringResolver.sen(-1292190893), customValue5);
-        if (dialog.aktg() == 1)
+        if (dialog.ShowEditor() == 1)
         {
-            customValue5 = dialog.aqlg();
+            customValue5 = dialog.GetValue();
         }
     }
 
@@ -2358,10 +2358,10 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
     private void LoadSessionRows()
     {
-        dataAccess.ajgr(StringResolver.sen(-1292088308));
+        dataAccess.SetQuery(StringResolver.sen(-1292088308));
 
         DataTable table = null;
-        if (dataAccess.ajgr(mainTable, ref table, true) > 0)
+        if (dataAccess.Fill(mainTable, ref table, true) > 0)
         {
 
             return;
@@ -2373,31 +2373,31 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = gridTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292745097)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292745097)]);
                 // Session rows get their own type, so the save handles them through the branch
                 // that writes only the factor and the batch cost.
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292127580);
-                newRow[StringResolver.sen(-1292658103)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292658103)]);
+                newRow[StringResolver.sen(-1292658103)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292658103)]);
                 newRow[StringResolver.sen(-1292803230)] = (index + 1);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292819850)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292209554)]);
-                newRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292782629)]);
-                newRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292090561)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292883443)]);
-                newRow[StringResolver.sen(-1292803198)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
-                newRow[StringResolver.sen(-1292091185)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292819850)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292209554)]);
+                newRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292782629)]);
+                newRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292090561)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292883443)]);
+                newRow[StringResolver.sen(-1292803198)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
+                newRow[StringResolver.sen(-1292091185)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292803198)]);
 
-                newRow[StringResolver.sen(-1292091151)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292534219)]);
+                newRow[StringResolver.sen(-1292091151)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292534219)]);
 
-                newRow[StringResolver.sen(-1292763996)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292091169)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
-                newRow[StringResolver.sen(-1292790349)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292790349)]);
-                decimal factor = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292202894)]);
+                newRow[StringResolver.sen(-1292763996)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292091169)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292790349)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292790349)]);
+                decimal factor = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292202894)]);
 
                 if (factor <= 0)
                 {
-                    factor = priceCalculator.sew(DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
+                    factor = priceCalculator.GetConversion(DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]), DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292763996)]), 1);
                     if (factor <= 0)
                     {
                         factor = 1;
@@ -2415,11 +2415,11 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
 
         table = null;
 
-        dataAccess.ajgr(StringResolver.sen(-1292087956));
-        dataAccess.ajgr(StringResolver.sen(-1292751873), StringResolver.sen(-1292788778));
+        dataAccess.SetQuery(StringResolver.sen(-1292087956));
+        dataAccess.AddParameter(StringResolver.sen(-1292751873), StringResolver.sen(-1292788778));
         table = null;
 
-        if (dataAccess.ajgr(StringResolver.sen(-1292638781), ref table, true) > 0)
+        if (dataAccess.Fill(StringResolver.sen(-1292638781), ref table, true) > 0)
         {
             return;
         }
@@ -2429,13 +2429,13 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
             for (int index = 0; index <= table.Rows.Count - 1; index++)
             {
                 DataRow newRow = orderTable.NewRow();
-                newRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292813052)]);
+                newRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292813052)]);
                 // Session order links get the type that, on save, deletes the stored link first
                 // and then posts it again.
                 newRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292139050);
-                newRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292764032)]);
-                newRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(table.Rows[index][StringResolver.sen(-1292149093)]);
-                newRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(table.Rows[index][StringResolver.sen(-1292764141)]);
+                newRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292764032)]);
+                newRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(table.Rows[index][StringResolver.sen(-1292149093)]);
+                newRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(table.Rows[index][StringResolver.sen(-1292764141)]);
                 orderTable.Rows.Add(newRow);
             }
         }

@@ -229,7 +229,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.printButton.Enabled = false;
                 this.detailButton.Enabled = false;
                 this.newButton.Image = Resources.refresh_16;
-                DataHelper.ajtm(Messages.uzj);
+                DataHelper.SetStatus(Messages.uzj);
                 return;
             default:
                 return;
@@ -239,17 +239,17 @@ public sealed class VoucherEntryForm : XtraForm
     {
         this.defaultOptions = new DefaultOptions();
         this.postedCheck.Checked = false;
-        this.branchEdit.EditValue = AppSettings.ajlf;
+        this.branchEdit.EditValue = AppSettings.BranchCode;
         this.accountLookUp.EditValue = this.defaultOptions.aqee(StringResolver.sen(-1292805211));
         this.optionValue = this.defaultOptions.aqee(StringResolver.sen(-1292805627));
         // The grid is unbound first so that rebuilding the tables below raises no grid events
         // against the old rows.
         this.gridControl.DataSource = null;
         this.userEdit.EditValue = AccessChecker.AccessLevel2;
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
         // The last argument passed for the account lookup is the only difference between these two
         // branches, and it depends on the access mode.
-        if (AppSettings.ajsz == AppSettings.AccessMode.Single || AppSettings.ajsz == AppSettings.AccessMode.Standalone)
+        if (AppSettings.CurrentAccessMode == AppSettings.AccessMode.Single || AppSettings.CurrentAccessMode == AppSettings.AccessMode.Standalone)
         {
             this.defaultOptions.aeyl(this.accountLookUp, string.Empty, true, false);
         }
@@ -257,7 +257,7 @@ public sealed class VoucherEntryForm : XtraForm
         {
             this.defaultOptions.aeyl(this.accountLookUp, string.Empty, true, true);
         }
-        this.comboBinder.ebb(this.warehouseCombo, true);
+        this.comboBinder.BindBranches(this.warehouseCombo, true);
         this.CreateMainTable();
         this.CreateDetailTables();
         this.CreateStockDetailTable();
@@ -267,14 +267,14 @@ public sealed class VoucherEntryForm : XtraForm
         // Setting the date raises DateEdit_EditValueChanged, which refreshes the period labels. It
         // reloads posted data only when the posted check is on, and that check was cleared above.
         this.dateEdit.DateTime = System.DateTime.Today;
-        DataHelper.ajtl(this.quantityEditor);
-        DataHelper.ajtp(this.colOpeningStock);
-        DataHelper.ajtp(this.colStockIn);
-        DataHelper.ajtp(this.colStockOut);
-        DataHelper.ajtp(this.colSystemQty);
-        DataHelper.ajtp(this.colPhysicalQty);
-        DataHelper.ajtp(this.colSystemQty);
-        DataHelper.ajtp(this.colDifference);
+        DataHelper.FormatQuantityItem(this.quantityEditor);
+        DataHelper.FormatQuantityColumn(this.colOpeningStock);
+        DataHelper.FormatQuantityColumn(this.colStockIn);
+        DataHelper.FormatQuantityColumn(this.colStockOut);
+        DataHelper.FormatQuantityColumn(this.colSystemQty);
+        DataHelper.FormatQuantityColumn(this.colPhysicalQty);
+        DataHelper.FormatQuantityColumn(this.colSystemQty);
+        DataHelper.FormatQuantityColumn(this.colDifference);
         this.gridControl.DataSource = this.opnameTable;
         this.colItemCode.OptionsColumn.AllowEdit = true;
     }
@@ -360,9 +360,9 @@ public sealed class VoucherEntryForm : XtraForm
         }
         else
         {
-            if (periodYear == AppSettings.ajlz)
+            if (periodYear == AppSettings.PeriodYear)
             {
-                openingDate = new DateTime(AppSettings.ajlz, AppSettings.ajly, 1);
+                openingDate = new DateTime(AppSettings.PeriodYear, AppSettings.PeriodMonth, 1);
             }
             else
             {
@@ -377,7 +377,7 @@ public sealed class VoucherEntryForm : XtraForm
         // and every output stays zero.
         if (this.warehouseCombo.Text.ToString().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.warehouseCombo.Focus();
             openingStock = default(decimal);
             stockIn = default(decimal);
@@ -388,19 +388,19 @@ public sealed class VoucherEntryForm : XtraForm
         query = this.BuildStockQuery();
         // The first call sets the command text, and the following calls bind each parameter by
         // name. They must come after the command is set.
-        this.dataAccess.ajgr(query);
-        this.dataAccess.ajgr(StringResolver.sen(-1292328257), openingDate);
-        this.dataAccess.ajgr(StringResolver.sen(-1292328372), openingEnd);
-        this.dataAccess.ajgr(StringResolver.sen(-1292806178), monthStart);
-        this.dataAccess.ajgr(StringResolver.sen(-1292817932), periodEnd);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982682), selectedDate);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982665), previousMonth);
-        this.dataAccess.ajgr(StringResolver.sen(-1291982663), previousYear);
-        this.dataAccess.ajgr(StringResolver.sen(-1292816155), this.warehouseCombo.Text);
-        this.dataAccess.ajgr(StringResolver.sen(-1292768598), itemCode);
+        this.dataAccess.SetQuery(query);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292328257), openingDate);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292328372), openingEnd);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292806178), monthStart);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292817932), periodEnd);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982682), selectedDate);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982665), previousMonth);
+        this.dataAccess.AddParameter(StringResolver.sen(-1291982663), previousYear);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292816155), this.warehouseCombo.Text);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292768598), itemCode);
         System.Data.DataTable dataTable = null;
         // A positive return from the read is treated as failure, and all outputs are zero then.
-        if (this.dataAccess.ajgr(this.tableName, ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(this.tableName, ref dataTable, true) > 0)
         {
             openingStock = default(decimal);
             stockIn = default(decimal);
@@ -413,10 +413,10 @@ public sealed class VoucherEntryForm : XtraForm
             // If more than one row comes back, the values from the last row win.
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                openingStock = DataHelper.aqke(dataRow[StringResolver.sen(-1292485451)]);
-                stockIn = DataHelper.aqke(dataRow[StringResolver.sen(-1292788769)]);
-                stockOut = DataHelper.aqke(dataRow[StringResolver.sen(-1292788765)]);
-                systemStock = DataHelper.aqke(dataRow[StringResolver.sen(-1292507638)]);
+                openingStock = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292485451)]);
+                stockIn = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292788769)]);
+                stockOut = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292788765)]);
+                systemStock = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507638)]);
             }
             dataTable = null;
         }
@@ -441,9 +441,9 @@ public sealed class VoucherEntryForm : XtraForm
         string unit = string.Empty;
         string stockFlag = string.Empty;
         // The selected warehouse must pass the combo binder check before anything is written.
-        if (!this.comboBinder.aowx(this.warehouseCombo.EditValue.ToString()))
+        if (!this.comboBinder.IsWarehouseOpen(this.warehouseCombo.EditValue.ToString()))
         {
-            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         // Serial-tracked rows must have exactly as many serial rows as their difference needs;
@@ -457,15 +457,15 @@ public sealed class VoucherEntryForm : XtraForm
         BatchWriter batch = new BatchWriter();
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            rowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-            itemCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]);
-            string status = DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]);
-            difference = DataHelper.aqke(dataRow[StringResolver.sen(-1292507606)]);
-            itemType = DataHelper.aqkc(dataRow[StringResolver.sen(-1292658103)]);
-            physicalQty = DataHelper.aqke(dataRow[StringResolver.sen(-1292507621)]);
-            systemQty = DataHelper.aqke(dataRow[StringResolver.sen(-1292507638)]);
-            unit = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]);
-            stockFlag = DataHelper.aqkc(dataRow[StringResolver.sen(-1292806155)]);
+            rowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+            itemCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]);
+            string status = DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]);
+            difference = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507606)]);
+            itemType = DataHelper.ToText(dataRow[StringResolver.sen(-1292658103)]);
+            physicalQty = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507621)]);
+            systemQty = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507638)]);
+            unit = DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]);
+            stockFlag = DataHelper.ToText(dataRow[StringResolver.sen(-1292806155)]);
             DateTime date = this.dateEdit.DateTime;
             // A row is written only when its status has the value that marks an unsaved row, its
             // stock flag has the one accepted value, and the counted quantity differs from the
@@ -474,31 +474,31 @@ public sealed class VoucherEntryForm : XtraForm
             if (status.Equals(StringResolver.sen(-1292793909)) && stockFlag.Equals(StringResolver.sen(-1292812448)) && physicalQty != systemQty)
             {
                 savedCount++;
-                batch.mdu(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292507537));
-                batch.mdv(StringResolver.sen(-1292813052), rowId);
-                batch.mdv(StringResolver.sen(-1292507528), documentNumber);
-                batch.mdv(StringResolver.sen(-1292807496), date);
-                batch.mdv(StringResolver.sen(-1292764032), itemCode);
-                batch.mdv(StringResolver.sen(-1292883443), DataHelper.aqkc(dataRow[StringResolver.sen(-1292883443)]));
-                batch.mdv(StringResolver.sen(-1292764272), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]));
-                batch.mdv(StringResolver.sen(-1292507638), systemQty);
-                batch.mdv(StringResolver.sen(-1292507621), physicalQty);
-                batch.mdv(StringResolver.sen(-1292507606), difference);
-                batch.mdv(StringResolver.sen(-1292764389), DataHelper.aqke(dataRow[StringResolver.sen(-1292764389)]));
-                batch.mdv(StringResolver.sen(-1292878778), DataHelper.aqke(dataRow[StringResolver.sen(-1292878778)]));
-                batch.mdv(StringResolver.sen(-1292812401), this.accountLookUp.EditValue);
-                batch.mdv(StringResolver.sen(-1292507589), DataHelper.ajtl());
-                batch.mdv(StringResolver.sen(-1292803177), this.userEdit.EditValue);
-                batch.mdv(StringResolver.sen(-1292820357), DateTime.Now);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292507537));
+                batch.AddValue(StringResolver.sen(-1292813052), rowId);
+                batch.AddValue(StringResolver.sen(-1292507528), documentNumber);
+                batch.AddValue(StringResolver.sen(-1292807496), date);
+                batch.AddValue(StringResolver.sen(-1292764032), itemCode);
+                batch.AddValue(StringResolver.sen(-1292883443), DataHelper.ToText(dataRow[StringResolver.sen(-1292883443)]));
+                batch.AddValue(StringResolver.sen(-1292764272), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]));
+                batch.AddValue(StringResolver.sen(-1292507638), systemQty);
+                batch.AddValue(StringResolver.sen(-1292507621), physicalQty);
+                batch.AddValue(StringResolver.sen(-1292507606), difference);
+                batch.AddValue(StringResolver.sen(-1292764389), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]));
+                batch.AddValue(StringResolver.sen(-1292878778), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292878778)]));
+                batch.AddValue(StringResolver.sen(-1292812401), this.accountLookUp.EditValue);
+                batch.AddValue(StringResolver.sen(-1292507589), DataHelper.GetMachineName());
+                batch.AddValue(StringResolver.sen(-1292803177), this.userEdit.EditValue);
+                batch.AddValue(StringResolver.sen(-1292820357), DateTime.Now);
+                batch.EndStatement();
                 // A positive difference records the serials that came in and the incoming cost at
                 // the row unit cost, then raises stock by the difference.
                 if (difference > 0m)
                 {
                     this.SaveDetails(rowId, StringResolver.sen(-1292787851), ref batch);
-                    decimal unitCost = DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]);
-                    this.priceCalculator.sew(DataHelper.aqkc(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.aqkc(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
-                    this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
+                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]);
+                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
+                    this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
                 }
                 else
                 {
@@ -508,10 +508,10 @@ public sealed class VoucherEntryForm : XtraForm
                     if (difference < 0m)
                     {
                         this.SaveDetails(rowId, StringResolver.sen(-1292788691), ref batch);
-                        this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
+                        this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
                         if (itemType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            this.priceCalculator.sew(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.aqkc(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
+                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
                         }
                     }
                 }
@@ -519,16 +519,16 @@ public sealed class VoucherEntryForm : XtraForm
             // Progress counts every row, written or not. With 40 rows, each row moves the bar one
             // fortieth of the way.
             processedCount++;
-            DataHelper.ajtk((decimal)dataTable.Rows.Count, processedCount, 1, 100);
+            DataHelper.UpdateProgress((decimal)dataTable.Rows.Count, processedCount, 1, 100);
         }
         // When no row qualifies, the batch is discarded and nothing reaches the database.
         if (savedCount == 0)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292094946), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292094946), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             batch = null;
             return;
         }
-        result = batch.mdu(out errorText);
+        result = batch.Commit(out errorText);
         batch = null;
         if (result == 0)
         {
@@ -537,11 +537,11 @@ public sealed class VoucherEntryForm : XtraForm
             // The earlier journal for each direction suffix is cleared before it is posted again.
             // Because the document number covers the whole date, the posting always reflects every
             // saved row of that date.
-            this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292787851), ref batch);
+            this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292787851), ref batch);
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
-            this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
+            this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292788691), ref batch);
             this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
-            result = batch.mdu(out errorText);
+            result = batch.Commit(out errorText);
             batch = null;
             // The journal line counter restarts so the next posting batch numbers its lines from
             // 1.
@@ -549,10 +549,10 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (result == 0)
         {
-            AuditLog.xxi(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+            AuditLog.Write(AuditLog.AuditAction.StockCount, string.Empty, StringResolver.sen(-1292094585), rowId, string.Empty, AuditLog.AuditSource.Insert, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
             this.editMode = DataHelper.EditMode.Saved;
             this.ApplyEditMode();
-            MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292094567), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.opnameTable.Rows.Clear();
             return;
         }
@@ -622,25 +622,25 @@ public sealed class VoucherEntryForm : XtraForm
         }
         documentNumber = this.GetDocumentNumber();
         string query = StringResolver.sen(-1292508086) + sourceName + StringResolver.sen(-1291985962) + keyName + StringResolver.sen(-1292507825) + valueName + StringResolver.sen(-1292507785) + sourceName;
-        this.dataAccess.ajgr(query);
-        this.dataAccess.ajgr(StringResolver.sen(-1292803658), documentNumber);
+        this.dataAccess.SetQuery(query);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292803658), documentNumber);
         System.Data.DataTable dataTable = null;
         // If the read fails, no lines are added and the batch is left as it was.
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            amount = DataHelper.aqke(dataRow[StringResolver.sen(-1292507873)]);
+            amount = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292507873)]);
             // Amounts are rounded away from zero to the configured number of decimals. With 2
             // decimals, 10.005 becomes 10.01.
-            amount = Math.Round(amount, AppSettings.ajll, MidpointRounding.AwayFromZero);
-            accountCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292507858)]);
+            amount = Math.Round(amount, AppSettings.DecimalPlaces, MidpointRounding.AwayFromZero);
+            accountCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292507858)]);
             if (amount > 0m)
             {
                 this.journalLine++;
-                this.defaultOptions.aeyl(accountCode, amount, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
+                this.defaultOptions.AddJournalLine(accountCode, amount, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
             }
             // Every rounded amount goes into the total, including ones not posted because they are
             // not positive. The balancing line therefore equals the sum of all amounts.
@@ -660,7 +660,7 @@ public sealed class VoucherEntryForm : XtraForm
         if (total > 0m)
         {
             this.journalLine++;
-            this.defaultOptions.aeyl(this.accountLookUp.EditValue.ToString(), total, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
+            this.defaultOptions.AddJournalLine(this.accountLookUp.EditValue.ToString(), total, direction, this.journalLine, documentNumber + suffix, StringResolver.sen(-1292826708), date, StringResolver.sen(-1292814171), description, Convert.ToString(this.branchEdit.EditValue), StringResolver.sen(-1292814154), 1m, DefaultOptions.DefaultPosting, string.Empty, ref batch);
         }
     }
     private int ValidateDetailCounts()
@@ -681,20 +681,20 @@ public sealed class VoucherEntryForm : XtraForm
         {
             quantity = 0;
             // Only the serial-tracked item type is checked; other rows are ignored.
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292658103)]).Equals(StringResolver.sen(-1292826780)))
             {
-                quantity = DataHelper.aqkf(dataRow[StringResolver.sen(-1292507606)]);
-                itemCode = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]);
-                unit = DataHelper.aqkc(dataRow[StringResolver.sen(-1292764272)]);
+                quantity = DataHelper.ToInt(dataRow[StringResolver.sen(-1292507606)]);
+                itemCode = DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]);
+                unit = DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]);
                 if (quantity > 0)
                 {
-                    detailCount = this.CountInDetails(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]));
+                    detailCount = this.CountInDetails(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]));
                 }
                 else
                 {
                     if (quantity < 0)
                     {
-                        detailCount = this.CountOutDetails(DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]));
+                        detailCount = this.CountOutDetails(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]));
                     }
                     else
                     {
@@ -705,13 +705,13 @@ public sealed class VoucherEntryForm : XtraForm
                 // factor. A difference of -2 in a unit with factor 12 needs 24 serial rows in the
                 // negative-side table.
                 quantity = Math.Abs(quantity);
-                factor = this.priceCalculator.sew(itemCode, unit, 1m);
+                factor = this.priceCalculator.ConvertQuantity(itemCode, unit, 1m);
                 // Both the quantity and the factor are whole numbers at this point, so fractional
                 // differences or factors lose their fractions before comparing.
                 quantity *= Convert.ToInt32(factor);
                 if (quantity != detailCount)
                 {
-                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.aqkc(dataRow[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
+                    message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(dataRow[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     mismatchCount++;
                 }
             }
@@ -719,7 +719,7 @@ public sealed class VoucherEntryForm : XtraForm
         message += StringResolver.sen(-1292192557);
         if (mismatchCount > 0)
         {
-            MessageBox.Show(message, AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(message, AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             result = 1;
         }
         return result;
@@ -729,7 +729,7 @@ public sealed class VoucherEntryForm : XtraForm
         int count = 0;
         foreach (DataRow dataRow in this.inDetailTable.Rows)
         {
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
             {
                 count++;
             }
@@ -741,7 +741,7 @@ public sealed class VoucherEntryForm : XtraForm
         int count = 0;
         foreach (DataRow dataRow in this.outDetailTable.Rows)
         {
-            if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
+            if (DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]).Equals(rowId))
             {
                 count++;
             }
@@ -757,13 +757,13 @@ public sealed class VoucherEntryForm : XtraForm
         {
             foreach (DataRow dataRow in this.inDetailTable.Rows)
             {
-                if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
-                    detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-                    serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
+                    detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+                    serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
                     if (rowId.Equals(detailRowId))
                     {
-                        this.priceCalculator.sew(serialNumber, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.AddStockIn(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), rowId, documentNumber, this.transactionType, Convert.ToString(this.warehouseCombo.EditValue), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
                     }
                 }
             }
@@ -773,16 +773,16 @@ public sealed class VoucherEntryForm : XtraForm
         {
             foreach (DataRow dataRow in this.outDetailTable.Rows)
             {
-                if (DataHelper.aqkc(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
+                if (DataHelper.ToText(dataRow[StringResolver.sen(-1292789343)]).Equals(StringResolver.sen(-1292793909)))
                 {
-                    detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-                    serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
+                    detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+                    serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
                     if (rowId.Equals(detailRowId))
                     {
                         // A serial going out gets two entries: the outgoing movement and a link
                         // back to the source row it was taken from.
-                        this.priceCalculator.sew(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), DataHelper.aqke(dataRow[StringResolver.sen(-1292764141)]), ref batch);
-                        this.priceCalculator.sew(serialNumber, DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
+                        this.priceCalculator.PostSerialEntry(serialNumber, detailRowId, documentNumber, this.dateEdit.DateTime, this.transactionType, this.warehouseCombo.EditValue.ToString(), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]), ref batch);
+                        this.priceCalculator.AddStockOut(serialNumber, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]), (string)null, documentNumber, this.transactionType, StringResolver.sen(-1292826692), ref batch);
                     }
                 }
             }
@@ -832,11 +832,11 @@ public sealed class VoucherEntryForm : XtraForm
         this.opnameTable.Rows.Clear();
         this.ApplyColumnLayout();
         decimal difference = default(decimal);
-        this.dataAccess.ajgr(StringResolver.sen(-1292094602));
-        this.dataAccess.ajgr(StringResolver.sen(-1292788344), this.dateEdit.DateTime.Year);
-        this.dataAccess.ajgr(StringResolver.sen(-1292788347), this.dateEdit.DateTime.Month);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292094602));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292788344), this.dateEdit.DateTime.Year);
+        this.dataAccess.AddParameter(StringResolver.sen(-1292788347), this.dateEdit.DateTime.Month);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(this.tableName, ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(this.tableName, ref dataTable, true) > 0)
         {
             return;
         }
@@ -850,23 +850,23 @@ public sealed class VoucherEntryForm : XtraForm
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
                 DataRow dataRow = this.opnameTable.NewRow();
-                string rowId = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
-                string itemType = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292658103)]);
-                difference = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507606)]);
+                string rowId = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                string itemType = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292658103)]);
+                difference = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507606)]);
                 dataRow[StringResolver.sen(-1292813052)] = rowId;
                 dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
                 dataRow[StringResolver.sen(-1292658103)] = itemType;
-                dataRow[StringResolver.sen(-1292806155)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292806155)]);
-                dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                dataRow[StringResolver.sen(-1292782629)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292782629)]);
-                dataRow[StringResolver.sen(-1292883443)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292883443)]);
-                dataRow[StringResolver.sen(-1292764272)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764272)]);
-                dataRow[StringResolver.sen(-1292507638)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507638)]);
-                dataRow[StringResolver.sen(-1292507621)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292507621)]);
+                dataRow[StringResolver.sen(-1292806155)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292806155)]);
+                dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                dataRow[StringResolver.sen(-1292782629)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292782629)]);
+                dataRow[StringResolver.sen(-1292883443)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292883443)]);
+                dataRow[StringResolver.sen(-1292764272)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764272)]);
+                dataRow[StringResolver.sen(-1292507638)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507638)]);
+                dataRow[StringResolver.sen(-1292507621)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292507621)]);
                 dataRow[StringResolver.sen(-1292507606)] = difference;
-                dataRow[StringResolver.sen(-1292764389)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292764389)]);
-                dataRow[StringResolver.sen(-1292878778)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292878778)]);
-                dataRow[StringResolver.sen(-1292813003)] = DataHelper.ajtk(dataTable.Rows[i][StringResolver.sen(-1292813003)]);
+                dataRow[StringResolver.sen(-1292764389)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292764389)]);
+                dataRow[StringResolver.sen(-1292878778)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292878778)]);
+                dataRow[StringResolver.sen(-1292813003)] = DataHelper.ToDbValue(dataTable.Rows[i][StringResolver.sen(-1292813003)]);
                 // A copy of the difference is kept so that a later delete reverses exactly the
                 // posted quantity, even if the shown difference changes.
                 dataRow[StringResolver.sen(-1291986269)] = difference;
@@ -896,10 +896,10 @@ public sealed class VoucherEntryForm : XtraForm
     }
     private void LoadStockDetails(string rowId)
     {
-        this.dataAccess.ajgr(StringResolver.sen(-1292184526));
-        this.dataAccess.ajgr(StringResolver.sen(-1292534707), this.warehouseCombo.Text);
+        this.dataAccess.SetQuery(StringResolver.sen(-1292184526));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292534707), this.warehouseCombo.Text);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }
@@ -909,11 +909,11 @@ public sealed class VoucherEntryForm : XtraForm
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
                 DataRow dataRow = this.stockDetailTable.NewRow();
-                dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                 dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                 this.stockDetailTable.Rows.Add(dataRow);
             }
         }
@@ -925,11 +925,11 @@ public sealed class VoucherEntryForm : XtraForm
         if (direction.Equals(StringResolver.sen(-1292787851)))
         {
             string cmdText = StringResolver.sen(-1291982773);
-            this.dataAccess.ajgr(cmdText);
-            this.dataAccess.ajgr(StringResolver.sen(-1292755013), rowId);
-            this.dataAccess.ajgr(StringResolver.sen(-1292193692), this.transactionType);
+            this.dataAccess.SetQuery(cmdText);
+            this.dataAccess.AddParameter(StringResolver.sen(-1292755013), rowId);
+            this.dataAccess.AddParameter(StringResolver.sen(-1292193692), this.transactionType);
             dataTable = null;
-            if (this.dataAccess.ajgr(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
+            if (this.dataAccess.Fill(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
             {
                 return;
             }
@@ -938,11 +938,11 @@ public sealed class VoucherEntryForm : XtraForm
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
                     DataRow dataRow = this.inDetailTable.NewRow();
-                    dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                    dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                     dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                    dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                    dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                    dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqke(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                    dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                    dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                    dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToDecimal(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                     this.inDetailTable.Rows.Add(dataRow);
                 }
                 return;
@@ -953,11 +953,11 @@ public sealed class VoucherEntryForm : XtraForm
             if (direction.Equals(StringResolver.sen(-1292788691)))
             {
                 string cmdText = StringResolver.sen(-1291982796);
-                this.dataAccess.ajgr(cmdText);
-                this.dataAccess.ajgr(StringResolver.sen(-1292755013), rowId);
-                this.dataAccess.ajgr(StringResolver.sen(-1292193692), this.transactionType);
+                this.dataAccess.SetQuery(cmdText);
+                this.dataAccess.AddParameter(StringResolver.sen(-1292755013), rowId);
+                this.dataAccess.AddParameter(StringResolver.sen(-1292193692), this.transactionType);
                 dataTable = null;
-                if (this.dataAccess.ajgr(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
+                if (this.dataAccess.Fill(StringResolver.sen(-1292638781), ref dataTable, true) > 0)
                 {
                     return;
                 }
@@ -966,12 +966,12 @@ public sealed class VoucherEntryForm : XtraForm
                     for (int i = 0; i < dataTable.Rows.Count; i++)
                     {
                         DataRow dataRow = this.outDetailTable.NewRow();
-                        dataRow[StringResolver.sen(-1292813052)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
+                        dataRow[StringResolver.sen(-1292813052)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292813052)]);
                         dataRow[StringResolver.sen(-1292789343)] = StringResolver.sen(-1292794809);
-                        dataRow[StringResolver.sen(-1292764032)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
-                        dataRow[StringResolver.sen(-1292149093)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
-                        dataRow[StringResolver.sen(-1292193815)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292193815)]);
-                        dataRow[StringResolver.sen(-1292764141)] = DataHelper.aqkc(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
+                        dataRow[StringResolver.sen(-1292764032)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764032)]);
+                        dataRow[StringResolver.sen(-1292149093)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292149093)]);
+                        dataRow[StringResolver.sen(-1292193815)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292193815)]);
+                        dataRow[StringResolver.sen(-1292764141)] = DataHelper.ToText(dataTable.Rows[i][StringResolver.sen(-1292764141)]);
                         this.outDetailTable.Rows.Add(dataRow);
                     }
                 }
@@ -981,8 +981,8 @@ public sealed class VoucherEntryForm : XtraForm
     private void NewDocument(bool confirm)
     {
         string documentNumber = this.GetDocumentNumber();
-        DataHelper.aqjo(0);
-        if (confirm && MessageBox.Show(string.Format(StringResolver.sen(-1292095410), documentNumber), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+        DataHelper.SetProgress(0);
+        if (confirm && MessageBox.Show(string.Format(StringResolver.sen(-1292095410), documentNumber), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         {
             return;
         }
@@ -1010,15 +1010,15 @@ public sealed class VoucherEntryForm : XtraForm
     {
         // The two helper calls around the save enclose the work; the same pairing is used around
         // NewDocument.
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.SaveOpname();
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
     private void NewButton_Click(object sender, EventArgs e)
     {
-        DataHelper.aqjp();
+        DataHelper.BeginWait();
         this.NewDocument(true);
-        DataHelper.ajtm();
+        DataHelper.EndWait();
     }
     private void CloseButton_Click(object sender, EventArgs e)
     {
@@ -1027,20 +1027,20 @@ public sealed class VoucherEntryForm : XtraForm
     private void RestoreDetails(string rowId, ref BatchWriter batch)
     {
         string serialNumber = string.Empty;
-        this.dataAccess.ajgr(StringResolver.sen(-1291982467));
-        this.dataAccess.ajgr(StringResolver.sen(-1292021747), rowId);
+        this.dataAccess.SetQuery(StringResolver.sen(-1291982467));
+        this.dataAccess.AddParameter(StringResolver.sen(-1292021747), rowId);
         System.Data.DataTable dataTable = null;
-        if (this.dataAccess.ajgr(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
+        if (this.dataAccess.Fill(StringResolver.sen(-1292815181), ref dataTable, true) > 0)
         {
             return;
         }
         foreach (DataRow dataRow in dataTable.Rows)
         {
-            serialNumber = DataHelper.aqkc(dataRow[StringResolver.sen(-1292149093)]);
-            string detailRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292813052)]);
-            string sourceRowId = DataHelper.aqkc(dataRow[StringResolver.sen(-1292234194)]);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), ref batch);
-            this.priceCalculator.sew(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.aqkc(dataRow[StringResolver.sen(-1292813033)]), DataHelper.aqkc(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            serialNumber = DataHelper.ToText(dataRow[StringResolver.sen(-1292149093)]);
+            string detailRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]);
+            string sourceRowId = DataHelper.ToText(dataRow[StringResolver.sen(-1292234194)]);
+            this.priceCalculator.DeleteCostLayer(serialNumber + StringResolver.sen(-1292815795) + detailRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
+            this.priceCalculator.DeleteCostLayer(serialNumber + StringResolver.sen(-1292815795) + sourceRowId, DataHelper.ToText(dataRow[StringResolver.sen(-1292813033)]), DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), ref batch);
         }
     }
     private void DeleteButton_Click(object sender, EventArgs e)
@@ -1078,16 +1078,16 @@ public sealed class VoucherEntryForm : XtraForm
         }
         // A serial-tracked row with a positive difference cannot be deleted once the check on its
         // serials returns 2.
-        if (itemType.Equals(StringResolver.sen(-1292826780)) && difference > 0m && this.priceCalculator.sez(documentNumber, itemCode, rowId, this.transactionType) == 2)
+        if (itemType.Equals(StringResolver.sen(-1292826780)) && difference > 0m && this.priceCalculator.GetDetailState(documentNumber, itemCode, rowId, this.transactionType) == 2)
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190641), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
-        if (difference > 0m && this.priceCalculator.sex(string.Empty, documentNumber, this.transactionType, string.Empty) != 0)
+        if (difference > 0m && this.priceCalculator.CheckStockReversal(string.Empty, documentNumber, this.transactionType, string.Empty) != 0)
         {
             return;
         }
-        if (MessageBox.Show(string.Format(StringResolver.sen(-1292095436), itemCode), AppInfo.acnk, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+        if (MessageBox.Show(string.Format(StringResolver.sen(-1292095436), itemCode), AppInfo.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             // The row leaves the grid before the database batch runs, so a failed batch still
             // leaves it gone from the grid.
@@ -1098,65 +1098,65 @@ public sealed class VoucherEntryForm : XtraForm
             {
                 if (difference > 0m)
                 {
-                    Messages.vbf(this.inDetailTable, rowId);
+                    Messages.RemoveRows(this.inDetailTable, rowId);
                     if (this.postedCheck.Checked)
                     {
-                        this.priceCalculator.sfa(documentNumber, itemCode, rowId, this.transactionType, ref batch);
+                        this.priceCalculator.RemoveStockIn(documentNumber, itemCode, rowId, this.transactionType, ref batch);
                     }
                 }
                 else
                 {
                     if (difference < 0m)
                     {
-                        Messages.vbf(this.outDetailTable, rowId);
+                        Messages.RemoveRows(this.outDetailTable, rowId);
                         if (this.postedCheck.Checked)
                         {
-                            this.priceCalculator.sfe(documentNumber, rowId, this.transactionType, StringResolver.sen(-1292826780), ref batch);
+                            this.priceCalculator.RemoveStockOut(documentNumber, rowId, this.transactionType, StringResolver.sen(-1292826780), ref batch);
                         }
                     }
                 }
             }
             if (this.postedCheck.Checked)
             {
-                this.defaultOptions.aeyl(rowId, ref batch);
+                this.defaultOptions.DeleteJournal(rowId, ref batch);
                 // Stock is reversed by minus the original difference. A posted difference of +5
                 // reduces stock by 5.
-                this.priceCalculator.sew(itemCode, this.warehouseCombo.Text, unit, decimal.MinusOne * originalDifference, 1m, stockFlag, false, ref batch);
+                this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, decimal.MinusOne * originalDifference, 1m, stockFlag, false, ref batch);
                 if (difference > 0m)
                 {
-                    this.priceCalculator.sew(string.Empty, documentNumber, this.transactionType, PriceCalculator.PostingFlag.Delete, ref batch);
+                    this.priceCalculator.ReversePosting(string.Empty, documentNumber, this.transactionType, PriceCalculator.PostingFlag.Delete, ref batch);
                 }
                 else
                 {
                     if (difference < 0m)
                     {
                         this.RestoreDetails(rowId, ref batch);
-                        this.priceCalculator.sew(rowId, documentNumber, itemCode, ref batch);
+                        this.priceCalculator.DeleteCostLayer(rowId, documentNumber, itemCode, ref batch);
                     }
                 }
-                batch.mdu(BatchWriter.BatchOperation.Delete, this.tableName);
-                batch.mdu(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
-                batch.mdx();
+                batch.Begin(BatchWriter.BatchOperation.Delete, this.tableName);
+                batch.AddWhere(StringResolver.sen(-1292813052), StringResolver.sen(-1292828373), rowId, string.Empty);
+                batch.EndStatement();
             }
             // For unposted rows the batch holds nothing from this method, so this call affects
             // only what was added above it.
-            int result = batch.mdu(out errorText);
+            int result = batch.Commit(out errorText);
             batch = null;
             if (result == 0 && this.postedCheck.Checked)
             {
                 batch = new BatchWriter();
                 string description = StringResolver.sen(-1292094481) + documentNumber;
-                this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292787851), ref batch);
+                this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292787851), ref batch);
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826764), StringResolver.sen(-1292787851), this.dateEdit.DateTime);
-                this.defaultOptions.aeyl(documentNumber + StringResolver.sen(-1292788691), ref batch);
+                this.defaultOptions.DeleteJournal(documentNumber + StringResolver.sen(-1292788691), ref batch);
                 this.PostJournal(ref batch, description, StringResolver.sen(-1292813270), StringResolver.sen(-1292826844), StringResolver.sen(-1292788691), this.dateEdit.DateTime);
-                result = batch.mdu(out errorText);
+                result = batch.Commit(out errorText);
                 batch = null;
                 this.journalLine = 0;
             }
             if (result == 0)
             {
-                AuditLog.xxi(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.ajms, DataHelper.ajtl(), AppSettings.ajlf, DateTime.Now, AppInfo.acno, Application.ProductVersion);
+                AuditLog.Write(AuditLog.AuditAction.StockCount, this.transactionType, StringResolver.sen(-1292095002), string.Empty, rowId, AuditLog.AuditSource.Delete, AccessChecker.AccessLevel2, AppSettings.UserName, DataHelper.GetMachineName(), AppSettings.BranchCode, DateTime.Now, AppInfo.ProductName, Application.ProductVersion);
                 return;
             }
             DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292094981), new object[0]), errorText);
@@ -1190,12 +1190,12 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (itemCode.Equals(string.Empty))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190666), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         if (itemType.Equals(StringResolver.sen(-1292826732)))
         {
-            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(string.Format(StringResolver.sen(-1292190243), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
         decimal expectedCount = default(decimal);
@@ -1221,7 +1221,7 @@ public sealed class VoucherEntryForm : XtraForm
             // Completeness uses the same rule as ValidateDetailCounts: the absolute difference
             // times the unit factor must equal the serial count.
             expectedCount = Math.Abs(expectedCount);
-            decimal factor = this.priceCalculator.sew(itemCode, unit, 1m);
+            decimal factor = this.priceCalculator.ConvertQuantity(itemCode, unit, 1m);
             expectedCount *= Convert.ToInt32(factor);
             if (expectedCount == detailCount)
             {
@@ -1230,9 +1230,9 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (difference > 0m)
         {
-            quantity = this.priceCalculator.sew(itemCode, unit, difference);
+            quantity = this.priceCalculator.ConvertQuantity(itemCode, unit, difference);
             decimal unitFactor = this.priceCalculator.sey(itemCode, unit);
-            decimal unitPrice = this.priceCalculator.sew(unitCost, unitFactor);
+            decimal unitPrice = this.priceCalculator.PerBaseUnit(unitCost, unitFactor);
             EntryDialog entryDialog = new EntryDialog(itemCode, rowId, null, quantity, this.transactionType, status, unitPrice, this.inDetailTable);
             // Reloaded rows open read-only. They allow removing only when their serial count is
             // complete.
@@ -1240,15 +1240,15 @@ public sealed class VoucherEntryForm : XtraForm
             {
                 if (!isComplete)
                 {
-                    entryDialog.wgb();
+                    entryDialog.DisableActionButtons();
                 }
                 else
                 {
-                    entryDialog.wgd();
+                    entryDialog.DisableEntryControls();
                 }
             }
-            entryDialog.aptv();
-            if (entryDialog.aptt())
+            entryDialog.ShowEntry();
+            if (entryDialog.HasCommitted())
             {
                 this.MarkModified();
                 return;
@@ -1258,7 +1258,7 @@ public sealed class VoucherEntryForm : XtraForm
         {
             if (difference < 0m)
             {
-                quantity = this.priceCalculator.sew(itemCode, unit, Math.Abs(difference));
+                quantity = this.priceCalculator.ConvertQuantity(itemCode, unit, Math.Abs(difference));
                 DetailForm2 detailForm = new DetailForm2(itemCode, rowId, (string)null, this.GetDocumentNumber(), quantity, this.transactionType, status, this.outDetailTable, this.stockDetailTable);
                 if (status.Equals(StringResolver.sen(-1292794809)))
                 {
@@ -1281,7 +1281,7 @@ public sealed class VoucherEntryForm : XtraForm
             }
             else
             {
-                MessageBox.Show(string.Format(StringResolver.sen(-1292102023), new object[0]), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format(StringResolver.sen(-1292102023), new object[0]), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -1373,17 +1373,17 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (e.Column.FieldName.Equals(StringResolver.sen(-1292764032)))
         {
-            string itemCode = this.itemLookup.apcs();
-            string itemName = this.itemLookup.jms();
-            string unit = this.itemLookup.jmt();
-            itemType = this.itemLookup.jmw();
-            decimal unitCost = this.itemLookup.apcv();
-            this.itemLookup.apcx();
-            string stockFlag = this.itemLookup.jna();
-            this.itemLookup.jmp();
+            string itemCode = this.itemLookup.GetItemCode();
+            string itemName = this.itemLookup.GetName();
+            string unit = this.itemLookup.GetUnit();
+            itemType = this.itemLookup.GetItemType();
+            decimal unitCost = this.itemLookup.GetPrice();
+            this.itemLookup.GetItemId();
+            string stockFlag = this.itemLookup.GetCategory();
+            this.itemLookup.GetItemCode();
             // The cost read from the lookup is replaced by the cost for this unit at the
             // configured price level.
-            unitCost = this.priceCalculator.sey(itemCode, unit, AppSettings.ajlh, 1m);
+            unitCost = this.priceCalculator.sey(itemCode, unit, AppSettings.BaseCurrency, 1m);
             decimal openingStock;
             decimal stockIn;
             decimal stockOut;
@@ -1397,7 +1397,7 @@ public sealed class VoucherEntryForm : XtraForm
             parts[3] = StringResolver.sen(-1292822648);
             parts[4] = DateTime.Now.Ticks.ToString();
             parts[5] = StringResolver.sen(-1292822648);
-            parts[6] = DataHelper.ajtl();
+            parts[6] = DataHelper.GetMachineName();
             // The row id is the warehouse, the item code, the current ticks and one more value,
             // joined with separators. The ticks make two rows of the same item distinct.
             string newRowId = string.Concat(parts);
@@ -1456,7 +1456,7 @@ public sealed class VoucherEntryForm : XtraForm
                         {
                             if (difference >= 0m)
                             {
-                                Messages.vbf(this.outDetailTable, rowId);
+                                Messages.RemoveRows(this.outDetailTable, rowId);
                             }
                         }
                         else
@@ -1465,7 +1465,7 @@ public sealed class VoucherEntryForm : XtraForm
                             {
                                 if (difference <= 0m)
                                 {
-                                    Messages.vbf(this.inDetailTable, rowId);
+                                    Messages.RemoveRows(this.inDetailTable, rowId);
                                 }
                             }
                         }
@@ -1591,19 +1591,19 @@ public sealed class VoucherEntryForm : XtraForm
             int found = this.detailSource.uxx(input, ref itemCode, ref barcode, ref itemName, ref unit, ref cost, ref itemType, ref stockFlag, DataHelper.InputMode.Default);
             if (found == 0 || found == 1)
             {
-                this.itemLookup.jmp(itemCode);
-                this.itemLookup.jmr(barcode);
-                this.itemLookup.jms(itemName);
-                this.itemLookup.jmt(unit);
-                this.itemLookup.jmw(itemType);
-                this.itemLookup.jmq(cost);
-                this.itemLookup.jna(stockFlag);
-                this.itemLookup.jmt(this.priceCalculator.sfb(itemCode));
+                this.itemLookup.SetItemCode(itemCode);
+                this.itemLookup.SetItemId(barcode);
+                this.itemLookup.SetName(itemName);
+                this.itemLookup.SetUnit(unit);
+                this.itemLookup.SetItemType(itemType);
+                this.itemLookup.SetPrice(cost);
+                this.itemLookup.SetCategory(stockFlag);
+                this.itemLookup.SetUnit(this.priceCalculator.GetBaseUnit(itemCode));
                 // A duplicate item is refused and its value is cleared; only the error message
                 // changes nothing else.
-                if (DataHelper.aqjx(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
+                if (DataHelper.ContainsValue(this.opnameTable, StringResolver.sen(-1292764032), itemCode))
                 {
-                    MessageBox.Show(string.Format(StringResolver.sen(-1292095069), itemCode), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(string.Format(StringResolver.sen(-1292095069), itemCode), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     SendKeys.Send(StringResolver.sen(-1292794871));
                     e.Value = null;
@@ -1637,7 +1637,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         if (this.editMode == DataHelper.EditMode.Modified || this.editMode == DataHelper.EditMode.New)
         {
-            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dialogResult == DialogResult.Yes)
             {
                 this.SaveOpname();
@@ -1657,7 +1657,7 @@ public sealed class VoucherEntryForm : XtraForm
                 this.NewDocument(false);
             }
         }
-        DataHelper.ajtm(Messages.uzh);
+        DataHelper.SetStatus(Messages.uzh);
     }
     private void PrintButton_Click(object sender, EventArgs e)
     {
@@ -1731,7 +1731,7 @@ public sealed class VoucherEntryForm : XtraForm
         // Form key preview is switched off while the grid has focus, so the form shortcuts do not
         // take keys meant for grid editing. Leave switches it back on.
         base.KeyPreview = false;
-        DataHelper.ajtm(Messages.uzx);
+        DataHelper.SetStatus(Messages.uzx);
     }
     private void GridControl_Leave(object sender, EventArgs e)
     {
@@ -1739,27 +1739,27 @@ public sealed class VoucherEntryForm : XtraForm
     }
     private void AccountLookUp_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vat);
+        DataHelper.SetStatus(Messages.vat);
     }
     private void DeleteButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
     private void DetailButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(Messages.vap);
+        DataHelper.SetStatus(Messages.vap);
     }
     private void SaveButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void NewButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void CloseButton_Enter(object sender, EventArgs e)
     {
-        DataHelper.ajtm(string.Empty);
+        DataHelper.SetStatus(string.Empty);
     }
     private void GridView_InvalidRowException(object sender, InvalidRowExceptionEventArgs e)
     {
@@ -1827,7 +1827,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         if (this.editMode == DataHelper.EditMode.Modified || this.editMode == DataHelper.EditMode.New)
         {
-            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.acnk, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult dialogResult = MessageBox.Show(StringResolver.sen(-1292102081), AppInfo.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (dialogResult == DialogResult.Yes)
             {
                 this.SaveOpname();
@@ -1911,7 +1911,7 @@ public sealed class VoucherEntryForm : XtraForm
     {
         if (this.warehouseCombo.Text.ToString().Equals(string.Empty))
         {
-            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.acnk, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1291982599), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.warehouseCombo.Focus();
             return;
         }

@@ -41,10 +41,10 @@ public class DataLayerTests : IDisposable
     private static DataTable Rows()
     {
         DataAccess access = new DataAccess(AppContext.CurrentUser);
-        access.ajgr("SELECT code, name, qty FROM " + Table + " WHERE qty >= @min ORDER BY code");
-        access.ajgr("min", "0");
+        access.SetQuery("SELECT code, name, qty FROM " + Table + " WHERE qty >= @min ORDER BY code");
+        access.AddParameter("min", "0");
         DataTable table = null;
-        Assert.Equal(0, access.ajgr("rows", ref table, true));
+        Assert.Equal(0, access.Fill("rows", ref table, true));
         return table;
     }
 
@@ -82,12 +82,12 @@ public class DataLayerTests : IDisposable
         access.AddInsertValue("code", "Q'1");
         access.AddInsertValue("name", "O'Brien");
         access.AddInsertValue("qty", "5");
-        Assert.Equal(0, access.ajgt());
+        Assert.Equal(0, access.ExecuteCommand());
 
         access.BeginCommand(DataAccess.CommandKind.Update, Table);
         access.AddUpdateValue("name", "say \"it's\"; --");
         access.AddWhere("code", "=", "Q'1", string.Empty);
-        Assert.Equal(0, access.ajgt());
+        Assert.Equal(0, access.ExecuteCommand());
 
         DataRow row = Rows().Rows[0];
         Assert.Equal("Q'1", row["code"]);
@@ -99,18 +99,18 @@ public class DataLayerTests : IDisposable
     public void BatchCommitsAsAWhole()
     {
         BatchWriter batch = new BatchWriter();
-        batch.mdv();
-        batch.mdu(BatchWriter.BatchOperation.Insert, Table);
-        batch.mdv("code", "A");
-        batch.mdv("qty", 1);
-        batch.mdx();
-        batch.mdu(BatchWriter.BatchOperation.Update, Table);
-        batch.mdv("qty", 7);
-        batch.mdu("code", "=", "A", string.Empty);
-        batch.mdx();
+        batch.Reset();
+        batch.Begin(BatchWriter.BatchOperation.Insert, Table);
+        batch.AddValue("code", "A");
+        batch.AddValue("qty", 1);
+        batch.EndStatement();
+        batch.Begin(BatchWriter.BatchOperation.Update, Table);
+        batch.AddValue("qty", 7);
+        batch.AddWhere("code", "=", "A", string.Empty);
+        batch.EndStatement();
 
         string error;
-        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal(string.Empty, error);
         Assert.Equal(7, Rows().Rows[0]["qty"]);
     }
@@ -161,7 +161,7 @@ public class DocumentValidatorTests : IDisposable
         validator.PostMovement(Code, "INV", 1m, 50m, ref batch);
         string error;
         Assert.Equal(0, batch.Commit(out error));
-        Assert.Equal(2, validator.pup(Code, false));
+        Assert.Equal(2, validator.CheckUsage(Code, false));
 
         validator.PostMovement(Code, "INV", -3m, -200m, ref batch);
         Assert.Equal(0, batch.Commit(out error));
@@ -196,9 +196,9 @@ public class CodeLookupTests : IDisposable
     public void KnownLevelIsKeptAndUnknownOneFallsBackToTheDefaultPrice()
     {
         CodeLookup2 lookup = new CodeLookup2(Item);
-        lookup.atz("L2");
-        Assert.Equal(CodeLookup2.f.i, lookup.aoti());
-        Assert.Equal("L2", lookup.atz());
+        lookup.SetCode("L2");
+        Assert.Equal(CodeLookup2.f.i, lookup.Find());
+        Assert.Equal("L2", lookup.GetCode());
 
         lookup.UnitCode("L9");
         Assert.Equal(LookupStatus.Found, lookup.Find());
@@ -297,7 +297,7 @@ public class ComboBinderTests : IDisposable
         binder.SetLock("D-1", Table, true, "PC1", "anna");
 
         Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC1", "anna"));
-        Assert.Equal("anna / PC1", binder.aoxd("D-1", Table, "PC2", "ben"));
+        Assert.Equal("anna / PC1", binder.CheckLocked("D-1", Table, "PC2", "ben"));
         binder.SetLock("D-1", Table, false, string.Empty, string.Empty);
         Assert.Equal(string.Empty, binder.CheckLocked("D-1", Table, "PC2", "ben"));
     }
@@ -306,7 +306,7 @@ public class ComboBinderTests : IDisposable
     public void AmountsConvertWithTheCurrencysStoredRate()
     {
         ComboBinder binder = new ComboBinder(AppContext.CurrentUser);
-        Assert.Equal(1m, binder.aown(Currency));
+        Assert.Equal(1m, binder.GetRate(Currency));
         binder.RegisterCurrency(Currency);
         DataAccess access = new DataAccess(AppContext.CurrentUser);
         access.BeginCommand(DataAccess.CommandKind.Update, "currency");

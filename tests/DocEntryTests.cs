@@ -125,7 +125,7 @@ public class DocEntryTests : FormDriver
 
         form.ShowDialog();
 
-        Assert.Equal(32.25m.ToString("N" + AppSettings.ajll), total);
+        Assert.Equal(32.25m.ToString("N" + AppSettings.DecimalPlaces), total);
     }
 
     [Fact]
@@ -170,7 +170,7 @@ public class DocEntryTests : FormDriver
     }
 
     /// <summary>
-    /// A shortcut key pressed in the line grid of a form with a line (issue 56) runs once, though the
+    /// A shortcut key pressed in the line grid of a form with a line runs once, though the
     /// form previews keys: F9 refuses the second new document once, F12 asks once and Yes leaves the
     /// form in View, where its save (printButton, F12) is off and asks nothing.
     /// </summary>
@@ -183,11 +183,11 @@ public class DocEntryTests : FormDriver
         DevExpress.XtraGrid.GridControl grid = Get<DevExpress.XtraGrid.GridControl>(form, "gridControl");
         AddLine((DataTable)grid.DataSource, "ITEM-1", 2m, 12.5m);
 
-        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F9)));
-        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => Issue26Tests.Press(grid, Keys.F12), DialogResult.Yes));
+        Assert.Equal(new[] { "-1292800457" }, Modals.Run(() => CostingLinesTests.Press(grid, Keys.F9)));
+        Assert.Equal(new[] { "-1292190026" }, Modals.Run(() => CostingLinesTests.Press(grid, Keys.F12), DialogResult.Yes));
         Assert.Equal("View", Get<object>(form, "editMode").ToString());
         Assert.False(Get<Control>(form, "printButton").Enabled);
-        Assert.Empty(Modals.Run(() => Issue26Tests.Press(grid, Keys.F12)));
+        Assert.Empty(Modals.Run(() => CostingLinesTests.Press(grid, Keys.F12)));
         form.Dispose();
     }
 

@@ -168,8 +168,8 @@ public class Docs2Tests : IDisposable
         this.WhenShown(f => f == picker, f => { }, f =>
         {
             Control grid = Get<Control>(f, "gridControl");
-            Issue26Tests.Press(grid, Keys.F11);
-            Issue26Tests.Press(grid, Keys.F12);
+            CostingLinesTests.Press(grid, Keys.F11);
+            CostingLinesTests.Press(grid, Keys.F12);
             ((Button)Get<Control>(f, "btnClose")).PerformClick();
         });
 
@@ -349,16 +349,16 @@ public class Docs2Tests : IDisposable
     {
         PriceCalculator prices = new PriceCalculator(AppContext.CurrentUser);
         BatchWriter batch = new BatchWriter();
-        batch.mdv();
+        batch.Reset();
         prices.sew("L-" + this.code, this.code, "P", "VT", "W1", "I-1", 3m, string.Empty, 2.5m, ref batch);
         string error;
-        Assert.Equal(0, batch.mdu(out error));
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal("-3.0000|2.5000", Convert.ToString(Sql("SELECT quantity || '|' || cost FROM stock_card WHERE document_no = @p0", this.code)));
 
         batch = new BatchWriter();
-        batch.mdv();
-        prices.sex("L-" + this.code, this.code, "P", "I-1", ref batch);
-        Assert.Equal(0, batch.mdu(out error));
+        batch.Reset();
+        prices.Post("L-" + this.code, this.code, "P", "I-1", ref batch);
+        Assert.Equal(0, batch.Commit(out error));
         Assert.Equal(0L, Sql("SELECT count(*) FROM stock_card WHERE document_no = @p0", this.code));
     }
 
