@@ -89,9 +89,9 @@ public sealed class RecordPickerForm3 : XtraForm
         }
         else
         {
-            btnEdit.Visible = true;
+            btnEdit.Visible = !isSelectMode;
             bntAdd.Visible = true;
-            btnDel.Visible = true;
+            btnDel.Visible = !isSelectMode;
         }
 
         ReloadPage();
@@ -721,7 +721,7 @@ public sealed class RecordPickerForm3 : XtraForm
 
     /// <summary>
     /// Form-wide keys, received through KeyPreview: F9 add, F11 edit, F12 delete (each only while
-    /// its button is enabled), F5 search box, F6 grid, Ctrl+End close.
+    /// its button is shown and enabled), F5 search box, F6 grid, Ctrl+End close.
     /// </summary>
     private void Navigate(Keys key, bool control, ref bool handled)
     {
@@ -729,19 +729,19 @@ public sealed class RecordPickerForm3 : XtraForm
         switch (key)
         {
             case Keys.F9:
-                if (bntAdd.Enabled == true)
+                if (bntAdd.Visible && bntAdd.Enabled == true)
                 {
                     bntAdd_Click(null, null);
                 }
                 break;
             case Keys.F11:
-                if (btnEdit.Enabled == true)
+                if (btnEdit.Visible && btnEdit.Enabled == true)
                 {
                     btnEdit_Click(null, null);
                 }
                 break;
             case Keys.F12:
-                if (btnDel.Enabled == true)
+                if (btnDel.Visible && btnDel.Enabled == true)
                 {
                     btnDel_Click(null, null);
                 }

@@ -95,6 +95,22 @@ public class RecordsTests : IDisposable
     }
 
     [Fact]
+    public void TheCodeListsF11AndF12RunNoHiddenEditOrDeleteInDoctorModeOrAsAPicker()
+    {
+        Assert.Empty(EntryTests.PressInMode(new RecordPickerForm3(), AppSettings.AccessMode.Doctor, Keys.F11));
+        Assert.Empty(EntryTests.PressInMode(new RecordPickerForm3(), AppSettings.AccessMode.Doctor, Keys.F12));
+        RecordPickerForm3 picker = new RecordPickerForm3();
+        List<string> said = new List<string>();
+        Modals.Run(() => picker.ShowAsPicker(), form =>
+        {
+            Control grid = ItemsTests.Field<Control>(picker, "grdMain");
+            said.AddRange(Modals.Run(() => { CostingLinesTests.Press(grid, Keys.F11); CostingLinesTests.Press(grid, Keys.F12); }));
+            picker.Close();
+        });
+        Assert.Empty(said);
+    }
+
+    [Fact]
     public void SimpleEditFormRefusesAnEmptyNameAndShowsTheServersRefusalOfASave()
     {
         SimpleEditForm form = new SimpleEditForm();
