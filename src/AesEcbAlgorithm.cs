@@ -41,6 +41,7 @@ public sealed class AesEcbAlgorithm : SymmetricAlgorithm
     public override void GenerateIV()
     {
         this.IV = new byte[16];
+        RandomNumberGenerator.Create().GetBytes(this.IVValue);
     }
 
     public override void GenerateKey()

@@ -34,6 +34,19 @@ public class CryptoTests
     }
 
     [Fact]
+    public void AesEcbAlgorithmInCbcModeSealsTheSameMessageDifferentlyUnderGeneratedIvs()
+    {
+        byte[] key = Hex("000102030405060708090a0b0c0d0e0f");
+        byte[] message = Encoding.ASCII.GetBytes("sixteen byte msg");
+        Func<byte[]> seal = () =>
+        {
+            var aes = new AesEcbAlgorithm { Mode = CipherMode.CBC };
+            return aes.CreateEncryptor(key, aes.IV).TransformFinalBlock(message, 0, 16);
+        };
+        Assert.NotEqual(seal(), seal());
+    }
+
+    [Fact]
     public void HmacComputerMatchesHmacSha1ForShortAndLongKeysAndAfterReuse()
     {
         byte[] data = Encoding.ASCII.GetBytes("what do ya want for nothing?");
