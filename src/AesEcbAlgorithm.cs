@@ -47,10 +47,7 @@ public sealed class AesEcbAlgorithm : SymmetricAlgorithm
     public override void GenerateKey()
     {
         this.Key = new byte[this.KeySize / 8];
-        for (int i = this.Key.GetLowerBound(0); i < this.Key.GetUpperBound(0); i++)
-        {
-            this.Key[i] = 0;
-        }
+        RandomNumberGenerator.Create().GetBytes(this.KeyValue);
     }
 
     public override CipherMode Mode

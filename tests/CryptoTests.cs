@@ -34,6 +34,17 @@ public class CryptoTests
     }
 
     [Fact]
+    public void AesEcbAlgorithmEncryptsUnderAGeneratedKeyThatIsNotZero()
+    {
+        byte[] message = Encoding.ASCII.GetBytes("sixteen byte msg");
+        using (var aes = new AesEcbAlgorithm())
+        {
+            byte[] sealedText = aes.CreateEncryptor().TransformFinalBlock(message, 0, 16);
+            Assert.NotEqual(aes.CreateEncryptor(new byte[16], null).TransformFinalBlock(message, 0, 16), sealedText);
+        }
+    }
+
+    [Fact]
     public void AesEcbAlgorithmInCbcModeSealsTheSameMessageDifferentlyUnderGeneratedIvs()
     {
         byte[] key = Hex("000102030405060708090a0b0c0d0e0f");
