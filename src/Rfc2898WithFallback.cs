@@ -39,7 +39,7 @@ internal sealed class Rfc2898WithFallback : DeriveBytes
     public override byte[] GetBytes(int count)
     {
         byte[] array = null;
-        if (!Rfc2898WithFallback.standardFailed)
+        if (!(this.inner is PasswordDeriver))
         {
             try
             {
@@ -52,7 +52,7 @@ internal sealed class Rfc2898WithFallback : DeriveBytes
         }
         if (array == null)
         {
-            this.inner = new PasswordDeriver(this.password, this.salt, this.iterations);
+            this.inner = this.inner as PasswordDeriver ?? new PasswordDeriver(this.password, this.salt, this.iterations);
             array = this.inner.GetBytes(count);
         }
         return array;

@@ -92,6 +92,15 @@ public class CryptoTests
     }
 
     [Fact]
+    public void Rfc2898WithFallbackContinuesItsStreamOnEachCallAfterFallingBack()
+    {
+        // RFC 6070, c = 2, taken in two halves: the four-byte salt makes it fall back.
+        var derived = new Rfc2898WithFallback(Encoding.ASCII.GetBytes("password"), Encoding.ASCII.GetBytes("salt"), 2);
+        Assert.Equal(Hex("ea6c014dc72d6f8ccd1e"), derived.GetBytes(10));
+        Assert.Equal(Hex("d92ace1d41f0d8de8957"), derived.GetBytes(10));
+    }
+
+    [Fact]
     public void StringCipherRoundTripsAndGivesEmptyTextForWhatItCannotDecrypt()
     {
         var cipher = new StringCipher();
