@@ -174,8 +174,8 @@ using DevExpress.XtraGrid.Views.Grid;
         }
 
         /// <summary>
-        /// Queues a reversing posting (negated amount) for each fetched row, then one insert
-        /// record.
+        /// Queues a reversing posting (negated amount) and an insert record for each fetched
+        /// row.
         /// </summary>
         void PostSalesJournal(string documentId, ref BatchWriter batch)
         {
@@ -200,17 +200,16 @@ using DevExpress.XtraGrid.Views.Grid;
                 amount = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
 
                 ledgerPoster.PostMovement(account, ledgerAccount, (amount * -1), 0M, ref batch);
-            }
 
-            // Only the account and amount of the last row are recorded in the insert. If there are
-            // no rows, the insert still runs with an empty account and zero amount.
-            query = StringResolver.sen(-1292194593);
-            batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292820105));
-            batch.SetSql(query);
-            batch.AddValue(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
-            batch.AddValue(StringResolver.sen(-1292165310), account);
-            batch.AddValue(StringResolver.sen(-1292194736), amount);
-            batch.EndStatement();
+                // Each row's account and amount are recorded in an insert of their own.
+                query = StringResolver.sen(-1292194593);
+                batch.Begin(BatchOperation.Insert, StringResolver.sen(-1292820105));
+                batch.SetSql(query);
+                batch.AddValue(StringResolver.sen(-1292194738), codeEdit.EditValue.ToString());
+                batch.AddValue(StringResolver.sen(-1292165310), account);
+                batch.AddValue(StringResolver.sen(-1292194736), amount);
+                batch.EndStatement();
+            }
         }
 
         /// <summary>
