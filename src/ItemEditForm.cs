@@ -69,10 +69,10 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
             dateEdit.Focus();
             return -1;
         }
-        // Only these two kinds need an account. A null EditValue here would throw rather than show
-        // the warning.
+        // Only these two kinds need an account. A cleared look-up (null EditValue) gets the warning
+        // too.
         if (itemKind.Equals(AccountTypes.accl) || itemKind.Equals(AccountTypes.accm)) {
-            if (accountLookUp.EditValue.ToString().Equals(string.Empty)) {
+            if (Convert.ToString(accountLookUp.EditValue).Equals(string.Empty)) {
                 text = StringResolver.Get(-1292000108);
                 System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Warning);
@@ -80,7 +80,7 @@ public sealed partial class ItemEditForm : DevExpress.XtraEditors.XtraForm {
                 return -1;
             }
         }
-        if (categoryComboBox.EditValue.ToString().Equals(string.Empty)) {
+        if (Convert.ToString(categoryComboBox.EditValue).Equals(string.Empty)) {
             text = StringResolver.Get(-1292000078);
             System.Windows.Forms.MessageBox.Show(text, AppInfo.Title, System.Windows.Forms.MessageBoxButtons.OK,
                 System.Windows.Forms.MessageBoxIcon.Warning);

@@ -327,6 +327,17 @@ public class ItemsTests : IDisposable
         movement.Close();
     }
 
+    [Theory]
+    [InlineData(AccountTypes.accl, "accountLookUp", -1292000108)]
+    [InlineData(AccountTypes.accj, "categoryComboBox", -1292000078)]
+    public void ItemEditFormsSaveWarnsOfAClearedAccountOrTargetWarehouse(string kind, string editor, int warning)
+    {
+        ItemEditForm movement = this.NewMovement(kind);
+        Field<DevExpress.XtraEditors.PopupBaseEdit>(movement, editor).EditValue = null;
+        Assert.Equal(new[] { StringResolver.Get(warning) }, Modals.Run(() => Click(movement, "SaveButton_Click")));
+        movement.Close();
+    }
+
     [Fact]
     public void ItemEditFormDiscardsANewMovementOnDelete()
     {
@@ -497,13 +508,13 @@ public class ItemsTests : IDisposable
         Close(card);
     }
 
-    /// <summary>A new purchase movement (AccountTypes.accj) between two warehouses of the test's own, opened by the admin.</summary>
-    private ItemEditForm NewMovement()
+    /// <summary>A new movement (a purchase, AccountTypes.accj, unless told) between two warehouses of the test's own, opened by the admin.</summary>
+    private ItemEditForm NewMovement(string kind = AccountTypes.accj)
     {
         AccessChecker.AccessLevel2 = "admin";
         Insert("warehouse", "code", "w1" + Run, "is_open", true);
         Insert("warehouse", "code", "w2" + Run, "is_open", true);
-        ItemEditForm movement = new ItemEditForm(string.Empty, AccountTypes.accj);
+        ItemEditForm movement = new ItemEditForm(string.Empty, kind);
         Modals.Run(() => movement.Show());
         Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryEdit").EditValue = "w1" + Run;
         Field<DevExpress.XtraEditors.ComboBoxEdit>(movement, "categoryComboBox").EditValue = "w1" + Run;
