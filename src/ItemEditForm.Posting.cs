@@ -670,17 +670,17 @@ public sealed partial class ItemEditForm : XtraForm {
         if (!permissionChecker.aop(permission, AccessChecker.AccessLevel.Add, true, out runReference)) {
             return;
         }
-        // The kind and the code tracker are switched before the busy check below, so the switch
-        // stays in place even when the new entry is refused.
-        if (itemKind.Equals(AccountTypes.acck)) {
-            itemKind = ViewModes.ahcw;
-            voucherService = new CodeTracker(itemKind);
-        }
         // A new entry cannot start while another entry is being added or edited. The user has to
         // save or delete that entry first.
         if (closeAction == DataHelper.EditMode.Edit || closeAction == DataHelper.EditMode.Add) {
             MessageBox.Show(string.Format(StringResolver.sen(-1292800457), codeEdit.EditValue), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question);
             return;
+        }
+        // The kind and the code tracker are switched only once the new entry is allowed, so a
+        // refused one leaves the open entry's kind in place.
+        if (itemKind.Equals(AccountTypes.acck)) {
+            itemKind = ViewModes.ahcw;
+            voucherService = new CodeTracker(itemKind);
         }
         closeAction = DataHelper.EditMode.Add;
         ClearFields();

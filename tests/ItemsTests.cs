@@ -339,6 +339,15 @@ public class ItemsTests : IDisposable
     }
 
     [Fact]
+    public void ItemEditFormKeepsItsKindWhenANewMovementIsRefused()
+    {
+        ItemEditForm movement = this.NewMovement(AccountTypes.acck);
+        Assert.Equal(new[] { StringResolver.sen(-1292800457) }, Modals.Run(() => Click(movement, "NewButton_Click")));
+        Assert.Equal(AccountTypes.acck, Field<string>(movement, "itemKind"));
+        movement.Close();
+    }
+
+    [Fact]
     public void ItemEditFormDiscardsANewMovementOnDelete()
     {
         ItemEditForm movement = this.NewMovement();
