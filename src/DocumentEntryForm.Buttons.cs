@@ -485,8 +485,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             {
 
                 priceCalculator.PostStock(sItemCode, warehouseCode, sUnitCode, DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292803198)]) * DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292025940)]), nCost, sReference, true, ref batch);
-                // This passes the -1292629301 column, where ApplyLineCharges passes -1292658218.
-                priceCalculator.DeleteCostLayer(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292629301)]), ref batch);
+                priceCalculator.DeleteCostLayer(sLineId, sDocCode, DataHelper.ToText(dr[StringResolver.Resolve(-1292658218)]), ref batch);
 
             }
             else if (AppSettings.CostingMode == AppSettings.CalculationMode.Batch)
