@@ -44,11 +44,9 @@ public sealed partial class DocumentEditorForm : DevExpress.XtraEditors.XtraForm
                 // to it.
                 nPresentation = CountRowsWithCode(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
                 rate = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
-                // The product is compared as a whole number: the rate is cut to an int by
-                // Convert.ToInt32, which rounds half to even, so a rate of 2.5 counts as 2 and 3.5
-                // as 4. A line with quantity 3 and rate 2.5 therefore expects 6 linked rows, not 7
-                // or 8.
-                if (nQuantity * Convert.ToInt32(rate) != nPresentation)
+                // The product is rounded to whole rows as the serial dialog rounds its cap, so
+                // quantity 2 with rate 2.5 expects 5 linked rows.
+                if (Math.Round(nQuantity * rate, 0) != nPresentation)
                 {
                     message += StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     nPresentationError++;

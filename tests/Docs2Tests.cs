@@ -253,6 +253,31 @@ public class Docs2Tests : IDisposable
     }
 
     [Fact]
+    public void AnInvoicesSerialLineOfTwoUnitsOfTwoAndAHalfTakesFiveSerials()
+    {
+        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
+        editor.Show();
+        Click(editor, "newButton");
+        System.Data.DataTable lines = Get<System.Data.DataTable>(editor, "itemsTable");
+        System.Data.DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "L1";
+        line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
+        line[StringResolver.sen(-1292803198)] = 2m;
+        line[StringResolver.sen(-1292202894)] = 2.5m;
+        lines.Rows.Add(line);
+        for (int i = 0; i < 5; i++)
+        {
+            Get<System.Data.DataTable>(editor, "afal").Rows.Add("L1");
+        }
+        editor.Close();
+        Application.DoEvents();
+
+        // No mismatch is shown: closing goes straight to the question whether to save.
+        Assert.True(editor.IsDisposed);
+        Assert.Equal(new[] { "-1292800074" }, this.messages.ToArray());
+    }
+
+    [Fact]
     public void TheOrderListsNewOpensAnInvoiceWindowBesideIt()
     {
         using (MainWindow window = new MainWindow())
