@@ -1930,9 +1930,9 @@ public sealed class DocumentEntryForm2 : XtraForm {
         }
       } catch (Exception) {}
     } else if (e.Column.FieldName.Equals(StringResolver.Get(-1292803198))) {
-      // The price used here is always 0, so the amount is set to 0.
+      // The amount is the new quantity times the line's price.
       try {
-        price = 0;
+        price = Convert.ToDecimal(gridView.GetRowCellValue(e.RowHandle, StringResolver.Get(-1292764141)));
         qty = Math.Abs(Convert.ToDecimal(newValue));
         amount = Math.Round(qty * price, AppSettings.PriceDecimals);
         gridView.SetRowCellValue(e.RowHandle, StringResolver.Get(-1292790349), amount);

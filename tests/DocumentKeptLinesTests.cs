@@ -181,6 +181,16 @@ public class DocumentKeptLinesTests : IDisposable
     }
 
     [Fact]
+    public void AStockTransferLinesQuantityGivesItsAmountAndTheTotal()
+    {
+        GridControl grid;
+        DocumentEntryForm2 form = this.TransferOfTheBook(out grid);
+        Modals.Run(() => ItemAndEntryFormsTests.Type(grid, StringResolver.Get(-1292803198), "3"));
+        Assert.Equal(36m, ((DataTable)grid.DataSource).Rows[0][StringResolver.Get(-1292790349)]);
+        Assert.Equal(36m, ItemsTests.Field<TextEdit>(form, "totalEdit").EditValue);
+    }
+
+    [Fact]
     public void AnInvoiceLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
     {
         DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
@@ -268,6 +278,17 @@ public class DocumentKeptLinesTests : IDisposable
         });
         Modals.Run(() => ItemAndEntryFormsTests.Type(view.GridControl, code, item));
         return view.GetRowCellValue(view.FocusedRowHandle, field);
+    }
+
+    /// <summary>A new stock transfer from the test's store with the book typed into its first line.</summary>
+    private DocumentEntryForm2 TransferOfTheBook(out GridControl grid)
+    {
+        AppSettings.BranchCode = this.store;
+        DocumentEntryForm2 form = Open(new DocumentEntryForm2(), null);
+        GridControl lines = ItemsTests.Field<GridControl>(form, "grid");
+        Modals.Run(() => ItemAndEntryFormsTests.Type(lines, StringResolver.Get(-1292764032), this.book));
+        grid = lines;
+        return form;
     }
 
     /// <summary>The form shown as the main window shows it, then its New button (when named) pressed.</summary>
