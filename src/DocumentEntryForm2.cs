@@ -204,6 +204,7 @@ public sealed class DocumentEntryForm2 : XtraForm {
     this.detailTable.Columns.Add(StringResolver.Get(-1292763996));
     this.detailTable.Columns.Add(StringResolver.Get(-1292764141), typeof(decimal));
     this.detailTable.Columns.Add(StringResolver.Get(-1292790349), typeof(decimal));
+    this.detailTable.Columns.Add(StringResolver.Get(-1292534219), typeof(decimal));
     this.detailTable.Columns.Add(StringResolver.Get(-1292764251));
     this.detailTable.Columns.Add(StringResolver.Get(-1292825454));
     this.detailTable.Columns.Add(StringResolver.Get(-1292219442));

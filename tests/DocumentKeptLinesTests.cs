@@ -191,6 +191,15 @@ public class DocumentKeptLinesTests : IDisposable
     }
 
     [Fact]
+    public void AStockTransferWithATypedLineGoesOnToItsSave()
+    {
+        DocumentEntryForm2 form = this.TransferOfTheBook(out _);
+        ItemsTests.Field<LookUpEdit>(form, "accountLookup").EditValue = this.customer;
+        // The lines are read for the batch, whose hidden tables the server then refuses: the save says it failed.
+        Assert.Equal(new[] { "-1292203743" }, Modals.Run(() => ItemsTests.Field<SimpleButton>(form, "saveButton").PerformClick()));
+    }
+
+    [Fact]
     public void AnInvoiceLineKeptWithoutAnItemStaysNewAndTakesTheItemTypedAfter()
     {
         DocumentEditorForm form = Open(new DocumentEditorForm(AccountTypes.accn), "newButton");
