@@ -276,18 +276,17 @@ public sealed partial class DocumentTotalsForm : DevExpress.XtraEditors.XtraForm
             quantity = DataHelper.ToDecimal(row[StringResolver.sen(-1292127633)]);
             // Quantities are negated so the posting reverses the earlier stock movement.
             ledgerPoster.PostMovement(itemCode, customerCode, quantity * decimal.MinusOne, decimal.Zero, ref batch);
+
+            // Each row's item code and quantity are recorded.
+            tableName = StringResolver.sen(-1292194593);
+            batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
+            batch.SetSql(tableName);
+            batch.AddValue(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
+            batch.AddValue(StringResolver.sen(-1292165310), (object)itemCode);
+            batch.AddValue(StringResolver.sen(-1292194736), (object)quantity);
+
+            batch.EndStatement();
         }
-
-        // Only the item code and quantity from the last row read are recorded. With no rows, an
-        // empty code and zero quantity are inserted.
-        tableName = StringResolver.sen(-1292194593);
-        batch.Begin(BatchWriter.BatchOperation.Insert, StringResolver.sen(-1292820105));
-        batch.SetSql(tableName);
-        batch.AddValue(StringResolver.sen(-1292194738), (object)documentNumberEdit.EditValue.ToString());
-        batch.AddValue(StringResolver.sen(-1292165310), (object)itemCode);
-        batch.AddValue(StringResolver.sen(-1292194736), (object)quantity);
-
-        batch.EndStatement();
     }
 
     private void FillSecondaryParameters(string code, ref BatchWriter batch)
