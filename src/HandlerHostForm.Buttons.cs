@@ -26,11 +26,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
 
     private void OnAddClick(object sender, EventArgs e)
     {
-        // The wait state begins before the access check, and EndWait is skipped when that check
-        // returns early.
+        // The wait state begins before the access check, and is ended on a refusal too.
         DataHelper.BeginWait();
         if (!this.accessGate.CheckAccess(StringResolver.Resolve(-1292021534), AccessChecker.AccessLevel.View, true))
         {
+            DataHelper.EndWait();
             return;
         }
         this.ReverseDocument(true);

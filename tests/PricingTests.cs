@@ -486,6 +486,25 @@ public class HandlerHostTests : FormDriver
     }
 
     [Fact]
+    public void AddRefusedToAUserWithoutTheRightEndsTheWait()
+    {
+        HandlerHostForm form = NewForm();
+        bool waiting = true;
+        this.WhenShown(f => f == form, f => AccessChecker.AccessLevel2 = "nobody", f =>
+        {
+            Click(f, "aazq");
+            waiting = Application.UseWaitCursor;
+            AccessChecker.AccessLevel2 = "admin";
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.False(waiting);
+        Assert.Equal(new[] { "nobody: -1292021534 (View)", "-1292800074" }, this.messages.ToArray());
+    }
+
+    [Fact]
     public void AnItemTypedInTheNameBoxBecomesALineAtItsListPriceAndThePercentDiscountTakesItsShareOff()
     {
         Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Widget', 'PCS', 0) ON CONFLICT (code) DO NOTHING;"
