@@ -530,6 +530,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         result = batch.Commit(out errorText);
         batch = null;
+        bool countsWritten = result == 0;
         if (result == 0)
         {
             batch = new BatchWriter();
@@ -556,12 +557,15 @@ public sealed class VoucherEntryForm : XtraForm
             this.opnameTable.Rows.Clear();
             return;
         }
-        // On failure the mode is still set to Saved and the grid is cleared, so the entered counts
-        // are lost.
-        this.editMode = DataHelper.EditMode.Saved;
+        // On failure the mode is set to Saved and the grid cleared only when the counts were written
+        // and just their journal failed; counts the server refused stay on screen to be saved again.
         ResultDialog resultDialog = new ResultDialog(StringResolver.sen(-1292102658), errorText);
         resultDialog.ShowDialog();
-        this.opnameTable.Rows.Clear();
+        if (countsWritten)
+        {
+            this.editMode = DataHelper.EditMode.Saved;
+            this.opnameTable.Rows.Clear();
+        }
     }
     private void PostJournal(ref BatchWriter batch, string description, string journalType, string direction, string suffix, DateTime date)
     {

@@ -397,9 +397,9 @@ public class JournalTests : IDisposable
             DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
             AddCountLine(lines);
             // The count's table is named by the string table, so the server refuses the batch and
-            // the result dialog shows the server's reason; the rows are cleared.
+            // the result dialog shows the server's reason; the rows stay to be saved again.
             Assert.Equal(new[] { "ResultDialog: " + StringResolver.sen(-1292102658) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
-            Assert.Empty(lines.Rows);
+            Assert.Single(lines.Rows);
         });
     }
 
