@@ -333,10 +333,10 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         {
             return;
         }
-        base.Dispose();
-        base.Close();
         if (DataHelper.HasOpenDocuments())
         {
+            base.Dispose();
+            base.Close();
             MessageBox.Show(StringResolver.sen(-1292046405), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ArrayList windows = new ArrayList();
             // Open form names are gathered, so the child window is only created when no form with
@@ -357,6 +357,8 @@ public sealed class EntryForm4 : DevExpress.XtraEditors.XtraForm
         }
 
         this.SaveRecord();
+        base.Dispose();
+        base.Close();
 
         MainWindow mainForm = MainWindow.vvc() as MainWindow;
         if (mainForm != null)
