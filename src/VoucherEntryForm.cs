@@ -496,8 +496,8 @@ public sealed class VoucherEntryForm : XtraForm
                 if (difference > 0m)
                 {
                     this.SaveDetails(rowId, StringResolver.sen(-1292787851), ref batch);
-                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]);
-                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
+                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]);
+                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]), unitCost, 0m, 0m, 1m, ref batch);
                     this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
                 }
                 else
@@ -511,7 +511,7 @@ public sealed class VoucherEntryForm : XtraForm
                         this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
                         if (itemType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
+                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]), 1m, ref batch);
                         }
                     }
                 }
@@ -1187,7 +1187,7 @@ public sealed class VoucherEntryForm : XtraForm
             itemType = this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292658103)).ToString();
             difference = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292507606));
             status = this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292789343)).ToString();
-            unitCost = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764141));
+            unitCost = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764389));
         }
         catch (System.Exception)
         {

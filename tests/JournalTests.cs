@@ -389,13 +389,15 @@ public class JournalTests : IDisposable
         });
     }
 
-    [Fact]
-    public void VoucherEntryFormsSaveReachesTheServerAndItsRefusalIsShown()
+    [Theory]
+    [InlineData(7)]
+    [InlineData(13)]
+    public void VoucherEntryFormsSaveReachesTheServerAndItsRefusalIsShown(int counted)
     {
         With(OpenOpname(), form =>
         {
             DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
-            AddCountLine(lines);
+            AddCountLine(lines, counted);
             // The count's table is named by the string table, so the server refuses the batch and
             // the result dialog shows the server's reason; the rows stay to be saved again.
             Assert.Equal(new[] { "ResultDialog: " + StringResolver.sen(-1292102658) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
@@ -403,11 +405,29 @@ public class JournalTests : IDisposable
         });
     }
 
+    [Fact]
+    public void VoucherEntryFormsSerialsOfASurplusOpenAtTheLinesUnitCost()
+    {
+        With(OpenOpname(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
+            AddCountLine(lines, 13);
+            lines.Rows[0][StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
+            lines.Rows[0][StringResolver.sen(-1292764389)] = 2.5m;
+            Field<GridView>(form, "gridView").FocusedRowHandle = 0;
+            decimal price = -1m;
+            Answer(() => Field<SimpleButton>(form, "detailButton").PerformClick(), (Action<Form>)(dialog => price = Field<decimal>(dialog, "price")));
+            // A serial line without its serials keeps the count from closing.
+            lines.Rows.Clear();
+            Assert.Equal(2.5m, price);
+        });
+    }
+
     /// <summary>
     /// Adds a new, unsaved count line of the test's item to the count's lines: 10 in the books,
-    /// 7 counted (a shortage of 3), of the one category whose lines the counts write.
+    /// 7 counted unless said (a shortage of 3), of the one category whose lines the counts write.
     /// </summary>
-    static void AddCountLine(DataTable lines)
+    static void AddCountLine(DataTable lines, decimal counted = 7m)
     {
         DataRow line = lines.NewRow();
         line[StringResolver.sen(-1292813052)] = "E" + Run;
@@ -415,8 +435,8 @@ public class JournalTests : IDisposable
         line[StringResolver.sen(-1292764032)] = "I" + Run;
         line[StringResolver.sen(-1292806155)] = StringResolver.sen(-1292812448);
         line[StringResolver.sen(-1292507638)] = 10m;
-        line[StringResolver.sen(-1292507621)] = 7m;
-        line[StringResolver.sen(-1292507606)] = -3m;
+        line[StringResolver.sen(-1292507621)] = counted;
+        line[StringResolver.sen(-1292507606)] = counted - 10m;
         lines.Rows.Add(line);
     }
 
