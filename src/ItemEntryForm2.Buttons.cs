@@ -315,9 +315,17 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             journalWriter.DeleteEntries(documentKey, ref  writer);
             calculator.ReverseBatches(documentKey, branchCode, ref  writer);
             calculator.ReverseStock(documentKey, branchCode, ref  writer);
-            WritePriceAdjustments(documentKey, ref  writer);
+            if (!WritePriceAdjustments(documentKey, ref  writer)) {
+                message = string.Format(StringResolver.Resolve(-1292325627), documentCode);
+                DialogLauncher.ShowMessageDialog(message, string.Empty);
+                return;
+            }
             DataHelper.ShowProgress(50);
-            WriteJournalEntries(documentKey, ref  writer);
+            if (!WriteJournalEntries(documentKey, ref  writer)) {
+                message = string.Format(StringResolver.Resolve(-1292325627), documentCode);
+                DialogLauncher.ShowMessageDialog(message, string.Empty);
+                return;
+            }
             DataHelper.ShowProgress(60);
             writer.BeginCommand(BatchWriter.BatchOperation.Delete, debitAccount);
             writer.AddCondition(StringResolver.Resolve(-1292813033), StringResolver.Resolve(-1292828373), documentKey, string.Empty);
@@ -352,17 +360,17 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
     /// </summary>
     /// <param name="documentKey">编码</param>
     /// <param name="writer">批处理对象</param>
-    private void WritePriceAdjustments(string documentKey, ref BatchWriter writer) {
+    private bool WritePriceAdjustments(string documentKey, ref BatchWriter writer) {
         string accountKey = string.Empty;
         decimal amount;
         amount = default(decimal);
         dataAccess.Query(StringResolver.Resolve(-1292019146));
         dataAccess.Query(StringResolver.Resolve(-1292194791), (object)documentKey);
         System.Data.DataTable result = null;
-        // A result above 0 from Query means the read failed. Returning here also skips the delete
-        // below, so no summary rows are removed.
+        // A result above 0 from Query means the read failed. Nothing is queued then, and the
+        // false return ends the save before its batch commits.
         if (dataAccess.Query(StringResolver.Resolve(-1292815181), ref result, true)>0) {
-            return;
+            return false;
         }
         foreach (System.Data.DataRow row in result.Rows) {
             accountKey = DataHelper.ToText(row[StringResolver.Resolve(-1292165310)]);
@@ -375,13 +383,14 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         writer.BeginCommand(BatchWriter.BatchOperation.Delete, StringResolver.Resolve(-1292225763));
         writer.AddCondition(StringResolver.Resolve(-1292194738), StringResolver.Resolve(-1292828373), documentKey, string.Empty);
         writer.AddCommand();
+        return true;
     }
     /// <summary>
     /// 更新批次库存账信息
     /// </summary>
     /// <param name="documentKey">编码</param>
     /// <param name="writer">批处理对象</param>
-    private void WriteJournalEntries(string documentKey, ref BatchWriter writer) {
+    private bool WriteJournalEntries(string documentKey, ref BatchWriter writer) {
         System.Data.DataTable result;
         string sql = StringResolver.Resolve(-1292022328);
         result = null;
@@ -390,13 +399,13 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
         writer.SetOperation(BatchWriter.BatchOperation.Select);
         writer.SetCommandText(sql);
         writer.AddParameter(StringResolver.Resolve(-1292813033), documentKey);
-        // A Fill result above 0 means failure. The method then queues nothing, and the rest of the
-        // batch still commits.
+        // A Fill result above 0 means failure. The method then queues nothing, and the false
+        // return ends the save before its batch commits.
         if (writer.Fill(ref result)>0) {
-            return;
+            return false;
         }
         if (result==null) {
-            return;
+            return true;
         }
         foreach (System.Data.DataRow row in result.Rows) {
             string lineKey = DataHelper.ToText(row[StringResolver.Resolve(-1292791929)]);
@@ -414,6 +423,7 @@ public sealed partial class ItemEntryForm2 : DevExpress.XtraEditors.XtraForm
             }
         }
         result = null;
+        return true;
     }
     /// <summary>
     /// 加载批次记录

@@ -95,6 +95,26 @@ public class SaleEntryTests : IDisposable
             Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "refreshButton").PerformClick()));
     }
 
+    [Fact]
+    public void TheSaleEntrysEditSaveStopsBeforeItsBatchWhenItsSummaryRowsCannotBeRead()
+    {
+        ItemEntryForm2 sale = new ItemEntryForm2(AppSettings.UserName, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        // A stored entry's own read names a table the schema lacks, so the entry is put in Edit here.
+        typeof(ItemEntryForm2).GetField("editMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(sale, DataHelper.EditMode.Edit);
+        string code = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "codeEdit").Text.Trim();
+        string detail = null;
+        // The summary rows' read is a hidden string, which the server refuses: the save says it failed
+        // with no server error, as its batch is never sent.
+        Assert.Equal(new[] { string.Format(StringResolver.Resolve(-1292665953), code), string.Format(StringResolver.Resolve(-1292325627), code) },
+            Modals.Run(() => ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "saveButton").PerformClick(), form =>
+            {
+                detail = form is MessageForm ? form.Controls.Find("messageBox", true)[0].Text : detail;
+                form.DialogResult = DialogResult.Yes;
+            }));
+        Assert.Equal(string.Empty, detail);
+    }
+
     /// <summary>ItemEntryForm2 after New, for the customer, with the item typed on <paramref name="lines"/> kept lines (the item list the first code opens is cancelled).</summary>
     private ItemEntryForm2 NewSaleEntry(int lines = 2)
     {
