@@ -684,27 +684,22 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                 // Row keys are prefixed with the document code, so the same grid key is unique
                 // across documents.
                 string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
-                // This condition checks the document total, not the row, and it is the same for
-                // every row. When the total is negative, no detail rows are inserted although the
-                // header is.
-                if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                    insertWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
-                    insertWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
-                    insertWriter.AddValue(StringResolver.sen(-1292813033), code);
-                    insertWriter.AddValue(StringResolver.sen(-1292165235), itemCode);
-                    insertWriter.AddValue(StringResolver.sen(-1292819850), detail);
-                    insertWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
-                    insertWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
-                    insertWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
-                    insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
-                    insertWriter.AddValue(StringResolver.sen(-1292803160), refer);
-                    insertWriter.EndStatement();
-                    // Adds the stock effect of each inserted row to the same batch, so it commits
-                    // or fails together with the rows.
-                    documentValidator.pun(itemCode, detail, refer, true, ref insertWriter);
-                    progress++;
-                    DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
-                }
+                insertWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                insertWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                insertWriter.AddValue(StringResolver.sen(-1292813033), code);
+                insertWriter.AddValue(StringResolver.sen(-1292165235), itemCode);
+                insertWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                insertWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                insertWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                insertWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                insertWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                insertWriter.AddValue(StringResolver.sen(-1292803160), refer);
+                insertWriter.EndStatement();
+                // Adds the stock effect of each inserted row to the same batch, so it commits
+                // or fails together with the rows.
+                documentValidator.pun(itemCode, detail, refer, true, ref insertWriter);
+                progress++;
+                DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
             }
             // Unless the payment status is the excluded value, an extra ledger entry for the whole
             // total is queued in the same batch.
@@ -904,20 +899,18 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
                     detail = DataHelper.ToText(r[StringResolver.sen(-1292173896)]);
                     refer = DataHelper.ToText(r[StringResolver.sen(-1292803160)]);
                     string rowCode = code + DataHelper.ToText(r[StringResolver.sen(-1292813052)]);
-                    if (Convert.ToDecimal(txtTotal.EditValue) >= 0) {
-                        modifyWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
-                        modifyWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
-                        modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
-                        modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
-                        modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
-                        modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
-                        modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
-                        modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
-                        modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
-                        modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
-                        modifyWriter.EndStatement();
-                        documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
-                    }
+                    modifyWriter.Begin(BatchWriter.BatchOperation.Insert, detailTableName);
+                    modifyWriter.AddValue(StringResolver.sen(-1292813052), rowCode);
+                    modifyWriter.AddValue(StringResolver.sen(-1292813033), code);
+                    modifyWriter.AddValue(StringResolver.sen(-1292165235), DataHelper.ToText(r[StringResolver.sen(-1292165235)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292819850), detail);
+                    modifyWriter.AddValue(StringResolver.sen(-1292812728), DataHelper.ToText(r[StringResolver.sen(-1292812728)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183216), DataHelper.ToDecimal(r[StringResolver.sen(-1292183216)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292183198), DataHelper.ToDecimal(r[StringResolver.sen(-1292183198)]));
+                    modifyWriter.AddValue(StringResolver.sen(-1292820357), System.DateTime.Now);
+                    modifyWriter.AddValue(StringResolver.sen(-1292803160), DataHelper.ToText(r[StringResolver.sen(-1292803160)]));
+                    modifyWriter.EndStatement();
+                    documentValidator.pun(itemCode, detail, refer, true, ref modifyWriter);
                 }
                 progress++;
                 DataHelper.UpdateProgress((decimal)items.Rows.Count, progress, 20, 80);
