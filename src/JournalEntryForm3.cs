@@ -924,7 +924,11 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             // For the excluded payment status with back order ticked, per-row entries are queued
             // in place of the single whole-total entry.
             if (selectText.Equals(StringResolver.sen(-1292814192)) && chkBackOrder.Checked == true) {
-                AddBuyBackEntries(currentCode, memoNote.Text, ref modifyWriter);
+                if (!AddBuyBackEntries(currentCode, memoNote.Text, ref modifyWriter)) {
+                    message = string.Format(StringResolver.sen(-1292203743), code);
+                    DialogLauncher.ShowMessageDialog(message, string.Empty);
+                    return;
+                }
             }
             existing = null;
             if (!currentCode.Equals(code)) {
@@ -965,15 +969,16 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
     /// code and the row's due date, which falls back to the entry date when the row has none. The
     /// query reads stored data, so rows being saved in the same batch are not included.
     /// </summary>
-    private void AddBuyBackEntries(string pReceiving, string pNote, ref BatchWriter pWriter) {
+    private bool AddBuyBackEntries(string pReceiving, string pNote, ref BatchWriter pWriter) {
         dataAccess.SetQuery(StringResolver.sen(-1292174387));
         dataAccess.AddParameter(StringResolver.sen(-1292888939), pReceiving);
         DateTime dueDate;
         string reference, customer;
         DataTable rows = null;
-        // A failed query adds no entries, and the caller's batch continues without them.
+        // A failed query adds no entries and returns false, and the caller ends the save before
+        // its batch, which already removes the old entries, is committed.
         if (dataAccess.Fill(detailTableName, ref rows, true) > 0) {
-            return;
+            return false;
         }
         dueDate = dateEntry.DateTime;
         decimal amount;
@@ -991,6 +996,7 @@ public sealed class JournalEntryForm3 : DevExpress.XtraEditors.XtraForm {
             DataHelper.ToBool(r[StringResolver.sen(-1292511610)]);
             defaultOptions.aeyl(pReceiving, dueDate, string.Empty, customer, newCode, amount, 0M, pNote, reference, DefaultOptions.aeyf, StringResolver.sen(-1292826724), ref pWriter);
         }
+        return true;
     }
 
     /// <summary>
