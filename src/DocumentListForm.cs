@@ -1306,7 +1306,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     }
 
     /// <summary>
-    /// F9 new, F11 edit and F12 delete run only when their button is enabled. F5 focuses the search
+    /// F9 new, F11 edit and F12 delete run only when their button is shown and enabled. F5 focuses the search
     /// box, F6 focuses the grid and selects the focused row, and Ctrl+End closes the form. F7, F8
     /// and F10 do nothing.
     /// </summary>
@@ -1321,21 +1321,21 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
                 break;
 
             case Keys.F9:
-                if (btnNew.Enabled)
+                if (btnNew.Visible && btnNew.Enabled)
                 {
                     btnNew_Click(null, null);
                     return;
                 }
                 break;
             case Keys.F11:
-                if (btnEdit.Enabled)
+                if (btnEdit.Visible && btnEdit.Enabled)
                 {
                     btnEdit_Click(null, null);
                     return;
                 }
                 break;
             case Keys.F12:
-                if (btnDelete.Enabled)
+                if (btnDelete.Visible && btnDelete.Enabled)
                 {
                     btnDelete_Click(null, null);
                     return;

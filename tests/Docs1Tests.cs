@@ -343,6 +343,21 @@ public class Docs1Tests : IDisposable
         Assert.Equal(new[] { "docs1-nobody: -1291988250 (Delete)" }, Modal.Answer(() => Field<SimpleButton>(list, "btnDelete").PerformClick()));
     }
 
+    [Fact]
+    public void DocumentListFormsPickerRunsNoHiddenNewEditOrDeleteFromItsKeys()
+    {
+        DocumentListForm list = new DocumentListForm(ViewModes.ahdz);
+        List<string> said = new List<string>();
+        Modals.Run(() => list.ShowAsPicker(), form =>
+        {
+            Control grid = Field<DevExpress.XtraGrid.GridControl>(list, "gridDocuments");
+            said.AddRange(Modals.Run(() => { foreach (Keys key in new[] { Keys.F9, Keys.F11, Keys.F12 }) CostingLinesTests.Press(grid, key); }));
+            list.Close();
+        });
+        Assert.Empty(said);
+        Assert.False(IsOpen<DocumentEntryForm2>());
+    }
+
     // ---------------------------------------------------------------- EntrySearchForm
 
     [Fact]
