@@ -198,11 +198,11 @@ public sealed partial class DocumentEditorForm
         return table;
     }
 
-    /// <summary>The lines of the source document a new document is built from (line, item, source line, price).</summary>
+    /// <summary>The lines of the source document a new document is built from (line, source key, item, source line, price).</summary>
     private static DataTable CreateSourceTable()
     {
         DataTable table = new DataTable(StringResolver.sen(-1292638781));
-        foreach (int key in new int[] { -1292813052, -1292789343, -1292764032, -1292149093 })
+        foreach (int key in new int[] { -1292813052, -1292234194, -1292789343, -1292764032, -1292149093 })
         {
             table.Columns.Add(StringResolver.sen(key), typeof(string)).DefaultValue = string.Empty;
         }

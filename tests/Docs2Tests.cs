@@ -228,6 +228,34 @@ public class Docs2Tests : IDisposable
     }
 
     [Fact]
+    public void AnInvoiceLinesSerialDialogKeepsTheTypedSerial()
+    {
+        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
+        editor.Show();
+        Click(editor, "newButton");
+        System.Data.DataTable lines = Get<System.Data.DataTable>(editor, "itemsTable");
+        System.Data.DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "L1";
+        line[StringResolver.sen(-1292764032)] = "ITEM-1";
+        line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
+        foreach (int number in new[] { -1292803198, -1292764141, -1292874886, -1292875567, -1292202894 })
+        {
+            line[StringResolver.sen(number)] = 1m;
+        }
+        lines.Rows.Add(line);
+        DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(editor, "gridView");
+        view.FocusedRowHandle = 0;
+        view.ClearSelection();
+        view.SelectRow(0);
+        this.WhenShown(f => f is EntryDialog, f => { Fill(f, "serialEdit", "S-1"); Click(f, "addButton"); }, f => Click(f, "okButton"));
+        Click(editor, "afer");
+
+        Assert.Empty(this.messages);
+        Assert.Equal("S-1", Get<System.Data.DataTable>(editor, "afal").Rows[0][StringResolver.sen(-1292149093)]);
+        editor.Dispose();
+    }
+
+    [Fact]
     public void DialogRunnersUnattendedSaveOfAnUnreadableInvoiceSavesNothing()
     {
         using (DocumentEditorForm editor = new DocumentEditorForm("DOC-" + this.code, AccountTypes.accn))
