@@ -37,10 +37,9 @@ public sealed partial class DocumentEditForm : XtraForm
                 DataHelper.ToText(row[StringResolver.sen(-1292763996)]);
                 historyCount = CountHistoryRows(DataHelper.ToText(row[StringResolver.sen(-1292813052)]));
                 factor = DataHelper.ToDecimal(row[StringResolver.sen(-1292202894)]);
-                // Each line must have exactly quantity × factor history rows. Convert.ToInt32
-                // rounds the factor to the nearest integer first, so quantity 3 with factor 2.4
-                // expects 6 rows, and factor 2.5 rounds to even (2) and also expects 6.
-                if (quantity * Convert.ToInt32(factor) != historyCount)
+                // Each line must have quantity × factor history rows, rounded to whole rows as the
+                // serial dialog rounds its cap, so quantity 2 with factor 2.5 expects 5.
+                if (Math.Round(quantity * factor, 0) != historyCount)
                 {
                     message = message + StringResolver.sen(-1292507418) + itemCode + StringResolver.sen(-1292822653) + DataHelper.ToText(row[StringResolver.sen(-1292782629)]) + StringResolver.sen(-1292192566);
                     errorCount++;

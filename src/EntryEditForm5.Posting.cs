@@ -375,9 +375,9 @@ public sealed partial class EntryEditForm5 : XtraForm
             quantity = DataHelper.ToInt(ldr_generated[StringResolver.sen(-1292803198)]);
             itemCode = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]);
             factor = DataHelper.ToDecimal(ldr_generated[StringResolver.sen(-1292202894)]);
-            // The factor is cast to an integer, which rounds to the nearest whole number before
-            // multiplying. A fractional factor such as 1.5 gives 2.
-            expected = quantity * Convert.ToInt32(factor);
+            // The product is rounded to whole rows as the serial dialog rounds its cap, so
+            // quantity 2 with factor 2.5 expects 5.
+            expected = (int)Math.Round(quantity * factor, 0);
             string itemType = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292658103)]);
            
             if (itemType.Equals("CE"))

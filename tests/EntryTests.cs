@@ -301,6 +301,35 @@ public class EntryTests : IDisposable
     }
 
     [Fact]
+    public void ASalesSerialLineOfTwoUnitsOfTwoAndAHalfTakesFiveSerials()
+    {
+        MismatchCheckMode previous = AppSettings.MismatchCheck;
+        AppSettings.MismatchCheck = MismatchCheckMode.Enabled;
+        try
+        {
+            EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+            form.Show();
+            DataTable lines = Field<DataTable>(form, "itemsTable");
+            DataRow line = lines.NewRow();
+            line[StringResolver.Get(-1292813052)] = "L1";
+            line[StringResolver.Get(-1292658103)] = "CE";
+            line[StringResolver.Get(-1292803198)] = 2m;
+            line[StringResolver.Get(-1292202894)] = 2.5m;
+            lines.Rows.Add(line);
+            for (int i = 0; i < 5; i++)
+            {
+                Field<DataTable>(form, "customersTable").Rows.Add("L1");
+            }
+            // No mismatch is listed when the sale closes.
+            Assert.DoesNotContain(Answer(() => form.Close(), null, DialogResult.No), text => text.StartsWith("Existem"));
+        }
+        finally
+        {
+            AppSettings.MismatchCheck = previous;
+        }
+    }
+
+    [Fact]
     public void SaleAddsUpItsLinesTaxAndDiscountAndWhatIsLeftToPay()
     {
         EntryEditForm5 form = new EntryEditForm5(string.Empty, AccountTypes.acdm);
