@@ -441,9 +441,9 @@ public sealed class VoucherEntryForm : XtraForm
         string unit = string.Empty;
         string stockFlag = string.Empty;
         // The selected warehouse must pass the combo binder check before anything is written.
-        if (!this.comboBinder.IsWarehouseOpen(this.warehouseCombo.EditValue.ToString()))
+        if (!this.comboBinder.IsWarehouseOpen(Convert.ToString(this.warehouseCombo.EditValue)))
         {
-            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292202740) + Convert.ToString(this.warehouseCombo.EditValue) + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         // Serial-tracked rows must have exactly as many serial rows as their difference needs;

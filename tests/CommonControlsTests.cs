@@ -156,21 +156,22 @@ public class CommonControlsTests : IDisposable
     {
         // The program's start hands its errors to its handler (the login is cancelled here).
         Modals.Run(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
-        VoucherEntryForm count = new VoucherEntryForm();
+        Form form = new Form();
+        Button button = new Button();
+        button.Click += (sender, e) => { throw new InvalidOperationException("The handler failed"); };
+        form.Controls.Add(button);
         try
         {
-            Modals.Run(() => count.Show());
-            ItemsTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(count, "warehouseCombo").EditValue = null;
-            // Save with no warehouse throws in its handler (VoucherEntryForm.cs:445).
-            List<string> shown = Modals.Run(() => Click(ItemsTests.Field<Control>(count, "saveButton")));
-            Assert.Equal(new[] { "Object reference not set to an instance of an object" }, shown);
-            Assert.True(count.Visible);
+            Modals.Run(() => form.Show());
+            List<string> shown = Modals.Run(() => Click(button));
+            Assert.Equal(new[] { "The handler failed" }, shown);
+            Assert.True(form.Visible);
         }
         finally
         {
             Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
                 typeof(Program).GetMethod("ShowError", BindingFlags.NonPublic | BindingFlags.Static));
-            count.Dispose();
+            form.Dispose();
         }
     }
 

@@ -389,6 +389,19 @@ public class JournalTests : IDisposable
         });
     }
 
+    [Fact]
+    public void VoucherEntryFormsSaveWithNoWarehouseChosenSaysSo()
+    {
+        With(OpenOpname(), form =>
+        {
+            Field<ComboBoxEdit>(form, "warehouseCombo").EditValue = null;
+            DataTable lines = (DataTable)Field<GridControl>(form, "gridControl").DataSource;
+            AddCountLine(lines);
+            Assert.Equal(new[] { StringResolver.sen(-1292202740) + StringResolver.sen(-1292203314) }, Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick()));
+            Assert.Single(lines.Rows);
+        });
+    }
+
     [Theory]
     [InlineData(7)]
     [InlineData(13)]
