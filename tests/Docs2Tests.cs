@@ -230,19 +230,7 @@ public class Docs2Tests : IDisposable
     [Fact]
     public void AnInvoiceLinesSerialDialogKeepsTheTypedSerial()
     {
-        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
-        editor.Show();
-        Click(editor, "newButton");
-        System.Data.DataTable lines = Get<System.Data.DataTable>(editor, "itemsTable");
-        System.Data.DataRow line = lines.NewRow();
-        line[StringResolver.sen(-1292813052)] = "L1";
-        line[StringResolver.sen(-1292764032)] = "ITEM-1";
-        line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
-        foreach (int number in new[] { -1292803198, -1292764141, -1292874886, -1292875567, -1292202894 })
-        {
-            line[StringResolver.sen(number)] = 1m;
-        }
-        lines.Rows.Add(line);
+        DocumentEditorForm editor = NewInvoiceWithASerialLine(1m, 1m);
         DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(editor, "gridView");
         view.FocusedRowHandle = 0;
         view.ClearSelection();
@@ -283,16 +271,7 @@ public class Docs2Tests : IDisposable
     [Fact]
     public void AnInvoicesSerialLineOfTwoUnitsOfTwoAndAHalfTakesFiveSerials()
     {
-        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
-        editor.Show();
-        Click(editor, "newButton");
-        System.Data.DataTable lines = Get<System.Data.DataTable>(editor, "itemsTable");
-        System.Data.DataRow line = lines.NewRow();
-        line[StringResolver.sen(-1292813052)] = "L1";
-        line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
-        line[StringResolver.sen(-1292803198)] = 2m;
-        line[StringResolver.sen(-1292202894)] = 2.5m;
-        lines.Rows.Add(line);
+        DocumentEditorForm editor = NewInvoiceWithASerialLine(2m, 2.5m);
         for (int i = 0; i < 5; i++)
         {
             Get<System.Data.DataTable>(editor, "afal").Rows.Add("L1");
@@ -439,6 +418,27 @@ public class Docs2Tests : IDisposable
     /// When a window matching <paramref name="match"/> shows (checked from a timer), fills it and
     /// then acts on it. Message boxes are noted and closed by the test's own closer.
     /// </summary>
+    /// <summary>A new invoice with one serial line L1 of ITEM-1 at the quantity and unit rate given (price, discount and tax 1).</summary>
+    private static DocumentEditorForm NewInvoiceWithASerialLine(decimal quantity, decimal rate)
+    {
+        DocumentEditorForm editor = new DocumentEditorForm(AccountTypes.accn);
+        editor.Show();
+        Click(editor, "newButton");
+        System.Data.DataTable lines = Get<System.Data.DataTable>(editor, "itemsTable");
+        System.Data.DataRow line = lines.NewRow();
+        line[StringResolver.sen(-1292813052)] = "L1";
+        line[StringResolver.sen(-1292764032)] = "ITEM-1";
+        line[StringResolver.sen(-1292658103)] = StringResolver.sen(-1292826780);
+        foreach (int number in new[] { -1292764141, -1292874886, -1292875567 })
+        {
+            line[StringResolver.sen(number)] = 1m;
+        }
+        line[StringResolver.sen(-1292803198)] = quantity;
+        line[StringResolver.sen(-1292202894)] = rate;
+        lines.Rows.Add(line);
+        return editor;
+    }
+
     private void WhenShown(Func<Form, bool> match, Action<Form> fill, Action<Form> act)
     {
         Timer timer = new Timer { Interval = 50 };
