@@ -41,15 +41,13 @@ public sealed class AesEcbAlgorithm : SymmetricAlgorithm
     public override void GenerateIV()
     {
         this.IV = new byte[16];
+        RandomNumberGenerator.Create().GetBytes(this.IVValue);
     }
 
     public override void GenerateKey()
     {
         this.Key = new byte[this.KeySize / 8];
-        for (int i = this.Key.GetLowerBound(0); i < this.Key.GetUpperBound(0); i++)
-        {
-            this.Key[i] = 0;
-        }
+        RandomNumberGenerator.Create().GetBytes(this.KeyValue);
     }
 
     public override CipherMode Mode

@@ -441,9 +441,9 @@ public sealed class VoucherEntryForm : XtraForm
         string unit = string.Empty;
         string stockFlag = string.Empty;
         // The selected warehouse must pass the combo binder check before anything is written.
-        if (!this.comboBinder.IsWarehouseOpen(this.warehouseCombo.EditValue.ToString()))
+        if (!this.comboBinder.IsWarehouseOpen(Convert.ToString(this.warehouseCombo.EditValue)))
         {
-            MessageBox.Show(StringResolver.sen(-1292202740) + this.warehouseCombo.EditValue.ToString() + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResolver.sen(-1292202740) + Convert.ToString(this.warehouseCombo.EditValue) + StringResolver.sen(-1292203314), AppInfo.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
         // Serial-tracked rows must have exactly as many serial rows as their difference needs;
@@ -496,8 +496,8 @@ public sealed class VoucherEntryForm : XtraForm
                 if (difference > 0m)
                 {
                     this.SaveDetails(rowId, StringResolver.sen(-1292787851), ref batch);
-                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764141)]);
-                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292791929)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764193)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), unitCost, 0m, 0m, 1m, ref batch);
+                    decimal unitCost = DataHelper.ToDecimal(dataRow[StringResolver.sen(-1292764389)]);
+                    this.priceCalculator.AddStockCard(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), difference, DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]), unitCost, 0m, 0m, 1m, ref batch);
                     this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, difference, 1m, stockFlag, false, ref batch);
                 }
                 else
@@ -511,7 +511,7 @@ public sealed class VoucherEntryForm : XtraForm
                         this.priceCalculator.PostStock(itemCode, this.warehouseCombo.Text, unit, Math.Abs(difference), 1m, stockFlag, false, ref batch);
                         if (itemType.Equals(StringResolver.sen(-1292826732)))
                         {
-                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292763996)]), 1m, ref batch);
+                            this.priceCalculator.PostCostLayer(DataHelper.ToText(dataRow[StringResolver.sen(-1292813052)]), documentNumber, date, this.transactionType, stockFlag, this.warehouseCombo.Text, DataHelper.ToText(dataRow[StringResolver.sen(-1292764032)]), Math.Abs(difference), DataHelper.ToText(dataRow[StringResolver.sen(-1292764272)]), 1m, ref batch);
                         }
                     }
                 }
@@ -530,6 +530,7 @@ public sealed class VoucherEntryForm : XtraForm
         }
         result = batch.Commit(out errorText);
         batch = null;
+        bool countsWritten = result == 0;
         if (result == 0)
         {
             batch = new BatchWriter();
@@ -556,12 +557,15 @@ public sealed class VoucherEntryForm : XtraForm
             this.opnameTable.Rows.Clear();
             return;
         }
-        // On failure the mode is still set to Saved and the grid is cleared, so the entered counts
-        // are lost.
-        this.editMode = DataHelper.EditMode.Saved;
+        // On failure the mode is set to Saved and the grid cleared only when the counts were written
+        // and just their journal failed; counts the server refused stay on screen to be saved again.
         ResultDialog resultDialog = new ResultDialog(StringResolver.sen(-1292102658), errorText);
         resultDialog.ShowDialog();
-        this.opnameTable.Rows.Clear();
+        if (countsWritten)
+        {
+            this.editMode = DataHelper.EditMode.Saved;
+            this.opnameTable.Rows.Clear();
+        }
     }
     private void PostJournal(ref BatchWriter batch, string description, string journalType, string direction, string suffix, DateTime date)
     {
@@ -1183,7 +1187,7 @@ public sealed class VoucherEntryForm : XtraForm
             itemType = this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292658103)).ToString();
             difference = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292507606));
             status = this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292789343)).ToString();
-            unitCost = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764141));
+            unitCost = (decimal)this.gridView.GetRowCellValue(rowHandle, StringResolver.sen(-1292764389));
         }
         catch (System.Exception)
         {

@@ -34,6 +34,30 @@ public class CryptoTests
     }
 
     [Fact]
+    public void AesEcbAlgorithmEncryptsUnderAGeneratedKeyThatIsNotZero()
+    {
+        byte[] message = Encoding.ASCII.GetBytes("sixteen byte msg");
+        using (var aes = new AesEcbAlgorithm())
+        {
+            byte[] sealedText = aes.CreateEncryptor().TransformFinalBlock(message, 0, 16);
+            Assert.NotEqual(aes.CreateEncryptor(new byte[16], null).TransformFinalBlock(message, 0, 16), sealedText);
+        }
+    }
+
+    [Fact]
+    public void AesEcbAlgorithmInCbcModeSealsTheSameMessageDifferentlyUnderGeneratedIvs()
+    {
+        byte[] key = Hex("000102030405060708090a0b0c0d0e0f");
+        byte[] message = Encoding.ASCII.GetBytes("sixteen byte msg");
+        Func<byte[]> seal = () =>
+        {
+            var aes = new AesEcbAlgorithm { Mode = CipherMode.CBC };
+            return aes.CreateEncryptor(key, aes.IV).TransformFinalBlock(message, 0, 16);
+        };
+        Assert.NotEqual(seal(), seal());
+    }
+
+    [Fact]
     public void HmacComputerMatchesHmacSha1ForShortAndLongKeysAndAfterReuse()
     {
         byte[] data = Encoding.ASCII.GetBytes("what do ya want for nothing?");
@@ -65,6 +89,15 @@ public class CryptoTests
         var own = new PasswordDeriver(password, salt, 1000);
         Assert.Equal(framework.GetBytes(10), own.GetBytes(10));
         Assert.Equal(framework.GetBytes(30), own.GetBytes(30));
+    }
+
+    [Fact]
+    public void Rfc2898WithFallbackContinuesItsStreamOnEachCallAfterFallingBack()
+    {
+        // RFC 6070, c = 2, taken in two halves: the four-byte salt makes it fall back.
+        var derived = new Rfc2898WithFallback(Encoding.ASCII.GetBytes("password"), Encoding.ASCII.GetBytes("salt"), 2);
+        Assert.Equal(Hex("ea6c014dc72d6f8ccd1e"), derived.GetBytes(10));
+        Assert.Equal(Hex("d92ace1d41f0d8de8957"), derived.GetBytes(10));
     }
 
     [Fact]
