@@ -347,14 +347,7 @@ public class Docs1Tests : IDisposable
     public void DocumentListFormsPickerRunsNoHiddenNewEditOrDeleteFromItsKeys()
     {
         DocumentListForm list = new DocumentListForm(ViewModes.ahdz);
-        List<string> said = new List<string>();
-        Modals.Run(() => list.ShowAsPicker(), form =>
-        {
-            Control grid = Field<DevExpress.XtraGrid.GridControl>(list, "gridDocuments");
-            said.AddRange(Modals.Run(() => { foreach (Keys key in new[] { Keys.F9, Keys.F11, Keys.F12 }) CostingLinesTests.Press(grid, key); }));
-            list.Close();
-        });
-        Assert.Empty(said);
+        Assert.Empty(RecordsTests.PressInPicker(list, () => list.ShowAsPicker(), "gridDocuments", Keys.F9, Keys.F11, Keys.F12));
         Assert.False(IsOpen<DocumentEntryForm2>());
     }
 

@@ -100,14 +100,20 @@ public class RecordsTests : IDisposable
         Assert.Empty(EntryTests.PressInMode(new RecordPickerForm3(), AppSettings.AccessMode.Doctor, Keys.F11));
         Assert.Empty(EntryTests.PressInMode(new RecordPickerForm3(), AppSettings.AccessMode.Doctor, Keys.F12));
         RecordPickerForm3 picker = new RecordPickerForm3();
+        Assert.Empty(PressInPicker(picker, () => picker.ShowAsPicker(), "grdMain", Keys.F11, Keys.F12));
+    }
+
+    /// <summary>What the keys pressed on its grid show while the list is open as a picker; the picker is closed after.</summary>
+    internal static List<string> PressInPicker(Form list, Action showAsPicker, string gridField, params Keys[] keys)
+    {
         List<string> said = new List<string>();
-        Modals.Run(() => picker.ShowAsPicker(), form =>
+        Modals.Run(showAsPicker, form =>
         {
-            Control grid = ItemsTests.Field<Control>(picker, "grdMain");
-            said.AddRange(Modals.Run(() => { CostingLinesTests.Press(grid, Keys.F11); CostingLinesTests.Press(grid, Keys.F12); }));
-            picker.Close();
+            Control grid = ItemsTests.Field<Control>(list, gridField);
+            said.AddRange(Modals.Run(() => { foreach (Keys key in keys) CostingLinesTests.Press(grid, key); }));
+            list.Close();
         });
-        Assert.Empty(said);
+        return said;
     }
 
     [Fact]
