@@ -919,7 +919,9 @@ public sealed class RecordPickerForm3 : XtraForm
         btnSearch.Name = StringResolver.sen(-1292790883);
         btnSearch.Size = new System.Drawing.Size(42, 24);
         btnSearch.TabIndex = 2;
-        btnSearch.Click += new EventHandler(btnSearch_Click);
+        // The field names are crossed: this button has the clear button's name, image and place (right) in
+        // every list form, and clears; btnClear, at the left, searches.
+        btnSearch.Click += new EventHandler(btnClear_Click);
         // 
         // btnClear
         // 
@@ -929,7 +931,7 @@ public sealed class RecordPickerForm3 : XtraForm
         btnClear.Name = StringResolver.sen(-1292790970);
         btnClear.Size = new System.Drawing.Size(42, 24);
         btnClear.TabIndex = 1;
-        btnClear.Click += new EventHandler(btnClear_Click);
+        btnClear.Click += new EventHandler(OnReloadClick);
         // 
         // lblAll
         // 

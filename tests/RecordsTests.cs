@@ -87,9 +87,10 @@ public class RecordsTests : IDisposable
         Modals.Run(() => list.Show());
         TextEdit search = ItemsTests.Field<TextEdit>(list, "txtSearch");
         search.Text = "abc";
-        Modals.Run(() => ItemsTests.Field<SimpleButton>(list, "btnSearch").PerformClick());
-        Assert.Equal("abc", search.Text);
+        // The fields' names are crossed: btnClear, at the left, is the search button.
         Modals.Run(() => ItemsTests.Field<SimpleButton>(list, "btnClear").PerformClick());
+        Assert.Equal("abc", search.Text);
+        Modals.Run(() => ItemsTests.Field<SimpleButton>(list, "btnSearch").PerformClick());
         Assert.Equal(string.Empty, search.Text);
         list.Close();
     }
