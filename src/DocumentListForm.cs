@@ -1008,7 +1008,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         if (docType.Equals(AccountTypes.acdo) || docType.Equals(AccountTypes.acdp))
         {
             this.priceCalculator.ReverseStock(number, docType, ref writer);
-            this.ReverseStockItems(number, ref writer);
+            if (!this.ReverseStockItems(number, ref writer))
+            {
+                DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292325627), displayNumber), string.Empty);
+                return;
+            }
 
             if (AppSettings.CostingMethod == AppSettings.CalculationMode.Average)
             {
@@ -1017,9 +1021,17 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         }
         else if (docType.Equals(AccountTypes.acdq) || docType.Equals(AccountTypes.acdr))
         {
-            this.ReverseAccountEntries(number, ref writer);
+            if (!this.ReverseAccountEntries(number, ref writer))
+            {
+                DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292325627), displayNumber), string.Empty);
+                return;
+            }
             this.priceCalculator.DeleteStockCard(number, docType, StringResolver.sen(-1292826780), ref writer);
-            this.ReverseLinkedItems(number, ref writer);
+            if (!this.ReverseLinkedItems(number, ref writer))
+            {
+                DialogLauncher.ShowMessageDialog(string.Format(StringResolver.sen(-1292325627), displayNumber), string.Empty);
+                return;
+            }
         }
 
         DataHelper.SetProgress(50);
@@ -1060,9 +1072,9 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
 
     /// <summary>
     /// Queues reversing account postings for every row found for this document. A failed query
-    /// queues nothing, and the delete still goes on.
+    /// queues nothing and returns false, and the delete ends before its batch is committed.
     /// </summary>
-    private void ReverseAccountEntries(string number, ref BatchWriter writer)
+    private bool ReverseAccountEntries(string number, ref BatchWriter writer)
     {
         string accountCode = string.Empty;
 
@@ -1072,7 +1084,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         DataTable table = null;
         if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
-            return;
+            return false;
         }
         foreach (DataRow row in table.Rows)
         {
@@ -1081,6 +1093,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             
             this.priceCalculator.DeleteSerialEntry(accountCode + StringResolver.sen(-1292815795) + accountName, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]), ref writer);
         }
+        return true;
     }
 
     /// <summary>
@@ -1088,7 +1101,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
     /// line of 5 is posted as -5. In Fifo mode the batch, price and cost of the line are passed so
     /// the same lot is restored.
     /// </summary>
-    private void ReverseStockItems(string number, ref BatchWriter writer)
+    private bool ReverseStockItems(string number, ref BatchWriter writer)
     {
         this.detailData.SetQuery(StringResolver.sen(-1291984937));
         this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
@@ -1096,12 +1109,12 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         DataTable table = null;
         if (this.detailData.Fill(this.detailTable, ref table, true) > 0)
         {
-            return;
+            return false;
         }
         // A query that succeeds but returns no table queues nothing.
         if (table == null)
         {
-            return;
+            return true;
         }
         foreach (DataRow row in table.Rows)
         {
@@ -1126,13 +1139,14 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             }
         }
         table = null;
+        return true;
     }
 
     /// <summary>
     /// Queues reversals for the rows of this document. The calls differ by calculation mode, and
     /// any other mode queues nothing for a row.
     /// </summary>
-    private void ReverseLinkedItems(string number, ref BatchWriter writer)
+    private bool ReverseLinkedItems(string number, ref BatchWriter writer)
     {
         this.detailData.SetQuery(StringResolver.sen(-1291985665));
         this.detailData.AddParameter(StringResolver.sen(-1292803658), number);
@@ -1140,11 +1154,11 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
         DataTable table = null;
         if (this.detailData.Fill(StringResolver.sen(-1292815181), ref table, true) > 0)
         {
-            return;
+            return false;
         }
         if (table == null)
         {
-            return;
+            return true;
         }
         foreach (DataRow row in table.Rows)
         {
@@ -1166,6 +1180,7 @@ public sealed class DocumentListForm : DevExpress.XtraEditors.XtraForm
             }
         }
         table = null;
+        return true;
     }
 
     /// <summary>

@@ -351,6 +351,43 @@ public class Docs1Tests : IDisposable
         Assert.False(IsOpen<DocumentEntryForm2>());
     }
 
+    /// <summary>
+    /// The list in <paramref name="mode"/> with one document of <paramref name="type"/> in its grid,
+    /// deleted and confirmed: the title and the detail of the failure message the delete shows.
+    /// </summary>
+    List<string> DeleteOneDocument(string mode, string type)
+    {
+        DocumentListForm list = Open(new DocumentListForm(mode));
+        DataTable rows = new DataTable();
+        rows.Columns.Add(StringResolver.sen(-1292817311));
+        rows.Columns.Add(StringResolver.sen(-1292806155));
+        rows.Columns.Add(StringResolver.sen(-1292490902));
+        rows.Columns.Add(StringResolver.sen(-1292426256));
+        rows.Rows.Add("docs1-D1", type, "docs1-P", "docs1-P");
+        Field<DevExpress.XtraGrid.GridControl>(list, "gridDocuments").DataSource = rows;
+        Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "gridViewDocuments").SelectRow(0);
+        List<string> failure = new List<string>();
+        Modal.Answer(() => Field<SimpleButton>(list, "btnDelete").PerformClick(), form =>
+        {
+            if (form is MessageForm)
+            {
+                failure.Add(form.Text);
+                failure.Add(form.Controls.Find("messageBox", true)[0].Text);
+            }
+        }, DialogResult.Yes);
+        return failure;
+    }
+
+    [Fact]
+    public void DocumentListFormsDeleteStopsBeforeItsBatchWhenItsReversalRowsCannotBeRead()
+    {
+        // The reversal rows' reads are hidden strings, which the server refuses: the delete says it
+        // failed with no server error, as its batch is never sent.
+        string failed = string.Format(StringResolver.sen(-1292325627), "docs1-D1");
+        Assert.Equal(new[] { failed, string.Empty }, DeleteOneDocument(ViewModes.ahea, AccountTypes.acdq));
+        Assert.Equal(new[] { failed, string.Empty }, DeleteOneDocument(ViewModes.ahdz, AccountTypes.acdo));
+    }
+
     // ---------------------------------------------------------------- EntrySearchForm
 
     [Fact]
