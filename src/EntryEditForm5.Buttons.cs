@@ -343,13 +343,28 @@ public sealed partial class EntryEditForm5 : XtraForm
             // journal and stock reversals.
             if (AppSettings.CostingMode == AppSettings.CalculationMode.Perpetual)
             {
-                PostSummary(documentNo, ref batch);
+                if (!PostSummary(documentNo, ref batch))
+                {
+                    message = string.Format(StringResolver.Get(-1292325627), code);
+                    DialogLauncher.ShowMessageDialog(message, string.Empty);
+                    return;
+                }
             }
             calculator.ReverseJournal(documentNo, companyId, ref batch);
             calculator.ReverseStock(documentNo, companyId, ref batch);
-            WriteLedgerEntries(documentNo, ref batch);
+            if (!WriteLedgerEntries(documentNo, ref batch))
+            {
+                message = string.Format(StringResolver.Get(-1292325627), code);
+                DialogLauncher.ShowMessageDialog(message, string.Empty);
+                return;
+            }
             DataHelper.SetProgress(50);
-            WriteEntries(documentNo, ref batch);
+            if (!WriteEntries(documentNo, ref batch))
+            {
+                message = string.Format(StringResolver.Get(-1292325627), code);
+                DialogLauncher.ShowMessageDialog(message, string.Empty);
+                return;
+            }
             DataHelper.SetProgress(60);
             batch.SetTable(BatchWriter.BatchOperation.Delete, creditAccount);
             batch.AddCondition(StringResolver.Get(-1292813033), StringResolver.Get(-1292828373), documentNo, string.Empty);
@@ -386,7 +401,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         }
     }
 
-    private void WriteLedgerEntries(string documentNo, ref BatchWriter batch)
+    private bool WriteLedgerEntries(string documentNo, ref BatchWriter batch)
     {
         string accountCode = string.Empty;
         decimal amount;
@@ -394,9 +409,11 @@ public sealed partial class EntryEditForm5 : XtraForm
         database.SetCommand(StringResolver.Get(-1292019146));
         database.AddParameter(StringResolver.Get(-1292194791), documentNo);
         DataTable table = null;
+        // A failed read queues nothing and returns false, and the caller ends the save before its
+        // batch commits.
         if (database.Fill(StringResolver.Get(-1292815181), ref table, true) > 0)
         {
-            return;
+            return false;
         }
         foreach (DataRow row in table.Rows)
         {
@@ -412,9 +429,10 @@ public sealed partial class EntryEditForm5 : XtraForm
         batch.SetTable(BatchWriter.BatchOperation.Delete, StringResolver.Get(-1292225763));
         batch.AddCondition(StringResolver.Get(-1292194738), StringResolver.Get(-1292828373), documentNo, string.Empty);
         batch.AddStatement();
+        return true;
     }
 
-    private void WriteEntries(string documentNo, ref BatchWriter batch)
+    private bool WriteEntries(string documentNo, ref BatchWriter batch)
     {
         DataTable table;
         string entryId;
@@ -423,15 +441,15 @@ public sealed partial class EntryEditForm5 : XtraForm
         batch.SetOperation(BatchWriter.BatchOperation.Select);
         batch.SetSql(sql);
         batch.AddParameter(StringResolver.Get(-1292813033), documentNo);
-        // A positive return from Fill stops the method, so no per-entry reversal is queued while
-        // the other reversals still go ahead in the same batch.
+        // A positive return from Fill stops the method: no per-entry reversal is queued, and the
+        // false return ends the save before its batch commits.
         if (batch.Fill(ref table) > 0)
         {
-            return;
+            return false;
         }
         if (table == null)
         {
-            return;
+            return true;
         }
         foreach (DataRow row in table.Rows)
         {
@@ -457,6 +475,7 @@ public sealed partial class EntryEditForm5 : XtraForm
                 calculator.PostCost(sourceCode, entryId, documentNo, codeEdit2.Text, DataHelper.ToText(row[StringResolver.Get(-1292764193)]), DataHelper.ToDecimal(row[StringResolver.Get(-1292813691)]), DataHelper.ToText(row[StringResolver.Get(-1292764272)]), netAmount, DataHelper.ToDecimal(row[StringResolver.Get(-1292745063)]), ref batch);
             }
         }
+        return true;
     }
 
     private void AppendJournalRows(string itemCode, string parentId)

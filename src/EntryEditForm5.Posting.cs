@@ -452,7 +452,7 @@ public sealed partial class EntryEditForm5 : XtraForm
         return count;
     }
 
-    private void PostSummary(string unit, ref BatchWriter batch)
+    private bool PostSummary(string unit, ref BatchWriter batch)
     {
         string sql = string.Empty;
         
@@ -463,13 +463,14 @@ public sealed partial class EntryEditForm5 : XtraForm
             batch.AddValue("Bind9", unit);
             DataTable ldt_query = null;
             if (batch.Query(ref ldt_query) > 0)
-                return;
+                return false;
 
             foreach (DataRow ldr_generated in ldt_query.Rows)
             {
                 string key = DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813052)]);
                 calculator.sew(key, DataHelper.ToText(ldr_generated[StringResolver.sen(-1292813033)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292149384)]), DataHelper.ToText(ldr_generated[StringResolver.sen(-1292764032)]), ref batch);
             }
+            return true;
         
     }
 

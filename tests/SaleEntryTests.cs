@@ -115,6 +115,28 @@ public class SaleEntryTests : IDisposable
         Assert.Equal(string.Empty, detail);
     }
 
+    [Fact]
+    public void TheSalesStoredSaveStopsBeforeItsBatchWhenItsEntriesCannotBeRead()
+    {
+        EntryEditForm5 sale = new EntryEditForm5(string.Empty, AccountTypes.acdm);
+        Modals.Run(() => sale.Show());
+        DevExpress.XtraEditors.SimpleButton save = ItemsTests.Field<DevExpress.XtraEditors.SimpleButton>(sale, "saveButton");
+        // The first save (Yes) only takes the new sale's number and leaves it in View, where the same
+        // button runs the stored sale's save.
+        Modals.Run(() => save.PerformClick(), DialogResult.Yes);
+        string code = ItemsTests.Field<DevExpress.XtraEditors.TextEdit>(sale, "codeEdit").Text.Trim();
+        string detail = null;
+        // The entries' reads are hidden strings, which the server refuses: the save says it failed
+        // with no server error, as its batch is never sent.
+        Assert.Equal(new[] { string.Format(StringResolver.Get(-1292665953), code), string.Format(StringResolver.Get(-1292325627), code) },
+            Modals.Run(() => save.PerformClick(), form =>
+            {
+                detail = form is MessageForm ? form.Controls.Find("messageBox", true)[0].Text : detail;
+                form.DialogResult = DialogResult.Yes;
+            }));
+        Assert.Equal(string.Empty, detail);
+    }
+
     /// <summary>ItemEntryForm2 after New, for the customer, with the item typed on <paramref name="lines"/> kept lines (the item list the first code opens is cancelled).</summary>
     private ItemEntryForm2 NewSaleEntry(int lines = 2)
     {
