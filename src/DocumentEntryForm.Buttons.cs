@@ -326,7 +326,12 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             // Stock lines are posted here only in Standard costing mode.
             if (AppSettings.CostingMode == AppSettings.CalculationMode.Standard)
             {
-                ReverseDocumentDetails(sDocCode, ref batch);
+                if (!ReverseDocumentDetails(sDocCode, ref batch))
+                {
+                    sMessage = string.Format(StringResolver.Resolve(-1292325627), sCode);
+                    DialogLauncher.ShowMessageDialog(sMessage, string.Empty);
+                    return;
+                }
             }
 
             priceCalculator.DeleteStockCard(sDocCode, accountType, StringResolver.Resolve(-1292826780), ref batch);
@@ -335,10 +340,20 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
 
             if (accountType.Equals(AccountTypes.Assembly) || accountType.Equals(AccountTypes.Disassembly))
             {
-                ApplyLineCharges(sDocCode, ref batch);
+                if (!ApplyLineCharges(sDocCode, ref batch))
+                {
+                    sMessage = string.Format(StringResolver.Resolve(-1292325627), sCode);
+                    DialogLauncher.ShowMessageDialog(sMessage, string.Empty);
+                    return;
+                }
             }
 
-            RebuildLinesFromQuery(sDocCode, ref batch);
+            if (!RebuildLinesFromQuery(sDocCode, ref batch))
+            {
+                sMessage = string.Format(StringResolver.Resolve(-1292325627), sCode);
+                DialogLauncher.ShowMessageDialog(sMessage, string.Empty);
+                return;
+            }
 
             DataHelper.SetProgress(60);
 
@@ -398,7 +413,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     /// Each line gets a stock or batch posting according to the costing mode, and its -1291997143
     /// row is then queued for deletion in the same batch.
     /// </summary>
-    private void ApplyLineCharges(string sDocCode, ref BatchWriter batch)
+    private bool ApplyLineCharges(string sDocCode, ref BatchWriter batch)
     {
 
         string sLineId = string.Empty;
@@ -413,10 +428,11 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         batch.SetQuery(sQuery);
         batch.AddParameter(StringResolver.Resolve(-1292813033), sDocCode);
 
-        // A positive return from ExecuteQuery is treated as failure, and no lines are posted.
+        // A positive return from ExecuteQuery is treated as failure: no lines are posted, and the
+        // false return ends the save before its batch commits.
         if (batch.ExecuteQuery(ref dtLines) > 0)
         {
-            return;
+            return false;
         }
 
         foreach (DataRow dr in dtLines.Rows)
@@ -448,6 +464,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             batch.AddCommand();
 
         }
+
+        return true;
 
     }
 
@@ -506,7 +524,7 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
     /// <summary>
     /// Each returned row becomes one ledger line. The last numeric argument is always zero.
     /// </summary>
-    private void RebuildLinesFromQuery(string sDocCode, ref BatchWriter batch)
+    private bool RebuildLinesFromQuery(string sDocCode, ref BatchWriter batch)
     {
 
         DataTable dtLines;
@@ -518,9 +536,10 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
         batch.SetQuery(sQuery);
         batch.AddParameter(StringResolver.Resolve(-1292813033), sDocCode);
 
+        // A failed read queues nothing, and the false return ends the save before its batch commits.
         if (batch.ExecuteQuery(ref dtLines) > 0)
         {
-            return;
+            return false;
         }
 
         // An empty result adds nothing to the batch.
@@ -530,6 +549,8 @@ public sealed partial class DocumentEntryForm : DevExpress.XtraEditors.XtraForm
             priceCalculator.TakeFromOrder(DataHelper.ToText(dr[StringResolver.Resolve(-1292190550)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292460482)]), DataHelper.ToText(dr[StringResolver.Resolve(-1292764193)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292190532)]), DataHelper.ToDecimal(dr[StringResolver.Resolve(-1292813691)]), 0, ref batch);
 
         }
+
+        return true;
 
     }
 

@@ -223,7 +223,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
             }
         }
     }
-    private void ReverseDocumentDetails(string documentCode, ref BatchWriter batch) {
+    private bool ReverseDocumentDetails(string documentCode, ref BatchWriter batch) {
         string detailId;
         string sql = string.Empty;
         detailId = string.Empty;
@@ -233,9 +233,9 @@ public sealed partial class DocumentEntryForm : XtraForm {
         batch.SetSql(sql);
         batch.AddValue(StringResolver.sen(-1292027432), documentCode);
         // A return value above zero from the select is treated as failure. The table is then not
-        // read, and nothing is reversed.
+        // read, nothing is reversed, and the false return tells the caller so.
         if (batch.Query(ref table) > 0) {
-            return;
+            return false;
         }
         foreach (System.Data.DataRow row in table.Rows) {
             detailId = DataHelper.ToText(row[StringResolver.sen(-1292149093)]);
@@ -248,6 +248,7 @@ public sealed partial class DocumentEntryForm : XtraForm {
             afth.DeleteSerialEntry(detailId + StringResolver.sen(-1292815795) + secondCode, DataHelper.ToText(row[StringResolver.sen(-1292813033)]), DataHelper.ToText(row[StringResolver.sen(-1292764032)]),
                 ref batch);
         }
+        return true;
     }
     /// <summary>
     /// Two passes. The first removes stored lines that no longer appear in `afto` and returns their

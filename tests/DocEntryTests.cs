@@ -191,6 +191,28 @@ public class DocEntryTests : FormDriver
         form.Dispose();
     }
 
+    [Fact]
+    public void AnAssemblysStoredSaveStopsBeforeItsBatchWhenItsLinesCannotBeRead()
+    {
+        DocumentEntryForm form = new DocumentEntryForm(AccessChecker.AccessLevel2, AccountTypes.Assembly);
+        Modals.Run(() => form.Show());
+        Click(form, "runButton");
+        // A stored document's own read is a hidden string, so the document is put in Edit here.
+        typeof(DocumentEntryForm).GetField("editMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, DataHelper.EditMode.Edit);
+        string code = Edit(form, "codeEdit").Text.Trim();
+        string detail = null;
+        // The lines' read is a hidden string, which the server refuses: the save says it failed with
+        // no server error, as its batch is never sent.
+        Assert.Equal(new[] { string.Format(StringResolver.Resolve(-1292665953), code), string.Format(StringResolver.Resolve(-1292325627), code) },
+            Modals.Run(() => Click(form, "printButton"), f =>
+            {
+                detail = f is MessageForm ? f.Controls.Find("messageBox", true)[0].Text : detail;
+                f.DialogResult = DialogResult.Yes;
+            }));
+        Assert.Equal(string.Empty, detail);
+        form.Dispose();
+    }
+
     private static void AddLine(DataTable lines, string item, decimal quantity, decimal price)
     {
         DataRow row = lines.NewRow();
