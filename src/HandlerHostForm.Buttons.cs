@@ -146,11 +146,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             text3 = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292813052)).ToString();
             this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292763996)).ToString();
             text4 = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292658103)).ToString();
-            d = (decimal)this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292803198));
+            d = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292803198)));
             s = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292801657)).ToString();
             text2 = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292789343)).ToString();
-            num2 = (decimal)this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292764141));
-            d2 = (decimal)this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292202894));
+            num2 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292764141)));
+            d2 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292202894)));
         }
         catch (Exception)
         {
@@ -251,11 +251,11 @@ public sealed partial class HandlerHostForm : DevExpress.XtraEditors.XtraForm
             value2 = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292819850)).ToString();
             s = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292763996)).ToString();
             this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292801657)).ToString();
-            num2 = Convert.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292764141)));
-            num3 = Convert.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292874886)));
-            num4 = Convert.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875628)));
-            num5 = Convert.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875691)));
-            num6 = Convert.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875758)));
+            num2 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292764141)));
+            num3 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292874886)));
+            num4 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875628)));
+            num5 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875691)));
+            num6 = DataHelper.ToDecimal(this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292875758)));
             text7 = this.gridView.GetRowCellValue(num, StringResolver.Resolve(-1292658165)).ToString();
             this.secondaryItem.SetItemCode(text);
             this.secondaryItem.SetItemName(s);

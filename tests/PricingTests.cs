@@ -534,6 +534,62 @@ public class HandlerHostTests : FormDriver
     }
 
     [Fact]
+    public void ASelectedLineWithAnEmptyDiscountCellKeepsItsOtherFiguresForLaterActions()
+    {
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Stocked', 'PCS', 5) ON CONFLICT (code) DO NOTHING", StockedItem);
+        HandlerHostForm form = NewForm();
+        string kept = null;
+        this.WhenShown(f => f == form, f => Get<Control>(f, "nameEdit").Text = StockedItem, f =>
+        {
+            Type(f, "nameEdit", Keys.Return);
+            System.Data.DataTable lines = Get<System.Data.DataTable>(f, "entryTable");
+            lines.Rows[0][StringResolver.Get(-1292764141)] = 5m;
+            lines.Rows[0][StringResolver.Get(-1292874886)] = DBNull.Value;
+            lines.Rows[0][StringResolver.Get(-1292875628)] = 2m;
+            lines.Rows[0][StringResolver.Get(-1292875691)] = 3m;
+            lines.Rows[0][StringResolver.Get(-1292875758)] = 4m;
+            DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView");
+            view.FocusedRowHandle = 0;
+            f.GetType().GetMethod("OnSelectionChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
+            kept = Get<decimal>(f, "quantity") + " " + Get<decimal>(f, "savedTotal") + " " + Get<decimal>(f, "balance") + " "
+                + Get<decimal>(f, "fee") + " " + Get<decimal>(f, "discount");
+            lines.Rows.Clear();
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        Assert.Equal("5 0 2 3 4", kept);
+    }
+
+    [Fact]
+    public void ALinesSerialsAreCappedAtItsBaseQuantityWhenItsPriceCellIsEmpty()
+    {
+        Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'Stocked', 'PCS', 5) ON CONFLICT (code) DO NOTHING", StockedItem);
+        HandlerHostForm form = NewForm();
+        object cap = null;
+        this.WhenShown(f => f is DetailForm2, f => cap = Get<decimal>(f, "maxCount"), f => f.Close());
+        this.WhenShown(f => f == form, f => Get<Control>(f, "nameEdit").Text = StockedItem, f =>
+        {
+            Type(f, "nameEdit", Keys.Return);
+            System.Data.DataTable lines = Get<System.Data.DataTable>(f, "entryTable");
+            lines.Rows[0][StringResolver.Get(-1292801657)] = StringResolver.Get(-1292788691);
+            lines.Rows[0][StringResolver.Get(-1292803198)] = 3m;
+            lines.Rows[0][StringResolver.Get(-1292202894)] = 2m;
+            lines.Rows[0][StringResolver.Get(-1292764141)] = DBNull.Value;
+            Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView").FocusedRowHandle = 0;
+            InvokeHandler(f, "OnEditClick");
+            lines.Rows.Clear();
+            f.Close();
+        });
+
+        form.ShowDialog();
+
+        // 3 units of 2 base units each
+        Assert.Equal(6m, cap);
+    }
+
+    [Fact]
     public void AnExtraValueTypedInItsEditorIsKept()
     {
         HandlerHostForm form = NewForm();
@@ -584,5 +640,7 @@ public class HandlerHostTests : FormDriver
     }
 
     private const string Item = "PT-ITEM-1";
+
+    private const string StockedItem = "PT-STOCK-1";
 
 }
