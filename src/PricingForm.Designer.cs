@@ -247,7 +247,8 @@ public sealed partial class PricingForm : XtraForm
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292825454), itemAttr5);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292764251), itemAttr6);
                 gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292219442), "");
-                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), 0);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292725084), taxAmount);
+                gridView.SetRowCellValue(e.RowHandle, StringResolver.sen(-1292745024), taxCode);
             }
 
             comboLoader.FillUnits(statusRepository, itemCode);

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Npgsql;
@@ -415,9 +417,102 @@ public class PricingTests : FormDriver
         form.Dispose();
     }
 
+    [Fact]
+    public void AnItemTypedOverALinesItemIsTaxedAtItsRateWithItsCode()
+    {
+        StockTaxedItems();
+        PricingForm form = NewForm();
+        object[] line = null;
+        this.WhenTaxedLinesAreTyped(form, grid =>
+        {
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), TaxedItems[0]);
+            // A new line begun and dropped with Escape; then the kept line's item is typed over, under another tax code.
+            grid.BeginEdit(true);
+            Key(grid, Keys.Escape);
+            Key(grid, Keys.Escape);
+            AppSettings.DefaultTaxCode = "VAT2";
+            TypeAt(grid, 0, StringResolver.Get(-1292764032), TaxedItems[1]);
+            line = Cells(form, 0, -1292764032, -1292790349, -1292875567, -1292725084, -1292745024);
+        });
+
+        Assert.Equal(new object[] { TaxedItems[1], 30m, 10m, 3m, "VAT2" }, line);
+    }
+
     // ---------------------------------------------------------------- helpers
 
     private const string Warehouse = "PT-W1";
+
+    /// <summary>Two items at 20 and 30 a piece, 50 of each in the warehouse.</summary>
+    private static readonly string[] TaxedItems = { "PT-TAX-1", "PT-TAX-2" };
+
+    private static void StockTaxedItems()
+    {
+        Sql("INSERT INTO warehouse (code, is_open) VALUES (@p0, true) ON CONFLICT (code) DO UPDATE SET is_open = true", Warehouse);
+        for (int i = 0; i < TaxedItems.Length; i++)
+        {
+            Sql("INSERT INTO item (code, name, unit, price) VALUES (@p0, 'taxed item', 'PCS', @p1) ON CONFLICT (code) DO UPDATE SET price = @p1;"
+                + "INSERT INTO item_unit (item_code, unit, factor) VALUES (@p0, 'PCS', 1) ON CONFLICT DO NOTHING;"
+                + "INSERT INTO item_price (item_code, unit, price_level, min_quantity, price) VALUES (@p0, 'PCS', 'IDR', 0, @p1) "
+                + "ON CONFLICT (item_code, unit, price_level, min_quantity) DO UPDATE SET price = @p1;"
+                + "INSERT INTO stock_on_hand (item_code, location, quantity) VALUES (@p0, @p2, 50) ON CONFLICT (item_code, location) DO UPDATE SET quantity = 50",
+                TaxedItems[i], 20m + 10m * i, Warehouse);
+        }
+    }
+
+    /// <summary>
+    /// The form as the main window opens it, in the warehouse and in the tax mode that taxes its
+    /// lines at the default rate (10 percent, code VAT): <paramref name="type"/> types its lines;
+    /// then the form goes and the settings are put back.
+    /// </summary>
+    private void WhenTaxedLinesAreTyped(PricingForm form, Action<DevExpress.XtraGrid.GridControl> type)
+    {
+        decimal rate = AppSettings.DefaultTaxRate;
+        string code = AppSettings.DefaultTaxCode;
+        AppSettings.DefaultTaxRate = 10m;
+        AppSettings.DefaultTaxCode = "VAT";
+        try
+        {
+            Modals.Run(() => form.Show());
+            Edit(form, "bankEdit").EditValue = Warehouse;
+            Edit(form, "aape").EditValue = StringResolver.Get(-1292612818);
+            this.StartCloser();
+            type(Get<DevExpress.XtraGrid.GridControl>(form, "grid"));
+        }
+        finally
+        {
+            AppSettings.DefaultTaxRate = rate;
+            AppSettings.DefaultTaxCode = code;
+            form.Dispose();
+        }
+    }
+
+    /// <summary>The text typed into the line's cell of the column after two clicks on it have opened its editor.</summary>
+    private static void TypeAt(DataGridView grid, int row, string column, string text)
+    {
+        Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == column).Index, row, false);
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+        foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+        {
+            typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+        }
+        grid.EditingControl.Text = text;
+        grid.NotifyCurrentCellDirty(true);
+        grid.EndEdit();
+        Application.DoEvents();
+    }
+
+    /// <summary>A key pressed in the grid.</summary>
+    private static void Key(DataGridView grid, Keys key)
+    {
+        typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(key) });
+    }
+
+    /// <summary>The line's cells (by their keys).</summary>
+    private static object[] Cells(Form form, int rowHandle, params int[] keys)
+    {
+        DevExpress.XtraGrid.Views.Grid.GridView view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView");
+        return Array.ConvertAll(keys, key => view.GetRowCellValue(rowHandle, StringResolver.Get(key)));
+    }
 
     private const string LineItem = "PT-ITEM-2";
 
