@@ -430,11 +430,11 @@ public sealed partial class PricingForm : DevExpress.XtraEditors.XtraForm
             }
             if (fieldName.Equals(StringResolver.Get(-1292803198)))
             {
-                // The stock check for a quantity uses the code, group and category saved by the
-                // item-code branch in this same handler.
+                // The stock check for a quantity uses the code, group and category of this row's
+                // item, as the item-code branch wrote them into the row.
                 if (e.Value != null && !journalPoster.CheckStock(
-                   detailPresenter.GetCode(), System.Convert.ToDecimal(e.Value), detailPresenter
-                   .GetGroup(), bankEdit.Text, detailPresenter.GetCategory(), mode, stockQuantity))
+                   System.Convert.ToString(gridView.GetRowCellValue(rowHandle, StringResolver.Get(-1292764032))), System.Convert.ToDecimal(e.Value), System.Convert.ToString(gridView
+                   .GetRowCellValue(rowHandle, StringResolver.Get(-1292825454))), bankEdit.Text, System.Convert.ToString(gridView.GetRowCellValue(rowHandle, StringResolver.Get(-1292819850))), mode, stockQuantity))
                 {
                     System.Windows.Forms.SendKeys.Send(StringResolver.Get(-1292794871)); e.
                        Valid = false; return;

@@ -438,6 +438,33 @@ public class PricingTests : FormDriver
         Assert.Equal(new object[] { TaxedItems[1], 30m, 10m, 3m, "VAT2" }, line);
     }
 
+    [Fact]
+    public void AQuantityTypedAfterALineIsDeletedIsCheckedAgainstTheStockOfItsOwnLinesItem()
+    {
+        StockTaxedItems();
+        Sql("UPDATE stock_on_hand SET quantity = 3 WHERE item_code = @p0 AND location = @p1", TaxedItems[0], Warehouse);
+        PricingForm form = NewForm();
+        object[] line = null;
+        this.WhenTaxedLinesAreTyped(form, grid =>
+        {
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), TaxedItems[0]);
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), TaxedItems[1]);
+            // The first line (3 in stock) is deleted from its quantity cell; the cursor stays there, on the second (50 in stock).
+            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == StringResolver.Get(-1292803198)).Index];
+            this.answer = DialogResult.Yes;
+            Type(form, "grid", Keys.Delete);
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "10";
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+            Application.DoEvents();
+            line = Cells(form, 0, -1292764032, -1292803198);
+        });
+
+        Assert.Equal(new[] { StringResolver.Get(-1292794777) }, this.messages.ToArray());
+        Assert.Equal(new object[] { TaxedItems[1], 10m }, line);
+    }
+
     // ---------------------------------------------------------------- helpers
 
     private const string Warehouse = "PT-W1";
