@@ -152,7 +152,6 @@ public sealed partial class PricingForm : XtraForm
 
             price = Math.Round(price, AppSettings.DecimalPlaces);
             RateProvider.agkz(unit, ref price, ref quantity);
-            taxAmount = journalPoster.sex(price, taxRate, taxCode);
             comboLoader.ebb(accountLookup.EditValue.ToString(), itemCode, out discountMode, out discount1, out discount2, out discount3, out discount4);
             if (discountMode.Equals(StringResolver.sen(-1292726279)))
             {
@@ -161,6 +160,7 @@ public sealed partial class PricingForm : XtraForm
             }
 
             comboLoader.GetCostBreakdown(itemCode, ledgerCode, unit, GetPriceLevel(), price, ref discount1, ref discount2, ref discount3, ref discount4, taxFlag);
+            taxAmount = journalPoster.sex(Messages.CalculateNet(quantity, price, discount1, discount2, discount3, discount4), taxRate, taxCode);
             aajm = true;
             if (aajm)
             {

@@ -418,6 +418,23 @@ public class PricingTests : FormDriver
     }
 
     [Fact]
+    public void APackTypedAsTheItemIsTaxedOnTheWholeLine()
+    {
+        StockTaxedItems();
+        Sql("INSERT INTO item_alias (alias, item_code, quantity, price) VALUES (@p0, @p1, 3, 0) ON CONFLICT (alias) DO UPDATE SET quantity = 3, price = 0", Pack, TaxedItems[0]);
+        PricingForm form = NewForm();
+        object[] line = null;
+        this.WhenTaxedLinesAreTyped(form, grid =>
+        {
+            EntryTypedLinesTests.TypeLine(grid, StringResolver.Get(-1292764032), Pack);
+            line = Cells(form, 0, -1292803198, -1292790349, -1292725084);
+        });
+
+        // 3 at 20 come to 60, and 10 percent of them to 6.
+        Assert.Equal(new object[] { 3m, 60m, 6m }, line);
+    }
+
+    [Fact]
     public void AnItemTypedOverALinesItemIsTaxedAtItsRateWithItsCode()
     {
         StockTaxedItems();
@@ -468,6 +485,8 @@ public class PricingTests : FormDriver
     // ---------------------------------------------------------------- helpers
 
     private const string Warehouse = "PT-W1";
+
+    private const string Pack = "PT-PACK-3";
 
     /// <summary>Two items at 20 and 30 a piece, 50 of each in the warehouse.</summary>
     private static readonly string[] TaxedItems = { "PT-TAX-1", "PT-TAX-2" };
