@@ -251,6 +251,8 @@ public sealed class TransactionForm : DevExpress.XtraEditors.XtraForm
         gridTable.Columns.Add(StringResolver.sen(-1292091153));
         gridTable.Columns.Add(StringResolver.sen(-1292202894), typeof (decimal));
         gridTable.Columns.Add(StringResolver.sen(-1292091151), typeof (decimal));
+        gridTable.Columns.Add(StringResolver.sen(-1292534219), typeof (decimal));
+        gridTable.Columns.Add(StringResolver.sen(-1292091293), typeof (decimal));
         // removedTable shares the grid's schema so removed rows can be built from the same column
         // names.
         removedTable = gridTable.Copy();

@@ -538,6 +538,32 @@ public class JournalTests : IDisposable
     }
 
     [Fact]
+    public void TransactionFormsTypedLineCanBeRemovedAndTheSaveOfAnotherGoesOnToTheServer()
+    {
+        AddWarehouseAndItem();
+        With(OpenOpeningStock(), form =>
+        {
+            DataTable lines = (DataTable)Field<GridControl>(form, "grid").DataSource;
+            foreach (string code in new[] { "R" + Run, "S" + Run })
+            {
+                DataRow line = lines.NewRow();
+                line[StringResolver.sen(-1292813052)] = code;
+                line[StringResolver.sen(-1292789343)] = LineStatusNew;
+                line[StringResolver.sen(-1292764032)] = "I" + Run;
+                line[StringResolver.sen(-1292803198)] = 2m;
+                line[StringResolver.sen(-1292202894)] = 1m;
+                lines.Rows.Add(line);
+            }
+            Field<GridView>(form, "gridView").FocusedRowHandle = 0;
+            Assert.Single(Answer(() => Field<SimpleButton>(form, "removeButton").PerformClick(), "Yes"));
+            Assert.Equal("S" + Run, Assert.Single(lines.Rows.Cast<DataRow>())[StringResolver.sen(-1292813052)]);
+            // The line's insert is a hidden table's, so the server refuses it and the failure is shown.
+            List<string> shown = Answer(() => Field<SimpleButton>(form, "saveButton").PerformClick(), "OK");
+            Assert.StartsWith("MessageForm: ", Assert.Single(shown));
+        });
+    }
+
+    [Fact]
     public void TransactionFormsDeleteAsksAndShowsTheServersRefusal()
     {
         With(OpenOpeningStock(), form =>
